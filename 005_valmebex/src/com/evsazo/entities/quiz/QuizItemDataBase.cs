@@ -1,0 +1,12 @@
+using com.fasterxml.jackson.annotation;
+
+namespace com.evsazo.entities.quiz
+{
+	[JsonTypeInfo(use = JsonTypeInfo.Id.__Enum.CLASS, include = JsonTypeInfo.As.__Enum.PROPERTY, property = "@class")]
+	public abstract class QuizItemDataBase : global::java.lang.Object
+	{
+		public QuizItemDataBase()
+		{
+		}
+	}
+}

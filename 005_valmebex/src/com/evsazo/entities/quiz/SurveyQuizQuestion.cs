@@ -1,0 +1,9 @@
+namespace com.evsazo.entities.quiz
+{
+	public class SurveyQuizQuestion : BasicQuizQuestion
+	{
+		public SurveyQuizQuestion()
+		{
+		}
+	}
+}

@@ -1,0 +1,52 @@
+using System.Runtime.CompilerServices;
+using com.evsazo.entities.smartrecovery;
+using IKVM.Attributes;
+using java.lang;
+
+namespace com.evsazo.entities.smartrecovery
+{
+	/// <summary>
+	/// Defaults differ: enabled starts false while failIfOnAutoRecovery starts true, so a freshly
+	/// built action is disabled but strict once enabled.
+	/// </summary>
+	public class SmartRecoveryWindowsUpdateAction : SmartRecoveryActionBase
+	{
+		private bool enabled;
+
+		private bool failIfOnAutoRecovery;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[LineNumberTable(new byte[] {159, 140, 162, 9, 168})]
+		public SmartRecoveryWindowsUpdateAction()
+		{
+			// Set here because a field initializer would leave it false by default.
+			this.failIfOnAutoRecovery = true;
+		}
+
+		[LineNumberTable(15)]
+		public virtual bool isEnabled()
+		{
+			return this.enabled;
+		}
+
+		[LineNumberTable(new byte[] {159, 138, 161, 67, 104})]
+		public virtual void setEnabled(bool enabled)
+		{
+			int value = enabled ? 1 : 0;
+			this.enabled = value != 0;
+		}
+
+		[LineNumberTable(23)]
+		public virtual bool isFailIfOnAutoRecovery()
+		{
+			return this.failIfOnAutoRecovery;
+		}
+
+		[LineNumberTable(new byte[] {159, 136, 161, 67, 104})]
+		public virtual void setFailIfOnAutoRecovery(bool failIfOnAutoRecovery)
+		{
+			int value = failIfOnAutoRecovery ? 1 : 0;
+			this.failIfOnAutoRecovery = value != 0;
+		}
+	}
+}

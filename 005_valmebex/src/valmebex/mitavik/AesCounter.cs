@@ -1,0 +1,210 @@
+using ikvm.@internal;
+using java.lang;
+using java.security;
+using javax.crypto;
+using javax.crypto.spec;
+
+namespace valmebex.mitavik
+{
+	/// <summary>
+	/// Builds AES counter-mode keystreams from a 16-byte key and a 14-byte salt.
+	/// </summary>
+	internal class AesCounter : Object
+	{
+		private AesCounterContext _context;
+
+		private byte[] _counterData;
+
+		private DataBuffer _key;
+
+		private byte[] _offset;
+
+		private DataBuffer _output;
+
+		private byte[] _packetIndexBytes;
+
+		private DataBuffer _salt;
+
+		private byte[] _ssrcBytes;
+
+		public virtual DataBuffer encrypt(DataBuffer buffer, long ssrc, long packetIndex)
+		{
+			// Bytes 0-7 are built only on the first call, from that call's ssrc. Later calls keep
+			// them, so one instance serves a single SSRC.
+			bool flag = this._counterData == null;
+			if (flag)
+			{
+				this._counterData = new byte[16];
+				for (int i = 0; i < 4; i++)
+				{
+					this._counterData[i] = this._offset[i];
+				}
+				Binary.toBytes32(ssrc, false, this._ssrcBytes, 0);
+				int num = 0;
+				int num2 = 4;
+				while (num < ArrayExtensions.getLength(this._ssrcBytes))
+				{
+					this._counterData[num2] = (byte)(this._offset[num2] ^ this._ssrcBytes[num]);
+					num++;
+					num2++;
+				}
+			}
+			// Bytes 8-13 are the salt XOR the low 48 bits of packetIndex. For example, index
+			// 0x010203 puts 01 02 03 into bytes 11-13. Bytes 14-15 start at zero because the salt
+			// fills only bytes 0-13; they act as the block counter.
+			this._counterData[8] = (byte)(this._offset[8] ^ BitAssistant.rightShiftLong(packetIndex & 0xFF0000000000L, 40));
+			this._counterData[9] = (byte)(this._offset[9] ^ BitAssistant.rightShiftLong(packetIndex & 0xFF00000000L, 32));
+			this._counterData[10] = (byte)(this._offset[10] ^ BitAssistant.rightShiftLong(packetIndex & 0xFF000000L, 24));
+			this._counterData[11] = (byte)(this._offset[11] ^ BitAssistant.rightShiftLong(packetIndex & 16711680L, 16));
+			this._counterData[12] = (byte)(this._offset[12] ^ BitAssistant.rightShiftLong(packetIndex & 65280L, 8));
+			this._counterData[13] = (byte)(this._offset[13] ^ BitAssistant.rightShiftLong(packetIndex & 255L, 0));
+			this._counterData[14] = this._offset[14];
+			this._counterData[15] = this._offset[15];
+			// Rounds up to whole 16-byte blocks. For example, 20 bytes gives 32.
+			int num3 = buffer.getLength() / 16 * 16;
+			bool flag2 = num3 < buffer.getLength();
+			if (flag2)
+			{
+				num3 += 16;
+			}
+			bool flag3 = this._context.generateKeystream(this._output, num3, this._counterData);
+			DataBuffer result;
+			if (flag3)
+			{
+				// Only buffer-length bytes are used. The result shares _output, so the next call
+				// overwrites it, and buffers cannot exceed 65536 bytes.
+				DataBuffer dataBuffer = DataBuffer.wrap(this._output.getData(), this._output.getIndex(), buffer.getLength());
+				byte[] data = dataBuffer.getData();
+				int num4 = dataBuffer.getIndex();
+				byte[] data2 = buffer.getData();
+				int num5 = buffer.getIndex();
+				for (int j = 0; j < dataBuffer.getLength(); j++)
+				{
+					data[num4] = (byte)(data[num4] ^ data2[num5]);
+					num4++;
+					num5++;
+				}
+				result = dataBuffer;
+			}
+			else
+			{
+				result = DataBuffer.getEmpty();
+			}
+			return result;
+		}
+
+		public AesCounter(DataBuffer key, DataBuffer salt)
+		{
+			bool flag = key.getLength() != 16;
+			if (flag)
+			{
+				Exception ex = new Exception("Invalid key length.");
+				throw new RuntimeException(ex);
+			}
+			bool flag2 = salt.getLength() != 14;
+			if (flag2)
+			{
+				Exception ex2 = new Exception("Invalid salt length.");
+				throw new RuntimeException(ex2);
+			}
+			this._key = key;
+			this._salt = salt;
+			this._context = new AesCounterContext(key);
+			this._offset = new byte[16];
+			this._ssrcBytes = new byte[4];
+			this._packetIndexBytes = new byte[6];
+			this._output = DataBuffer.allocate(65536);
+			for (int i = 0; i < ArrayExtensions.getLength(this._offset); i++)
+			{
+				this._offset[i] = 0;
+			}
+			for (int j = 0; j < this._salt.getLength(); j++)
+			{
+				this._offset[j] = (byte)this._salt.read8(j);
+			}
+		}
+
+		public virtual void clear()
+		{
+			bool flag = this._context != null;
+			if (flag)
+			{
+				this._context.clear();
+				this._context = null;
+			}
+		}
+
+		/// <summary>
+		/// In counter mode, decryption is the same XOR as encryption.
+		/// </summary>
+		public virtual DataBuffer decrypt(DataBuffer buffer, long ssrc, long packetIndex)
+		{
+			return this.encrypt(buffer, ssrc, packetIndex);
+		}
+
+		/// <summary>
+		/// The label is XORed into byte 7, and every other counter byte comes from the salt. For
+		/// example, length 20 generates 32 bytes and returns the first 20.
+		/// </summary>
+		public virtual DataBuffer generate(byte label, int length)
+		{
+			byte[] array = new byte[]
+			{
+				0,
+				0,
+				0,
+				0,
+				0,
+				0,
+				0,
+				label,
+				0,
+				0,
+				0,
+				0,
+				0,
+				0,
+				0,
+				0
+			};
+			byte[] array2 = new byte[16];
+			for (int i = 0; i < ArrayExtensions.getLength(array2); i++)
+			{
+				array2[i] = (byte)(this._offset[i] ^ array[i]);
+			}
+			int num = length / 16 * 16;
+			bool flag = num < length;
+			if (flag)
+			{
+				num += 16;
+			}
+			DataBuffer dataBuffer = DataBuffer.allocate(num);
+			AesCounterContext aesCounterContext = null;
+			try
+			{
+				aesCounterContext = new AesCounterContext(this._key);
+			}
+			catch (System.Exception)
+			{
+				// If the cipher cannot be set up, an empty buffer is returned instead of throwing.
+				return DataBuffer.getEmpty();
+			}
+			try
+			{
+				bool flag2 = !aesCounterContext.generateKeystream(dataBuffer, num, array2);
+				if (flag2)
+				{
+					return DataBuffer.getEmpty();
+				}
+			}
+			finally
+			{
+				if (aesCounterContext != null)
+				{
+					aesCounterContext.clear();
+				}
+			}
+			return dataBuffer.subset(0, length);
+		}
+	}
+}

@@ -1,0 +1,23 @@
+using System.Linq;
+using java.lang;
+using java.util;
+using valmebex.mitavik;
+
+namespace valmebex.mitavik
+{
+	using Runtime = java.lang.Runtime;
+
+	public class AudioBufferCollection : MediaBufferCollection
+	{
+		public AudioBufferCollection()
+		{
+		}
+
+		protected internal virtual AudioBufferCollection createCollection() => new AudioBufferCollection();
+
+		/// <summary>
+		/// Copies the list into a new array, casting each element to AudioBuffer.
+		/// </summary>
+		protected internal virtual AudioBuffer[] arrayFromList(ArrayList list) => list.toArray(new AudioBuffer[0]).Select(o => (AudioBuffer) o).ToArray();
+	}
+}

@@ -1,0 +1,24 @@
+namespace valmebex.mitavik
+{
+    public class DataChannelCollection : Collection <DataChannel, DataChannelCollection>
+    {
+        public DataChannelCollection() : base()
+        {
+            // Do nothing.
+        }
+
+        protected internal override DataChannelCollection createCollection()
+        {
+            return new DataChannelCollection();
+        }
+
+        protected internal override DataChannel[] arrayFromList(
+            java.util.ArrayList list)
+        {
+
+            // The typed zero-length array makes toArray return a DataChannel[] so the cast
+            // succeeds.
+            return (DataChannel[])list.toArray(new DataChannel[0]);
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using java.util;
+using java.awt;
+using java.awt.image;
+using java.io;
+
+namespace valmebex.mitavik
+{
+    /// <summary>
+    /// Binds the generic queue to video types and StreamType.Video. Synchronized frames leave
+    /// through raiseFrame.
+    /// </summary>
+    internal class VideoSynchronizeQueue : valmebex.mitavik.SynchronizeQueue<VideoBuffer, VideoBufferCollection, VideoFormat, VideoFrame>
+    {
+        /// <summary>
+        /// Instantiates a new VideoSynchronizeQueue.
+        /// </summary>
+        /// <param name="raiseFrame">A callback for raising synchronized frames.</param>
+        public VideoSynchronizeQueue(IAction1<VideoFrame> raiseFrame)
+            : base(StreamType.Video, raiseFrame)
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace valmebex.mitavik.stun.turn
+{
+    /// <summary>
+    /// Each new request gets a fresh transaction ID, so its response can be matched to it.
+    /// </summary>
+    public class ChannelBindRequest : ChannelBindMessage
+    {
+        public ChannelBindRequest()
+            : base(MessageType.Request, Message.generateTransactionId())
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace valmebex.mitavik.stun.turn
+{
+    /// <summary>
+    /// Each indication gets a fresh transaction ID.
+    /// </summary>
+    public class ConnectionAttemptIndication : DataMessage
+    {
+        public ConnectionAttemptIndication()
+            : base(MessageType.Indication, Message.generateTransactionId())
+        {
+        }
+    }
+}
