@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Linq;
 using System.Reflection;
 using System.ServiceModel;
@@ -57,6 +58,9 @@ namespace WcfIpcLib.Client
         public WcfIpcClient(object instanceContext, string endpoint, string connectionName, Binding binding = null, string username = "", string password = "")
         {
             this.instanceContext = instanceContext;
+
+            // an endpoint may be mapped to another one in the program's appSettings (net.pipe -> net.tcp where pipes are missing)
+            endpoint = ConfigurationManager.AppSettings[endpoint] ?? endpoint;
 
             this.endpoint = endpoint.Replace("127.0.0.1", "localhost");
 

@@ -60,7 +60,9 @@ namespace WcfIpcLib.Server
             {
                 // check if the token belongs to a registered connection
                 var headerToken = request.Headers.GetHeader<string>("token", "");
-                if (this.ServiceContractServer.Connections.Any(c => c.SessionId.Equals(channel.SessionId) && c.Token.Equals(headerToken)))
+                // Mono hands no channel to the inspector on a contract without callbacks: the call's own context has it
+                var sessionId = (channel ?? OperationContext.Current.Channel).SessionId;
+                if (this.ServiceContractServer.Connections.Any(c => c.SessionId.Equals(sessionId) && c.Token.Equals(headerToken)))
                     return null;
                 else throw new FaultException("Client not authorized!");
             }

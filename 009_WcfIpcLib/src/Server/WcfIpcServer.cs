@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Configuration;
 using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
@@ -250,7 +251,8 @@ namespace WcfIpcLib.Server
             // hack around servicehost bug
             for (var i = 0; i < endpoints.Count; i++)
             {
-                endpoints[i] = endpoints[i].Replace("127.0.0.1", "localhost");
+                // an endpoint may be mapped to another one in the program's appSettings (net.pipe -> net.tcp where pipes are missing)
+                endpoints[i] = (ConfigurationManager.AppSettings[endpoints[i]] ?? endpoints[i]).Replace("127.0.0.1", "localhost");
             }
 
             var validEndpoints = new List<Uri>();

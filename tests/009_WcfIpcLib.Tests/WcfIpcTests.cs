@@ -1,0 +1,127 @@
+using System;
+using System.ServiceModel;
+using System.Threading;
+using WcfIpcLib.Client;
+using WcfIpcLib.Server;
+using Xunit;
+
+namespace WcfIpcLib.Tests
+{
+    public interface ITestCallback
+    {
+        [OperationContract(IsOneWay = true)]
+        void Hello(string message);
+    }
+
+    [ServiceContract(CallbackContract = typeof(ITestCallback))]
+    public interface ITestContract : IServiceContractServer
+    {
+        [OperationContract]
+        string Echo(string text);
+    }
+
+    public class TestService : MultiClientsServerService<ITestCallback>, ITestContract
+    {
+        public string Echo(string text) => text + "!";
+
+        public override string ClientRegistration(string connectionName, string username, string password) => ClientRegistration(connectionName);
+
+        public override ITestCallback GetClientCallback(string connectionName) => GetOperationContext(connectionName).GetCallbackChannel<ITestCallback>();
+    }
+
+    [ServiceContract]
+    public interface INoCallbackContract : IServiceContractServer
+    {
+        [OperationContract]
+        string Echo(string text);
+    }
+
+    public class NoCallbackService : MultiClientsServerService<object>, INoCallbackContract
+    {
+        public static int Calls;
+
+        public string Echo(string text)
+        {
+            Calls++;
+            return text + "?";
+        }
+
+        public override string ClientRegistration(string connectionName, string username, string password) => ClientRegistration(connectionName);
+
+        public override object GetClientCallback(string connectionName) => null;
+    }
+
+    public class Callback : ITestCallback
+    {
+        public readonly ManualResetEventSlim Received = new ManualResetEventSlim();
+        public string Message;
+
+        public void Hello(string message)
+        {
+            Message = message;
+            Received.Set();
+        }
+    }
+
+    public class WcfIpcTests
+    {
+        // the net.pipe endpoint is mapped to net.tcp loopback in App.config, as the programs' .config files do
+        [Fact]
+        public void ClientRegistersCallsAndIsCalledBack()
+        {
+            var server = new WcfIpcServer<TestService, ITestContract>("net.pipe://localhost/WcfIpcTest");
+            server.Open();
+            try
+            {
+                var callback = new Callback();
+                var client = new WcfIpcClient<ITestContract>(callback, "net.pipe://localhost/WcfIpcTest", "client1");
+                client.Start();
+                try
+                {
+                    Assert.False(string.IsNullOrEmpty(client.Token));
+                    Assert.Equal("hi!", client.ClientToServerChannel.Echo("hi"));
+                    Assert.Contains("client1", server.ServiceContract.GetClients());
+
+                    server.ServiceContract.GetClientCallback("client1").Hello("from server");
+                    Assert.True(callback.Received.Wait(10000));
+                    Assert.Equal("from server", callback.Message);
+                }
+                finally
+                {
+                    ((ICommunicationObject)client.ClientToServerChannel).Abort();
+                }
+            }
+            finally
+            {
+                server.serviceHost.Abort();
+            }
+        }
+
+        [Fact]
+        public void ContractWithoutCallbacksAnswersAfterRegistrationAndRefusesCallsWithoutToken()
+        {
+            var server = new WcfIpcServer<NoCallbackService, INoCallbackContract>("net.pipe://localhost/WcfIpcTestNoCallback");
+            server.Open();
+            try
+            {
+                var client = new WcfIpcClient<INoCallbackContract>(null, "net.pipe://localhost/WcfIpcTestNoCallback", "cli");
+                client.Start();
+                Assert.Equal("a?", client.ClientToServerChannel.Echo("a"));
+                ((ICommunicationObject)client.ClientToServerChannel).Abort();
+
+                // a client that sends no token: the server refuses the call (a fault on .NET; Mono drops the reply)
+                var binding = new NetTcpBinding(SecurityMode.None) { SendTimeout = TimeSpan.FromSeconds(5) };
+                var factory = new ChannelFactory<INoCallbackContract>(binding, new EndpointAddress("net.tcp://localhost:47312/WcfIpcTestNoCallback"));
+                var raw = factory.CreateChannel();
+                var error = Record.Exception(() => raw.Echo("b"));
+                Assert.True(error is FaultException || error is TimeoutException, error?.ToString() ?? "no error");
+                Assert.Equal(1, NoCallbackService.Calls);
+                factory.Abort();
+            }
+            finally
+            {
+                server.serviceHost.Abort();
+            }
+        }
+    }
+}
