@@ -24,7 +24,7 @@ namespace valrerel.common.windows
         {
             // Image.FromFile throws if the file is missing and keeps it locked until the image is
             // disposed.
-            return Image.FromFile(GetBaseDir() + @"\res\logo.png");
+            return Image.FromFile(Path.Combine(GetBaseDir(), "res", "logo.png"));
         }
 
         /// <summary>
@@ -32,12 +32,12 @@ namespace valrerel.common.windows
         /// </summary>
         public static string GerReadme()
         {
-            return GetBaseDir() + @"\res\README.rtf";
+            return Path.Combine(GetBaseDir(), "res", "README.rtf");
         }
 
         public static Icon GetIcon()
         {
-            return null;
+            return GetIcon((Icon)null);
         }
 
         public static Icon GetIcon(Bitmap defaultIcon)
@@ -59,7 +59,7 @@ namespace valrerel.common.windows
             {
                 // Any load failure, such as a missing or invalid file, returns defaultIcon, which
                 // may be null.
-                return new Icon(GetBaseDir() + @"\res\icon.ico");
+                return new Icon(Path.Combine(GetBaseDir(), "res", "icon.ico"));
             }catch(Exception e)
             {
                 return defaultIcon;
@@ -83,7 +83,7 @@ namespace valrerel.common.windows
             var assemblyCustomProperties =
                 Assembly.GetEntryAssembly().GetCustomAttributes(typeof(AssemblyCustomProperties.AssemblyShortProductNameAttribute), false)
                     .Cast<AssemblyCustomProperties.AssemblyShortProductNameAttribute>();
-            return "";
+            return assemblyCustomProperties.FirstOrDefault()?.ShortProductName ?? "";
         }
 
         public static string GetCompany()
@@ -168,7 +168,7 @@ namespace valrerel.common.windows
         public static string GetCommonConfigDir()
         {
             // Joins the all-users application data folder with GetShortProduct().
-            return string.Format(@"{0}\{1}", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), GetShortProduct());
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), GetShortProduct());
         }
     }
 }

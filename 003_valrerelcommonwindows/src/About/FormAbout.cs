@@ -119,7 +119,7 @@ namespace valrerel.common.windows.About {
         #endregion //Public Properties
 
         #region Constructor/Destructor
-        public FormAbout(string supportUrl, bool showUserGuide, string userGuideUrl) {
+        public FormAbout(string supportUrl, bool showUserGuide, string userGuideUrl) : this(null, null) {
             //Set the main properties
             this._supportUrl = supportUrl;
             this._showUserGuide = showUserGuide;

@@ -1,4 +1,4 @@
-using NDesk.Options;
+using Mono.Options;
 using System;
 using System.Windows.Forms;
 using valrerel.common.windows.ManagedObjects;

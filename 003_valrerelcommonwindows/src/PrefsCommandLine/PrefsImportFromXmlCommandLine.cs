@@ -1,4 +1,4 @@
-using NDesk.Options;
+using Mono.Options;
 
 using System;
 
@@ -77,7 +77,7 @@ namespace valrerel.common.windows.PrefsCommandLine
         public void ParseCommandLine()
         {
             bool showHelp = false;
-            // NDesk.Options accepts -, -- or / prefixes; "importprefs=" needs a value, while
+            // Mono.Options (NDesk.Options under its new name) accepts -, -- or / prefixes; "importprefs=" needs a value, while
             // "onlyifnotexsit" is a flag.
             var p = new OptionSet() {
             {

@@ -293,8 +293,9 @@ namespace valrerel.common.windows.ProcessTools
             IEnumerable<Process> processes;
             if (args != null)
             {
-                // Arguments must equal args as a whole string, ignoring case.
-                processes = proceesByName.Where(process => process.StartInfo.Arguments.Equals(args, StringComparison.OrdinalIgnoreCase));
+                // The command line must end with args, ignoring case (StartInfo is empty for a
+                // process that was found rather than started).
+                processes = proceesByName.Where(process => process.GetCommandLine().EndsWith(args, StringComparison.OrdinalIgnoreCase));
             }
             else
             {

@@ -41,8 +41,8 @@ namespace valrerel.common.windows.SharedPreferences
             var applicationDataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
 
             var commonApplicationDataPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-            configFilePathCommon = $"{commonApplicationDataPath}\\{dirName}\\{filename}";
-            configFilePathUser = $"{applicationDataPath}\\{dirName}\\{filename}";
+            configFilePathCommon = Path.Combine(commonApplicationDataPath, dirName, filename);
+            configFilePathUser = Path.Combine(applicationDataPath, dirName, filename);
 
             // Example: filename "app" and dirName "X" give %ProgramData%\X\app.dat and
             // %AppData%\X\app.dat.
@@ -189,7 +189,7 @@ namespace valrerel.common.windows.SharedPreferences
         /// </summary>
         public string getString(string key, string defVal)
         {
-            return get(key, defVal).ToString();
+            return get(key, defVal)?.ToString();
         }
 
         public void putString(string key, string Val, PrefKeyScope prefKeyScope = PrefKeyScope.Common)

@@ -11,7 +11,7 @@ using valrerel.common.windows.Extensions;
 
 namespace valrerel.common.windows.WindowsUsers
 {
-    public static class WindowsUsers
+    public static partial class WindowsUsers
     {
         static readonly ILog log = LogManager.GetLogger(typeof(WindowsUsers));
 

@@ -1,0 +1,12 @@
+// Stand-in for the IKVM runtime as IKVM exposes it to .NET (IKVM.Runtime).
+// Method-handle delegates: a handle bound by ByteCodeHelper.DynamicBinderMemberLookup is invoked as a delegate.
+namespace IKVM.Runtime
+{
+    public delegate TResult MH<TResult>();
+    public delegate TResult MH<T1, TResult>(T1 a1);
+    public delegate TResult MH<T1, T2, TResult>(T1 a1, T2 a2);
+    public delegate TResult MH<T1, T2, T3, TResult>(T1 a1, T2 a2, T3 a3);
+    public delegate TResult MH<T1, T2, T3, T4, TResult>(T1 a1, T2 a2, T3 a3, T4 a4);
+    public delegate TResult MH<T1, T2, T3, T4, T5, TResult>(T1 a1, T2 a2, T3 a3, T4 a4, T5 a5);
+    public delegate TResult MH<T1, T2, T3, T4, T5, T6, TResult>(T1 a1, T2 a2, T3 a3, T4 a4, T5 a5, T6 a6);
+}
