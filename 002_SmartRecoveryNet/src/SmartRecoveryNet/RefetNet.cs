@@ -723,7 +723,7 @@ namespace SmartRecoveryNet
 			{
 				if (bRestart)
 				{
-					WinPowerMng.PowerCommands.DoPowerCommands("POWER_COMMAND_RESTART");
+					valrerel.common.windows.Tools.PowerCommands.DoPowerCommands("POWER_COMMAND_RESTART");
 				}
 			}
 		}
@@ -1084,7 +1084,7 @@ namespace SmartRecoveryNet
         {
             try
             {
-                if (RefetNet.Instance.Trial == REF_TRIAL.REF_REGISTERED)
+                if (RefetNet.Instance.Trial == REF_TRIAL.REF_TRIAL_FORMAL)
                 {
                     return RefetNet.Instance.RegisterInfo.Split(new string[] { "\r\n", ":" }, StringSplitOptions.None)[(int)registerStringData];
                 }

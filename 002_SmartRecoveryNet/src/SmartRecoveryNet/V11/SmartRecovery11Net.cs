@@ -585,23 +585,22 @@ namespace SmartRecoveryNet.V11
         /// <returns></returns>
         public string GetProductNameFromRegistry()
         {
-            String subkey = Environment.Is64BitOperatingSystem ? @"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\DisplayName\" : @"SOFTWARE\Microsoft\Windows\CurrentVersion\DisplayName\";
+            String subkey = Environment.Is64BitOperatingSystem ? @"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall\" : @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\";
             
             RegistryKey result = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subkey + ORG_SETUP_LTE_GUID);
             if (result != null)
             {
-                // RegistryKey.ToString returns the key's full path, not a DisplayName value.
-                return result.ToString();
+                return result.GetValue("DisplayName")?.ToString();
             }
             result = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subkey + ORG_SETUP_DUO_GUID);
             if (result != null)
             {
-                return result.ToString();
+                return result.GetValue("DisplayName")?.ToString();
             }
             result = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subkey + ORG_SETUP_PRO_GUID);
             if (result != null)
             {
-                return result.ToString();
+                return result.GetValue("DisplayName")?.ToString();
             }
             return null;
         }
