@@ -51,14 +51,14 @@ namespace valmebex {
         [MethodImpl(MethodImplOptions.NoInlining)]
         [EditorBrowsable(EditorBrowsableState.Never)]
         [Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
-        public virtual BaseDelegate __n83c2e5b1859811e5b8ec729c() => 
+        public override BaseDelegate __n83c2e5b1859811e5b8ec729c() => 
             (BaseDelegate) this.self();
 
         [LineNumberTable(8)]
         [MethodImpl(MethodImplOptions.NoInlining)]
         [EditorBrowsable(EditorBrowsableState.Never)]
         [Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
-        public virtual BaseDelegate __n8dee2fbece009505076aee96() => 
+        public override BaseDelegate __n8dee2fbece009505076aee96() => 
             (BaseDelegate) this.newInstance();
     }
 }

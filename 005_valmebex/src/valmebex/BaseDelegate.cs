@@ -18,10 +18,15 @@ namespace valmebex
 		internal object @lock;
 
 		[Signature("()TT;")]
-		public abstract BaseDelegate newInstance();
+		// Subclasses implement both through their bridge methods (the __n names below).
+		public BaseDelegate newInstance() => __n8dee2fbece009505076aee96();
+
+		public abstract BaseDelegate __n8dee2fbece009505076aee96();
 
 		[Signature("()TT;")]
-		public abstract BaseDelegate self();
+		public BaseDelegate self() => __n83c2e5b1859811e5b8ec729c();
+
+		public abstract BaseDelegate __n83c2e5b1859811e5b8ec729c();
 
 		/// <summary>
 		/// Instantiates a new BaseDelegate.

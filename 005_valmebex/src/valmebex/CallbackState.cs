@@ -10,6 +10,8 @@ namespace valmebex
 {
     public partial class CallbackState : java.lang.Object
     {
+        private SingleAction _callback;
+
         private object _state;
 
         [Signature("(Lfm/SingleAction<Ljava/lang/Object;>;)V")]

@@ -889,7 +889,7 @@ private bool __useTrickleIce;
 				try {
 					onExternalIdChange.invoke(getId(),oldValue);
 				} catch (java.lang.Exception ex) {
-					valmebex.mitavik.Log.error(valmebex.mitavik.StringExtensions.format("Exception occurred while raising external ID change to the application code for connection {0}.",getId()),ex);
+					valmebex.mitavik.Log.error(valmebex.StringExtensions.format("Exception occurred while raising external ID change to the application code for connection {0}.",getId()),ex);
 				}
 			}
 		}
@@ -944,9 +944,9 @@ private bool __useTrickleIce;
 			// followed by the version. A null username throws here, which rejects the promise.
 			string username = localDescription.getSdpMessage().getOrigin().getUsername();
 			if (!valmebex.mitavik.Global.equals(username.Trim(), "-")) {
-				username = valmebex.mitavik.StringExtensions.concat(username, "_MitaVik-", valmebex.mitavik.Build.getVersion());
+				username = valmebex.StringExtensions.concat(username, "_MitaVik-", valmebex.mitavik.Build.getVersion());
 			} else {
-				username = valmebex.mitavik.StringExtensions.concat("MitaVik-", valmebex.mitavik.Build.getVersion());
+				username = valmebex.StringExtensions.concat("MitaVik-", valmebex.mitavik.Build.getVersion());
 			}
 			localDescription.getSdpMessage().getOrigin().setUsername(username);
 			// Local-description callbacks see the tagged description and run before the
@@ -956,10 +956,10 @@ private bool __useTrickleIce;
 			// throws, and the catch below turns that into a rejected promise.
 			lock (_connectionLock) {
 				if (getIsTerminatingOrTerminated()) {
-					throw new java.lang.RuntimeException(new java.lang.Exception(valmebex.mitavik.StringExtensions.format("Cannot set local description: connection is {0}.",getState().toString())));
+					throw new java.lang.RuntimeException(new java.lang.Exception(valmebex.StringExtensions.format("Cannot set local description: connection is {0}.",getState().toString())));
 				}
 				doSetLocalDescription(promise,localDescription);
-				valmebex.mitavik.Log.debug(valmebex.mitavik.StringExtensions.format("Local session description ({0}) for connection {2}:\n{1}",valmebex.mitavik.StringExtensions.toLower(localDescription.getType().toString()),localDescription.getSdpMessage().toString().Replace("\r\n","\n"),getId()));
+				valmebex.mitavik.Log.debug(valmebex.StringExtensions.format("Local session description ({0}) for connection {2}:\n{1}",valmebex.StringExtensions.toLower(localDescription.getType().toString()),localDescription.getSdpMessage().toString().Replace("\r\n","\n"),getId()));
 				return promise;
 			}
 		} catch (java.lang.Exception ex) {
@@ -983,10 +983,10 @@ private bool __useTrickleIce;
 			lock (_connectionLock) {
 				if (verifySessionIdAndVersion(promise,remoteDescription)) {
 					if (getIsTerminatingOrTerminated()) {
-						throw new java.lang.RuntimeException(new java.lang.Exception(valmebex.mitavik.StringExtensions.format("Cannot set remote description: connection is {0}.",getState().toString())));
+						throw new java.lang.RuntimeException(new java.lang.Exception(valmebex.StringExtensions.format("Cannot set remote description: connection is {0}.",getState().toString())));
 					}
 					doSetRemoteDescription(promise,remoteDescription);
-					valmebex.mitavik.Log.debug(valmebex.mitavik.StringExtensions.format("Remote session description ({0}) for connection {2}:\n{1}",valmebex.mitavik.StringExtensions.toLower(remoteDescription.getType().toString()),remoteDescription.getSdpMessage().toString().Replace("\r\n","\n"),getId()));
+					valmebex.mitavik.Log.debug(valmebex.StringExtensions.format("Remote session description ({0}) for connection {2}:\n{1}",valmebex.StringExtensions.toLower(remoteDescription.getType().toString()),remoteDescription.getSdpMessage().toString().Replace("\r\n","\n"),getId()));
 				}
 				// When the session check fails, the promise returned here has already been
 				// rejected by verifySessionIdAndVersion.
@@ -1030,7 +1030,7 @@ private bool __useTrickleIce;
 				string id = getId();
 				string externalId = getExternalId();
 				if (externalId!=null) {
-					id = valmebex.mitavik.StringExtensions.format("{0} (external ID {1})",((string)(id)),((string)(externalId)));
+					id = valmebex.StringExtensions.format("{0} (external ID {1})",((string)(id)),((string)(externalId)));
 				}
 				// The new state is read inside the lock, but it decides the flush that happens
 				// after the lock is left.
@@ -1039,18 +1039,18 @@ private bool __useTrickleIce;
 				// taken by the phase just finished.
 				if (valmebex.mitavik.Log.getIsInfoEnabled()) {
 					if (getState().Equals(valmebex.mitavik.ConnectionState.Connecting)) {
-						valmebex.mitavik.Log.info(valmebex.mitavik.StringExtensions.format("Connection {0} took {1}ms to initialize (offer/answer signalling).",getId(),valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(__stateMachine.getLastStateMillis()))));
+						valmebex.mitavik.Log.info(valmebex.StringExtensions.format("Connection {0} took {1}ms to initialize (offer/answer signalling).",getId(),valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(__stateMachine.getLastStateMillis()))));
 					} else if (getState().Equals(valmebex.mitavik.ConnectionState.Connected)) {
-						valmebex.mitavik.Log.info(valmebex.mitavik.StringExtensions.format("Connection {0} took {1}ms to connect (connectivity checks and secure key exchange).",getId(),valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(__stateMachine.getLastStateMillis()))));
+						valmebex.mitavik.Log.info(valmebex.StringExtensions.format("Connection {0} took {1}ms to connect (connectivity checks and secure key exchange).",getId(),valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(__stateMachine.getLastStateMillis()))));
 					}
 					string errorDescription = null;
 					if (error!=null) {
 						errorDescription = error.getDescription();
 					}
 					if (errorDescription==null) {
-						valmebex.mitavik.Log.info(valmebex.mitavik.StringExtensions.format("Setting connection {0} state to {1}.",((string)(id)),valmebex.mitavik.StringExtensions.toLower(getState().toString())));
+						valmebex.mitavik.Log.info(valmebex.StringExtensions.format("Setting connection {0} state to {1}.",((string)(id)),valmebex.StringExtensions.toLower(getState().toString())));
 					} else {
-						valmebex.mitavik.Log.info(valmebex.mitavik.StringExtensions.format("Setting connection {0} state to {1}. Error: {2}",((string)(id)),valmebex.mitavik.StringExtensions.toLower(getState().toString()),((string)(errorDescription))));
+						valmebex.mitavik.Log.info(valmebex.StringExtensions.format("Setting connection {0} state to {1}. Error: {2}",((string)(id)),valmebex.StringExtensions.toLower(getState().toString()),((string)(errorDescription))));
 					}
 				}
 				// The application hears of the new state before processStateChange moves the
@@ -1098,7 +1098,7 @@ private bool __useTrickleIce;
 			try {
 				onGatheringStateChange.invoke(connection);
 			} catch (java.lang.Exception ex) {
-				valmebex.mitavik.Log.error(valmebex.mitavik.StringExtensions.format("Exception occurred while raising gathering state change to the application code for connection {0}.",getId()),ex);
+				valmebex.mitavik.Log.error(valmebex.StringExtensions.format("Exception occurred while raising gathering state change to the application code for connection {0}.",getId()),ex);
 			}
 		}
 	}
@@ -1109,7 +1109,7 @@ private bool __useTrickleIce;
 				try {
 					onIceConnectionStateChange.invoke(connection);
 				} catch (java.lang.Exception ex) {
-					valmebex.mitavik.Log.error(valmebex.mitavik.StringExtensions.format("Exception occurred while raising ICE connection state change to the application code for connection {0}.",getId()),ex);
+					valmebex.mitavik.Log.error(valmebex.StringExtensions.format("Exception occurred while raising ICE connection state change to the application code for connection {0}.",getId()),ex);
 				}
 			}
 		}
@@ -1122,7 +1122,7 @@ private bool __useTrickleIce;
 		protected internal virtual void raiseLocalCandidate(valmebex.mitavik.Candidate localCandidate) {
 			int offererStreamIndex = __streamMatcher.getOffererStreamIndexFor(localCandidate.getSdpMediaIndex());
 			if (offererStreamIndex <= -1) {
-				throw new java.lang.RuntimeException(new java.lang.Exception(valmebex.mitavik.StringExtensions.format("Cannot raise local candidate. Mapping for the stream index {0} does not exist.",valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(localCandidate.getSdpMediaIndex())))));
+				throw new java.lang.RuntimeException(new java.lang.Exception(valmebex.StringExtensions.format("Cannot raise local candidate. Mapping for the stream index {0} does not exist.",valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(localCandidate.getSdpMediaIndex())))));
 			}
 			localCandidate.setSdpMediaIndex(offererStreamIndex);
 			valmebex.mitavik.IAction2 onLocalCandidate = _onLocalCandidate;
@@ -1130,16 +1130,16 @@ private bool __useTrickleIce;
 				try {
 					onLocalCandidate.invoke(getInstance(),localCandidate);
 				} catch (java.lang.Exception ex) {
-					valmebex.mitavik.Log.error(valmebex.mitavik.StringExtensions.format("Exception occurred while raising local candidate to the application code for connection {0}.",getId()),ex);
+					valmebex.mitavik.Log.error(valmebex.StringExtensions.format("Exception occurred while raising local candidate to the application code for connection {0}.",getId()),ex);
 				}
 			}
 			// The log line names the TURN transport when it is TCP or TLS.
 			if (localCandidate.getTurnTransportProtocol().Equals(valmebex.mitavik.ProtocolType.Tcp)) {
-				valmebex.mitavik.Log.debug(valmebex.mitavik.StringExtensions.format("Local candidate for stream {0} (over TCP) for connection {2}:\n{1}",valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(localCandidate.getSdpMediaIndex())),localCandidate.getSdpCandidateAttribute().toString(),((string)(getId()))));
+				valmebex.mitavik.Log.debug(valmebex.StringExtensions.format("Local candidate for stream {0} (over TCP) for connection {2}:\n{1}",valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(localCandidate.getSdpMediaIndex())),localCandidate.getSdpCandidateAttribute().toString(),((string)(getId()))));
 			} else if (localCandidate.getTurnTransportProtocol().Equals(valmebex.mitavik.ProtocolType.Tls)) {
-				valmebex.mitavik.Log.debug(valmebex.mitavik.StringExtensions.format("Local candidate for stream {0} (over TLS) for connection {2}:\n{1}",valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(localCandidate.getSdpMediaIndex())),localCandidate.getSdpCandidateAttribute().toString(),((string)(getId()))));
+				valmebex.mitavik.Log.debug(valmebex.StringExtensions.format("Local candidate for stream {0} (over TLS) for connection {2}:\n{1}",valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(localCandidate.getSdpMediaIndex())),localCandidate.getSdpCandidateAttribute().toString(),((string)(getId()))));
 			} else {
-				valmebex.mitavik.Log.debug(valmebex.mitavik.StringExtensions.format("Local candidate for stream {0} for connection {2}:\n{1}",valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(localCandidate.getSdpMediaIndex())),localCandidate.getSdpCandidateAttribute().toString(),((string)(getId()))));
+				valmebex.mitavik.Log.debug(valmebex.StringExtensions.format("Local candidate for stream {0} for connection {2}:\n{1}",valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(localCandidate.getSdpMediaIndex())),localCandidate.getSdpCandidateAttribute().toString(),((string)(getId()))));
 			}
 		}
 
@@ -1149,7 +1149,7 @@ private bool __useTrickleIce;
 				try {
 					onLocalDescription.invoke(getInstance(),localDescription);
 				} catch (java.lang.Exception ex) {
-					valmebex.mitavik.Log.error(valmebex.mitavik.StringExtensions.format("Exception occurred while raising local description to the application code for connection {0}.",getId()),ex);
+					valmebex.mitavik.Log.error(valmebex.StringExtensions.format("Exception occurred while raising local description to the application code for connection {0}.",getId()),ex);
 				}
 			}
 		}
@@ -1160,10 +1160,10 @@ private bool __useTrickleIce;
 				try {
 					onRemoteCandidate.invoke(getInstance(),remoteCandidate);
 				} catch (java.lang.Exception ex) {
-					valmebex.mitavik.Log.error(valmebex.mitavik.StringExtensions.format("Exception occurred while raising remote candidate to the application code for connection {0}.",getId()),ex);
+					valmebex.mitavik.Log.error(valmebex.StringExtensions.format("Exception occurred while raising remote candidate to the application code for connection {0}.",getId()),ex);
 				}
 			}
-			valmebex.mitavik.Log.debug(valmebex.mitavik.StringExtensions.format("Remote candidate for stream {0} for connection {2}:\n{1}",valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(remoteCandidate.getSdpMediaIndex())),remoteCandidate.getSdpCandidateAttribute().toString(),((string)(getId()))));
+			valmebex.mitavik.Log.debug(valmebex.StringExtensions.format("Remote candidate for stream {0} for connection {2}:\n{1}",valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(remoteCandidate.getSdpMediaIndex())),remoteCandidate.getSdpCandidateAttribute().toString(),((string)(getId()))));
 		}
 	
 		private void raiseRemoteDescription(valmebex.mitavik.SessionDescription remoteDescription) {
@@ -1172,7 +1172,7 @@ private bool __useTrickleIce;
 				try {
 					onRemoteDescription.invoke(getInstance(),remoteDescription);
 				} catch (java.lang.Exception ex) {
-					valmebex.mitavik.Log.error(valmebex.mitavik.StringExtensions.format("Exception occurred while raising remote description to the application code for connection {0}.",getId()),ex);
+					valmebex.mitavik.Log.error(valmebex.StringExtensions.format("Exception occurred while raising remote description to the application code for connection {0}.",getId()),ex);
 				}
 			}
 		}
@@ -1191,10 +1191,10 @@ private bool __useTrickleIce;
 				long currentSessionVersion = getRemoteDescription().getSessionVersion();
 				long newSessionVersion = remoteDescription.getSessionVersion();
 				if (currentSessionId != newSessionId) {
-					promise.reject(new java.lang.Exception(valmebex.mitavik.StringExtensions.format("Received new remote description with session id {0} and session version {1}, but current remote description has id {2} and version {3}. Cannot set remote description.",new object[] {valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(newSessionId)),valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(newSessionVersion)),valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(currentSessionId)),valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(currentSessionVersion))})));
+					promise.reject(new java.lang.Exception(valmebex.StringExtensions.format("Received new remote description with session id {0} and session version {1}, but current remote description has id {2} and version {3}. Cannot set remote description.",new object[] {valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(newSessionId)),valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(newSessionVersion)),valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(currentSessionId)),valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(currentSessionVersion))})));
 					return false;
 				} else if (currentSessionVersion >= newSessionVersion) {
-					promise.reject(new java.lang.Exception(valmebex.mitavik.StringExtensions.format("Received new remote description with session id {0} and session version {1}, but current remote description has id {2} and version {3}. Cannot set remote description.",new object[] {valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(newSessionId)),valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(newSessionVersion)),valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(currentSessionId)),valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(currentSessionVersion))})));
+					promise.reject(new java.lang.Exception(valmebex.StringExtensions.format("Received new remote description with session id {0} and session version {1}, but current remote description has id {2} and version {3}. Cannot set remote description.",new object[] {valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(newSessionId)),valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(newSessionVersion)),valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(currentSessionId)),valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(currentSessionVersion))})));
 					return false;
 				}
 			}
@@ -1207,7 +1207,7 @@ private bool __useTrickleIce;
 	
 		private void logInvalidStateTransition(valmebex.mitavik.ConnectionState state) {
 			if (valmebex.mitavik.Log.getIsDebugEnabled()) {
-				valmebex.mitavik.Log.debug(valmebex.mitavik.StringExtensions.format("Connection {0} state is currently {1}. Cannot transition to {2}.",getId(),valmebex.mitavik.StringExtensions.toLower(getState().toString()),valmebex.mitavik.StringExtensions.toLower(state.toString())));
+				valmebex.mitavik.Log.debug(valmebex.StringExtensions.format("Connection {0} state is currently {1}. Cannot transition to {2}.",getId(),valmebex.StringExtensions.toLower(getState().toString()),valmebex.StringExtensions.toLower(state.toString())));
 			}
 		}
 	
@@ -1217,7 +1217,7 @@ private bool __useTrickleIce;
 				try {
 					onStateChange.invoke(getInstance());
 				} catch (java.lang.Exception ex) {
-					valmebex.mitavik.Log.error(valmebex.mitavik.StringExtensions.format("Exception occurred while raising state change to the application code for connection {0}.",getId()),ex);
+					valmebex.mitavik.Log.error(valmebex.StringExtensions.format("Exception occurred while raising state change to the application code for connection {0}.",getId()),ex);
 				}
 			}
 		}
@@ -1273,7 +1273,7 @@ private bool __useTrickleIce;
 		protected internal virtual valmebex.mitavik.Error doProcessDescription(valmebex.mitavik.SessionDescription description, bool isLocalDescription) {
 			valmebex.mitavik.sdp.Message descriptionMessage = description.getSdpMessage();
 			if (descriptionMessage == null) {
-				return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.InvalidSessionDescription,new java.lang.Exception(valmebex.mitavik.StringExtensions.format("{0} session description is empty.",(!isLocalDescription ? "Remote" : "Local"))));
+				return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.InvalidSessionDescription,new java.lang.Exception(valmebex.StringExtensions.format("{0} session description is empty.",(!isLocalDescription ? "Remote" : "Local"))));
 			}
 			valmebex.mitavik.StreamBase[] streams = getStreams();
 			if (streams == null || ((object[])streams).Length == 0) {
@@ -1288,7 +1288,7 @@ private bool __useTrickleIce;
 			// Every local stream needs exactly one media section. Two streams against three
 			// sections fails here with NegotiationFailed.
 			if (streamCount != mediaDescriptionCount) {
-				return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.NegotiationFailed,new java.lang.Exception(valmebex.mitavik.StringExtensions.format("There is a mismatch between the number of local streams ({0}) and the number of media descriptions ({1}).",valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(streamCount)),valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(mediaDescriptionCount)))));
+				return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.NegotiationFailed,new java.lang.Exception(valmebex.StringExtensions.format("There is a mismatch between the number of local streams ({0}) and the number of media descriptions ({1}).",valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(streamCount)),valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(mediaDescriptionCount)))));
 			}
 			bool allStreamsTrickle = true;
 			// Only an offer rebuilds the type-to-media-index table. An answer is matched against
@@ -1305,7 +1305,7 @@ private bool __useTrickleIce;
 				valmebex.mitavik.StreamBase stream = streams[streamIndex];
 				mediaIndex = __streamMatcher.getOffererStreamMediaIndexForStreamType(stream.getType());
 				if (mediaIndex == -1) {
-					return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.NegotiationFailed,new java.lang.Exception(valmebex.mitavik.StringExtensions.format("SDP offer did not contain stream of type {0} or stream of this type is not supported.",stream.getType().toString())));
+					return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.NegotiationFailed,new java.lang.Exception(valmebex.StringExtensions.format("SDP offer did not contain stream of type {0} or stream of this type is not supported.",stream.getType().toString())));
 				}
 				// Records the pairing in both directions. For stream 0 matched to media index 1,
 				// the offerer index of stream 0 becomes 1 and the answerer index of media 1
@@ -1329,7 +1329,7 @@ private bool __useTrickleIce;
 			// description decides again.
 			if (!isLocalDescription && ((valmebex.mitavik.TrickleIcePolicy)getTrickleIcePolicy()).Equals(valmebex.mitavik.TrickleIcePolicy.HalfTrickle)) {
 				if (allStreamsTrickle) {
-					valmebex.mitavik.Log.debug(valmebex.mitavik.StringExtensions.format("Peer supports Trickle-Ice. Trickle Ice will be enabled in all subsequent communications with the peer for the lifetime of connection {0}.",getId()));
+					valmebex.mitavik.Log.debug(valmebex.StringExtensions.format("Peer supports Trickle-Ice. Trickle Ice will be enabled in all subsequent communications with the peer for the lifetime of connection {0}.",getId()));
 					setUseTrickleIce(true);
 				} else {
 					setUseTrickleIce(false);
@@ -1371,7 +1371,7 @@ private bool __useTrickleIce;
 						try {
 							onSignallingStateChange.invoke(getInstance());
 						} catch (java.lang.Exception ex) {
-							valmebex.mitavik.Log.error(valmebex.mitavik.StringExtensions.format("Exception occurred while raising signalling state change to the application code for connection {0}.",getId()),ex);
+							valmebex.mitavik.Log.error(valmebex.StringExtensions.format("Exception occurred while raising signalling state change to the application code for connection {0}.",getId()),ex);
 						}
 					}
 				}

@@ -6,6 +6,7 @@ namespace valmebex
 	using IKVM.Attributes;
 	using IKVM.Runtime;
 	using java.lang;
+	using System = global::System;
 	using java.net;
 	using java.util;
 
@@ -47,7 +48,7 @@ namespace valmebex
 				try
 				{
 					// Blocks until the lookup finishes or throws.
-					InetAddress[] allByName = InetAddress.getAllByName(me.name);
+					InetAddress[] allByName = InetAddress.getAllByName(DnsRequest.nameOf(me));
 					InetAddress[] array = allByName;
 					int count = array.Length;
 					int index = 0;
@@ -68,11 +69,11 @@ namespace valmebex
 						throw;
 					}
 					global::java.lang.Exception exception = mapped;
-					Log.error(StringExtensions.format("Could not resolve DNS name '{0}'.", me.name), exception);
+					Log.error(StringExtensions.format("Could not resolve DNS name '{0}'.", DnsRequest.nameOf(me)), exception);
 				}
 				// Also runs after a logged failure, passing whatever addresses were collected
 				// before it.
-				me.completed.invoke((string[])addresses.toArray(new string[addresses.size()]), me.customObj);
+				DnsRequest.callbackOf(me).invoke((string[])addresses.toArray(new string[addresses.size()]), DnsRequest.stateOf(me));
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]

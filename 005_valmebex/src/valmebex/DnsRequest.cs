@@ -5,6 +5,8 @@ namespace valmebex
 {
     public partial class DnsRequest : java.lang.Object
     {
+        private DoubleAction _callback;
+
         private string _name;
         private object _state;
 

@@ -51,7 +51,7 @@ namespace valmebex
 		[LineNumberTable(8)]
 		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual BaseDelegate __n83c2e5b1859811e5b8ec729c()
+		public override BaseDelegate __n83c2e5b1859811e5b8ec729c()
 		{
 			// Exposes self() through the BaseDelegate return type for base-typed callers.
 			return this.self();
@@ -68,7 +68,7 @@ namespace valmebex
 		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
 		[LineNumberTable(8)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual BaseDelegate __n8dee2fbece009505076aee96()
+		public override BaseDelegate __n8dee2fbece009505076aee96()
 		{
 			return this.newInstance();
 		}

@@ -59,7 +59,7 @@ namespace valmebex
 		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[LineNumberTable(8)]
-		public virtual BaseDelegate __n8dee2fbece009505076aee96()
+		public override BaseDelegate __n8dee2fbece009505076aee96()
 		{
 			// Exposes newInstance() through the BaseDelegate return type for base-typed callers.
 			return this.newInstance();
@@ -69,7 +69,7 @@ namespace valmebex
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
 		[LineNumberTable(8)]
-		public virtual BaseDelegate __n83c2e5b1859811e5b8ec729c()
+		public override BaseDelegate __n83c2e5b1859811e5b8ec729c()
 		{
 			return this.self();
 		}

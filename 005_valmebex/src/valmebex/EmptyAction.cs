@@ -46,7 +46,7 @@ namespace valmebex
 		[LineNumberTable(8)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
-		public virtual BaseDelegate __n8dee2fbece009505076aee96()
+		public override BaseDelegate __n8dee2fbece009505076aee96()
 		{
 			return this.newInstance();
 		}
@@ -55,7 +55,7 @@ namespace valmebex
 		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
 		[LineNumberTable(8)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		public virtual BaseDelegate __n83c2e5b1859811e5b8ec729c()
+		public override BaseDelegate __n83c2e5b1859811e5b8ec729c()
 		{
 			return this.self();
 		}

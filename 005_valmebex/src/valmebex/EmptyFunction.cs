@@ -51,7 +51,7 @@ namespace valmebex
 		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual BaseDelegate __n83c2e5b1859811e5b8ec729c()
+		public override BaseDelegate __n83c2e5b1859811e5b8ec729c()
 		{
 			return this.self();
 		}
@@ -60,7 +60,7 @@ namespace valmebex
 		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[LineNumberTable(8)]
-		public virtual BaseDelegate __n8dee2fbece009505076aee96()
+		public override BaseDelegate __n8dee2fbece009505076aee96()
 		{
 			return this.newInstance();
 		}

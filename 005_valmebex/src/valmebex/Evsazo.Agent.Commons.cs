@@ -241,6 +241,10 @@ namespace valmebex
 {
     public partial class HttpRequestArgs : Dynamic
     {
+        private SingleAction _onRequestCreated;
+
+        private SingleAction _onResponseReceived;
+
         /// <summary>
         /// The header map is held by reference; see setHeaders for how null is handled.
         /// </summary>

@@ -6,6 +6,7 @@ namespace valmebex
 	using IKVM.Runtime;
 	using java.io;
 	using java.lang;
+	using System = global::System;
 	
 	public abstract partial class HttpTransfer : java.lang.Object
 	{

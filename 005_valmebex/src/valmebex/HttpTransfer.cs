@@ -8,11 +8,17 @@ namespace valmebex
 {
 	public abstract partial class HttpTransfer : java.lang.Object
 	{
+		private static SingleAction _onSendStart;
+
+		private static SingleAction _onSendFinish;
+
 		private static string __wildcardCharacters;
 		private string _httpTransferCallbackKey;
 
 		public abstract HttpResponseArgs sendBinary(HttpRequestArgs hra);
 		public abstract HttpResponseArgs sendText(HttpRequestArgs hra);
+		public abstract void sendBinaryAsync(HttpRequestArgs requestArgs, SingleAction callback);
+		public abstract void sendTextAsync(HttpRequestArgs requestArgs, SingleAction callback);
 		public abstract void shutdown();
 
 		/// <summary>
@@ -216,6 +222,12 @@ namespace valmebex
 		{
 			__wildcardCharacters = "abcdefghijklmnopqrstuvwxyz";
 		}
+
+		internal partial class SendAsyncResponseAction { private HttpTransfer owner; private HttpTransfer transfer; }
+
+		internal partial class SendAsyncSecondResponseAction { private HttpTransfer owner; private HttpTransfer transfer; }
+
+		internal static void handleResponse(HttpTransfer transfer, HttpResponseArgs responseArgs) => transfer.sendAsyncCallback(responseArgs);
 
 		private sealed class SendAsyncCallbackAction : SingleAction
 		{

@@ -6,6 +6,8 @@ namespace valmebex
 {
 	public partial class HttpTransferFactory : Object
 	{
+		private static EmptyFunction _createHttpTransfer;
+
 		internal static HttpTransfer defaultCreateHttpTransfer()
 		{
 			return new HttpWebRequestTransfer();

@@ -7,7 +7,7 @@ using java.util.concurrent;
 using java.util.zip;
 
 namespace valmebex {
-	public class HttpWebRequestTransfer : HttpTransfer {
+	public partial class HttpWebRequestTransfer : HttpTransfer {
 		private ExecutorService exec;
 		private string callbackKey;
 		
@@ -162,7 +162,8 @@ namespace valmebex {
 				
 				string str;
 				str = (string) value.next();
-				if (!String.instancehelper_equalsIgnoreCase(str, "content-type")) {
+				// The status line is stored under a null key; it is skipped here.
+				if (str == null || !String.instancehelper_equalsIgnoreCase(str, "content-type")) {
 					continue;
 				}
 				contentType = str;
@@ -193,6 +194,10 @@ namespace valmebex {
 			this.sendBinaryAsync(requestArgs, (SingleAction) new HttpWebRequestTransfer.TextResponseCallback(this, tempThis));
 		}
 		
+		internal partial class SendTextAsyncResponseAction { private HttpWebRequestTransfer owner; private HttpWebRequestTransfer transfer; }
+
+		internal static void handleTextResponse(HttpWebRequestTransfer transfer, HttpResponseArgs responseArgs) => transfer.sendTextAsyncCallback(responseArgs);
+
 		internal class SendBinaryAsyncTask : Object, Runnable {
 			internal HttpWebRequestTransfer transfer;
 			internal HttpRequestArgs requestArgs;
@@ -342,7 +347,7 @@ namespace valmebex {
 			}
 		}
 		
-		internal class TextResponseCallback : Object, SingleAction {
+		internal class TextResponseCallback : SingleAction {
 			internal HttpWebRequestTransfer outer;
 			internal HttpWebRequestTransfer transfer;
 			
@@ -351,7 +356,7 @@ namespace valmebex {
 				this.transfer = transfer;
 			}
 			
-			public virtual void invoke(object httpResponseArgs) {
+			public override void invoke(object httpResponseArgs) {
 				this.transfer.sendTextAsyncCallback((HttpResponseArgs) httpResponseArgs);
 			}
 		}

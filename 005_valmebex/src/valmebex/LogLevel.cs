@@ -40,6 +40,19 @@ public sealed class LogLevel : java.lang.Enum {
         get => _none;
     }
 
+    // The Java field names of the constants, as the providers call them.
+    public static LogLevel DEBUG => _debug;
+
+    public static LogLevel INFO => _info;
+
+    public static LogLevel WARN => _warn;
+
+    public static LogLevel ERROR => _error;
+
+    public static LogLevel FATAL => _fatal;
+
+    public static LogLevel NONE => _none;
+
     [IKVM.Attributes.Modifiers((IKVM.Attributes.Modifiers)16409)]
     internal static LogLevel _debug;
 

@@ -8,6 +8,11 @@ namespace valmebex
 	{
 		public class ManagedThread : java.lang.Object
 		{
+			// Runs the static initializer (callers call it before starting a thread).
+			public static void tom()
+			{
+			}
+
 			private java.lang.Thread thread;
 
 			private static java.util.concurrent.ExecutorService exec;

@@ -71,7 +71,7 @@ namespace valmebex
 
 				[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 				[global::IKVM.Attributes.LineNumberTable(250)]
-				public virtual global::valmebex.mitavik.sdp.StreamDirection getSessionLevelDirection()
+				public virtual global::valmebex.mitavik.StreamDirection getSessionLevelDirection()
 				{
 					return global::valmebex.mitavik.sdp.MediaDescription.getStreamDirectionFromCollection(this.__sessionAttributes);
 				}

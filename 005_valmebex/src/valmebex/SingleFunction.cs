@@ -64,7 +64,7 @@ namespace valmebex
 		[LineNumberTable(8)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		public virtual BaseDelegate __n83c2e5b1859811e5b8ec729c()
+		public override BaseDelegate __n83c2e5b1859811e5b8ec729c()
 		{
 			return self();
 		}
@@ -73,7 +73,7 @@ namespace valmebex
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[Modifiers(Modifiers.Public | Modifiers.Bridge | Modifiers.Synthetic)]
-		public virtual BaseDelegate __n8dee2fbece009505076aee96()
+		public override BaseDelegate __n8dee2fbece009505076aee96()
 		{
 			return newInstance();
 		}

@@ -4,6 +4,12 @@ namespace valmebex
 {
     public partial class TcpAcceptArgs : Dynamic
     {
+        private SingleAction _onSuccess;
+
+        private SingleAction _onFailure;
+
+        private SingleAction _onComplete;
+
         /// <summary>
         /// The constructor goes through the virtual setter, so an override runs during
         /// construction.

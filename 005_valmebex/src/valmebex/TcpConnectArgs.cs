@@ -4,6 +4,12 @@ namespace valmebex
 {
     public partial class TcpConnectArgs : Dynamic
     {
+        private SingleAction _onSuccess;
+
+        private SingleAction _onFailure;
+
+        private SingleAction _onComplete;
+
         /// <summary>
         /// A timeout of 0 means getWillTimeout is false.
         /// </summary>

@@ -7,6 +7,12 @@ namespace valmebex
 {
 	public partial class TcpReceiveArgs : Dynamic
 	{
+		private SingleAction _onSuccess;
+
+		private SingleAction _onFailure;
+
+		private SingleAction _onComplete;
+
 		/// <summary>
 		/// Each callback is typed as a raw SingleAction, and its Signature attribute names the
 		/// argument type it must accept, so keep the two matched.

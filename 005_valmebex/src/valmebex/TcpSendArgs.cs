@@ -7,6 +7,12 @@ namespace valmebex
 {
 	public partial class TcpSendArgs :Dynamic
 	{
+		private SingleAction _onSuccess;
+
+		private SingleAction _onFailure;
+
+		private SingleAction _onComplete;
+
 		/// <summary>
 		/// Raw SingleAction callbacks whose Signature attributes name the argument type each must
 		/// accept: TcpSendCompleteArgs, TcpSendFailureArgs or TcpSendSuccessArgs.

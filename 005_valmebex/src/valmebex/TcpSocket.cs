@@ -251,7 +251,7 @@ namespace valmebex
                 {
                     // The timer starts before the task is queued, so the timeout also counts time
                     // spent waiting behind earlier connects on the single-thread executor.
-                    _connectTimer = new TimeoutTimer(new ConnectTimeoutCallback(this, connectArgs), null);
+                    _connectTimer = new TimeoutTimer(new ConnectTimeoutAction(this, connectArgs), null);
                     _connectTimer.start(connectArgs.getTimeout());
                 }
                 _execConnect.submit((java.lang.Runnable)new ConnectRunnable(this, connectArgs));
@@ -286,7 +286,7 @@ namespace valmebex
                 {
                     // The timer starts before queuing, so the timeout covers waiting behind
                     // earlier sends as well as the write itself.
-                    _sendTimer = new TimeoutTimer(new SendTimeoutCallback(this, sendArgs), null);
+                    _sendTimer = new TimeoutTimer(new SendTimeoutAction(this, sendArgs), null);
                     _sendTimer.start(sendArgs.getTimeout());
                 }
                 _execOut.submit((java.lang.Runnable)new SendRunnable(this, sendArgs));
@@ -309,7 +309,7 @@ namespace valmebex
                 {
                     // The timer starts before queuing, so the timeout covers waiting behind
                     // earlier receives as well as the read.
-                    _receiveTimer = new TimeoutTimer(new ReceiveTimeoutCallback(this, receiveArgs), null);
+                    _receiveTimer = new TimeoutTimer(new ReceiveTimeoutAction(this, receiveArgs), null);
                     _receiveTimer.start(receiveArgs.getTimeout());
                 }
                 _execIn.submit((java.lang.Runnable)new ReceiveRunnable(this, receiveArgs));
@@ -432,6 +432,37 @@ namespace valmebex
             if (acceptArgs.getOnSuccess() != null)
                 acceptArgs.getOnSuccess().invoke(new AcceptSuccessArgs(this, acceptArgs, acceptSocket));
         }
+
+        // The timeout actions (TcpSocket.2.cs) report a timeout as failure then complete, then close the socket.
+        internal partial class ConnectTimeoutAction { private TcpSocket socket; private TcpConnectArgs connectArgs; }
+
+        internal partial class SendTimeoutAction { private TcpSocket socket; private TcpSendArgs sendArgs; }
+
+        internal partial class ReceiveTimeoutAction { private TcpSocket socket; private TcpReceiveArgs receiveArgs; }
+
+        internal static void raiseConnectResult(TcpSocket socket, TcpConnectArgs connectArgs, java.lang.Exception exception, bool timedOut)
+        {
+            socket.raiseConnectFailure(connectArgs, exception, timedOut);
+            socket.raiseConnectComplete(connectArgs);
+        }
+
+        internal static void raiseSendResult(TcpSocket socket, TcpSendArgs sendArgs, java.lang.Exception exception, bool timedOut)
+        {
+            socket.raiseSendFailure(sendArgs, exception, timedOut);
+            socket.raiseSendComplete(sendArgs);
+        }
+
+        internal static void raiseReceiveResult(TcpSocket socket, TcpReceiveArgs receiveArgs, java.lang.Exception exception, bool timedOut)
+        {
+            socket.raiseReceiveFailure(receiveArgs, exception, timedOut);
+            socket.raiseReceiveComplete(receiveArgs);
+        }
+
+        internal static void closeAfterConnectTimeout(TcpSocket socket, TcpConnectArgs connectArgs) => socket.close();
+
+        internal static void closeAfterSendTimeout(TcpSocket socket, TcpSendArgs sendArgs) => socket.close();
+
+        internal static void closeAfterReceiveTimeout(TcpSocket socket, TcpReceiveArgs receiveArgs) => socket.close();
 
         internal class AcceptRunnable : java.lang.Object, java.lang.Runnable
         {

@@ -1,5 +1,4 @@
 using System;
-using ikvm.lang;
 using IKVM.Attributes;
 using IKVM.Runtime;
 
@@ -11,6 +10,8 @@ namespace valmebex
     /// </summary>
     public class TextLogProvider : LogProvider
     {
+        private SingleAction __callback;
+
         private global::java.lang.StringBuilder __text;
         private object __textLock;
 

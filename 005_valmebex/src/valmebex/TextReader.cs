@@ -1,4 +1,3 @@
-using ikvm.lang;
 using IKVM.Attributes;
 
 namespace valmebex

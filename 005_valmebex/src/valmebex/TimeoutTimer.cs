@@ -12,6 +12,8 @@ namespace valmebex
     /// </summary>
     public class TimeoutTimer : BaseTimeoutTimer
     {
+        private SingleAction callback;
+
         private Timer timer;
         private object timerLock;
         private object state;

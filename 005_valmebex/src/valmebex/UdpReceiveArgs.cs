@@ -5,6 +5,12 @@ namespace valmebex
 {
 	public partial class UdpReceiveArgs : Dynamic
 	{
+		private SingleAction _onSuccess;
+
+		private SingleAction _onFailure;
+
+		private SingleAction _onComplete;
+
 		/// <summary>
 		/// Caller state from the constructor. This class only stores and returns it and never reads
 		/// it, so null or any object is kept as given.

@@ -5,6 +5,12 @@ namespace valmebex
 {
 	public partial class UdpSendArgs : Dynamic
 	{
+		private SingleAction _onSuccess;
+
+		private SingleAction _onFailure;
+
+		private SingleAction _onComplete;
+
 		/// <summary>
 		/// This is the caller's array itself, not a copy. Changing its contents after construction
 		/// changes what getBuffer returns.

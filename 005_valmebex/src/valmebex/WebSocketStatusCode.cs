@@ -177,6 +177,11 @@ namespace valmebex
             }
         }
 
+        /// <summary>
+        /// No status code: the wire code 1005 that RFC 6455 reserves for "no status present".
+        /// </summary>
+        public static WebSocketStatusCode Unset => _noStatus;
+
         [global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
         public static WebSocketStatusCode Normal
         {

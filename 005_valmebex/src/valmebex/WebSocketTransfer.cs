@@ -6,6 +6,16 @@ namespace valmebex
 {
     public abstract partial class WebSocketTransfer : Object
     {
+        private SingleAction _onOpenFailure;
+
+        private SingleAction _onOpenSuccess;
+
+        private SingleAction _onRequestCreated;
+
+        private SingleAction _onResponseReceived;
+
+        private SingleAction _onStreamFailure;
+
         private string __url;
 
         private int _handshakeTimeout;
@@ -27,6 +37,8 @@ namespace valmebex
         /// </summary>
         [global::IKVM.Attributes.Throws(new string[] { "java.lang.Exception" })]
         public abstract HttpResponseArgs send(HttpRequestArgs httpRequestArgs);
+
+        public abstract void sendAsync(HttpRequestArgs requestArgs, SingleAction callback);
 
         [global::IKVM.Attributes.Throws(new string[] { "java.lang.Exception" })]
         public abstract void shutdown();

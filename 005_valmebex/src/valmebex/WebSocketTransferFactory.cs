@@ -7,6 +7,8 @@ namespace valmebex
 {
     public partial class WebSocketTransferFactory : Object
     {
+        private static SingleFunction _createWebSocketTransfer;
+
         [LineNumberTable(10)]
         internal static WebSocketTransfer defaultCreateWebSocketTransfer(string url)
         {

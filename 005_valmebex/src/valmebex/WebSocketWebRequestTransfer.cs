@@ -12,6 +12,14 @@ namespace valmebex
         /// Holds a single request. Each sendAsync replaces it, so every incoming message is
         /// answered to the most recently sent request's callback.
         /// </summary>
+        internal partial class OpenSuccessAction { private WebSocketWebRequestTransfer ynk; private WebSocketWebRequestTransfer ynj; }
+
+        internal partial class OpenFailureAction { private WebSocketWebRequestTransfer ynm; private WebSocketWebRequestTransfer ynl; }
+
+        internal partial class StreamFailureAction { private WebSocketWebRequestTransfer yno; private WebSocketWebRequestTransfer ynn; }
+
+        internal partial class ReceiveAction { private WebSocketWebRequestTransfer ynq; private WebSocketWebRequestTransfer ynp; }
+
         private WebSocketRequest _activeRequest;
 
         private WebSocket _webSocket;
@@ -128,18 +136,18 @@ namespace valmebex
                 webSocketOpenArgs.setHandshakeTimeout(getHandshakeTimeout());
                 webSocketOpenArgs.setHeaders(headers);
                 WebSocketWebRequestTransfer webSocketWebRequestTransfer = this;
-                webSocketOpenArgs.setOnSuccess(new WebSocketWebRequestTransfer.bmv(this, webSocketWebRequestTransfer));
+                webSocketOpenArgs.setOnSuccess(new WebSocketWebRequestTransfer.OpenSuccessAction(this, webSocketWebRequestTransfer));
                 WebSocketWebRequestTransfer webSocketWebRequestTransfer2 = this;
-                webSocketOpenArgs.setOnFailure(new WebSocketWebRequestTransfer.bmw(this, webSocketWebRequestTransfer2));
+                webSocketOpenArgs.setOnFailure(new WebSocketWebRequestTransfer.OpenFailureAction(this, webSocketWebRequestTransfer2));
                 WebSocketWebRequestTransfer webSocketWebRequestTransfer3 = this;
-                webSocketOpenArgs.setOnStreamFailure(new WebSocketWebRequestTransfer.bmx(this, webSocketWebRequestTransfer3));
+                webSocketOpenArgs.setOnStreamFailure(new WebSocketWebRequestTransfer.StreamFailureAction(this, webSocketWebRequestTransfer3));
                 // These two handlers are passed straight through. Success, failure, stream failure
                 // and receive are instead wrapped so that they reach this instance's private
                 // methods.
                 webSocketOpenArgs.setOnRequestCreated(getOnRequestCreated());
                 webSocketOpenArgs.setOnResponseReceived(getOnResponseReceived());
                 WebSocketWebRequestTransfer webSocketWebRequestTransfer4 = this;
-                webSocketOpenArgs.setOnReceive(new WebSocketWebRequestTransfer.bmy(this, webSocketWebRequestTransfer4));
+                webSocketOpenArgs.setOnReceive(new WebSocketWebRequestTransfer.ReceiveAction(this, webSocketWebRequestTransfer4));
                 webSocketOpenArgs.setSender(getSender());
                 getWebSocket().open(webSocketOpenArgs);
             }

@@ -667,6 +667,253 @@ namespace evsazo.security
 				}
 			}
 
+
+			/// <summary>
+			/// Names the command classes use that this enum does not declare. Each name gets one
+			/// instance of its own, kept outside values() and the value map, with no permission
+			/// bits (value 0), so a mask test against it never grants anything.
+			/// </summary>
+			private static java.util.Map undeclaredByName = new java.util.HashMap();
+
+			private static PermissionsAC1 undeclared(string name)
+			{
+				lock (undeclaredByName)
+				{
+					PermissionsAC1 permission = (PermissionsAC1)undeclaredByName.get(name);
+					if (permission == null)
+					{
+						permission = new PermissionsAC1(name, allValues.Length + undeclaredByName.size(), 0);
+						undeclaredByName.put(name, permission);
+					}
+					return permission;
+				}
+			}
+
+			public static PermissionsAC1 ovv
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("ovv");
+				}
+			}
+
+			public static PermissionsAC1 ouy
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("ouy");
+				}
+			}
+
+			public static PermissionsAC1 ovj
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("ovj");
+				}
+			}
+
+			public static PermissionsAC1 ovn
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("ovn");
+				}
+			}
+
+			public static PermissionsAC1 ouz
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("ouz");
+				}
+			}
+
+			public static PermissionsAC1 ovr
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("ovr");
+				}
+			}
+
+			public static PermissionsAC1 epq
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("epq");
+				}
+			}
+
+			public static PermissionsAC1 eph
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("eph");
+				}
+			}
+
+			public static PermissionsAC1 ovs
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("ovs");
+				}
+			}
+
+			public static PermissionsAC1 ovq
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("ovq");
+				}
+			}
+
+			public static PermissionsAC1 ovi
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("ovi");
+				}
+			}
+
+			public static PermissionsAC1 eov
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("eov");
+				}
+			}
+
+			public static PermissionsAC1 ovz
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("ovz");
+				}
+			}
+
+			public static PermissionsAC1 ovu
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("ovu");
+				}
+			}
+
+			public static PermissionsAC1 ovk
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("ovk");
+				}
+			}
+
+			public static PermissionsAC1 owd
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("owd");
+				}
+			}
+
+			public static PermissionsAC1 ovw
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("ovw");
+				}
+			}
+
+			public static PermissionsAC1 ovp
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("ovp");
+				}
+			}
+
+			public static PermissionsAC1 ovl
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("ovl");
+				}
+			}
+
+			public static PermissionsAC1 ovg
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("ovg");
+				}
+			}
+
+			public static PermissionsAC1 ovf
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("ovf");
+				}
+			}
+
+			public static PermissionsAC1 ovc
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("ovc");
+				}
+			}
+
+			public static PermissionsAC1 epf
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("epf");
+				}
+			}
+
+			public static PermissionsAC1 epc
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("epc");
+				}
+			}
+
+			public static PermissionsAC1 CLEARDATA
+			{
+				[HideFromJava]
+				get
+				{
+					return undeclared("CLEARDATA");
+				}
+			}
+
 			/// <summary>
 			/// Lists the same names in the same order as the ordinals. Adding a permission means
 			/// adding it here at the matching position.

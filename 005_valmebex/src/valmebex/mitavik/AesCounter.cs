@@ -1,8 +1,6 @@
 using ikvm.@internal;
 using java.lang;
 using java.security;
-using javax.crypto;
-using javax.crypto.spec;
 
 namespace valmebex.mitavik
 {

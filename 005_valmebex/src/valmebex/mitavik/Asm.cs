@@ -13,6 +13,21 @@ namespace valmebex.mitavik
 	[Serializable]
 	public sealed class EncryptionMode : global::java.lang.Enum
 	{
+        // The getter forms callers use: the SRTP crypto suite names (RFC 4568) of the modes below
+        // (80- and 32-bit authentication tags).
+        public static EncryptionMode getAesCM128HmacSha180() => Aes128Strong;
+        public static EncryptionMode getAesCM128HmacSha132() => Aes128Weak;
+        public static EncryptionMode getNullHmacSha180() => NullStrong;
+        public static EncryptionMode getNullHmacSha132() => NullWeak;
+        public static EncryptionMode getNone() => Null;
+
+        // Names the callers use that no constant above carries: each is a constant of its own.
+        public static readonly EncryptionMode sqr = new EncryptionMode("sqr", 5, 6);
+        public static readonly EncryptionMode sqs = new EncryptionMode("sqs", 6, 7);
+        public static readonly EncryptionMode sqt = new EncryptionMode("sqt", 7, 8);
+        public static readonly EncryptionMode squ = new EncryptionMode("squ", 8, 9);
+        public static readonly EncryptionMode sqv = new EncryptionMode("sqv", 9, 10);
+
 		internal static EncryptionMode nullMode;
 
 		internal static EncryptionMode aes128StrongMode;
@@ -228,12 +243,12 @@ namespace valmebex.mitavik
 			string text = getErrorCode().toString();
 			if (getException() != null)
 			{
-				text = global::valmebex.mitavik.StringExtensions.concat(text, " ", global::java.lang.Throwable.instancehelper_getMessage(getException()));
+				text = global::valmebex.StringExtensions.concat(text, " ", global::java.lang.Throwable.instancehelper_getMessage(getException()));
 			}
-			text = global::valmebex.mitavik.StringExtensions.trimEnd(text, new char[0]);
+			text = global::valmebex.StringExtensions.trimEnd(text, new char[0]);
 			if (!global::java.lang.String.instancehelper_endsWith(text, "."))
 			{
-				text = global::valmebex.mitavik.StringExtensions.concat(text, ".");
+				text = global::valmebex.StringExtensions.concat(text, ".");
 			}
 			return text;
 		}

@@ -5,7 +5,6 @@ namespace valmebex.mitavik
     using java.lang;
     using java.security;
     using java.util;
-    using javax.crypto;
     
 	/// <summary>
 	/// Describes one expected member of a sequence: its Java class, whether it may be absent, and

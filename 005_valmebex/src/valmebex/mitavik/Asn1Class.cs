@@ -5,7 +5,6 @@ namespace valmebex.mitavik
     using java.lang;
     using java.security;
     using java.util;
-    using javax.crypto;
     
 	/// <summary>
 	/// The values sit in the top two identifier bits: 0 universal, 64 application, 128

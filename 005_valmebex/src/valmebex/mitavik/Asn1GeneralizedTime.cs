@@ -4,7 +4,6 @@ namespace valmebex.mitavik
     using java.lang;
     using java.security;
     using java.util;
-    using javax.crypto;
     
 	/// <summary>
 	/// For specifying a time and date in the format yyyyMMddHHmmss.

@@ -67,6 +67,10 @@ namespace valmebex.mitavik
     /// Enum whose assigned values (Rsa 1, Ecdsa 2) differ from its ordinals (0, 1).
     /// </summary>
     public sealed class AsymmetricKeyType : java.lang.Enum {
+        // Names the callers use that no constant above carries: each is a constant of its own.
+        public static readonly AsymmetricKeyType saa = new AsymmetricKeyType("saa", 2, 3);
+        public static readonly AsymmetricKeyType sab = new AsymmetricKeyType("sab", 3, 4);
+
         private static readonly AsymmetricKeyType rsa;
         private static readonly AsymmetricKeyType ecdsa;
         private static readonly AsymmetricKeyType[] allValues;

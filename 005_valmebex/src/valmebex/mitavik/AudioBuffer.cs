@@ -78,13 +78,13 @@ namespace valmebex.mitavik
                 valmebex.mitavik.DataBuffer currentBuffer = dataBuffer[i];
                 if (((valmebex.mitavik.AudioFormat)this.getFormat()).getLittleEndian() && !currentBuffer.getLittleEndian())
                 {
-                    global::valmebex.mitavik.Log.warn(global::valmebex.mitavik.StringExtensions.format("Format ({0}) requires little endian, but data buffer is big endian. Will switch data buffer to little endian.", new object[] {
+                    global::valmebex.mitavik.Log.warn(global::valmebex.StringExtensions.format("Format ({0}) requires little endian, but data buffer is big endian. Will switch data buffer to little endian.", new object[] {
                         ((valmebex.mitavik.AudioFormat)this.getFormat()).getFullName()
                     }));
                 }
                 if (!((valmebex.mitavik.AudioFormat)this.getFormat()).getLittleEndian() && currentBuffer.getLittleEndian())
                 {
-                    global::valmebex.mitavik.Log.warn(global::valmebex.mitavik.StringExtensions.format("Format ({0}) requires big endian, but data buffer is little endian. Will switch data buffer to big endian.", new object[] {
+                    global::valmebex.mitavik.Log.warn(global::valmebex.StringExtensions.format("Format ({0}) requires big endian, but data buffer is little endian. Will switch data buffer to big endian.", new object[] {
                         ((valmebex.mitavik.AudioFormat)this.getFormat()).getFullName()
                     }));
                 }

@@ -79,7 +79,7 @@ namespace valmebex.mitavik
         public override string toString()
         {
             // Example output: "Clock Rate: 48000, Channel Count: 2".
-            return global::valmebex.mitavik.StringExtensions.format("Clock Rate: {0}, Channel Count: {1}", global::valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(base.getClockRate())), global::valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(getChannelCount())));
+            return global::valmebex.StringExtensions.format("Clock Rate: {0}, Channel Count: {1}", global::valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(base.getClockRate())), global::valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(getChannelCount())));
         }
 
         /// <summary>

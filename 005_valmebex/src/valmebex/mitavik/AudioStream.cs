@@ -221,7 +221,7 @@ namespace valmebex.mitavik
                 bool parsed = global::valmebex.mitavik.ParseAssistant.tryParseIntegerValue(
                     parameters, holder);
                 channelCount = holder.getValue();
-                if (!global::valmebex.mitavik.StringExtensions.isNullOrEmpty(parameters) && !parsed)
+                if (!global::valmebex.StringExtensions.isNullOrEmpty(parameters) && !parsed)
                 {
                     return null;
                 }

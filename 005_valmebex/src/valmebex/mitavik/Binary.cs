@@ -1,5 +1,4 @@
 using System;
-using realtimevisualidentificationsystem.javaimpl;
 
 namespace valmebex.mitavik
 {
@@ -1760,5 +1759,6 @@ namespace valmebex.mitavik
 			value.setValue(0L);
 			return false;
 		}
+	
 	}
 }

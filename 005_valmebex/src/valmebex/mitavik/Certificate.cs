@@ -202,7 +202,7 @@ namespace valmebex.mitavik
                     var ttbsCertificate = tbsCertificate.toAsn1().getBuffer();
                     var equals = stbsCertificate.sequenceEquals(ttbsCertificate);
                     if (!equals) {
-                        global::valmebex.mitavik.Log.warn(global::valmebex.mitavik.StringExtensions.format("Certificate ASN.1 input does not match certificate ASN.1 output.\nINPU" +
+                        global::valmebex.mitavik.Log.warn(global::valmebex.StringExtensions.format("Certificate ASN.1 input does not match certificate ASN.1 output.\nINPU" +
                         "T: {0}\nOUTPUT: {1}", stbsCertificate.toHexString(), ttbsCertificate.toHexString()));
                     }
                     if (!key.verify(stbsCertificate.toArray(), signature, x509Certificate.getSignatureAlgorithm())) {
@@ -441,17 +441,17 @@ namespace valmebex.mitavik
                 bufferFingerprint = __md5Fingerprint;
             }
             else {
-                global::valmebex.mitavik.Log.error(global::valmebex.mitavik.StringExtensions.format("Unsupported fingerprint algorithm: {0}.", algorithm));
+                global::valmebex.mitavik.Log.error(global::valmebex.StringExtensions.format("Unsupported fingerprint algorithm: {0}.", algorithm));
                 return null;
             }
             var hex = bufferFingerprint.toHexString();
             var formatted = new global::java.lang.StringBuilder();
-            var length = global::valmebex.mitavik.StringExtensions.getLength(hex);
+            var length = global::valmebex.StringExtensions.getLength(hex);
             for (var i = 0; i < length; i += 2) {
                 if (i > 0) {
                     global::valmebex.mitavik.StringBuilderExtensions.append(formatted, ":");
                 }
-                global::valmebex.mitavik.StringBuilderExtensions.append(formatted, global::valmebex.mitavik.StringExtensions.toUpper(global::valmebex.mitavik.StringExtensions.substring(hex, i, 2)));
+                global::valmebex.mitavik.StringBuilderExtensions.append(formatted, global::valmebex.StringExtensions.toUpper(global::valmebex.StringExtensions.substring(hex, i, 2)));
             }
             return createFingerprint(algorithm, formatted.toString());
         }

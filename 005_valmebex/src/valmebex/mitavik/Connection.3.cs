@@ -132,15 +132,15 @@ namespace valmebex.mitavik
 						// An empty format list means no codec survived for this stream. The
 						// promise is rejected and the method returns, so media descriptions
 						// already added are dropped and nothing is resolved.
-						if (valmebex.mitavik.StringExtensions.isNullOrEmpty(mediaDescription.getMedia().getFormatDescription()))
+						if (valmebex.StringExtensions.isNullOrEmpty(mediaDescription.getMedia().getFormatDescription()))
 						{
 							if (isOfferInt != 0)
 							{
-								promise.reject(new java.lang.Exception(valmebex.mitavik.StringExtensions.format("No codecs in {0} stream.", new object[] { stream.getType().toString() }))); return;
+								promise.reject(new java.lang.Exception(valmebex.StringExtensions.format("No codecs in {0} stream.", new object[] { stream.getType().toString() }))); return;
 							}
 							else
 							{
-								promise.reject(new java.lang.Exception(valmebex.mitavik.StringExtensions.format("No matching codecs in {0} stream.", new object[] { stream.getType().toString() }))); return;
+								promise.reject(new java.lang.Exception(valmebex.StringExtensions.format("No matching codecs in {0} stream.", new object[] { stream.getType().toString() }))); return;
 							}
 						}
 
@@ -223,7 +223,7 @@ namespace valmebex.mitavik
 			}
 			else
 			{
-				__log.warn(valmebex.mitavik.StringExtensions.format("Cannot synchronize master {0} stream {1} rendering. Stream outputs do not contain any synchronizers.", new object[] { masterStream.getType().toString(), masterStream.getId() }));
+				__log.warn(valmebex.StringExtensions.format("Cannot synchronize master {0} stream {1} rendering. Stream outputs do not contain any synchronizers.", new object[] { masterStream.getType().toString(), masterStream.getId() }));
 			}
 
 			// The handler treats element 0 as the master and every later element as a slave. It is
@@ -249,7 +249,7 @@ namespace valmebex.mitavik
 		/// <param name="transport">The IceTransport entering the Down state.</param>
 		private void processIceTransportDown(valmebex.mitavik.IceTransport transport)
 		{
-			__log.debug(valmebex.mitavik.StringExtensions.format("IceTransport {0} shut down gracefully.", new object[] { transport.getId() }));
+			__log.debug(valmebex.StringExtensions.format("IceTransport {0} shut down gracefully.", new object[] { transport.getId() }));
 
 			transport.removeOnStateChange(delegate (valmebex.mitavik.TransportState state)
 				{
@@ -299,7 +299,7 @@ namespace valmebex.mitavik
 			{
 				java.lang.Exception e = ikvm.runtime.Util.mapException(ex) as java.lang.Exception;
 				if (e == null) throw;
-				__log.debug(valmebex.mitavik.StringExtensions.format("No Gatherer transport found for Core Transport while shutting down. Will attempt to close all remaining inner transports.", new object[0]), e);
+				__log.debug(valmebex.StringExtensions.format("No Gatherer transport found for Core Transport while shutting down. Will attempt to close all remaining inner transports.", new object[0]), e);
 				shutdownOnFailure(new Error(ErrorCode.TransportShutdownFailed, e), TransportType.IceTransport, transport.getId());
 			}
 		}
@@ -329,7 +329,7 @@ namespace valmebex.mitavik
 
 				valmebex.mitavik.RtpTransport rtp = videot.getRtpTransport();
 				if (rtp == null)
-					throw new java.lang.RuntimeException(new java.lang.Exception(valmebex.mitavik.StringExtensions.format("Could not start RTP transport for stream  {0} of type Video - no RTP Transport assigned.", new object[] {
+					throw new java.lang.RuntimeException(new java.lang.Exception(valmebex.StringExtensions.format("Could not start RTP transport for stream  {0} of type Video - no RTP Transport assigned.", new object[] {
 						stream.getId()
 					})));
 
@@ -372,7 +372,7 @@ namespace valmebex.mitavik
 				valmebex.mitavik.AudioStream audiot = (valmebex.mitavik.AudioStream)stream;
 				valmebex.mitavik.RtpTransport rtp0 = audiot.getRtpTransport();
 				if (rtp0 == null)
-					throw new java.lang.RuntimeException(new java.lang.Exception(valmebex.mitavik.StringExtensions.format("Could not start RTP transport for stream  {0} of type Audio - no RTP Transport assigned.", new object[] {
+					throw new java.lang.RuntimeException(new java.lang.Exception(valmebex.StringExtensions.format("Could not start RTP transport for stream  {0} of type Audio - no RTP Transport assigned.", new object[] {
 						stream.getId()
 					})));
 
@@ -490,7 +490,7 @@ namespace valmebex.mitavik
 			{
 				java.lang.Exception e = ikvm.runtime.Util.mapException(ex) as java.lang.Exception;
 				if (e == null) throw;
-				var message = valmebex.mitavik.StringExtensions.format("No Dtls transport found for Reliable Data Transport while shutting down. Will attempt to close all remaining inner transports.", new object[0]);
+				var message = valmebex.StringExtensions.format("No Dtls transport found for Reliable Data Transport while shutting down. Will attempt to close all remaining inner transports.", new object[0]);
 				__log.error(message, e);
 				shutdownOnFailure(new Error(ErrorCode.TransportShutdownFailed, e), TransportType.SctpTransport, transport.getId());
 			}
@@ -585,7 +585,7 @@ namespace valmebex.mitavik
 						valmebex.mitavik.ArrayListExtensions.addRange(slaveSynchronizerList, synchronizers);
 					}
 					else {
-						__log.warn(valmebex.mitavik.StringExtensions.format("Cannot synchronize slave {0} stream {1} rendering. Stream outputs do not contain any synchronizers.", new object[] { stream.getType().toString(), stream.getId() }));
+						__log.warn(valmebex.StringExtensions.format("Cannot synchronize slave {0} stream {1} rendering. Stream outputs do not contain any synchronizers.", new object[] { stream.getType().toString(), stream.getId() }));
 					}
 				}
 			}

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using valmebex.mitavik.sdp;
-using valmebex.mitavik.standard;
-using valmebex.mitavik.websync;
 using java.lang;
 using java.util;
 

@@ -2,6 +2,7 @@ namespace valmebex.mitavik
 {
     using System.Net;
     using java.lang;
+    using System = global::System;
 
     public partial class Connection : ConnectionBase
     {

@@ -1514,7 +1514,7 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual string readUtf8String(int offset, int length)
         {
-            return Encoding.getUtf8().getString(getData(), getIndex() + offset, length);
+            return Encoding.getUTF8().getString(getData(), getIndex() + offset, length);
         }
 
         /// <summary>
@@ -1523,7 +1523,7 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual string readUtf8String(int offset)
         {
-            return Encoding.getUtf8().getString(getData(), getIndex() + offset, getLength() - offset);
+            return Encoding.getUTF8().getString(getData(), getIndex() + offset, getLength() - offset);
         }
 
         /// <summary>

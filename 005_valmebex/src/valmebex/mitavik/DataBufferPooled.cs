@@ -11,6 +11,13 @@ namespace valmebex.mitavik
     internal class DataBufferPooled : DataBuffer {
         private AtomicInteger __counter;
         private DataBufferPool __pool;
+        /// <summary>
+        /// A buffer of length bytes over an array taken from pool, held once.
+        /// </summary>
+        public DataBufferPooled(DataBufferPool pool, byte[] data, int length, bool littleEndian) : base(data, 0, length, littleEndian) {
+            this.__pool = pool;
+            this.__counter = new AtomicInteger(1);
+        }
         public virtual int decrementRetain() {
             return this.__counter.decrement();
         }

@@ -23,7 +23,7 @@ namespace valmebex.mitavik
 		{
 			if (this.__connectionId != null)
 			{
-                return Encoding.getUtf8().getString(this.__connectionId);
+                return Encoding.getUTF8().getString(this.__connectionId);
 			}
 			return null;
 		}

@@ -5,6 +5,7 @@ namespace valmebex.mitavik
     using System.Runtime.CompilerServices;
     using IKVM.Attributes;
     using java.lang;
+    using System = global::System;
     using java.util;
     using java.text;
     

@@ -11,6 +11,51 @@ namespace valmebex.mitavik {
     [global::IKVM.Attributes.SignatureAttribute("Ljava/lang/Enum<Lfm/mitavik/ErrorCode;>;")]
     [global::IKVM.Attributes.ModifiersAttribute((global::IKVM.Attributes.Modifiers)16433)]
     public sealed class ErrorCode : global::java.lang.Enum {
+        // Names the callers use that no constant above carries: each is a constant of its own.
+        public static readonly ErrorCode srg = new ErrorCode("srg", 70, 115002);
+        public static readonly ErrorCode srh = new ErrorCode("srh", 71, 115003);
+        public static readonly ErrorCode sri = new ErrorCode("sri", 72, 115004);
+        public static readonly ErrorCode srk = new ErrorCode("srk", 73, 115005);
+        public static readonly ErrorCode srl = new ErrorCode("srl", 74, 115006);
+        public static readonly ErrorCode srm = new ErrorCode("srm", 75, 115007);
+        public static readonly ErrorCode srn = new ErrorCode("srn", 76, 115008);
+        public static readonly ErrorCode sro = new ErrorCode("sro", 77, 115009);
+        public static readonly ErrorCode srq = new ErrorCode("srq", 78, 115010);
+        public static readonly ErrorCode srr = new ErrorCode("srr", 79, 115011);
+        public static readonly ErrorCode srs = new ErrorCode("srs", 80, 115012);
+        public static readonly ErrorCode srt = new ErrorCode("srt", 81, 115013);
+        public static readonly ErrorCode sru = new ErrorCode("sru", 82, 115014);
+        public static readonly ErrorCode srv = new ErrorCode("srv", 83, 115015);
+        public static readonly ErrorCode srw = new ErrorCode("srw", 84, 115016);
+        public static readonly ErrorCode srx = new ErrorCode("srx", 85, 115017);
+        public static readonly ErrorCode sry = new ErrorCode("sry", 86, 115018);
+        public static readonly ErrorCode srz = new ErrorCode("srz", 87, 115019);
+        public static readonly ErrorCode ssa = new ErrorCode("ssa", 88, 115020);
+        public static readonly ErrorCode ssc = new ErrorCode("ssc", 89, 115021);
+        public static readonly ErrorCode ssd = new ErrorCode("ssd", 90, 115022);
+        public static readonly ErrorCode ssg = new ErrorCode("ssg", 91, 115023);
+        public static readonly ErrorCode ssh = new ErrorCode("ssh", 92, 115024);
+        public static readonly ErrorCode ssi = new ErrorCode("ssi", 93, 115025);
+        public static readonly ErrorCode ssj = new ErrorCode("ssj", 94, 115026);
+        public static readonly ErrorCode ssk = new ErrorCode("ssk", 95, 115027);
+        public static readonly ErrorCode ssm = new ErrorCode("ssm", 96, 115028);
+        public static readonly ErrorCode sso = new ErrorCode("sso", 97, 115029);
+        public static readonly ErrorCode ssq = new ErrorCode("ssq", 98, 115030);
+        public static readonly ErrorCode sss = new ErrorCode("sss", 99, 115031);
+        public static readonly ErrorCode sst = new ErrorCode("sst", 100, 115032);
+        public static readonly ErrorCode sti = new ErrorCode("sti", 101, 115033);
+        public static readonly ErrorCode stj = new ErrorCode("stj", 102, 115034);
+        public static readonly ErrorCode stk = new ErrorCode("stk", 103, 115035);
+        public static readonly ErrorCode stp = new ErrorCode("stp", 104, 115036);
+        public static readonly ErrorCode stq = new ErrorCode("stq", 105, 115037);
+        public static readonly ErrorCode sts = new ErrorCode("sts", 106, 115038);
+        public static readonly ErrorCode stt = new ErrorCode("stt", 107, 115039);
+        public static readonly ErrorCode stu = new ErrorCode("stu", 108, 115040);
+        public static readonly ErrorCode stv = new ErrorCode("stv", 109, 115041);
+        public static readonly ErrorCode stw = new ErrorCode("stw", 110, 115042);
+        public static readonly ErrorCode suf = new ErrorCode("suf", 111, 115043);
+        public static readonly ErrorCode sug = new ErrorCode("sug", 112, 115044);
+
         /// <summary>
         /// The constant fields are assigned only by the static constructor below, in the same order
         /// as they are declared here. .NET callers reach them through the PascalCase properties

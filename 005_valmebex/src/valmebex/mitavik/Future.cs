@@ -2,6 +2,7 @@ namespace valmebex.mitavik
 {
     using IKVM.Attributes;
     using java.lang;
+    using System = global::System;
     using System.Threading;
 
     /// <summary>

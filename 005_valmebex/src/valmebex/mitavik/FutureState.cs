@@ -2,6 +2,7 @@ namespace valmebex.mitavik
 {
     using IKVM.Attributes;
     using java.lang;
+    using System = global::System;
     using java.util;
 
     [System.Serializable]

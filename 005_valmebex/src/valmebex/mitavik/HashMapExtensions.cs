@@ -2,7 +2,6 @@ using IKVM.Attributes;
 using System;
 using System.Runtime.CompilerServices;
 using valmebex.mitavik;
-using valmebex.mitavik.bzip2;
 using ikvm.@internal;
 using ikvm.runtime;
 using java.io;
@@ -104,7 +103,7 @@ namespace valmebex.mitavik
     [Signature("<K:Ljava/lang/Object;V:Ljava/lang/Object;>(Ljava/util/HashMap<TK;TV;>;)Ljava/util/Collection<TV;>;")]
     [LineNumberTable(18)]
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static Collection getValues(HashMap map)
+    public static java.util.Collection getValues(HashMap map)
     {
       return map.values();
     }

@@ -2,7 +2,6 @@ using IKVM.Attributes;
 using System;
 using System.Runtime.CompilerServices;
 using valmebex.mitavik;
-using valmebex.mitavik.bzip2;
 using ikvm.runtime;
 using java.lang;
 

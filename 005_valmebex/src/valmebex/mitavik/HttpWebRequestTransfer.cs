@@ -147,7 +147,7 @@ namespace valmebex.mitavik {
             // Text content replaces any binary content already on requestArgs, and requestArgs
             // itself is changed.
             if (requestArgs.getTextContent() != null) {
-                requestArgs.setBinaryContent(Encoding.getUtf8().getBytes(requestArgs.getTextContent()));
+                requestArgs.setBinaryContent(Encoding.getUTF8().getBytes(requestArgs.getTextContent()));
             }
 
             HttpResponseArgs responseArgs = this.sendBinary(requestArgs);
@@ -171,7 +171,7 @@ namespace valmebex.mitavik {
                 !((string) responseArgs.getHeaders().get(content_type_key)).Equals("application/octet-stream")
             ) {
                 try {
-                    responseArgs.setTextContent(Encoding.getUtf8().getString(responseArgs.getBinaryContent(), 0, responseArgs.getBinaryContent().Length));
+                    responseArgs.setTextContent(Encoding.getUTF8().getString(responseArgs.getBinaryContent(), 0, responseArgs.getBinaryContent().Length));
                 } catch (Exception) { }
             }
 
@@ -180,7 +180,7 @@ namespace valmebex.mitavik {
 
         public override void sendTextAsync(HttpRequestArgs requestArgs, IAction1 callback) {
             if (requestArgs.getTextContent() != null) {
-                requestArgs.setBinaryContent(Encoding.getUtf8().getBytes(requestArgs.getTextContent()));
+                requestArgs.setBinaryContent(Encoding.getUTF8().getBytes(requestArgs.getTextContent()));
             }
 
             this.sendBinaryAsync(requestArgs, new PAnonymousInnerClassHelper(this, callback));
@@ -305,7 +305,7 @@ namespace valmebex.mitavik {
                     !contentType.Equals("application/octet-stream")
                 ) {
                     try {
-                        responseArgs.setTextContent(Encoding.getUtf8().getString(responseArgs.getBinaryContent(), 0, responseArgs.getBinaryContent().Length));
+                        responseArgs.setTextContent(Encoding.getUTF8().getString(responseArgs.getBinaryContent(), 0, responseArgs.getBinaryContent().Length));
                     } catch (Exception) { }
                 }
 

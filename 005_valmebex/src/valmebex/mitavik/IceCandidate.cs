@@ -4,6 +4,7 @@ namespace valmebex.mitavik
     using valmebex.mitavik.sdp.ice;
     using valmebex.mitavik.stun;
     using java.lang;
+    using System = global::System;
     using java.util;
     using Object=java.lang.Object;
 

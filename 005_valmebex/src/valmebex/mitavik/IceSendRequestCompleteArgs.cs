@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using Dynamic = fm.Dynamic;
 using fmcore = valmebex;
 
 namespace valmebex.mitavik

@@ -52,7 +52,7 @@ namespace valmebex.mitavik
             else
             {
                 // A null or empty public IP counts as absent.
-                if (!valmebex.mitavik.StringExtensions.isNullOrEmpty(publicIPAddress))
+                if (!valmebex.StringExtensions.isNullOrEmpty(publicIPAddress))
                 {
                     foreach (Candidate hostCandidate in hostCandidates)
                     {

@@ -78,7 +78,7 @@ namespace valmebex.mitavik
     [Signature("()Ljava/util/Collection<TTKey;>;")]
     [MethodImpl(MethodImplOptions.NoInlining)]
     [LineNumberTable(new byte[] {159, 131, 98, 110, 114})]
-    public virtual Collection getKeys()
+    public virtual java.util.Collection getKeys()
     {
       lock (__locker)
         return HashMapExtensions.getKeys(__dictionary);
@@ -104,7 +104,7 @@ namespace valmebex.mitavik
     [Signature("()Ljava/util/Collection<TTValue;>;")]
     [LineNumberTable(new byte[] {159, 127, 130, 110, 114})]
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public virtual Collection getValues()
+    public virtual java.util.Collection getValues()
     {
       lock (__locker)
         return HashMapExtensions.getValues(__dictionary);

@@ -76,6 +76,11 @@ namespace valmebex.mitavik
 
     internal class Asn1Integer : Asn1Any
     {
+        // Runs the static initializer (callers call it before the constructor).
+        public static void rzh()
+        {
+        }
+
         private byte[] __value;
         private static byte[] _defaultValue;
 
@@ -246,6 +251,11 @@ namespace valmebex.mitavik
 
     internal class Asn1ObjectIdentifier : Asn1Any
     {
+        // Runs the static initializer (callers call it before the constructor).
+        public static void rzk()
+        {
+        }
+
         private long[] _values;
 
         public static Asn1ObjectIdentifier parseContents(byte[] contents)
@@ -504,6 +514,11 @@ namespace valmebex.mitavik
 
     internal class Asn1Sequence : Asn1Array
     {
+        // Runs the static initializer (callers call it before the constructor).
+        public static void rzn()
+        {
+        }
+
         public static Asn1Sequence parseContents(byte[] contents)
         {
             int index = 0;

@@ -1,6 +1,7 @@
 namespace valmebex.mitavik {
     using System;
     using java.lang;
+    using System = global::System;
 
     /// <summary>
     /// Every member takes _randomLock, so the single shared Randomizer is never used by two threads

@@ -13,6 +13,10 @@ namespace valmebex.mitavik
 	[Modifiers(Modifiers.Public | Modifiers.Final | Modifiers.Super | Modifiers.Enum)]
 	public sealed class LogLevel : global::java.lang.Enum
 	{
+        // Names the callers use that no constant above carries: each is a constant of its own.
+        public static readonly LogLevel tnj = new LogLevel("tnj", 7, 8);
+        public static readonly LogLevel tnk = new LogLevel("tnk", 8, 9);
+
 		[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
 		internal static valmebex.mitavik.LogLevel _verbose;
 		[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]

@@ -117,11 +117,11 @@ namespace valmebex.mitavik
         protected internal virtual global::System.String generateLogLine(global::valmebex.mitavik.LogEvent logEvent)
         {
             global::System.String product = this.getProduct();
-            global::System.String text = global::valmebex.mitavik.StringExtensions.format("[{0}][{1}][{2}] {3} [{4}][{5}] {6} {7}", new global::System.Object[] { product, global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(this.getProcessId())), global::valmebex.mitavik.LongExtensions.toString(global::java.lang.Long.valueOf(logEvent.getThreadId())), this.getLogLevelString(logEvent.getLevel()), logEvent.getTag() != default(global::System.String) ? logEvent.getTag() : "-", logEvent.getScope() != default(global::System.String) ? logEvent.getScope() : "-", this.getPrefixTimestamp(logEvent.getTimestamp()), logEvent.getMessage() });
+            global::System.String text = global::valmebex.StringExtensions.format("[{0}][{1}][{2}] {3} [{4}][{5}] {6} {7}", new global::System.Object[] { product, global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(this.getProcessId())), global::valmebex.mitavik.LongExtensions.toString(global::java.lang.Long.valueOf(logEvent.getThreadId())), this.getLogLevelString(logEvent.getLevel()), logEvent.getTag() != default(global::System.String) ? logEvent.getTag() : "-", logEvent.getScope() != default(global::System.String) ? logEvent.getScope() : "-", this.getPrefixTimestamp(logEvent.getTimestamp()), logEvent.getMessage() });
             // The exception's toString goes on its own line after the message.
             if (logEvent.getException() != default(global::java.lang.Exception))
             {
-                text = global::valmebex.mitavik.StringExtensions.concat(text, global::valmebex.mitavik.StringExtensions.format("\n{0}", (global::System.Object)global::java.lang.Throwable.instancehelper_toString(logEvent.getException())));
+                text = global::valmebex.StringExtensions.concat(text, global::valmebex.StringExtensions.format("\n{0}", (global::System.Object)global::java.lang.Throwable.instancehelper_toString(logEvent.getException())));
             }
             return text;
         }
@@ -135,7 +135,7 @@ namespace valmebex.mitavik
             global::System.String text = this.getLogLevelString(level);
             if (flag)
             {
-                text = global::valmebex.mitavik.StringExtensions.format("{0} {1}", text, this.getPrefixTimestamp(global::valmebex.mitavik.DateExtensions.getUtcNow()));
+                text = global::valmebex.StringExtensions.format("{0} {1}", text, this.getPrefixTimestamp(global::valmebex.mitavik.DateExtensions.getUtcNow()));
             }
             return text;
         }

@@ -183,9 +183,9 @@ namespace valmebex.mitavik {
 
                     // The extension keeps its dot. For example, "rec.mp4" is tried first, then
                     // "rec-1.mp4", "rec-2.mp4" and so on until the name is unused.
-                    string extension = global::java.lang.String.instancehelper_substring(this.getPath(), global::valmebex.mitavik.StringExtensions.lastIndexOf(this.getPath(), "."));
-                    string baseName = global::valmebex.mitavik.StringExtensions.substring(this.getPath(), 0, global::valmebex.mitavik.StringExtensions.getLength(this.getPath()) - global::valmebex.mitavik.StringExtensions.getLength(extension));
-                    this.setFile(new global::valmebex.mitavik.FileStream(global::valmebex.mitavik.StringExtensions.format("{0}-{1}{2}", (object) baseName, (object) global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(suffix)), (object) extension)));
+                    string extension = global::java.lang.String.instancehelper_substring(this.getPath(), global::valmebex.StringExtensions.lastIndexOf(this.getPath(), "."));
+                    string baseName = global::valmebex.StringExtensions.substring(this.getPath(), 0, global::valmebex.StringExtensions.getLength(this.getPath()) - global::valmebex.StringExtensions.getLength(extension));
+                    this.setFile(new global::valmebex.mitavik.FileStream(global::valmebex.StringExtensions.format("{0}-{1}{2}", (object) baseName, (object) global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(suffix)), (object) extension)));
                     suffix++;
                 }
 
@@ -249,16 +249,16 @@ namespace valmebex.mitavik {
                 return written != 0;
             }
 
-            string message = global::valmebex.mitavik.StringExtensions.concat("Cannot write to ", this.__path, ".");
+            string message = global::valmebex.StringExtensions.concat("Cannot write to ", this.__path, ".");
             // The two messages tell a recorder that was closed apart from one that was never
             // opened.
             if (this.getWasOpened())
             {
-                message = global::valmebex.mitavik.StringExtensions.concat(message, " The file was closed.");
+                message = global::valmebex.StringExtensions.concat(message, " The file was closed.");
             }
             else
             {
-                message = global::valmebex.mitavik.StringExtensions.concat(message, " The file must be opened first.");
+                message = global::valmebex.StringExtensions.concat(message, " The file must be opened first.");
             }
 
             global::valmebex.mitavik.Log.error(message);

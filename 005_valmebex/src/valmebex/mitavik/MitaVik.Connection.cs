@@ -1,5 +1,4 @@
 using System;
-using valmebex.mitavik.threading;
 using valmebex.mitavik;
 using java.lang;
 using java.util;

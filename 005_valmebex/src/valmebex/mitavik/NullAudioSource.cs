@@ -27,7 +27,7 @@ namespace valmebex.mitavik
 
 		public override string getLabel ()
 		{
-			return global::valmebex.mitavik.StringExtensions.format ("Null Audio Source ({0})", ( base.getOutputFormat ()).getFullName ());
+			return global::valmebex.StringExtensions.format ("Null Audio Source ({0})", ( base.getOutputFormat ()).getFullName ());
 		}
 		
 		public NullAudioSource (global::valmebex.mitavik.AudioFormat outputFormat) : base (outputFormat)

@@ -27,7 +27,7 @@ namespace valmebex.mitavik
 
 		public override string getLabel ()
 		{
-			return global::valmebex.mitavik.StringExtensions.format ("Null Video Source ({0})", ( base.getOutputFormat ()).getFullName ());
+			return global::valmebex.StringExtensions.format ("Null Video Source ({0})", ( base.getOutputFormat ()).getFullName ());
 		}
 		
 		public NullVideoSource (global::valmebex.mitavik.VideoFormat outputFormat) : base (outputFormat)

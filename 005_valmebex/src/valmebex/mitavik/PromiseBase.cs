@@ -4,6 +4,7 @@ namespace valmebex.mitavik
     using System.Runtime.InteropServices;
     using IKVM.Attributes;
     using java.lang;
+    using System = global::System;
     using java.util;
     using Ros = IKVM.Runtime.ByteCodeHelper;
     using valmebex;
@@ -39,7 +40,7 @@ namespace valmebex.mitavik
         [LineNumberTable(new byte[] { 159, 110, 130, 115, 145, 115, 145, 105, 171 })]
         protected internal virtual void process([In] IPromise promise, [In] IAction1 resolve, [In] IAction1 reject)
         {
-            if (Global.equals(this.getState(), FutureState.Fulfilled))
+            if (Global.equals(this.getState(), FutureState.Resolved))
             {
                 this.raiseResolve(resolve, this.getResult(), promise);
             }
@@ -180,7 +181,7 @@ namespace valmebex.mitavik
                     return false;
                 }
                 this.setResult(result);
-                this.setState(FutureState.Fulfilled);
+                this.setState(FutureState.Resolved);
             }
             // Called outside the lock, so callbacks, including ones that call back into this
             // promise, never run while the lock is held.

@@ -6,6 +6,7 @@ namespace valmebex.mitavik
     using IKVM.Attributes;
     using ikvm.@internal;
     using java.lang;
+    using System = global::System;
     using java.lang.annotation;
     using java.util;
 

@@ -116,8 +116,8 @@ namespace valmebex.mitavik {
             ByteCollection dataBuffer = new ByteCollection();
             byte[] channelPriorityBuffer = Binary.toBytes16(message.getChannelPriority(), false);
             byte[] reliabilityParameterBuffer = Binary.toBytes32(message.getReliabilityParameter(), false);
-            byte[] labelBuffer = Encoding.getUtf8().getBytes(message.getLabel());
-            byte[] subProtocolBuffer = Encoding.getUtf8().getBytes(message.getSubProtocol());
+            byte[] labelBuffer = Encoding.getUTF8().getBytes(message.getLabel());
+            byte[] subProtocolBuffer = Encoding.getUTF8().getBytes(message.getSubProtocol());
             // The lengths count UTF-8 bytes, not characters, matching how the parser slices the
             // text.
             byte[] labelLengthBuffer = Binary.toBytes16(ArrayExtensions.getLength(labelBuffer), false);

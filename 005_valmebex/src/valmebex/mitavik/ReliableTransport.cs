@@ -304,7 +304,7 @@ namespace valmebex.mitavik
 							}
 							if (channel == null)
 							{
-								global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format(@"Reliable Data: remote peer requested communication on channel {0}, which has not yet been created. Creating a new channel.", (object)innerTransportStreamId));
+								global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format(@"Reliable Data: remote peer requested communication on channel {0}, which has not yet been created. Creating a new channel.", (object)innerTransportStreamId));
 								channel = new global::valmebex.mitavik.ReliableChannel(rtcDcepDataChannelOpen.getLabel(), receivedChannelOrdered != 0, rtcDcepDataChannelOpen.getSubProtocol(), __lock);
 								newlyCreatedDataChannel = true;
 								if (this.get_LegacyMatching())
@@ -331,7 +331,7 @@ namespace valmebex.mitavik
 						else
 						{
 							// Anything other than an open message on an unknown stream is dropped.
-							global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format(@"Reliable Data: attempt to communicate on an unassigned channel {0}.", (object)innerTransportStreamId));
+							global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format(@"Reliable Data: attempt to communicate on an unassigned channel {0}.", (object)innerTransportStreamId));
 							return;
 						}
 					}

@@ -61,7 +61,7 @@ namespace valmebex.mitavik
                 int num2 = global::valmebex.mitavik.RtcpPacket.nextLength(buffer, num);
                 if (num2 < 0 || num2 > buffer.getLength() - num)
                 {
-                    global::valmebex.mitavik.Log.error(global::valmebex.mitavik.StringExtensions.concat("Malformed RTCP packet detected. Length indicates ", global::valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(num2)), " but the buffer is only ", global::valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(buffer.getLength() - num))));
+                    global::valmebex.mitavik.Log.error(global::valmebex.StringExtensions.concat("Malformed RTCP packet detected. Length indicates ", global::valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(num2)), " but the buffer is only ", global::valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(buffer.getLength() - num))));
                     break;
                 }
                 arrayList.add(new global::valmebex.mitavik.RtcpPacket(buffer.subset(num, num2)));
@@ -81,7 +81,7 @@ namespace valmebex.mitavik
             if (buffer.getLength() < 4)
             {
                 int value = 4;
-                java.lang.Exception x = new java.lang.Exception(global::valmebex.mitavik.StringExtensions.concat("Invalid RTCP databuffer. Length must be at least ", global::valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(value)), " bytes."));
+                java.lang.Exception x = new java.lang.Exception(global::valmebex.StringExtensions.concat("Invalid RTCP databuffer. Length must be at least ", global::valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(value)), " bytes."));
                 throw new java.lang.RuntimeException(x);
             }
             // The version bits are always set to 2, overwriting whatever the buffer held.

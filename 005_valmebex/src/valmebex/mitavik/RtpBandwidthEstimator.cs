@@ -44,7 +44,7 @@ namespace valmebex.mitavik
                 int downstreamUpdated = 1;
                 if (duration < 0L)
                 {
-                    java.lang.Exception durationError = new java.lang.Exception(valmebex.mitavik.StringExtensions.format("RTP Bandwidth Estimator: unexpected duration for bandwidth estimation. Current time: {0}, last estimate time: {1}, duration: {2}", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(currentTime)), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(this.__lastBWStatsCollectionStartTimestamp)), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(duration))));
+                    java.lang.Exception durationError = new java.lang.Exception(valmebex.StringExtensions.format("RTP Bandwidth Estimator: unexpected duration for bandwidth estimation. Current time: {0}, last estimate time: {1}, duration: {2}", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(currentTime)), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(this.__lastBWStatsCollectionStartTimestamp)), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(duration))));
                     throw new java.lang.RuntimeException(durationError);
                 }
                 // Octet delta times 8 gives bits. Dividing by a millisecond duration times 1000
@@ -59,7 +59,7 @@ namespace valmebex.mitavik
                 {
                     if (bitsSent < 0L)
                     {
-                        java.lang.Exception sentError = new java.lang.Exception(valmebex.mitavik.StringExtensions.format("RTP Bandwidth Estimator: unexpected number of bytes sent. Octets sent: {0}, last octets sent: {1}, bytesSent: {2}", octetsSentRtp.toString(), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(this.getOctetsSentSinceLastBWStatsCollectionStart())), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(bitsSent))));
+                        java.lang.Exception sentError = new java.lang.Exception(valmebex.StringExtensions.format("RTP Bandwidth Estimator: unexpected number of bytes sent. Octets sent: {0}, last octets sent: {1}, bytesSent: {2}", octetsSentRtp.toString(), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(this.getOctetsSentSinceLastBWStatsCollectionStart())), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(bitsSent))));
                         throw new java.lang.RuntimeException(sentError);
                     }
                     // Nothing sent leaves this direction's estimate unchanged this interval.
@@ -74,7 +74,7 @@ namespace valmebex.mitavik
                 {
                     if (bitsReceived < 0L)
                     {
-                        java.lang.Exception receivedError = new java.lang.Exception(valmebex.mitavik.StringExtensions.format("RTP Bandwidth Estimator: unexpected number of bytes received. Octets received: {0}, last octets received: {1}, bytesRecv: {2}", octetsReceivedRtp.toString(), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(this.getOctetsReceivedSinceLastBWStatsCollectionStart())), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(bitsReceived))));
+                        java.lang.Exception receivedError = new java.lang.Exception(valmebex.StringExtensions.format("RTP Bandwidth Estimator: unexpected number of bytes received. Octets received: {0}, last octets received: {1}, bytesRecv: {2}", octetsReceivedRtp.toString(), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(this.getOctetsReceivedSinceLastBWStatsCollectionStart())), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(bitsReceived))));
                         throw new java.lang.RuntimeException(receivedError);
                     }
                     downstreamUpdated = 0;
@@ -179,7 +179,7 @@ namespace valmebex.mitavik
             this.__lastBWStatsCollectionStartTimestamp = valmebex.mitavik.Scheduler.getCurrentTime();
             if (RtpBandwidthEstimator.__log.getIsVerboseEnabled())
             {
-                RtpBandwidthEstimator.__log.verbose(valmebex.mitavik.StringExtensions.format("RTP Bandwidth Estimator: Resuming bandwidth stats collection at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(this.__lastBWStatsCollectionStartTimestamp))));
+                RtpBandwidthEstimator.__log.verbose(valmebex.StringExtensions.format("RTP Bandwidth Estimator: Resuming bandwidth stats collection at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(this.__lastBWStatsCollectionStartTimestamp))));
             }
             this.setOctetsSentSinceLastBWStatsCollectionStart(octetsSentRtp.getValue());
             this.setOctetsReceivedSinceLastBWStatsCollectionStart(octetsReceivedRtp.getValue());
@@ -197,7 +197,7 @@ namespace valmebex.mitavik
             {
                 // Divides by 2^20, so the logged "mbps" is binary megabits.
                 float megabits = (float)(this.__estimatedUpstreamBitrate / 1048576f);
-                RtpBandwidthEstimator.__log.verbose(valmebex.mitavik.StringExtensions.format("RTP Bandwidth Estimator: Setting estimated upstream bitrate to {0} mbps.", valmebex.mitavik.FloatExtensions.toString(java.lang.Float.valueOf(megabits))));
+                RtpBandwidthEstimator.__log.verbose(valmebex.StringExtensions.format("RTP Bandwidth Estimator: Setting estimated upstream bitrate to {0} mbps.", valmebex.mitavik.FloatExtensions.toString(java.lang.Float.valueOf(megabits))));
             }
         }
 
@@ -207,7 +207,7 @@ namespace valmebex.mitavik
             if (RtpBandwidthEstimator.__log.getIsVerboseEnabled())
             {
                 float megabits = (float)(this.__estimatedDownstreamBitrate / 1048576f);
-                RtpBandwidthEstimator.__log.verbose(valmebex.mitavik.StringExtensions.format("RTP Bandwidth Estimator: Setting estimated downstream bitrate to {0} mbps.", valmebex.mitavik.FloatExtensions.toString(java.lang.Float.valueOf(megabits))));
+                RtpBandwidthEstimator.__log.verbose(valmebex.StringExtensions.format("RTP Bandwidth Estimator: Setting estimated downstream bitrate to {0} mbps.", valmebex.mitavik.FloatExtensions.toString(java.lang.Float.valueOf(megabits))));
             }
         }
 
@@ -261,7 +261,7 @@ namespace valmebex.mitavik
             {
                 if (logOutgoing)
                 {
-                    RtpBandwidthEstimator.__log.verbose(valmebex.mitavik.StringExtensions.format("RTP Bandwidth Estimator: Calculating upstream bitrate stats at {0}. Time interval: {1} ms, previous upstream bitrate estimate: {2} bps, actual upstream bitrate over the time interval: {3} bps, current packet loss ratio on upstream: {4}", new object[]
+                    RtpBandwidthEstimator.__log.verbose(valmebex.StringExtensions.format("RTP Bandwidth Estimator: Calculating upstream bitrate stats at {0}. Time interval: {1} ms, previous upstream bitrate estimate: {2} bps, actual upstream bitrate over the time interval: {3} bps, current packet loss ratio on upstream: {4}", new object[]
                                 {
                                     time,
                                     interval,
@@ -272,7 +272,7 @@ namespace valmebex.mitavik
                 }
                 if (logIncoming)
                 {
-                    RtpBandwidthEstimator.__log.verbose(valmebex.mitavik.StringExtensions.format("RTP Bandwidth Estimator: Calculating downstream bitrate stats at {0}. Time interval: {1} ms, previous downstream bitrate estimate: {2} bps, actual downstream bitrate over the time interval: {3} bps, current packet loss ratio on downstream: {4}", new object[]
+                    RtpBandwidthEstimator.__log.verbose(valmebex.StringExtensions.format("RTP Bandwidth Estimator: Calculating downstream bitrate stats at {0}. Time interval: {1} ms, previous downstream bitrate estimate: {2} bps, actual downstream bitrate over the time interval: {3} bps, current packet loss ratio on downstream: {4}", new object[]
                                 {
                                     time,
                                     interval,
@@ -288,7 +288,7 @@ namespace valmebex.mitavik
         {
             if (RtpBandwidthEstimator.__log.getIsVerboseEnabled())
             {
-                RtpBandwidthEstimator.__log.verbose(valmebex.mitavik.StringExtensions.format("RTP Bandwidth Estimator: Pausing bandwidth stats collection at {0}", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
+                RtpBandwidthEstimator.__log.verbose(valmebex.StringExtensions.format("RTP Bandwidth Estimator: Pausing bandwidth stats collection at {0}", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
             }
             this.__smoothedDownlinkPacketLoss = (double)(-1f);
             this.__actualLatestDownstreamBitRate = -1L;

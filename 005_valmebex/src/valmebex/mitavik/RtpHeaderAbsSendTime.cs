@@ -24,7 +24,7 @@ namespace valmebex.mitavik
             int length = buf.read4(offset, 4);
             if (length != 2)
             {
-                java.lang.Exception lengthError = new java.lang.Exception(valmebex.mitavik.StringExtensions.format("Could not parse Abs-send-time RTP header. Declared length {0} does not match expected length of 3.", valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(length))));
+                java.lang.Exception lengthError = new java.lang.Exception(valmebex.StringExtensions.format("Could not parse Abs-send-time RTP header. Declared length {0} does not match expected length of 3.", valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(length))));
                 throw new java.lang.RuntimeException(lengthError);
             }
             int absSendTime = buf.read24(offset + 1);

@@ -11,7 +11,7 @@ namespace valmebex.mitavik
             int length = Binary.fromBytes16(bytes, 2, false);
             // The consumed count is the length field alone, and padding bytes are not included.
             offsetPlus.setValue(length);
-            return new SctpHostNameAddressChunkParameter(Encoding.getUtf8().getString(bytes, 4, length - 4));
+            return new SctpHostNameAddressChunkParameter(Encoding.getUTF8().getString(bytes, 4, length - 4));
         }
         catch(Exception ex)
         {
@@ -27,7 +27,7 @@ namespace valmebex.mitavik
       // The type is written as a literal 11, matching the constructor, rather than read from
       // getType.
       byteWriter.addRange(Binary.toBytes16(11, false));
-      var hostname = Encoding.getUtf8().getBytes(parameter.getHostName());
+      var hostname = Encoding.getUTF8().getBytes(parameter.getHostName());
       // The length counts UTF-8 bytes, not characters: "héllo" is 6 bytes, giving a length of 10.
       byteWriter.addRange(Binary.toBytes16(hostname.Length + 4, false));
       byteWriter.addRange(hostname);

@@ -1,7 +1,6 @@
 namespace valmebex.mitavik {
     using System;
 
-    using valmebex.mitavik.dependencies;
 
     /// <summary>
     /// Protocol violation error cause.
@@ -27,7 +26,7 @@ namespace valmebex.mitavik {
                     additionalInfo = new byte[length - 4];
                     BitAssistant.copy(bytes, 4, additionalInfo, 0, ArrayExtensions.getLength(additionalInfo));
                     try {
-                        infoStr = Encoding.getUtf8().getString(additionalInfo, 0, ArrayExtensions.getLength(additionalInfo));
+                        infoStr = Encoding.getUTF8().getString(additionalInfo, 0, ArrayExtensions.getLength(additionalInfo));
                     }
                     catch (Exception) {
                         // ignore

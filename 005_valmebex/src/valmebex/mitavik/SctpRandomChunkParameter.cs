@@ -1,7 +1,6 @@
 namespace valmebex.mitavik {
     using System;
 
-    using valmebex.mitavik.dependencies;
 
 
     /// <summary>

@@ -5,6 +5,7 @@ namespace valmebex.mitavik
     using IKVM.Runtime;
     using ikvm.@internal;
     using java.lang;
+    using System = global::System;
     
     
     /// <summary>

@@ -4,6 +4,7 @@ namespace valmebex.mitavik
     using IKVM.Attributes;
     using IKVM.Runtime;
     using java.lang;
+    using System = global::System;
     
     
     /// <summary>

@@ -8,11 +8,7 @@ using java.util;
 using java.net;
 using javax.net;
 using javax.net.ssl;
-using javax.xml.bind.annotation;
-using javax.xml.parsers;
-using javax.xml.transform;
 using org.w3c.dom;
-using org.xml.sax;
 namespace valmebex.mitavik
 {
 	/// <summary>

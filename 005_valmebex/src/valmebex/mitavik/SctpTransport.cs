@@ -219,7 +219,7 @@ namespace valmebex.mitavik
                 }
                 if (!valmebex.mitavik.Global.equals(this.@__tcb.getState(), valmebex.mitavik.SctpTcbState.@Established))
                 {
-                    java.lang.Exception exception = new java.lang.Exception(valmebex.mitavik.StringExtensions.format("SCTP: unknown TCB state {0}.", this.@__tcb.getState().toString()));
+                    java.lang.Exception exception = new java.lang.Exception(valmebex.StringExtensions.format("SCTP: unknown TCB state {0}.", this.@__tcb.getState().toString()));
                     throw new java.lang.@RuntimeException(exception);
                 }
                 return valmebex.mitavik.SctpTransportState.@Connected;
@@ -250,11 +250,11 @@ namespace valmebex.mitavik
             {
                 if (streamId > this.@__tcb.getOutboundStreams().getCount() - 1)
                 {
-                    return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.@stm, new java.lang.Exception(valmebex.mitavik.StringExtensions.format("SCTP: Communication on an unsupported SCTP stream {0}.", valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(streamId)))));
+                    return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.@stm, new java.lang.Exception(valmebex.StringExtensions.format("SCTP: Communication on an unsupported SCTP stream {0}.", valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(streamId)))));
                 }
                 if (!valmebex.mitavik.Global.equals(this.get_InnerState(), valmebex.mitavik.SctpTcbState.@Established))
                 {
-                    return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.@stn, new java.lang.Exception(valmebex.mitavik.StringExtensions.format("SCTP: Communication is only allowed in the Established state. Sctp transport is in {0} state.", this.getState().toString())));
+                    return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.@stn, new java.lang.Exception(valmebex.StringExtensions.format("SCTP: Communication is only allowed in the Established state. Sctp transport is in {0} state.", this.getState().toString())));
                 }
                 valmebex.mitavik.ByteCollection bytes = new valmebex.mitavik.ByteCollection(payload);
                 bool beginning = true;
@@ -269,7 +269,7 @@ namespace valmebex.mitavik
                     }
                     if (@__log.getIsVerboseEnabled())
                     {
-                        @__log.debug(valmebex.mitavik.StringExtensions.format("Adding a new DATA chunk with TSN {0} to the outgoing queue at {1}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(this.@__tcb.getNextTsnToSend())), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
+                        @__log.debug(valmebex.StringExtensions.format("Adding a new DATA chunk with TSN {0} to the outgoing queue at {1}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(this.@__tcb.getNextTsnToSend())), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
                     }
                     valmebex.mitavik.SctpStream stream = this.@__tcb.getOutboundStreams().getStream(streamId);
                     valmebex.mitavik.SctpDataChunk chunk = new valmebex.mitavik.SctpDataChunk(unordered, beginning, ending, this.@__tcb.getNextTsnToSend(), streamId, stream.getNextSsn(), payloadType, bytes.getRange(offset, length), ending);
@@ -447,11 +447,11 @@ namespace valmebex.mitavik
                     string message = "";
                     if (@__log.getIsVerboseEnabled())
                     {
-                        message = valmebex.mitavik.StringExtensions.format("SCTP has not received valid response to a control chunk of type {0} within expected time period at {1}.", valmebex.mitavik.ByteExtensions.toString(java.lang.Byte.valueOf((byte)args.getType())), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime())));
+                        message = valmebex.StringExtensions.format("SCTP has not received valid response to a control chunk of type {0} within expected time period at {1}.", valmebex.mitavik.ByteExtensions.toString(java.lang.Byte.valueOf((byte)args.getType())), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime())));
                     }
                     else
                     {
-                        message = valmebex.mitavik.StringExtensions.format("SCTP has not received valid response to a control chunk of type {0} within expected time period.", valmebex.mitavik.ByteExtensions.toString(java.lang.Byte.valueOf((byte)args.getType())));
+                        message = valmebex.StringExtensions.format("SCTP has not received valid response to a control chunk of type {0} within expected time period.", valmebex.mitavik.ByteExtensions.toString(java.lang.Byte.valueOf((byte)args.getType())));
                     }
                     @__log.verbose(message);
                     this.closeOnFailure(new java.lang.Exception(message));
@@ -470,7 +470,7 @@ namespace valmebex.mitavik
                 {
                     if (@__log.getIsVerboseEnabled())
                     {
-                        @__log.verbose(valmebex.mitavik.StringExtensions.format("SCTP is retransmitting a control chunk {0} at {1}.", valmebex.mitavik.ByteExtensions.toString(java.lang.Byte.valueOf((byte)args.getType())), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
+                        @__log.verbose(valmebex.StringExtensions.format("SCTP is retransmitting a control chunk {0} at {1}.", valmebex.mitavik.ByteExtensions.toString(java.lang.Byte.valueOf((byte)args.getType())), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
                     }
                     this.dispatch(packetBytes);
                 }
@@ -512,11 +512,11 @@ namespace valmebex.mitavik
                     this.@__tcb.setState(value);
                     if (@__log.getIsVerboseEnabled())
                     {
-                        @__log.verbose(valmebex.mitavik.StringExtensions.format("SCTP: Moving into the {0} state at {1}.", value.toString(), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
+                        @__log.verbose(valmebex.StringExtensions.format("SCTP: Moving into the {0} state at {1}.", value.toString(), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
                     }
                     else
                     {
-                        @__log.debug(valmebex.mitavik.StringExtensions.format("SCTP: Moving into the {0} state.", value.toString()));
+                        @__log.debug(valmebex.StringExtensions.format("SCTP: Moving into the {0} state.", value.toString()));
                     }
                     valmebex.mitavik.IAction1 onStateChange = this.@_onStateChange;
                     if (onStateChange != null)
@@ -618,7 +618,7 @@ namespace valmebex.mitavik
             long remoteTag = incomingINITChunk.getInitiateTag();
             if (@__log.getIsVerboseEnabled())
             {
-                @__log.verbose(valmebex.mitavik.StringExtensions.format("Local inititate/verification tag is set to {0}; remote initiate/verification tag is set to {1}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(localTag)), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(remoteTag))));
+                @__log.verbose(valmebex.StringExtensions.format("Local inititate/verification tag is set to {0}; remote initiate/verification tag is set to {1}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(localTag)), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(remoteTag))));
             }
             long receiverWindowCredit = incomingINITChunk.getAdvertisedReceiverWindowCredit();
             int remoteInboundStreams = incomingINITChunk.getNumberOfInboundStreams();
@@ -693,11 +693,11 @@ namespace valmebex.mitavik
             }
             if (@__log.getIsVerboseEnabled())
             {
-                @__log.verbose(valmebex.mitavik.StringExtensions.format("SCTP: Responding with INIT_ACK at {0}. Remaining in {1} state.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime())), stateName));
+                @__log.verbose(valmebex.StringExtensions.format("SCTP: Responding with INIT_ACK at {0}. Remaining in {1} state.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime())), stateName));
             }
             else
             {
-                @__log.debug(valmebex.mitavik.StringExtensions.format("SCTP: Responding with INIT_ACK. Remaining in {0} state.", stateName));
+                @__log.debug(valmebex.StringExtensions.format("SCTP: Responding with INIT_ACK. Remaining in {0} state.", stateName));
             }
             this.@__scheduler.trigger(this.@__outgoingQueueScheduledItem);
         }
@@ -794,7 +794,7 @@ namespace valmebex.mitavik
             }
             if (@__log.getIsVerboseEnabled())
             {
-                @__log.verbose(valmebex.mitavik.StringExtensions.format("SCTP: sending COOKIE_ECHO at {0} and moving into the COOKIE_ECHOED state.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
+                @__log.verbose(valmebex.StringExtensions.format("SCTP: sending COOKIE_ECHO at {0} and moving into the COOKIE_ECHOED state.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
             }
             else
             {
@@ -834,7 +834,7 @@ namespace valmebex.mitavik
                     {
                         if (@__log.getIsVerboseEnabled())
                         {
-                            @__log.verbose(valmebex.mitavik.StringExtensions.format("SCTP: Received a valid COOKIE_ECHO at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
+                            @__log.verbose(valmebex.StringExtensions.format("SCTP: Received a valid COOKIE_ECHO at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
                         }
                         else
                         {
@@ -844,7 +844,7 @@ namespace valmebex.mitavik
                         this.set_InnerState(valmebex.mitavik.SctpTcbState.@Established);
                         if (@__log.getIsVerboseEnabled())
                         {
-                            @__log.verbose(valmebex.mitavik.StringExtensions.format("SCTP: Sending COOKIE_ACK at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
+                            @__log.verbose(valmebex.StringExtensions.format("SCTP: Sending COOKIE_ACK at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
                         }
                         else
                         {
@@ -879,7 +879,7 @@ namespace valmebex.mitavik
             {
                 if (@__log.getIsVerboseEnabled())
                 {
-                    @__log.verbose(valmebex.mitavik.StringExtensions.format("SCTP: Received a valid COOKIE_ECHO in Cookie Echoed state at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
+                    @__log.verbose(valmebex.StringExtensions.format("SCTP: Received a valid COOKIE_ECHO in Cookie Echoed state at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
                 }
                 else
                 {
@@ -897,7 +897,7 @@ namespace valmebex.mitavik
                 }
                 if (@__log.getIsVerboseEnabled())
                 {
-                    @__log.verbose(valmebex.mitavik.StringExtensions.format("SCTP: Received a valid duplicate COOKIE_ECHO. Re-sending COOKIE_ACK at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
+                    @__log.verbose(valmebex.StringExtensions.format("SCTP: Received a valid duplicate COOKIE_ECHO. Re-sending COOKIE_ACK at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
                 }
                 else
                 {
@@ -906,7 +906,7 @@ namespace valmebex.mitavik
             }
             if (@__log.getIsVerboseEnabled())
             {
-                @__log.verbose(valmebex.mitavik.StringExtensions.format("SCTP: sending COOKIE_ACK at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
+                @__log.verbose(valmebex.StringExtensions.format("SCTP: sending COOKIE_ACK at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
             }
             else
             {
@@ -1018,13 +1018,13 @@ namespace valmebex.mitavik
             int length = buffer.getLength();
             if (@__log.getIsVerboseEnabled())
             {
-                @__log.verbose(valmebex.mitavik.StringExtensions.format("SCTP Manager received an SCTP packet at {0}", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
+                @__log.verbose(valmebex.StringExtensions.format("SCTP Manager received an SCTP packet at {0}", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
             }
             if (!valmebex.mitavik.SctpPacket.verifyCRC32cChecksum(bytes, 0, length))
             {
                 if (@__log.getIsVerboseEnabled())
                 {
-                    @__log.verbose(valmebex.mitavik.StringExtensions.format("Incoming packet dropped due to invalid CRC32c checksum at {0}", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
+                    @__log.verbose(valmebex.StringExtensions.format("Incoming packet dropped due to invalid CRC32c checksum at {0}", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
                 }
                 return false;
             }
@@ -1048,7 +1048,7 @@ namespace valmebex.mitavik
             {
                 if (@__log.getIsVerboseEnabled())
                 {
-                    @__log.verbose(valmebex.mitavik.StringExtensions.format("SCTP packet contains invalid verification tag. Dropping packet at {0}", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
+                    @__log.verbose(valmebex.StringExtensions.format("SCTP packet contains invalid verification tag. Dropping packet at {0}", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
                 }
                 return false;
             }
@@ -1072,11 +1072,11 @@ namespace valmebex.mitavik
                     if (chunk.getType() == (sbyte)valmebex.mitavik.SctpChunkType.getData())
                     {
                         valmebex.mitavik.SctpDataChunk loggedDataChunk = (valmebex.mitavik.SctpDataChunk)chunk;
-                        @__log.verbose(valmebex.mitavik.StringExtensions.format("SCTP packet received by manager contains chunk of type {1} with TSN {2}, SSN {3} on the Sctp Stream {4} at {0}.", new object[] { valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime())), valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(loggedDataChunk.getType())), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(loggedDataChunk.getTsn())), valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(loggedDataChunk.getStreamSequenceNumber())), valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(loggedDataChunk.getStreamIdentifier())) }));
+                        @__log.verbose(valmebex.StringExtensions.format("SCTP packet received by manager contains chunk of type {1} with TSN {2}, SSN {3} on the Sctp Stream {4} at {0}.", new object[] { valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime())), valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(loggedDataChunk.getType())), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(loggedDataChunk.getTsn())), valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(loggedDataChunk.getStreamSequenceNumber())), valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(loggedDataChunk.getStreamIdentifier())) }));
                     }
                     else
                     {
-                        @__log.verbose(valmebex.mitavik.StringExtensions.format("SCTP packet received by manager contains chunk of type {1}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime())), valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(chunk.getType()))));
+                        @__log.verbose(valmebex.StringExtensions.format("SCTP packet received by manager contains chunk of type {1}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime())), valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(chunk.getType()))));
                     }
                 }
                 if (chunk.getType() == (sbyte)valmebex.mitavik.SctpChunkType.getInitiation())
@@ -1166,7 +1166,7 @@ namespace valmebex.mitavik
                             valmebex.mitavik.SctpForwardTsnChunk forwardTsnChunk = (valmebex.mitavik.SctpForwardTsnChunk)chunk;
                             if (@__log.getIsVerboseEnabled())
                             {
-                                @__log.verbose(valmebex.mitavik.StringExtensions.format("SCTP: Received Forward TSN chunk with the New Cumulative Tsn Ack {0} at {1}", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(forwardTsnChunk.getNewCumulativeTsnAck())), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
+                                @__log.verbose(valmebex.StringExtensions.format("SCTP: Received Forward TSN chunk with the New Cumulative Tsn Ack {0} at {1}", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(forwardTsnChunk.getNewCumulativeTsnAck())), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
                             }
                             lock (this.@__stateLock)
                             {
@@ -1188,7 +1188,7 @@ namespace valmebex.mitavik
                         int streamIdentifier = dataChunk.getStreamIdentifier();
                         if (streamIdentifier < 0 || streamIdentifier > this.@__tcb.getInboundStreams().getCount() - 1)
                         {
-                            @__log.debug(valmebex.mitavik.StringExtensions.format("SCTP: Received DATA chunk on an unsupported SCTP stream {0}. Discarding the chunk.", valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(streamIdentifier))));
+                            @__log.debug(valmebex.StringExtensions.format("SCTP: Received DATA chunk on an unsupported SCTP stream {0}. Discarding the chunk.", valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(streamIdentifier))));
                             index++;
                             continue;
                         }
@@ -1202,7 +1202,7 @@ namespace valmebex.mitavik
                                 this.@__tcb.setGreatestReceivedTsn(dataChunk.getTsn());
                                 if (@__log.getIsVerboseEnabled())
                                 {
-                                    @__log.verbose(valmebex.mitavik.StringExtensions.concat("Updating greatest received TSN to ", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(this.@__tcb.getGreatestReceivedTsn()))));
+                                    @__log.verbose(valmebex.StringExtensions.concat("Updating greatest received TSN to ", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(this.@__tcb.getGreatestReceivedTsn()))));
                                 }
                             }
                             if (valmebex.mitavik.SctpDataChunk.compareTsns(dataChunk.getTsn(), this.@__receiveDataQueue.getCumulativeACK()) == 1 && !this.@__receiveDataQueue.chunkExists(dataChunk.getTsn()))
@@ -1225,11 +1225,11 @@ namespace valmebex.mitavik
                             {
                                 if (this.@__tcb.getFreshestReceivedSack() != null)
                                 {
-                                    @__log.verbose(valmebex.mitavik.StringExtensions.format("New SACK received with the cumulative TSN ACK of {1}, while association's cumulative ACK is {2} at {0}", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime())), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(sackChunk.getCumulativeTsnAck())), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(this.@__tcb.getFreshestReceivedSack().getCumulativeTsnAck()))));
+                                    @__log.verbose(valmebex.StringExtensions.format("New SACK received with the cumulative TSN ACK of {1}, while association's cumulative ACK is {2} at {0}", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime())), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(sackChunk.getCumulativeTsnAck())), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(this.@__tcb.getFreshestReceivedSack().getCumulativeTsnAck()))));
                                 }
                                 else
                                 {
-                                    @__log.debug(valmebex.mitavik.StringExtensions.format("New SACK received with the cumulative TSN ACK of {1} at {0}", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime())), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(sackChunk.getCumulativeTsnAck()))));
+                                    @__log.debug(valmebex.StringExtensions.format("New SACK received with the cumulative TSN ACK of {1} at {0}", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime())), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(sackChunk.getCumulativeTsnAck()))));
                                 }
                             }
                             this.@__tcb.setFreshestReceivedSack(sackChunk);
@@ -1246,7 +1246,7 @@ namespace valmebex.mitavik
                             valmebex.mitavik.SctpHeartbeatChunk heartbeatChunk = (valmebex.mitavik.SctpHeartbeatChunk)chunk;
                             if (@__log.getIsVerboseEnabled())
                             {
-                                @__log.verbose(valmebex.mitavik.StringExtensions.format("SCTP: Received a heartbeat. Sending HEARTBEAT_ACK at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
+                                @__log.verbose(valmebex.StringExtensions.format("SCTP: Received a heartbeat. Sending HEARTBEAT_ACK at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
                             }
                             valmebex.mitavik.SctpHeartbeatAckChunk heartbeatAckChunk = new valmebex.mitavik.SctpHeartbeatAckChunk(heartbeatChunk.getHeartbeatInfo());
                             if (heartbeatAckChunk != null)
@@ -1262,14 +1262,14 @@ namespace valmebex.mitavik
                         {
                             java.lang.Exception exception = IKVM.Runtime.ByteCodeHelper.MapException<java.lang.Exception>(ex, IKVM.Runtime.ByteCodeHelper.MapFlags.None);
                             if (exception == null) throw;
-                            @__log.debug(valmebex.mitavik.StringExtensions.format("Failure to process incoming SCTP Heartbeats: {0}", java.lang.Throwable.instancehelper_toString(exception)));
+                            @__log.debug(valmebex.StringExtensions.format("Failure to process incoming SCTP Heartbeats: {0}", java.lang.Throwable.instancehelper_toString(exception)));
                         }
                     }
                     else
                     {
                         if (@__log.getIsVerboseEnabled())
                         {
-                            @__log.verbose(valmebex.mitavik.StringExtensions.format("SCTP: Received a heartbeat; discarding it because the association is in state {1} at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime())), this.get_InnerState().toString()));
+                            @__log.verbose(valmebex.StringExtensions.format("SCTP: Received a heartbeat; discarding it because the association is in state {1} at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime())), this.get_InnerState().toString()));
                         }
                     }
                 }
@@ -1277,7 +1277,7 @@ namespace valmebex.mitavik
                 {
                     if (@__log.getIsVerboseEnabled())
                     {
-                        @__log.verbose(valmebex.mitavik.StringExtensions.format("SCTP: Received a heartbeat ack at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
+                        @__log.verbose(valmebex.StringExtensions.format("SCTP: Received a heartbeat ack at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
                     }
                 }
                 else if (chunk.getType() == (sbyte)valmebex.mitavik.SctpChunkType.getAbort())
@@ -1288,11 +1288,11 @@ namespace valmebex.mitavik
                         if (abortChunk.getErrorCauses() != null)
                         {
                             int causeCount = valmebex.mitavik.ArrayExtensions.getLength((object[])abortChunk.getErrorCauses());
-                            @__log.verbose(valmebex.mitavik.StringExtensions.format("SCTP:  Received ABORT from another peer containing {1} error causes at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime())), valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(causeCount))));
+                            @__log.verbose(valmebex.StringExtensions.format("SCTP:  Received ABORT from another peer containing {1} error causes at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime())), valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(causeCount))));
                         }
                         else
                         {
-                            @__log.verbose(valmebex.mitavik.StringExtensions.format("SCTP:  Received ABORT from another peer containing no error causes at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
+                            @__log.verbose(valmebex.StringExtensions.format("SCTP:  Received ABORT from another peer containing no error causes at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
                         }
                     }
                     else
@@ -1317,7 +1317,7 @@ namespace valmebex.mitavik
                 {
                     if (@__log.getIsVerboseEnabled())
                     {
-                        @__log.verbose(valmebex.mitavik.StringExtensions.format("SCTP: Reporting unrecognised chunks to the other peer at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
+                        @__log.verbose(valmebex.StringExtensions.format("SCTP: Reporting unrecognised chunks to the other peer at {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime()))));
                     }
                     valmebex.mitavik.SctpUnrecognizedChunkType[] causes = new valmebex.mitavik.SctpUnrecognizedChunkType[valmebex.mitavik.ArrayExtensions.getLength((object[])chunksToReport)];
                     for (int causeIndex = 0; causeIndex < valmebex.mitavik.ArrayExtensions.getLength((object[])chunksToReport); causeIndex++)
@@ -1475,7 +1475,7 @@ namespace valmebex.mitavik
                                 int delay = 500;
                                 if (@__log.getIsVerboseEnabled())
                                 {
-                                    @__log.verbose(valmebex.mitavik.StringExtensions.format("Starting countdown to sending new data. Scheduling outgoing queue processing in {0}", valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(delay))));
+                                    @__log.verbose(valmebex.StringExtensions.format("Starting countdown to sending new data. Scheduling outgoing queue processing in {0}", valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(delay))));
                                 }
                                 this.@__outgoingQueueScheduledItem.setDelay(delay);
                                 this.@__scheduler.add(this.@__outgoingQueueScheduledItem);
@@ -1501,7 +1501,7 @@ namespace valmebex.mitavik
             long verificationTag = this.@__tcb.getPeerVerificationTag();
             if (@__log.getIsVerboseEnabled())
             {
-                @__log.verbose(valmebex.mitavik.StringExtensions.format("Building outgoing SCTP packet. Peer verification tag is set to {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(verificationTag))));
+                @__log.verbose(valmebex.StringExtensions.format("Building outgoing SCTP packet. Peer verification tag is set to {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(verificationTag))));
             }
             java.util.ArrayList chunks = new java.util.ArrayList();
             bool canBundle = true;
@@ -1524,7 +1524,7 @@ namespace valmebex.mitavik
                         verificationTag = ((valmebex.mitavik.SctpInitAckChunk)controlChunk).getStateCookieChunk().getStateCookie().getPeerVerificationTag();
                         if (@__log.getIsVerboseEnabled())
                         {
-                            @__log.verbose(valmebex.mitavik.StringExtensions.format("Updating peer verification tag to {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(verificationTag))));
+                            @__log.verbose(valmebex.StringExtensions.format("Updating peer verification tag to {0}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(verificationTag))));
                         }
                     }
                     else if (controlChunk.getType() == (sbyte)valmebex.mitavik.SctpChunkType.getCookieAck())
@@ -1533,7 +1533,7 @@ namespace valmebex.mitavik
                     }
                     if (@__log.getIsVerboseEnabled())
                     {
-                        @__log.verbose(valmebex.mitavik.StringExtensions.format("Outgoing SCTP packet will contain control chunk of type {0}.", valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(controlChunk.getType()))));
+                        @__log.verbose(valmebex.StringExtensions.format("Outgoing SCTP packet will contain control chunk of type {0}.", valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(controlChunk.getType()))));
                     }
                     canBundle &= controlChunk.getCanBundleWithDataAndSackChunks();
                     chunks.add((object)controlChunk);
@@ -1573,7 +1573,7 @@ namespace valmebex.mitavik
                             this.@__tcb.setSackCounter(0);
                             if (@__log.getIsVerboseEnabled())
                             {
-                                @__log.verbose(valmebex.mitavik.StringExtensions.format("SCTP: Adding {0} to outgoing packet.", sackChunk.toString()));
+                                @__log.verbose(valmebex.StringExtensions.format("SCTP: Adding {0} to outgoing packet.", sackChunk.toString()));
                             }
                             chunks.add((object)sackChunk);
                             this.@__tcb.setEarliestAllowedSackSendTime(valmebex.mitavik.ScheduledItem.getUnset());
@@ -1766,7 +1766,7 @@ namespace valmebex.mitavik
                 this.@__sendControlChunkQueue.enqueue(initChunk);
                 if (@__log.getIsVerboseEnabled())
                 {
-                    @__log.verbose(valmebex.mitavik.StringExtensions.format("SCTP: sending INIT at {0} and moving into the COOKIE_WAIT state. My verification tag = Next TSN to send: {1}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime())), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(this.@__tcb.getNextTsnToSend()))));
+                    @__log.verbose(valmebex.StringExtensions.format("SCTP: sending INIT at {0} and moving into the COOKIE_WAIT state. My verification tag = Next TSN to send: {1}.", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(valmebex.mitavik.Scheduler.getCurrentTime())), valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(this.@__tcb.getNextTsnToSend()))));
                 }
                 else
                 {

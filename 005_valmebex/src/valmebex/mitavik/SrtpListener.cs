@@ -2,6 +2,7 @@ using System;
 namespace valmebex.mitavik {
     using valmebex.mitavik;
     using java.lang;
+    using System = global::System;
     using java.util;
     
     

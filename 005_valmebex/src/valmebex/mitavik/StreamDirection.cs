@@ -11,6 +11,16 @@ namespace valmebex.mitavik
     [global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Super | global::IKVM.Attributes.Modifiers.Enum)]
     public sealed class StreamDirection : global::java.lang.Enum
     {
+        // Names the callers use that no constant above carries: each is a constant of its own.
+        public static readonly StreamDirection uqv = new StreamDirection("uqv", 5, 6);
+
+        // The getter form callers use for the constants below.
+        public static StreamDirection getSendReceive() => SendReceive;
+        public static StreamDirection getSendOnly() => SendOnly;
+        public static StreamDirection getReceiveOnly() => ReceiveOnly;
+        public static StreamDirection getInactive() => Inactive;
+        public static StreamDirection getUnset() => Unset;
+
         [global::System.SerializableAttribute()]
         [global::IKVM.Attributes.HideFromJavaAttribute()]
         public enum __Enum

@@ -8,6 +8,16 @@ namespace valmebex.mitavik
     [Serializable]
     public sealed class StreamType : java.lang.Enum
     {
+        // Names the callers use that no constant above carries: each is a constant of its own.
+        public static readonly StreamType urm = new StreamType("urm", 5, 6);
+        public static readonly StreamType urn = new StreamType("urn", 6, 7);
+        public static readonly StreamType uro = new StreamType("uro", 7, 8);
+
+        // The getter form callers use for the constants below.
+        public static StreamType getAudio() => Audio;
+        public static StreamType getVideo() => Video;
+        public static StreamType getApplication() => Application;
+
         private static StreamType audioType;
         private static StreamType videoType;
         private static StreamType applicationType;

@@ -192,7 +192,7 @@ namespace valmebex.mitavik
             {
                 if (global::valmebex.mitavik.Log.getIsErrorEnabled())
                 {
-                    global::valmebex.mitavik.Log.error(global::valmebex.mitavik.StringExtensions.format("An exception occurred while processing request from {0}: {1}", remoteAddress.toString(), error.getMessage()));
+                    global::valmebex.mitavik.Log.error(global::valmebex.StringExtensions.format("An exception occurred while processing request from {0}: {1}", remoteAddress.toString(), error.getMessage()));
                 }
                 errorCode = 500;
             }
@@ -319,7 +319,7 @@ namespace valmebex.mitavik
                 if ((object)exception == null) throw;
                 if (global::valmebex.mitavik.Log.getIsDebugEnabled())
                 {
-                    global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("Could not accept on server TCP socket. {0}", global::java.lang.Throwable.instancehelper_getMessage(exception)));
+                    global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("Could not accept on server TCP socket. {0}", global::java.lang.Throwable.instancehelper_getMessage(exception)));
                 }
                 // If accept cannot even be queued, the listener is closed and not retried here.
                 // doTcpAccept skips it from then on.
@@ -348,7 +348,7 @@ namespace valmebex.mitavik
                 if ((object)exception == null) throw;
                 if (global::valmebex.mitavik.Log.getIsDebugEnabled())
                 {
-                    global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("Could not receive on server UDP socket. {0}", global::java.lang.Throwable.instancehelper_getMessage(exception)));
+                    global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("Could not receive on server UDP socket. {0}", global::java.lang.Throwable.instancehelper_getMessage(exception)));
                 }
                 // A receive that cannot be queued closes the socket, and doUdpReceive skips closed
                 // sockets afterwards.
@@ -369,7 +369,7 @@ namespace valmebex.mitavik
 
             if (global::valmebex.mitavik.ArrayExtensions.getLength(addresses) == 0)
             {
-                global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("{0}No server addresses.", prefix));
+                global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("{0}No server addresses.", prefix));
                 return sockets;
             }
 
@@ -384,13 +384,13 @@ namespace valmebex.mitavik
                 {
                     global::java.lang.Exception exception = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.lang.Exception>(ex, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
                     if ((object)exception == null) throw;
-                    global::valmebex.mitavik.Log.error(global::valmebex.mitavik.StringExtensions.format("{0}Could not create socket on {1}.", prefix, ((global::valmebex.mitavik.TransportAddress)address).toString()), exception);
+                    global::valmebex.mitavik.Log.error(global::valmebex.StringExtensions.format("{0}Could not create socket on {1}.", prefix, ((global::valmebex.mitavik.TransportAddress)address).toString()), exception);
                 }
             }
 
             if (global::valmebex.mitavik.ArrayListExtensions.getCount(sockets) == 0)
             {
-                global::valmebex.mitavik.Log.fatal(global::valmebex.mitavik.StringExtensions.format("{0}Could not create any sockets.", prefix));
+                global::valmebex.mitavik.Log.fatal(global::valmebex.StringExtensions.format("{0}Could not create any sockets.", prefix));
                 return sockets;
             }
 
@@ -407,18 +407,18 @@ namespace valmebex.mitavik
                 // forward to the same port.
                 if (global::valmebex.mitavik.TransportAddress.isPrivate(address.getIPAddress()))
                 {
-                    if (global::valmebex.mitavik.StringExtensions.isNullOrEmpty(address.getPublicIPAddress()))
+                    if (global::valmebex.StringExtensions.isNullOrEmpty(address.getPublicIPAddress()))
                     {
-                        global::valmebex.mitavik.Log.warn(global::valmebex.mitavik.StringExtensions.format("{0}{1} server listening on {2}.\nThis is a private IP address and no public IP address was specified. Server may not behave as expected.", prefix, getLabel(), ((global::valmebex.mitavik.TransportAddress)address).toString()));
+                        global::valmebex.mitavik.Log.warn(global::valmebex.StringExtensions.format("{0}{1} server listening on {2}.\nThis is a private IP address and no public IP address was specified. Server may not behave as expected.", prefix, getLabel(), ((global::valmebex.mitavik.TransportAddress)address).toString()));
                     }
                     else
                     {
-                        global::valmebex.mitavik.Log.info(global::valmebex.mitavik.StringExtensions.format("{0}{1} server listening on {2}.\nPublic IP address is mapped to {3}. A 1:1 NAT is required.", new object[] { prefix, getLabel(), ((global::valmebex.mitavik.TransportAddress)address).toString(), address.getPublicIPAddress() }));
+                        global::valmebex.mitavik.Log.info(global::valmebex.StringExtensions.format("{0}{1} server listening on {2}.\nPublic IP address is mapped to {3}. A 1:1 NAT is required.", new object[] { prefix, getLabel(), ((global::valmebex.mitavik.TransportAddress)address).toString(), address.getPublicIPAddress() }));
                     }
                 }
                 else
                 {
-                    global::valmebex.mitavik.Log.info(global::valmebex.mitavik.StringExtensions.format("{0}{1} server listening on {2}.", prefix, getLabel(), ((global::valmebex.mitavik.TransportAddress)address).toString()));
+                    global::valmebex.mitavik.Log.info(global::valmebex.StringExtensions.format("{0}{1} server listening on {2}.", prefix, getLabel(), ((global::valmebex.mitavik.TransportAddress)address).toString()));
                 }
             }
         }
@@ -511,7 +511,7 @@ namespace valmebex.mitavik
             bool secure = !udp && tcpServerSocket.getSecure();
             string prefix = getPrefix(udp, secure);
 
-            string suffix = global::valmebex.mitavik.StringExtensions.empty;
+            string suffix = global::valmebex.StringExtensions.empty;
 
             global::valmebex.mitavik.stun.Message response = null;
 
@@ -526,13 +526,13 @@ namespace valmebex.mitavik
 
                 if (global::valmebex.mitavik.Log.getIsDebugEnabled())
                 {
-                    global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("{0}Processing UDP binding request from {1}{2}.", prefix, remoteAddress.toString(), suffix));
+                    global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("{0}Processing UDP binding request from {1}{2}.", prefix, remoteAddress.toString(), suffix));
                 }
 
                 response = processBindingRequest((global::valmebex.mitavik.stun.BindingRequest)request, remoteAddress);
                 if (global::valmebex.mitavik.Log.getIsDebugEnabled())
                 {
-                    global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("{0}Processed UDP binding request from {1}{2}.", prefix, remoteAddress.toString(), suffix));
+                    global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("{0}Processed UDP binding request from {1}{2}.", prefix, remoteAddress.toString(), suffix));
                 }
             }
             catch (global::System.Exception ex)

@@ -2,7 +2,6 @@ using System;
 using System.Security;
 using String = System.String;
 using java.lang;
-using java.lang.reflect;
 using IKVM.Attributes;
 using ikvm.runtime;
 
@@ -105,7 +104,7 @@ namespace valmebex.mitavik
             // The check comes first so the message is not formatted when debug logging is off.
             if (valmebex.mitavik.Log.getIsDebugEnabled())
             {
-                valmebex.mitavik.Log.debug(valmebex.mitavik.StringExtensions.format("Calculated TLS certificate fingerprint {0} for algorithm {1}.", java.lang.String.instancehelper_toString(value), algorithm));
+                valmebex.mitavik.Log.debug(valmebex.StringExtensions.format("Calculated TLS certificate fingerprint {0} for algorithm {1}.", java.lang.String.instancehelper_toString(value), algorithm));
             }
             return new valmebex.mitavik.TlsFingerprint(algorithm, java.lang.String.instancehelper_toString(value));
         }

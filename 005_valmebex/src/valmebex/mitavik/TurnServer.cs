@@ -132,7 +132,7 @@ namespace valmebex.mitavik {
                     }
                 }
                 if (global::valmebex.mitavik.Log.getIsWarnEnabled()) {
-                    global::valmebex.mitavik.Log.warn(global::valmebex.mitavik.StringExtensions.format("UDP socket reservation {0} has expired and been removed.", ((object)(udpPortKey))));
+                    global::valmebex.mitavik.Log.warn(global::valmebex.StringExtensions.format("UDP socket reservation {0} has expired and been removed.", ((object)(udpPortKey))));
                 }
             }
         }
@@ -158,7 +158,7 @@ namespace valmebex.mitavik {
                 if (removeAllocation) {
                     this.removeAllocation(allocation);
                     if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                        global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("Socket allocation for {0} has expired and been removed.", ((object)(remoteAddress.toString()))));
+                        global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("Socket allocation for {0} has expired and been removed.", ((object)(remoteAddress.toString()))));
                     }
                 }
             }
@@ -210,7 +210,7 @@ namespace valmebex.mitavik {
                 return false;
             }
             if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("UDP socket allocated on port {0} for {1}.", ((object)(global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(udpPort)))), ((object)(remoteAddress.toString()))));
+                global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("UDP socket allocated on port {0} for {1}.", ((object)(global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(udpPort)))), ((object)(remoteAddress.toString()))));
             }
             // Only EVEN-PORT with its reserve flag set also holds port + 1 for a later allocate
             // request.
@@ -334,7 +334,7 @@ namespace valmebex.mitavik {
             this.setNonce(this.generateNonce());
             // The new nonce is logged only when nonce checking is on.
             if ((global::valmebex.mitavik.Log.getIsInfoEnabled() && this.getStaleNonceSecurity())) {
-                global::valmebex.mitavik.Log.info(global::valmebex.mitavik.StringExtensions.format("Nonce updated. ({0})", ((object)(this.getNonce()))));
+                global::valmebex.mitavik.Log.info(global::valmebex.StringExtensions.format("Nonce updated. ({0})", ((object)(this.getNonce()))));
             }
             this._nonceTimer = new global::valmebex.mitavik.TimeoutTimer(new global::valmebex.mitavik.TurnServer.NonceTimerCallback(this), null);
             try {
@@ -461,7 +461,7 @@ namespace valmebex.mitavik {
                     return allocation;
                 }
                 if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                    global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("Could not send data for {0} - no allocation.", ((object)(remoteAddress.toString()))));
+                    global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("Could not send data for {0} - no allocation.", ((object)(remoteAddress.toString()))));
                 }
             }
             return allocation;
@@ -510,7 +510,7 @@ namespace valmebex.mitavik {
                 int gettingAllocation = ((int)(this.tryGetAllocationByClientAddress(remoteAddress, allocationHolder) ? 1 : 0));
                 allocation = ((global::valmebex.mitavik.TurnAllocation)(allocationHolder.getValue()));
                 if ((gettingAllocation == 0)) {
-                    string errorMessage = global::valmebex.mitavik.StringExtensions.format("Could not process refresh request for {0} - allocation does not exist (mismatch).", ((object)(remoteAddress.toString())));
+                    string errorMessage = global::valmebex.StringExtensions.format("Could not process refresh request for {0} - allocation does not exist (mismatch).", ((object)(remoteAddress.toString())));
                     error = new global::valmebex.mitavik.stun.turn.AllocationMismatchError(errorMessage);
                     // A deleting refresh for an allocation that is already gone still gets a
                     // mismatch error but is not logged.
@@ -522,7 +522,7 @@ namespace valmebex.mitavik {
                     return this.createExceptionResponse(((global::valmebex.mitavik.stun.Message)(request)), remoteAddress, ((global::valmebex.mitavik.stun.Error)(((global::valmebex.mitavik.stun.turn.AllocationMismatchError)(error)))));
                 }
                 if ((this.authorize(allocation, request) == false)) {
-                    string errorMessage = global::valmebex.mitavik.StringExtensions.format("Could not process refresh request for {0} - authorization failed.", ((object)(remoteAddress.toString())));
+                    string errorMessage = global::valmebex.StringExtensions.format("Could not process refresh request for {0} - authorization failed.", ((object)(remoteAddress.toString())));
                     error = new global::valmebex.mitavik.stun.turn.WrongCredentialsError(errorMessage);
                     if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
                         global::valmebex.mitavik.Log.debug(errorMessage);
@@ -533,7 +533,7 @@ namespace valmebex.mitavik {
                 // except to answer with a lifetime of 0.
                 if (free) {
                     if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                        global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("Deallocating socket for {0} by request.", ((object)(remoteAddress.toString()))));
+                        global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("Deallocating socket for {0} by request.", ((object)(remoteAddress.toString()))));
                     }
                     this.removeAllocation(allocation);
                 }
@@ -548,7 +548,7 @@ namespace valmebex.mitavik {
                     lifetime = global::valmebex.mitavik.MathAssistant.min(this.getMaxRefreshLifetime(), global::valmebex.mitavik.MathAssistant.max(this.getMinRefreshLifetime(), ((long)(((int)(requestLifetime.getLifetime()))))));
                 }
                 if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                    global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("Extending allocation expiration for {0} by {1} seconds.", ((object)(remoteAddress.toString())), ((object)(global::valmebex.mitavik.LongExtensions.toString(global::java.lang.Long.valueOf(lifetime))))));
+                    global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("Extending allocation expiration for {0} by {1} seconds.", ((object)(remoteAddress.toString())), ((object)(global::valmebex.mitavik.LongExtensions.toString(global::java.lang.Long.valueOf(lifetime))))));
                 }
                 allocation.refresh(lifetime);
             }
@@ -600,7 +600,7 @@ namespace valmebex.mitavik {
             // is added.
             if ((global::valmebex.mitavik.ArrayListExtensions.getCount(peerAddresses) == 0)) {
                 if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                    global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("Could not process create-permission request for {0} - no peer addresses.", ((object)(remoteAddress.toString()))));
+                    global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("Could not process create-permission request for {0} - no peer addresses.", ((object)(remoteAddress.toString()))));
                 }
                 return this.createExceptionResponse(((global::valmebex.mitavik.stun.Message)(request)), remoteAddress, ((global::valmebex.mitavik.stun.Error)(new global::valmebex.mitavik.stun.BadRequestError())));
             }
@@ -610,7 +610,7 @@ namespace valmebex.mitavik {
                 int gettingAllocation = ((int)(this.tryGetAllocationByClientAddress(remoteAddress, allocationHolder) ? 1 : 0));
                 allocation = ((global::valmebex.mitavik.TurnAllocation)(allocationHolder.getValue()));
                 if ((gettingAllocation == 0)) {
-                    string errorMessage = global::valmebex.mitavik.StringExtensions.format("Could not process create-permission request for {0} - allocation does not exist (mismatch).", ((object)(remoteAddress.toString())));
+                    string errorMessage = global::valmebex.StringExtensions.format("Could not process create-permission request for {0} - allocation does not exist (mismatch).", ((object)(remoteAddress.toString())));
                     error = new global::valmebex.mitavik.stun.turn.AllocationMismatchError(errorMessage);
                     if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
                         global::valmebex.mitavik.Log.debug(errorMessage);
@@ -618,7 +618,7 @@ namespace valmebex.mitavik {
                     return this.createExceptionResponse(((global::valmebex.mitavik.stun.Message)(request)), remoteAddress, ((global::valmebex.mitavik.stun.Error)(((global::valmebex.mitavik.stun.turn.AllocationMismatchError)(error)))));
                 }
                 if ((this.authorize(allocation, request) == false)) {
-                    string errorMessage = global::valmebex.mitavik.StringExtensions.format("Could not process create-permission request for {0} - authorization failed.", ((object)(remoteAddress.toString())));
+                    string errorMessage = global::valmebex.StringExtensions.format("Could not process create-permission request for {0} - authorization failed.", ((object)(remoteAddress.toString())));
                     error = new global::valmebex.mitavik.stun.turn.WrongCredentialsError(errorMessage);
                     if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
                         global::valmebex.mitavik.Log.debug(errorMessage);
@@ -632,12 +632,12 @@ namespace valmebex.mitavik {
                     // means the permission already existed; per the log message, it is extended.
                     if (allocation.addPermission(peerAddress.getIPAddress())) {
                         if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                            global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("Adding {0}:{1} allocation permission for {2}.", ((object)(peerAddress.getIPAddress())), ((object)(global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(peerAddress.getPort())))), ((object)(remoteAddress.toString()))));
+                            global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("Adding {0}:{1} allocation permission for {2}.", ((object)(peerAddress.getIPAddress())), ((object)(global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(peerAddress.getPort())))), ((object)(remoteAddress.toString()))));
                         }
                     }
                     else {
                         if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                            global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("Extending {0}:{1} allocation permission for {2}.", ((object)(peerAddress.getIPAddress())), ((object)(global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(peerAddress.getPort())))), ((object)(remoteAddress.toString()))));
+                            global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("Extending {0}:{1} allocation permission for {2}.", ((object)(peerAddress.getIPAddress())), ((object)(global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(peerAddress.getPort())))), ((object)(remoteAddress.toString()))));
                         }
                     }
                 }
@@ -669,14 +669,14 @@ namespace valmebex.mitavik {
             global::valmebex.mitavik.stun.turn.XorPeerAddressAttribute peerAddress = request.getXorPeerAddress();
             if ((peerAddress == null)) {
                 if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                    global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("Could not process channel-bind request for {0} - no peer addresses.", ((object)(remoteAddress.toString()))));
+                    global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("Could not process channel-bind request for {0} - no peer addresses.", ((object)(remoteAddress.toString()))));
                 }
                 return this.createExceptionResponse(((global::valmebex.mitavik.stun.Message)(request)), remoteAddress, ((global::valmebex.mitavik.stun.Error)(new global::valmebex.mitavik.stun.BadRequestError())));
             }
             global::valmebex.mitavik.stun.turn.ChannelNumberAttribute channelNumber = request.getChannelNumber();
             if ((channelNumber == null)) {
                 if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                    global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("Could not process channel-bind request for {0} - no channel number.", ((object)(remoteAddress.toString()))));
+                    global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("Could not process channel-bind request for {0} - no channel number.", ((object)(remoteAddress.toString()))));
                 }
                 return this.createExceptionResponse(((global::valmebex.mitavik.stun.Message)(request)), remoteAddress, ((global::valmebex.mitavik.stun.Error)(new global::valmebex.mitavik.stun.BadRequestError())));
             }
@@ -685,7 +685,7 @@ namespace valmebex.mitavik {
             if (((channelNumber.getChannelNumber() < 16384) 
                         || (channelNumber.getChannelNumber() > 32766))) {
                 if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                    global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("Could not process channel-bind request for {0} - invalid channel number.", ((object)(remoteAddress.toString()))));
+                    global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("Could not process channel-bind request for {0} - invalid channel number.", ((object)(remoteAddress.toString()))));
                 }
                 return this.createExceptionResponse(((global::valmebex.mitavik.stun.Message)(request)), remoteAddress, ((global::valmebex.mitavik.stun.Error)(new global::valmebex.mitavik.stun.BadRequestError())));
             }
@@ -695,7 +695,7 @@ namespace valmebex.mitavik {
                 int gettingAllocation = ((int)(this.tryGetAllocationByClientAddress(remoteAddress, allocationHolder) ? 1 : 0));
                 allocation = ((global::valmebex.mitavik.TurnAllocation)(allocationHolder.getValue()));
                 if ((gettingAllocation == 0)) {
-                    string errorMessage = global::valmebex.mitavik.StringExtensions.format("Could not process channel-bind request for {0} - allocation does not exist (mismatch).", ((object)(remoteAddress.toString())));
+                    string errorMessage = global::valmebex.StringExtensions.format("Could not process channel-bind request for {0} - allocation does not exist (mismatch).", ((object)(remoteAddress.toString())));
                     error = new global::valmebex.mitavik.stun.turn.AllocationMismatchError(errorMessage);
                     if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
                         global::valmebex.mitavik.Log.debug(errorMessage);
@@ -704,7 +704,7 @@ namespace valmebex.mitavik {
                 }
                 // A failed authorization answers with a wrong-credentials error, not a mismatch.
                 if ((this.authorize(allocation, request) == false)) {
-                    string errorMessage = global::valmebex.mitavik.StringExtensions.format("Could not process channel-bind request for {0} - authorization failed.", ((object)(remoteAddress.toString())));
+                    string errorMessage = global::valmebex.StringExtensions.format("Could not process channel-bind request for {0} - authorization failed.", ((object)(remoteAddress.toString())));
                     error = new global::valmebex.mitavik.stun.turn.WrongCredentialsError(errorMessage);
                     if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
                         global::valmebex.mitavik.Log.debug(errorMessage);
@@ -754,12 +754,12 @@ namespace valmebex.mitavik {
             if ((nonceCheckPassed == 0)) {
                 if ((missingNonce != 0)) {
                     if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                        global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("Could not process {0} request for {1} - missing nonce.", ((object)(this.getOperationName(operation))), ((object)(remoteAddress.toString()))));
+                        global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("Could not process {0} request for {1} - missing nonce.", ((object)(this.getOperationName(operation))), ((object)(remoteAddress.toString()))));
                     }
                     return new global::valmebex.mitavik.stun.UnauthorizedStunError();
                 }
                 if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                    global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("Could not process {0} request for {1} - stale nonce.", ((object)(this.getOperationName(operation))), ((object)(remoteAddress.toString()))));
+                    global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("Could not process {0} request for {1} - stale nonce.", ((object)(this.getOperationName(operation))), ((object)(remoteAddress.toString()))));
                 }
                 return new global::valmebex.mitavik.stun.StaleNonceError();
             }
@@ -782,7 +782,7 @@ namespace valmebex.mitavik {
             if ((authenticationPassed == 0)) {
                 if ((missingCredentials == 0)) {
                     if (global::valmebex.mitavik.Log.getIsWarnEnabled()) {
-                        global::valmebex.mitavik.Log.warn(global::valmebex.mitavik.StringExtensions.format("Could not process {0} request for {1} - authentication failed.", ((object)(this.getOperationName(operation))), ((object)(remoteAddress.toString()))));
+                        global::valmebex.mitavik.Log.warn(global::valmebex.StringExtensions.format("Could not process {0} request for {1} - authentication failed.", ((object)(this.getOperationName(operation))), ((object)(remoteAddress.toString()))));
                     }
                 }
                 return new global::valmebex.mitavik.stun.UnauthorizedStunError();
@@ -805,7 +805,7 @@ namespace valmebex.mitavik {
                     if (((global::valmebex.mitavik.TurnAllocation)(allocation.getValue())).getIsExpired()) {
                         this.removeAllocation(((global::valmebex.mitavik.TurnAllocation)(allocation.getValue())));
                         if (global::valmebex.mitavik.Log.getIsWarnEnabled()) {
-                            global::valmebex.mitavik.Log.warn(global::valmebex.mitavik.StringExtensions.format("Socket allocation for {0} has expired and been removed.", ((object)(((global::valmebex.mitavik.TurnAllocation)(allocation.getValue())).getClientAddress().toString()))));
+                            global::valmebex.mitavik.Log.warn(global::valmebex.StringExtensions.format("Socket allocation for {0} has expired and been removed.", ((object)(((global::valmebex.mitavik.TurnAllocation)(allocation.getValue())).getClientAddress().toString()))));
                         }
                         allocation.setValue(null);
                         return false;
@@ -925,7 +925,7 @@ namespace valmebex.mitavik {
                     // allocate request from an address that already has an allocation is refused
                     // with an allocation-mismatch error.
                     if ((local.getTransactionId().sequenceEquals(request.getTransactionId()) == false)) {
-                        string errorMessage = global::valmebex.mitavik.StringExtensions.format("Could not process allocate request for {0} - allocation already exists (mismatch).", ((object)(remoteAddress.toString())));
+                        string errorMessage = global::valmebex.StringExtensions.format("Could not process allocate request for {0} - allocation already exists (mismatch).", ((object)(remoteAddress.toString())));
                         if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
                             global::valmebex.mitavik.Log.debug(errorMessage);
                         }
@@ -934,7 +934,7 @@ namespace valmebex.mitavik {
                     }
                     int localPort = local.getLocalPort();
                     if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                        global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("Socket already allocated on port {0} for {1}.", ((object)(global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(localPort)))), ((object)(remoteAddress.toString()))));
+                        global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("Socket already allocated on port {0} for {1}.", ((object)(global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(localPort)))), ((object)(remoteAddress.toString()))));
                     }
                     allocation.setValue(local);
                     return this.createAllocateResponse(request, local, remoteAddress);
@@ -943,14 +943,14 @@ namespace valmebex.mitavik {
                 // answered even though its attributes are not checked again.
                 if ((requestRequestedTransport == null)) {
                     if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                        global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("Could not process allocate request for {0} - no requested transport.", ((object)(remoteAddress.toString()))));
+                        global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("Could not process allocate request for {0} - no requested transport.", ((object)(remoteAddress.toString()))));
                     }
                     return this.createExceptionResponse(((global::valmebex.mitavik.stun.Message)(request)), remoteAddress, ((global::valmebex.mitavik.stun.Error)(new global::valmebex.mitavik.stun.BadRequestError())));
                 }
                 // Only UDP relaying is offered. Any other requested protocol gets an
                 // unsupported-transport error, even when the client itself is connected over TCP.
                 if ((requestRequestedTransport.getProtocol() != global::valmebex.mitavik.stun.turn.RequestedTransportAttribute.getUdpProtocol())) {
-                    string errorMessage = global::valmebex.mitavik.StringExtensions.format("Could not process allocate request for {0} - requested transport protocol is not UDP.", ((object)(remoteAddress.toString())));
+                    string errorMessage = global::valmebex.StringExtensions.format("Could not process allocate request for {0} - requested transport protocol is not UDP.", ((object)(remoteAddress.toString())));
                     if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
                         global::valmebex.mitavik.Log.debug(errorMessage);
                     }
@@ -961,7 +961,7 @@ namespace valmebex.mitavik {
                 if (((requestReservationToken != null) 
                             && (requestEvenPort != null))) {
                     if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                        global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("Could not process allocate request for {0} - reservation token cannot be sent with even-port attribute.", ((object)(remoteAddress.toString()))));
+                        global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("Could not process allocate request for {0} - reservation token cannot be sent with even-port attribute.", ((object)(remoteAddress.toString()))));
                     }
                     return this.createExceptionResponse(((global::valmebex.mitavik.stun.Message)(request)), remoteAddress, ((global::valmebex.mitavik.stun.Error)(new global::valmebex.mitavik.stun.BadRequestError())));
                 }
@@ -1042,13 +1042,13 @@ namespace valmebex.mitavik {
                 }
                 else {
                     if (global::valmebex.mitavik.Log.getIsWarnEnabled()) {
-                        global::valmebex.mitavik.Log.warn(global::valmebex.mitavik.StringExtensions.format("Could not channel-send {0} data for {1} - no channel binding.", ((object)(global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(channelNumber)))), ((object)(remoteAddress.toString()))));
+                        global::valmebex.mitavik.Log.warn(global::valmebex.StringExtensions.format("Could not channel-send {0} data for {1} - no channel binding.", ((object)(global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(channelNumber)))), ((object)(remoteAddress.toString()))));
                     }
                 }
             }
             else {
                 if (global::valmebex.mitavik.Log.getIsWarnEnabled()) {
-                    global::valmebex.mitavik.Log.warn(global::valmebex.mitavik.StringExtensions.format("Could not channel-send data for {0} - no allocation.", ((object)(remoteAddress.toString()))));
+                    global::valmebex.mitavik.Log.warn(global::valmebex.StringExtensions.format("Could not channel-send data for {0} - no allocation.", ((object)(remoteAddress.toString()))));
                 }
             }
         }
@@ -1111,10 +1111,10 @@ namespace valmebex.mitavik {
                 if (((sendingData == 0) 
                             && global::valmebex.mitavik.Log.getIsWarnEnabled())) {
                     if ((isChannel != 0)) {
-                        global::valmebex.mitavik.Log.warn(global::valmebex.mitavik.StringExtensions.format("Could not channel-send {0} data for {1}).", ((object)(peerAddress.toString())), ((object)(remoteAddress.toString()))), sendException);
+                        global::valmebex.mitavik.Log.warn(global::valmebex.StringExtensions.format("Could not channel-send {0} data for {1}).", ((object)(peerAddress.toString())), ((object)(remoteAddress.toString()))), sendException);
                     }
                     else {
-                        global::valmebex.mitavik.Log.warn(global::valmebex.mitavik.StringExtensions.format("Could not send {0} data for {1}.", ((object)(peerAddress.toString())), ((object)(remoteAddress.toString()))), sendException);
+                        global::valmebex.mitavik.Log.warn(global::valmebex.StringExtensions.format("Could not send {0} data for {1}.", ((object)(peerAddress.toString())), ((object)(remoteAddress.toString()))), sendException);
                     }
                 }
             }
@@ -1172,7 +1172,7 @@ namespace valmebex.mitavik {
                     if (((global::valmebex.mitavik.TurnAllocation)(allocation.getValue())).getIsExpired()) {
                         this.removeAllocation(((global::valmebex.mitavik.TurnAllocation)(allocation.getValue())));
                         if (global::valmebex.mitavik.Log.getIsWarnEnabled()) {
-                            global::valmebex.mitavik.Log.warn(global::valmebex.mitavik.StringExtensions.format("Socket allocation for {0} has expired and been removed.", ((object)(((global::valmebex.mitavik.TurnAllocation)(allocation.getValue())).getClientAddress().toString()))));
+                            global::valmebex.mitavik.Log.warn(global::valmebex.StringExtensions.format("Socket allocation for {0} has expired and been removed.", ((object)(((global::valmebex.mitavik.TurnAllocation)(allocation.getValue())).getClientAddress().toString()))));
                         }
                         allocation.setValue(null);
                         return false;
@@ -1330,7 +1330,7 @@ namespace valmebex.mitavik {
             global::valmebex.mitavik.LockedRandomizer.nextBytes(((global::valmebex.mitavik.DataBuffer)(reservation.getValue())).getData());
             string udpPortKey = global::valmebex.mitavik.Base64.encodeBuffer(((global::valmebex.mitavik.DataBuffer)(reservation.getValue())));
             if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("UDP socket reservation {0} created on port {1} for {2}.", ((object)(udpPortKey)), ((object)(global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(port)))), ((object)(remoteAddress.toString()))));
+                global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("UDP socket reservation {0} created on port {1} for {2}.", ((object)(udpPortKey)), ((object)(global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(port)))), ((object)(remoteAddress.toString()))));
             }
             lock (this._reservationsLock) {
                 global::valmebex.mitavik.HashMapExtensions.set(global::valmebex.mitavik.HashMapExtensions.getItem(this._reservations), udpPortKey, reservedSocket);
@@ -1347,7 +1347,7 @@ namespace valmebex.mitavik {
             // The realm is the first 16 characters of the Base64 text of a new GUID.
             byte[] realmBytes = global::valmebex.mitavik.Guid.newGuid().toByteArray();
             string fullRealm = global::valmebex.mitavik.Base64.encode(realmBytes);
-            return global::valmebex.mitavik.StringExtensions.substring(fullRealm, 0, 16);
+            return global::valmebex.StringExtensions.substring(fullRealm, 0, 16);
         }
         
         [IKVM.Attributes.LineNumberTableAttribute(new byte[] {
@@ -1386,7 +1386,7 @@ namespace valmebex.mitavik {
             int isTls = ((int)(((isUdp == 0) 
                         && tcpServerSocket.getSecure()) ? 1 : 0));
             string prefix = this.getPrefix(isUdp != 0, isTls != 0);
-            string suffix = global::valmebex.mitavik.StringExtensions.empty;
+            string suffix = global::valmebex.StringExtensions.empty;
             global::valmebex.mitavik.stun.Message response = null;
             byte[] hmac = null;
             try {
@@ -1397,49 +1397,49 @@ namespace valmebex.mitavik {
                 else {
                     if ((request is global::valmebex.mitavik.stun.turn.AllocateRequest)) {
                         if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                            global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("{0}Processing UDP allocate request from {1}{2}.", ((object)(prefix)), ((object)(remoteAddress.toString())), ((object)(suffix))));
+                            global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("{0}Processing UDP allocate request from {1}{2}.", ((object)(prefix)), ((object)(remoteAddress.toString())), ((object)(suffix))));
                         }
                         global::valmebex.mitavik.Holder hmacHolder = new global::valmebex.mitavik.Holder(null);
                         response = this.processAllocateRequest(((global::valmebex.mitavik.stun.turn.AllocateRequest)(((global::valmebex.mitavik.stun.turn.AllocateRequest)(request)))), global::valmebex.mitavik.ProtocolType.Udp, udpServerSocket, tcpServerSocket, localAddress, remoteAddress, hmacHolder);
                         hmac = ((byte[])(hmacHolder.getValue()));
                         if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                            global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("{0}Processed UDP allocate request from {1}{2}.", ((object)(prefix)), ((object)(remoteAddress.toString())), ((object)(suffix))));
+                            global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("{0}Processed UDP allocate request from {1}{2}.", ((object)(prefix)), ((object)(remoteAddress.toString())), ((object)(suffix))));
                         }
                     }
                     else {
                         if ((request is global::valmebex.mitavik.stun.turn.RefreshRequest)) {
                             if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                                global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("{0}Processing UDP refresh request from {1}{2}.", ((object)(prefix)), ((object)(remoteAddress.toString())), ((object)(suffix))));
+                                global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("{0}Processing UDP refresh request from {1}{2}.", ((object)(prefix)), ((object)(remoteAddress.toString())), ((object)(suffix))));
                             }
                             global::valmebex.mitavik.Holder hmacHolder = new global::valmebex.mitavik.Holder(null);
                             response = this.processRefreshRequest(((global::valmebex.mitavik.stun.turn.RefreshRequest)(((global::valmebex.mitavik.stun.turn.RefreshRequest)(request)))), remoteAddress, hmacHolder);
                             hmac = ((byte[])(hmacHolder.getValue()));
                             if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                                global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("{0}Processed UDP refresh request from {1}{2}.", ((object)(prefix)), ((object)(remoteAddress.toString())), ((object)(suffix))));
+                                global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("{0}Processed UDP refresh request from {1}{2}.", ((object)(prefix)), ((object)(remoteAddress.toString())), ((object)(suffix))));
                             }
                         }
                         else {
                             if ((request is global::valmebex.mitavik.stun.turn.CreatePermissionRequest)) {
                                 if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                                    global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("{0}Processing UDP create-permission request from {1}{2}.", ((object)(prefix)), ((object)(remoteAddress.toString())), ((object)(suffix))));
+                                    global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("{0}Processing UDP create-permission request from {1}{2}.", ((object)(prefix)), ((object)(remoteAddress.toString())), ((object)(suffix))));
                                 }
                                 global::valmebex.mitavik.Holder hmacHolder = new global::valmebex.mitavik.Holder(null);
                                 response = this.processCreatePermissionRequest(((global::valmebex.mitavik.stun.turn.CreatePermissionRequest)(((global::valmebex.mitavik.stun.turn.CreatePermissionRequest)(request)))), remoteAddress, hmacHolder);
                                 hmac = ((byte[])(hmacHolder.getValue()));
                                 if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                                    global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("{0}Processed UDP create-permission request from {1}{2}.", ((object)(prefix)), ((object)(remoteAddress.toString())), ((object)(suffix))));
+                                    global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("{0}Processed UDP create-permission request from {1}{2}.", ((object)(prefix)), ((object)(remoteAddress.toString())), ((object)(suffix))));
                                 }
                             }
                             else {
                                 if ((request is global::valmebex.mitavik.stun.turn.ChannelBindRequest)) {
                                     if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                                        global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("{0}Processing UDP channel-bind request from {1}{2}.", ((object)(prefix)), ((object)(remoteAddress.toString())), ((object)(suffix))));
+                                        global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("{0}Processing UDP channel-bind request from {1}{2}.", ((object)(prefix)), ((object)(remoteAddress.toString())), ((object)(suffix))));
                                     }
                                     global::valmebex.mitavik.Holder hmacHolder = new global::valmebex.mitavik.Holder(null);
                                     response = this.processChannelBindRequest(((global::valmebex.mitavik.stun.turn.ChannelBindRequest)(((global::valmebex.mitavik.stun.turn.ChannelBindRequest)(request)))), remoteAddress, hmacHolder);
                                     hmac = ((byte[])(hmacHolder.getValue()));
                                     if (global::valmebex.mitavik.Log.getIsDebugEnabled()) {
-                                        global::valmebex.mitavik.Log.debug(global::valmebex.mitavik.StringExtensions.format("{0}Processed UDP channel-bind request from {1}{2}.", ((object)(prefix)), ((object)(remoteAddress.toString())), ((object)(suffix))));
+                                        global::valmebex.mitavik.Log.debug(global::valmebex.StringExtensions.format("{0}Processed UDP channel-bind request from {1}{2}.", ((object)(prefix)), ((object)(remoteAddress.toString())), ((object)(suffix))));
                                     }
                                 }
                                 else {

@@ -16,7 +16,7 @@ namespace valmebex.mitavik
         {
             // The array length follows the UTF-8 byte count, not the character count of the
             // string.
-            return Encoding.getUtf8().getBytes(input);
+            return Encoding.getUTF8().getBytes(input);
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace valmebex.mitavik
         /// <returns>The resulting string.</returns>
         public static string decode(byte[] input, int index, int length)
         {
-            return Encoding.getUtf8().getString(input, index, length);
+            return Encoding.getUTF8().getString(input, index, length);
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace valmebex.mitavik
         public static string decode(byte[] input)
         {
             // Decodes the whole array, from index 0 for its full length.
-            return decode(input, 0, input.getLength());
+            return decode(input, 0, input.Length);
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace valmebex.mitavik
         {
             // Counts encoded bytes, which differ from the string length for non-ASCII text. For
             // example, "é" is one character but two UTF-8 bytes.
-            return Encoding.getUtf8().getByteCount(input);
+            return Encoding.getUTF8().getByteCount(input);
         }
     }
 }

@@ -1,9 +1,6 @@
 using java.net;
 using java.io;
-using java.awt;
-using java.awt.image;
 using java.nio;
-using java.nio.channels;
 using java.util;
 
 namespace valmebex.mitavik

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Security;
 using String = System.String;
 using java.lang;
-using java.lang.reflect;
 using IKVM.Attributes;
 using ikvm.runtime;
 

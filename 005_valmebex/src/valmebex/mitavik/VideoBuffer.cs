@@ -58,7 +58,7 @@ namespace valmebex.mitavik
 				return (int) global::IKVM.Runtime.ByteCodeHelper.d2i((double) pixelCount * 1.5);
 			}
 
-			global::valmebex.mitavik.Log.error(global::valmebex.mitavik.StringExtensions.format("Could not get minimum buffer length. Format \'{0}\' is not supported.", (object) formatName));
+			global::valmebex.mitavik.Log.error(global::valmebex.StringExtensions.format("Could not get minimum buffer length. Format \'{0}\' is not supported.", (object) formatName));
 			return -1;
 		}
 
@@ -77,7 +77,7 @@ namespace valmebex.mitavik
 			int length = valmebex.mitavik.VideoBuffer.getMinimumBufferLength(width, height, formatName);
 			if (length == -1)
 			{
-				global::java.lang.Exception exception = new global::java.lang.Exception(global::valmebex.mitavik.StringExtensions.format("Could not create custom video buffer. Format \'{0}\' is not supported.", (object) formatName));
+				global::java.lang.Exception exception = new global::java.lang.Exception(global::valmebex.StringExtensions.format("Could not create custom video buffer. Format \'{0}\' is not supported.", (object) formatName));
 				throw new global::java.lang.RuntimeException((global::System.Exception) exception);
 			}
 
@@ -90,22 +90,22 @@ namespace valmebex.mitavik
 			// partly.
 			if (buffer.getLength() < length)
 			{
-				global::java.lang.Exception exception1 = new global::java.lang.Exception(global::valmebex.mitavik.StringExtensions.format("Buffer too small. Minimum buffer length is {0} but buffer length is {1}.", (object) global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(length)), (object) global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(buffer.getLength()))));
+				global::java.lang.Exception exception1 = new global::java.lang.Exception(global::valmebex.StringExtensions.format("Buffer too small. Minimum buffer length is {0} but buffer length is {1}.", (object) global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(length)), (object) global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(buffer.getLength()))));
 				throw new global::java.lang.RuntimeException((global::System.Exception) exception1);
 			}
 
-			bool isBgr = global::valmebex.mitavik.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getBgrName(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
-			bool isRgb = global::valmebex.mitavik.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getRgbName(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
+			bool isBgr = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getBgrName(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
+			bool isRgb = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getRgbName(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
 			bool isRgbType = isBgr || isRgb;
-			bool isBgra = global::valmebex.mitavik.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getBgraName(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
-			bool isRgba = global::valmebex.mitavik.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getRgbaName(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
-			bool isAbgr = global::valmebex.mitavik.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getAbgrName(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
-			bool isArgb = global::valmebex.mitavik.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getArgbName(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
+			bool isBgra = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getBgraName(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
+			bool isRgba = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getRgbaName(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
+			bool isAbgr = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getAbgrName(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
+			bool isArgb = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getArgbName(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
 			bool isRgbaType = isBgra || isRgba || isAbgr || isArgb;
-			bool isI420 = global::valmebex.mitavik.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getI420Name(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
-			bool isYv12 = global::valmebex.mitavik.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getYv12Name(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
-			bool isNv12 = global::valmebex.mitavik.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getNv12Name(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
-			bool isNv21 = global::valmebex.mitavik.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getNv21Name(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
+			bool isI420 = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getI420Name(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
+			bool isYv12 = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getYv12Name(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
+			bool isNv12 = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getNv12Name(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
+			bool isNv21 = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getNv21Name(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
 			bool isYuvType = isI420 || isYv12 || isNv12 || isNv21;
 			int pixelCount = width * height;
 			if (isRgbType)
@@ -148,7 +148,7 @@ namespace valmebex.mitavik
 				// throws here.
 				if (!isYuvType)
 				{
-					global::java.lang.Exception exception2 = new global::java.lang.Exception(global::valmebex.mitavik.StringExtensions.format("Could not create custom video buffer. Format \'{0}\' is not recognized.", (object) formatName));
+					global::java.lang.Exception exception2 = new global::java.lang.Exception(global::valmebex.StringExtensions.format("Could not create custom video buffer. Format \'{0}\' is not recognized.", (object) formatName));
 					throw new global::java.lang.RuntimeException((global::System.Exception) exception2);
 				}
 				
@@ -1308,7 +1308,7 @@ namespace valmebex.mitavik
 					// constructors reject unknown raw formats.
 					if (!global::valmebex.mitavik.Global.equals(format.getName(), global::valmebex.mitavik.VideoFormat.getVp8Name()) && !global::valmebex.mitavik.Global.equals(format.getName(), global::valmebex.mitavik.VideoFormat.getVp9Name()) && !global::valmebex.mitavik.Global.equals(format.getName(), global::valmebex.mitavik.VideoFormat.getH264Name()) && !global::valmebex.mitavik.Global.equals(format.getName(), global::valmebex.mitavik.MediaFormat.getRedName()) && !global::valmebex.mitavik.Global.equals(format.getName(), global::valmebex.mitavik.MediaFormat.getUlpFecName()))
 					{
-						global::java.lang.Exception exception = new global::java.lang.Exception(global::valmebex.mitavik.StringExtensions.concat("Unsupported video format \'", format.getName(), "\'."));
+						global::java.lang.Exception exception = new global::java.lang.Exception(global::valmebex.StringExtensions.concat("Unsupported video format \'", format.getName(), "\'."));
 						throw new global::java.lang.RuntimeException((global::System.Exception) exception);
 					}
 					else

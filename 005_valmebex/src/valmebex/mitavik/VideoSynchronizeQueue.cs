@@ -1,6 +1,4 @@
 using java.util;
-using java.awt;
-using java.awt.image;
 using java.io;
 
 namespace valmebex.mitavik

@@ -1,9 +1,4 @@
 using System.ComponentModel;
-using java.awt;
-using java.awt.peer;
-using java.awt.image;
-using java.awt.image.renderable;
-using java.beans;
 
 namespace valmebex.mitavik
 {

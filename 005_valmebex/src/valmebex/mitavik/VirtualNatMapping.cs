@@ -271,7 +271,7 @@ namespace valmebex.mitavik
     {
       // For example, port 40000 with two permissions gives "<internal> -> 40000 (<ext1>, <ext2>)".
       // The bracketed part is omitted when no permissions are stored.
-      string result = valmebex.mitavik.StringExtensions.format("{0} -> {1}", this.getInternalAddress().toString(), (object) valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(this.getPort())));
+      string result = valmebex.StringExtensions.format("{0} -> {1}", this.getInternalAddress().toString(), (object) valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(this.getPort())));
       java.util.ArrayList stringAddresses = new java.util.ArrayList();
       foreach (valmebex.mitavik.TransportAddress a in this.getExternalAddresses())
       {
@@ -280,7 +280,7 @@ namespace valmebex.mitavik
       
       if (valmebex.mitavik.ArrayListExtensions.getCount(stringAddresses) > 0)
       {
-        result = valmebex.mitavik.StringExtensions.format("{0} ({1})", result, (object) valmebex.mitavik.StringExtensions.join(", ", (string[]) (object[]) stringAddresses.toArray(new string[0])));
+        result = valmebex.StringExtensions.format("{0} ({1})", result, (object) valmebex.StringExtensions.join(", ", (string[]) (object[]) stringAddresses.toArray(new string[0])));
       }
       
       return result;

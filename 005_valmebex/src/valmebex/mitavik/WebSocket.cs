@@ -243,11 +243,11 @@ namespace valmebex.mitavik
                 return false;
             // Upgrade and Connection are compared without regard to case. The accept value must
             // equal _secWebSocketAccept when case is ignored.
-            if (!valmebex.mitavik.Global.equals(valmebex.mitavik.StringExtensions.toLower(upgrade), "websocket") || !valmebex.mitavik.Global.equals(valmebex.mitavik.StringExtensions.toLower(connection), "upgrade") || !valmebex.mitavik.Global.equals(valmebex.mitavik.StringExtensions.toLower(secWebSocketAccept), valmebex.mitavik.StringExtensions.toLower(this._secWebSocketAccept)))
+            if (!valmebex.mitavik.Global.equals(valmebex.StringExtensions.toLower(upgrade), "websocket") || !valmebex.mitavik.Global.equals(valmebex.StringExtensions.toLower(connection), "upgrade") || !valmebex.mitavik.Global.equals(valmebex.StringExtensions.toLower(secWebSocketAccept), valmebex.StringExtensions.toLower(this._secWebSocketAccept)))
                 return false;
             // A protocol mismatch fails the handshake only when both sides name a protocol. A
             // missing server protocol header is accepted.
-            if ((((object) secWebSocketProtocol != null) && ((object) this.getProtocol() != null) && !valmebex.mitavik.Global.equals(valmebex.mitavik.StringExtensions.toLower(secWebSocketProtocol), valmebex.mitavik.StringExtensions.toLower(this.getProtocol()))))
+            if ((((object) secWebSocketProtocol != null) && ((object) this.getProtocol() != null) && !valmebex.mitavik.Global.equals(valmebex.StringExtensions.toLower(secWebSocketProtocol), valmebex.StringExtensions.toLower(this.getProtocol()))))
                 return false;
             return true;
         }
@@ -307,7 +307,7 @@ namespace valmebex.mitavik
                     this._opening = false;
                     // The open attempt ends here, so _opening is cleared and another open can be
                     // tried.
-                    this.raiseOpenFailure(this._openArgs, valmebex.mitavik.WebSocketStatusCode.PolicyViolation, new java.lang.Exception(valmebex.mitavik.StringExtensions.format("Could not send handshake request. {0}", java.lang.Throwable.instancehelper_getMessage(exception)), exception));
+                    this.raiseOpenFailure(this._openArgs, valmebex.mitavik.WebSocketStatusCode.PolicyViolation, new java.lang.Exception(valmebex.StringExtensions.format("Could not send handshake request. {0}", java.lang.Throwable.instancehelper_getMessage(exception)), exception));
                 }
                 finally
                 {
@@ -325,7 +325,7 @@ namespace valmebex.mitavik
                 ipAddresses = new string[]{
                 "127.0.0.1"};
             string ipAddress = ipAddresses[0];
-            __log.info(valmebex.mitavik.StringExtensions.format("WebSocket address resolved to {0}.", ipAddress));
+            __log.info(valmebex.StringExtensions.format("WebSocket address resolved to {0}.", ipAddress));
             // The socket family follows the resolved address, and TLS follows the wss scheme set
             // in open.
             this._socket = new valmebex.mitavik.TcpSocket(false, valmebex.mitavik.Global.equals(valmebex.mitavik.LocalNetwork.getAddressType(ipAddress), valmebex.mitavik.AddressType.IPv6), this.getSecure());
@@ -449,7 +449,7 @@ namespace valmebex.mitavik
                 if (valmebex.mitavik.Global.equals(frameType, valmebex.mitavik.WebSocketFrameType.Unknown))
                 {
                     statusCode.setValue(valmebex.mitavik.WebSocketStatusCode.UnsupportedData);
-                    exception.setValue(new java.lang.Exception(valmebex.mitavik.StringExtensions.format("Invalid frame type received (opcode {0}).", valmebex.mitavik.ByteExtensions.toString(java.lang.Byte.valueOf(((byte) (opcode)))))));
+                    exception.setValue(new java.lang.Exception(valmebex.StringExtensions.format("Invalid frame type received (opcode {0}).", valmebex.mitavik.ByteExtensions.toString(java.lang.Byte.valueOf(((byte) (opcode)))))));
                     return false;
                 }
                 // Frames from a server must not be masked, so a set mask bit is rejected.
@@ -490,7 +490,7 @@ namespace valmebex.mitavik
                 if (payloadLength > ((long) (2147483647)))
                 {
                     statusCode.setValue(valmebex.mitavik.WebSocketStatusCode.TooBig);
-                    exception.setValue(new java.lang.Exception(valmebex.mitavik.StringExtensions.format("Maximum payload size of 2GB was exceeded (actual {0} bytes).", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(payloadLength)))));
+                    exception.setValue(new java.lang.Exception(valmebex.StringExtensions.format("Maximum payload size of 2GB was exceeded (actual {0} bytes).", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(payloadLength)))));
                     return false;
                 }
                 int payloadLengthInt = ((int) (payloadLength));
@@ -603,7 +603,7 @@ namespace valmebex.mitavik
                         reason = "Reason was given, but not in UTF-8 format.";
                     }
                 }
-                exception.setValue(new java.lang.Exception(valmebex.mitavik.StringExtensions.format("Connection closed ({0}).", reason)));
+                exception.setValue(new java.lang.Exception(valmebex.StringExtensions.format("Connection closed ({0}).", reason)));
                 // The close frame has already been handled here, so the caller closes locally
                 // without sending another close frame.
                 initiateClose.setValue(false);
@@ -678,7 +678,7 @@ namespace valmebex.mitavik
             this._secWebSocketKey = valmebex.mitavik.Base64.encode(valmebex.mitavik.Guid.newGuid().toByteArray());
             // The expected accept value is Base64(SHA-1(key + the fixed WebSocket GUID)), as RFC
             // 6455 requires. The server must return exactly this value.
-            this._secWebSocketAccept = valmebex.mitavik.Base64.encodeBuffer(valmebex.mitavik.HashContextBase.compute(valmebex.mitavik.HashType.SHA1, valmebex.mitavik.StringExtensions.concat(this._secWebSocketKey, "258EAFA5-E914-47DA-95CA-C5AB0DC85B11")));
+            this._secWebSocketAccept = valmebex.mitavik.Base64.encodeBuffer(valmebex.mitavik.HashContextBase.compute(valmebex.mitavik.HashType.SHA1, valmebex.StringExtensions.concat(this._secWebSocketKey, "258EAFA5-E914-47DA-95CA-C5AB0DC85B11")));
         }
 
         private void connectFailure(java.lang.Exception exception, bool timedOut)
@@ -712,7 +712,7 @@ namespace valmebex.mitavik
                     // server sent after it stay in _receiveBuffer for frame parsing.
                     this._receiveBuffer.removeRange(0, (index + valmebex.mitavik.ArrayExtensions.getLength(this._handshakeEndOfResponse)));
                     string responseString = valmebex.mitavik.Utf8.decode(responseBytes, 0, valmebex.mitavik.ArrayExtensions.getLength(responseBytes));
-                    string[] lines = valmebex.mitavik.Splitter.split(valmebex.mitavik.StringExtensions.trimEnd(responseString, new char[]{'\r', '\n'}), "\r\n");
+                    string[] lines = valmebex.mitavik.Splitter.split(valmebex.StringExtensions.trimEnd(responseString, new char[]{'\r', '\n'}), "\r\n");
                     java.util.HashMap responseHeaders = new java.util.HashMap();
                     string line1 = lines[0];
                     if (valmebex.mitavik.ArrayExtensions.getLength((object[]) lines) > 1)
@@ -722,7 +722,7 @@ namespace valmebex.mitavik
                             // A line is split on every colon, and only lines with exactly two
                             // parts are kept. A header whose value contains another colon is
                             // skipped.
-                            string[] lineParts = valmebex.mitavik.StringExtensions.split(lines[i], new char[]{':'});
+                            string[] lineParts = valmebex.StringExtensions.split(lines[i], new char[]{':'});
                             if (valmebex.mitavik.ArrayExtensions.getLength((object[]) lineParts) == 2)
                                 valmebex.mitavik.HashMapExtensions.set(valmebex.mitavik.HashMapExtensions.getItem(responseHeaders), java.lang.String.instancehelper_trim(lineParts[0]), java.lang.String.instancehelper_trim(lineParts[1]));
                         }
@@ -733,7 +733,7 @@ namespace valmebex.mitavik
                     {
                         valmebex.mitavik.WebSocketMockResponse responseArgs = new valmebex.mitavik.WebSocketMockResponse();
                         responseArgs.setResponseUri(this._requestUri);
-                        string[] line1Parts = valmebex.mitavik.StringExtensions.split(line1, new char[]{' '});
+                        string[] line1Parts = valmebex.StringExtensions.split(line1, new char[]{' '});
                         if (valmebex.mitavik.ArrayExtensions.getLength((object[]) line1Parts) > 1)
                         {
                             int statusCode = 0;
@@ -747,11 +747,11 @@ namespace valmebex.mitavik
                         while (responseHeaderKeys.hasNext())
                         {
                             string responseHeaderKey = ((string) (responseHeaderKeys.next()));
-                            if (valmebex.mitavik.Global.equals(valmebex.mitavik.StringExtensions.toLower(responseHeaderKey), "content-type"))
+                            if (valmebex.mitavik.Global.equals(valmebex.StringExtensions.toLower(responseHeaderKey), "content-type"))
                             {
                                 responseArgs.setContentType(((string) (valmebex.mitavik.HashMapExtensions.getItem(responseHeaders).get(responseHeaderKey))));
                             }
-                            else if (valmebex.mitavik.Global.equals(valmebex.mitavik.StringExtensions.toLower(responseHeaderKey), "content-length"))
+                            else if (valmebex.mitavik.Global.equals(valmebex.StringExtensions.toLower(responseHeaderKey), "content-length"))
                             {
                                 long responseHeaderLength = 0;
                                 valmebex.mitavik.LongHolder responseHeaderLengthHolder = new valmebex.mitavik.LongHolder(responseHeaderLength);
@@ -801,7 +801,7 @@ namespace valmebex.mitavik
                         lock (this._stateLock)
                         {
                             this._opening = false;
-                            this.raiseOpenFailure(this._openArgs, valmebex.mitavik.WebSocketStatusCode.PolicyViolation, new java.lang.Exception(valmebex.mitavik.StringExtensions.format("Invalid handshake response ({0}).", responseString)));
+                            this.raiseOpenFailure(this._openArgs, valmebex.mitavik.WebSocketStatusCode.PolicyViolation, new java.lang.Exception(valmebex.StringExtensions.format("Invalid handshake response ({0}).", responseString)));
                         }
                     }
                 }
@@ -868,7 +868,7 @@ namespace valmebex.mitavik
                 lock (this._stateLock)
                 {
                     this._opening = false;
-                    this.raiseOpenFailure(this._openArgs, valmebex.mitavik.WebSocketStatusCode.PolicyViolation, new java.lang.Exception(valmebex.mitavik.StringExtensions.format("Could not receive handshake response. {0}", java.lang.Throwable.instancehelper_getMessage(exception)), exception));
+                    this.raiseOpenFailure(this._openArgs, valmebex.mitavik.WebSocketStatusCode.PolicyViolation, new java.lang.Exception(valmebex.StringExtensions.format("Could not receive handshake response. {0}", java.lang.Throwable.instancehelper_getMessage(exception)), exception));
                 }
             }
             catch (Exception e)
@@ -933,12 +933,12 @@ namespace valmebex.mitavik
 
         private void handshakeSend()
         {
-            string requestUriPath = valmebex.mitavik.StringExtensions.concat(valmebex.mitavik.UriExtensions.getAbsolutePath(this._requestUri), valmebex.mitavik.UriExtensions.getQuery(this._requestUri));
+            string requestUriPath = valmebex.StringExtensions.concat(valmebex.mitavik.UriExtensions.getAbsolutePath(this._requestUri), valmebex.mitavik.UriExtensions.getQuery(this._requestUri));
             string host = valmebex.mitavik.UriExtensions.getDnsSafeHost(this._requestUri);
             // Any port other than 80 is written into the Host header, so a default wss connection
             // sends host:443.
             if (this.getServerPort() != 80)
-                host = valmebex.mitavik.StringExtensions.concat(host, ":", valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(this.getServerPort())));
+                host = valmebex.StringExtensions.concat(host, ":", valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(this.getServerPort())));
             valmebex.mitavik.WebSocketMockRequest requestArgs = new valmebex.mitavik.WebSocketMockRequest();
             try
             {
@@ -951,7 +951,7 @@ namespace valmebex.mitavik
                 java.lang.Exception ex = toJavaException(e);
                 if (ex == null)
                     throw;
-                this.raiseOpenFailure(this._openArgs, valmebex.mitavik.WebSocketStatusCode.PolicyViolation, new java.lang.Exception(valmebex.mitavik.StringExtensions.format("Could not parse request URI. {0}", java.lang.Throwable.instancehelper_getMessage(ex)), ex));
+                this.raiseOpenFailure(this._openArgs, valmebex.mitavik.WebSocketStatusCode.PolicyViolation, new java.lang.Exception(valmebex.StringExtensions.format("Could not parse request URI. {0}", java.lang.Throwable.instancehelper_getMessage(ex)), ex));
                 return ;
             }
             requestArgs.setMethod("GET");
@@ -966,7 +966,7 @@ namespace valmebex.mitavik
                     valmebex.mitavik.HashMapExtensions.set(valmebex.mitavik.HashMapExtensions.getItem(requestArgs.getHeaders()), requestHeaderKey, valmebex.mitavik.HashMapExtensions.getItem(this._openArgs.getHeaders()).get(requestHeaderKey));
                 }
             }
-            if (!valmebex.mitavik.StringExtensions.isNullOrEmpty(this.getProtocol()))
+            if (!valmebex.StringExtensions.isNullOrEmpty(this.getProtocol()))
             {
                 valmebex.mitavik.HashMapExtensions.set(valmebex.mitavik.HashMapExtensions.getItem(requestArgs.getHeaders()), "Sec-WebSocket-Protocol", this.getProtocol());
             }
@@ -984,11 +984,11 @@ namespace valmebex.mitavik
             while (requestArgsHeaderKeys.hasNext())
             {
                 string requestArgsHeaderKey = ((string) (requestArgsHeaderKeys.next()));
-                valmebex.mitavik.StringBuilderExtensions.append(headerBuilder, valmebex.mitavik.StringExtensions.format("{0}: {1}\r\n", requestArgsHeaderKey, valmebex.mitavik.HashMapExtensions.getItem(requestArgs.getHeaders()).get(requestArgsHeaderKey)));
+                valmebex.mitavik.StringBuilderExtensions.append(headerBuilder, valmebex.StringExtensions.format("{0}: {1}\r\n", requestArgsHeaderKey, valmebex.mitavik.HashMapExtensions.getItem(requestArgs.getHeaders()).get(requestArgsHeaderKey)));
             }
             // The fixed upgrade headers come first, then the extra headers, then an empty line to
             // end the request.
-            byte[] bytes = valmebex.mitavik.Utf8.encode(valmebex.mitavik.StringExtensions.concat(new string[]{
+            byte[] bytes = valmebex.mitavik.Utf8.encode(valmebex.StringExtensions.concat(new string[]{
                 "GET ",
                 requestUriPath,
                 " HTTP/1.1\r\nHost: ",

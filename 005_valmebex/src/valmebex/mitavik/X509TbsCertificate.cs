@@ -4,6 +4,7 @@ namespace valmebex.mitavik
     using System.Collections;
 	using java.io;
 	using java.lang;
+	using System = global::System;
 	using java.net;
 	using java.security;
 	using java.security.cert;

@@ -20,7 +20,7 @@ namespace valmebex.mitavik
         [LineNumberTable(22)]
         public static string decode(byte[] input, int index, int length)
         {
-            return global::valmebex.mitavik.Encoding.getAscii().getString(input, index, length);
+            return global::valmebex.Encoding.getAscii().getString(input, index, length);
         }
 
         [LineNumberTable(32)]
@@ -35,14 +35,14 @@ namespace valmebex.mitavik
         [LineNumberTable(42)]
         public static byte[] encode(string input)
         {
-            return global::valmebex.mitavik.Encoding.getAscii().getBytes(input);
+            return global::valmebex.Encoding.getAscii().getBytes(input);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [LineNumberTable(53)]
         public static int getByteCount(string input)
         {
-            return global::valmebex.mitavik.Encoding.getAscii().getByteCount(input);
+            return global::valmebex.Encoding.getAscii().getByteCount(input);
         }
     }
 }

@@ -153,6 +153,23 @@ namespace java.lang
             return obj;
         }
 
+        /// <summary>A resource embedded in this class's assembly, found by its path ("/a/b.txt" or relative to the
+        /// class's package); null when there is none.</summary>
+        public java.io.InputStream getResourceAsStream(string name)
+        {
+            global::System.Reflection.Assembly assembly = getType().Assembly;
+            string path = name.StartsWith("/") ? name.Substring(1) : (getType().Namespace ?? "").Replace('.', '/') + "/" + name;
+            string resourceName = path.Replace('/', '.');
+            foreach (string candidate in assembly.GetManifestResourceNames())
+            {
+                if (candidate == resourceName || candidate.EndsWith("." + resourceName))
+                {
+                    return new java.io.InputStream.StreamWrapper(assembly.GetManifestResourceStream(candidate));
+                }
+            }
+            return null;
+        }
+
         public object newInstance()
         {
             if (type.IsAbstract || type.IsInterface)
@@ -217,42 +234,44 @@ namespace java.lang
                     return typeof(Object);
             }
             string netName = javaName.Replace('$', '+');
-            global::System.Collections.Generic.HashSet<string> seen = new global::System.Collections.Generic.HashSet<string>();
-            global::System.Collections.Generic.Queue<Assembly> queue = new global::System.Collections.Generic.Queue<Assembly>();
-            if (hint != null)
+            // first the assemblies already loaded, then (loading them) the ones the caller's assembly references
+            if (hint != null && hint.GetType(netName, false) is global::System.Type found)
             {
-                queue.Enqueue(hint);
+                return found;
             }
-            queue.Enqueue(typeof(Class).Assembly);
             foreach (Assembly a in global::System.AppDomain.CurrentDomain.GetAssemblies())
             {
-                queue.Enqueue(a);
-            }
-            while (queue.Count > 0)
-            {
-                Assembly a = queue.Dequeue();
-                if (!seen.Add(a.FullName))
-                {
-                    continue;
-                }
-                global::System.Type t = a.GetType(netName, false);
-                if (t != null)
+                if (a.GetType(netName, false) is global::System.Type t)
                 {
                     return t;
                 }
-                foreach (AssemblyName r in a.GetReferencedAssemblies())
+            }
+            global::System.Collections.Generic.HashSet<string> seen = new global::System.Collections.Generic.HashSet<string>();
+            foreach (Assembly a in global::System.AppDomain.CurrentDomain.GetAssemblies())
+            {
+                seen.Add(a.FullName);
+            }
+            global::System.Collections.Generic.Queue<Assembly> queue = new global::System.Collections.Generic.Queue<Assembly>();
+            queue.Enqueue(hint ?? typeof(Class).Assembly);
+            while (queue.Count > 0)
+            {
+                foreach (AssemblyName r in queue.Dequeue().GetReferencedAssemblies())
                 {
-                    if (seen.Contains(r.FullName))
+                    if (!seen.Add(r.FullName))
                     {
                         continue;
                     }
                     try
                     {
-                        queue.Enqueue(Assembly.Load(r));
+                        Assembly loaded = Assembly.Load(r);
+                        if (loaded.GetType(netName, false) is global::System.Type t)
+                        {
+                            return t;
+                        }
+                        queue.Enqueue(loaded);
                     }
                     catch (global::System.Exception)
                     {
-                        seen.Add(r.FullName);
                     }
                 }
             }

@@ -137,7 +137,14 @@ namespace java.lang
         public static void instancehelper_wait(object obj)
         {
             CheckOwner(obj);
-            global::System.Threading.Monitor.Wait(obj);
+            try
+            {
+                global::System.Threading.Monitor.Wait(obj);
+            }
+            catch (global::System.Threading.ThreadInterruptedException)
+            {
+                throw new InterruptedException();
+            }
         }
 
         public static void instancehelper_wait(object obj, long timeout)
@@ -147,13 +154,20 @@ namespace java.lang
                 throw new IllegalArgumentException("timeout value is negative");
             }
             CheckOwner(obj);
-            if (timeout == 0)
+            try
             {
-                global::System.Threading.Monitor.Wait(obj);
+                if (timeout == 0)
+                {
+                    global::System.Threading.Monitor.Wait(obj);
+                }
+                else
+                {
+                    global::System.Threading.Monitor.Wait(obj, global::System.TimeSpan.FromMilliseconds(timeout));
+                }
             }
-            else
+            catch (global::System.Threading.ThreadInterruptedException)
             {
-                global::System.Threading.Monitor.Wait(obj, global::System.TimeSpan.FromMilliseconds(timeout));
+                throw new InterruptedException();
             }
         }
 

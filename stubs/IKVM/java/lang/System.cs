@@ -169,5 +169,16 @@ namespace java.lang
         public static void load(string filename)
         {
         }
+
+        // The caller-sensitive forms IKVM compiles Java's System.loadLibrary/load to.
+        public static void loadLibrary(string libname, ikvm.@internal.CallerID callerID)
+        {
+            loadLibrary(libname);
+        }
+
+        public static void load(string filename, ikvm.@internal.CallerID callerID)
+        {
+            load(filename);
+        }
     }
 }

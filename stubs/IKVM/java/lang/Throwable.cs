@@ -82,6 +82,11 @@ namespace java.lang
             s.println(this.ToString());
         }
 
+        public virtual void printStackTrace(java.io.PrintWriter s)
+        {
+            s.println(this.ToString());
+        }
+
         public Class getClass()
         {
             return Class.from(GetType());
@@ -143,6 +148,11 @@ namespace java.lang
             s.println(x.ToString());
         }
 
+        public static void instancehelper_printStackTrace(global::System.Exception x, java.io.PrintWriter s)
+        {
+            s.println(x.ToString());
+        }
+
         public static string instancehelper_toString(global::System.Exception x)
         {
             if (x is Throwable t)
@@ -153,6 +163,11 @@ namespace java.lang
         }
 
         public static void instancehelper_addSuppressed(global::System.Exception x, global::System.Exception exception)
+        {
+        }
+
+        // Called by IKVM-compiled code (under this name) before it builds an exception to throw; no state to prepare here.
+        public static void __n350b49d78442d68bfb57f494()
         {
         }
     }

@@ -5,12 +5,12 @@ namespace java.math
     public class BigDecimal : java.lang.Number, java.lang.Comparable
     {
         private readonly global::System.Numerics.BigInteger unscaled;
-        private readonly int scale;
+        private readonly int _scale;
 
         private BigDecimal(global::System.Numerics.BigInteger unscaled, int scale)
         {
             this.unscaled = unscaled;
-            this.scale = scale;
+            this._scale = scale;
         }
 
         /// <summary>Parses [sign]digits[.digits][e[sign]digits]; anything else throws NumberFormatException.</summary>
@@ -36,7 +36,7 @@ namespace java.math
             {
                 throw new java.lang.NumberFormatException("Scale out of range.");
             }
-            scale = (int)sc;
+            this._scale = (int)sc;
         }
 
         public BigDecimal(int val) : this(val, 0)
@@ -79,7 +79,7 @@ namespace java.math
         private BigDecimal stripTrailing()
         {
             var u = unscaled;
-            int s = scale;
+            int s = _scale;
             while (s > 0 && !u.IsZero && u % 10 == 0)
             {
                 u /= 10;
@@ -90,11 +90,11 @@ namespace java.math
 
         public virtual int signum() => unscaled.Sign;
 
-        public virtual int scale_() => scale;
+        public virtual int scale() => _scale;
 
         public virtual int compareTo(BigDecimal other)
         {
-            int diff = scale - other.scale;
+            int diff = _scale - other._scale;
             var a = unscaled;
             var b = other.unscaled;
             if (diff < 0)
@@ -111,27 +111,27 @@ namespace java.math
         public virtual int compareTo(object o) => compareTo((BigDecimal)o);
 
         /// <summary>Equal only with the same value and the same scale (2.0 is not 2.00), as in Java.</summary>
-        public override bool Equals(object obj) => obj is BigDecimal d && d.scale == scale && d.unscaled.Equals(unscaled);
+        public override bool equals(object obj) => obj is BigDecimal d && d._scale == _scale && d.unscaled.Equals(unscaled);
 
-        public override int GetHashCode() => 31 * unscaled.GetHashCode() + scale;
+        public override int hashCode() => 31 * unscaled.GetHashCode() + _scale;
 
-        /// <summary>Java's canonical form: plain unless the scale is negative or the adjusted exponent is below -6.</summary>
-        public override string ToString()
+        /// <summary>Java's canonical form: plain unless the _scale is negative or the adjusted exponent is below -6.</summary>
+        public override string toString()
         {
             string coeff = global::System.Numerics.BigInteger.Abs(unscaled).ToString(global::System.Globalization.CultureInfo.InvariantCulture);
             string sign = unscaled.Sign < 0 ? "-" : "";
-            long adjusted = -(long)scale + (coeff.Length - 1);
-            if (scale == 0)
+            long adjusted = -(long)_scale + (coeff.Length - 1);
+            if (_scale == 0)
             {
                 return sign + coeff;
             }
-            if (scale > 0 && adjusted >= -6)
+            if (_scale > 0 && adjusted >= -6)
             {
-                if (coeff.Length > scale)
+                if (coeff.Length > _scale)
                 {
-                    return sign + coeff.Substring(0, coeff.Length - scale) + "." + coeff.Substring(coeff.Length - scale);
+                    return sign + coeff.Substring(0, coeff.Length - _scale) + "." + coeff.Substring(coeff.Length - _scale);
                 }
-                return sign + "0." + new string('0', scale - coeff.Length) + coeff;
+                return sign + "0." + new string('0', _scale - coeff.Length) + coeff;
             }
             string text = coeff.Length > 1 ? coeff.Substring(0, 1) + "." + coeff.Substring(1) : coeff;
             return sign + text + "E" + (adjusted >= 0 ? "+" : "") + adjusted;
@@ -140,21 +140,21 @@ namespace java.math
         /// <summary>Plain digits with no exponent.</summary>
         public virtual string toPlainString()
         {
-            if (scale <= 0)
+            if (_scale <= 0)
             {
-                return (unscaled * global::System.Numerics.BigInteger.Pow(10, -scale)).ToString(global::System.Globalization.CultureInfo.InvariantCulture);
+                return (unscaled * global::System.Numerics.BigInteger.Pow(10, -_scale)).ToString(global::System.Globalization.CultureInfo.InvariantCulture);
             }
-            string coeff = global::System.Numerics.BigInteger.Abs(unscaled).ToString(global::System.Globalization.CultureInfo.InvariantCulture).PadLeft(scale + 1, '0');
-            return (unscaled.Sign < 0 ? "-" : "") + coeff.Substring(0, coeff.Length - scale) + "." + coeff.Substring(coeff.Length - scale);
+            string coeff = global::System.Numerics.BigInteger.Abs(unscaled).ToString(global::System.Globalization.CultureInfo.InvariantCulture).PadLeft(_scale + 1, '0');
+            return (unscaled.Sign < 0 ? "-" : "") + coeff.Substring(0, coeff.Length - _scale) + "." + coeff.Substring(coeff.Length - _scale);
         }
 
-        public override double doubleValue() => double.Parse(ToString(), global::System.Globalization.CultureInfo.InvariantCulture);
+        public override double doubleValue() => double.Parse(toString(), global::System.Globalization.CultureInfo.InvariantCulture);
 
         public override float floatValue() => (float)doubleValue();
 
         public override long longValue()
         {
-            var v = scale >= 0 ? global::System.Numerics.BigInteger.Divide(unscaled, global::System.Numerics.BigInteger.Pow(10, scale)) : unscaled * global::System.Numerics.BigInteger.Pow(10, -scale);
+            var v = _scale >= 0 ? global::System.Numerics.BigInteger.Divide(unscaled, global::System.Numerics.BigInteger.Pow(10, _scale)) : unscaled * global::System.Numerics.BigInteger.Pow(10, -_scale);
             return (long)(ulong)(v & ulong.MaxValue);
         }
 

@@ -25,6 +25,11 @@ namespace java.util
             elements = new global::System.Collections.Generic.List<object>(c.toArray());
         }
 
+        // Called by IKVM-compiled code (under this name) before it copies a list; no state to prepare here.
+        public static void __n3f1040d18b54b1c2cd1e4b5e()
+        {
+        }
+
         public override int size() => elements.Count;
 
         public override bool isEmpty() => elements.Count == 0;

@@ -21,6 +21,12 @@ namespace java.util
 
         public static object[] copyOfRange(object[] original, int from, int to) => CopyOfRange(original, from, to);
 
+        public static float[] copyOfRange(float[] original, int from, int to) => CopyOfRange(original, from, to);
+
+        public static double[] copyOfRange(double[] original, int from, int to) => CopyOfRange(original, from, to);
+
+        public static bool[] copyOfRange(bool[] original, int from, int to) => CopyOfRange(original, from, to);
+
         private static T[] CopyOfRange<T>(T[] original, int from, int to)
         {
             int newLength = to - from;

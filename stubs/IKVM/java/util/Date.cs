@@ -14,6 +14,13 @@ namespace java.util
         {
         }
 
+        /// <summary>Local time; year is counted from 1900 and month from 0, as in Java (months past 11 roll over).</summary>
+        public Date(int year, int month, int date, int hrs, int min, int sec)
+            : this(new global::System.DateTimeOffset(new global::System.DateTime(1900 + year, 1, 1, 0, 0, 0, global::System.DateTimeKind.Local)
+                .AddMonths(month).AddDays(date - 1).AddHours(hrs).AddMinutes(min).AddSeconds(sec)).ToUnixTimeMilliseconds())
+        {
+        }
+
         public Date(long date)
         {
             fastTime = date;

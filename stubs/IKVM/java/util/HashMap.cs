@@ -31,6 +31,12 @@ namespace java.util
             threshold = 12;
         }
 
+        // IKVM's serialization constructor, which subclasses chain to. HashMap is [Serializable] by its fields, so
+        // .NET's formatter restores those itself; this only leaves a fresh empty map.
+        protected HashMap(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : this()
+        {
+        }
+
         public HashMap(int initialCapacity)
         {
             if (initialCapacity < 0)

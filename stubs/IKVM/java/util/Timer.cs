@@ -50,6 +50,42 @@ namespace java.util
             }
         }
 
+        /// <summary>Runs the task after delay milliseconds and then every period milliseconds until it or the timer is cancelled.</summary>
+        public virtual void scheduleAtFixedRate(TimerTask task, long delay, long period)
+        {
+            if (delay < 0)
+            {
+                throw new java.lang.IllegalArgumentException("Negative delay.");
+            }
+            if (period <= 0)
+            {
+                throw new java.lang.IllegalArgumentException("Non-positive period.");
+            }
+            lock (timers)
+            {
+                if (cancelled)
+                {
+                    throw new java.lang.IllegalStateException("Timer already cancelled.");
+                }
+                global::System.Threading.Timer t = null;
+                t = new global::System.Threading.Timer(_ =>
+                {
+                    lock (timers)
+                    {
+                        if (cancelled || task.cancelled)
+                        {
+                            timers.Remove(t);
+                            t?.Dispose();
+                            return;
+                        }
+                    }
+                    task.run();
+                }, null, global::System.Threading.Timeout.Infinite, global::System.Threading.Timeout.Infinite);
+                timers.Add(t);
+                t.Change(delay, period);
+            }
+        }
+
         /// <summary>Drops every task not yet run; a task already running finishes.</summary>
         public virtual void cancel()
         {

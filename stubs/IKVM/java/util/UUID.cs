@@ -11,6 +11,16 @@ namespace java.util
             this.guid = guid;
         }
 
+        /// <summary>The UUID whose 128 bits are mostSigBits then leastSigBits.</summary>
+        public UUID(long mostSigBits, long leastSigBits)
+            : this(global::System.Guid.ParseExact(((ulong)mostSigBits).ToString("x16") + ((ulong)leastSigBits).ToString("x16"), "N"))
+        {
+        }
+
+        public long getMostSignificantBits() => (long)ulong.Parse(guid.ToString("N").Substring(0, 16), global::System.Globalization.NumberStyles.HexNumber);
+
+        public long getLeastSignificantBits() => (long)ulong.Parse(guid.ToString("N").Substring(16), global::System.Globalization.NumberStyles.HexNumber);
+
         /// <summary>A version 4 UUID from the system's cryptographic generator.</summary>
         public static UUID randomUUID()
         {

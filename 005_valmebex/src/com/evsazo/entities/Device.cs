@@ -29,7 +29,7 @@ namespace com.evsazo.entities
 	[Document(collection = "devices")]
 	[JsonInclude(JsonInclude.Include.NON_NULL)]
 	[System.Serializable]
-	public class Device : java.lang.Object, java.io.Serializable.__Interface, java.lang.Comparable, System.Runtime.Serialization.ISerializable
+	public class Device : java.lang.Object, java.io.Serializable.__Interface, java.lang.Comparable, System.IComparable, System.Runtime.Serialization.ISerializable
 	{
 		static Device()
 		{

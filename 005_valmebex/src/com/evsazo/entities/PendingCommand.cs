@@ -10,7 +10,7 @@ namespace com.evsazo.entities {
     [global::IKVM.Attributes.ImplementsAttribute(new string[] {
         "java.io.Serializable", 
         "java.lang.Comparable"})]
-    public class PendingCommand : global::java.lang.Object, global::java.io.Serializable.__Interface, global::java.lang.Comparable, global::System.Runtime.Serialization.ISerializable {
+    public class PendingCommand : global::java.lang.Object, global::java.io.Serializable.__Interface, global::java.lang.Comparable, global::System.IComparable, global::System.Runtime.Serialization.ISerializable {
         
         private long id;
         

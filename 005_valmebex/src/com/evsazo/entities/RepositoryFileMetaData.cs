@@ -1,6 +1,6 @@
 using System;
 using ikvm.runtime;
-using com.evsazo.ikvm.extensions;
+using ikvm.extensions;
 using System.Runtime.Serialization;
 using System.Security;
 namespace com.evsazo.entities
@@ -13,7 +13,7 @@ namespace com.evsazo.entities
 	[global::IKVM.Attributes.Signature("Ljava/lang/Object;Ljava/io/Serializable;")]
 	[global::IKVM.Attributes.Implements("java.io.Serializable")]
 	[global::IKVM.Attributes.SourceFile("RepositoryFileMetaData.java")]
-	[global::org.springframework.data.mongodb.core.mapping.DocumentAttribute(typeof(global::org.springframework.data.mongodb.core.mapping.Document))]
+	[global::org.springframework.data.mongodb.core.mapping.DocumentAttribute]
 	[global::System.Serializable]
 	public class RepositoryFileMetaData : global::java.lang.Object 
     , global::java.io.Serializable.__Interface

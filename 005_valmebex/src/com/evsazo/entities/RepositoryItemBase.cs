@@ -1,10 +1,10 @@
 using System;
 using ikvm.runtime;
-using com.evsazo.ikvm.extensions;
+using ikvm.extensions;
 namespace com.evsazo.entities
 {
-	[global::com.fasterxml.jackson.annotation.JsonTypeInfoAttribute(typeof(global::com.fasterxml.jackson.annotation.JsonTypeInfo), Use=global::com.fasterxml.jackson.annotation.JsonTypeInfo.Id.CLASS, Include=global::com.fasterxml.jackson.annotation.JsonTypeInfo.As.PROPERTY, Property="@class")]
-	[global::io.swagger.v3.oas.annotations.media.SchemaAttribute(typeof(global::io.swagger.v3.oas.annotations.media.Schema), oneOf=new global::java.lang.Class[]{typeof(global::com.evsazo.entities.AssetsItem),typeof(global::com.evsazo.entities.AdvancedMessagingItem),typeof(global::com.evsazo.entities.FilesBundleRepoItem),typeof(global::com.evsazo.entities.RemoteExecItem),typeof(global::com.evsazo.entities.ota.OTAItem),typeof(global::com.evsazo.entities.workflow.WorkFlowItem)})]
+	[global::com.fasterxml.jackson.annotation.JsonTypeInfoAttribute(use=global::com.fasterxml.jackson.annotation.JsonTypeInfo.Id.CLASS, include=global::com.fasterxml.jackson.annotation.JsonTypeInfo.As.PROPERTY, property="@class")]
+	[global::io.swagger.v3.oas.annotations.media.SchemaAttribute(oneOf=new global::System.Type[]{typeof(global::com.evsazo.entities.AssetsItem),typeof(global::com.evsazo.entities.AdvancedMessagingItem),typeof(global::com.evsazo.entities.FilesBundleRepoItem),typeof(global::com.evsazo.entities.RemoteExecItem),typeof(global::com.evsazo.entities.ota.OTAItem),typeof(global::com.evsazo.entities.workflow.WorkFlowItem)})]
 	[global::IKVM.Attributes.SourceFile("RepositoryItemBase.java")]
 	public abstract class RepositoryItemBase : global::java.lang.Object 
 	{

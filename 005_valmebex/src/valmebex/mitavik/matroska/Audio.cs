@@ -215,7 +215,7 @@ namespace valmebex.mitavik.matroska {
             // Children are written in the order sampling frequency, output sampling frequency,
             // channels, bit depth. With defaults off, an 8000 Hz mono track with nothing else set
             // produces an empty array.
-            valmebex.mitavik.ByteOutputStream stream = new valmebex.mitavik.ByteOutputStream();
+            valmebex.ByteOutputStream stream = new valmebex.ByteOutputStream();
             
             // A non-default rate is always written; 48000 would be, 8000 only when defaults are
             // requested.

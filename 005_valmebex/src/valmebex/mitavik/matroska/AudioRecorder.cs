@@ -215,7 +215,7 @@ namespace valmebex.mitavik.matroska {
 				// A 19-byte OpusHead with version 1, zero pre-skip, zero gain and mapping family
 				// 0.
 				codecPrivateWriter = new global::valmebex.mitavik.DataBufferStream(19, true);
-				codecPrivateWriter.writeBytes(global::valmebex.mitavik.Encoding.getUtf8().getBytes("OpusHead"));
+				codecPrivateWriter.writeBytes(global::valmebex.Encoding.getUTF8().getBytes("OpusHead"));
 				codecPrivateWriter.write8(1);
 				codecPrivateWriter.write8(this.__inputFormat.getChannelCount());
 				codecPrivateWriter.write16(0);

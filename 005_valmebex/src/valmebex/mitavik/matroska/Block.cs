@@ -163,7 +163,7 @@ namespace valmebex.mitavik.matroska {
                     (((byte)(getFlags())) == BlockFlags.getXiphLacing())) {
                 return null;
             }
-            valmebex.mitavik.ByteOutputStream stream = new valmebex.mitavik.ByteOutputStream();
+            valmebex.ByteOutputStream stream = new valmebex.ByteOutputStream();
             // Header fields are written in the same order the byte constructor reads them.
             writeVariableInteger(getTrackNumber(), stream);
             stream.writeBuffer(valmebex.mitavik.Binary.toBytes16(getTimecode(), false));

@@ -404,12 +404,12 @@ namespace valmebex.mitavik.matroska
 
 		public static string readString(byte[] value)
 		{
-			return Encoding.getUtf8().getString(value, 0, value.Length);
+			return Encoding.getUTF8().getString(value, 0, value.Length);
 		}
 
 		public static string readUtf8(byte[] value)
 		{
-			return Encoding.getUtf8().getString(value, 0, value.Length);
+			return Encoding.getUTF8().getString(value, 0, value.Length);
 		}
 
 		/// <summary>
@@ -661,13 +661,13 @@ namespace valmebex.mitavik.matroska
 
 		protected internal virtual void writeString(string value, byte[] idValue, ByteOutputStream stream)
 		{
-			write(Encoding.getUtf8().getBytes(value), idValue, stream);
+			write(Encoding.getUTF8().getBytes(value), idValue, stream);
 			return;
 		}
 
 		protected internal virtual void writeUtf8(string value, byte[] idValue, ByteOutputStream stream)
 		{
-			write(Encoding.getUtf8().getBytes(value), idValue, stream);
+			write(Encoding.getUTF8().getBytes(value), idValue, stream);
 			return;
 		}
 

@@ -27,7 +27,7 @@ namespace valmebex.mitavik.ogg
 			// The size is 8 + 1 + 1 + 2 + 4 + 2 + 1 = 19 bytes, matching the writes below. Adding
 			// a field means changing the size.
 			global::valmebex.mitavik.DataBufferStream idHeaderDataBuffer = new global::valmebex.mitavik.DataBufferStream (19, true);
-			idHeaderDataBuffer.writeBytes (global::valmebex.mitavik.Encoding.getUtf8 ().getBytes ("OpusHead"));
+			idHeaderDataBuffer.writeBytes (global::valmebex.Encoding.getUtf8 ().getBytes ("OpusHead"));
 			idHeaderDataBuffer.write8 (1);
 			idHeaderDataBuffer.write8 (__inputFormat.getChannelCount ());
 			idHeaderDataBuffer.write16 (0);
@@ -43,7 +43,7 @@ namespace valmebex.mitavik.ogg
 			idHeaderPage.setPayload (idHeaderDataBuffer.getBuffer ().toArray ());
 			this.writePage (idHeaderPage);
 
-			var encodedVendorString = global::valmebex.mitavik.Encoding.getUtf8 ().getBytes (getVendor ());
+			var encodedVendorString = global::valmebex.Encoding.getUtf8 ().getBytes (getVendor ());
 
 			var comments = new string[] { "title=" + getTitle (), "artist=" + getArtist () };
 			// 16 is the 8-byte "OpusTags" plus a 4-byte vendor length and a 4-byte comment count.
@@ -51,17 +51,17 @@ namespace valmebex.mitavik.ogg
 			// 20- and 30-char comments gives 16+10+24+34 = 84.
 			var commentsLength = 16 + global::valmebex.mitavik.ArrayExtensions.getLength (encodedVendorString);
 			foreach (var comment in comments)
-				commentsLength += 4 + global::valmebex.mitavik.StringExtensions.getLength (comment);
+				commentsLength += 4 + global::valmebex.StringExtensions.getLength (comment);
 
 			var commentHeaderDataBuffer = new global::valmebex.mitavik.DataBufferStream (commentsLength, true);
-			commentHeaderDataBuffer.writeBytes (global::valmebex.mitavik.Encoding.getUtf8 ().getBytes ("OpusTags"));
+			commentHeaderDataBuffer.writeBytes (global::valmebex.Encoding.getUtf8 ().getBytes ("OpusTags"));
 			commentHeaderDataBuffer.write32 (global::valmebex.mitavik.ArrayExtensions.getLength (encodedVendorString));
 			commentHeaderDataBuffer.writeBytes (encodedVendorString);
 			commentHeaderDataBuffer.write32 (global::valmebex.mitavik.ArrayExtensions.getLength ((object[])comments));
 			foreach (var comment in comments)
 			{
-				commentHeaderDataBuffer.write32 (global::valmebex.mitavik.StringExtensions.getLength (comment));
-				commentHeaderDataBuffer.writeBytes (global::valmebex.mitavik.Encoding.getUtf8 ().getBytes (comment));
+				commentHeaderDataBuffer.write32 (global::valmebex.StringExtensions.getLength (comment));
+				commentHeaderDataBuffer.writeBytes (global::valmebex.Encoding.getUtf8 ().getBytes (comment));
 			}
 
 			var commentHeaderPage = new global::valmebex.mitavik.ogg.Page ();
@@ -77,7 +77,7 @@ namespace valmebex.mitavik.ogg
 			// OggPCM Stream Header
 			global::valmebex.mitavik.DataBufferStream idHeaderDataBuffer = new global::valmebex.mitavik.DataBufferStream (28, false);
 			// The size is 8 + 2 + 2 + 4 + 4 + 1 + 1 + 2 + 4 = 28 bytes, matching the writes below.
-			idHeaderDataBuffer.writeBytes (global::valmebex.mitavik.Encoding.getUtf8 ().getBytes ("PCM     "));
+			idHeaderDataBuffer.writeBytes (global::valmebex.Encoding.getUtf8 ().getBytes ("PCM     "));
 			idHeaderDataBuffer.write16 (0);
 			idHeaderDataBuffer.write16 (0);
 			// The format code is chosen by doWriteHeader.
@@ -94,7 +94,7 @@ namespace valmebex.mitavik.ogg
 			this.writePage (idHeaderPage);
 
 			// Comment Header
-			var encodedVendorString = global::valmebex.mitavik.Encoding.getUtf8 ().getBytes (getVendor ());
+			var encodedVendorString = global::valmebex.Encoding.getUtf8 ().getBytes (getVendor ());
 
 			// OggPCM Comment Header
 			var commentHeaderDataBuffer = new global::valmebex.mitavik.DataBufferStream (8 + global::valmebex.mitavik.ArrayExtensions.getLength (encodedVendorString), false);
@@ -218,7 +218,7 @@ namespace valmebex.mitavik.ogg
 			} else if (inputFormat.getIsPcm ()) {
 				__isPcm = true;
 			} else {
-				throw new System.Exception (global::valmebex.mitavik.StringExtensions.format ("Ogg audio recorder does not support the '{0}' codec.", inputFormat.getName ()));
+				throw new System.Exception (global::valmebex.StringExtensions.format ("Ogg audio recorder does not support the '{0}' codec.", inputFormat.getName ()));
 			}
 
 			// Every page of this recording carries serial 1.

@@ -89,7 +89,7 @@ namespace valmebex.mitavik.ogg
                 num3 += num2 + ArrayExtensions.getLength(this.getPayload());
             }
             var dataBufferStream = new DataBufferStream(num3, true);
-            dataBufferStream.writeBytes(Encoding.getUtf8().getBytes("OggS"));
+            dataBufferStream.writeBytes(Encoding.getUTF8().getBytes("OggS"));
             dataBufferStream.write8(0);
             // The flag bits match PageHeaderType: 1 is continued, 2 is first page, 4 is last page.
             dataBufferStream.write8(num);

@@ -6,6 +6,8 @@ namespace valmebex.mitavik.sdp {
 	/// </summary>
 	[System.Serializable]
 	public sealed class AttributeType : java.lang.Enum {
+		public static AttributeType getCharset() => _characterSetAttribute;
+
 
 		#region Nested Classes
 
@@ -478,6 +480,55 @@ namespace valmebex.mitavik.sdp {
 				lookup.put(key, attributeType);
 			}
 		}
+
+
+		// Names the callers use for the constants above.
+		public static AttributeType Candidate => _iceCandidateAttribute;
+		public static AttributeType Crypto => _cryptoAttribute;
+		public static AttributeType Direction => _directionAttribute;
+		public static AttributeType Fingerprint => _iceFingerprintAttribute;
+		public static AttributeType FormatParameters => _formatParametersAttribute;
+		public static AttributeType IceOptions => _iceOptionsAttribute;
+		public static AttributeType IcePassword => _icePasswordAttribute;
+		public static AttributeType IceUfrag => _iceUfragAttribute;
+		public static AttributeType Language => _languageAttribute;
+		public static AttributeType Lite => _iceLiteAttribute;
+		public static AttributeType MaxPacketTime => _maxPacketTimeAttribute;
+		public static AttributeType MediaStreamId => _mediaStreamIdAttribute;
+		public static AttributeType MediaStreamIdSemantic => _mediaStreamIdSemanticAttribute;
+		public static AttributeType Mismatch => _iceMismatchAttribute;
+		public static AttributeType Options => _iceOptionsAttribute;
+		public static AttributeType PacketTime => _packetTimeAttribute;
+		public static AttributeType Quality => _qualityAttribute;
+		public static AttributeType ReceiveOnlyAttribute => _directionAttribute;
+		public static AttributeType Rtcp => _rtcpAttribute;
+		public static AttributeType RtcpFeedback => _rtcpFeedbackAttribute;
+		public static AttributeType RtcpMux => _rtcpMuxAttribute;
+		public static AttributeType RtpExtMap => _rtpExtMapAttribute;
+		public static AttributeType RtpMap => _rtpMapAttribute;
+		public static AttributeType SctpMap => _sctpMapAttribute;
+		public static AttributeType SctpMaxMessageSize => _sctpMaxMessageSizeAttribute;
+		public static AttributeType Setup => _setupAttribute;
+		public static AttributeType Ssrc => _rtpSsrcAttribute;
+		public static AttributeType formatparameters => _formatParametersAttribute;
+		public static AttributeType framerate => _frameRateAttribute;
+		public static AttributeType group => _groupAttribute;
+		public static AttributeType tool => _toolAttribute;
+		public static AttributeType unknown => _unknownAttribute;
+		public static AttributeType getCrypto() => _cryptoAttribute;
+		public static AttributeType getRtpMap() => _rtpMapAttribute;
+		public static AttributeType getSsrc() => _rtpSsrcAttribute;
+		public static AttributeType getConferenceType() => _conferenceTypeAttribute;
+
+		// Names the callers use that no constant above carries: each is a constant of its own.
+		public static readonly AttributeType uku = new AttributeType("uku", 37, 1000);
+		public static readonly AttributeType ulb = new AttributeType("ulb", 38, 1001);
+		public static readonly AttributeType ulc = new AttributeType("ulc", 39, 1002);
+		public static readonly AttributeType uld = new AttributeType("uld", 40, 1003);
+		public static readonly AttributeType uli = new AttributeType("uli", 41, 1004);
+		public static readonly AttributeType uls = new AttributeType("uls", 42, 1005);
+		public static readonly AttributeType ult = new AttributeType("ult", 43, 1006);
+		public static readonly AttributeType ulu = new AttributeType("ulu", 44, 1007);
 
 		/// <summary>
 		/// Returns the code given at construction, not the ordinal. For CryptoAttribute the two

@@ -19,7 +19,7 @@ namespace valmebex.mitavik.sdp
         ///  A new instance <see cref="DirectionAttribute"/>.
         /// </returns>
         /// <exception cref="Exception">Unexpected Sdp.StreamDirection</exception>
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]public static global::valmebex.mitavik.sdp.DirectionAttribute generateDirectionAttribute(valmebex.mitavik.sdp.StreamDirection direction){if(Global.equals(direction,valmebex.mitavik.sdp.StreamDirection.getInactive()) || Global.equals(direction,valmebex.mitavik.sdp.StreamDirection.getUnset())){if(Global.equals(direction,valmebex.mitavik.sdp.StreamDirection.getUnset()))Log.debug("Attempted to create Sdp Direction attribute with unset direction. Creating Inactive direction attribute instead.");return new valmebex.mitavik.sdp.InactiveAttribute();}if(Global.equals(direction,valmebex.mitavik.sdp.StreamDirection.getSendOnly()))return new valmebex.mitavik.sdp.SendOnlyAttribute();if(Global.equals(direction,valmebex.mitavik.sdp.StreamDirection.getReceiveOnly()))return new valmebex.mitavik.sdp.ReceiveOnlyAttribute();if(!Global.equals(direction,valmebex.mitavik.sdp.StreamDirection.getSendReceive())){global::System.Exception exception=new java.lang.Exception("Unexpected Sdp.StreamDirection");throw new java.lang.RuntimeException(exception);}return new valmebex.mitavik.sdp.SendReceiveAttribute();}
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]public static global::valmebex.mitavik.sdp.DirectionAttribute generateDirectionAttribute(valmebex.mitavik.StreamDirection direction){if(Global.equals(direction,valmebex.mitavik.StreamDirection.getInactive()) || Global.equals(direction,valmebex.mitavik.StreamDirection.getUnset())){if(Global.equals(direction,valmebex.mitavik.StreamDirection.getUnset()))Log.debug("Attempted to create Sdp Direction attribute with unset direction. Creating Inactive direction attribute instead.");return new valmebex.mitavik.sdp.InactiveAttribute();}if(Global.equals(direction,valmebex.mitavik.StreamDirection.getSendOnly()))return new valmebex.mitavik.sdp.SendOnlyAttribute();if(Global.equals(direction,valmebex.mitavik.StreamDirection.getReceiveOnly()))return new valmebex.mitavik.sdp.ReceiveOnlyAttribute();if(!Global.equals(direction,valmebex.mitavik.StreamDirection.getSendReceive())){global::System.Exception exception=new java.lang.Exception("Unexpected Sdp.StreamDirection");throw new java.lang.RuntimeException(exception);}return new valmebex.mitavik.sdp.SendReceiveAttribute();}
 		/// <summary>
 		/// Each subclass fixes one direction. generateDirectionAttribute checks Inactive and Unset
 		/// first and turns both into InactiveAttribute, logging a debug message for Unset.
@@ -32,7 +32,7 @@ namespace valmebex.mitavik.sdp
         ///  Gets the <see cref="StreamDirection"/> of a <see cref="DirectionAttribute"/>.
         /// </summary>
         /// <returns>The stream direction.</returns>
-		public abstract valmebex.mitavik.sdp.StreamDirection getStreamDirection();
+		public abstract valmebex.mitavik.StreamDirection getStreamDirection();
 	}
 
 }

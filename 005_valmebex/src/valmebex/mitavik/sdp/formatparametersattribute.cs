@@ -97,10 +97,10 @@ namespace valmebex.mitavik.sdp {
         if (HashMapExtensions.getItem(map).get(key) == null) {
           list.add(key);
         } else {
-          list.add(valmebex.mitavik.StringExtensions.join("=", new string[] { key, (string)HashMapExtensions.getItem(map).get(key) }));
+          list.add(valmebex.StringExtensions.join("=", new string[] { key, (string)HashMapExtensions.getItem(map).get(key) }));
         }
       }
-      setFormatSpecificParameters(valmebex.mitavik.StringExtensions.join(";", (string[])list.toArray(new string[0])));
+      setFormatSpecificParameters(valmebex.StringExtensions.join(";", (string[])list.toArray(new string[0])));
     }
 
     /// <summary>

@@ -62,7 +62,7 @@ namespace valmebex.mitavik.stun
 		public virtual void setReason(string value)
 		{
 			// The limit counts characters, not UTF-8 bytes.
-			if (value.getLength() > 127)
+			if (value.Length > 127)
 			{
 				var ex = new java.lang.Exception("reason must have fewer than 128 characters.");
 				throw new java.lang.RuntimeException(ex);

@@ -49,7 +49,7 @@ namespace valmebex.mitavik.stun
 				this.getMessageBuffer().write16(this.getMessageBuffer().getLength() - 20 + this.getLength(), num);
 				// The check uses the key passed in, not the stored key, so a parsed attribute can
 				// be checked without one. A missing received value always gives false.
-				result = (this._valueBuffer != null && this._valueBuffer.sequenceEquals(MacContextBase.compute(MacType.HMACSHA1, DataBuffer.wrap(keyBuffer), this.getMessageBuffer())));
+				result = (this._valueBuffer != null && this._valueBuffer.sequenceEquals(MacContextBase.compute(MacType.HmacSha1, DataBuffer.wrap(keyBuffer), this.getMessageBuffer())));
 			}
 			finally
 			{
@@ -146,7 +146,7 @@ namespace valmebex.mitavik.stun
 				// The same length patch as in isValid, so a signature written here and one checked
 				// there cover the same bytes.
 				this.getMessageBuffer().write16(this.getMessageBuffer().getLength() - 20 + this.getLength(), num);
-				buffer.write(MacContextBase.compute(MacType.HMACSHA1, DataBuffer.wrap(this._keyBuffer), this.getMessageBuffer()), offset);
+				buffer.write(MacContextBase.compute(MacType.HmacSha1, DataBuffer.wrap(this._keyBuffer), this.getMessageBuffer()), offset);
 			}
 			finally
 			{
@@ -165,6 +165,11 @@ namespace valmebex.mitavik.stun
 	[Serializable]
 	public sealed class MessageType : global::java.lang.Enum
 	{
+        // Names the callers use that no constant above carries: each is a constant of its own.
+        public static readonly MessageType usx = new MessageType("usx", 4, 5);
+        public static readonly MessageType usy = new MessageType("usy", 5, 6);
+        public static readonly MessageType uta = new MessageType("uta", 6, 7);
+
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
 		internal static global::valmebex.mitavik.stun.MessageType _request;
 
@@ -308,7 +313,7 @@ namespace valmebex.mitavik.stun
 		[LineNumberTable(new byte[] {
 			159, 135, 130, 111
 		})]
-		public MissingUsernameError(string message) : base(valmebex.mitavik.stun.ErrorCode.MissingUsername, message)
+		public MissingUsernameError(string message) : base(valmebex.mitavik.ErrorCode.StunMissingUsername, message)
 		{
 		}
 
@@ -324,7 +329,7 @@ namespace valmebex.mitavik.stun
 				base.setMessage("Server responded with 432 Missing Username.");
 			}
 			string message = base.getMessage();
-			return valmebex.mitavik.StringExtensions.concat(text, " ", global::java.lang.String.instancehelper_trim(message));
+			return valmebex.StringExtensions.concat(text, " ", global::java.lang.String.instancehelper_trim(message));
 		}
 
 		[LineNumberTable(new byte[] {
@@ -363,10 +368,10 @@ namespace valmebex.mitavik.stun
 		{
 			// Decoding starts at getIndex() + offset because the buffer may be a view into a
 			// larger array. Surrounding whitespace and trailing NUL characters are removed.
-			string text = global::java.lang.String.instancehelper_trim(valmebex.mitavik.stun.Utf8.decode(buffer.getData(), buffer.getIndex() + offset, length));
+			string text = global::java.lang.String.instancehelper_trim(valmebex.mitavik.Utf8.decode(buffer.getData(), buffer.getIndex() + offset, length));
 			while (global::java.lang.String.instancehelper_endsWith(text, "\0"))
 			{
-				text = valmebex.mitavik.StringExtensions.substring(text, 0, valmebex.mitavik.StringExtensions.getLength(text) - 1);
+				text = valmebex.StringExtensions.substring(text, 0, valmebex.StringExtensions.getLength(text) - 1);
 			}
 			// setValue still applies, so a received nonce over 127 characters throws instead of
 			// being accepted.
@@ -382,7 +387,7 @@ namespace valmebex.mitavik.stun
 		{
 			// The limit counts characters, not UTF-8 bytes, so getValueLength can be larger than
 			// 127 for non-ASCII text.
-			if (valmebex.mitavik.StringExtensions.getLength(value) > 127)
+			if (valmebex.StringExtensions.getLength(value) > 127)
 			{
 				global::java.lang.Exception ex = new global::java.lang.Exception("value must have fewer than 128 characters.");
 				throw new global::java.lang.RuntimeException(ex);
@@ -409,13 +414,13 @@ namespace valmebex.mitavik.stun
 		[LineNumberTable(40)]
 		protected internal override int getValueLength()
 		{
-			return valmebex.mitavik.stun.Utf8.getByteCount(this.getValue());
+			return valmebex.mitavik.Utf8.getByteCount(this.getValue());
 		}
 
 		[LineNumberTable(98)]
 		public override string toString()
 		{
-			return valmebex.mitavik.StringExtensions.format("NONCE {0}", new object[]
+			return valmebex.StringExtensions.format("NONCE {0}", new object[]
 			{
 				this.getValue()
 			});
@@ -426,7 +431,7 @@ namespace valmebex.mitavik.stun
 		})]
 		protected internal override void writeValueTo(DataBuffer buffer, int offset)
 		{
-			buffer.writeBytes(valmebex.mitavik.stun.Utf8.encode(this.getValue()), offset);
+			buffer.writeBytes(valmebex.mitavik.Utf8.encode(this.getValue()), offset);
 		}
 	}
 }
@@ -458,10 +463,10 @@ namespace valmebex.mitavik.stun
 		{
 			// The same decoding as the nonce: whitespace and trailing NULs are removed, and
 			// setValue rejects more than 127 characters.
-			string text = global::java.lang.String.instancehelper_trim(valmebex.mitavik.stun.Utf8.decode(buffer.getData(), buffer.getIndex() + offset, length));
+			string text = global::java.lang.String.instancehelper_trim(valmebex.mitavik.Utf8.decode(buffer.getData(), buffer.getIndex() + offset, length));
 			while (global::java.lang.String.instancehelper_endsWith(text, "\0"))
 			{
-				text = valmebex.mitavik.StringExtensions.substring(text, 0, valmebex.mitavik.StringExtensions.getLength(text) - 1);
+				text = valmebex.StringExtensions.substring(text, 0, valmebex.StringExtensions.getLength(text) - 1);
 			}
 			RealmAttribute realmAttribute = new RealmAttribute();
 			realmAttribute.setValue(text);
@@ -481,7 +486,7 @@ namespace valmebex.mitavik.stun
 		public virtual void setValue(string value)
 		{
 			// The limit is in characters, so the encoded realm may exceed 127 bytes.
-			if (valmebex.mitavik.StringExtensions.getLength(value) > 127)
+			if (valmebex.StringExtensions.getLength(value) > 127)
 			{
 				global::java.lang.Exception ex = new global::java.lang.Exception("value must have fewer than 128 characters.");
 				throw new global::java.lang.RuntimeException(ex);
@@ -498,13 +503,13 @@ namespace valmebex.mitavik.stun
 		[LineNumberTable(43)]
 		protected internal override int getValueLength()
 		{
-			return valmebex.mitavik.stun.Utf8.getByteCount(this.getValue());
+			return valmebex.mitavik.Utf8.getByteCount(this.getValue());
 		}
 
 		[LineNumberTable(101)]
 		public override string toString()
 		{
-			return valmebex.mitavik.StringExtensions.format("REALM {0}", new object[]
+			return valmebex.StringExtensions.format("REALM {0}", new object[]
 			{
 				this.getValue()
 			});
@@ -515,7 +520,7 @@ namespace valmebex.mitavik.stun
 		})]
 		protected internal override void writeValueTo(DataBuffer buffer, int offset)
 		{
-			buffer.writeBytes(valmebex.mitavik.stun.Utf8.encode(this.getValue()), offset);
+			buffer.writeBytes(valmebex.mitavik.Utf8.encode(this.getValue()), offset);
 		}
 	}
 }
@@ -527,7 +532,7 @@ namespace valmebex.mitavik.stun
 		[LineNumberTable(new byte[] {
 			159, 135, 130, 115
 		})]
-		public ServerError(string message) : base(valmebex.mitavik.stun.ErrorCode.ServerError, message)
+		public ServerError(string message) : base(valmebex.mitavik.ErrorCode.StunServerError, message)
 		{
 		}
 
@@ -544,7 +549,7 @@ namespace valmebex.mitavik.stun
 				base.setMessage("Server responded with 500 Server Error.");
 			}
 			string message = base.getMessage();
-			return valmebex.mitavik.StringExtensions.concat(text, " ", global::java.lang.String.instancehelper_trim(message));
+			return valmebex.StringExtensions.concat(text, " ", global::java.lang.String.instancehelper_trim(message));
 		}
 
 		[LineNumberTable(new byte[] {
@@ -569,10 +574,10 @@ namespace valmebex.mitavik.stun
 		{
 			// The same decoding as the nonce and realm. A received label over 127 characters makes
 			// readValueFrom throw.
-			string text = global::java.lang.String.instancehelper_trim(valmebex.mitavik.stun.Utf8.decode(buffer.getData(), buffer.getIndex() + offset, length));
+			string text = global::java.lang.String.instancehelper_trim(valmebex.mitavik.Utf8.decode(buffer.getData(), buffer.getIndex() + offset, length));
 			while (global::java.lang.String.instancehelper_endsWith(text, "\0"))
 			{
-				text = valmebex.mitavik.StringExtensions.substring(text, 0, valmebex.mitavik.StringExtensions.getLength(text) - 1);
+				text = valmebex.StringExtensions.substring(text, 0, valmebex.StringExtensions.getLength(text) - 1);
 			}
 			SoftwareAttribute softwareAttribute = new SoftwareAttribute();
 			softwareAttribute.setValue(text);
@@ -598,7 +603,7 @@ namespace valmebex.mitavik.stun
 		public virtual void setValue(string value)
 		{
 			// The limit is in characters, not encoded bytes.
-			if (valmebex.mitavik.StringExtensions.getLength(value) > 127)
+			if (valmebex.StringExtensions.getLength(value) > 127)
 			{
 				global::java.lang.Exception ex = new global::java.lang.Exception("value must have fewer than 128 characters.");
 				throw new global::java.lang.RuntimeException(ex);
@@ -615,7 +620,7 @@ namespace valmebex.mitavik.stun
 		[LineNumberTable(44)]
 		protected internal override int getValueLength()
 		{
-			return valmebex.mitavik.stun.Utf8.getByteCount(this.getValue());
+			return valmebex.mitavik.Utf8.getByteCount(this.getValue());
 		}
 
 		[LineNumberTable(new byte[] {
@@ -629,7 +634,7 @@ namespace valmebex.mitavik.stun
 		[LineNumberTable(104)]
 		public override string toString()
 		{
-			return valmebex.mitavik.StringExtensions.format("SOFTWARE {0}", new object[]
+			return valmebex.StringExtensions.format("SOFTWARE {0}", new object[]
 			{
 				this.getValue()
 			});
@@ -640,7 +645,7 @@ namespace valmebex.mitavik.stun
 		})]
 		protected internal override void writeValueTo(DataBuffer buffer, int offset)
 		{
-			buffer.writeBytes(valmebex.mitavik.stun.Utf8.encode(this.getValue()), offset);
+			buffer.writeBytes(valmebex.mitavik.Utf8.encode(this.getValue()), offset);
 		}
 	}
 }
@@ -655,7 +660,7 @@ namespace valmebex.mitavik.stun
 		[LineNumberTable(new byte[] {
 			159, 135, 130, 111
 		})]
-		public StaleCredentialsError(string message) : base(valmebex.mitavik.stun.ErrorCode.StaleCredentials, message)
+		public StaleCredentialsError(string message) : base(valmebex.mitavik.ErrorCode.StunStaleCredentials, message)
 		{
 		}
 
@@ -671,7 +676,7 @@ namespace valmebex.mitavik.stun
 				base.setMessage("Server responded with 430 Stale Credentials.");
 			}
 			string message = base.getMessage();
-			return valmebex.mitavik.StringExtensions.concat(text, " ", global::java.lang.String.instancehelper_trim(message));
+			return valmebex.StringExtensions.concat(text, " ", global::java.lang.String.instancehelper_trim(message));
 		}
 
 		[LineNumberTable(new byte[] {
@@ -713,7 +718,7 @@ namespace valmebex.mitavik.stun
 		[LineNumberTable(new byte[] {
 			159, 124, 98, 111, 104, 106
 		})]
-		public StaleNonceError(string message, valmebex.mitavik.stun.NonceAttribute nonce, valmebex.mitavik.stun.RealmAttribute realm) : base(valmebex.mitavik.stun.ErrorCode.StaleNonce, message)
+		public StaleNonceError(string message, valmebex.mitavik.stun.NonceAttribute nonce, valmebex.mitavik.stun.RealmAttribute realm) : base(valmebex.mitavik.ErrorCode.StunStaleNonce, message)
 		{
 			this.setNonce(nonce);
 			this.setRealm(realm);
@@ -750,7 +755,7 @@ namespace valmebex.mitavik.stun
 			string message = base.getMessage();
 			// Appends the nonce and realm values. Either one shows as "missing" when null, for
 			// example "... Nonce: abc Realm: missing".
-			return valmebex.mitavik.StringExtensions.concat(valmebex.mitavik.StringExtensions.concat(valmebex.mitavik.StringExtensions.concat(text, " ", global::java.lang.String.instancehelper_trim(message)), " Nonce: ", (this.getNonce() == null) ? "missing" : this.getNonce().getValue()), " Realm: ", (this.getRealm() == null) ? "missing" : this.getRealm().getValue());
+			return valmebex.StringExtensions.concat(valmebex.StringExtensions.concat(valmebex.StringExtensions.concat(text, " ", global::java.lang.String.instancehelper_trim(message)), " Nonce: ", (this.getNonce() == null) ? "missing" : this.getNonce().getValue()), " Realm: ", (this.getRealm() == null) ? "missing" : this.getRealm().getValue());
 		}
 
 		[LineNumberTable(new byte[] {

@@ -369,7 +369,7 @@ namespace valmebex.mitavik.stun
 			MessageType messageType = MessageType.Request;
 			if (num2 == 1 && num4 == 0)
 			{
-				messageType = MessageType.Response;
+				messageType = MessageType.SuccessResponse;
 			}
 			else if (num2 == 1 && num4 == 16)
 			{
@@ -728,7 +728,7 @@ namespace valmebex.mitavik.stun
 				{
 					return new BindingIndication();
 				}
-				else if (messageType == MessageType.Response)
+				else if (messageType == MessageType.SuccessResponse)
 				{
 					return new BindingResponse(transactionId, true);
 				}
@@ -743,7 +743,7 @@ namespace valmebex.mitavik.stun
 				{
 					return new AllocateRequest();
 				}
-				else if (messageType == MessageType.Response)
+				else if (messageType == MessageType.SuccessResponse)
 				{
 					return new AllocateResponse(transactionId, true);
 				}
@@ -758,7 +758,7 @@ namespace valmebex.mitavik.stun
 				{
 					return new RefreshRequest();
 				}
-				else if (messageType == MessageType.Response)
+				else if (messageType == MessageType.SuccessResponse)
 				{
 					return new RefreshResponse(transactionId, true);
 				}
@@ -787,7 +787,7 @@ namespace valmebex.mitavik.stun
 				{
 					return new CreatePermissionRequest();
 				}
-				else if (messageType == MessageType.Response)
+				else if (messageType == MessageType.SuccessResponse)
 				{
 					return new CreatePermissionResponse(transactionId, true);
 				}
@@ -802,7 +802,7 @@ namespace valmebex.mitavik.stun
 				{
 					return new ChannelBindRequest();
 				}
-				else if (messageType == MessageType.Response)
+				else if (messageType == MessageType.SuccessResponse)
 				{
 					return new ChannelBindResponse(transactionId, true);
 				}
@@ -817,7 +817,7 @@ namespace valmebex.mitavik.stun
 				{
 					return new ConnectRequest();
 				}
-				else if (messageType == MessageType.Response)
+				else if (messageType == MessageType.SuccessResponse)
 				{
 					return new ConnectResponse(transactionId, true);
 				}
@@ -832,7 +832,7 @@ namespace valmebex.mitavik.stun
 				{
 					return new ConnectionBindRequest();
 				}
-				else if (messageType == MessageType.Response)
+				else if (messageType == MessageType.SuccessResponse)
 				{
 					return new ConnectionBindResponse(transactionId, true);
 				}
@@ -911,7 +911,7 @@ namespace valmebex.mitavik.stun
 			// for Indication and ErrorResponse. A method of 16 or more would clash with that bit,
 			// and readFrom keeps only the low 4 bits.
 			if (getMessageType() == MessageType.Request || getMessageType() ==
-				MessageType.Response)
+				MessageType.SuccessResponse)
 			{
 				IntegerHolder integerHolder3 = new IntegerHolder(offset);
 				bool flag3 = buffer.write8(getMethod(), offset, integerHolder3);

@@ -16,7 +16,7 @@ namespace valmebex.mitavik.stun
         }
 
         internal TryAlternateStunError(String message, AlternateServerAttribute alternateServer)
-            : base(ErrorCode.T300TryAlternate, message)
+            : base(ErrorCode.StunTryAlternate, message)
         {
             this.setAlternateServer(alternateServer);
         }

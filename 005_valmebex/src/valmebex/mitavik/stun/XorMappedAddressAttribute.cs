@@ -93,7 +93,7 @@ namespace valmebex.mitavik.stun
 
         public override string toString()
         {
-            return valmebex.mitavik.StringExtensions.format("XOR-MAPPED-ADDRESS {0}:{1}", (object)getIPAddress(), (object)valmebex.mitavik.IntegerExtensions.toString(
+            return valmebex.StringExtensions.format("XOR-MAPPED-ADDRESS {0}:{1}", (object)getIPAddress(), (object)valmebex.mitavik.IntegerExtensions.toString(
                  Integer.valueOf(getPort())));
         }
 

@@ -15,6 +15,13 @@ namespace com.evsazo.agent.commons
 	/// </summary>
 	public abstract class ConfigManagerCommon : java.lang.Object
 	{
+		// Class-init trigger that subclasses' static constructors call: running it runs this
+		// class's static initialisation first.
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public static void bqro()
+		{
+		}
+
 
 		/// <summary>
 		/// Key for the device admin handling preference

@@ -14,7 +14,6 @@ using Object = java.lang.Object;
 using Boolean = java.lang.Boolean;
 
 [assembly: AssemblyFileVersion("1.1.1.1")]
-[assembly: AssemblyVersion("1.1.1.1")]
 namespace com.evsazo.entities.commands
 {
   /// <summary>

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using ikvm.runtime;
 namespace com.evsazo.entities.commands
 {
-	using Device = com.evsazo.entities.devices.Device;
+	using Device = com.evsazo.entities.Device;
 	using StringUtils = org.apache.commons.lang3.StringUtils;
 
 	/// <summary>
@@ -13,6 +13,13 @@ namespace com.evsazo.entities.commands
 	/// </summary>
 	public class CommandRequirements
 	{
+		// Class-init trigger that subclasses' static constructors call: running it runs this
+		// class's static initialisation first.
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public static void otb()
+		{
+		}
+
 		/// <summary>
 		/// supportedOS stays null here, which means any OS is accepted.
 		/// </summary>

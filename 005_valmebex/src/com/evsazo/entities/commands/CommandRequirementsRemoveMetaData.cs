@@ -2,7 +2,7 @@ using System;
 using ikvm.runtime;
 namespace com.evsazo.entities.commands
 {
-	using Device = com.evsazo.entities.devices.Device;
+	using Device = com.evsazo.entities.Device;
 	/// <summary>
 	/// Passed to CommandRequirements.test. It carries the device in and carries back the rejection
 	/// reason and command data. removeReason is only written on failure, so an old value survives a

@@ -7,7 +7,7 @@ using ikvm.lang;
 using ikvm.runtime;
 namespace com.evsazo.entities.commands
 {
-	using RepositoryFileMetaData = com.evsazo.entities.repository.RepositoryFileMetaData;
+	using RepositoryFileMetaData = com.evsazo.entities.RepositoryFileMetaData;
 	using PermissionsAC1 = global::evsazo.security.ACLConsts.PermissionsAC1;
 	using StringUtils = org.apache.commons.lang3.StringUtils;
 	

@@ -16,7 +16,7 @@ namespace com.evsazo.entities.monitor
 	/// <para>History of <i>raw</i> events lives in {@code deviceEvents}; this
 	/// document is the canonical current state of the incident.</para>
 	/// </summary>
-	[JsonInclude(Include.NON_NULL)]
+	[JsonInclude(JsonInclude.Include.NON_NULL)]
 	[Document(collection="deviceIncidents")]
 	public class DeviceIncident : Object
 	{

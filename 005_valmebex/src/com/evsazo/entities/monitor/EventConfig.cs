@@ -9,7 +9,7 @@ namespace com.evsazo.entities.monitor
 	/// Fields left null are dropped on serialisation, but reportEvent and useNetworkLogs are
 	/// primitives and are always written.
 	/// </summary>
-	[JsonInclude(Include.NON_NULL)]
+	[JsonInclude(JsonInclude.Include.NON_NULL)]
 	public class EventConfig : MonitorConfigItem
 	{
 			/// <summary>

@@ -14,7 +14,7 @@ namespace com.evsazo.entities.monitor
 	/// Serialization leaves out null properties, so the three lists and stagingBucket drop out of
 	/// the output while unset; the primitive fields are always written.
 	/// </summary>
-	[JsonInclude(JsonInclude_Include.NON_NULL)]
+	[JsonInclude(JsonInclude.Include.NON_NULL)]
 	public class MonitorConfig : global::java.lang.Object
 	{
 		[Signature("Ljava/util/List<Lcom/evsazo/entities/monitor/IncidentConfig;>;")]

@@ -1,6 +1,6 @@
 using System;
 using ikvm.runtime;
-using com.evsazo.ikvm.extensions;
+using ikvm.extensions;
 namespace com.evsazo.entities.remotesettings
 {
 	/// <summary>

@@ -3,7 +3,7 @@ namespace com.evsazo.entities.workflow
 	/// <summary>
 	/// Holds an ordered list of workflow entries. The default constructor leaves the list null.
 	/// </summary>
-	public class WorkFlowItem : global::com.evsazo.entities.workflow.RepositoryItemBase
+	public class WorkFlowItem : global::com.evsazo.entities.RepositoryItemBase
 	{
 		[global::IKVM.Attributes.LineNumberTable(21)]
 		public virtual global::java.util.List getWorkflowList()

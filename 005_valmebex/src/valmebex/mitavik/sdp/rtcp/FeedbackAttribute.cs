@@ -38,27 +38,27 @@ namespace valmebex.mitavik.sdp.rtcp
         public static FeedbackAttribute fromAttributeValue(string value)
         {
             int payloadType = FeedbackAttribute.getWildcardPayloadType();
-            int spaceIdx = global::valmebex.mitavik.StringExtensions.indexOf(value, " ");
+            int spaceIdx = global::valmebex.StringExtensions.indexOf(value, " ");
             if (spaceIdx < 0)
             {
                 Log.error((("Could not parse SDP attribute (RTCP feedback): " + value)));
                 return null;
             }
-            string payloadTypeString = global::valmebex.mitavik.StringExtensions.substring(value, 0, spaceIdx);
+            string payloadTypeString = global::valmebex.StringExtensions.substring(value, 0, spaceIdx);
             // "*" keeps the wildcard value -1. Any other token is parsed as an integer.
             if (!string.Equals(payloadTypeString, "*"))
             {
-                payloadType = global::valmebex.mitavik.sdp.ParseAssistant.parseIntegerValue(payloadTypeString);
+                payloadType = global::valmebex.mitavik.ParseAssistant.parseIntegerValue(payloadTypeString);
             }
             value = value.Substring((spaceIdx + 1));
             string type = value;
             string subType = null;
             // Only the first space after the type is split on, so "96 ccm fir x" gives subtype
             // "fir x".
-            spaceIdx = global::valmebex.mitavik.StringExtensions.indexOf(value, " ");
+            spaceIdx = global::valmebex.StringExtensions.indexOf(value, " ");
             if (spaceIdx >= 0)
             {
-                type = global::valmebex.mitavik.StringExtensions.substring(value, 0, spaceIdx);
+                type = global::valmebex.StringExtensions.substring(value, 0, spaceIdx);
                 value = value.Substring((spaceIdx + 1));
                 subType = value;
             }

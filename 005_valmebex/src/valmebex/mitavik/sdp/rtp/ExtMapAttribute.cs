@@ -6,7 +6,7 @@ namespace valmebex.mitavik.sdp.rtp
     /// </summary>
     public class ExtMapAttribute : Attribute
     {
-        private global::valmebex.mitavik.sdp.StreamDirection __direction;
+        private global::valmebex.mitavik.StreamDirection __direction;
         private string _extensionAttributes;
         private int _id;
         private string _uri;
@@ -18,7 +18,7 @@ namespace valmebex.mitavik.sdp.rtp
             this.setUri(uri);
         }
 
-        public ExtMapAttribute(int idValue, string uri, valmebex.mitavik.sdp.StreamDirection direction) : this(idValue, uri)
+        public ExtMapAttribute(int idValue, string uri, valmebex.mitavik.StreamDirection direction) : this(idValue, uri)
         {
             ExtMapAttribute __that = this;
             this.setDirection(direction);
@@ -34,7 +34,7 @@ namespace valmebex.mitavik.sdp.rtp
             return this._id;
         }
 
-        public virtual valmebex.mitavik.sdp.StreamDirection getDirection()
+        public virtual valmebex.mitavik.StreamDirection getDirection()
         {
             return this.__direction;
         }
@@ -46,18 +46,18 @@ namespace valmebex.mitavik.sdp.rtp
         /// </summary>
         public static valmebex.mitavik.sdp.rtp.ExtMapAttribute fromAttributeValue(string value)
         {
-            int spaceIdx = global::valmebex.mitavik.StringExtensions.indexOf(value, " ");
-            int slashIdx = global::valmebex.mitavik.StringExtensions.indexOf(value, "/");
+            int spaceIdx = global::valmebex.StringExtensions.indexOf(value, " ");
+            int slashIdx = global::valmebex.StringExtensions.indexOf(value, "/");
             bool hasDirection = slashIdx > -1 && spaceIdx > slashIdx;
-            global::valmebex.mitavik.sdp.StreamDirection direction = global::valmebex.mitavik.sdp.StreamDirection.Unset;
-            int id = global::valmebex.mitavik.sdp.ParseAssistant.parseIntegerValue(global::valmebex.mitavik.StringExtensions.substring(value, 0, slashIdx > -1 ? global::valmebex.mitavik.MathAssistant.min(spaceIdx, slashIdx) : spaceIdx));
+            global::valmebex.mitavik.StreamDirection direction = global::valmebex.mitavik.StreamDirection.Unset;
+            int id = global::valmebex.mitavik.ParseAssistant.parseIntegerValue(global::valmebex.StringExtensions.substring(value, 0, slashIdx > -1 ? global::valmebex.mitavik.MathAssistant.min(spaceIdx, slashIdx) : spaceIdx));
             if (hasDirection)
             {
-                direction = valmebex.mitavik.sdp.StreamDirectionHelper.directionFromString(global::valmebex.mitavik.StringExtensions.substring(value, slashIdx + 1, (spaceIdx - slashIdx) - 1));
+                direction = valmebex.mitavik.StreamDirectionHelper.directionFromString(global::valmebex.StringExtensions.substring(value, slashIdx + 1, (spaceIdx - slashIdx) - 1));
             }
             // Everything after the URI's first space is kept together as the extension attributes.
             string uriAndAttributes = value.Substring((spaceIdx + 1));
-            int nextSpacePos = global::valmebex.mitavik.StringExtensions.indexOf(uriAndAttributes, " ");
+            int nextSpacePos = global::valmebex.StringExtensions.indexOf(uriAndAttributes, " ");
             string uri = "";
             string extensionAttributes = "";
             if (nextSpacePos == -1)
@@ -66,7 +66,7 @@ namespace valmebex.mitavik.sdp.rtp
             }
             else
             {
-                uri = global::valmebex.mitavik.StringExtensions.substring(uriAndAttributes, 0, nextSpacePos);
+                uri = global::valmebex.StringExtensions.substring(uriAndAttributes, 0, nextSpacePos);
                 extensionAttributes = uriAndAttributes.Substring((nextSpacePos + 1));
             }
             valmebex.mitavik.sdp.rtp.ExtMapAttribute extMapAttribute = new valmebex.mitavik.sdp.rtp.ExtMapAttribute(id, uri);
@@ -76,7 +76,7 @@ namespace valmebex.mitavik.sdp.rtp
             {
                 extMapAttribute.setDirection(direction);
             }
-            if (!global::valmebex.mitavik.StringExtensions.isNullOrEmpty(extensionAttributes))
+            if (!global::valmebex.StringExtensions.isNullOrEmpty(extensionAttributes))
             {
                 extMapAttribute.setExtensionAttributes(extensionAttributes);
             }
@@ -87,7 +87,7 @@ namespace valmebex.mitavik.sdp.rtp
         {
             ExtMapAttribute __that = this;
             // Unset means no "/direction" suffix when serializing.
-            this.__direction = global::valmebex.mitavik.sdp.StreamDirection.Unset;
+            this.__direction = global::valmebex.mitavik.StreamDirection.Unset;
             this.setAttributeType(global::valmebex.mitavik.sdp.AttributeType.RtpExtMapAttribute);
         }
 
@@ -101,7 +101,7 @@ namespace valmebex.mitavik.sdp.rtp
             this._uri = value;
         }
 
-        public virtual void setDirection(valmebex.mitavik.sdp.StreamDirection value)
+        public virtual void setDirection(valmebex.mitavik.StreamDirection value)
         {
             this.__direction = value;
         }
@@ -124,15 +124,15 @@ namespace valmebex.mitavik.sdp.rtp
         {
             global::java.lang.StringBuilder builder = new global::java.lang.StringBuilder();
             builder.append(global::valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(this.getId())));
-            if (!object.Equals(this.getDirection(), valmebex.mitavik.sdp.StreamDirection.Unset))
+            if (!object.Equals(this.getDirection(), valmebex.mitavik.StreamDirection.Unset))
             {
-                string directionString = valmebex.mitavik.sdp.StreamDirectionHelper.directionToString(this.getDirection());
+                string directionString = valmebex.mitavik.StreamDirectionHelper.directionToString(this.getDirection());
                 builder.append("/");
                 builder.append(directionString);
             }
             builder.append(" ");
             builder.append(this.getUri());
-            if (!global::valmebex.mitavik.StringExtensions.isNullOrEmpty(this.getExtensionAttributes()))
+            if (!global::valmebex.StringExtensions.isNullOrEmpty(this.getExtensionAttributes()))
             {
                 builder.append(" ");
                 builder.append(this.getExtensionAttributes());

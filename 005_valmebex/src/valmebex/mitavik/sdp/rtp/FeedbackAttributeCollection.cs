@@ -13,8 +13,8 @@ namespace valmebex.mitavik.sdp.rtp
         /// </summary>
         private string calculateFeedbackAttributeKey(int payloadType, string feedbackAttributeType, string subType)
         {
-            string feedbackAttributeTypePortion = !global::valmebex.mitavik.StringExtensions.isNullOrEmpty(feedbackAttributeType) ? feedbackAttributeType : "null";
-            string subTypePortion = !global::valmebex.mitavik.StringExtensions.isNullOrEmpty(subType) ? subType : "null";
+            string feedbackAttributeTypePortion = !global::valmebex.StringExtensions.isNullOrEmpty(feedbackAttributeType) ? feedbackAttributeType : "null";
+            string subTypePortion = !global::valmebex.StringExtensions.isNullOrEmpty(subType) ? subType : "null";
             string payloadTypePortion = global::valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(payloadType));
             return feedbackAttributeTypePortion + "&" + subTypePortion + "&" + payloadTypePortion;
         }

@@ -23,7 +23,7 @@ namespace valmebex.mitavik.sdp.rtp
         /// </summary>
         public MapAttribute(int payloadType, string formatName, int clockRate, string formatParameters) 
         {
-            this.__relatedRtcpFeedbackAttributes = new valmebex.mitavik.sdp.rtcp.FeedbackAttributeCollection();
+            this.__relatedRtcpFeedbackAttributes = new valmebex.mitavik.sdp.rtp.FeedbackAttributeCollection();
             this.setAttributeType(valmebex.mitavik.sdp.AttributeType.getRtpMap());
             if (formatName == null)
             {
@@ -46,7 +46,7 @@ namespace valmebex.mitavik.sdp.rtp
         /// </summary>
         private MapAttribute()
         {
-            this.__relatedRtcpFeedbackAttributes = new valmebex.mitavik.sdp.rtcp.FeedbackAttributeCollection();
+            this.__relatedRtcpFeedbackAttributes = new valmebex.mitavik.sdp.rtp.FeedbackAttributeCollection();
             this.setAttributeType(valmebex.mitavik.sdp.AttributeType.getRtpMap());
         }
 
@@ -97,12 +97,12 @@ namespace valmebex.mitavik.sdp.rtp
             return this._formatParameters;
         }
 
-        public virtual valmebex.mitavik.sdp.rtp.FormatParametersAttribute getRelatedFormatParametersAttribute()
+        public virtual valmebex.mitavik.sdp.FormatParametersAttribute getRelatedFormatParametersAttribute()
         {
             return this._relatedFormatParametersAttribute;
         }
 
-        public virtual void setRelatedFormatParametersAttribute(valmebex.mitavik.sdp.rtp.FormatParametersAttribute value)
+        public virtual void setRelatedFormatParametersAttribute(valmebex.mitavik.sdp.FormatParametersAttribute value)
         {
             this._relatedFormatParametersAttribute = value;
         }
@@ -276,6 +276,6 @@ namespace valmebex.mitavik.sdp.rtp
 
         private string _formatParameters;
 
-        private valmebex.mitavik.sdp.rtp.FormatParametersAttribute _relatedFormatParametersAttribute;
+        private valmebex.mitavik.sdp.FormatParametersAttribute _relatedFormatParametersAttribute;
     }
 }

@@ -59,7 +59,7 @@ namespace valmebex.mitavik.stun.ice
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string toString()
 		{
-			return StringExtensions.format("USE-CANDIDATE");
+			return "USE-CANDIDATE";
 		}
 		
 		/// <summary>

@@ -13,7 +13,7 @@ namespace valmebex.mitavik.stun.turn
         }
         
         public AddressFamilyNotSupportedError(String message)
-            : base(ErrorCode.T440AddressFamilyNotSupported, message)
+            : base(ErrorCode.StunAddressFamilyNotSupported, message)
         {
         }
 

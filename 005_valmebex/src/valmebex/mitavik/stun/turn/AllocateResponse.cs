@@ -5,5 +5,14 @@ namespace valmebex.mitavik.stun.turn
     /// </summary>
     public class AllocateResponse : AllocateMessage
     {
+        /// <summary>
+        /// The answer to a request: it carries the request's transaction id and is a success or
+        /// an error response.
+        /// </summary>
+        public AllocateResponse(DataBuffer transactionId, bool success)
+            : base(success ? MessageType.SuccessResponse : MessageType.ErrorResponse, transactionId)
+        {
+        }
+
     }
 }

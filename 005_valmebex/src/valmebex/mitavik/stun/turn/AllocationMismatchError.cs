@@ -8,7 +8,7 @@ namespace valmebex.mitavik.stun.turn
     public class AllocationMismatchError : Error
     {
         public AllocationMismatchError(String message)
-            : base(ErrorCode.T437AllocationMismatch, message)
+            : base(ErrorCode.StunTurnAllocationMismatch, message)
         {
         }
 

@@ -8,7 +8,7 @@ namespace valmebex.mitavik.stun.turn
     public class AllocationQuotaReachedError : Error
     {
         public AllocationQuotaReachedError(String message)
-            : base(ErrorCode.T486AllocationQuotaReached, message)
+            : base(ErrorCode.StunTurnAllocationQuotaReached, message)
         {
         }
 

@@ -8,7 +8,7 @@ namespace valmebex.mitavik.stun.turn
     public class ConnectionAlreadyExistsError : Error
     {
         public ConnectionAlreadyExistsError(String message)
-            : base(ErrorCode.T446ConnectionAlreadyExists, message)
+            : base(ErrorCode.StunTurnConnectionAlreadyExists, message)
         {
         }
 

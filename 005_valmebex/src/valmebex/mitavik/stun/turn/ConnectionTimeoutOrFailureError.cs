@@ -8,7 +8,7 @@ namespace valmebex.mitavik.stun.turn
     public class ConnectionTimeoutOrFailureError : Error
     {
         public ConnectionTimeoutOrFailureError(String message)
-            : base(ErrorCode.T447ConnectionTimeoutOrFailure, message)
+            : base(ErrorCode.StunTurnConnectionTimeoutOrFailure, message)
         {
         }
 

@@ -3,9 +3,18 @@ using IKVM.Attributes;
 namespace valmebex.mitavik.stun.turn
 {
 	/// <summary>
-	/// Adds no members. All behaviour comes from CreatePermissionMessage.
+	/// All behaviour comes from CreatePermissionMessage.
 	/// </summary>
 	public class CreatePermissionResponse : CreatePermissionMessage
 	{
+        /// <summary>
+        /// The answer to a request: it carries the request's transaction id and is a success or
+        /// an error response.
+        /// </summary>
+        public CreatePermissionResponse(DataBuffer transactionId, bool success)
+            : base(success ? MessageType.SuccessResponse : MessageType.ErrorResponse, transactionId)
+        {
+        }
+
 	}
 }

@@ -48,7 +48,7 @@ namespace valmebex.mitavik.stun.turn
 		[LineNumberTable(43)]
 		public override int getTypeValue()
 		{
-			return valmebex.mitavik.stun.turn.Attribute.getDataType();
+			return valmebex.mitavik.stun.Attribute.getDataType();
 		}
 
 		[LineNumberTable(53)]

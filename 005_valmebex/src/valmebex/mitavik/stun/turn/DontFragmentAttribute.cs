@@ -24,7 +24,7 @@ namespace valmebex.mitavik.stun.turn
 		[LineNumberTable(26)]
 		public override int getTypeValue()
 		{
-			return valmebex.mitavik.stun.turn.Attribute.getDontFragmentType();
+			return valmebex.mitavik.stun.Attribute.getDontFragmentType();
 		}
 
 		[LineNumberTable(36)]

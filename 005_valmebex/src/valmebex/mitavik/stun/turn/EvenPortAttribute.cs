@@ -49,7 +49,7 @@ namespace valmebex.mitavik.stun.turn
 		[LineNumberTable(43)]
 		public override int getTypeValue()
 		{
-			return valmebex.mitavik.stun.turn.Attribute.getEvenPortType();
+			return valmebex.mitavik.stun.Attribute.getEvenPortType();
 		}
 
 		[LineNumberTable(53)]

@@ -46,7 +46,7 @@ namespace valmebex.mitavik.stun.turn
 		[LineNumberTable(27)]
 		public override int getTypeValue()
 		{
-			return valmebex.mitavik.stun.turn.Attribute.getLifetimeType();
+			return valmebex.mitavik.stun.Attribute.getLifetimeType();
 		}
 
 		[LineNumberTable(37)]

@@ -8,7 +8,7 @@ namespace valmebex.mitavik.stun.turn
 	/// Attribute carrying a requested address family code. Its value field is always four bytes:
 	/// one code byte and three zero bytes.
 	/// </summary>
-	public class RequestedAddressFamilyAttribute : valmebex.mitavik.stun.turn.Attribute
+	public class RequestedAddressFamilyAttribute : valmebex.mitavik.stun.Attribute
 	{
 		private int _addressFamily;
 
@@ -47,7 +47,7 @@ namespace valmebex.mitavik.stun.turn
 		[LineNumberTable(27)]
 		public override int getTypeValue()
 		{
-			return valmebex.mitavik.stun.turn.Attribute.getRequestedAddressFamilyType();
+			return valmebex.mitavik.stun.Attribute.getRequestedAddressFamilyType();
 		}
 
 		[LineNumberTable(37)]

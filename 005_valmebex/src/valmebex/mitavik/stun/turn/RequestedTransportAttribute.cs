@@ -8,7 +8,7 @@ namespace valmebex.mitavik.stun.turn
 	/// Attribute carrying a transport protocol number, such as 6 (getTcpProtocol) or 17
 	/// (getUdpProtocol), the IP protocol numbers for TCP and UDP.
 	/// </summary>
-	public class RequestedTransportAttribute : valmebex.mitavik.stun.turn.Attribute
+	public class RequestedTransportAttribute : valmebex.mitavik.stun.Attribute
 	{
 		private static int __tcpProtocol;
 
@@ -56,7 +56,7 @@ namespace valmebex.mitavik.stun.turn
 		[LineNumberTable(38)]
 		public override int getTypeValue()
 		{
-			return valmebex.mitavik.stun.turn.Attribute.getRequestedTransportType();
+			return valmebex.mitavik.stun.Attribute.getRequestedTransportType();
 		}
 
 		[LineNumberTable(57)]

@@ -36,10 +36,10 @@ namespace valmebex.mitavik.stun.turn
 		/// </summary>
 		public static valmebex.mitavik.stun.turn.XorRelayedAddressAttribute readValueFrom(valmebex.mitavik.DataBuffer buffer, int offset, valmebex.mitavik.DataBuffer transactionId)
 		{
-			valmebex.mitavik.stun.AddressType addressType = valmebex.mitavik.stun.Attribute.readAddressType(buffer, offset + 1);
+			valmebex.mitavik.AddressType addressType = valmebex.mitavik.stun.Attribute.readAddressType(buffer, offset + 1);
 			// An address type of assigned value 0 yields null rather than an attribute, so callers
 			// must handle a null result.
-			if (valmebex.mitavik.Global.equals(addressType, valmebex.mitavik.stun.AddressType.getByAssignedValue(0)))
+			if (valmebex.mitavik.Global.equals(addressType, valmebex.mitavik.AddressType.getByAssignedValue(0)))
 			{
 				return null;
 			}
@@ -86,7 +86,7 @@ namespace valmebex.mitavik.stun.turn
 		{
 			// 1 reserved + 1 type + 2 port + 4 address = 8 bytes for type ryb. Otherwise 4 + 16 =
 			// 20.
-			if (valmebex.mitavik.Global.equals(valmebex.mitavik.LocalNetwork.getAddressType(getIPAddress()), valmebex.mitavik.stun.AddressType.ryb))
+			if (valmebex.mitavik.Global.equals(valmebex.mitavik.LocalNetwork.getAddressType(getIPAddress()), valmebex.mitavik.AddressType.ryb))
 			{
 				return 8;
 			}
@@ -102,7 +102,7 @@ namespace valmebex.mitavik.stun.turn
 		
 		protected internal override void writeValueTo(valmebex.mitavik.DataBuffer buffer, int offset)
 		{
-			valmebex.mitavik.stun.AddressType addressType = valmebex.mitavik.LocalNetwork.getAddressType(getIPAddress());
+			valmebex.mitavik.AddressType addressType = valmebex.mitavik.LocalNetwork.getAddressType(getIPAddress());
 			// The reserved byte is written as zero.
 			buffer.write8(0, offset);
 			valmebex.mitavik.stun.Attribute.writeAddressType(buffer, offset + 1, addressType);

@@ -11,7 +11,7 @@ namespace com.evsazo.agent.commons.services
 
 		internal static org.slf4j.Logger log;
 
-		private global::com.evsazo.agent.commons.services.ManagerBase managerBase;
+		private global::com.evsazo.agent.commons.ManagerBase managerBase;
 
 		private java.util.Observer onMessage;
 
@@ -53,7 +53,7 @@ namespace com.evsazo.agent.commons.services
 			onMessage = new MessageObserver(this);
 		}
 
-		public virtual void init(global::com.evsazo.agent.commons.services.ManagerBase managerBase)
+		public virtual void init(global::com.evsazo.agent.commons.ManagerBase managerBase)
 		{
 			this.managerBase = managerBase;
 			// Each registration and the startup sync has its own try, so one failing is logged and

@@ -53,6 +53,11 @@ namespace org.springframework.data.mongodb.core.mapping
         public string collection
         {
             [global::IKVM.Attributes.HideFromJava]
+            get
+            {
+                return (string)getValue("collection");
+            }
+            [global::IKVM.Attributes.HideFromJava]
             set
             {
                 setValue("collection", value);
@@ -68,6 +73,11 @@ namespace org.springframework.data.mongodb.core.mapping
         [global::IKVM.Attributes.HideFromJava]
         public string language
         {
+            [global::IKVM.Attributes.HideFromJava]
+            get
+            {
+                return (string)getValue("language");
+            }
             [global::IKVM.Attributes.HideFromJava]
             set
             {
@@ -87,6 +97,11 @@ namespace org.springframework.data.mongodb.core.mapping
         [global::IKVM.Attributes.HideFromJava]
         public string collation
         {
+            [global::IKVM.Attributes.HideFromJava]
+            get
+            {
+                return (string)getValue("collation");
+            }
             [global::IKVM.Attributes.HideFromJava]
             set
             {

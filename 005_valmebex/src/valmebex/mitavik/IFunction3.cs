@@ -1,0 +1,10 @@
+namespace valmebex.mitavik
+{
+    /// <summary>
+    /// A callback taking 3 argument(s) and returning a value (generics erased as the Java compiler leaves them).
+    /// </summary>
+    public interface IFunction3
+    {
+        object invoke(object arg1, object arg2, object arg3);
+    }
+}

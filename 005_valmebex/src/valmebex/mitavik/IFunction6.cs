@@ -1,0 +1,10 @@
+namespace valmebex.mitavik
+{
+    /// <summary>
+    /// A callback taking 6 argument(s) and returning a value (generics erased as the Java compiler leaves them).
+    /// </summary>
+    public interface IFunction6
+    {
+        object invoke(object arg1, object arg2, object arg3, object arg4, object arg5, object arg6);
+    }
+}

@@ -1,0 +1,30 @@
+// Stand-in for the Java class library as IKVM exposes it to .NET: java.io.Writer, a character sink.
+namespace java.io
+{
+    public abstract class Writer : java.lang.Object, Closeable, Flushable
+    {
+        protected Writer()
+        {
+        }
+
+        public abstract void write(char[] cbuf, int off, int len);
+
+        public virtual void write(char[] cbuf) => write(cbuf, 0, cbuf.Length);
+
+        public virtual void write(int c) => write(new[] { (char)c }, 0, 1);
+
+        public virtual void write(string str) => write(str, 0, str.Length);
+
+        public virtual void write(string str, int off, int len) => write(str.ToCharArray(off, len), 0, len);
+
+        public virtual Writer append(string csq)
+        {
+            write(csq ?? "null");
+            return this;
+        }
+
+        public abstract void flush();
+
+        public abstract void close();
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for Jackson annotations (com.fasterxml.jackson.annotation.JsonTypeName) as IKVM exposes them: the annotation interface.
+namespace com.fasterxml.jackson.annotation
+{
+    public interface JsonTypeName
+    {
+    }
+}
