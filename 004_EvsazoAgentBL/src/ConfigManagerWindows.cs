@@ -11,19 +11,13 @@ using System.Management;
 using Evsazo.Agent.BL.DotNet.CommonTools;
 using Evsazo.Agent.BL.Network;
 using Evsazo.Agent.BL.Services;
-using Evsazo.Agent.BL.UI;
 using Evsazo.Agent.Commons;
-using Evsazo.Agent.Commons.dotnet;
-using Evsazo.Agent.Commons.tools;
-using Evsazo.Agent.DAL;
-using Evsazo.Agent.Model;
 using com.evsazo.agent.commons.tools;
 using Newtonsoft.Json;
 using valrerel.common.windows;
 using valrerel.common.windows.SharedPreferences;
 using valrerel.common.windows.Password;
 using valrerel.common.windows.Tools;
-using valrerel.common.windows.Configuration;
 
 namespace Evsazo.Agent.BL
 {
@@ -149,11 +143,11 @@ namespace Evsazo.Agent.BL
         /// <summary>
         /// Sensitive values go through the same put as plain strings; nothing extra is done here.
         /// </summary>
-        public override void putSensitiveString(string key, string val)
+        public override void putSecuredString(string key, string val)
         {
             prefrencesAdapterDotNet.put(key, val);
         }
-        public override string getSensitiveString(string key, string def)
+        public override string getSecuredString(string key, string def)
         {
             // Returns null when the stored value, or the default itself, is null.
             return this.get(key, def)?.ToString();
@@ -199,10 +193,10 @@ namespace Evsazo.Agent.BL
         }
 
         /// <summary>
-        /// Both arguments are ignored; this dumps every preference plus the pending workflow
+        /// The argument is ignored; this dumps every preference plus the pending workflow
         /// commands.
         /// </summary>
-        public override void printPrefs(string str, bool b)
+        public override void printPrefs(string str)
         {
             prefrencesAdapterDotNet.DumpAll();
             WorkflowCommandHandler.Instance.printPending();

@@ -62,7 +62,9 @@ namespace SellaBex
         private Label labelHost;
         private Label labelSelectedTags;
         private TextBox textBoxSelectedOrgTag;
-        private System.Windows.Forms.Integration.ElementHost elementHost;
+        // An empty, hidden WPF host in the designer layout. Mono has no WPF (WindowsFormsIntegration),
+        // so a plain panel of the same place and size stands for it.
+        private System.Windows.Forms.Panel elementHost;
         private CheckBox checkBoxChangePassword;
         private CheckBox checkBoxReviewChangePassword;
         private Label labelTagsInfo;
@@ -637,7 +639,7 @@ namespace SellaBex
             this.labelTags = new Label();
             this.waterMarkTextBoxTags = new WaterMarkTextBox();
             this.labelTagsInfo = new Label();
-            this.elementHost = new System.Windows.Forms.Integration.ElementHost();
+            this.elementHost = new System.Windows.Forms.Panel();
             this.wizardPagePassword = new WizardPage();
             this.flowLayoutPanelPassword = new FlowLayoutPanel();
             this.checkBoxChangePassword = new CheckBox();

@@ -179,9 +179,9 @@ namespace Evsazo.Agent.BL.Apps
                         var pId = idi.getPackageMetaData().getPackageID();
                         var selectCommand = new SQLiteCommand("select * from " + TABLE_NAME + " where " + PACKAGE_ID + " is @PackageId", m_dbConnection);
                         selectCommand.Parameters.AddWithValue("@PackageId", pId);
-                        // For a SELECT, ExecuteNonQuery does not return a matched-row count, so
-                        // this test does not decide by whether the row exists.
-                        if (selectCommand.ExecuteNonQuery() != 0)
+                        // ExecuteScalar gives null when no row matches, so non-null means the
+                        // package is known.
+                        if (selectCommand.ExecuteScalar() != null)
                         {
                             SQLiteCommand updateCommand = new SQLiteCommand("update " + TABLE_NAME + " set " + ADD_REMOVE + "= 1 where " + PACKAGE_ID + " is @PackageId", m_dbConnection);
                             updateCommand.Parameters.AddWithValue("@PackageId", pId);

@@ -1,4 +1,3 @@
-using Evsazo.Agent.BL.SingleInstancePerSession;
 using windows_kiosk.Apps;
 using log4net;
 using System.Collections.Generic;

@@ -55,8 +55,8 @@ namespace Evsazo.Agent.BL.Inventory
                     string kb =  "";
 
                     Importance priorityLabel = Importance.Unspecified;
-                    // Only a Critical MSRC severity or a Critical Update category raises the
-                    // label. Nothing here ever sets Recommended or Important.
+                    // Only a Critical MSRC severity or the Critical Updates classification raises
+                    // the label. Nothing here ever sets Recommended or Important.
                     if (result.MsrcSeverity != null && result.MsrcSeverity.Equals("Critical", StringComparison.OrdinalIgnoreCase))
                     {
                         priorityLabel = Importance.Critical;
@@ -64,7 +64,9 @@ namespace Evsazo.Agent.BL.Inventory
 
                     foreach (ICategory cat in result.Categories)
                     {
-                        if(cat.Type.ToString().Equals("Critical Update", StringComparison.OrdinalIgnoreCase))
+                        // Type names the kind of category ("UpdateClassification", "Product", ...); the
+                        // classification itself is its Name ("Critical Updates").
+                        if(cat.Type == "UpdateClassification" && (cat.Name ?? "").StartsWith("Critical Update", StringComparison.OrdinalIgnoreCase))
                         {
                             priorityLabel = Importance.Critical;
                         }

@@ -1,12 +1,9 @@
 using com.evsazo.agent.commons.model;
 using com.evsazo.agent.commons.services;
-using com.evsazo.entities.trigger;
-using com.evsazo.entities.trigger.states;
 using com.valrerel.kiosk.commons.entities.policies;
 using log4net;
 using Evsazo.Agent.BL.Model;
 using Evsazo.Agent.BL.UserProxy.UserProxyWcfIpc;
-using com.evsazo.entities.status.information.general;
 
 namespace Evsazo.Agent.BL.Services
 {

@@ -10,11 +10,8 @@ using com.evsazo.agent.commons.services.trigger;
 using com.evsazo.agent.commons.tools;
 using com.evsazo.entities.commands;
 using log4net;
-using valrerel.common.OleDb;
-using Evsazo.Agent.BL.DotNet;
-using Evsazo.Agent.BL.ws;
+using CommonTools = Evsazo.Agent.BL.DotNet.CommonTools;
 using com.evsazo.entities.ws;
-using Win32;
 using org.apache.commons.lang3.time;
 using valrerel.common.windows.ScreenTools;
 

@@ -180,8 +180,11 @@ namespace Evsazo.Agent.BL.Wmi
         {
             // Summary lines come out in HashMap order, which is not insertion order, and each disk
             // block begins with "---".
-            HashMap[] disks = new WmiClassDiskDrive().GetElementProperties();
+            return GetAllDisksSummary(new WmiClassDiskDrive().GetElementProperties());
+        }
 
+        public static string GetAllDisksSummary(HashMap[] disks)
+        {
             StringBuilder sb = new StringBuilder();
 
             foreach (HashMap disk in disks) {
@@ -192,12 +195,12 @@ namespace Evsazo.Agent.BL.Wmi
                 while (it.hasNext()) {
                     java.util.Map.Entry entry = (java.util.Map.Entry)it.next();
                     string key = entry.getKey().ToString();
-                    // A null map value would throw here; Size values get " GB" appended to match
-                    // the GiB conversion.
-                    string value = entry.getValue().ToString();
+                    // A null map value (WMI leaves some properties unset) shows empty; Size comes in
+                    // bytes here and is shown in GiB, as GetOsDisk gives it.
+                    string value = entry.getValue()?.ToString() ?? "";
 
-                    if (key == "Size") {
-                        value = value + " GB";
+                    if (key == "Size" && value.Length > 0) {
+                        value = (Convert.ToInt64(entry.getValue()) / (1024L * 1024 * 1024)) + " GB";
                     }
 
                     sb.AppendLine(key + ": " + value);
@@ -215,8 +218,11 @@ namespace Evsazo.Agent.BL.Wmi
         {
             // Unlike the all-disks summary, this one shows no "---" separator and returns null
             // when the OS disk cannot be found.
-            HashMap diskInfo = GetOsDisk();
+            return GetOsDiskSummary(GetOsDisk());
+        }
 
+        public static string GetOsDiskSummary(HashMap diskInfo)
+        {
             if (diskInfo == null) {
                 return null;
             }

@@ -2,7 +2,6 @@ using System;
 using java.util;
 using Evsazo.Agent.Commons;
 using System.Collections.Generic;
-using Evsazo.Agent.BL.Util;
 
 namespace Evsazo.Agent.BL.Wmi
 {

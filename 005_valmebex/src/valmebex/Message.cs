@@ -281,7 +281,7 @@ namespace valmebex
 								break;
 							}
 							global::valmebex.mitavik.sdp.MediaDescription tempItem_3 = tempMediaDescriptions[tempCounter_3];
-							StringBuilderExtensions.append(stringBuilder, tempItem_3.toString());
+							StringBuilderExtensions.append(stringBuilder, tempItem_3.ToString());
 							tempCounter_3++;
 						}
 					}

@@ -9,6 +9,11 @@ namespace valmebex.mitavik
 	/// For specifying a binary string.
 	/// </summary>
 	class Asn1BitString : valmebex.mitavik.Asn1Any {
+        // Runs the static initializer (callers call it before the constructor).
+        public static void ryy()
+        {
+        }
+
 		// @field
         private string __value;
 		

@@ -9,6 +9,11 @@ namespace valmebex.mitavik
 	/// For specifying a time and date in the format yyyyMMddHHmmss.
 	/// </summary>
 	class Asn1GeneralizedTime : valmebex.mitavik.Asn1Any {
+        // Runs the static initializer (callers call it before the constructor).
+        public static void rzc()
+        {
+        }
+
 		/// <summary>
 		/// For specifying a time and date in the format yyyyMMddHHmmss.
 		/// </summary>

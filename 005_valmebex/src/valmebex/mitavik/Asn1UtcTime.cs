@@ -4,6 +4,11 @@ namespace valmebex.mitavik
     /// Universal UTCTime element: its contents are the timestamp as text ending in "Z" to mark UTC.
     /// </summary>
     internal class Asn1UtcTime : Asn1Any {
+        // Runs the static initializer (callers call it before the constructor).
+        public static void rzx()
+        {
+        }
+
         private java.util.Date _value;
         public static Asn1UtcTime parseContents(byte[] contents) {
             // Contents are decoded as UTF-8 text before the timestamp is parsed.

@@ -51,6 +51,11 @@ namespace valmebex.mitavik
         public virtual DataBuffer getBuffer() {
             return (DataBuffer)this.__buffer;
         }
+        /// <summary>
+        /// A stream over a new buffer of dataBufferSize bytes.
+        /// </summary>
+        public DataBufferStream(int dataBufferSize, bool littleEndian) : this(DataBuffer.allocate(dataBufferSize, littleEndian)) {
+        }
         public DataBufferStream(int dataBufferSize) : this(dataBufferSize, false) {
             return;
         }

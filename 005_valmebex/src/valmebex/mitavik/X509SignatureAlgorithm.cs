@@ -8,7 +8,6 @@ namespace valmebex.mitavik
 	using java.security;
 	using java.security.cert;
 	using java.util;
-	using ikvm.io;
 	using ikvm.runtime;
 
 	/// <summary>

@@ -51,6 +51,8 @@ namespace ikvm.runtime
                     return Mapped(new java.lang.ArithmeticException(x));
                 case System.Threading.ThreadInterruptedException _:
                     return Mapped(new java.lang.InterruptedException(x));
+                case System.Net.Sockets.SocketException _:
+                    return Mapped((java.lang.Throwable)new java.net.SocketException(x.Message).initCause(x));
                 case System.IO.FileNotFoundException _:
                 case System.IO.DirectoryNotFoundException _:
                 case UnauthorizedAccessException _:
@@ -74,9 +76,9 @@ namespace ikvm.runtime
 
         public static Exception unmapException(Exception x)
         {
-            if (x is java.lang.Throwable t && t.mappedFromDotNet && t.InnerException != null)
+            if (x is java.lang.Throwable t && t.mappedFromDotNet && t.getCause() != null)
             {
-                return t.InnerException;
+                return t.getCause();
             }
             return x;
         }

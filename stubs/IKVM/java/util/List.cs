@@ -22,5 +22,9 @@ namespace java.util
         ListIterator listIterator();
 
         ListIterator listIterator(int index);
+
+        new bool equals(object o);
+
+        new int hashCode();
     }
 }

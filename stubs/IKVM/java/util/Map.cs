@@ -31,6 +31,10 @@ namespace java.util
 
         object putIfAbsent(object key, object value);
 
+        bool equals(object o);
+
+        int hashCode();
+
         public interface Entry
         {
             object getKey();

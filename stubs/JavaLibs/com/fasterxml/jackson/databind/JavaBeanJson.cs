@@ -1,10 +1,12 @@
 // Stand-in for Jackson databind's bean (de)serializers, over Newtonsoft.Json.Linq: how ObjectMapper maps IKVM-compiled Java beans.
-// Beans are written from their instance fields (base class first) under the field names, which are the bean property
-// names; [JsonIgnore] on the field or on its getter leaves a field out, [JsonProperty("x")] renames it, [JsonInclude(NON_NULL)]
-// drops nulls. A class whose hierarchy carries @JsonTypeInfo (the attribute or IKVM's DynamicAnnotation) gets its Java class name
-// in "@class" (or the property the annotation names), which chooses the subclass on reading. Boxes write as numbers/booleans,
-// java.util.Date as epoch milliseconds, Map as an object, Collection/array as an array, byte[] as base64, enums by name.
-// Untyped values read as Jackson reads them: Integer/Long/Double/Boolean/String, HashMap, ArrayList.
+// Beans are written from their instance fields (base class first) under the field names, which are the bean property names;
+// as with Jackson's default visibility only public fields and fields behind a public getter or setter count. [JsonIgnore] on
+// the field or its getter leaves a field out, [JsonProperty("x")] renames it, [JsonInclude(NON_NULL)] drops nulls. A class
+// whose hierarchy carries @JsonTypeInfo (the attribute or IKVM's DynamicAnnotation) gets its Java class name in "@class" (or
+// the property the annotation names), which chooses the subclass on reading; @JsonTypeInfo on a property does the same for
+// its value, elements or map values. Boxes write as numbers/booleans, java.util.Date as epoch milliseconds, Map as an object,
+// Collection/array as an array, byte[] as base64, enums by name. Untyped values read as Jackson reads them:
+// Integer/Long/Double/Boolean/String, HashMap, ArrayList. Unknown properties are skipped.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -354,6 +356,8 @@ namespace com.fasterxml.jackson.databind
                         if (typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                         var getter = Getter(t, f.Name);
                         if (IgnoredBy(f) || IgnoredBy(getter)) continue;
+                        // Jackson's default visibility: a public field, or a field behind a public getter or setter.
+                        if (!f.IsPublic && !(getter != null && getter.IsPublic) && !HasPublicSetter(t, f.Name)) continue;
                         var bp = new BeanProperty { Field = f, Name = f.Name, TypeArgs = SignatureTypeArgs(f) };
                         var jp = f.GetCustomAttribute<global::com.fasterxml.jackson.annotation.JsonPropertyAttribute>() ?? getter?.GetCustomAttribute<global::com.fasterxml.jackson.annotation.JsonPropertyAttribute>();
                         // @JsonTypeInfo on a property: its value (or each element / map value) carries the type id.
@@ -396,6 +400,13 @@ namespace com.fasterxml.jackson.databind
                 catch (AmbiguousMatchException) { }
             }
             return null;
+        }
+
+        private static bool HasPublicSetter(Type type, string field)
+        {
+            if (string.IsNullOrEmpty(field)) return false;
+            string name = "set" + char.ToUpperInvariant(field[0]) + field.Substring(1);
+            return type.GetMethods(BindingFlags.Instance | BindingFlags.Public).Any(m => m.Name == name && m.GetParameters().Length == 1);
         }
 
         private static bool OmitsNull(Type type, out bool omitEmpty)
