@@ -21,7 +21,6 @@ using WcfIpcLib.Client;
 /// </summary>
 class LockProgram
 {
-    private static NamedPipeWrapper.NamedPipeServerPipeMessage server;
     private static AttentionFormEx attentionFormEx;
     private static WcfIpcClient<IUserProxyServiceContract> wcfIpcClient;
     private static Mutex instanceMutex;
@@ -81,13 +80,13 @@ class LockProgram
         userCallback.actionRequired += (object sender, object args) => {
             // Commands are matched by prefix, so a message may carry extra text after the command
             // name.
-            if (args.ToString().StartsWith(LockWindowMessages.Exit.ToString()))
+            if (args.ToString().StartsWith(LockWindowMessages.CLOSE_WINDOW.ToString()))
             {
                 log.Debug("received close command");
                 Environment.Exit(0);
                 return;
             }
-            if (args.ToString().StartsWith(LockWindowMessages.Password.ToString()))
+            if (args.ToString().StartsWith(LockWindowMessages.SHOW_PASS.ToString()))
             {
                 log.Debug("received password command");
                 if (attentionFormEx != null)

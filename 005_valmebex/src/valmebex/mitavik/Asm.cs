@@ -361,7 +361,7 @@ namespace valmebex.mitavik
 			public void invoke(global::valmebex.mitavik.Error e, global::java.util.HashMap jsonObject)
 			{
 				// Uses the error captured at construction, not the e argument.
-				global::valmebex.mitavik.HashMapExtensions.set(global::valmebex.mitavik.HashMapExtensions.getItem(jsonObject), "errorCode", global::valmebex.mitavik.JsonSerializer.serializeString(error.getErrorCode().toString()));
+				global::valmebex.mitavik.HashMapExtensions.set(global::valmebex.mitavik.HashMapExtensions.getItem(jsonObject), "errorCode", global::valmebex.mitavik.JsonSerializer.serializeInteger(new global::valmebex.mitavik.NullableInteger(error.getErrorCode().getAssignedValue())));
 				// The exception property is written only when an exception is set, so its absence
 				// after a round trip means there was none.
 				if (error.getException() != null)

@@ -32,6 +32,18 @@ namespace com.neovisionaries.ws.client
             lock (listeners) return listeners.ToArray();
         }
 
+        private static readonly global::org.slf4j.Logger log = global::org.slf4j.LoggerFactory.getLogger("com.neovisionaries.ws.client.WebSocket");
+
+        /// <summary>Calls each listener; an exception from one is logged (as the library's handleCallbackError does) and the rest still run.</summary>
+        private void Fire(System.Action<WebSocketListener> callback)
+        {
+            foreach (var l in Listeners())
+            {
+                try { callback(l); }
+                catch (System.Exception ex) { log.error("listener callback failed", ex); }
+            }
+        }
+
         public virtual string getURI() => uri;
 
         public virtual bool isOpen() => socket != null && socket.State == WebSocket4Net.WebSocketState.Open;
@@ -49,7 +61,7 @@ namespace com.neovisionaries.ws.client
             s.Error += (o, e) =>
             {
                 if (!open) { failure = e.Exception; opened.Set(); return; }
-                foreach (var l in Listeners()) l.onError(this, new WebSocketException(e.Exception?.Message, e.Exception));
+                Fire(l => l.onError(this, new WebSocketException(e.Exception?.Message, e.Exception)));
             };
             s.Closed += (o, e) =>
             {
@@ -57,11 +69,11 @@ namespace com.neovisionaries.ws.client
                 var ce = e as WebSocket4Net.ClosedEventArgs;
                 var serverFrame = ce == null || closingByClient ? null : new WebSocketFrame(ce.Code, ce.Reason);
                 var clientFrame = closingByClient ? new WebSocketFrame(1000, null) : null;
-                foreach (var l in Listeners()) l.onDisconnected(this, serverFrame, clientFrame, !closingByClient);
+                Fire(l => l.onDisconnected(this, serverFrame, clientFrame, !closingByClient));
             };
             s.MessageReceived += (o, e) =>
             {
-                foreach (var l in Listeners()) l.onTextMessage(this, e.Message);
+                Fire(l => l.onTextMessage(this, e.Message));
             };
             s.Open();
             int wait = connectionTimeout > 0 ? connectionTimeout : 60000;
@@ -69,10 +81,10 @@ namespace com.neovisionaries.ws.client
             {
                 var ex = new WebSocketException("Failed to connect to '" + uri + "'" + (failure == null ? "" : ": " + failure.Message), failure);
                 try { s.Close(); } catch (System.Exception) { }
-                foreach (var l in Listeners()) l.onConnectError(this, ex);
+                Fire(l => l.onConnectError(this, ex));
                 throw ex;
             }
-            foreach (var l in Listeners()) l.onConnected(this, null);
+            Fire(l => l.onConnected(this, null));
             return this;
         }
 

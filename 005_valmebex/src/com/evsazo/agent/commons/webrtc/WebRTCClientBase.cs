@@ -129,18 +129,25 @@ namespace com.evsazo.agent.commons.webrtc
 		}
 
 		/// <summary>
-		/// The signalling socket dropped; a room closed by the peer is left for good.
+		/// The signalling socket dropped without the server closing it. A room the peer left is
+		/// closed; a live room asks the manager to join it again when reconnect is set; a stopped
+		/// room stays down.
 		/// </summary>
-		public virtual void onDisconnectedFromRoom(bool byPeer)
+		public virtual void onDisconnectedFromRoom(bool reconnect)
 		{
-			if (byPeer)
-			{
-				disconnectedByPeer = true;
-			}
 			bqul = false;
+			if (stopped || webRTCManagerBase == null)
+			{
+				return;
+			}
 			if (disconnectedByPeer)
 			{
 				disconnectRoom();
+				return;
+			}
+			if (reconnect)
+			{
+				webRTCManagerBase.attemptReconnect(roomID);
 			}
 		}
 
