@@ -73,9 +73,9 @@ namespace Evsazo.Windows
                 Anchor = AnchorStyles.None
             };
 
-            panelPassword = new FlowLayoutPanel { AutoSize = true, Anchor = AnchorStyles.None, BackColor = Color.Transparent, Visible = false };
+            panelPassword = new FlowLayoutPanel { AutoSize = true, WrapContents = false, Anchor = AnchorStyles.None, BackColor = Color.Transparent, Visible = false };
             textBoxPassword = new TextBox { UseSystemPasswordChar = true, Width = 220, Name = "textBoxPassword" };
-            var buttonUnlock = new Button { Text = "unlock", AutoSize = true, BackColor = SystemColors.Control };
+            var buttonUnlock = new Button { Text = "unlock", Size = new Size(90, 26), BackColor = SystemColors.Control };
             buttonUnlock.Click += (s, e) => CheckPassword();
             panelPassword.Controls.Add(textBoxPassword);
             panelPassword.Controls.Add(buttonUnlock);

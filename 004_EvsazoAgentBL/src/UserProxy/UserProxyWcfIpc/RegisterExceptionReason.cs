@@ -15,6 +15,8 @@ namespace Evsazo.Agent.BL.UserProxy.UserProxyWcfIpc
         [EnumMember]
         AuthFail,
         [EnumMember]
-        GeneralError
+        GeneralError,
+        [EnumMember]
+        NotRegisteredYetToAnyOrganization
     }
 }
