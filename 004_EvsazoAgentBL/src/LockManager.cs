@@ -14,6 +14,7 @@ using Evsazo.Agent.BL.UI;
 using Evsazo.Agent.BL.UserProxy;
 using Evsazo.Agent.BL.UserProxy.UserProxyWcfIpc;
 using valrerel.common.windows;
+using valrerel.common.windows.WindowsUsers;
 using IPC.Messages.Implemantation;
 using Evsazo.Agent.BL.ProtectService;
 using Evsazo.Agent.BL.Services;
@@ -28,7 +29,7 @@ namespace Evsazo.Agent.BL
     /// </summary>
     public class LockManager
     {
-        private static readonly ILog log = LogManager.GetLogger(typeof(RemoteViewManagerWindows));
+        private static readonly ILog log = LogManager.GetLogger(typeof(LockManager));
         private static LockManager instance;
 
         private Process processUserLock = null;
@@ -428,7 +429,7 @@ namespace Evsazo.Agent.BL
         {
             log.Debug("hideLastLoggedUSer  isHide " + isHide);
             Microsoft.Win32.RegistryKey hklm;
-            if (Wow.Is64BitOperatingSystem)
+            if (Environment.Is64BitOperatingSystem)
             {
                 hklm = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, Microsoft.Win32.RegistryView.Registry64);
             }
@@ -651,6 +652,12 @@ namespace Evsazo.Agent.BL
         /// </summary>
         private static void CreateTask(string user)
         {
+            // The Task Scheduler exists on Windows only; creating a TaskService elsewhere kills the
+            // process from its finalizer.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                throw new PlatformNotSupportedException("Task Scheduler is available on Windows only.");
+            }
             // Get the service on the local machine
             using (Microsoft.Win32.TaskScheduler.TaskService ts = new Microsoft.Win32.TaskScheduler.TaskService())
             {
@@ -678,6 +685,12 @@ namespace Evsazo.Agent.BL
         /// </summary>
         private void DeleteLockTasks()
         {
+            // The Task Scheduler exists on Windows only; creating a TaskService elsewhere kills the
+            // process from its finalizer.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                throw new PlatformNotSupportedException("Task Scheduler is available on Windows only.");
+            }
             // Get the service on the local machine
             using (Microsoft.Win32.TaskScheduler.TaskService ts = new Microsoft.Win32.TaskScheduler.TaskService())
             {

@@ -1,4 +1,4 @@
-using NDesk.Options;
+using Mono.Options;
 using System;
 using System.Collections.Generic;
 
@@ -58,10 +58,9 @@ namespace FendeTia
 
 
         /// <summary>
-        /// Parses the process's own arguments rather than any passed array, so the caller's args
-        /// parameter has no effect here.
+        /// Parses the arguments Main was given (without the executable path).
         /// </summary>
-        public void ParseCommandLine()
+        public void ParseCommandLine(string[] args)
         {
             p = new OptionSet();
             var showHelp = false;
@@ -141,13 +140,13 @@ namespace FendeTia
             });
 
             p.Add("command=", "", s => { Command = s; });
-            // Environment.GetCommandLineArgs includes the executable path as the first element, so
-            // Extras always starts with that path plus any unrecognised arguments.
-            Extras = p.Parse(Environment.GetCommandLineArgs());
+            // Extras holds the unrecognised arguments.
+            Extras = p.Parse(args);
             // Help exits with code 0 before any action runs, even if other switches were also
             // given.
             if (showHelp)
             {
+                p.WriteOptionDescriptions(Console.Out);
                 Environment.Exit(0);
             }
 

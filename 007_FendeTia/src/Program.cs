@@ -20,7 +20,7 @@ namespace FendeTia
         /// </summary>
         static int Main(string[] args)
         {
-            CliCommandLineOptions.Instance.ParseCommandLine();
+            CliCommandLineOptions.Instance.ParseCommandLine(args);
 
             // The local inventory switches are checked before the pipe is opened and each returns
             // at once, so only the first matching one runs and no agent connection is made.
@@ -137,8 +137,8 @@ namespace FendeTia
                 }
                 if (!string.IsNullOrEmpty(CliCommandLineOptions.Instance.Command))
                 {
-                    // Extras also holds the executable path and any unrecognised switches, and all
-                    // of them are forwarded as the command's arguments.
+                    // Extras holds any unrecognised switches, and all of them are forwarded as the
+                    // command's arguments.
                     client.ClientToServerChannel.Command(CliCommandLineOptions.Instance.Command, CliCommandLineOptions.Instance.Extras.ToArray());
                 }
             }

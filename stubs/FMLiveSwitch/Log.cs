@@ -34,7 +34,7 @@ namespace FM.LiveSwitch
         /// <summary>A provider without its own level follows Log.DefaultLogLevel.</summary>
         public LogLevel Level
         {
-            get { return level ?? Log.DefaultLogLevel; }
+            get { return level ?? FM.LiveSwitch.Log.DefaultLogLevel; }
             set { level = value; }
         }
 

@@ -74,29 +74,29 @@ namespace Evsazo.Agent.BL.LiveSwitch
             {
                 if (currentSessionProps.containsKey("encoder_params"))
                 {
-                    // Each key is read and unboxed by a cast. A missing key gives null and the
-                    // cast throws, so the map must hold every key with the matching type.
+                    // Each key is read as a Java number or boolean box (as JSON gives them). A
+                    // missing key gives null and throws, so the map must hold every key.
                     var encoderTuningParams = (HashMap) currentSessionProps.get("encoder_params");
                     if (encoderTuningParams != null)
                     {
-                        var newBitrate = (int) encoderTuningParams.get("remote_framerate");
+                        var newBitrate = ((java.lang.Number) encoderTuningParams.get("remote_framerate")).intValue();
                         bitrate = newBitrate ;
-                        var newFramerate = (int) encoderTuningParams.get("remote_bitrate");
+                        var newFramerate = ((java.lang.Number) encoderTuningParams.get("remote_bitrate")).intValue();
                         framerate = newFramerate;
-                        var newScale = (float) encoderTuningParams.get("remote_scale");
+                        var newScale = ((java.lang.Number) encoderTuningParams.get("remote_scale")).floatValue();
                         scale = newScale;
-                        var newKeyframemaxdistance = (int) encoderTuningParams.get("keyframemaxdistance");
+                        var newKeyframemaxdistance = ((java.lang.Number) encoderTuningParams.get("keyframemaxdistance")).intValue();
                         keyframemaxdistance = newKeyframemaxdistance;
-                        var newKeyframemindistance = (int) encoderTuningParams.get("keyframemindistance");
+                        var newKeyframemindistance = ((java.lang.Number) encoderTuningParams.get("keyframemindistance")).intValue();
                         keyframemindistance = newKeyframemindistance;
-                        var newKeyframemode = (int) encoderTuningParams.get("keyframemode");
+                        var newKeyframemode = ((java.lang.Number) encoderTuningParams.get("keyframemode")).intValue();
                         keyframemode = newKeyframemode;
-                        var newMinquantizer = (int) encoderTuningParams.get("minquantizer");
+                        var newMinquantizer = ((java.lang.Number) encoderTuningParams.get("minquantizer")).intValue();
                         minquantizer = newMinquantizer;
-                        var newMaxquantizer = (int) encoderTuningParams.get("maxquantizer");
+                        var newMaxquantizer = ((java.lang.Number) encoderTuningParams.get("maxquantizer")).intValue();
                         maxquantizer = newMaxquantizer;
-                        var newDoloopframes = (bool) encoderTuningParams.get("doloopframes");
-                        var newQuality = (float) encoderTuningParams.get("quality");
+                        var newDoloopframes = ((java.lang.Boolean) encoderTuningParams.get("doloopframes")).booleanValue();
+                        var newQuality = ((java.lang.Number) encoderTuningParams.get("quality")).floatValue();
                         quality = newQuality;
                     }
                 }

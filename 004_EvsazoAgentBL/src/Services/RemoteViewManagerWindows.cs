@@ -24,7 +24,6 @@ using log4net.Util;
 using valrerel.common;
 using valrerel.common.windows.ScreenTools;
 using valrerel.common.windows.Tools;
-using valrerel.dotnet.common;
 using Evsazo.Agent.BL.ws;
 using Evsazo.Agent.BL.UserProxy;
 using FM.LiveSwitch;
@@ -111,6 +110,14 @@ namespace Evsazo.Agent.BL.Services
 
         protected override void wakeIfIdle()
         {
+        }
+
+        /// <summary>
+        /// A remote op forwarded by the service (TouchHandeler), replayed in this session's process.
+        /// </summary>
+        public void handleTouchMessage(string message)
+        {
+            base.handleWSMsg(message, null);
         }
 
         protected override void handleTouch(int action, int x, int y, int sender_width, int sender_height,

@@ -1,4 +1,3 @@
-using com.evsazo.agent.commons.WCF.Callback;
 using com.evsazo.agent.commons.tools;
 using log4net;
 using NamedPipeWrapper.Json;

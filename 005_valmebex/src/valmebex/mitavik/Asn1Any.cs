@@ -9,6 +9,24 @@ namespace valmebex.mitavik
     {
         public abstract byte[] getContents();
 
+        private DataBuffer _sourceData;
+
+        /// <summary>
+        /// The bytes this value was parsed from (null for a value built in code).
+        /// </summary>
+        public virtual DataBuffer getSourceData()
+        {
+            return this._sourceData;
+        }
+
+        /// <summary>
+        /// The encoding (getBytes) in a DataBuffer.
+        /// </summary>
+        public virtual DataBuffer getBuffer()
+        {
+            return DataBuffer.wrap(this.getBytes());
+        }
+
         public abstract void getProperties(IntegerHolder tag, IntegerHolder klass, BooleanHolder isConstructed, BooleanHolder isIndefinite);
 
         /// <summary>
@@ -230,6 +248,18 @@ namespace valmebex.mitavik
             global::System.Array.Copy(bytes, index, contents, 0, contentLength);
             index += contentLength + (isIndefinite ? 2 : 0);
             length.setValue(index - start);
+            Asn1Any parsed = parseContents(tag, klass, isConstructed, isIndefinite, contents);
+            if (parsed != null)
+            {
+                byte[] source = new byte[index - start];
+                global::System.Array.Copy(bytes, start, source, 0, source.Length);
+                parsed._sourceData = DataBuffer.wrap(source);
+            }
+            return parsed;
+        }
+
+        private static Asn1Any parseContents(int tag, int klass, bool isConstructed, bool isIndefinite, byte[] contents)
+        {
             if (klass != 0)
             {
                 return Asn1Unknown.parseContents(tag, klass, isConstructed, isIndefinite, contents);

@@ -86,6 +86,15 @@ namespace valmebex.mitavik
             this.getDataBuffer().write32(value, MediaControlFrame.getFixedHeaderLength() + 4);
         }
 
+        /// <summary>
+        /// Where the feedback control information starts: after the common header and the two
+        /// SSRCs.
+        /// </summary>
+        protected internal static int getFeedbackControlInformationOffset()
+        {
+            return MediaControlFrame.getFixedHeaderLength() + getFixedPayloadHeaderLength();
+        }
+
         public virtual DataBuffer getFeedbackControlInformation()
         {
             return this.getDataBuffer().subset(MediaControlFrame.getFixedHeaderLength() + getFixedPayloadHeaderLength());

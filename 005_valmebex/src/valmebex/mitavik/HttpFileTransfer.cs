@@ -77,7 +77,7 @@ namespace valmebex.mitavik
           // Decompresses only when Content-Type equals exactly "application/x-bzip2" or the URL
           // ends in ".bz2" (ordinal, case-sensitive). A header with parameters, or stored under a
           // differently cased key, does not match.
-          if (Global.equals(HashMapExtensions.getItem(response.getHeaders()).get((object) "Content-Type"), (object) "application/x-bzip2") || this.uri.EndsWith(".bz2", StringComparison.Ordinal))
+          if (Global.equals(HashMapExtensions.getItem(response.getHeaders()).get((object) "Content-Type"), (object) "application/x-bzip2") || this.uri.EndsWith(".bz2", global::System.StringComparison.Ordinal))
           {
             Decompressor decompressor = new Decompressor(DataBuffer.wrap(response.getBinaryContent()));
             // The compressed length is only an initial capacity, and the stream grows as

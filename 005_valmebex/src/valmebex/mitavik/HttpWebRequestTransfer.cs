@@ -158,7 +158,7 @@ namespace valmebex.mitavik {
             Iterator content_type_keys = responseArgs.getHeaders().keySet().iterator();
             while (content_type_keys.hasNext()) {
                 string key = (string) content_type_keys.next();
-                if (key.Equals("content-type", StringComparison.OrdinalIgnoreCase)) {
+                if (key.Equals("content-type", global::System.StringComparison.OrdinalIgnoreCase)) {
                     content_type_key = key;
                     break;
                 }
@@ -216,9 +216,9 @@ namespace valmebex.mitavik {
 
                         //Handling compression
                         String encoding = httpReq.getContentEncoding();
-                        if ("gzip".Equals(encoding, StringComparison.OrdinalIgnoreCase)) {
+                        if ("gzip".Equals(encoding, global::System.StringComparison.OrdinalIgnoreCase)) {
                             isOut = new GZIPInputStream(isOut);
-                        } else if ("deflate".Equals(encoding, StringComparison.OrdinalIgnoreCase)) {
+                        } else if ("deflate".Equals(encoding, global::System.StringComparison.OrdinalIgnoreCase)) {
                             // nowrap mode: the body is inflated as raw deflate data with no zlib
                             // header or checksum.
                             Inflater inflater = new Inflater(true);

@@ -53,7 +53,7 @@ namespace valmebex.mitavik
 		public virtual bool getIsTurn()
 		{
 			// The scheme prefix must match exactly, case included, so "TURN:" is not recognised.
-			if (!getUrl().StartsWith("turn:", StringComparison.Ordinal) && !getUrl().StartsWith("turns:", StringComparison.Ordinal))
+			if (!getUrl().StartsWith("turn:", global::System.StringComparison.Ordinal) && !getUrl().StartsWith("turns:", global::System.StringComparison.Ordinal))
 			{
 				return false;
 			}
@@ -92,7 +92,7 @@ namespace valmebex.mitavik
 		[global::IKVM.Attributes.LineNumberTable(123)]
 		public virtual bool getIsStun()
 		{
-			if (!getUrl().StartsWith("stun:", StringComparison.Ordinal) && !getUrl().StartsWith("stuns:", StringComparison.Ordinal))
+			if (!getUrl().StartsWith("stun:", global::System.StringComparison.Ordinal) && !getUrl().StartsWith("stuns:", global::System.StringComparison.Ordinal))
 			{
 				return false;
 			}
@@ -128,7 +128,7 @@ namespace valmebex.mitavik
 		{
 			// Only the url's ending is checked. A url with no transport suffix, such as one from
 			// the TURN constructor, counts as both TCP and UDP.
-			if (getUrl().EndsWith("?transport=udp", StringComparison.Ordinal))
+			if (getUrl().EndsWith("?transport=udp", global::System.StringComparison.Ordinal))
 			{
 				return false;
 			}
@@ -140,7 +140,7 @@ namespace valmebex.mitavik
 		public virtual bool getIsSecure()
 		{
 			// Only the stuns: and turns: schemes count as secure.
-			if (!getUrl().StartsWith("stuns:", StringComparison.Ordinal) && !getUrl().StartsWith("turns:", StringComparison.Ordinal))
+			if (!getUrl().StartsWith("stuns:", global::System.StringComparison.Ordinal) && !getUrl().StartsWith("turns:", global::System.StringComparison.Ordinal))
 			{
 				return false;
 			}
@@ -159,7 +159,7 @@ namespace valmebex.mitavik
 		public virtual bool getIsUdp()
 		{
 			// Same suffix rule as getIsTcp: UDP unless the url ends with the TCP transport.
-			if (getUrl().EndsWith("?transport=tcp", StringComparison.Ordinal))
+			if (getUrl().EndsWith("?transport=tcp", global::System.StringComparison.Ordinal))
 			{
 				return false;
 			}
@@ -217,7 +217,7 @@ namespace valmebex.mitavik
 			}
 			// Drops the query, such as "?transport=udp", before the host and port are split.
 			address = StringExtensions.split(address, new char[] { '?' })[0];
-			if (address.StartsWith("stun:", StringComparison.Ordinal) || address.StartsWith("stuns:", StringComparison.Ordinal) || address.StartsWith("turn:", StringComparison.Ordinal) || address.StartsWith("turns:", StringComparison.Ordinal))
+			if (address.StartsWith("stun:", global::System.StringComparison.Ordinal) || address.StartsWith("stuns:", global::System.StringComparison.Ordinal) || address.StartsWith("turn:", global::System.StringComparison.Ordinal) || address.StartsWith("turns:", global::System.StringComparison.Ordinal))
 			{
 				// Cuts the scheme up to the first colon. For example,
 				// "stun:relay:19302?transport=udp" becomes "relay:19302", giving host "relay" and
@@ -226,7 +226,7 @@ namespace valmebex.mitavik
 			}
 			// A bracketed host is split on ']' instead of ':' so colons inside the brackets do not
 			// split the host.
-			if (address.StartsWith("[", StringComparison.Ordinal))
+			if (address.StartsWith("[", global::System.StringComparison.Ordinal))
 			{
 				address = StringExtensions.substring(address, 1, address.Length - 1);
 				array = StringExtensions.split(address, new char[] { ']' });
@@ -315,13 +315,13 @@ namespace valmebex.mitavik
 				throw new global::java.lang.RuntimeException(new global::java.lang.Exception("Password cannot be null."));
 			}
 			// A STUN url is refused here; it has to go through the single-argument constructor.
-			if (url.StartsWith("stun:", StringComparison.Ordinal) || url.StartsWith("stuns:", StringComparison.Ordinal))
+			if (url.StartsWith("stun:", global::System.StringComparison.Ordinal) || url.StartsWith("stuns:", global::System.StringComparison.Ordinal))
 			{
 				throw new global::java.lang.RuntimeException(new global::java.lang.Exception("STUN servers do not have a username or password."));
 			}
 			// A url without a TURN scheme gets "turn:" added. Unlike the STUN constructor, no
 			// transport is appended, so "relay:3478" becomes "turn:relay:3478".
-			if (!url.StartsWith("turn:", StringComparison.Ordinal) && !url.StartsWith("turns:", StringComparison.Ordinal))
+			if (!url.StartsWith("turn:", global::System.StringComparison.Ordinal) && !url.StartsWith("turns:", global::System.StringComparison.Ordinal))
 			{
 				url = StringExtensions.format("turn:{0}", url);
 			}
@@ -339,11 +339,11 @@ namespace valmebex.mitavik
 				throw new global::java.lang.RuntimeException(new global::java.lang.Exception("URL cannot be null."));
 			}
 			// TURN urls are refused here because they need a username and password.
-			if (url.StartsWith("turn:", StringComparison.Ordinal) || url.StartsWith("turns:", StringComparison.Ordinal))
+			if (url.StartsWith("turn:", global::System.StringComparison.Ordinal) || url.StartsWith("turns:", global::System.StringComparison.Ordinal))
 			{
 				throw new global::java.lang.RuntimeException(new global::java.lang.Exception("TURN servers require a username and password."));
 			}
-			if (!url.StartsWith("stun:", StringComparison.Ordinal) && !url.StartsWith("stuns:", StringComparison.Ordinal))
+			if (!url.StartsWith("stun:", global::System.StringComparison.Ordinal) && !url.StartsWith("stuns:", global::System.StringComparison.Ordinal))
 			{
 				url = StringExtensions.format("stun:{0}", url);
 			}

@@ -19,7 +19,7 @@ namespace valmebex.mitavik
         {
             // Null and empty both return default(T), which is null for references and zero for
             // numbers. Callers can't tell these from an array whose first element is the default.
-            if (array == null || array.getLength() == 0)
+            if (array == null || array.Length == 0)
             {
                 return default(T);
             }
@@ -33,12 +33,12 @@ namespace valmebex.mitavik
         /// <returns>The last element of the array.</returns>
         public static T lastOrDefault<T>(T[] array)
         {
-            if (array == null || array.getLength() == 0)
+            if (array == null || array.Length == 0)
             {
                 return default(T);
             }
             // The guard above keeps this index from being -1.
-            return array[array.getLength() - 1];
+            return array[array.Length - 1];
         }
 
         /// <summary>
@@ -46,12 +46,12 @@ namespace valmebex.mitavik
         /// </summary>
         /// <param name="list">The list to get the first element of.</param>
         /// <returns>The first element of the list.</returns>
-        public static T firstOrDefault<T>(java.util.ArrayList<T> list)
+        public static object firstOrDefault(java.util.ArrayList list)
         {
             // Same rule as the array overload: a null list and an empty list both give default(T).
-            if (list == null || list.getCount() == 0)
+            if (list == null || list.size() == 0)
             {
-                return default(T);
+                return null;
             }
             return list.get(0);
         }
@@ -61,13 +61,13 @@ namespace valmebex.mitavik
         /// </summary>
         /// <param name="list">The list to get the last element of.</param>
         /// <returns>The last element of the list.</returns>
-        public static T lastOrDefault<T>(java.util.ArrayList<T> list)
+        public static object lastOrDefault(java.util.ArrayList list)
         {
-            if (list == null || list.getCount() == 0)
+            if (list == null || list.size() == 0)
             {
-                return default(T);
+                return null;
             }
-            return list.get(list.getCount() - 1);
+            return list.get(list.size() - 1);
         }
 
         /// <summary>
@@ -75,10 +75,10 @@ namespace valmebex.mitavik
         /// </summary>
         /// <param name="array">The array.</param>
         /// <returns>A new ArrayList object containing the elements of the supplied array.</returns>
-        public static java.util.ArrayList<T> toList<T>(T[] array)
+        public static java.util.ArrayList toList<T>(T[] array)
         {
-            java.util.ArrayList<T> output = new java.util.ArrayList<T>();
-            for (int index = 0; index < array.getLength(); index++)
+            java.util.ArrayList output = new java.util.ArrayList();
+            for (int index = 0; index < array.Length; index++)
             {
                 output.add(array[index]);
             }
@@ -91,12 +91,12 @@ namespace valmebex.mitavik
         /// <param name="root">The root node to search.</param>
         /// <param name="nodeCallback">A callback to execute for each node found within the specified search.</param>
         /// <param name="childrenCallback">A callback to execute for retrieving the children of each node found within the specified search.</param>
-        public static void treeSearch<T>(T root, IFunction1<T, T[]> childrenCallback, IAction1<T> nodeCallback)
+        public static void treeSearch<T>(T root, IFunction1 childrenCallback, IAction1 nodeCallback)
         {
             // Pre-order walk: each node is visited before its children, in array order. Recursion
             // depth equals tree depth, so the tree must have no cycles.
             nodeCallback.invoke(root);
-            T[] children = childrenCallback.invoke(root);
+            T[] children = (T[])childrenCallback.invoke(root);
             if (children != null)
             {
                 foreach (T child in children)
@@ -112,11 +112,11 @@ namespace valmebex.mitavik
         /// <param name="root">The root node to search.</param>
         /// <param name="nodeCallback">A callback to execute for each leaf node found within the specified search.</param>
         /// <param name="childrenCallback">A callback to execute for retrieving the children of each node found within the specified search.</param>
-        public static void treeFindLeaves<T>(T root, IFunction1<T, T[]> childrenCallback, IAction1<T> nodeCallback)
+        public static void treeFindLeaves<T>(T root, IFunction1 childrenCallback, IAction1 nodeCallback)
         {
             // A node counts as a leaf only when childrenCallback returns null. If it returns an
             // empty array, that node is reported neither as a leaf nor through any child.
-            T[] children = childrenCallback.invoke(root);
+            T[] children = (T[])childrenCallback.invoke(root);
             if (children != null)
             {
                 foreach (T child in children)
@@ -135,12 +135,12 @@ namespace valmebex.mitavik
         /// </summary>
         /// <param name="list">The array.</param>
         /// <returns>A new ArrayList object containing copies of the elements of the supplied array.</returns>
-        public static java.util.ArrayList<T> clone<T>(java.util.ArrayList<T> list)
+        public static java.util.ArrayList clone(java.util.ArrayList list)
         {
             // A new list is returned, so adding or removing items leaves the original list
             // unchanged.
-            var output = new ArrayList<T>();
-            output.addRange(list);
+            var output = new java.util.ArrayList();
+            output.addAll(list);
             return output;
         }
 
@@ -164,7 +164,7 @@ namespace valmebex.mitavik
         {
             // Removing the dashes leaves only the GUID's hex digits, for example 36 characters
             // become 32.
-            return Guid.newGuid().toString().replace("-", "");
+            return Guid.newGuid().toString().Replace("-", "");
         }
 
         /// <summary>
@@ -178,40 +178,40 @@ namespace valmebex.mitavik
             if (decimalPlaces < 0) { decimalPlaces = 0; }
             // The value is scaled to a percentage first, for example 0.1234 becomes 12.34.
             var output = DoubleExtensions.toString(java.lang.Double.valueOf(value * 100));
-            var split = output.split('.');
+            var split = output.Split('.');
             // Text with no point gets a point and zero padding. With 0 places it still ends in a
             // bare point: 50 gives "50.".
-            if(split.getLength() == 1)
+            if(split.Length == 1)
             {
-                output = output.concat(".");
+                output = output + ".";
                 for (int ii = 0; ii < decimalPlaces; ++ii)
                 {
-                    output = output.concat("0");
+                    output = output + "0";
                 }
                 return output;
             }
             var index = split[0];
             // Text such as ".5" leaves an empty whole part, which is written as 0.
-            if(index.getLength() == 0)
+            if(index.Length == 0)
             {
                 index = "0";
             }
             var fraction = split[1];
             // Extra digits are cut off, not rounded: 12.3456 with 2 places gives "12.34", and with
             // 0 places gives "12.".
-            if(fraction.getLength() > decimalPlaces)
+            if(fraction.Length > decimalPlaces)
             {
-                fraction = fraction.substring(0, decimalPlaces);
+                fraction = fraction.Substring(0, decimalPlaces);
             }
-            else if(fraction.getLength() < decimalPlaces)
+            else if(fraction.Length < decimalPlaces)
             {
-                int delta = decimalPlaces - fraction.getLength();
+                int delta = decimalPlaces - fraction.Length;
                 for (int ii = 0; ii < delta; ++ii)
                 {
-                    fraction = fraction.concat("0");
+                    fraction = fraction + "0";
                 }
             }
-            return index.concat(".", fraction);
+            return index + "." + fraction;
         }
     }
 }

@@ -32,7 +32,7 @@ namespace valmebex.mitavik
             HashMapExtensions.@set(HashMapExtensions.getItem(_fourCCLookup), getBgraName(), java.lang.Integer.valueOf(toFourCC('B', 'G', 'R', 'A')));
         }
 
-        protected internal virtual valmebex.mitavik.VideoFormat createInstance()
+        protected internal override valmebex.mitavik.MediaFormat createInstance()
         {
             return new valmebex.mitavik.VideoFormat();
         }

@@ -1,5 +1,5 @@
 // Stand-in for the Java class library as IKVM exposes it to .NET: javax.crypto.Cipher for "RSA/ECB/PKCS1Padding"
-// (System.Security.Cryptography RSA with PKCS #1 v1.5 padding).
+// (System.Security.Cryptography RSA with PKCS #1 v1.5 padding) and "AES/ECB/NoPadding" (System.Security.Cryptography AES).
 namespace javax.crypto
 {
     public class Cipher : java.lang.Object
@@ -10,6 +10,7 @@ namespace javax.crypto
         private readonly string transformation;
         private int mode;
         private java.security.KeyFactory.RsaKey key;
+        private global::System.Security.Cryptography.ICryptoTransform aes;
         private readonly global::System.IO.MemoryStream data = new global::System.IO.MemoryStream();
 
         private Cipher(string transformation)
@@ -20,7 +21,7 @@ namespace javax.crypto
         public static Cipher getInstance(string transformation)
         {
             string t = (transformation ?? "").ToUpperInvariant();
-            if (t != "RSA" && t != "RSA/ECB/PKCS1PADDING")
+            if (t != "RSA" && t != "RSA/ECB/PKCS1PADDING" && t != "AES/ECB/NOPADDING")
             {
                 throw new java.security.NoSuchAlgorithmException("Cannot find any provider supporting " + transformation);
             }
@@ -31,6 +32,16 @@ namespace javax.crypto
 
         public void init(int opmode, java.security.Key key)
         {
+            if (transformation.ToUpperInvariant().StartsWith("AES"))
+            {
+                global::System.Security.Cryptography.Aes a = global::System.Security.Cryptography.Aes.Create();
+                a.Mode = global::System.Security.Cryptography.CipherMode.ECB;
+                a.Padding = global::System.Security.Cryptography.PaddingMode.None;
+                a.Key = key.getEncoded();
+                aes = opmode == ENCRYPT_MODE ? a.CreateEncryptor() : a.CreateDecryptor();
+                mode = opmode;
+                return;
+            }
             this.key = key as java.security.KeyFactory.RsaKey;
             if (this.key == null || (opmode == DECRYPT_MODE && !this.key.IsPrivate))
             {
@@ -38,6 +49,16 @@ namespace javax.crypto
             }
             mode = opmode;
             data.SetLength(0);
+        }
+
+        /// <summary>AES only: transforms whole 16-byte blocks of input into output; returns the bytes written.</summary>
+        public int update(byte[] input, int inputOffset, int inputLen, byte[] output, int outputOffset)
+        {
+            if (aes == null)
+            {
+                throw new java.lang.IllegalStateException("Cipher not initialized for AES");
+            }
+            return aes.TransformBlock(input, inputOffset, inputLen, output, outputOffset);
         }
 
         public byte[] update(byte[] input)

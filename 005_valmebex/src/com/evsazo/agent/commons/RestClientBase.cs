@@ -30,7 +30,7 @@ public abstract class RestClientBase
  public static int serverAccessCounter = 0;
  public ConfigManagerCommon configManagerCommon;
  internal RestClientBase restClientBase;
- internal ManagerBase managerBase;
+ protected internal ManagerBase managerBase;
  virtual public string getStringFromServer(string urlString)
  {
   return getStringFromServer(urlString, "GET");

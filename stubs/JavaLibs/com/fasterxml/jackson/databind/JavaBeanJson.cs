@@ -181,7 +181,7 @@ namespace com.fasterxml.jackson.databind
             }
             Type under = Nullable.GetUnderlyingType(target);
             if (under != null) target = under;
-            if (target == typeof(string)) return token.Type == JTokenType.String ? (string)token : token.Type == JTokenType.Object || token.Type == JTokenType.Array ? token.ToString(Newtonsoft.Json.Formatting.None) : Convert.ToString(((JValue)token).Value, System.Globalization.CultureInfo.InvariantCulture);
+            if (target == typeof(string)) return token.Type == JTokenType.String ? (string)token : token.Type == JTokenType.Object || token.Type == JTokenType.Array ? token.ToString(Newtonsoft.Json.Formatting.None, new Newtonsoft.Json.JsonConverter[0]) : Convert.ToString(((JValue)token).Value, System.Globalization.CultureInfo.InvariantCulture);
             if (target == typeof(bool)) return ToBool(token);
             if (target.IsPrimitive || target == typeof(decimal))
             {

@@ -17,7 +17,7 @@ namespace com.fasterxml.jackson.databind
             try
             {
                 var token = JavaBeanJson.Write(value, 0);
-                return token.ToString(indent ? Newtonsoft.Json.Formatting.Indented : Newtonsoft.Json.Formatting.None);
+                return token.ToString(indent ? Newtonsoft.Json.Formatting.Indented : Newtonsoft.Json.Formatting.None, new Newtonsoft.Json.JsonConverter[0]);
             }
             catch (JsonProcessingException) { throw; }
             catch (System.Exception ex)

@@ -1,0 +1,313 @@
+using System;
+using System.Net.NetworkInformation;
+using System.Threading;
+using System.Threading.Tasks;
+using com.evsazo.agent.commons;
+using com.evsazo.agent.commons.services;
+using com.evsazo.agent.commons.services.trigger;
+using com.evsazo.entities.commands;
+using Evsazo.Agent.BL.Monitoring;
+using Evsazo.Agent.BL.Network;
+using Evsazo.Agent.BL.Network.IoT;
+using Evsazo.Agent.BL.Policies;
+using Evsazo.Agent.BL.Schedule;
+using Evsazo.Agent.BL.Services;
+using Evsazo.Agent.BL.UserProxy.UserProxyWcfIpc;
+using log4net;
+using valrerel.common.windows.WindowsUsers;
+
+namespace Evsazo.Agent.BL
+{
+    /// <summary>
+    /// The Windows agent: ManagerBase with the Windows managers. The service sets configManagerCommon and
+    /// restClientBase, then _init() wires the managers, opens the user-proxy and CLI IPC servers,
+    /// registers when needed and starts the timers; stop() ends them.
+    /// </summary>
+    public partial class ManagerWindows : ManagerBase
+    {
+        private static readonly ILog log = LogManager.GetLogger(typeof(ManagerWindows));
+
+        private static ManagerWindows instance;
+        private static readonly object instanceLock = new object();
+
+        public static ManagerWindows Instance
+        {
+            get
+            {
+                if (instance == null)
+                {
+                    lock (instanceLock)
+                    {
+                        if (instance == null)
+                        {
+                            instance = new ManagerWindows();
+                        }
+                    }
+                }
+                return instance;
+            }
+        }
+
+        /// <summary>
+        /// Raised with the reason when the console session changes (e.g. "ConsoleDisconnect").
+        /// </summary>
+        public event Action<string> DesktopSessionChanged;
+
+        private Timer pendingTasksTimer;
+
+        protected ManagerWindows()
+        {
+        }
+
+        public void _init()
+        {
+            if (configManagerCommon == null)
+            {
+                configManagerCommon = ConfigManagerWindows.Instance;
+            }
+            if (restClientBase == null)
+            {
+                restClientBase = RestClientWindows.Instance;
+            }
+            restClientBase.init(this, configManagerCommon);
+
+            commandsManagerBase = CommandsManager.Instance;
+            commonTriggerManagerBase = CommonTriggerManager.Instance;
+            locationHandlerBase = new LocationHandlerWindows();
+
+            Step("commands manager", () => CommandsManager.Instance.init(this, CommonTriggerManager.Instance));
+            Step("trigger managers", () => CommonTriggerManager.Instance.init(this, new GeoFencingManagerWindows(),
+                new TriggerWifiManagerWindows(), ScheduleTriggerManager.Instance, new TriggerStartupWindows()));
+            Step("policy handler", () =>
+            {
+                WindowsPolicyCommandHandler.Instance.init(this);
+                WindowsPolicyCommandHandler.Instance.initObservers();
+                PolicyManager.Instance.init(ConfigManagerWindows.Instance);
+            });
+            Step("push handler", () => CommonPushHandler.Instance.MessageReceived += OnPushMessage);
+            Step("lock", InitLock);
+
+            Step("user proxy server", () => UserProxyWcfIpcServerManager.Instance.Start());
+            Step("cli server", () => CliProxyWcfIpcServerManager.Instance.Start());
+
+            Step("registration", () =>
+            {
+                if (!isRegisteredOnServer() || configManagerCommon.getBoolean("registration_pending", false))
+                {
+                    restClientBase.register(false, false);
+                }
+            });
+
+            Step("trigger manager ready", () => ScheduleTriggerManager.Instance.handleTriggerManagerReady());
+            Step("monitor", () => MonitorManagerWindows.Instance.Start());
+            Step("IoT receiver", StartIoTReceiver);
+
+            // Commands, policies and triggers are checked every pending_tasks_interval ms, the first
+            // time right away.
+            long interval = Math.Max(10000, configManagerCommon.getLong("pending_tasks_interval", 600000));
+            pendingTasksTimer = new Timer(_ => CheckPendingTasks(), null, 0, interval);
+        }
+
+        private static void Step(string name, Action action)
+        {
+            try
+            {
+                action();
+                log.Debug("started: " + name);
+            }
+            catch (Exception e)
+            {
+                log.Error("failed to start " + name, e);
+            }
+        }
+
+        public void CheckPendingTasks()
+        {
+            try
+            {
+                onCheckPendingTasksEvent.notifyObservers();
+            }
+            catch (Exception e)
+            {
+                log.Error("", e);
+            }
+        }
+
+        private void OnPushMessage(string message, string source)
+        {
+            onGCMMessage(message);
+        }
+
+        /// <summary>
+        /// IoT push runs when configured: either a ready WebSocket URL (iot_ws_url), or the AWS IoT
+        /// endpoint with the device certificate (iot_endpoint, iot_region, iot_credential_endpoint,
+        /// iot_role_alias, iot_certificate, iot_private_key).
+        /// </summary>
+        private void StartIoTReceiver()
+        {
+            string url = configManagerCommon.getString("iot_ws_url", "");
+            string endpoint = configManagerCommon.getString("iot_endpoint", "");
+            if (string.IsNullOrEmpty(url) && string.IsNullOrEmpty(endpoint))
+            {
+                return;
+            }
+            string deviceId = configManagerCommon.getID();
+            IoTReceiverWebSocket4Net.Instance.Initialize();
+            Task.Run(async () =>
+            {
+                try
+                {
+                    if (string.IsNullOrEmpty(url))
+                    {
+                        string region = configManagerCommon.getString("iot_region", "");
+                        var credentials = await IoTWebSocketHelper.GetX509Credentials(
+                            configManagerCommon.getString("iot_certificate", ""),
+                            configManagerCommon.getString("iot_private_key", ""),
+                            configManagerCommon.getString("iot_credential_endpoint", ""),
+                            configManagerCommon.getString("iot_role_alias", ""),
+                            deviceId, region);
+                        url = IoTWebSocketHelper.BuildWebSocketUrl(endpoint, region, credentials);
+                    }
+                    await IoTReceiverWebSocket4Net.Instance.ConnectWithWebSocket4Net(url, deviceId);
+                }
+                catch (Exception e)
+                {
+                    log.Error("IoT receiver", e);
+                }
+            });
+        }
+
+        public void stop()
+        {
+            pendingTasksTimer?.Dispose();
+            pendingTasksTimer = null;
+            Step("stop alarms", () => AlarmService.Instance.Stop());
+            Step("stop monitor", () => MonitorManagerWindows.Instance.Stop());
+            Step("stop IoT receiver", () =>
+            {
+                if (IoTReceiverWebSocket4Net.Instance.IsConnected)
+                {
+                    IoTReceiverWebSocket4Net.Instance.DisconnectAsync().Wait(5000);
+                }
+            });
+            Step("stop push handler", () => CommonPushHandler.Instance.MessageReceived -= OnPushMessage);
+            Step("stop user proxy server", () => UserProxyWcfIpcServerManager.Instance.Stop());
+            Step("stop cli server", () => CliProxyWcfIpcServerManager.Instance.wcfIpcServer?.Close());
+        }
+
+        public void OnDesktopSessionChanged(string reason)
+        {
+            log.Debug("desktop session changed: " + reason);
+            DesktopSessionChanged?.Invoke(reason);
+        }
+
+        /// <summary>
+        /// The user of the active console session ("SYSTEM" when nobody is signed in).
+        /// </summary>
+        public static string GetActiveUsername(object sessionId)
+        {
+            try
+            {
+                var active = WindowsUsers.GetActiveSessionByCassia();
+                if (!string.IsNullOrEmpty(active.Value))
+                {
+                    return active.Value;
+                }
+            }
+            catch (Exception e)
+            {
+                log.Error("", e);
+            }
+            return WindowsUsers.GetActiveUser(true);
+        }
+
+        public override void doLock(string message)
+        {
+            log.Info("lock: " + message);
+            DoLock(true);
+        }
+
+        public override void doUnlock()
+        {
+            log.Info("unlock");
+            DoLock(false);
+        }
+
+        /// <summary>
+        /// The lock itself is LockManager's (ManagerWindows.Lock.cs).
+        /// </summary>
+        partial void DoLock(bool isLock);
+
+        partial void InitLockManager();
+
+        private void InitLock()
+        {
+            InitLockManager();
+        }
+
+        public override bool networkAvailable()
+        {
+            return NetworkInterface.GetIsNetworkAvailable();
+        }
+
+        /// <summary>
+        /// The toast is shown by the signed-in user's proxy.
+        /// </summary>
+        public override void handleToast(ToastCommand toastCommand)
+        {
+            UserProxyWcfIpcServerManager.Instance.GetActiveUserClientCallback()?.ActionRequired(toastCommand.getMessage());
+        }
+
+        /// <summary>
+        /// The server pushes to the device by its id.
+        /// </summary>
+        public override string getRegistrationId()
+        {
+            return configManagerCommon.getID();
+        }
+
+        private class LocationHandlerWindows : LocationHandlerBase
+        {
+        }
+
+        /// <summary>
+        /// A PC has no position or Wi-Fi triggers and no startup trigger service: such triggers are kept
+        /// in the trigger DB and logged, not run.
+        /// </summary>
+        private class GeoFencingManagerWindows : GeoFencingManagerBase
+        {
+            public override void handleTriggerAddedOrUpdated(string triggerID, TriggerData triggerData, bool isStart, bool fromStartup)
+            {
+                log.Warn("geo triggers are not supported on Windows: " + triggerID);
+            }
+
+            public override void handleTriggerRemove(string triggerID, TriggerData triggerData)
+            {
+            }
+        }
+
+        private class TriggerWifiManagerWindows : TriggerWifiManagerBase
+        {
+            public override void handleTriggerAddedOrUpdated(string triggerID, TriggerData triggerData, bool isStart, bool fromStartup)
+            {
+                log.Warn("wifi triggers are not supported on Windows: " + triggerID);
+            }
+
+            public override void handleTriggerRemove(string triggerID, TriggerData triggerData)
+            {
+            }
+        }
+
+        private class TriggerStartupWindows : TriggerStartupBase
+        {
+            public override void handleTriggerAddedOrUpdated(string triggerID, TriggerData triggerData, bool isStart, bool fromStartup)
+            {
+                log.Warn("startup triggers are not supported on Windows: " + triggerID);
+            }
+
+            public override void handleTriggerRemove(string triggerID, TriggerData triggerData)
+            {
+            }
+        }
+    }
+}

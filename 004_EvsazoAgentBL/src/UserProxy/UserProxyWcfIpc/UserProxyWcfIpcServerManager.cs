@@ -1,0 +1,82 @@
+using System;
+using log4net;
+using WcfIpcLib.Server;
+
+namespace Evsazo.Agent.BL.UserProxy.UserProxyWcfIpc
+{
+    /// <summary>
+    /// Hosts the user-proxy contract on net.pipe://localhost/ServerEvsazo (a program's appSettings may
+    /// map it to net.tcp) and hands out the connected proxies' callbacks.
+    /// </summary>
+    public class UserProxyWcfIpcServerManager
+    {
+        private static readonly ILog log = LogManager.GetLogger(typeof(UserProxyWcfIpcServerManager));
+
+        public static readonly string URL = "net.pipe://localhost/ServerEvsazo";
+
+        internal static UserProxyWcfIpcServerManager SingletonContext { get; set; }
+        private static readonly object UserProxyWcfIpcServerManagerSingletonLocker = new object();
+
+        public static UserProxyWcfIpcServerManager Instance
+        {
+            get
+            {
+                if (SingletonContext == null)
+                {
+                    lock (UserProxyWcfIpcServerManagerSingletonLocker)
+                    {
+                        if (SingletonContext == null)
+                        {
+                            SingletonContext = new UserProxyWcfIpcServerManager();
+                        }
+                    }
+                }
+
+                return SingletonContext;
+            }
+        }
+
+        public WcfIpcServer<UserProxyServiceContract, IUserProxyServiceContract> WcfIpcServer;
+
+        /// <summary>
+        /// Raised with the connection name when a proxy registers (e.g. to replay what waited for it).
+        /// </summary>
+        public event EventHandler<string> ClientConnected;
+
+        /// <summary>
+        /// Opens the server and returns once it is open (a failure to open is thrown).
+        /// </summary>
+        public void Start()
+        {
+            WcfIpcServer = new WcfIpcServer<UserProxyServiceContract, IUserProxyServiceContract>(URL);
+            WcfIpcServer.ServerOpened += (s, e) => log.Info($"Wcf Server opened => \"{URL}\"");
+            WcfIpcServer.ServerClosed += (s, e) => log.Info($"Wcf Server closed => \"{URL}\"");
+            WcfIpcServer.ServerFaulted += (s, e) => log.Info($"Wcf Server Faulted => \"{URL}\"");
+            WcfIpcServer.ServiceContract.ClientConnected += (s, name) => ClientConnected?.Invoke(this, name);
+            WcfIpcServer.Open();
+        }
+
+        public void Stop()
+        {
+            try
+            {
+                WcfIpcServer?.Close();
+            }
+            catch (Exception e)
+            {
+                log.Error("", e);
+            }
+        }
+
+        public IUserProxyCallback GetClientCallback(string connectionName)
+        {
+            return WcfIpcServer?.ServiceContract.GetClientCallback(connectionName);
+        }
+
+        public IUserProxyCallback GetActiveUserClientCallback()
+        {
+            string activeUsername = ManagerWindows.GetActiveUsername(null);
+            return GetClientCallback(activeUsername);
+        }
+    }
+}
