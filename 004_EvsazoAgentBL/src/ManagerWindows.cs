@@ -85,7 +85,7 @@ namespace Evsazo.Agent.BL
                 PolicyManager.Instance.init(ConfigManagerWindows.Instance);
             });
             Step("push handler", () => CommonPushHandler.Instance.MessageReceived += OnPushMessage);
-            Step("lock", InitLock);
+            //Step("lock", InitLock);
 
             Step("user proxy server", () => UserProxyWcfIpcServerManager.Instance.Start());
             Step("cli server", () => CliProxyWcfIpcServerManager.Instance.Start());
@@ -105,7 +105,8 @@ namespace Evsazo.Agent.BL
             // Commands, policies and triggers are checked every pending_tasks_interval ms, the first
             // time right away.
             long interval = Math.Max(10000, configManagerCommon.getLong("pending_tasks_interval", 600000));
-            pendingTasksTimer = new Timer(_ => CheckPendingTasks(), null, 0, interval);
+            pendingTasksTimer = new Timer(_ => CheckPendingTasks(), null, interval, interval);
+            threadExecutor.execute(new CheckPendingTasksRunnable(this));
         }
 
         private static void Step(string name, Action action)
@@ -130,6 +131,21 @@ namespace Evsazo.Agent.BL
             catch (Exception e)
             {
                 log.Error("", e);
+            }
+        }
+
+        private class CheckPendingTasksRunnable : java.lang.Object, java.lang.Runnable
+        {
+            private readonly ManagerWindows owner;
+
+            internal CheckPendingTasksRunnable(ManagerWindows owner)
+            {
+                this.owner = owner;
+            }
+
+            public void run()
+            {
+                owner.CheckPendingTasks();
             }
         }
 
@@ -192,7 +208,7 @@ namespace Evsazo.Agent.BL
             });
             Step("stop push handler", () => CommonPushHandler.Instance.MessageReceived -= OnPushMessage);
             Step("stop user proxy server", () => UserProxyWcfIpcServerManager.Instance.Stop());
-            Step("stop cli server", () => CliProxyWcfIpcServerManager.Instance.wcfIpcServer?.Close());
+            Step("stop cli server", () => UserProxyWcfIpcServerManager.CloseHost(CliProxyWcfIpcServerManager.Instance.wcfIpcServer?.serviceHost));
         }
 
         public void OnDesktopSessionChanged(string reason)

@@ -9,7 +9,6 @@ using valrerel.common.windows.SingleInstance;
 using valrerel.common.windows.Tools;
 using valrerel.common.windows.Extensions;
 using Evsazo.Agent.BL;
-using Evsazo.Agent.BL.ConfigManagerAndroid;
 using Evsazo.Agent.BL.Policies;
 using Evsazo.Agent.BL.UserProxy.UserProxyWcfIpc;
 using Evsazo.Windows;
@@ -22,7 +21,6 @@ using com.valrerel.kiosk.commons.entities.policies;
 using WcfIpcLib.Client;
 
 using Evsazo.Agent.BL.DotNet.CommonTools;
-using unvell.Common;
 using WcfIpcLib;
 
 /// <summary>

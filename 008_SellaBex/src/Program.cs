@@ -740,6 +740,7 @@ namespace SellaBex
                 // IsEnabled is true.
                 if (!string.IsNullOrEmpty(xmlPath.Trim()))
                 {
+                    ConfigManagerUserProxy.Instance.init("config");
                     ConfigManagerUserProxy.Instance.prefrencesAdapterDotNet.ImportFromXml(xmlPath,
                         PrefsImportFromXmlCommandLine.Instance.OnlyIfnotExsit);
                     Environment.Exit(0);
@@ -786,6 +787,10 @@ namespace SellaBex
                 {
                     log.InfoFormat("setting pref: {0}, of type: {1}, value: {2}",
                         key, type, value);
+                    if (ConfigManagerUserProxy.Instance.prefrencesAdapterDotNet == null)
+                    {
+                        ConfigManagerUserProxy.Instance.init("config");
+                    }
                     if (type == typeof(string[]))
                     {
                         // Array preferences are split on commas with nothing trimmed. For example,

@@ -71,6 +71,8 @@ namespace WcfIpcLib.Tests
         {
             var server = new WcfIpcServer<TestService, ITestContract>("net.pipe://localhost/WcfIpcTest");
             server.Open();
+            // no transaction is left open on the opening thread (the agent writes its settings there next)
+            Assert.Null(System.Transactions.Transaction.Current);
             try
             {
                 var callback = new Callback();

@@ -5,6 +5,25 @@ namespace valmebex
 {
     public class Encoding : Object
     {
+        private readonly string charsetName = "UTF-8";
+
+        private Encoding()
+        {
+        }
+
+        private Encoding(string charsetName)
+        {
+            this.charsetName = charsetName;
+        }
+
+        /// <summary>
+        /// Each call returns a new instance that encodes US-ASCII.
+        /// </summary>
+        public static Encoding getAscii()
+        {
+            return new Encoding("US-ASCII");
+        }
+
         /// <summary>
         /// Each call returns a new instance, and every instance always encodes UTF-8.
         /// </summary>
@@ -22,7 +41,7 @@ namespace valmebex
             byte[] bytes;
             try
             {
-                bytes = String.instancehelper_getBytes(s, "UTF-8");
+                bytes = String.instancehelper_getBytes(s, charsetName);
             }
             catch (UnsupportedEncodingException)
             {
@@ -40,7 +59,7 @@ namespace valmebex
             }
             try
             {
-                return String.newhelper(bytes, index, count, "UTF-8");
+                return String.newhelper(bytes, index, count, charsetName);
             }
             catch (UnsupportedEncodingException)
             {

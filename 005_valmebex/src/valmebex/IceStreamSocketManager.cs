@@ -364,7 +364,7 @@ namespace valmebex
                 // A message whose Base64 transaction ID matches a pending transaction goes to that
                 // transaction's response handler. Only an unmatched Binding request reaches
                 // onStunRequest.
-                int num1 = key == null || !this._transactionManager.tryTriggerOnResponse((object)key, (object)successArgs) ? 0 : 1;
+                int num1 = key == null || !this._transactionManager.tryTriggerOnResponse(key, successArgs) ? 0 : 1;
                 if (num1 == 0 && message1 != null && message1 is valmebex.mitavik.stun.BindingRequest)
                 {
                     IAction3 onStunRequest = this.getOnStunRequest();

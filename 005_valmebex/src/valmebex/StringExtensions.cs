@@ -29,6 +29,11 @@ namespace valmebex
             }
         }
 
+        public static string format(string format)
+        {
+            return StringExtensions.format(format, new object[0]);
+        }
+
         public static string format(string format, object arg0, object arg1)
         {
             return String.format(reformatNetFormat(format, 2), new object[] { arg0, arg1 });
@@ -173,6 +178,33 @@ namespace valmebex
             {
                 return String.instancehelper_startsWith(str, s);
             }
+        }
+
+        public static int indexOf(string str, string s, global::valmebex.mitavik.StringComparison stringComparison)
+        {
+            if (stringComparison == global::valmebex.mitavik.StringComparison.CurrentCultureIgnoreCase ||
+                stringComparison == global::valmebex.mitavik.StringComparison.InvariantCultureIgnoreCase ||
+                stringComparison == global::valmebex.mitavik.StringComparison.OrdinalIgnoreCase)
+            {
+                return String.instancehelper_indexOf(String.instancehelper_toLowerCase(str),
+                    String.instancehelper_toLowerCase(s));
+            }
+            return String.instancehelper_indexOf(str, s);
+        }
+
+        public static bool isEqual(string str1, string str2, global::valmebex.mitavik.StringComparison stringComparison)
+        {
+            if (str1 == null || str2 == null)
+            {
+                return str1 == null && str2 == null;
+            }
+            if (stringComparison == global::valmebex.mitavik.StringComparison.CurrentCultureIgnoreCase ||
+                stringComparison == global::valmebex.mitavik.StringComparison.InvariantCultureIgnoreCase ||
+                stringComparison == global::valmebex.mitavik.StringComparison.OrdinalIgnoreCase)
+            {
+                return String.instancehelper_equalsIgnoreCase(str1, str2);
+            }
+            return String.instancehelper_equals(str1, str2);
         }
 
         public static bool endsWith(string str, string s, StringComparison stringComparison)

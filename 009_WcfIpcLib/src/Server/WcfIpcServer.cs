@@ -371,6 +371,9 @@ namespace WcfIpcLib.Server
 
                     serviceHost.Open(timeout);
                 }
+
+                // Mono's net.tcp listener leaves an ambient transaction on the thread that opened the host
+                System.Transactions.Transaction.Current = null;
             }
             catch (Exception ex)
             {

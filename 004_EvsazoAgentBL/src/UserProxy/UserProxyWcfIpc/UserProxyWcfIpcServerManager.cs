@@ -56,15 +56,28 @@ namespace Evsazo.Agent.BL.UserProxy.UserProxyWcfIpc
             WcfIpcServer.Open();
         }
 
+        /// <summary>
+        /// Closes the server; connected proxies that don't let go within seconds are cut off.
+        /// </summary>
         public void Stop()
         {
+            CloseHost(WcfIpcServer?.serviceHost);
+        }
+
+        internal static void CloseHost(System.ServiceModel.ServiceHost serviceHost)
+        {
+            if (serviceHost == null)
+            {
+                return;
+            }
             try
             {
-                WcfIpcServer?.Close();
+                serviceHost.Close(TimeSpan.FromSeconds(5));
             }
             catch (Exception e)
             {
                 log.Error("", e);
+                serviceHost.Abort();
             }
         }
 

@@ -2,7 +2,7 @@ using System.ComponentModel;
 
 namespace valmebex.mitavik {
     public class AudioBranch : MediaBranch, IAudioElement, GardaRaElement, IElement {
-        protected internal virtual AudioTrack[] arrayFromTracks(java.util.ArrayList tracks) {
+        protected internal override global::valmebex.mitavik.MediaTrack[] arrayFromTracks(java.util.ArrayList tracks) {
             // The typed empty array makes toArray return an AudioTrack[], so the cast succeeds. An
             // empty list gives an empty array.
             return (AudioTrack[])(object[])tracks.toArray((object[])new AudioTrack[0]);

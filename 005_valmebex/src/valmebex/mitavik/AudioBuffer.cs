@@ -4,6 +4,11 @@ namespace valmebex.mitavik
 {
     public partial class AudioBuffer : valmebex.mitavik.MediaBuffer
     {
+		internal double __gain;
+		internal bool _generatedByPlc;
+
+		internal bool __isMuted;
+
         /// <summary>
         /// Multiplies every 16-bit sample in every data buffer by gain, clamping to the signed
         /// 16-bit range. Only PCM buffers are accepted; any other format throws. The stored gain is
@@ -171,7 +176,7 @@ namespace valmebex.mitavik
         /// <summary>
         /// Returns a bare instance with no format or data and a gain of 1.
         /// </summary>
-        protected internal virtual valmebex.mitavik.AudioBuffer createInstance()
+        protected internal override valmebex.mitavik.MediaBuffer createInstance()
         {
             valmebex.mitavik.AudioBuffer result;
             result = new valmebex.mitavik.AudioBuffer();

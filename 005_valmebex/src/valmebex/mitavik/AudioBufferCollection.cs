@@ -13,11 +13,11 @@ namespace valmebex.mitavik
 		{
 		}
 
-		protected internal virtual AudioBufferCollection createCollection() => new AudioBufferCollection();
+		protected internal override valmebex.mitavik.Collection createCollection() => new AudioBufferCollection();
 
 		/// <summary>
 		/// Copies the list into a new array, casting each element to AudioBuffer.
 		/// </summary>
-		protected internal virtual AudioBuffer[] arrayFromList(ArrayList list) => list.toArray(new AudioBuffer[0]).Select(o => (AudioBuffer) o).ToArray();
+		protected internal override object[] arrayFromList(ArrayList list) => list.toArray(new AudioBuffer[0]).Select(o => (AudioBuffer) o).ToArray();
 	}
 }

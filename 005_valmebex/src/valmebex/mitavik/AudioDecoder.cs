@@ -8,6 +8,14 @@ namespace valmebex.mitavik
 
 	public abstract class AudioDecoder : AudioPipe
 	{
+		internal bool _disablePlc;
+
+		internal int __decoderLastDuration;
+		internal long __decoderLastTimestamp;
+		internal bool __firstFrameDecoded;
+		internal AtomicLong __framesDecoded;
+		internal int _missingDuration;
+
 		public virtual void setDisablePlc(bool value)
 		{
 			int num = value ? 1 : 0;

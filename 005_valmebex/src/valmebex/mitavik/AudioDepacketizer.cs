@@ -8,6 +8,8 @@ namespace valmebex.mitavik
 
 	public abstract class AudioDepacketizer : AudioPipe
 	{
+		internal AtomicLong __framesReceived;
+
 		private static AudioFormat cloneFormat(AudioFormat format, bool isPacketized, bool littleEndian)
 		{
 			int num = isPacketized ? 1 : 0;

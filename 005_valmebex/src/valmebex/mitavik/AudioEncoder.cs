@@ -8,6 +8,8 @@ namespace valmebex.mitavik
 
 	public abstract class AudioEncoder : AudioPipe
 	{
+		internal AtomicLong __framesEncoded;
+
 		public virtual long getFramesEncoded() => __framesEncoded.getValue();
 
 		/// <summary>

@@ -9,6 +9,10 @@ namespace valmebex.mitavik{
          * Gets the audio config of the format.
          * @return Audio config.
          */
+        private int _channelCount;
+
+        private bool _littleEndian;
+
         public virtual AudioConfig getConfig(){
             // Built fresh on each call from the clock rate and channel count, so changing the
             // returned config does not change this format.
@@ -102,7 +106,7 @@ namespace valmebex.mitavik{
          * Create a new instance of AudioFormat.
          * @return AudioFormat.
          */
-        protected internal virtual AudioFormat createInstance(){
+        protected internal override MediaFormat createInstance(){
             return new AudioFormat();
         }
 

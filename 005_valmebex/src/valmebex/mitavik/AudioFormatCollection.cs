@@ -8,7 +8,7 @@ namespace valmebex.mitavik{
          * Create a new instance of AudioFormatCollection.
          * @return Audio format collection.
          */
-        protected internal virtual AudioFormatCollection createCollection(){
+        protected internal override valmebex.mitavik.Collection createCollection(){
             return new AudioFormatCollection();
         }
 
@@ -17,7 +17,7 @@ namespace valmebex.mitavik{
          * @param list The list to convert to an array.
          * @return Audio formats.
          */
-        protected internal virtual valmebex.mitavik.AudioFormat[] arrayFromList(java.util.ArrayList list){
+        protected internal override object[] arrayFromList(java.util.ArrayList list){
             // A zero-length typed array makes toArray return an AudioFormat[] of the list's size.
             // Every item must be an AudioFormat, or the copy fails with ArrayStoreException.
             return (valmebex.mitavik.AudioFormat[])((object[])list.toArray(new valmebex.mitavik.AudioFormat[0]));

@@ -2,7 +2,9 @@ namespace valmebex.mitavik{
     /**
      * Represents an audio frame.
      */
-    public partial class AudioFrame : MediaFrame{[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]protected internal virtual MediaBufferCollection __ncfb94a20e9619578440185e5 (){return this.createMediaBufferCollection ();}[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]public virtual valmebex.mitavik.MediaFrame __n29fd496bd90a4781aa7c9e0b (){return this.createInstance ();}[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]public override object __n5a29863c39811c002e3c2751 ()
+    public partial class AudioFrame : MediaFrame{
+		internal int __duration;
+[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]protected internal virtual MediaBufferCollection __ncfb94a20e9619578440185e5 (){return this.createMediaBufferCollection ();}[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]public virtual valmebex.mitavik.MediaFrame __n29fd496bd90a4781aa7c9e0b (){return this.createInstance ();}[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]public override object __n5a29863c39811c002e3c2751 ()
         {return this.clone ();}
 
         /**
@@ -66,7 +68,7 @@ namespace valmebex.mitavik{
          * Create a new instance of AudioBufferCollection.
          * @return Audio buffer collection.
          */
-        protected internal virtual AudioBufferCollection createMediaBufferCollection(){
+        protected internal override valmebex.mitavik.MediaBufferCollection createMediaBufferCollection(){
             return new AudioBufferCollection();
         }
 
@@ -74,7 +76,7 @@ namespace valmebex.mitavik{
          * Create a new instance of the audio frame.
          * @return Initialized audio frame.
          */
-        public virtual AudioFrame createInstance(){
+        public override valmebex.mitavik.MediaFrame createInstance(){
             // -1 leaves the duration to be worked out from the PCM buffer on first use.
             return new AudioFrame(-1);
         }

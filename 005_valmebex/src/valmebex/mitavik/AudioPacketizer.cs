@@ -13,6 +13,8 @@ namespace valmebex.mitavik
     /// </summary>
     public abstract partial class AudioPacketizer : AudioPipe
     {
+		internal AtomicLong __framesSent;
+
         /// <summary>
         /// Null formats pass through unchanged. The input copy is marked not packetized and keeps
         /// its own endianness. The output copy is marked packetized, and it is little-endian only

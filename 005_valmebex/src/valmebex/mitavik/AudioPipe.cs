@@ -10,6 +10,9 @@ namespace valmebex.mitavik
 {
     public abstract partial class AudioPipe : MediaPipe, IAudioInput, GardaRaInput, IInput, IElement, GardaRaElement, IAudioElement, IAudioOutput, GardaRaOutput, IOutput
     {
+		internal double __gain;
+		internal double __volume;
+
         /// <summary>
         /// This is the output side's config. It is null when there is no output format.
         /// </summary>

@@ -165,8 +165,8 @@ namespace valmebex.mitavik
         }
 
         // The IInput members forward to the base's getInput_ and getInputs_.
-        global::valmebex.mitavik.IOutput global::valmebex.mitavik.IInput.getInput() => base.getInput_();
-        global::valmebex.mitavik.IOutput[] global::valmebex.mitavik.IInput.getInputs() => base.getInputs_();
+        global::valmebex.mitavik.IOutput global::valmebex.mitavik.IInput.getInput() => base.getInput();
+        global::valmebex.mitavik.IOutput[] global::valmebex.mitavik.IInput.getInputs() => base.getInputs();
     }
 
 }

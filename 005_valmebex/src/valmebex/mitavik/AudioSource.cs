@@ -3,6 +3,11 @@ namespace valmebex.mitavik {
   /// Represents a source of audio or audio and metadata.
   /// </summary>
   public abstract partial class AudioSource : MediaSource, IAudioOutput, GardaRaOutput, IOutput, IElement, GardaRaElement, IAudioElement {
+		internal long __baseSystemTimestamp;
+		internal long __baseTimestamp;
+		internal SoundReframerContext __reframerContext;
+		internal double __volume;
+
     /// <summary>
     /// Initializes a new instance of an audio source.
     /// </summary>

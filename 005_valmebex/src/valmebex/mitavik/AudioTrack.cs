@@ -331,7 +331,7 @@ namespace valmebex.mitavik
             return element is AudioBranch;
         }
 
-        public virtual IAudioElement[] getElements()
+        public override GardaRaElement[] getElements()
         {
             // Returns a new array each call, so changing it does not alter the track.
             return (IAudioElement[])__elements.toArray(new IAudioElement[0]);
@@ -342,17 +342,17 @@ namespace valmebex.mitavik
             return new AudioBranch(tracks);
         }
 
-        protected internal virtual AudioSink[] arrayFromSinks(global::java.util.ArrayList sinks)
+        protected internal override MediaSink[] arrayFromSinks(global::java.util.ArrayList sinks)
         {
             return (AudioSink[])sinks.toArray(new AudioSink[0]);
         }
 
-        protected internal virtual IAudioOutput[] arrayFromOutputs(global::java.util.ArrayList outputs)
+        protected internal override GardaRaOutput[] arrayFromOutputs(global::java.util.ArrayList outputs)
         {
             return (IAudioOutput[])outputs.toArray(new IAudioOutput[0]);
         }
 
-        protected internal virtual IAudioInput[] arrayFromInputs(global::java.util.ArrayList inputs)
+        protected internal override GardaRaInput[] arrayFromInputs(global::java.util.ArrayList inputs)
         {
             return (IAudioInput[])inputs.toArray(new IAudioInput[0]);
         }

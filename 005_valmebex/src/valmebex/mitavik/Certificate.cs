@@ -25,10 +25,10 @@ namespace valmebex.mitavik
         private string _id;
 
         [global::IKVM.Attributes.Signature("(Ljava/lang/String;Ljava/lang/String;)TTFingerprint;")]
-        protected internal abstract global::valmebex.mitavik.Fingerprint createFingerprint(string str1, string str2);
+        protected internal abstract global::valmebex.mitavik.Fingerprint __createFingerprint(string str1, string str2);
 
         [global::IKVM.Attributes.Signature("()TTCertificate;")]
-        protected internal abstract global::valmebex.mitavik.Certificate createCertificate();
+        protected internal abstract global::valmebex.mitavik.Certificate __createCertificate();
 
         public virtual byte[] getBytes() {
             return getBuffer().toArray();
@@ -382,7 +382,7 @@ namespace valmebex.mitavik
 
         [global::IKVM.Attributes.Signature("()TTCertificate;")]
         public virtual global::valmebex.mitavik.Certificate clone() {
-            var clone = createCertificate();
+            var clone = __createCertificate();
             clone.setId(getId());
             clone.setIssuerName(getIssuerName());
             clone.setSubjectName(getSubjectName());
@@ -453,7 +453,7 @@ namespace valmebex.mitavik
                 }
                 global::valmebex.mitavik.StringBuilderExtensions.append(formatted, global::valmebex.StringExtensions.toUpper(global::valmebex.StringExtensions.substring(hex, i, 2)));
             }
-            return createFingerprint(algorithm, formatted.toString());
+            return __createFingerprint(algorithm, formatted.toString());
         }
 
         public Certificate() {

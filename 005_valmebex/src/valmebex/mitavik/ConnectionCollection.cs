@@ -40,13 +40,13 @@ namespace valmebex.mitavik
          * Creates a new collection of this implementation
          * for ListCollection.ConvertAll to use.
          */
-        protected internal virtual ConnectionCollection createCollection()
+        protected internal override Collection createCollection()
         {
             return new ConnectionCollection();
         }
         /** Generates an array of this implementation from
            * the provided ArrayList. */
-        protected internal virtual Connection[] arrayFromList(java.util.ArrayList list)
+        protected internal override object[] arrayFromList(java.util.ArrayList list)
         {
             // The zero-length array only fixes the element type. toArray returns a Connection[]
             // sized to the list.

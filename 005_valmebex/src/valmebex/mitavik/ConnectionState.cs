@@ -15,6 +15,13 @@ namespace valmebex.mitavik
     [Serializable]
     public sealed class ConnectionState : java.lang.Enum
     {
+        // Names the callers use that no constant above carries: each is a constant of its own.
+        public static readonly ConnectionState None = new ConnectionState("None", 8, 9);
+        public static readonly ConnectionState Offering = new ConnectionState("Offering", 9, 10);
+        public static readonly ConnectionState Offered = new ConnectionState("Offered", 10, 11);
+        public static readonly ConnectionState Answered = new ConnectionState("Answered", 11, 12);
+        public static readonly ConnectionState Ended = new ConnectionState("Ended", 12, 13);
+        public static readonly ConnectionState Error = new ConnectionState("Error", 13, 14);
         [Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
         internal static readonly ConnectionState newState;
 

@@ -35,7 +35,7 @@ namespace valmebex.mitavik
         /// <summary>
         /// Given an integer, returns a state.
         /// </summary>
-        protected internal virtual valmebex.mitavik.ConnectionState valueToState(int value)
+        protected internal override object valueToState(int value)
         {
             // States are mapped by their assigned integer. stateToValue is the inverse, so a state
             // survives a round trip through its value.

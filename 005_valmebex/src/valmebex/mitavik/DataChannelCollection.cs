@@ -1,18 +1,18 @@
 namespace valmebex.mitavik
 {
-    public class DataChannelCollection : Collection <DataChannel, DataChannelCollection>
+    public class DataChannelCollection : Collection
     {
         public DataChannelCollection() : base()
         {
             // Do nothing.
         }
 
-        protected internal override DataChannelCollection createCollection()
+        protected internal override Collection createCollection()
         {
             return new DataChannelCollection();
         }
 
-        protected internal override DataChannel[] arrayFromList(
+        protected internal override object[] arrayFromList(
             java.util.ArrayList list)
         {
 

@@ -1,6 +1,6 @@
 namespace valmebex.mitavik
 {
-    public class DataChannelStateMachine : StateMachine <DataChannelState>
+    public class DataChannelStateMachine : StateMachine
     {
         /// <summary>
         /// Every channel starts in New. Failed and Closed have no outgoing transitions, so both are
@@ -23,14 +23,14 @@ namespace valmebex.mitavik
         /// <summary>
         /// Maps the base class's integer state values to states through their assigned values.
         /// </summary>
-        protected internal override DataChannelState valueToState(int value)
+        protected internal override object valueToState(int value)
         {
             return DataChannelState.getByAssignedValue(value);
         }
 
-        protected internal override int stateToValue(DataChannelState state)
+        protected internal override int stateToValue(object state)
         {
-            return state.getAssignedValue();
+            return ((DataChannelState)state).getAssignedValue();
         }
     }
 }

@@ -6,7 +6,7 @@ namespace valmebex.mitavik
     /// <summary>
     /// Represents a combination of data channels that are transported on a single STCP transport.
     /// </summary>
-    public partial class DataStream : valmebex.mitavik.DataStreamBase <DataChannel>
+    public partial class DataStream : valmebex.mitavik.DataStreamBase
     {
         /// <summary>
         /// Gets a list of internal data channels.

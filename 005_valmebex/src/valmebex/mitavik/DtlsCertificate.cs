@@ -215,7 +215,7 @@ namespace valmebex.mitavik
         /// <param name="value">The value.</param>
         /// <returns>The fingerprint.</returns>
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-        protected internal virtual Fingerprint __createFingerprint(string algorithm, string value)
+        protected internal override Fingerprint __createFingerprint(string algorithm, string value)
         {
             // Untyped hook that forwards to the virtual createFingerprint, so a subclass override
             // of that method is the one used.
@@ -226,7 +226,7 @@ namespace valmebex.mitavik
         /// </summary>
         /// <returns>An instance of the class.</returns>
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-        protected internal virtual Certificate __createCertificate()
+        protected internal override Certificate __createCertificate()
         {
             // Untyped hook that forwards to the virtual createCertificate, so a subclass override
             // decides the instance type.

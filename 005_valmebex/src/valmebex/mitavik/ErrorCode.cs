@@ -55,6 +55,30 @@ namespace valmebex.mitavik {
         public static readonly ErrorCode stw = new ErrorCode("stw", 110, 115042);
         public static readonly ErrorCode suf = new ErrorCode("suf", 111, 115043);
         public static readonly ErrorCode sug = new ErrorCode("sug", 112, 115044);
+        public static readonly ErrorCode stl = new ErrorCode("stl", 113, 115045);
+        public static readonly ErrorCode stm = new ErrorCode("stm", 114, 115046);
+        public static readonly ErrorCode stn = new ErrorCode("stn", 115, 115047);
+        public static readonly ErrorCode sto = new ErrorCode("sto", 116, 115048);
+        public static readonly ErrorCode StaleNonce = new ErrorCode("StaleNonce", 117, 115049);
+        public static readonly ErrorCode CreatePermissionFailedAfterSeveralAttempts = new ErrorCode("CreatePermissionFailedAfterSeveralAttempts", 118, 115050);
+        public static readonly ErrorCode AllocationMismatch = new ErrorCode("AllocationMismatch", 119, 115051);
+        public static readonly ErrorCode UnexpectedNonce = new ErrorCode("UnexpectedNonce", 120, 115052);
+        public static readonly ErrorCode TurnServerConnectFailure = new ErrorCode("TurnServerConnectFailure", 121, 115053);
+        public static readonly ErrorCode TurnResponseProcessingError = new ErrorCode("TurnResponseProcessingError", 122, 115054);
+        public static readonly ErrorCode TurnAllocationMismatch = new ErrorCode("TurnAllocationMismatch", 123, 115055);
+        public static readonly ErrorCode TransactionTimeout = new ErrorCode("TransactionTimeout", 124, 115056);
+        public static readonly ErrorCode StunUnknownErrorCode = new ErrorCode("StunUnknownErrorCode", 125, 115057);
+        public static readonly ErrorCode StunUnexpectedResponseType = new ErrorCode("StunUnexpectedResponseType", 126, 115058);
+        public static readonly ErrorCode StunTransactionIdMismatch = new ErrorCode("StunTransactionIdMismatch", 127, 115059);
+        public static readonly ErrorCode StunMissingErrorCode = new ErrorCode("StunMissingErrorCode", 128, 115060);
+        public static readonly ErrorCode StunInsufficientCapacity = new ErrorCode("StunInsufficientCapacity", 129, 115061);
+        public static readonly ErrorCode ResponseTimeout = new ErrorCode("ResponseTimeout", 130, 115062);
+        public static readonly ErrorCode InvalidTurnServer = new ErrorCode("InvalidTurnServer", 131, 115063);
+        public static readonly ErrorCode IPVersionMismatch = new ErrorCode("IPVersionMismatch", 132, 115064);
+        public static readonly ErrorCode FailedToSend = new ErrorCode("FailedToSend", 133, 115065);
+        public static readonly ErrorCode DeadStreamTimeout = new ErrorCode("DeadStreamTimeout", 134, 115066);
+        public static readonly ErrorCode CreatePermissionFailed = new ErrorCode("CreatePermissionFailed", 135, 115067);
+        public static readonly ErrorCode AllocationFailure = new ErrorCode("AllocationFailure", 136, 115068);
 
         /// <summary>
         /// The constant fields are assigned only by the static constructor below, in the same order

@@ -51,6 +51,14 @@ namespace valmebex.mitavik
       return value;
     }
 
+    /// <summary>
+    /// Stores value under key, replacing what was there.
+    /// </summary>
+    public static void setItem(HashMap map, object key, object value)
+    {
+      map.put(key, value);
+    }
+
     
     /// <summary>
     /// Returns true for a key that is present but mapped to null, and stores null in the holder.

@@ -20,7 +20,7 @@ namespace valmebex.mitavik
         /// The new collection is bound to this collection's output.
         /// </summary>
         [LineNumberTable(25)]
-        protected internal virtual IAudioInputCollection createCollection()
+        protected internal override valmebex.mitavik.Collection createCollection()
         {
             return new IAudioInputCollection((IAudioOutput)getOutput());
         }
@@ -31,7 +31,7 @@ namespace valmebex.mitavik
         /// </summary>
         [LineNumberTable(16)]
         [IKVM.Attributes.Signature("(Ljava/util/ArrayList<Lfm/mitavik/IAudioInput;>;)[Lfm/mitavik/IAudioInput;")]
-        protected internal virtual IAudioInput[] arrayFromList(java.util.ArrayList list)
+        protected internal override object[] arrayFromList(java.util.ArrayList list)
         {
             return (IAudioInput[])(object[])list.toArray((object[])new IAudioInput[0]);
         }

@@ -20,7 +20,7 @@ namespace valmebex.mitavik
         /// The new collection is bound to this collection's input.
         /// </summary>
         [LineNumberTable(25)]
-        protected internal virtual IAudioOutputCollection createCollection()
+        protected internal override valmebex.mitavik.Collection createCollection()
         {
             return new IAudioOutputCollection((IAudioInput)getInput());
         }
@@ -31,7 +31,7 @@ namespace valmebex.mitavik
         /// </summary>
         [LineNumberTable(16)]
         [IKVM.Attributes.Signature("(Ljava/util/ArrayList<Lfm/mitavik/IAudioOutput;>;)[Lfm/mitavik/IAudioOutput;")]
-        protected internal virtual IAudioOutput[] arrayFromList(java.util.ArrayList list)
+        protected internal override object[] arrayFromList(java.util.ArrayList list)
         {
             return (IAudioOutput[])(object[])list.toArray((object[])new IAudioOutput[0]);
         }

@@ -25,7 +25,7 @@ namespace valmebex.mitavik
 		/// <summary>
 		/// Creates the collection.
 		/// </summary>
-		protected virtual internal IVideoInputCollection createCollection()
+		protected internal override Collection createCollection()
 		{
 			// The new collection pulls from the same output as this one. The cast holds because
 			// the constructor only accepts an IVideoOutput.
@@ -36,7 +36,7 @@ namespace valmebex.mitavik
 		/// Converts an ArrayList to an array.
 		/// </summary>
 		[IKVM.Attributes.Signature("(Ljava/util/ArrayList<Lfm/mitavik/IVideoInput;>;)[Lfm/mitavik/IVideoInput;")]
-		protected virtual internal new IVideoInput[] arrayFromList(ArrayList list)
+		protected internal override object[] arrayFromList(ArrayList list)
 		{
 			// Passing a zero-length typed array makes toArray allocate an IVideoInput array of the
 			// list's size, so the cast succeeds. An empty list yields an empty array.

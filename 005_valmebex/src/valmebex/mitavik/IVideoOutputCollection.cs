@@ -26,7 +26,7 @@ namespace valmebex.mitavik
 		/// <summary>
 		/// Creates the collection.
 		/// </summary>
-		protected virtual internal IVideoOutputCollection createCollection()
+		protected internal override Collection createCollection()
 		{
 			// The new collection pushes to the same input as this one. The cast holds because the
 			// constructor only accepts an IVideoInput.
@@ -37,7 +37,7 @@ namespace valmebex.mitavik
 		/// Converts an ArrayList to an array.
 		/// </summary>
 		[IKVM.Attributes.Signature("(Ljava/util/ArrayList<Lfm/mitavik/IVideoOutput;>;)[Lfm/mitavik/IVideoOutput;")]
-		protected virtual internal new IVideoOutput[] arrayFromList(ArrayList list)
+		protected internal override object[] arrayFromList(ArrayList list)
 		{
 			// Passing a zero-length typed array makes toArray allocate an IVideoOutput array of
 			// the list's size, so the cast succeeds. An empty list yields an empty array.

@@ -10,6 +10,10 @@ namespace valmebex.mitavik
     [Serializable]
     public sealed class IceGatherPolicy : java.lang.Enum
     {
+        // Names the callers use that no constant above carries: each is a constant of its own.
+        public static readonly IceGatherPolicy tcq = new IceGatherPolicy("tcq", 3, 4);
+        public static readonly IceGatherPolicy tcr = new IceGatherPolicy("tcr", 4, 5);
+        public static readonly IceGatherPolicy tcs = new IceGatherPolicy("tcs", 5, 6);
         internal static IceGatherPolicy _all;
         internal static IceGatherPolicy _noHost;
         internal static IceGatherPolicy _relay;

@@ -20,7 +20,7 @@ namespace valmebex.mitavik
         /// New, empty collection; it has no owner to carry over.
         /// </summary>
         [LineNumberTable(25)]
-        protected internal virtual IceServerCollection createCollection()
+        protected internal override Collection createCollection()
         {
             return new IceServerCollection();
         }
@@ -31,7 +31,7 @@ namespace valmebex.mitavik
         /// </summary>
         [IKVM.Attributes.Signature("(Ljava/util/ArrayList<Lfm/mitavik/IceServer;>;)[Lfm/mitavik/IceServer;")]
         [LineNumberTable(16)]
-        protected internal virtual IceServer[] arrayFromList(java.util.ArrayList list)
+        protected internal override object[] arrayFromList(java.util.ArrayList list)
         {
             return (IceServer[])(object[])list.toArray((object[])new IceServer[0]);
         }

@@ -104,7 +104,7 @@ namespace valmebex.mitavik
                             }
                             // Candidates receive whatever getError() holds at this point, so
                             // setError must be called before the state is set to Failed.
-                            foreach (IceCandidate item in HashMapExtensions.getValues(_localCandidates))
+                            foreach (IceCandidate item in HashMapExtensions.getValues(_localCandidates).toArray())
                                 item.notifyOfSocketError(getError());
                             if (_transactionManager != null) _transactionManager.remove(this);
                             _localCandidates.clear();
@@ -114,7 +114,7 @@ namespace valmebex.mitavik
                         {
                             if (Object.Equals(__state, IceGatheringState.Closing))
                             {
-                                foreach (IceCandidate item in HashMapExtensions.getValues(_localCandidates))
+                                foreach (IceCandidate item in HashMapExtensions.getValues(_localCandidates).toArray())
                                     item.stop();
                             }
                         }
@@ -146,7 +146,7 @@ namespace valmebex.mitavik
             lock (getLock())
             {
                 bool allStopped = true;
-                foreach (IceLocalRelayedCandidate relayedCandidate in HashMapExtensions.getValues(_localRelayedCandidates))
+                foreach (IceLocalRelayedCandidate relayedCandidate in HashMapExtensions.getValues(_localRelayedCandidates).toArray())
                 {
                     if (!Object.Equals(relayedCandidate.getRelayState(), IceLocalRelayedCandidateState.Closed) && !Object.Equals(relayedCandidate.getRelayState(), IceLocalRelayedCandidateState.Failed))
                     {
@@ -238,7 +238,7 @@ namespace valmebex.mitavik
                     }
                     catch (System.Exception exception)
                     {
-                        java.lang.Throwable ex = ikvm.runtime.Util.mapException(exception);
+                        var ex = ikvm.runtime.Util.mapException(exception);
                         if (!(ex is java.lang.Exception)) throw;
                         // If closeSocket throws, setState is skipped and the state stays where it
                         // was. The exception is only logged.
@@ -538,7 +538,7 @@ namespace valmebex.mitavik
                 // Only relays that are still open are stopped and counted. Relays that are already
                 // closed do not hold up finalise.
                 var relayedCandidates = new java.util.ArrayList();
-                foreach (IceLocalRelayedCandidate item in HashMapExtensions.getValues(_localRelayedCandidates))
+                foreach (IceLocalRelayedCandidate item in HashMapExtensions.getValues(_localRelayedCandidates).toArray())
                 {
                     if (item.getOpen()) relayedCandidates.add(item);
                 }

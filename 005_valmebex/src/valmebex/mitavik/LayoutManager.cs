@@ -236,7 +236,8 @@ namespace valmebex.mitavik {
         }
         /// <summary>
         /// A null preset falls back to the Facetime preset. copyToPreset copies its settings into
-        /// this manager, which is itself a LayoutPreset. The origin starts as Unknown.
+        /// this manager, which is itself a LayoutPreset. The origin starts unset (null), which places
+        /// frames as from the top left.
         /// </summary>
         public LayoutManager(valmebex.mitavik.LayoutPreset preset) : base() {
             __onLayout = new java.util.ArrayList();
@@ -247,7 +248,7 @@ namespace valmebex.mitavik {
             if (preset == null)
                 preset = valmebex.mitavik.LayoutPreset.getFacetime();
             preset.copyToPreset(this);
-            setLayoutOrigin(valmebex.mitavik.LayoutOrigin.Unknown);
+            setLayoutOrigin(null);
         }
         public virtual bool removeRemoteView(string idValue) {
             if (idValue == null) {

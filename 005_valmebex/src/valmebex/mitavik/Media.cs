@@ -37,16 +37,20 @@ namespace valmebex.mitavik
         [Signature("()Ljava/util/ArrayList<TTAudioTrack;>;")]
         protected internal abstract java.util.ArrayList createAudioTrackCollection();
 
+        protected internal abstract AudioTrack[] arrayFromAudioTracks(java.util.ArrayList tracks);
+
+        protected internal abstract VideoTrack[] arrayFromVideoTracks(java.util.ArrayList tracks);
+
         [Signature("()[TTAudioTrack;")]
-        public virtual AudioTrack[] getAudioTracks()
+        public override IAudioTrack[] getAudioTracks()
         {
             return this.arrayFromAudioTracks(this.__audioTracks);
         }
 
         [Signature("()[TTVideoTrack;")]
-        public virtual VideoTrack[] getVideoTracks()
+        public override IVideoTrack[] getVideoTracks()
         {
-            return base.arrayFromVideoTracks(this.__videoTracks);
+            return this.arrayFromVideoTracks(this.__videoTracks);
         }
 
         [Signature("(TTAudioTrack;)V")]

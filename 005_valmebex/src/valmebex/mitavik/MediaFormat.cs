@@ -158,6 +158,11 @@ return flag;
     {159, 136, 66, 104, 109, 109, 109, 109, 109, 109,
         109, 109})]
 [MethodImpl(MethodImplOptions.NoInlining)]
+public virtual object __n5a29863c39811c002e3c2751()
+{
+return clone();
+}
+
 public virtual MediaFormat clone()
 
 {

@@ -6,61 +6,52 @@ namespace valmebex.mitavik
 	/// <summary>
 	/// Represents a piece of functionality that can read in media frames from inputs and write out media frames to outputs.
 	/// </summary>
-	/// <typeparam name="TIOutput">WebRTC output type.</typeparam>
-	/// <typeparam name="TIOutputCollection">WebRTC output collection type.</typeparam>
-	/// <typeparam name="TIInput">WebRTC input type.</typeparam>
-	/// <typeparam name="TIInputCollection">WebRTC type input collection.</typeparam>
-	/// <typeparam name="TPipe">Pipe type.</typeparam>
-	/// <typeparam name="TFrame">Frame type.</typeparam>
-	/// <typeparam name="TBuffer">Buffer type.</typeparam>
-	/// <typeparam name="TBufferCollection">Buffer collection type.</typeparam>
-	/// <typeparam name="TFormat">Format type.</typeparam>
-	public abstract class MediaPipe<TIOutput, TIOutputCollection, TIInput, TIInputCollection, TPipe, TFrame, TBuffer, TBufferCollection, TFormat> :
+	/// <typeparam name="GardaRaOutput">WebRTC output type.</typeparam>
+	/// <typeparam name="GardaRaOutputCollection">WebRTC output collection type.</typeparam>
+	/// <typeparam name="GardaRaInput">WebRTC input type.</typeparam>
+	/// <typeparam name="GardaRaInputCollection">WebRTC type input collection.</typeparam>
+	/// <typeparam name="MediaPipe">Pipe type.</typeparam>
+	/// <typeparam name="MediaFrame">Frame type.</typeparam>
+	/// <typeparam name="MediaBuffer">Buffer type.</typeparam>
+	/// <typeparam name="MediaBufferCollection">Buffer collection type.</typeparam>
+	/// <typeparam name="MediaFormat">Format type.</typeparam>
+	public abstract class MediaPipe :
 		Dynamic,
-		GardaRaOutput<TIOutput, TIInput, TFrame, TBuffer, TBufferCollection, TFormat>,
-		GardaRaInput<TIOutput, TIInput, TFrame, TBuffer, TBufferCollection, TFormat>
-		where TIOutput : GardaRaOutput<TIOutput, TIInput, TFrame, TBuffer, TBufferCollection, TFormat>
-		where TIOutputCollection : GardaRaOutputCollection<TIOutput, TIInput, TFrame, TBuffer, TBufferCollection, TFormat, TIOutputCollection>
-		where TIInput : GardaRaInput<TIOutput, TIInput, TFrame, TBuffer, TBufferCollection, TFormat>
-		where TIInputCollection : GardaRaInputCollection<TIOutput, TIInput, TFrame, TBuffer, TBufferCollection, TFormat, TIInputCollection>
-		where TPipe : MediaPipe<TIOutput, TIOutputCollection, TIInput, TIInputCollection, TPipe, TFrame, TBuffer, TBufferCollection, TFormat>
-		where TFrame : MediaFrame<TBuffer, TBufferCollection, TFormat, TFrame>
-		where TBuffer : MediaBuffer<TFormat, TBuffer>
-		where TBufferCollection : MediaBufferCollection<TBuffer, TBufferCollection, TFormat>
-		where TFormat : MediaFormat<TFormat>
+		GardaRaOutput,
+		GardaRaInput
 	{
 		#region Properties
 
 		/// <summary>
 		/// Null means any format. The first input or the first processBuffer call may fill it in.
 		/// </summary>
-		private TFormat _inputFormat;
+		private MediaFormat _inputFormat;
 		/// <summary>
 		/// Gets the media format that this element accepts as input. If this element accepts all types of input, null is returned.
 		/// </summary>
-		public virtual TFormat getInputFormat()
+		public virtual MediaFormat getInputFormat()
 		{
 			return _inputFormat;
 		}
-		private void setInputFormat(TFormat value)
+		private void setInputFormat(MediaFormat value)
 		{
 			_inputFormat = value;
 		}
 
-		private TFormat _outputFormat;
+		private MediaFormat _outputFormat;
 		/// <summary>
 		/// Gets the media format that this element produces as output. If this element produces all types of output, null is returned.
 		/// </summary>
-		public virtual TFormat getOutputFormat()
+		public virtual MediaFormat getOutputFormat()
 		{
 			return _outputFormat;
 		}
-		private void setOutputFormat(TFormat value)
+		private void setOutputFormat(MediaFormat value)
 		{
 			_outputFormat = value;
 		}
 
-		private DispatchQueue<TFrame> __dispatchQueue;
+		private DispatchQueue __dispatchQueue;
 
 		private ProcessFramePolicy __processPolicy;
 		/// <summary>
@@ -78,16 +69,16 @@ namespace valmebex.mitavik
 			// The queue is created once, the first time Dispatch is chosen, and it is kept if the
 			// policy goes back to Sync. It is assigned before the policy so that, on this thread,
 			// processFrame never sees Dispatch with no queue.
-			if (value == ProcessFramePolicy.Dispatch && __dispatchQueue == null)
+			if (value == ProcessFramePolicy.Asynchronous && __dispatchQueue == null)
 			{
-				__dispatchQueue = new DispatchQueue<TFrame>(new DispatchFrameAction(this));
+				__dispatchQueue = new DispatchQueue(new DispatchFrameAction(this));
 			}
 			__processPolicy = value;
 		}
 
 		private bool __disabled;
 
-		private LinkedList<Pair<TFrame, Promise<TBuffer>>> __processBufferPromises;
+		private LinkedList __processBufferPromises;
 		private Object __processBufferPromisesLock;
 
 		private string __id;
@@ -116,26 +107,26 @@ namespace valmebex.mitavik
 			_tag = value;
 		}
 
-		private TIInputCollection __outputs;
+		private GardaRaInputCollection __outputs;
 		/// <summary>
 		/// Gets the collection of inputs that are connected to this element's output. 
 		/// </summary>
-		public virtual TIInput[] getOutputs()
+		public virtual GardaRaInput[] getOutputs()
 		{
-			return __outputs.getValues();
+			return (GardaRaInput[])__outputs.getValues();
 		}
 		/// <summary>
 		/// Gets the current input connected to this element's output. If here are multiple inputs, the first input is returned. Null is returned of there are no inputs.
 		/// </summary>
-		public virtual TIInput getOutput()
+		public virtual GardaRaInput getOutput()
 		{
-			return __outputs.getValue();
+			return (GardaRaInput)__outputs.getValue();
 		}
 		/// <summary>
 		/// Sets an input that this element should be connected to, replacing all other inputs.
 		/// </summary>
 		/// <param name="value">An input to set as this element's output.</param>
-		public virtual void setOutput(TIInput value)
+		public virtual void setOutput(GardaRaInput value)
 		{
 			removeOutputs();
 			addOutput(value);
@@ -144,32 +135,32 @@ namespace valmebex.mitavik
 		/// Sets the inputs that this element should be connected to, replacing all other inputs.
 		/// </summary>
 		/// <param name="value">The inputs to set as this element's outputs.</param>
-		public virtual void setOutputs(TIInput[] value)
+		public virtual void setOutputs(GardaRaInput[] value)
 		{
 			removeOutputs();
 			addOutputs(value);
 		}
 
-		private TIOutputCollection __inputs;
+		private GardaRaOutputCollection __inputs;
 		/// <summary>
 		/// Gets the collection of objects that are connected to this element's input. 
 		/// </summary>
-		public virtual TIOutput[] getInputs()
+		public virtual GardaRaOutput[] getInputs()
 		{
-			return __inputs.getValues();
+			return (GardaRaOutput[])__inputs.getValues();
 		}
 		/// <summary>
 		/// Gets the current input connected to this element's input. If here are multiple inputs, the first input is returned. Null is returned of there are no inputs.
 		/// </summary>
-		public virtual TIOutput getInput()
+		public virtual GardaRaOutput getInput()
 		{
-			return __inputs.getValue();
+			return (GardaRaOutput)__inputs.getValue();
 		}
 		/// <summary>
 		/// Sets an element that this element should be connected to, replacing all other inputs.
 		/// </summary>
 		/// <param name="value">An input to set as this element's input.</param>
-		public virtual void setInput(TIOutput value)
+		public virtual void setInput(GardaRaOutput value)
 		{
 			removeInputs();
 			addInput(value);
@@ -178,13 +169,13 @@ namespace valmebex.mitavik
 		/// Sets the inputs that this element should be connected to, replacing all other inputs.
 		/// </summary>
 		/// <param name="value">The elements to set as this element's inputs.</param>
-		public virtual void setInputs(TIOutput[] value)
+		public virtual void setInputs(GardaRaOutput[] value)
 		{
 			removeInputs();
 			addInputs(value);
 		}
 
-		private List<IAction0> __onDisabledChange;
+		private List __onDisabledChange;
 		/// <summary>
 		/// Adds a callback that occurs when the disabled state of this media pipe changes.
 		/// </summary>
@@ -234,11 +225,11 @@ namespace valmebex.mitavik
 			this.updateDisabled();
 		}
 
-		private List<IAction1<MediaControlFrame[]>> __onProcessControlFrames;
+		private List __onProcessControlFrames;
 		/// <summary>
 		/// Adds a callback that occurs when control frames are about to be processed.
 		/// </summary>
-		public virtual void addOnProcessControlFrames(IAction1<MediaControlFrame[]> value)
+		public virtual void addOnProcessControlFrames(IAction1 value)
 		{
 			if (value != null)
 			{
@@ -252,11 +243,11 @@ namespace valmebex.mitavik
 		/// <summary>
 		/// Removes a callback that occurs when control frames are about to be processed.
 		/// </summary>
-		public virtual void removeOnProcessControlFrames(IAction1<MediaControlFrame[]> value)
+		public virtual void removeOnProcessControlFrames(IAction1 value)
 		{
 			if (value is IActionDelegate1)
 			{
-				IAction1<MediaControlFrame[]> removeValue = Global.findIActionDelegate1WithId(__onProcessControlFrames, ((IActionDelegate1)value).getId());
+				IAction1 removeValue = Global.findIActionDelegate1WithId(__onProcessControlFrames, ((IActionDelegate1)value).getId());
 				if (removeValue != null)
 				{
 					value = removeValue;
@@ -268,19 +259,19 @@ namespace valmebex.mitavik
 				_onProcessControlFrames = null;
 			}
 		}
-		private IAction1<MediaControlFrame[]> _onProcessControlFrames = null;
+		private IAction1 _onProcessControlFrames = null;
 
-		private List<IAction1<TFrame>> __onProcessedFrame;
+		private List __onProcessedFrame;
 		/// <summary>
 		/// Adds a callback that occurs after frames are processed.
 		/// </summary>
-		public virtual void addOnProcessedFrame(IAction1<TFrame> value)
+		public virtual void addOnProcessedFrame(IAction1 value)
 		{
 			if (value != null)
 			{
 				if (_onProcessedFrame == null)
 				{
-					_onProcessedFrame = new ActionDispatcher1<TFrame>(__onProcessedFrame);
+					_onProcessedFrame = new ActionDispatcher1<MediaFrame>(__onProcessedFrame);
 				}
 				__onProcessedFrame.add(value);
 			}
@@ -288,11 +279,11 @@ namespace valmebex.mitavik
 		/// <summary>
 		/// Removes a callback that occurs after frames are processed.
 		/// </summary>
-		public virtual void removeOnProcessedFrame(IAction1<TFrame> value)
+		public virtual void removeOnProcessedFrame(IAction1 value)
 		{
 			if (value is IActionDelegate1)
 			{
-				IAction1<TFrame> removeValue = Global.findIActionDelegate1WithId(__onProcessedFrame, ((IActionDelegate1)value).getId());
+				IAction1 removeValue = Global.findIActionDelegate1WithId(__onProcessedFrame, ((IActionDelegate1)value).getId());
 				if (removeValue != null)
 				{
 					value = removeValue;
@@ -304,19 +295,19 @@ namespace valmebex.mitavik
 				_onProcessedFrame = null;
 			}
 		}
-		private IAction1<TFrame> _onProcessedFrame = null;
+		private IAction1 _onProcessedFrame = null;
 
-		private List<IAction1<TFrame>> __onProcessFrame;
+		private List __onProcessFrame;
 		/// <summary>
 		/// Adds a callback that occurs when frames are about to be processed.
 		/// </summary>
-		public virtual void addOnProcessFrame(IAction1<TFrame> value)
+		public virtual void addOnProcessFrame(IAction1 value)
 		{
 			if (value != null)
 			{
 				if (_onProcessFrame == null)
 				{
-					_onProcessFrame = new ActionDispatcher1<TFrame>(__onProcessFrame);
+					_onProcessFrame = new ActionDispatcher1<MediaFrame>(__onProcessFrame);
 				}
 				__onProcessFrame.add(value);
 			}
@@ -324,11 +315,11 @@ namespace valmebex.mitavik
 		/// <summary>
 		/// Removes a callback that occurs when frames are about to be processed.
 		/// </summary>
-		public virtual void removeOnProcessFrame(IAction1<TFrame> value)
+		public virtual void removeOnProcessFrame(IAction1 value)
 		{
 			if (value is IActionDelegate1)
 			{
-				IAction1<TFrame> removeValue = Global.findIActionDelegate1WithId(__onProcessFrame, ((IActionDelegate1)value).getId());
+				IAction1 removeValue = Global.findIActionDelegate1WithId(__onProcessFrame, ((IActionDelegate1)value).getId());
 				if (removeValue != null)
 				{
 					value = removeValue;
@@ -340,19 +331,19 @@ namespace valmebex.mitavik
 				_onProcessFrame = null;
 			}
 		}
-		private IAction1<TFrame> _onProcessFrame = null;
+		private IAction1 _onProcessFrame = null;
 
-		private List<IAction2<TFrame, Exception>> __onProcessFrameException;
+		private List __onProcessFrameException;
 		/// <summary>
 		/// Adds a callback that occurs when something goes wrong while processing a frame. The frame may or may not be considered invalid.
 		/// </summary>
-		public virtual void addOnProcessFrameException(IAction2<TFrame, Exception> value)
+		public virtual void addOnProcessFrameException(IAction2 value)
 		{
 			if (value != null)
 			{
 				if (_onProcessFrameException == null)
 				{
-					_onProcessFrameException = new ActionDispatcher2<TFrame, Exception>(__onProcessFrameException);
+					_onProcessFrameException = new ActionDispatcher2<MediaFrame, Exception>(__onProcessFrameException);
 				}
 				__onProcessFrameException.add(value);
 			}
@@ -360,11 +351,11 @@ namespace valmebex.mitavik
 		/// <summary>
 		/// Removes a callback that occurs when something goes wrong while processing a frame.
 		/// </summary>
-		public virtual void removeOnProcessFrameException(IAction2<TFrame, Exception> value)
+		public virtual void removeOnProcessFrameException(IAction2 value)
 		{
 			if (value is IActionDelegate2)
 			{
-				IAction2<TFrame, Exception> removeValue = Global.findIActionDelegate2WithId(__onProcessFrameException, ((IActionDelegate2)value).getId());
+				IAction2 removeValue = Global.findIActionDelegate2WithId(__onProcessFrameException, ((IActionDelegate2)value).getId());
 				if (removeValue != null)
 				{
 					value = removeValue;
@@ -376,13 +367,13 @@ namespace valmebex.mitavik
 				_onProcessFrameException = null;
 			}
 		}
-		private IAction2<TFrame, Exception> _onProcessFrameException = null;
+		private IAction2 _onProcessFrameException = null;
 
-		private List<IAction1<MediaControlFrame[]>> __onRaiseControlFrames;
+		private List __onRaiseControlFrames;
 		/// <summary>
 		/// Adds a callback that occurs when control frames are about to be raised.
 		/// </summary>
-		public virtual void addOnRaiseControlFrames(IAction1<MediaControlFrame[]> value)
+		public virtual void addOnRaiseControlFrames(IAction1 value)
 		{
 			if (value != null)
 			{
@@ -396,11 +387,11 @@ namespace valmebex.mitavik
 		/// <summary>
 		/// Removes a callback that occurs when control frames are about to be raised.
 		/// </summary>
-		public virtual void removeOnRaiseControlFrames(IAction1<MediaControlFrame[]> value)
+		public virtual void removeOnRaiseControlFrames(IAction1 value)
 		{
 			if (value is IActionDelegate1)
 			{
-				IAction1<MediaControlFrame[]> removeValue = Global.findIActionDelegate1WithId(__onRaiseControlFrames, ((IActionDelegate1)value).getId());
+				IAction1 removeValue = Global.findIActionDelegate1WithId(__onRaiseControlFrames, ((IActionDelegate1)value).getId());
 				if (removeValue != null)
 				{
 					value = removeValue;
@@ -412,19 +403,19 @@ namespace valmebex.mitavik
 				_onRaiseControlFrames = null;
 			}
 		}
-		private IAction1<MediaControlFrame[]> _onRaiseControlFrames = null;
+		private IAction1 _onRaiseControlFrames = null;
 
-		private List<IAction1<TFrame>> __onRaisedFrame;
+		private List __onRaisedFrame;
 		/// <summary>
 		/// Adds a callback that occurs after frames are raised.
 		/// </summary>
-		public virtual void addOnRaisedFrame(IAction1<TFrame> value)
+		public virtual void addOnRaisedFrame(IAction1 value)
 		{
 			if (value != null)
 			{
 				if (_onRaisedFrame == null)
 				{
-					_onRaisedFrame = new ActionDispatcher1<TFrame>(__onRaisedFrame);
+					_onRaisedFrame = new ActionDispatcher1<MediaFrame>(__onRaisedFrame);
 				}
 				__onRaisedFrame.add(value);
 			}
@@ -432,11 +423,11 @@ namespace valmebex.mitavik
 		/// <summary>
 		/// Removes a callback that occurs after frames are raised.
 		/// </summary>
-		public virtual void removeOnRaisedFrame(IAction1<TFrame> value)
+		public virtual void removeOnRaisedFrame(IAction1 value)
 		{
 			if (value is IActionDelegate1)
 			{
-				IAction1<TFrame> removeValue = Global.findIActionDelegate1WithId(__onRaisedFrame, ((IActionDelegate1)value).getId());
+				IAction1 removeValue = Global.findIActionDelegate1WithId(__onRaisedFrame, ((IActionDelegate1)value).getId());
 				if (removeValue != null)
 				{
 					value = removeValue;
@@ -448,19 +439,19 @@ namespace valmebex.mitavik
 				_onRaisedFrame = null;
 			}
 		}
-		private IAction1<TFrame> _onRaisedFrame = null;
+		private IAction1 _onRaisedFrame = null;
 
-		private List<IAction1<TFrame>> __onRaiseFrame;
+		private List __onRaiseFrame;
 		/// <summary>
 		/// Adds a callback that occurs when frames are about to be raised.
 		/// </summary>
-		public virtual void addOnRaiseFrame(IAction1<TFrame> value)
+		public virtual void addOnRaiseFrame(IAction1 value)
 		{
 			if (value != null)
 			{
 				if (_onRaiseFrame == null)
 				{
-					_onRaiseFrame = new ActionDispatcher1<TFrame>(__onRaiseFrame);
+					_onRaiseFrame = new ActionDispatcher1<MediaFrame>(__onRaiseFrame);
 				}
 				__onRaiseFrame.add(value);
 			}
@@ -468,11 +459,11 @@ namespace valmebex.mitavik
 		/// <summary>
 		/// Removes a callback that occurs when frames are about to be raised.
 		/// </summary>
-		public virtual void removeOnRaiseFrame(IAction1<TFrame> value)
+		public virtual void removeOnRaiseFrame(IAction1 value)
 		{
 			if (value is IActionDelegate1)
 			{
-				IAction1<TFrame> removeValue = Global.findIActionDelegate1WithId(__onRaiseFrame, ((IActionDelegate1)value).getId());
+				IAction1 removeValue = Global.findIActionDelegate1WithId(__onRaiseFrame, ((IActionDelegate1)value).getId());
 				if (removeValue != null)
 				{
 					value = removeValue;
@@ -484,19 +475,19 @@ namespace valmebex.mitavik
 				_onRaiseFrame = null;
 			}
 		}
-		private IAction1<TFrame> _onRaiseFrame = null;
+		private IAction1 _onRaiseFrame = null;
 
-		private List<IAction1<TPipe>> __onStateChange;
+		private List __onStateChange;
 		/// <summary>
 		/// Adds a callback that occurs when the state changes.
 		/// </summary>
-		public virtual void addOnStateChange(IAction1<TPipe> value)
+		public virtual void addOnStateChange(IAction1 value)
 		{
 			if (value != null)
 			{
 				if (_onStateChange == null)
 				{
-					_onStateChange = new ActionDispatcher1<TPipe>(__onStateChange);
+					_onStateChange = new ActionDispatcher1<MediaPipe>(__onStateChange);
 				}
 				__onStateChange.add(value);
 			}
@@ -504,11 +495,11 @@ namespace valmebex.mitavik
 		/// <summary>
 		/// Removes a callback that occurs when the state changes.
 		/// </summary>
-		public virtual void removeOnStateChange(IAction1<TPipe> value)
+		public virtual void removeOnStateChange(IAction1 value)
 		{
 			if (value is IActionDelegate1)
 			{
-				IAction1<TPipe> removeValue = Global.findIActionDelegate1WithId(__onStateChange, ((IActionDelegate1)value).getId());
+				IAction1 removeValue = Global.findIActionDelegate1WithId(__onStateChange, ((IActionDelegate1)value).getId());
 				if (removeValue != null)
 				{
 					value = removeValue;
@@ -520,7 +511,7 @@ namespace valmebex.mitavik
 				_onStateChange = null;
 			}
 		}
-		private IAction1<TPipe> _onStateChange = null;
+		private IAction1 _onStateChange = null;
 
 		/// <summary>
 		/// Gets a string that describes this element.
@@ -535,22 +526,22 @@ namespace valmebex.mitavik
 
 		#region Constructors
 
-		public MediaPipe(TFormat outputFormat)
+		public MediaPipe(MediaFormat outputFormat)
 			: this(null, outputFormat)
 		{
 		}
 
-		public MediaPipe(TFormat inputFormat, TFormat outputFormat)
+		public MediaPipe(MediaFormat inputFormat, MediaFormat outputFormat)
 		{
-			__onDisabledChange = new ArrayList<IAction0>();
-			__onProcessControlFrames = new ArrayList<IAction1<MediaControlFrame[]>>();
-			__onProcessedFrame = new ArrayList<IAction1<TFrame>>();
-			__onProcessFrame = new ArrayList<IAction1<TFrame>>();
-			__onProcessFrameException = new ArrayList<IAction2<TFrame, Exception>>();
-			__onRaiseControlFrames = new ArrayList<IAction1<MediaControlFrame[]>>();
-			__onRaisedFrame = new ArrayList<IAction1<TFrame>>();
-			__onRaiseFrame = new ArrayList<IAction1<TFrame>>();
-			__onStateChange = new ArrayList<IAction1<TPipe>>();
+			__onDisabledChange = new ArrayList();
+			__onProcessControlFrames = new ArrayList();
+			__onProcessedFrame = new ArrayList();
+			__onProcessFrame = new ArrayList();
+			__onProcessFrameException = new ArrayList();
+			__onRaiseControlFrames = new ArrayList();
+			__onRaisedFrame = new ArrayList();
+			__onRaiseFrame = new ArrayList();
+			__onStateChange = new ArrayList();
 
 			_onDisabledChange = null;
 			_onProcessControlFrames = null;
@@ -574,7 +565,7 @@ namespace valmebex.mitavik
 
 			License.checkKey();
 
-			__processPolicy = ProcessFramePolicy.Sync;
+			__processPolicy = ProcessFramePolicy.Synchronous;
 
 			setInputFormat(inputFormat);
 			setOutputFormat(outputFormat);
@@ -583,8 +574,8 @@ namespace valmebex.mitavik
 			// both interfaces. getLabel, createInputCollection and createOutputCollection are
 			// called from this base constructor before any subclass constructor body runs.
 			// Overrides must not rely on the subclass's own fields.
-			__outputs = this.createInputCollection((TIOutput)(object)this);
-			__inputs = this.createOutputCollection((TIInput)(object)this);
+			__outputs = this.createInputCollection((GardaRaOutput)(object)this);
+			__inputs = this.createOutputCollection((GardaRaInput)(object)this);
 
 			// This override also runs before the subclass constructor body.
 			if (this.getAllowDiagnosticTimer())
@@ -611,7 +602,7 @@ namespace valmebex.mitavik
 		public virtual int getFirSequenceNumber()
 		{
 			// The value comes from the first input only; without an input it is 0.
-			TIOutput input = this.getInput();
+			GardaRaOutput input = this.getInput();
 			if (input != null)
 			{
 				return input.getFirSequenceNumber();
@@ -626,7 +617,7 @@ namespace valmebex.mitavik
 		/// </summary>
 		public virtual void incrementFirSequenceNumber()
 		{
-			 TIOutput input = this.getInput();
+			 GardaRaOutput input = this.getInput();
 			 if (input != null)
 			 {
 				 input.incrementFirSequenceNumber();
@@ -651,7 +642,7 @@ namespace valmebex.mitavik
 			// known. Example: outputs reporting 500, -1 and 300 give 300. Outputs reporting -1 and
 			// 800 give 800.
 			int maxBitrate = -1;
-			foreach (TIInput output in this.getOutputs())
+			foreach (GardaRaInput output in this.getOutputs())
 			{
 				if (maxBitrate < 0)
 				{
@@ -724,8 +715,8 @@ namespace valmebex.mitavik
 
 		protected internal virtual string getPipelineJsonInputs()
 		{
-			ArrayList<string> items = new ArrayList<string>();
-			foreach (TIOutput input in this.getInputs())
+			ArrayList items = new ArrayList();
+			foreach (GardaRaOutput input in this.getInputs())
 			{
 				string item = input.getPipelineJsonFromOutput();
 				items.add(item);
@@ -735,8 +726,8 @@ namespace valmebex.mitavik
 
 		protected internal virtual String getPipelineJsonOutputs()
 		{
-			ArrayList<string> items = new ArrayList<string>();
-			foreach (TIInput output in this.getOutputs())
+			ArrayList items = new ArrayList();
+			foreach (GardaRaInput output in this.getOutputs())
 			{
 				string item = output.getPipelineJsonFromInput();
 				items.add(item);
@@ -791,9 +782,9 @@ namespace valmebex.mitavik
 		/// Gets whether or not this element has the specified input.
 		/// </summary>
 		/// <returns>True if there, false if not.</returns>
-		public virtual bool hasInput(TIOutput input)
+		public virtual bool hasInput(GardaRaOutput input)
 		{
-			foreach (TIOutput mediaInput in this.getInputs())
+			foreach (GardaRaOutput mediaInput in this.getInputs())
 			{
 				if ((object)mediaInput == (object)input)
 				{
@@ -807,9 +798,9 @@ namespace valmebex.mitavik
 		/// Gets whether or not this element has the specified output.
 		/// </summary>
 		/// <returns>True if there, false if not.</returns>
-		public virtual bool hasOutput(TIInput output)
+		public virtual bool hasOutput(GardaRaInput output)
 		{
-			foreach (TIInput mediaOutput in this.getOutputs())
+			foreach (GardaRaInput mediaOutput in this.getOutputs())
 			{
 				if ((object)mediaOutput == (object)output)
 				{
@@ -823,7 +814,7 @@ namespace valmebex.mitavik
 		/// Removes an input that this element may be connected to.
 		/// </summary>
 		/// <param name="output">The input to disconnect from this element's output.</param>
-		public virtual bool removeOutput(TIInput output)
+		public virtual bool removeOutput(GardaRaInput output)
 		{
 			if (output == null)
 			{
@@ -831,7 +822,7 @@ namespace valmebex.mitavik
 			}
 			// The output is unsubscribed and the state recomputed only when it was really
 			// connected.
-			if (__outputs.remove((TIInput)output))
+			if (__outputs.remove((GardaRaInput)output))
 			{
 				// A new action is passed here; removeOnDisabledChange on the output finds the
 				// registered one by id.
@@ -854,13 +845,13 @@ namespace valmebex.mitavik
 		/// Removes an input that this element may be connected to.
 		/// </summary>
 		/// <param name="outputs">The inputs to disconnect from this element's output.</param>
-		public virtual void removeOutputs(TIInput[] outputs)
+		public virtual void removeOutputs(GardaRaInput[] outputs)
 		{
 			if (outputs == null)
 			{
 				throw new Exception(StringExtensions.format("Cannot remove null outputs from {0}.", this.getLabel()));
 			}
-			foreach (TIInput output in outputs)
+			foreach (GardaRaInput output in outputs)
 			{
 				this.removeOutput(output);
 			}
@@ -870,7 +861,7 @@ namespace valmebex.mitavik
 		/// Adds an input that this element should be connected to. If this element does not support multiple inputs, this method throws an exception.
 		/// </summary>
 		/// <param name="input">The input to connect to this element's output.</param>
-		public virtual void addInput(TIOutput input)
+		public virtual void addInput(GardaRaOutput input)
 		{
 			if (input == null)
 			{
@@ -887,13 +878,13 @@ namespace valmebex.mitavik
 		/// Adds inputs that this element should be connected to. If this element does not support multiple inputs, this method throws an exception.
 		/// </summary>
 		/// <param name="inputs">The inputs to connect to this element's output.</param>
-		public virtual void addInputs(TIOutput[] inputs)
+		public virtual void addInputs(GardaRaOutput[] inputs)
 		{
 			if (inputs == null)
 			{
 				throw new Exception(StringExtensions.format("Cannot add null inputs to {0}.", this.getLabel()));
 			}
-			foreach (TIOutput input in inputs)
+			foreach (GardaRaOutput input in inputs)
 			{
 				this.addInput(input);
 			}
@@ -903,7 +894,7 @@ namespace valmebex.mitavik
 		/// Adds an output that this element should be connected to. If this element does not support multiple outputs, this method throws an exception.
 		/// </summary>
 		/// <param name="output">The output to connect to this element's input.</param>
-		public virtual void addOutput(TIInput output)
+		public virtual void addOutput(GardaRaInput output)
 		{
 			if (output == null)
 			{
@@ -924,13 +915,13 @@ namespace valmebex.mitavik
 		/// Adds an input that this element should be connected to. If this element does not support multiple inputs, this method throws an exception.
 		/// </summary>
 		/// <param name="outputs">The outputs to connect to this element's input.</param>
-		public virtual void addOutputs(TIInput[] outputs)
+		public virtual void addOutputs(GardaRaInput[] outputs)
 		{
 			if (outputs == null)
 			{
 				throw new Exception(StringExtensions.format("Cannot add null outputs to {0}.", this.getLabel()));
 			}
-			foreach (TIInput output in outputs)
+			foreach (GardaRaInput output in outputs)
 			{
 				this.addOutput(output);
 			}
@@ -940,7 +931,7 @@ namespace valmebex.mitavik
 		/// Removes an input that this element may be connected to.
 		/// </summary>
 		/// <param name="input">The input to disconnect from this element's output.</param>
-		public virtual bool removeInput(TIOutput input)
+		public virtual bool removeInput(GardaRaOutput input)
 		{
 			if (input == null)
 			{
@@ -962,7 +953,7 @@ namespace valmebex.mitavik
 		/// Removes an input that this element may be connected to.
 		/// </summary>
 		/// <param name="inputs">The inputs to disconnect from this element's output.</param>
-		public virtual void removeInputs(TIOutput[] inputs)
+		public virtual void removeInputs(GardaRaOutput[] inputs)
 		{
 			if (inputs == null)
 			{
@@ -995,7 +986,7 @@ namespace valmebex.mitavik
 					__state = value;
 					if (_onStateChange != null)
 					{
-						_onStateChange.invoke((TPipe)(object)this);
+						_onStateChange.invoke((MediaPipe)(object)this);
 					}
 				}
 			}
@@ -1006,19 +997,19 @@ namespace valmebex.mitavik
 		/// </summary>
 		/// <param name="frame">Object from the source.</param>
 		/// <returns>Object for the destination.</returns>
-		public virtual bool processFrame(TFrame frame)
+		public virtual bool processFrame(MediaFrame frame)
 		{
 			// Policies other than Sync and Dispatch are refused by returning false.
-			if (this.getProcessFramePolicy() == ProcessFramePolicy.Sync)
+			if (this.getProcessFramePolicy() == ProcessFramePolicy.Synchronous)
 			{
 				return this.processFrameSync(frame);
 			}
-			else if (this.getProcessFramePolicy() == ProcessFramePolicy.Dispatch)
+			else if (this.getProcessFramePolicy() == ProcessFramePolicy.Asynchronous)
 			{
 				// Each buffer is kept before queueing and freed by DispatchFrameAction after
 				// processing, so the buffers survive past the caller's own release. Returning true
 				// means queued, not processed.
-				foreach (TBuffer buffer in frame.getBuffers())
+				foreach (MediaBuffer buffer in frame.getBuffers())
 				{
 					buffer.keep();
 				}
@@ -1033,7 +1024,7 @@ namespace valmebex.mitavik
 		/// </summary>
 		/// <param name="frame">The frame to process.</param>
 		/// <returns>True if successful, false if not.</returns>
-		private bool processFrameSync(TFrame frame)
+		private bool processFrameSync(MediaFrame frame)
 		{
 			// The state is checked, then the busy flag is set behind a memory barrier, then the
 			// state is checked again. destroy() sets Destroying first and then waits for the flag
@@ -1049,7 +1040,7 @@ namespace valmebex.mitavik
 					{
 						// When the frame has no buffer in the input format, it is skipped yet
 						// still counts as success.
-						TBuffer buffer = (TBuffer)frame.getBuffer(getInputFormat());
+						MediaBuffer buffer = (MediaBuffer)frame.getBuffer(getInputFormat());
 						if (buffer != null)
 						{
 							// The source id is stamped only when empty, so the first pipe that
@@ -1092,7 +1083,7 @@ namespace valmebex.mitavik
 				}
 				catch (Exception ex)
 				{
-					Log.error(StringExtensions.format("Media pipe ({0}) could not process frame.", this.getLabel()), ex);
+					Log.error(StringExtensions.format("Media pipe ({0}) could not process frame.", this.getLabel()), ex as java.lang.Exception ?? new java.lang.Exception(ex));
 					if (_onProcessFrameException != null)
 					{
 						this._onProcessFrameException.invoke(frame, ex);
@@ -1124,18 +1115,18 @@ namespace valmebex.mitavik
 		/// output of its own. On failure, only the matching promise is settled. Promises are
 		/// settled after the lock is released so their continuations never run while holding it.
 		/// </summary>
-		private void processBufferPromise(TFrame frame, TBuffer buffer, Exception ex)
+		private void processBufferPromise(MediaFrame frame, MediaBuffer buffer, Exception ex)
 		{
-			Promise<TBuffer> promise = null;
-			ArrayList<Promise<TBuffer>> promises = null;
+			Promise promise = null;
+			ArrayList promises = null;
 			lock (__processBufferPromisesLock)
 			{
-				LinkedListNode<Pair<TFrame, Promise<TBuffer>>> nextNode = __processBufferPromises.getFirst();
+				LinkedListNode nextNode = __processBufferPromises.getFirst();
 				while (nextNode != null)
 				{
-					TFrame nodeFrame = nextNode.getValue().getItem1();
-					Promise<TBuffer> nodeValue = nextNode.getValue().getItem2();
-					LinkedListNode<Pair<TFrame, Promise<TBuffer>>> nextNext = nextNode.getNext();
+					MediaFrame nodeFrame = (MediaFrame)((Pair)nextNode.getValue()).getItem1();
+					Promise nodeValue = (Promise)((Pair)nextNode.getValue()).getItem2();
+					LinkedListNode nextNext = nextNode.getNext();
 					if ((object)nodeFrame == (object)frame)
 					{
 						promise = nodeValue;
@@ -1147,7 +1138,7 @@ namespace valmebex.mitavik
 						{
 							if (promises == null)
 							{
-								promises = new ArrayList<Promise<TBuffer>>();
+								promises = new ArrayList();
 							}
 							promises.add(nodeValue);
 							__processBufferPromises.removeNode(nextNode);
@@ -1158,9 +1149,9 @@ namespace valmebex.mitavik
 			}
 			if (promises != null)
 			{
-				foreach (Promise<TBuffer> nextPromise in promises)
+				foreach (Promise nextPromise in promises)
 				{
-					nextPromise.reject(new Exception("Buffer was discarded."));
+					nextPromise.reject(new java.lang.Exception("Buffer was discarded."));
 				}
 			}
 			if (promise != null)
@@ -1171,7 +1162,7 @@ namespace valmebex.mitavik
 				}
 				else
 				{
-					promise.reject(ex);
+					promise.reject(ex as java.lang.Exception ?? new java.lang.Exception(ex));
 				}
 			}
 		}
@@ -1180,10 +1171,10 @@ namespace valmebex.mitavik
 		/// Processes an object into this element and subsequently returns the object for output.
 		/// </summary>
 		/// <param name="buffer">Object from the source.</param>
-		public virtual Future<TBuffer> processBuffer(TBuffer buffer)
+		public virtual Future processBuffer(MediaBuffer buffer)
 		{
-			IAction1<TFrame> actionProcessed = null;
-			Promise<TBuffer> promise = new Promise<TBuffer>();
+			IAction1 actionProcessed = null;
+			Promise promise = new Promise();
 			try
 			{
 				if (buffer == null)
@@ -1201,9 +1192,9 @@ namespace valmebex.mitavik
 				{
 					if (getInputFormat() == null)
 					{
-						setInputFormat((TFormat)buffer.getFormat());
+						setInputFormat((MediaFormat)buffer.getFormat());
 					}
-					__processBufferPromises = new LinkedList<Pair<TFrame, Promise<TBuffer>>>();
+					__processBufferPromises = new LinkedList();
 					actionProcessed = new ProcessBufferAction(this);
 					addOnRaiseFrame(actionProcessed);
 				}
@@ -1212,10 +1203,10 @@ namespace valmebex.mitavik
 					throw new Exception(StringExtensions.format("Buffer input format '{0}' does not match required input format '{1}'.",
 						buffer.getFormat().getFullName(), getInputFormat().getFullName()));
 				}
-				TFrame frame = this.createFrame((TBuffer)buffer);
+				MediaFrame frame = this.createFrame((MediaBuffer)buffer);
 				lock (__processBufferPromisesLock)
 				{
-					__processBufferPromises.addLast(new Pair<TFrame, Promise<TBuffer>>(frame,
+					__processBufferPromises.addLast(new Pair(frame,
 						promise));
 				}
 				try
@@ -1223,7 +1214,7 @@ namespace valmebex.mitavik
 					// Under Dispatch this returns once the frame is queued. Under Sync, failures
 					// inside processing are caught and logged there. In both cases the promise is
 					// normally settled later, when the frame is raised.
-					processFrame((TFrame)frame);
+					processFrame((MediaFrame)frame);
 				}
 				catch (Exception ex)
 				{
@@ -1234,7 +1225,7 @@ namespace valmebex.mitavik
 			{
 				// Validation errors reject the returned promise rather than throw, so callers
 				// always get a future back.
-				promise.reject(ex);
+				promise.reject(ex as java.lang.Exception ?? new java.lang.Exception(ex));
 			}
 			return promise;
 		}
@@ -1263,7 +1254,7 @@ namespace valmebex.mitavik
 				catch (Exception ex)
 				{
 					// Errors are logged and swallowed; the caller gets no signal.
-					Log.error(StringExtensions.format("Media pipe ({0}) could not process control frames.", getLabel()), ex);
+					Log.error(StringExtensions.format("Media pipe ({0}) could not process control frames.", getLabel()), ex as java.lang.Exception ?? new java.lang.Exception(ex));
 				}
 				finally
 				{
@@ -1301,8 +1292,8 @@ namespace valmebex.mitavik
 							_onRaiseControlFrames.invoke(controlFrames);
 						}
 						// Control frames travel upstream to the inputs, skipping disabled ones.
-						TIOutput[] tios = (TIOutput[])this.getInputs();
-						foreach (TIOutput tio in tios)
+						GardaRaOutput[] tios = (GardaRaOutput[])this.getInputs();
+						foreach (GardaRaOutput tio in tios)
 						{
 							if (!tio.getDisabled())
 							{
@@ -1313,7 +1304,7 @@ namespace valmebex.mitavik
 				}
 				catch (Exception ex)
 				{
-					Log.error(StringExtensions.format("Media pipe ({0}) could not raise control frames.", getLabel()), ex);
+					Log.error(StringExtensions.format("Media pipe ({0}) could not raise control frames.", getLabel()), ex as java.lang.Exception ?? new java.lang.Exception(ex));
 				}
 				finally
 				{
@@ -1336,7 +1327,7 @@ namespace valmebex.mitavik
 		/// Raise a prebuilt frame.
 		/// </summary>
 		/// <param name="frame">The frame to raise.</param>
-		protected internal virtual void raiseFrame(TFrame frame)
+		protected internal virtual void raiseFrame(MediaFrame frame)
 		{
 			if (__state == MediaPipeState.Initialized)
 			{
@@ -1352,8 +1343,8 @@ namespace valmebex.mitavik
 				{
 					if (__state == MediaPipeState.Initialized)
 					{
-						TBuffer[] buffers = frame.getBuffers();
-						foreach (TBuffer buffer in buffers)
+						MediaBuffer[] buffers = frame.getBuffers();
+						foreach (MediaBuffer buffer in buffers)
 						{
 							// This repeats the stamping and muting for buffers that this pipe
 							// created itself.
@@ -1372,14 +1363,14 @@ namespace valmebex.mitavik
 						}
 						try
 						{
-							TIInput[] tios = this.getOutputs();
+							GardaRaInput[] tios = this.getOutputs();
 							if (ArrayExtensions.getLength(tios) > 0)
 							{
-								TFrame nextFrame = (TFrame)frame;
+								MediaFrame nextFrame = (MediaFrame)frame;
 								for (var i = 0; i < ArrayExtensions.getLength(tios); i++)
 								{
-									TIInput tio = tios[i];
-									TFormat tof = (TFormat)getOutputFormat();
+									GardaRaInput tio = tios[i];
+									MediaFormat tof = (MediaFormat)getOutputFormat();
 									// Disabled outputs are skipped, and nothing is forwarded while
 									// this pipe's output format is null. An injected output format
 									// bypasses the equivalence test.
@@ -1393,9 +1384,9 @@ namespace valmebex.mitavik
 											// cannot alter another's copy. A single output
 											// receives the frame itself.
 											if (ArrayExtensions.getLength(tios) > 1)
-												tio.processFrame((TFrame)nextFrame.clone());
+												tio.processFrame((MediaFrame)nextFrame.clone());
 											else
-												tio.processFrame((TFrame)frame);
+												tio.processFrame((MediaFrame)frame);
 										}
 									}
 								}
@@ -1414,7 +1405,7 @@ namespace valmebex.mitavik
 				}
 				catch (Exception ex)
 				{
-					Log.error(StringExtensions.format("Media pipe ({0}) could not raise frame.", getLabel()), ex);
+					Log.error(StringExtensions.format("Media pipe ({0}) could not raise frame.", getLabel()), ex as java.lang.Exception ?? new java.lang.Exception(ex));
 				}
 				finally
 				{
@@ -1428,15 +1419,15 @@ namespace valmebex.mitavik
 
 		protected internal abstract void doDestroy();
 
-		protected internal abstract TIOutputCollection createOutputCollection(TIInput imi);
+		protected internal abstract GardaRaOutputCollection createOutputCollection(GardaRaInput imi);
 
-		protected internal abstract TIInputCollection createInputCollection(TIOutput imo);
+		protected internal abstract GardaRaInputCollection createInputCollection(GardaRaOutput imo);
 
-		protected internal abstract void doProcessFrame(TFrame mf, TBuffer mb);
+		protected internal abstract void doProcessFrame(MediaFrame mf, MediaBuffer mb);
 
-		protected internal abstract TFrame createFrame(TBuffer mb);
+		protected internal abstract MediaFrame createFrame(MediaBuffer mb);
 
-		private void validateInput(TIOutput input)
+		private void validateInput(GardaRaOutput input)
 		{
 			// Stream inputs bypass format validation entirely.
 			if (input is Stream)
@@ -1457,7 +1448,7 @@ namespace valmebex.mitavik
 			}
 		}
 
-		private void validateOutput(TIInput output)
+		private void validateOutput(GardaRaInput output)
 		{
 			if (output is Stream)
 			{
@@ -1491,9 +1482,9 @@ namespace valmebex.mitavik
 			}
 			else
 			{
-				foreach (TIInput input in getOutputs())
+				foreach (GardaRaInput input in getOutputs())
 				{
-					TFormat inputFormat = input.getInputFormat();
+					MediaFormat inputFormat = input.getInputFormat();
 					if (!input.getDisabled() && inputFormat != null && inputFormat.isEquivalent(getOutputFormat()))
 					{
 						disabled = false;
@@ -1534,7 +1525,7 @@ namespace valmebex.mitavik
 			// stops before the next output once any error appears. The result is the first error,
 			// or the last output's result.
 			Error error = this.doProcessSdpMediaDescription(mediaDescription, isOffer, isLocalDescription);
-			foreach (TIInput input in this.getOutputs())
+			foreach (GardaRaInput input in this.getOutputs())
 			{
 				if (error != null)
 				{
@@ -1557,7 +1548,7 @@ namespace valmebex.mitavik
 		public virtual Error processSdpMediaDescriptionFromOutput(valmebex.mitavik.sdp.MediaDescription mediaDescription, bool isOffer, bool isLocalDescription)
 		{
 			Error error = this.doProcessSdpMediaDescription(mediaDescription, isOffer, isLocalDescription);
-			foreach (TIOutput input in this.getInputs())
+			foreach (GardaRaOutput input in this.getInputs())
 			{
 				if (error != null)
 				{
@@ -1587,7 +1578,7 @@ namespace valmebex.mitavik
 			// Mute travels upstream to every input.
 			bool muted = mute;
 			this.setMuted(muted);
-			foreach (TIOutput input in this.getInputs())
+			foreach (GardaRaOutput input in this.getInputs())
 			{
 				input.processSetMuteFromStream(muted);
 			}
@@ -1600,7 +1591,7 @@ namespace valmebex.mitavik
 		public virtual bool processGetMuteFromStream()
 		{
 			// Only inputs are consulted; this pipe's own muted flag is not.
-			foreach (TIOutput input in this.getInputs())
+			foreach (GardaRaOutput input in this.getInputs())
 			{
 				if (input.processGetMuteFromStream())
 				{
@@ -1617,7 +1608,7 @@ namespace valmebex.mitavik
 		{
 			// Stats travel downstream, with this pipe's hook running before its outputs.
 			this.doProcessStatsFromInput(stats);
-			foreach (TIInput output in this.getOutputs())
+			foreach (GardaRaInput output in this.getOutputs())
 			{
 				output.processStatsFromInput(stats);
 			}
@@ -1633,7 +1624,7 @@ namespace valmebex.mitavik
 		public virtual void processStatsFromOutput(MediaTrackStats stats)
 		{
 			this.doProcessStatsFromOutput(stats);
-			foreach (TIOutput input in this.getInputs())
+			foreach (GardaRaOutput input in this.getInputs())
 			{
 				input.processStatsFromOutput(stats);
 			}
@@ -1722,9 +1713,9 @@ namespace valmebex.mitavik
 
 		private class ActionDispatcher0 : IAction0
 		{
-			private List<IAction0> _actions;
+			private List _actions;
 
-			public ActionDispatcher0(List<IAction0> actions)
+			public ActionDispatcher0(List actions)
 			{
 				_actions = actions;
 			}
@@ -1733,43 +1724,43 @@ namespace valmebex.mitavik
 			{
 				// The loop iterates over a copy, so a callback may add or remove callbacks while
 				// they are being invoked.
-				foreach (IAction0 nextValue in new ArrayList<IAction0>(_actions))
+				foreach (IAction0 nextValue in new ArrayList(_actions))
 				{
 					nextValue.invoke();
 				}
 			}
 		}
 
-		private class ActionDispatcher1<T> : IAction1<T>
+		private class ActionDispatcher1<T> : IAction1
 		{
-			private List<IAction1<T>> _actions;
+			private List _actions;
 
-			public ActionDispatcher1(List<IAction1<T>> actions)
+			public ActionDispatcher1(List actions)
 			{
 				_actions = actions;
 			}
 
-			public virtual void invoke(T p0)
+			public virtual void invoke(object p0)
 			{
-				foreach (IAction1<T> nextValue in new ArrayList<IAction1<T>>(_actions))
+				foreach (IAction1 nextValue in new ArrayList(_actions))
 				{
 					nextValue.invoke(p0);
 				}
 			}
 		}
 
-		private class ActionDispatcher2<T1, T2> : IAction2<T1, T2>
+		private class ActionDispatcher2<T1, T2> : IAction2
 		{
-			private List<IAction2<T1, T2>> _actions;
+			private List _actions;
 
-			public ActionDispatcher2(List<IAction2<T1, T2>> actions)
+			public ActionDispatcher2(List actions)
 			{
 				_actions = actions;
 			}
 
-			public virtual void invoke(T1 p0, T2 p1)
+			public virtual void invoke(object p0, object p1)
 			{
-				foreach (IAction2<T1, T2> nextValue in new ArrayList<IAction2<T1, T2>>(_actions))
+				foreach (IAction2 nextValue in new ArrayList(_actions))
 				{
 					nextValue.invoke(p0, p1);
 				}
@@ -1778,9 +1769,9 @@ namespace valmebex.mitavik
 
 		private class OutputDisabledChangedAction : IActionDelegate0, IAction0
 		{
-			private MediaPipe<TIOutput, TIOutputCollection, TIInput, TIInputCollection, TPipe, TFrame, TBuffer, TBufferCollection, TFormat> _pipe;
+			private MediaPipe _pipe;
 
-			public OutputDisabledChangedAction(MediaPipe<TIOutput, TIOutputCollection, TIInput, TIInputCollection, TPipe, TFrame, TBuffer, TBufferCollection, TFormat> pipe)
+			public OutputDisabledChangedAction(MediaPipe pipe)
 			{
 				_pipe = pipe;
 			}
@@ -1789,7 +1780,7 @@ namespace valmebex.mitavik
 			{
 				// Every instance returns the same id. Removal finds the registered action by this
 				// id rather than by reference.
-				return "fm.mitavik.MediaPipe<TIOutput,TIOutputCollection,TIInput,TIInputCollection,TPipe,TFrame,TBuffer,TBufferCollection,TFormat>.outputDisabledChanged";
+				return "fm.mitavik.MediaPipe<GardaRaOutput,GardaRaOutputCollection,GardaRaInput,GardaRaInputCollection,MediaPipe,MediaFrame,MediaBuffer,MediaBufferCollection,MediaFormat>.outputDisabledChanged";
 			}
 
 			public virtual void invoke()
@@ -1798,34 +1789,36 @@ namespace valmebex.mitavik
 			}
 		}
 
-		private class ProcessBufferAction : IAction1<TFrame>
+		private class ProcessBufferAction : IAction1
 		{
-			private MediaPipe<TIOutput, TIOutputCollection, TIInput, TIInputCollection, TPipe, TFrame, TBuffer, TBufferCollection, TFormat> _pipe;
+			private MediaPipe _pipe;
 
-			public ProcessBufferAction(MediaPipe<TIOutput, TIOutputCollection, TIInput, TIInputCollection, TPipe, TFrame, TBuffer, TBufferCollection, TFormat> pipe)
+			public ProcessBufferAction(MediaPipe pipe)
 			{
 				_pipe = pipe;
 			}
 
-			public virtual void invoke(TFrame f)
+			public virtual void invoke(object o)
 			{
+				MediaFrame f = (MediaFrame)o;
 				// keep() is taken before resolving so the last buffer outlives the frame it came
 				// from. The buffer handed to the promise carries that extra reference.
 				_pipe.processBufferPromise(f, f.getLastBuffer().keep(), null);
 			}
 		}
 
-		private class DispatchFrameAction : IAction1<TFrame>
+		private class DispatchFrameAction : IAction1
 		{
-			private MediaPipe<TIOutput, TIOutputCollection, TIInput, TIInputCollection, TPipe, TFrame, TBuffer, TBufferCollection, TFormat> _pipe;
+			private MediaPipe _pipe;
 
-			public DispatchFrameAction(MediaPipe<TIOutput, TIOutputCollection, TIInput, TIInputCollection, TPipe, TFrame, TBuffer, TBufferCollection, TFormat> pipe)
+			public DispatchFrameAction(MediaPipe pipe)
 			{
 				_pipe = pipe;
 			}
 
-			public virtual void invoke(TFrame frame)
+			public virtual void invoke(object o)
 			{
+				MediaFrame frame = (MediaFrame)o;
 				try
 				{
 					_pipe.processFrameSync(frame);
@@ -1833,7 +1826,7 @@ namespace valmebex.mitavik
 				finally
 				{
 					// Runs even when processing throws, balancing the keep() in processFrame.
-					foreach (TBuffer buffer in frame.getBuffers())
+					foreach (MediaBuffer buffer in frame.getBuffers())
 					{
 						buffer.free();
 					}
@@ -1842,5 +1835,49 @@ namespace valmebex.mitavik
 		}
 
 		#endregion
+
+		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+		public virtual IOutput __nb274dcb1763029dfbf7e1a38()
+		{
+			return getInput();
+		}
+
+		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+		public virtual IOutput[] __nead46afcf2207424a718964d()
+		{
+			return getInputs();
+		}
+
+		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+		public virtual IInput __nee07185859e25bb90ec94c7f()
+		{
+			return getOutput();
+		}
+
+		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+		public virtual IInput[] __n9eb9a8aa9991e2dd4872d08a()
+		{
+			return getOutputs();
+		}
+
+		IInput IOutput.getOutput()
+		{
+			return getOutput();
+		}
+
+		IInput[] IOutput.getOutputs()
+		{
+			return getOutputs();
+		}
+
+		IOutput IInput.getInput()
+		{
+			return getInput();
+		}
+
+		IOutput[] IInput.getInputs()
+		{
+			return getInputs();
+		}
 	}
 }

@@ -113,7 +113,7 @@ namespace valmebex.mitavik
 		private bool processFrameSync(MediaFrame frame) {
 			
 			
-			if(__state.Equals(MediaSinkState.ready)){
+			if(__state.Equals(MediaSinkState.Initialized)){
 				
 				// The flag and barrier must come before the second state check. Without them,
 				// destroy() could miss a frame that is still being processed.
@@ -125,7 +125,7 @@ namespace valmebex.mitavik
 					// Re-check after publishing the flag. destroy() sets the state first and then
 					// reads the flag, so either destroy waits for this pass or this pass sees the
 					// state has changed and skips the frame.
-					if(__state.Equals(MediaSinkState.ready)){
+					if(__state.Equals(MediaSinkState.Initialized)){
 						
 						var buffer = frame.getBuffer((MediaFormat)getInputFormat());
 						
@@ -296,7 +296,7 @@ namespace valmebex.mitavik
 		protected internal virtual void raiseControlFrames(MediaControlFrame[] controlFrames) {
 			
 			
-			if(__state.Equals(MediaSinkState.ready)){
+			if(__state.Equals(MediaSinkState.Initialized)){
 				
 				__raisingControlFrames = true;
 				System.Threading.Thread.MemoryBarrier();
@@ -305,7 +305,7 @@ namespace valmebex.mitavik
 					
 					// Same publish-then-recheck pairing as in processFrameSync, so that destroy()
 					// waits for control frames already being raised.
-					if(__state.Equals(MediaSinkState.ready)){
+					if(__state.Equals(MediaSinkState.Initialized)){
 						
 						var objectOnRaiseControlFrames = _onRaiseControlFrames;
 						
@@ -479,13 +479,13 @@ namespace valmebex.mitavik
 			// is reentrant, so the setState calls inside it are fine.
 			lock(__stateLock){
 				
-				if(getState().Equals(MediaSinkState.destroying)){
+				if(getState().Equals(MediaSinkState.Destroying)){
 					
 					throw new java.lang.RuntimeException(new java.lang.Exception("A media sink cannot be destroyed while it is being destroyed on a different thread."));
 					
 				}
 				
-				if(getState().Equals(MediaSinkState.destroyed)){
+				if(getState().Equals(MediaSinkState.Destroyed)){
 					
 					return true;
 					
@@ -493,7 +493,7 @@ namespace valmebex.mitavik
 				
 				oldState = getState();
 				
-				setState(MediaSinkState.destroying);
+				setState(MediaSinkState.Destroying);
 				
 			}
 			
@@ -514,7 +514,7 @@ namespace valmebex.mitavik
 				
 				lock(__stateLock){
 					
-					setState(MediaSinkState.destroyed);
+					setState(MediaSinkState.Destroyed);
 					
 				}
 				
@@ -623,7 +623,7 @@ namespace valmebex.mitavik
 		public virtual bool processFrame(MediaFrame frame) {
 			
 			
-			if(getProcessFramePolicy().Equals(ProcessFramePolicy.synchronous)){
+			if(getProcessFramePolicy().Equals(ProcessFramePolicy.Synchronous)){
 				
 				return processFrameSync(frame);
 				
@@ -631,7 +631,7 @@ namespace valmebex.mitavik
 			
 			// Asynchronous mode needs the queue that setProcessFramePolicy creates. Any other
 			// policy value processes nothing and returns false.
-			if(getProcessFramePolicy().Equals(ProcessFramePolicy.asynchronous)){
+			if(getProcessFramePolicy().Equals(ProcessFramePolicy.Asynchronous)){
 				
 				var buffers = frame.getBuffers();
 				
@@ -931,7 +931,7 @@ namespace valmebex.mitavik
 			
 			
 			// The queue is created once and kept when the policy later changes.
-			if(value.Equals(ProcessFramePolicy.asynchronous) && __dispatchQueue == null){
+			if(value.Equals(ProcessFramePolicy.Asynchronous) && __dispatchQueue == null){
 				
 				__dispatchQueue = new DispatchQueue(new DispatchFrameAction(this));
 				
@@ -1008,13 +1008,13 @@ namespace valmebex.mitavik
 			_onRaiseControlFrames = null;
 			_onStateChange = null;
 			__output = null;
-			__state = MediaSinkState.ready;
+			__state = MediaSinkState.Initialized;
 			__stateLock = new object();
 			__processingFrame = false;
 			__raisingControlFrames = false;
 			System.Threading.Thread.MemoryBarrier();
 			License.checkKey();
-			__processPolicy = ProcessFramePolicy.synchronous;
+			__processPolicy = ProcessFramePolicy.Synchronous;
 			setInputFormat(inputFormat);
 			// A virtual call made from the base constructor. An override runs before the derived
 			// constructor body, so it cannot rely on fields that body sets.

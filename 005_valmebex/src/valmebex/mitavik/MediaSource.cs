@@ -1007,6 +1007,18 @@ namespace valmebex.mitavik
 			addOutput((valmebex.mitavik.GardaRaInput) ii);
 		}
 
+		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+		public virtual valmebex.mitavik.IInput __nee07185859e25bb90ec94c7f()
+		{
+			return getOutput();
+		}
+
+		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+		public virtual valmebex.mitavik.IInput[] __n9eb9a8aa9991e2dd4872d08a()
+		{
+			return getOutputs();
+		}
+
 		valmebex.mitavik.IInput valmebex.mitavik.IOutput.getOutput()
 		{
 			return getOutput();

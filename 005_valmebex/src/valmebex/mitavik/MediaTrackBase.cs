@@ -2,7 +2,6 @@ using IKVM.Attributes;
 using System.Runtime.CompilerServices;
 namespace valmebex.mitavik
 {
-	using IAction0 = valmebex.mitavik.IAction0;
 	/// <summary>
 	/// Represents a track on a media stream. 
 	/// </summary>

@@ -3,11 +3,6 @@ using IKVM.Attributes;
 using System.Runtime.CompilerServices;
 namespace valmebex.mitavik
 {
-	using IAction2 = valmebex.mitavik.IAction2;
-	using IAction3 = valmebex.mitavik.IAction3;
-	using IFunction0 = valmebex.mitavik.IFunction0;
-	using IFunction1 = valmebex.mitavik.IFunction1;
-	using IFunctionDelegate1 = valmebex.mitavik.IFunctionDelegate1;
 	/// <summary>
 	/// Represents the statistics associated with a <see cref="MediaTrackBase">media track</see>.
 	/// </summary>

@@ -25,7 +25,7 @@ namespace valmebex.mitavik
 		{
 		}
 
-		protected internal override global::valmebex.mitavik.AudioBuffer createInstance () 
+		protected internal override global::valmebex.mitavik.MediaBuffer createInstance () 
 		{
 			return new global::valmebex.mitavik.PacketizedAudioBuffer ();
 		}

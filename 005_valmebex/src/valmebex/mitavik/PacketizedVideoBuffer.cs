@@ -21,7 +21,7 @@ namespace valmebex.mitavik
 		{
 		}
 
-		protected internal override global::valmebex.mitavik.VideoBuffer createInstance () 
+		protected internal override global::valmebex.mitavik.MediaBuffer createInstance () 
 		{
 			return new global::valmebex.mitavik.PacketizedVideoBuffer ();
 		}

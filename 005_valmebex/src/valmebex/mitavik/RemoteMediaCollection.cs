@@ -39,7 +39,7 @@ namespace valmebex.mitavik
         
         [LineNumberTable(41)]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected internal virtual RemoteMediaCollection createCollection()
+        protected internal override valmebex.mitavik.Collection createCollection()
         {
             // Base operations that build new collections get this type, with its own empty index.
             return new RemoteMediaCollection();
@@ -48,7 +48,7 @@ namespace valmebex.mitavik
         [LineNumberTable(32)]
         [MethodImpl(MethodImplOptions.NoInlining)]
         [IKVM.Attributes.Signature("(Ljava/util/ArrayList<Lfm/mitavik/RemoteMedia;>;)[Lfm/mitavik/RemoteMedia;")]
-        protected internal virtual RemoteMedia[] arrayFromList(java.util.ArrayList list)
+        protected internal override object[] arrayFromList(java.util.ArrayList list)
         {
             // Passing a zero-length RemoteMedia array makes toArray allocate a new array of that
             // element type, so the cast to RemoteMedia[] holds; an empty list gives an empty

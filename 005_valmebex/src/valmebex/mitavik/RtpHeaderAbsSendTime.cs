@@ -5,6 +5,11 @@ namespace valmebex.mitavik
     /// </summary>
     internal class RtpHeaderAbsSendTime : RtpHeaderExtensionElement
     {
+        // Called before first use to make this class initialise first.
+        public static void ugl()
+        {
+        }
+
         private int __absSendTime24;
         internal static string _formalName;
 

@@ -2,6 +2,10 @@ using System;
 namespace valmebex.mitavik
 {
     internal abstract class SctpDataQueue : java.lang.Object {
+
+        // Called by subclasses' static constructors to make this class initialise first.
+        public static void uhv() {
+        }
         
         internal object __lock;
         internal java.util.HashMap __tsnDataDictionary;

@@ -305,7 +305,7 @@ namespace valmebex.mitavik
         if (getCumulativeACK() != -1L)
         {
           SctpGapAckBlock[] sctpGapAckBlockArray = (SctpGapAckBlock[]) __gapAckBlocks.toArray((object[]) new SctpGapAckBlock[0]);
-          sctpSackChunk = new SctpSackChunk(getCumulativeACK(), 4294967295L, sctpGapAckBlockArray, (int[]) null);
+          sctpSackChunk = new SctpSackChunk(getCumulativeACK(), 4294967295L, sctpGapAckBlockArray, (long[]) null);
         }
       }
       finally

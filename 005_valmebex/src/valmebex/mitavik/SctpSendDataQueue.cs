@@ -176,7 +176,7 @@ namespace valmebex.mitavik
 				int flag2 = 0;
 				int flag3 = 0;
 				SctpDataChunk sctpDataChunk2 = null;
-				sctpDataChunk.setAcked(acknowledged: true);
+				sctpDataChunk.setAcked(true);
 				// Ordered chunks under onlyUnordered are only marked, then skipped.
 				if (sctpDataChunk.getUnordered() || !flag)
 				{
@@ -225,7 +225,7 @@ namespace valmebex.mitavik
 							num = sctpDataChunk.getTsn();
 							if (SctpDataChunk.compareTsns(num, endValue) != 1)
 							{
-								sctpDataChunk.setAcked(acknowledged: true);
+								sctpDataChunk.setAcked(true);
 								if (sctpDataChunk.getBeginning())
 								{
 									flag2 = 1;
@@ -278,7 +278,7 @@ namespace valmebex.mitavik
 								sctpDataChunk = null;
 								continue;
 							}
-							nextChunk.setAcked(acknowledged: true);
+							nextChunk.setAcked(true);
 							if (nextChunk.getEnding())
 							{
 								num3 = 1;
@@ -467,7 +467,7 @@ namespace valmebex.mitavik
 						}
 						else if (SctpDataChunk.compareTsns(gapAckBlocks[num].getAbsoluteGapAckBlockStart(), sctpDataChunk.getTsn()) != 1 && SctpDataChunk.compareTsns(gapAckBlocks[num].getAbsoluteGapAckBlockEnd(), sctpDataChunk.getTsn()) != 2)
 						{
-							sctpDataChunk.setAcked(acknowledged: true);
+							sctpDataChunk.setAcked(true);
 							sctpDataChunk = (SctpDataChunk)base.getNextChunk(sctpDataChunk.getTsn());
 						}
 						else

@@ -24,7 +24,7 @@ namespace valmebex.mitavik
 			byteCollection.add((byte)chunk.getType());
 			byteCollection.add(0);
 			// The 16-bit length 4 goes after the type and flags bytes.
-			byteCollection.insertRange(2, Binary.toBytes16(4, reverse: false));
+			byteCollection.insertRange(2, Binary.toBytes16(4, false));
 			return byteCollection.toArray();
 		}
 		
@@ -32,9 +32,9 @@ namespace valmebex.mitavik
 		public SctpShutdownAckChunk()
 		{
 			// Never bundled with DATA or SACK chunks.
-			setCanBundleWithDataAndSackChunks(canBundle: false);
+			setCanBundleWithDataAndSackChunks(false);
 			setType((sbyte)SctpChunkType.getShutdownAck());
-			setUnrecognized(unrecognized: false);
+			setUnrecognized(false);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -52,7 +52,7 @@ namespace valmebex.mitavik
         [Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final | Modifiers.Synthetic)]
         private static valmebex.mitavik.SctpTcbState[] valuesArray;
         
-        [SpecialName()]
+        [System.Runtime.CompilerServices.SpecialName()]
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void uig() {
         }

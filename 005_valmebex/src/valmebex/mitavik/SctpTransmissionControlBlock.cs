@@ -8,7 +8,6 @@ using java.util;
 using java.net;
 using javax.net;
 using javax.net.ssl;
-using org.w3c.dom;
 namespace valmebex.mitavik
 {
 	/// <summary>

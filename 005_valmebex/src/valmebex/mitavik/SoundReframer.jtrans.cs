@@ -255,7 +255,7 @@ using System.ComponentModel;
 
         [LineNumberTable(25)]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected internal virtual StreamCollection createCollection()
+        protected internal override valmebex.mitavik.Collection createCollection()
         {
             return new StreamCollection();
         }
@@ -263,7 +263,7 @@ using System.ComponentModel;
         [LineNumberTable(16)]
         [Signature("(Ljava/util/ArrayList<Lfm/mitavik/Stream;>;)[Lfm/mitavik/Stream;")]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected internal virtual Stream[] arrayFromList(java.util.ArrayList list)
+        protected internal override object[] arrayFromList(java.util.ArrayList list)
         {
             // The zero-length Stream[] argument makes toArray return a Stream[], so the cast
             // holds. An empty list gives an empty array.
@@ -302,7 +302,7 @@ using System.ComponentModel;
 
         [LineNumberTable(51)]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected internal virtual StreamState valueToState(int value)
+        protected internal override object valueToState(int value)
         {
             // Must stay the inverse of stateToValue: both go through the state's assigned value.
             return StreamState.getByAssignedValue(value);

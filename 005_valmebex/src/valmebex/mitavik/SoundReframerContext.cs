@@ -374,7 +374,7 @@ namespace valmebex.mitavik
 
             public virtual void invoke(AudioFrame frame) {
                 // Iterates a copy so handlers may add or remove handlers during dispatch.
-                Iterator iterator = new java.util.ArrayList((Collection)SoundReframerContext.getOnFrameList(this.owner)).iterator();
+                Iterator iterator = new java.util.ArrayList((java.util.Collection)SoundReframerContext.getOnFrameList(this.owner)).iterator();
                 while (iterator.hasNext()) {
                     IAction1 action = (IAction1)iterator.next();
                     action.invoke(frame);

@@ -221,7 +221,7 @@ namespace valmebex.mitavik
                     }
                     catch (Exception e)
                     {
-                        __log.error("Could not encrypt RTP packet.", e);
+                        __log.error("Could not encrypt RTP packet.", ikvm.runtime.Util.mapException(e) as java.lang.Exception);
                     }
                     finally
                     {
@@ -373,7 +373,7 @@ namespace valmebex.mitavik
                 }
                 catch (Exception e)
                 {
-                    __log.error("Could not encrypt RTCP packet.", e);
+                    __log.error("Could not encrypt RTCP packet.", ikvm.runtime.Util.mapException(e) as java.lang.Exception);
                 }
                 finally
                 {
@@ -572,7 +572,7 @@ namespace valmebex.mitavik
                 }
                 catch (Exception e)
                 {
-                    __log.error("Could not decrypt RTCP packet.", e);
+                    __log.error("Could not decrypt RTCP packet.", ikvm.runtime.Util.mapException(e) as java.lang.Exception);
                 }
                 finally
                 {
@@ -699,7 +699,7 @@ namespace valmebex.mitavik
                     }
                     catch (Exception e)
                     {
-                        __log.error("Could not decrypt RTP packet.", e);
+                        __log.error("Could not decrypt RTP packet.", ikvm.runtime.Util.mapException(e) as java.lang.Exception);
                     }
                     finally
                     {

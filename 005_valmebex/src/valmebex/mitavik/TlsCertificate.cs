@@ -10,6 +10,7 @@ namespace valmebex.mitavik
     /// <signature>Lfm/mitavik/Certificate&lt;Lfm/mitavik/TlsCertificate;Lfm/mitavik/TlsFingerprint;&gt;;</signature>
     public partial class TlsCertificate : valmebex.mitavik.Certificate
     {
+        private static valmebex.mitavik.AsymmetricKeyType __defaultKeyType;
         
         
         
@@ -201,7 +202,7 @@ namespace valmebex.mitavik
         [Modifiers(Modifiers.Protected | Modifiers.Bridge | Modifiers.Synthetic)]
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
         [HideFromJava]
-        protected internal virtual new valmebex.mitavik.Fingerprint __n49664ad2c54d516aa785bf78(global::System.String str1, global::System.String str2)
+        protected internal override valmebex.mitavik.Fingerprint __createFingerprint(global::System.String str1, global::System.String str2)
         {
             // Forwards to createFingerprint so that fingerprints produced through the base class
             // come back as TlsFingerprint instances.
@@ -212,7 +213,7 @@ namespace valmebex.mitavik
         [Modifiers(Modifiers.Protected | Modifiers.Bridge | Modifiers.Synthetic)]
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
         [HideFromJava]
-        protected internal virtual new valmebex.mitavik.Certificate __n349dcd1a59758b03c39bb8cb()
+        protected internal override valmebex.mitavik.Certificate __createCertificate()
         {
             // Forwards to createCertificate so that instances produced through the base class come
             // back as TlsCertificate.

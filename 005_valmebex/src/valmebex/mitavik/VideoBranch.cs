@@ -17,7 +17,7 @@ namespace valmebex.mitavik
         [IKVM.Attributes.LineNumberTable(16)]
         [SignatureAttribute("(Ljava/util/ArrayList<Lfm/mitavik/VideoTrack;>;)[Lfm/mitavik/VideoTrack;")]
         [HideFromJava]
-        protected internal virtual valmebex.mitavik.VideoTrack[] arrayFromTracks(java.util.ArrayList tracks)
+        protected internal override global::valmebex.mitavik.MediaTrack[] arrayFromTracks(java.util.ArrayList tracks)
         {
             // The zero-length VideoTrack[] argument makes toArray return an array whose runtime
             // type is VideoTrack[], so the cast succeeds. An empty list gives an empty array.

@@ -6,6 +6,12 @@ namespace valmebex.mitavik
 	[global::IKVM.Attributes.Signature("Lfm/mitavik/MediaBuffer<Lfm/mitavik/VideoFormat;Lfm/mitavik/VideoBuffer;>;")]
 	public partial class VideoBuffer : global::valmebex.mitavik.MediaBuffer
 	{
+		internal int __height;
+		internal bool __isMuted;
+		internal int __orientation;
+		internal int __width;
+		internal int[] _strides;
+
 		[global::IKVM.Attributes.LineNumberTable(1217)]
 		public virtual int getWidth()
 		{
@@ -94,18 +100,18 @@ namespace valmebex.mitavik
 				throw new global::java.lang.RuntimeException((global::System.Exception) exception1);
 			}
 
-			bool isBgr = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getBgrName(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
-			bool isRgb = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getRgbName(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
+			bool isBgr = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getBgrName(), formatName, global::valmebex.mitavik.StringComparison.InvariantCultureIgnoreCase);
+			bool isRgb = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getRgbName(), formatName, global::valmebex.mitavik.StringComparison.InvariantCultureIgnoreCase);
 			bool isRgbType = isBgr || isRgb;
-			bool isBgra = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getBgraName(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
-			bool isRgba = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getRgbaName(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
-			bool isAbgr = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getAbgrName(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
-			bool isArgb = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getArgbName(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
+			bool isBgra = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getBgraName(), formatName, global::valmebex.mitavik.StringComparison.InvariantCultureIgnoreCase);
+			bool isRgba = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getRgbaName(), formatName, global::valmebex.mitavik.StringComparison.InvariantCultureIgnoreCase);
+			bool isAbgr = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getAbgrName(), formatName, global::valmebex.mitavik.StringComparison.InvariantCultureIgnoreCase);
+			bool isArgb = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getArgbName(), formatName, global::valmebex.mitavik.StringComparison.InvariantCultureIgnoreCase);
 			bool isRgbaType = isBgra || isRgba || isAbgr || isArgb;
-			bool isI420 = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getI420Name(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
-			bool isYv12 = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getYv12Name(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
-			bool isNv12 = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getNv12Name(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
-			bool isNv21 = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getNv21Name(), formatName, global::valmebex.mitavik.StringComparison.IgnoreCase);
+			bool isI420 = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getI420Name(), formatName, global::valmebex.mitavik.StringComparison.InvariantCultureIgnoreCase);
+			bool isYv12 = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getYv12Name(), formatName, global::valmebex.mitavik.StringComparison.InvariantCultureIgnoreCase);
+			bool isNv12 = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getNv12Name(), formatName, global::valmebex.mitavik.StringComparison.InvariantCultureIgnoreCase);
+			bool isNv21 = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getNv21Name(), formatName, global::valmebex.mitavik.StringComparison.InvariantCultureIgnoreCase);
 			bool isYuvType = isI420 || isYv12 || isNv12 || isNv21;
 			int pixelCount = width * height;
 			if (isRgbType)
@@ -1442,7 +1448,7 @@ namespace valmebex.mitavik
 		}
 
 		[global::IKVM.Attributes.LineNumberTable(487), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected internal virtual valmebex.mitavik.VideoBuffer createInstance()
+		protected internal override valmebex.mitavik.MediaBuffer createInstance()
 		{
 			return new valmebex.mitavik.VideoBuffer();
 		}

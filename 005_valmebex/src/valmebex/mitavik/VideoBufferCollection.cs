@@ -18,14 +18,14 @@ namespace valmebex.mitavik
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected internal virtual VideoBufferCollection createCollection()
+        protected internal override valmebex.mitavik.Collection createCollection()
         {
             return new VideoBufferCollection();
         }
 
         [Signature("(Ljava/util/ArrayList<Lfm/mitavik/VideoBuffer;>;)[Lfm/mitavik/VideoBuffer;")]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected internal virtual VideoBuffer[] arrayFromList(java.util.ArrayList list)
+        protected internal override object[] arrayFromList(java.util.ArrayList list)
         {
             // The zero-length array only fixes the element type; toArray allocates an array of the
             // right size.

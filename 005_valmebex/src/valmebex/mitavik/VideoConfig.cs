@@ -3,7 +3,7 @@ namespace valmebex.mitavik
     /// <summary>
     /// Represents a video media configuration for use in WebRTC connections.
     /// </summary>
-    public class VideoConfig : valmebex.mitavik.MediaConfig<VideoConfig>
+    public class VideoConfig : valmebex.mitavik.MediaConfig
     {
         /// <summary>
         /// These fields are set only through private setters called from the constructor, so the
@@ -84,7 +84,12 @@ namespace valmebex.mitavik
         /// Determines whether the specified configuration is equivalent to this one.
         /// </summary>
         /// <param name="config">The configuration.</param>
-        public override bool isEquivalent(VideoConfig config)
+        public override bool isEquivalent(valmebex.mitavik.MediaConfig mc)
+        {
+            return this.isEquivalent((VideoConfig)mc);
+        }
+
+        public virtual bool isEquivalent(VideoConfig config)
         {
             // The base check runs first. Only when it passes are width, height and frame rate
             // compared, and all three must match exactly.

@@ -11,6 +11,20 @@ namespace valmebex.mitavik
     public abstract partial class VideoDecoder : VideoPipe
     {
         /// <summary>
+        /// Whether an encoded buffer holds a key frame (the codec's decoder says).
+        /// </summary>
+        protected internal abstract bool isKeyFrame(DataBuffer buffer);
+
+		internal bool __delayDecodeOnPendingKeyFrame;
+		internal bool __firstFrameDecoded;
+		internal long __frameRateBaseSystemTimestamp;
+		internal AtomicLong __framesDecoded;
+		internal int _frameHeight;
+		internal int _frameWidth;
+		internal bool _keyFrameEverReceived;
+		internal bool _keyFrameReceived;
+
+        /// <summary>
         /// Sends a picture loss indication once a keyframe has been seen, or when there is no
         /// upstream output to take a sequence number from. Before the first keyframe it sends a
         /// full intra request with the output's FIR sequence number. In both cases decoding waits

@@ -14,6 +14,33 @@ namespace valmebex.mitavik
     [Signature("<TFragment:Lfm/mitavik/VideoFragment;>Lfm/mitavik/VideoPipe;")]
     public abstract partial class VideoDepacketizer : VideoPipe
     {
+        private static ILog __log;
+
+        [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+        public static void uyx()
+        {
+        }
+
+		internal bool __delayDepacketizeOnPendingKeyFrame;
+		internal AtomicLong __framesCorrupted;
+		internal AtomicLong __framesDropped;
+		internal AtomicLong __framesReceived;
+		internal bool __sentKeyFrameRequestForCurrentFrame;
+		internal bool _keyFrameEverReceived;
+		internal bool _keyFrameReceived;
+		internal long _lastSequenceNumber;
+		internal java.util.ArrayList _pendingFragments;
+
+        /// <summary>
+        /// Makes a fragment of the codec's payload from one RTP packet.
+        /// </summary>
+        protected internal abstract VideoFragment doCreateFragment(RtpPacketHeader header, DataBuffer buffer);
+
+        /// <summary>
+        /// Whether the depacketized frame is a key frame.
+        /// </summary>
+        protected internal abstract bool isKeyFrame(DataBuffer buffer);
+
         static VideoDepacketizer()
         {
             VideoDepacketizer.__log = Log.getLogger(ClassLiteral<VideoDepacketizer>.Value);

@@ -9,6 +9,29 @@ namespace valmebex.mitavik
     /// </summary>
     public abstract partial class VideoEncoder : VideoPipe
     {
+        private bool _forceKeyFrame;
+
+        /// <summary>
+        /// Gets whether the next frame is encoded as a key frame.
+        /// </summary>
+        public virtual bool getForceKeyFrame()
+        {
+            return _forceKeyFrame;
+        }
+
+        /// <summary>
+        /// Sets whether the next frame is encoded as a key frame (set on PLI/FIR).
+        /// </summary>
+        public virtual void setForceKeyFrame(bool value)
+        {
+            _forceKeyFrame = value;
+        }
+
+		internal long __frameRateBaseSystemTimestamp;
+		internal AtomicLong __framesEncoded;
+		internal int _frameHeight;
+		internal int _frameWidth;
+
         public virtual int getFrameWidth()
         {
             return this._frameWidth;

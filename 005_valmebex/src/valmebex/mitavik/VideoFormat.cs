@@ -14,6 +14,10 @@ namespace valmebex.mitavik
         /// </summary>
         private static java.util.HashMap _reverseFourCCLookup;
 
+        public static void uyy()
+        {
+        }
+
         static VideoFormat()
         {
             _fourCCLookup = new java.util.HashMap();

@@ -15,13 +15,13 @@ namespace valmebex.mitavik
         {
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected internal virtual VideoFormatCollection createCollection()
+        protected internal override Collection createCollection()
         {
             return new VideoFormatCollection();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         [IKVM.Attributes.Signature("(Ljava/util/ArrayList<Lfm/mitavik/VideoFormat;>;)[Lfm/mitavik/VideoFormat;")]
-        protected internal virtual VideoFormat[] arrayFromList(java.util.ArrayList list)
+        protected internal override object[] arrayFromList(java.util.ArrayList list)
         {
             // A zero-length typed array makes toArray allocate a VideoFormat[] of the list's size,
             // so the cast holds.

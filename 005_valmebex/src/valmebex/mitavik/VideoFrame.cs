@@ -20,12 +20,12 @@ namespace valmebex.mitavik
         {
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected internal virtual VideoBufferCollection createMediaBufferCollection()
+        protected internal override valmebex.mitavik.MediaBufferCollection createMediaBufferCollection()
         {
             return new VideoBufferCollection();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public virtual VideoFrame createInstance()
+        public override valmebex.mitavik.MediaFrame createInstance()
         {
             // Returns a new empty frame, not a copy of this one; use clone for a copy.
             return new VideoFrame();

@@ -5,6 +5,8 @@ namespace valmebex.mitavik
 {
     public abstract partial class VideoPacketizer : VideoPipe
     {
+		internal AtomicLong __framesSent;
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual long getFramesSent()
         {

@@ -3,7 +3,7 @@ namespace valmebex.mitavik
     /// <summary>
     /// Defines an object that supports video recording.
     /// </summary>
-    public abstract class VideoRecorder : valmebex.mitavik.MediaRecorder<valmebex.mitavik.VideoBuffer, valmebex.mitavik.VideoFormat>
+    public abstract class VideoRecorder : valmebex.mitavik.MediaRecorder
     {
         /// <summary>
         /// Initializes a new instance of the VideoRecorder class.

@@ -5,7 +5,7 @@ namespace valmebex.mitavik
     /// <summary>
     /// Defines a video sink, a component which represents a terminal point in a pipeline that consumes video buffers.
     /// </summary>
-    public abstract class VideoSink : valmebex.mitavik.MediaSink<valmebex.mitavik.IVideoOutput, valmebex.mitavik.IVideoOutputCollection, valmebex.mitavik.IVideoInput, valmebex.mitavik.VideoSink, valmebex.mitavik.VideoFrame, valmebex.mitavik.VideoBuffer, valmebex.mitavik.VideoBufferCollection, valmebex.mitavik.VideoFormat>, valmebex.mitavik.IVideoInput
+    public abstract class VideoSink : valmebex.mitavik.MediaSink, valmebex.mitavik.IVideoInput
     {
         /// <summary>
         /// Initializes a new instance of the VideoSink class.
@@ -28,11 +28,14 @@ namespace valmebex.mitavik
         /// Create an output collection for this video sink.
         /// </summary>
         [EditorBrowsable(EditorBrowsableState.Never)]
-        protected internal override valmebex.mitavik.IVideoOutputCollection createOutputCollection(valmebex.mitavik.IVideoInput input)
+        protected internal override valmebex.mitavik.GardaRaOutputCollection createOutputCollection(valmebex.mitavik.GardaRaInput input)
         {
             // A new collection is built around the given input on every call. Nothing is cached
             // here, so each input passed in gets its own instance, not one shared by the sink.
-            return new valmebex.mitavik.IVideoOutputCollection(input);
+            return new valmebex.mitavik.IVideoOutputCollection((valmebex.mitavik.IVideoInput)input);
         }
+
+        valmebex.mitavik.IOutput valmebex.mitavik.IInput.getInput() => base.getInput();
+        valmebex.mitavik.IOutput[] valmebex.mitavik.IInput.getInputs() => base.getInputs();
     }
 }

@@ -12,6 +12,10 @@ namespace valmebex.mitavik
         "fm.mitavik.IElement"})]
     public abstract partial class VideoSource : MediaSource, IVideoOutput, GardaRaOutput, IOutput, IElement, GardaRaElement, IVideoElement
     {
+		internal long __baseSystemTimestamp;
+		internal long __baseTimestamp;
+		internal long _frameCount;
+
         // Frames raised since construction; nothing here resets it.
         public virtual long getFrameCount()
         {

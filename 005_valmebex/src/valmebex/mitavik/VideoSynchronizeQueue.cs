@@ -7,13 +7,13 @@ namespace valmebex.mitavik
     /// Binds the generic queue to video types and StreamType.Video. Synchronized frames leave
     /// through raiseFrame.
     /// </summary>
-    internal class VideoSynchronizeQueue : valmebex.mitavik.SynchronizeQueue<VideoBuffer, VideoBufferCollection, VideoFormat, VideoFrame>
+    internal class VideoSynchronizeQueue : valmebex.mitavik.SynchronizeQueue
     {
         /// <summary>
         /// Instantiates a new VideoSynchronizeQueue.
         /// </summary>
         /// <param name="raiseFrame">A callback for raising synchronized frames.</param>
-        public VideoSynchronizeQueue(IAction1<VideoFrame> raiseFrame)
+        public VideoSynchronizeQueue(IAction1 raiseFrame)
             : base(StreamType.Video, raiseFrame)
         {
         }

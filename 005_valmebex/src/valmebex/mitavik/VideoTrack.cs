@@ -536,7 +536,7 @@ namespace valmebex.mitavik
         /// See description.
         /// </returns>
         [LineNumberTable(166)]
-        public virtual valmebex.mitavik.IVideoElement[] getElements()
+        public override GardaRaElement[] getElements()
         {
             // toArray fills a new array, so callers cannot change the track's element list through
             // the result.
@@ -563,7 +563,7 @@ namespace valmebex.mitavik
         }
         
         [LineNumberTable(147)]
-        protected internal virtual valmebex.mitavik.VideoSink[] arrayFromSinks(java.util.ArrayList sinks)
+        protected internal override MediaSink[] arrayFromSinks(java.util.ArrayList sinks)
         {
             valmebex.mitavik.VideoSink[] arrayFromSinks;
             object[] objArray = sinks.toArray(new valmebex.mitavik.VideoSink[0]);
@@ -572,7 +572,7 @@ namespace valmebex.mitavik
         }
         
         [LineNumberTable(137)]
-        protected internal virtual valmebex.mitavik.IVideoOutput[] arrayFromOutputs(java.util.ArrayList outputs)
+        protected internal override GardaRaOutput[] arrayFromOutputs(java.util.ArrayList outputs)
         {
             valmebex.mitavik.IVideoOutput[] arrayFromOutputs;
             object[] objArray = outputs.toArray(new valmebex.mitavik.IVideoOutput[0]);
@@ -581,7 +581,7 @@ namespace valmebex.mitavik
         }
         
         [LineNumberTable(127)]
-        protected internal virtual valmebex.mitavik.IVideoInput[] arrayFromInputs(java.util.ArrayList inputs)
+        protected internal override GardaRaInput[] arrayFromInputs(java.util.ArrayList inputs)
         {
             valmebex.mitavik.IVideoInput[] arrayFromInputs;
             object[] objArray = inputs.toArray(new valmebex.mitavik.IVideoInput[0]);

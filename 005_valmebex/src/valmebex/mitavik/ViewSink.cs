@@ -5,7 +5,7 @@ namespace valmebex.mitavik
     /// <summary>
     /// Defines a video sink that can output to a view.
     /// </summary>
-    public abstract class ViewSink<T> : VideoSink, IViewSink<T>
+    public abstract class ViewSink : VideoSink, IViewSink
     {
         /// <summary>
         /// Started lazily on the first frame and stopped in doDestroy. Null means no frame has been
@@ -16,7 +16,7 @@ namespace valmebex.mitavik
         /// <summary>
         /// Gets the view.
         /// </summary>
-        public abstract T getView();
+        public abstract object getView();
 
         /// <summary>
         /// Gets whether the view is mirrored.
@@ -85,7 +85,17 @@ namespace valmebex.mitavik
         /// Called internally by MitaVik to process a frame.
         /// </summary>
         [EditorBrowsable(EditorBrowsableState.Never)]
-        protected internal override void doProcessFrame(VideoFrame frame, VideoBuffer inputBuffer)
+        protected internal override void doProcessFrame(MediaFrame frame, MediaBuffer inputBuffer)
+        {
+            this.doProcessFrame((VideoFrame)frame, (VideoBuffer)inputBuffer);
+        }
+
+        /// <summary>
+        /// Renders one buffer in the view.
+        /// </summary>
+        protected internal abstract void renderBuffer(VideoBuffer inputBuffer);
+
+        protected internal virtual void doProcessFrame(VideoFrame frame, VideoBuffer inputBuffer)
         {
             // The null check ensures the stopwatch is created and started only once. Later frames
             // find it already running.

@@ -22,5 +22,10 @@ namespace ikvm.extensions
         {
             return java.lang.Object.instancehelper_toString(thisObject);
         }
+
+        public static bool isEmpty(this string thisString)
+        {
+            return java.lang.String.instancehelper_isEmpty(thisString);
+        }
     }
 }

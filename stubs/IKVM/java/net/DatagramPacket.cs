@@ -23,6 +23,11 @@ namespace java.net
             setSocketAddress(address);
         }
 
+        public DatagramPacket(byte[] buf, int offset, int length, SocketAddress address) : this(buf, offset, length)
+        {
+            setSocketAddress(address);
+        }
+
         public DatagramPacket(byte[] buf, int length, InetAddress address, int port) : this(buf, 0, length)
         {
             this.address = address;

@@ -138,6 +138,23 @@ namespace java.net
 
         public virtual void setSoTimeout(int timeout) => Bound().ReceiveTimeout = timeout;
 
+        /// <summary>Sets the IP type-of-service byte of outgoing packets.</summary>
+        public virtual void setTrafficClass(int tc)
+        {
+            if (tc < 0 || tc > 255)
+            {
+                throw new java.lang.IllegalArgumentException("tc is not in range 0 -- 255");
+            }
+            try
+            {
+                Bound().SetSocketOption(global::System.Net.Sockets.SocketOptionLevel.IP, global::System.Net.Sockets.SocketOptionName.TypeOfService, tc);
+            }
+            catch (global::System.Net.Sockets.SocketException e)
+            {
+                throw new SocketException(e.Message);
+            }
+        }
+
         public virtual bool isClosed() => closed;
 
         public virtual void close()

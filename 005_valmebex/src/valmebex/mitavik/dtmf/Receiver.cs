@@ -5,6 +5,15 @@ namespace valmebex.mitavik.dtmf
     /// </summary>
     public partial class Receiver : AudioPipe
     {
+        private long _lastTimestamp;
+        private int _lastDuration;
+
+		internal java.util.ArrayList __onTone;
+		internal java.util.ArrayList __onToneChange;
+		internal OnToneInvoker _onTone;
+		internal OnToneChangeInvoker _onToneChange;
+		internal Tone _tone;
+
         /// <summary>
         /// Removes a subscriber set to execute when DTMF tones are received.
         /// </summary>
@@ -175,7 +184,7 @@ namespace valmebex.mitavik.dtmf
             Packet packet = Packet.readFrom(inputBuffer.getDataBuffer());
             if (packet == null)
             {
-                Receiver.Log.error("Malformed telephone-event packet.");
+                Log.error("Malformed telephone-event packet.");
             }
             else
             {

@@ -12,11 +12,11 @@ namespace valmebex.mitavik.dtmf
 /// </summary>
 public class Sender : AudioPipe
 {
-	private java.util.List __onTone;
-	private java.util.List __onToneChange;
+	private java.util.ArrayList __onTone;
+	private java.util.ArrayList __onToneChange;
 	private IAction1 _onTone;
 	private IAction1 _onToneChange;
-	private java.util.List __toneQueue;
+	private java.util.ArrayList __toneQueue;
 	private jlObject __toneQueueLock;
 	private bool __nextStart;
 	private Tone _tone;

@@ -9,6 +9,8 @@ namespace valmebex.mitavik.h264
     [IKVM.Attributes.Signature("Lfm/mitavik/VideoDepacketizer<Lfm/mitavik/h264/Fragment;>;")]
     public partial class Depacketizer : VideoDepacketizer
     {
+		internal int _packetizationMode;
+
         public static void svv()
         {
         }
@@ -96,7 +98,7 @@ namespace valmebex.mitavik.h264
         }
 
         [LineNumberTable(40)]
-        protected internal virtual Fragment doCreateFragment(RtpPacketHeader header, DataBuffer dataBuffer)
+        protected internal override VideoFragment doCreateFragment(RtpPacketHeader header, DataBuffer dataBuffer)
         {
             // Access unit delimiters are trimmed before the fragment is built.
             return new Fragment(header, Utility.trimAud(dataBuffer));

@@ -8,6 +8,8 @@ namespace valmebex.mitavik.h264
 {
     public partial class Packetizer : VideoPacketizer
     {
+        private int _packetizationMode;
+
         /// <summary>
         /// Splits one encoded frame into packets and pairs each with its own RTP header; returns
         /// null when the splitter yields nothing.

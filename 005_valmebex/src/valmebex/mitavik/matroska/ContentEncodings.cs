@@ -48,7 +48,7 @@ public class ContentEncodings : Element
 
         // When no ContentEncoding child is found the field stays null rather than becoming an
         // empty array, so callers of getContentEncodingElements must handle null.
-        if (encodings.getCount() > 0)
+        if (encodings.size() > 0)
         {
             setContentEncodingElements((ContentEncoding[])encodings.toArray(new ContentEncoding[] { }));
         }

@@ -128,6 +128,11 @@ namespace valmebex.mitavik.ogg
 		/// Appends one packet as one page, advancing the granule position by the packet's duration.
 		/// Always returns true.
 		/// </summary>
+		protected internal override bool doWrite (global::valmebex.mitavik.MediaBuffer mb, long l)
+		{
+			return this.doWrite((global::valmebex.mitavik.AudioBuffer)mb, l);
+		}
+
 		protected internal virtual bool doWrite (global::valmebex.mitavik.AudioBuffer buffer, System.Int64 presentationTimestamp)
 		{
 			var dataBuffer = buffer.getDataBuffer();

@@ -30,7 +30,7 @@ namespace valmebex.mitavik.vp8 {
         /// </summary>
         [LineNumberTable(37)]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected internal virtual valmebex.mitavik.vp8.Fragment doCreateFragment(RtpPacketHeader header, DataBuffer dataBuffer) => 
+        protected internal override VideoFragment doCreateFragment(RtpPacketHeader header, DataBuffer dataBuffer) => 
             (valmebex.mitavik.vp8.Fragment) new valmebex.mitavik.vp8.Fragment(header, dataBuffer);
 
         /// <summary>

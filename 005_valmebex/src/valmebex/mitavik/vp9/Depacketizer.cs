@@ -7,6 +7,8 @@ using IKVM.Runtime;
 namespace valmebex.mitavik.vp9 {
     [Signature("Lfm/mitavik/VideoDepacketizer<Lfm/mitavik/vp9/Fragment;>;")]
     public partial class Depacketizer : VideoDepacketizer {
+        private bool _sequenceNumberingViolated;
+
         [HideFromJava]
         static Depacketizer() => VideoDepacketizer.uyx();
 
@@ -27,7 +29,7 @@ namespace valmebex.mitavik.vp9 {
         /// </summary>
         [LineNumberTable(39)]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected internal virtual valmebex.mitavik.vp9.Fragment doCreateFragment(RtpPacketHeader header, DataBuffer dataBuffer) => 
+        protected internal override VideoFragment doCreateFragment(RtpPacketHeader header, DataBuffer dataBuffer) => 
             (valmebex.mitavik.vp9.Fragment) new valmebex.mitavik.vp9.Fragment(header, dataBuffer);
 
         /// <summary>

@@ -11,6 +11,11 @@ namespace valmebex.mitavik.sdp.ice
   /// </summary>
   public class CandidateAttribute : valmebex.mitavik.sdp.Attribute
   {
+    // Called before first use to make this class initialise first.
+    public static void umu()
+    {
+    }
+
     private string __candidateType;
     private string __connectionAddress;
     private string __foundation;

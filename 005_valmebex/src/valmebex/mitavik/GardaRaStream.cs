@@ -1,0 +1,9 @@
+namespace valmebex.mitavik
+{
+    /// <summary>
+    /// A media stream of a connection.
+    /// </summary>
+    public interface GardaRaStream
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace valmebex.mitavik
+{
+    /// <summary>
+    /// An audio stream of a connection.
+    /// </summary>
+    public interface IAudioStream : GardaRaStream
+    {
+    }
+}

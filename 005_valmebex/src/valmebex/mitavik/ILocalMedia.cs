@@ -1,0 +1,9 @@
+namespace valmebex.mitavik
+{
+    /// <summary>
+    /// Local media (captured here).
+    /// </summary>
+    public interface ILocalMedia : GardaRa
+    {
+    }
+}

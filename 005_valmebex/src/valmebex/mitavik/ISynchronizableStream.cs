@@ -1,0 +1,9 @@
+namespace valmebex.mitavik
+{
+    /// <summary>
+    /// A stream that audio/video synchronization can use.
+    /// </summary>
+    public interface ISynchronizableStream
+    {
+    }
+}

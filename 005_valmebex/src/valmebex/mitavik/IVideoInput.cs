@@ -1,0 +1,9 @@
+namespace valmebex.mitavik
+{
+    /// <summary>
+    /// A video input.
+    /// </summary>
+    public interface IVideoInput : GardaRaInput, IVideoElement
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace valmebex.mitavik
+{
+    /// <summary>
+    /// A video output.
+    /// </summary>
+    public interface IVideoOutput : GardaRaOutput, IVideoElement
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace valmebex.mitavik
+{
+    /// <summary>
+    /// A video track.
+    /// </summary>
+    public interface IVideoTrack : GardaRaTrack
+    {
+    }
+}
