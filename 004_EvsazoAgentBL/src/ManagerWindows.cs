@@ -85,7 +85,7 @@ namespace Evsazo.Agent.BL
                 PolicyManager.Instance.init(ConfigManagerWindows.Instance);
             });
             Step("push handler", () => CommonPushHandler.Instance.MessageReceived += OnPushMessage);
-            //Step("lock", InitLock);
+            Step("lock", InitLock);
 
             Step("user proxy server", () => UserProxyWcfIpcServerManager.Instance.Start());
             Step("cli server", () => CliProxyWcfIpcServerManager.Instance.Start());

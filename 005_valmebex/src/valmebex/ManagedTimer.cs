@@ -8,6 +8,11 @@ namespace valmebex
 	{
 		public class ManagedTimer : java.lang.Object
 		{
+        [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+        public static void tot()
+        {
+        }
+
 			private IAction0 __callback;
 			
 			private java.lang.Object __lock;

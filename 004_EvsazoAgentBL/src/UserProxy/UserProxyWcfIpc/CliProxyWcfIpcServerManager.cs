@@ -40,7 +40,19 @@ namespace Evsazo.Agent.BL.UserProxy.UserProxyWcfIpc
             wcfIpcServer = new WcfIpcServer<CliProxyServiceContract, ICliProxyServiceContract>("net.pipe://localhost/CliServer");
             wcfIpcServer.ServerOpened += WcfIpcServer_ServerOpened;
             wcfIpcServer.ServerClosed += WcfIpcServer_ServerClosed;
-            wcfIpcServer.OpenAsync();
+            // not the thread pool: opening leaves an ambient transaction on its thread under Mono
+            var server = wcfIpcServer;
+            new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    server.Open();
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine("server failed to open: " + ex.Message);
+                }
+            }) { IsBackground = true }.Start();
         }
 
         private static void WcfIpcServer_ServerClosed(object sender, EventArgs e)

@@ -53,7 +53,34 @@ namespace Evsazo.Agent.BL.UserProxy.UserProxyWcfIpc
             WcfIpcServer.ServerClosed += (s, e) => log.Info($"Wcf Server closed => \"{URL}\"");
             WcfIpcServer.ServerFaulted += (s, e) => log.Info($"Wcf Server Faulted => \"{URL}\"");
             WcfIpcServer.ServiceContract.ClientConnected += (s, name) => ClientConnected?.Invoke(this, name);
-            WcfIpcServer.Open();
+            OpenOnOwnThread(() => WcfIpcServer.Open());
+        }
+
+        /// <summary>
+        /// Mono's ServiceHost.Open over net.tcp leaves an ambient transaction on the opening thread, which
+        /// every later SQLite connection on that thread would enlist in (and lock the settings store): the
+        /// host is opened on a thread of its own that ends with it.
+        /// </summary>
+        internal static void OpenOnOwnThread(Action open)
+        {
+            Exception error = null;
+            var opener = new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    open();
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+            }) { IsBackground = true, Name = "WcfIpcServer open" };
+            opener.Start();
+            opener.Join();
+            if (error != null)
+            {
+                throw error;
+            }
         }
 
         /// <summary>

@@ -8,6 +8,10 @@ namespace valmebex.mitavik
 	/// </summary>
 	public abstract partial class AecContext : Object
 	{
+		internal AudioPipe _outputMixer;
+		internal AudioTrack _outputTrack;
+		internal AecPipe _processor;
+
 		private bool _destroyed;
 
 		private object _destroyLock;

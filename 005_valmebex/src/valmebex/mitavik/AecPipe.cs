@@ -2,6 +2,8 @@ using System;
 
 namespace valmebex.mitavik {
     public abstract partial class AecPipe : AudioPipe {
+		internal IAudioInput __speaker;
+
         /// <summary>
         /// Sets the speaker.
         /// </summary>

@@ -11,6 +11,14 @@ namespace valmebex.mitavik
 {
     public partial class AudioMixer : AudioPipe
     {
+		internal HashMap __buffers;
+		internal java.lang.Object __buffersLock;
+		internal ManagedThread __thread;
+		internal bool __threadActive;
+		internal int _frameDuration;
+		internal int _latency;
+		internal long _synchronizationSource;
+
         [IKVM.Attributes.LineNumberTableAttribute(new byte[] { 159, 119, 130, 108 })]
         public AudioMixer(IAudioOutput[] inputs, int latency)
             : this(inputs, latency, 0)

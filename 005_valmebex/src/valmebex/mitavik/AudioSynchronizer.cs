@@ -7,6 +7,8 @@ namespace valmebex.mitavik
     /// </summary>
     public partial class AudioSynchronizer : AudioPipe, ISynchronizer
     {
+		internal AudioSynchronizeQueue __queue;
+
         /// <summary>
         /// Processes a frame.
         /// </summary>

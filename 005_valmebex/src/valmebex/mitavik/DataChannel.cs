@@ -54,7 +54,7 @@ namespace valmebex.mitavik {
 
         }
 
-        protected internal virtual DataChannel getInstance() {
+        protected internal override object getInstance() {
             return this;
         }
 

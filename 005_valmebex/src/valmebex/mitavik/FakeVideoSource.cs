@@ -9,6 +9,12 @@ namespace valmebex.mitavik
 {
     public partial class FakeVideoSource : VideoSource
     {
+		internal float __hue;
+		internal float __saturation;
+		internal float __brightness;
+		internal ManagedTimer __timer;
+		internal VideoConfig _config;
+
         /// <summary>
         /// raiseData is private, so the nested timer action reaches it through this static
         /// accessor.
@@ -94,7 +100,7 @@ namespace valmebex.mitavik
             {
                 Color color = Color.fromHsb(__hue, __saturation, __brightness);
                 // At 0.005 per frame the hue wraps after 200 frames, about 6.7 s at 30 fps.
-                __hue += 0.005;
+                __hue += 0.005f;
                 if ((double)__hue >= 1.0)
                 {
                     __hue = 0f;

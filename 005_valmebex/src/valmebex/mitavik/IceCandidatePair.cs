@@ -708,11 +708,11 @@ namespace valmebex.mitavik
 		}
 		internal virtual void checkForConnectivity()
 		{
-			// Only a Discovered pair starts a check. Any other state makes this a no-op, so
+			// Only a Waiting pair starts a check. Any other state makes this a no-op, so
 			// repeated calls do not start duplicate checks.
-			if (valmebex.mitavik.Global.equals(getState(), CandidatePairState.Discovered))
+			if (valmebex.mitavik.Global.equals(getState(), CandidatePairState.Waiting))
 			{
-				setState(CandidatePairState.Processing);
+				setState(CandidatePairState.InProgress);
 
 				valmebex.mitavik.stun.BindingRequest request = createBindingRequest();
 

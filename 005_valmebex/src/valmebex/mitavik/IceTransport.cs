@@ -188,7 +188,7 @@ namespace valmebex.mitavik
 				ScheduledItem.getUnset(),
 				ScheduledItem.getUnset()
 			);
-			this.__candidatePairCheckSI.setSuspended (getUseIce ());
+			this.__candidatePairCheckSI.setSuspended (!getUseIce ());
 			this.__lock = lockObject;
 			this.__connectionId = connectionId;
 			this.__checkList = new IceCheckList(this.__lock);

@@ -18,6 +18,8 @@ namespace valmebex.mitavik
 	[IKVM.Attributes.Signature("Lfm/mitavik/AudioPipe;")]
 	public partial class JitterAudioPipe : AudioPipe
 	{
+		internal JitterBuffer __buffer;
+
 
 		/// <summary>
 		/// Handles frame processing.

@@ -18,6 +18,8 @@ namespace valmebex.mitavik
 	[IKVM.Attributes.Signature("Lfm/mitavik/VideoPipe;")]
 	public partial class JitterVideoPipe : VideoPipe
 	{
+		internal JitterBuffer __buffer;
+
 
 		/// <summary>
 		/// Handles frame processing.

@@ -4,6 +4,15 @@ namespace valmebex.mitavik
 {
     public partial class LocalMedia : LocalMediaBase, ILocalMedia, GardaRa
     {
+		internal java.util.ArrayList __onAudioStarted;
+		internal java.util.ArrayList __onAudioStopped;
+		internal java.util.ArrayList __onVideoStarted;
+		internal java.util.ArrayList __onVideoStopped;
+		internal IAction0 _onAudioStarted;
+		internal IAction0 _onAudioStopped;
+		internal IAction0 _onVideoStarted;
+		internal IAction0 _onVideoStopped;
+
         public LocalMedia()
         {
             // Each event keeps a list of listeners and a dispatcher. The dispatcher stays null

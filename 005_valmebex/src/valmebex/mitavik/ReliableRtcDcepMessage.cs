@@ -10,6 +10,14 @@ namespace valmebex.mitavik {
     /// 3 for an open.
     /// </summary>
     internal abstract class ReliableRtcDcepMessage : global::java.lang.Object {
+        /// <summary>
+        /// DCEP message types (RFC 8832 8.2.1): DATA_CHANNEL_ACK is 0x02, DATA_CHANNEL_OPEN is 0x03.
+        /// </summary>
+        internal static class MessageTypes {
+            public const int DataChannelAck = 2;
+            public const int DataChannelOpen = 3;
+        }
+
         
         private int _messageType;
         

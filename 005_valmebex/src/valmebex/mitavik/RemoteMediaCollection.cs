@@ -12,6 +12,9 @@ namespace valmebex.mitavik
     public partial class RemoteMediaCollection
         : valmebex.mitavik.Collection
     {
+		internal java.util.HashMap __lookup;
+		internal java.lang.Object __lookupLock;
+
         [LineNumberTable(new byte[] { 159, 126, 66, 105, 108, 108 })]
         [MethodImpl(MethodImplOptions.NoInlining)]
         public RemoteMediaCollection()

@@ -16,6 +16,62 @@ namespace valmebex.mitavik
     /// </summary>
     public abstract partial class RtcLocalMedia : LocalMedia, IViewSinkableMedia, IViewableMedia
     {
+		internal java.util.ArrayList __audioRecorders;
+		internal object __initializeLock;
+		internal bool __initialized;
+		internal java.util.ArrayList __onActiveAudioConverterChange;
+		internal java.util.ArrayList __onActiveAudioEncoderChange;
+		internal java.util.ArrayList __onActiveAudioPacketizerChange;
+		internal java.util.ArrayList __onActiveVideoConverterChange;
+		internal java.util.ArrayList __onActiveVideoEncoderChange;
+		internal java.util.ArrayList __onActiveVideoPacketizerChange;
+		internal AudioConfig __opusConfig;
+		internal AudioConfig __pcmaConfig;
+		internal AudioConfig __pcmuConfig;
+		internal java.util.ArrayList __videoRecorders;
+		internal AudioPipe _activeAudioConverter;
+		internal AudioEncoder _activeAudioEncoder;
+		internal AudioPipe _activeAudioPacketizer;
+		internal VideoPipe _activeVideoConverter;
+		internal VideoEncoder _activeVideoEncoder;
+		internal VideoPipe _activeVideoPacketizer;
+		internal AecContext _aecContext;
+		internal bool _audioDisabled;
+		internal object _audioRecordingLock;
+		internal VideoPipe _h264Converter;
+		internal bool _h264Disabled;
+		internal VideoEncoder _h264Encoder;
+		internal VideoPipe _h264Packetizer;
+		internal IAction1 _onActiveAudioConverterChange;
+		internal IAction1 _onActiveAudioEncoderChange;
+		internal IAction1 _onActiveAudioPacketizerChange;
+		internal IAction1 _onActiveVideoConverterChange;
+		internal IAction1 _onActiveVideoEncoderChange;
+		internal IAction1 _onActiveVideoPacketizerChange;
+		internal AudioPipe _opusConverter;
+		internal bool _opusDisabled;
+		internal AudioEncoder _opusEncoder;
+		internal AudioPipe _opusPacketizer;
+		internal AudioPipe _pcmaConverter;
+		internal bool _pcmaDisabled;
+		internal AudioEncoder _pcmaEncoder;
+		internal AudioPipe _pcmaPacketizer;
+		internal AudioPipe _pcmuConverter;
+		internal bool _pcmuDisabled;
+		internal AudioEncoder _pcmuEncoder;
+		internal AudioPipe _pcmuPacketizer;
+		internal bool _videoDisabled;
+		internal object _videoRecordingLock;
+		internal ViewSink _viewSink;
+		internal VideoPipe _vp8Converter;
+		internal bool _vp8Disabled;
+		internal VideoEncoder _vp8Encoder;
+		internal VideoPipe _vp8Packetizer;
+		internal VideoPipe _vp9Converter;
+		internal bool _vp9Disabled;
+		internal VideoEncoder _vp9Encoder;
+		internal VideoPipe _vp9Packetizer;
+
         private void SetActiveVideoPacketizer(VideoPipe value)
         {
             this._activeVideoPacketizer = value;

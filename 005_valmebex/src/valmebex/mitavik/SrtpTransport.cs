@@ -273,7 +273,7 @@ namespace valmebex.mitavik
 				}
 				catch (Exception ex)
 				{
-					__log.error("Could not encrypt RTCP packet.", ex);
+					__log.error("Could not encrypt RTCP packet.", ikvm.runtime.Util.mapException(ex) as java.lang.Exception);
 				}
 				// If packet is null we cannot do anything with it.
 				if (encryptDataBuffer != null)

@@ -6,6 +6,10 @@ namespace valmebex.mitavik {
     /// the master catches up.
     /// </summary>
     internal class SynchronizeQueue : java.lang.Object, ISynchronizer {
+        [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+        public static void uvq() {
+        }
+
 
         public SynchronizeQueue(StreamType type, IAction1 raiseFrame) {
             setType(type);

@@ -10,6 +10,13 @@ namespace valmebex.mitavik
     internal class VideoSynchronizeQueue : valmebex.mitavik.SynchronizeQueue
     {
         /// <summary>
+        /// Runs the queue's static setup (nothing beyond the type's initializer).
+        /// </summary>
+        public static void initializeStatic()
+        {
+        }
+
+        /// <summary>
         /// Instantiates a new VideoSynchronizeQueue.
         /// </summary>
         /// <param name="raiseFrame">A callback for raising synchronized frames.</param>

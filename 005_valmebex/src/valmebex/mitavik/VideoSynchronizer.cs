@@ -4,6 +4,8 @@ namespace valmebex.mitavik
 	[global::IKVM.Attributes.Implements(new string[] { "fm.mitavik.ISynchronizer" })]
 	public partial class VideoSynchronizer : VideoPipe, ISynchronizer
 	{
+		internal VideoSynchronizeQueue __queue;
+
 		// The synchronizer is a pipe stage that holds video frames in a queue and releases them in
 		// time with the other synchronized streams. Frames leave only when the queue releases them
 		// through raiseFrame.

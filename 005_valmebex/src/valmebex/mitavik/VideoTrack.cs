@@ -22,6 +22,14 @@ namespace valmebex.mitavik
             "fm.mitavik.GardaRaTrack"})]
     public partial class VideoTrack : MediaTrack, IVideoTrack, GardaRaTrack
     {
+		internal java.util.ArrayList __elements;
+		internal java.lang.Object __grabFrameLock;
+		internal java.util.ArrayList __onRawBuffer;
+		internal java.util.ArrayList __onSize;
+		internal valmebex.mitavik.Size __size;
+		internal IAction1 _onRawBuffer;
+		internal VideoTrack.SizeDispatcher _onSize;
+
         
         /// <summary>
         /// <para>

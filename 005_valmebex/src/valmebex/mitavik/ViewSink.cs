@@ -62,7 +62,7 @@ namespace valmebex.mitavik
         /// </summary>
         /// <param name="input">The input.</param>
         public ViewSink(IVideoOutput input)
-            : this(input.getOutputFormat())
+            : this((VideoFormat)input.getOutputFormat())
         {
             // The format is read from the input before it is attached, so the sink's input format
             // matches the output it is connected to.
@@ -74,7 +74,7 @@ namespace valmebex.mitavik
         /// </summary>
         /// <param name="inputs">The inputs.</param>
         public ViewSink(IVideoOutput[] inputs)
-            : this(inputs[0].getOutputFormat())
+            : this((VideoFormat)inputs[0].getOutputFormat())
         {
             // The first input's output format sets the sink's input format for all inputs. An
             // empty array fails at inputs[0] before anything is added.

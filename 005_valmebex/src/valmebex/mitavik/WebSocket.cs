@@ -448,14 +448,14 @@ namespace valmebex.mitavik
                 valmebex.mitavik.WebSocketFrameType frameType = this.getFrameType(((byte) (opcode)));
                 if (valmebex.mitavik.Global.equals(frameType, valmebex.mitavik.WebSocketFrameType.Unknown))
                 {
-                    statusCode.setValue(valmebex.mitavik.WebSocketStatusCode.UnsupportedData);
+                    statusCode.setValue(valmebex.mitavik.WebSocketStatusCode.InvalidType);
                     exception.setValue(new java.lang.Exception(valmebex.StringExtensions.format("Invalid frame type received (opcode {0}).", valmebex.mitavik.ByteExtensions.toString(java.lang.Byte.valueOf(((byte) (opcode)))))));
                     return false;
                 }
                 // Frames from a server must not be masked, so a set mask bit is rejected.
                 if ((byte2 & 128) == 128)
                 {
-                    statusCode.setValue(valmebex.mitavik.WebSocketStatusCode.MandatoryExtension);
+                    statusCode.setValue(valmebex.mitavik.WebSocketStatusCode.UnsupportedExtension);
                     exception.setValue(new java.lang.Exception("Masked frame received from server."));
                     return false;
                 }
@@ -489,7 +489,7 @@ namespace valmebex.mitavik
                 // truncated.
                 if (payloadLength > ((long) (2147483647)))
                 {
-                    statusCode.setValue(valmebex.mitavik.WebSocketStatusCode.TooBig);
+                    statusCode.setValue(valmebex.mitavik.WebSocketStatusCode.MessageTooLarge);
                     exception.setValue(new java.lang.Exception(valmebex.StringExtensions.format("Maximum payload size of 2GB was exceeded (actual {0} bytes).", valmebex.mitavik.LongExtensions.toString(java.lang.Long.valueOf(payloadLength)))));
                     return false;
                 }
@@ -620,7 +620,7 @@ namespace valmebex.mitavik
                 {
                     if (toJavaException(e) == null)
                         throw;
-                    statusCode.setValue(valmebex.mitavik.WebSocketStatusCode.InvalidFramePayloadData);
+                    statusCode.setValue(valmebex.mitavik.WebSocketStatusCode.InvalidData);
                     exception.setValue(new java.lang.Exception("Message of type text was not in UTF-8 format."));
                     // A text message with invalid UTF-8 fails the connection with
                     // InvalidFramePayloadData instead of being delivered.
@@ -678,7 +678,7 @@ namespace valmebex.mitavik
             this._secWebSocketKey = valmebex.mitavik.Base64.encode(valmebex.mitavik.Guid.newGuid().toByteArray());
             // The expected accept value is Base64(SHA-1(key + the fixed WebSocket GUID)), as RFC
             // 6455 requires. The server must return exactly this value.
-            this._secWebSocketAccept = valmebex.mitavik.Base64.encodeBuffer(valmebex.mitavik.HashContextBase.compute(valmebex.mitavik.HashType.SHA1, valmebex.StringExtensions.concat(this._secWebSocketKey, "258EAFA5-E914-47DA-95CA-C5AB0DC85B11")));
+            this._secWebSocketAccept = valmebex.mitavik.Base64.encodeBuffer(valmebex.mitavik.HashContextBase.compute(valmebex.mitavik.HashType.Sha1, valmebex.StringExtensions.concat(this._secWebSocketKey, "258EAFA5-E914-47DA-95CA-C5AB0DC85B11")));
         }
 
         private void connectFailure(java.lang.Exception exception, bool timedOut)

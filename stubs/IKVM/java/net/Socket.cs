@@ -124,6 +124,23 @@ namespace java.net
 
         public virtual void setTcpNoDelay(bool on) => Sock(global::System.Net.Sockets.AddressFamily.InterNetwork).NoDelay = on;
 
+        /// <summary>Sets the IP type-of-service byte of outgoing packets.</summary>
+        public virtual void setTrafficClass(int tc)
+        {
+            if (tc < 0 || tc > 255)
+            {
+                throw new java.lang.IllegalArgumentException("tc is not in range 0 -- 255");
+            }
+            try
+            {
+                Sock(global::System.Net.Sockets.AddressFamily.InterNetwork).SetSocketOption(global::System.Net.Sockets.SocketOptionLevel.IP, global::System.Net.Sockets.SocketOptionName.TypeOfService, tc);
+            }
+            catch (global::System.Net.Sockets.SocketException e)
+            {
+                throw new SocketException(e.Message);
+            }
+        }
+
         public virtual void setSendBufferSize(int size) => Sock(global::System.Net.Sockets.AddressFamily.InterNetwork).SendBufferSize = size;
 
         public virtual int getSendBufferSize() => Sock(global::System.Net.Sockets.AddressFamily.InterNetwork).SendBufferSize;

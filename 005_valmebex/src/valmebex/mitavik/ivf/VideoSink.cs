@@ -134,6 +134,10 @@ namespace valmebex.mitavik {
     /// for getLength() milliseconds of wall-clock time.
     /// </summary>
     internal class JitterBuffer : java.lang.Object {
+        [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+        public static void thn() {
+        }
+
         
         private object __frameQueueLock;
         

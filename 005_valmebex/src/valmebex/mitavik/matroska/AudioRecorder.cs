@@ -3,6 +3,18 @@ using System;
 
 namespace valmebex.mitavik.matroska { 
 	public partial class AudioRecorder : valmebex.mitavik.AudioRecorder {
+		private double[] _opusFrameSizes;
+		private global::valmebex.mitavik.AudioFormat __inputFormat;
+		private global::valmebex.mitavik.matroska.Cluster _currentCluster;
+		private java.util.ArrayList _currentClusterBlocks;
+		private int _segmentSizeOffset;
+
+		internal bool __isOpus;
+		internal bool __isPcma;
+		internal bool __isPcmu;
+		internal int _clusterInterval;
+		internal int _segmentSize;
+
 
 
 
@@ -13,14 +25,14 @@ namespace valmebex.mitavik.matroska {
 		private void flushCluster() {
 
 			// A cluster with no blocks is never written.
-			if (global::ArrayListExtensions.getCount(_currentClusterBlocks) > 0) {
+			if (global::valmebex.mitavik.ArrayListExtensions.getCount(_currentClusterBlocks) > 0) {
 
 				_currentCluster.setSimpleBlocks((global::valmebex.mitavik.matroska.SimpleBlock[]) _currentClusterBlocks.toArray(new global::valmebex.mitavik.matroska.SimpleBlock[0]));
 				_currentClusterBlocks.clear();
 
 				byte[] currentClusterBytes = _currentCluster.getBytes();
-				getFile().write(currentClusterBytes, 0, global::ArrayExtensions.getLength(currentClusterBytes));
-				_segmentSize += global::ArrayExtensions.getLength(currentClusterBytes);
+				getFile().write(currentClusterBytes, 0, global::valmebex.mitavik.ArrayExtensions.getLength(currentClusterBytes));
+				_segmentSize += global::valmebex.mitavik.ArrayExtensions.getLength(currentClusterBytes);
 			}
 
 
@@ -190,7 +202,7 @@ namespace valmebex.mitavik.matroska {
 			// patched size.
 			flushCluster();
 			byte[] segmentSizeBytes = global::valmebex.mitavik.matroska.Element.serializeVariableInteger(this._segmentSize, 8);
-			this.getFile().writeTo(_segmentSizeOffset, segmentSizeBytes, 0, global::ArrayExtensions.getLength(segmentSizeBytes));
+			this.getFile().writeTo(_segmentSizeOffset, segmentSizeBytes, 0, global::valmebex.mitavik.ArrayExtensions.getLength(segmentSizeBytes));
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -206,7 +218,7 @@ namespace valmebex.mitavik.matroska {
 			ebml.setDocTypeReadVersion((long) 2);
 
 			byte[] ebmlBytes = ebml.getBytes();
-			this.getFileStream().write(ebmlBytes, 0, global::ArrayExtensions.getLength(ebmlBytes));
+			this.getFileStream().write(ebmlBytes, 0, global::valmebex.mitavik.ArrayExtensions.getLength(ebmlBytes));
 
 			string codecId = "";
 			global::valmebex.mitavik.DataBufferStream codecPrivateWriter = null;
@@ -258,14 +270,14 @@ namespace valmebex.mitavik.matroska {
 			segment.setTracks(new global::valmebex.mitavik.matroska.Track[1] {track});
 
 			byte[] segmentBytes = segment.getBytes();
-			this.getFileStream().write(segmentBytes, 0, global::ArrayExtensions.getLength(segmentBytes));
+			this.getFileStream().write(segmentBytes, 0, global::valmebex.mitavik.ArrayExtensions.getLength(segmentBytes));
 			// Starts from the header's own size; flushCluster adds each cluster's bytes as it is
 			// written.
 			this._segmentSize = segment.getSize();
 			// The 8-byte segment size field sits right after the EBML header and the segment ID.
 			// doUpdateHeader overwrites it at this offset, so the offset must track any change to
 			// either.
-			this._segmentSizeOffset = global::ArrayExtensions.getLength(ebmlBytes) + global::ArrayExtensions.getLength(segment.getId());
+			this._segmentSizeOffset = global::valmebex.mitavik.ArrayExtensions.getLength(ebmlBytes) + global::valmebex.mitavik.ArrayExtensions.getLength(segment.getId());
 
 			global::valmebex.mitavik.matroska.Cluster cluster = new global::valmebex.mitavik.matroska.Cluster();
 			cluster.setTimecode((long) 0);

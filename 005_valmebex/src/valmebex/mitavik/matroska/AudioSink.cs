@@ -1,6 +1,8 @@
 namespace valmebex.mitavik.matroska {
     
     public partial class AudioSink : valmebex.mitavik.AudioSink {
+		internal valmebex.mitavik.matroska.AudioRecorder __recorder;
+
         
         /// <summary>
         /// Guards __recorder. Frame processing, the disable handler and doDestroy all take this

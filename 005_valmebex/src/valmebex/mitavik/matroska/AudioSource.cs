@@ -1,6 +1,16 @@
 #pragma warning disable 109
 namespace valmebex.mitavik.matroska{
 	public abstract partial class AudioSource : valmebex.mitavik.AudioSource{
+		internal File __file;
+		internal long __lastTimestamp;
+		internal long __lastTimestampChange;
+		internal java.util.ArrayList __onEnded;
+		internal ManagedThread __thread;
+		internal bool __threadActive;
+		internal bool __threadExited;
+		internal AudioSourceEndedInvoker _onEnded;
+		internal string _path;
+
 		internal static java.util.List getOnEndedListeners(AudioSource source)
 		{
 			return source.__onEnded;
@@ -234,7 +244,7 @@ namespace valmebex.mitavik.matroska{
 					}
 					// An old, legacy WAVEFORMATEX structure serialized via OBS is used here.
 					//
-					// WORD  wFormatTag;      // 2 bytes: 6 == PCMU, 7 == PCMA (https://msdn.microsoft.com/en-us/library/windows/desktop/ee415783(v=vs.85).aspx)
+					// WORD  wFormatTag;      // 2 bytes: 6 == PCMA (A-law), 7 == PCMU (mu-law) (https://msdn.microsoft.com/en-us/library/windows/desktop/ee415783(v=vs.85).aspx)
 					// WORD  nChannels;       // 2 bytes: 1 == mono
 					// DWORD nSamplesPerSec;  // 4 bytes: 8000 == 8 khz
 					// DWORD nAvgBytesPerSec; // 4 bytes: 8000 == 8 kb/s

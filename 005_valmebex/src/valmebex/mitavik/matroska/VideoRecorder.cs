@@ -6,6 +6,19 @@ namespace valmebex.mitavik.matroska
 {
     public partial class VideoRecorder : valmebex.mitavik.VideoRecorder
     {
+        private valmebex.mitavik.VideoFormat __inputFormat;
+        private java.util.ArrayList _currentClusterBlocks;
+        private int _segmentSizeOffset;
+
+		internal bool __isH264;
+		internal bool __isVp8;
+		internal bool __isVp9;
+		internal int _clusterInterval;
+		internal Cluster _currentCluster;
+		internal int _frameCount;
+		internal bool _keyFrameWritten;
+		internal int _segmentSize;
+
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void flushCluster()
         {

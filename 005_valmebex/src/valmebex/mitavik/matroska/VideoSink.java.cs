@@ -7,6 +7,8 @@ namespace valmebex.mitavik.matroska
 
     public partial class VideoSink : valmebex.mitavik.VideoSink
     {
+		internal VideoRecorder __recorder;
+
         public VideoSink(string path, VideoFormat format)
             : base(format)
         {

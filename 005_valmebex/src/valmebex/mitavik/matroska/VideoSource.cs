@@ -5,6 +5,17 @@ namespace valmebex.mitavik.matroska
 {
     public abstract partial class VideoSource : valmebex.mitavik.VideoSource
     {
+		internal int ___baseTimestamp;
+		internal File __file;
+		internal int __lastTimestamp;
+		internal int __lastTimestampChange;
+		internal java.util.ArrayList __onEnded;
+		internal valmebex.mitavik.ManagedThread __thread;
+		internal bool __threadActive;
+		internal bool __threadExited;
+		internal OnEndedInvoker _onEnded;
+		internal string _path;
+
         /// <summary>
         /// Replays every cluster once per pass until stopped. The stopwatch restarts each pass, so
         /// block times are measured from the start of that pass.

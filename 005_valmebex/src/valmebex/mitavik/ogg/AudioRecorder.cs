@@ -5,6 +5,20 @@ namespace valmebex.mitavik.ogg
 {
 	public partial class AudioRecorder :  global::valmebex.mitavik.AudioRecorder
 	{
+		private global::valmebex.mitavik.AudioFormat __inputFormat;
+
+		internal string __artist;
+		internal bool __isOpus;
+		internal bool __isPcm;
+		internal bool __isPcma;
+		internal bool __isPcmu;
+		internal string __title;
+		internal string __vendor;
+		internal int _absoluteGranulePosition;
+		internal double[] _opusFrameSizes;
+		internal int _sequenceNumber;
+		internal int _streamSerialNumber;
+
 		/// <summary>
 		/// Numbers pages in write order and stamps the shared serial. With no file, the page is
 		/// dropped but the sequence number still advances.
@@ -27,7 +41,7 @@ namespace valmebex.mitavik.ogg
 			// The size is 8 + 1 + 1 + 2 + 4 + 2 + 1 = 19 bytes, matching the writes below. Adding
 			// a field means changing the size.
 			global::valmebex.mitavik.DataBufferStream idHeaderDataBuffer = new global::valmebex.mitavik.DataBufferStream (19, true);
-			idHeaderDataBuffer.writeBytes (global::valmebex.Encoding.getUtf8 ().getBytes ("OpusHead"));
+			idHeaderDataBuffer.writeBytes (global::valmebex.Encoding.getUTF8 ().getBytes ("OpusHead"));
 			idHeaderDataBuffer.write8 (1);
 			idHeaderDataBuffer.write8 (__inputFormat.getChannelCount ());
 			idHeaderDataBuffer.write16 (0);
@@ -43,7 +57,7 @@ namespace valmebex.mitavik.ogg
 			idHeaderPage.setPayload (idHeaderDataBuffer.getBuffer ().toArray ());
 			this.writePage (idHeaderPage);
 
-			var encodedVendorString = global::valmebex.Encoding.getUtf8 ().getBytes (getVendor ());
+			var encodedVendorString = global::valmebex.Encoding.getUTF8 ().getBytes (getVendor ());
 
 			var comments = new string[] { "title=" + getTitle (), "artist=" + getArtist () };
 			// 16 is the 8-byte "OpusTags" plus a 4-byte vendor length and a 4-byte comment count.
@@ -54,14 +68,14 @@ namespace valmebex.mitavik.ogg
 				commentsLength += 4 + global::valmebex.StringExtensions.getLength (comment);
 
 			var commentHeaderDataBuffer = new global::valmebex.mitavik.DataBufferStream (commentsLength, true);
-			commentHeaderDataBuffer.writeBytes (global::valmebex.Encoding.getUtf8 ().getBytes ("OpusTags"));
+			commentHeaderDataBuffer.writeBytes (global::valmebex.Encoding.getUTF8 ().getBytes ("OpusTags"));
 			commentHeaderDataBuffer.write32 (global::valmebex.mitavik.ArrayExtensions.getLength (encodedVendorString));
 			commentHeaderDataBuffer.writeBytes (encodedVendorString);
 			commentHeaderDataBuffer.write32 (global::valmebex.mitavik.ArrayExtensions.getLength ((object[])comments));
 			foreach (var comment in comments)
 			{
 				commentHeaderDataBuffer.write32 (global::valmebex.StringExtensions.getLength (comment));
-				commentHeaderDataBuffer.writeBytes (global::valmebex.Encoding.getUtf8 ().getBytes (comment));
+				commentHeaderDataBuffer.writeBytes (global::valmebex.Encoding.getUTF8 ().getBytes (comment));
 			}
 
 			var commentHeaderPage = new global::valmebex.mitavik.ogg.Page ();
@@ -77,7 +91,7 @@ namespace valmebex.mitavik.ogg
 			// OggPCM Stream Header
 			global::valmebex.mitavik.DataBufferStream idHeaderDataBuffer = new global::valmebex.mitavik.DataBufferStream (28, false);
 			// The size is 8 + 2 + 2 + 4 + 4 + 1 + 1 + 2 + 4 = 28 bytes, matching the writes below.
-			idHeaderDataBuffer.writeBytes (global::valmebex.Encoding.getUtf8 ().getBytes ("PCM     "));
+			idHeaderDataBuffer.writeBytes (global::valmebex.Encoding.getUTF8 ().getBytes ("PCM     "));
 			idHeaderDataBuffer.write16 (0);
 			idHeaderDataBuffer.write16 (0);
 			// The format code is chosen by doWriteHeader.
@@ -94,7 +108,7 @@ namespace valmebex.mitavik.ogg
 			this.writePage (idHeaderPage);
 
 			// Comment Header
-			var encodedVendorString = global::valmebex.Encoding.getUtf8 ().getBytes (getVendor ());
+			var encodedVendorString = global::valmebex.Encoding.getUTF8 ().getBytes (getVendor ());
 
 			// OggPCM Comment Header
 			var commentHeaderDataBuffer = new global::valmebex.mitavik.DataBufferStream (8 + global::valmebex.mitavik.ArrayExtensions.getLength (encodedVendorString), false);

@@ -7,6 +7,8 @@ namespace valmebex.mitavik.ogg
 {
 	public partial class AudioSink : valmebex.mitavik.AudioSink
 	{
+		internal AudioRecorder __recorder;
+
 		/// <summary>
 		/// Static bridge that lets the nested OnDisabledChangeAction reach the private handler.
 		/// </summary>

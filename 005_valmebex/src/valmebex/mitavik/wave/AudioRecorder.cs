@@ -6,6 +6,14 @@ using IKVM.Runtime;
 
 namespace valmebex.mitavik.wave {
     public partial class AudioRecorder : valmebex.mitavik.AudioRecorder {
+        private AudioFormat __inputFormat;
+
+		internal long __dataSize;
+		internal long __headerSize;
+		internal bool __isPcm;
+		internal bool __isPcma;
+		internal bool __isPcmu;
+
         /// <summary>
         /// Appends raw sample bytes exactly as received. The byte count grows only when a file is
         /// open, so the header sizes match what was written. Always returns true.

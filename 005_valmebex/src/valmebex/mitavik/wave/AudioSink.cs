@@ -2,6 +2,8 @@ namespace valmebex.mitavik.wave
 {
     public partial class AudioSink : valmebex.mitavik.AudioSink
     {
+		internal valmebex.mitavik.wave.AudioRecorder __recorder;
+
         /// <summary>
         /// This lock orders recorder creation, writes and closing between frame processing, destroy
         /// and disable.

@@ -72,6 +72,34 @@ namespace javax.net.ssl
             tls = stream;
         }
 
+        /// <summary>
+        /// The session of this connection; the handshake runs first if it has not yet.
+        /// </summary>
+        public virtual SSLSession getSession()
+        {
+            startHandshake();
+            return new Session(tls);
+        }
+
+        private sealed class Session : java.lang.Object, SSLSession
+        {
+            private readonly global::System.Net.Security.SslStream s;
+
+            internal Session(global::System.Net.Security.SslStream s)
+            {
+                this.s = s;
+            }
+
+            public java.security.cert.Certificate[] getPeerCertificates()
+            {
+                if (s.RemoteCertificate == null)
+                {
+                    throw new SSLException("peer not authenticated");
+                }
+                return new java.security.cert.Certificate[] { new java.security.cert.X509Certificate(new global::System.Security.Cryptography.X509Certificates.X509Certificate2(s.RemoteCertificate)) };
+            }
+        }
+
         public override java.io.InputStream getInputStream()
         {
             base.getInputStream();
