@@ -48,11 +48,6 @@ namespace Evsazo.Agent.BL
             }
         }
 
-        /// <summary>
-        /// Raised with the reason when the console session changes (e.g. "ConsoleDisconnect").
-        /// </summary>
-        public event Action<string> DesktopSessionChanged;
-
         private Timer pendingTasksTimer;
 
         protected ManagerWindows()
@@ -74,6 +69,7 @@ namespace Evsazo.Agent.BL
             commandsManagerBase = CommandsManager.Instance;
             commonTriggerManagerBase = CommonTriggerManager.Instance;
             locationHandlerBase = new LocationHandlerWindows();
+            remoteViewManager = RemoteViewManagerWindows.Instance;
 
             Step("commands manager", () => CommandsManager.Instance.init(this, CommonTriggerManager.Instance));
             Step("trigger managers", () => CommonTriggerManager.Instance.init(this, new GeoFencingManagerWindows(),
@@ -87,7 +83,11 @@ namespace Evsazo.Agent.BL
             Step("push handler", () => CommonPushHandler.Instance.MessageReceived += OnPushMessage);
             Step("lock", InitLock);
 
-            Step("user proxy server", () => UserProxyWcfIpcServerManager.Instance.Start());
+            Step("user proxy server", () =>
+            {
+                UserProxyWcfIpcServerManager.Instance.ClientConnected += OnUserProxyConnected;
+                UserProxyWcfIpcServerManager.Instance.Start();
+            });
             Step("cli server", () => CliProxyWcfIpcServerManager.Instance.Start());
 
             Step("registration", () =>
@@ -98,8 +98,15 @@ namespace Evsazo.Agent.BL
                 }
             });
 
+            Step("event reporter", () =>
+            {
+                EventReporterWindows.Instance.init(this);
+                EventReporterWindows.Instance.EmitAgentStart();
+                NetworkChange.NetworkAvailabilityChanged += OnNetworkAvailabilityChanged;
+            });
             Step("trigger manager ready", () => ScheduleTriggerManager.Instance.handleTriggerManagerReady());
             Step("monitor", () => MonitorManagerWindows.Instance.Start());
+            Step("CMS view", () => Task.Run(() => CmsWebLauncher.Instance.ResumePersistedView()));
             Step("IoT receiver", StartIoTReceiver);
 
             // Commands, policies and triggers are checked every pending_tasks_interval ms, the first
@@ -147,6 +154,24 @@ namespace Evsazo.Agent.BL
             {
                 owner.CheckPendingTasks();
             }
+        }
+
+        /// <summary>
+        /// A session proxy connected: what waited for one (a remote-view stream, the CMS view) is handed
+        /// over, off the registration call.
+        /// </summary>
+        private void OnUserProxyConnected(object sender, string connectionName)
+        {
+            Task.Run(() =>
+            {
+                Step("remote view to " + connectionName, () => RemoteViewManagerWindows.Instance.OnUserProxyConnected());
+                Step("CMS view to " + connectionName, () => CmsWebLauncher.Instance.OnUserProxyConnected());
+            });
+        }
+
+        private void OnNetworkAvailabilityChanged(object sender, NetworkAvailabilityEventArgs e)
+        {
+            EventReporterWindows.Instance.OnConnectivityChanged(e.IsAvailable);
         }
 
         private void OnPushMessage(string message, string source)
@@ -206,15 +231,21 @@ namespace Evsazo.Agent.BL
                     IoTReceiverWebSocket4Net.Instance.DisconnectAsync().Wait(5000);
                 }
             });
+            Step("stop network watch", () => NetworkChange.NetworkAvailabilityChanged -= OnNetworkAvailabilityChanged);
             Step("stop push handler", () => CommonPushHandler.Instance.MessageReceived -= OnPushMessage);
-            Step("stop user proxy server", () => UserProxyWcfIpcServerManager.Instance.Stop());
+            Step("stop remote view", () => RemoteViewManagerWindows.Instance.stop());
+            Step("stop user proxy server", () =>
+            {
+                UserProxyWcfIpcServerManager.Instance.ClientConnected -= OnUserProxyConnected;
+                UserProxyWcfIpcServerManager.Instance.Stop();
+            });
             Step("stop cli server", () => UserProxyWcfIpcServerManager.CloseHost(CliProxyWcfIpcServerManager.Instance.wcfIpcServer?.serviceHost));
         }
 
         public void OnDesktopSessionChanged(string reason)
         {
             log.Debug("desktop session changed: " + reason);
-            DesktopSessionChanged?.Invoke(reason);
+            RemoteViewManagerWindows.Instance.OnDesktopSessionChanged(reason);
         }
 
         /// <summary>

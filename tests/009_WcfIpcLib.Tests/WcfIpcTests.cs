@@ -78,6 +78,7 @@ namespace WcfIpcLib.Tests
                 var callback = new Callback();
                 var client = new WcfIpcClient<ITestContract>(callback, "net.pipe://localhost/WcfIpcTest", "client1");
                 client.Start();
+                Assert.Null(System.Transactions.Transaction.Current);
                 try
                 {
                     Assert.False(string.IsNullOrEmpty(client.Token));

@@ -82,6 +82,8 @@ namespace Evsazo.Agent.BL.WebRtc
             ChromiumWebBrowser.LoadError += ChromiumWebBrowser_LoadError;
             ChromiumWebBrowser.LoadingStateChanged += ChromiumWebBrowser_LoadingStateChanged;
             ChromiumWebBrowser.RegisterJsObject("nativeIpc", this);
+            ChromiumWebBrowser.Dock = System.Windows.Forms.DockStyle.Fill;
+            Controls.Add(ChromiumWebBrowser);
         }
 
         private void ChromiumWebBrowser_LoadingStateChanged(object sender, LoadingStateChangedEventArgs e)

@@ -152,7 +152,7 @@ namespace Evsazo.Agent.BL.UserProxy.UserProxyWcfIpc
 
         /// <summary>
         /// A message for the user (a toast, a server message or a popup command): a balloon from the
-        /// tray icon in user mode, else a top-most message box.
+        /// tray icon in user mode, a top-most message box in debug mode or for a popup.
         /// </summary>
         private void OnActionRequired(object sender, object message)
         {
@@ -168,7 +168,8 @@ namespace Evsazo.Agent.BL.UserProxy.UserProxyWcfIpc
                 text = message?.ToString();
             }
 
-            if (string.IsNullOrEmpty(text))
+            // Only the user's own proxies (the tray, the debug window) show messages.
+            if (string.IsNullOrEmpty(text) || !(CommandLineOptions.Instance.User || CommandLineOptions.Instance.Debug))
             {
                 return;
             }

@@ -178,6 +178,11 @@ namespace WcfIpcLib.Client
                     OnError(ex);
                 throw;
             }
+            finally
+            {
+                // Mono's net.tcp channel leaves an ambient transaction on the thread that opened it
+                System.Transactions.Transaction.Current = null;
+            }
         }
 
         private void CommunicationObjectOnClosed(object sender, EventArgs eventArgs)

@@ -5,6 +5,7 @@ namespace valmebex.mitavik
     /// </summary>
     public class DtlsCertificate : Certificate
     {
+        internal static ILog Log = global::valmebex.mitavik.Log.getLogger(typeof(DtlsCertificate));
         /// <summary>
         /// Static and process-wide, read and written without a lock. Every overload that takes
         /// neither key nor key type reads it at call time, so a change applies only to certificates

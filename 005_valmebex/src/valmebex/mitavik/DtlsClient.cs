@@ -10,6 +10,7 @@ namespace valmebex.mitavik
     /// </summary>
     internal partial class DtlsClient : DefaultTlsClient
     {
+        private DtlsCertificate certificate;
         private TlsSession session;
         private int[] supportedSrtpProtectionProfiles;
         private int selectedSrtpProtectionProfile;
@@ -580,7 +581,7 @@ namespace valmebex.mitavik
             if (TlsECCUtils.containsECCCipherSuites(this.getCipherSuites()))
             {
                 var asymmetricKey = this.getCertificate().getKey();
-                if (asymmetricKey.getType() == AsymmetricKeyType.getEcdsa())
+                if (asymmetricKey.getType() == AsymmetricKeyType.Ecdsa)
                 {
                     var key = (EcdsaKey)asymmetricKey;
                     if (key.getNamedCurve() == EcdsaNamedCurve.getSecp256r1())

@@ -11,6 +11,7 @@ namespace valmebex.mitavik
 {
     internal partial class DtlsClientAuthentication : java.lang.Object, org.bouncycastle.crypto.tls.TlsAuthentication
     {
+        private DtlsCertificate certificate;
         private org.bouncycastle.crypto.tls.TlsContext context;
         public string remoteFingerprintAlgorithm;
         public string remoteFingerprint;
@@ -86,11 +87,11 @@ namespace valmebex.mitavik
                 {
                     // The hash covers the certificate's DER encoding and is rendered as hex for
                     // comparison.
-                    fingerprint = HashContextBase.compute(HashType.SHA256, DataBuffer.wrap(certificate.getEncoded())).toHexString();
+                    fingerprint = HashContextBase.compute(HashType.Sha256, DataBuffer.wrap(certificate.getEncoded())).toHexString();
                 }
                 else if (string.Equals(remoteFingerprintAlgorithm.ToLower(), "sha") || string.Equals(remoteFingerprintAlgorithm.ToLower(), "sha1") || string.Equals(remoteFingerprintAlgorithm.ToLower(), "sha-1"))
                 {
-                    fingerprint = HashContextBase.compute(HashType.SHA1, DataBuffer.wrap(certificate.getEncoded())).toHexString();
+                    fingerprint = HashContextBase.compute(HashType.Sha1, DataBuffer.wrap(certificate.getEncoded())).toHexString();
                 }
                 else
                 {

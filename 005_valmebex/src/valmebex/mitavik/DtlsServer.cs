@@ -7,6 +7,7 @@ namespace valmebex.mitavik
 
     internal class DtlsServer : org.bouncycastle.crypto.@tls.DefaultTlsServer
     {
+        private DtlsCertificate certificate;
         private bool closed;
         private int[] supportedSrtpProtectionProfiles;
         private int[] clientSrtpProtectionProfiles;
@@ -519,13 +520,13 @@ namespace valmebex.mitavik
             // other name fails with alert 49, access_denied.
             if (remoteFingerprintAlgorithm.ToLower() == "sha2" || remoteFingerprintAlgorithm.ToLower() == "sha256" || remoteFingerprintAlgorithm.ToLower() == "sha-256")
             {
-                computedFingerprint = HashContextBase.compute(HashType.SHA256, DataBuffer.wrap(clientCertData.getEncoded())).toHexString();
+                computedFingerprint = HashContextBase.compute(HashType.Sha256, DataBuffer.wrap(clientCertData.getEncoded())).toHexString();
             }
             else
             {
                 if (remoteFingerprintAlgorithm.ToLower() == "sha" || remoteFingerprintAlgorithm.ToLower() == "sha1" || remoteFingerprintAlgorithm.ToLower() == "sha-1")
                 {
-                    computedFingerprint = HashContextBase.compute(HashType.SHA1, DataBuffer.wrap(clientCertData.getEncoded())).toHexString();
+                    computedFingerprint = HashContextBase.compute(HashType.Sha1, DataBuffer.wrap(clientCertData.getEncoded())).toHexString();
                 }
                 else
                 {
@@ -590,7 +591,7 @@ namespace valmebex.mitavik
         {
             // Only a maximum of exactly DTLS 1.0 caps the version at 1.0. Every other value allows
             // 1.2.
-            if (maxVersion == DtlsProtocolVersion.getDtls1_0())
+            if (maxVersion == DtlsProtocolVersion.Dtls10)
             {
                 return org.bouncycastle.crypto.@tls.ProtocolVersion.DTLSv10;
             }
@@ -601,7 +602,7 @@ namespace valmebex.mitavik
         protected internal override org.bouncycastle.crypto.@tls.ProtocolVersion getMinimumVersion()
         {
             // Only a minimum of exactly DTLS 1.2 forbids 1.0. Every other value allows 1.0.
-            if (minVersion == DtlsProtocolVersion.getDtls1_2())
+            if (minVersion == DtlsProtocolVersion.Dtls12)
             {
                 return org.bouncycastle.crypto.@tls.ProtocolVersion.DTLSv12;
             }

@@ -7,6 +7,7 @@ namespace valmebex.mitavik
 {
     internal partial class DtlsTransport : Transport
     {
+        private DtlsCertificate[] __localCertificates;
         private DtlsCipherSuite[] __cipherSuites;
         private DtlsProtocolVersion __clientVersion;
         private string __connectionId;

@@ -34,15 +34,15 @@ namespace valmebex.mitavik
             {
                 return 49195;
             }
-            if (cipherSuite == DtlsCipherSuite.RsaAes128Sha256)
+            if (cipherSuite == DtlsCipherSuite.RsaAes128CbcSha256)
             {
                 return 60;
             }
-            if (cipherSuite == DtlsCipherSuite.EcdheRsaAes128Sha256)
+            if (cipherSuite == DtlsCipherSuite.EcdheRsaAes128CbcSha256)
             {
                 return 49191;
             }
-            if (cipherSuite == DtlsCipherSuite.EcdheEcdsaAes128Sha256)
+            if (cipherSuite == DtlsCipherSuite.EcdheEcdsaAes128CbcSha256)
             {
                 return 49187;
             }

@@ -79,6 +79,8 @@ namespace valmebex.mitavik {
         public static readonly ErrorCode DeadStreamTimeout = new ErrorCode("DeadStreamTimeout", 134, 115066);
         public static readonly ErrorCode CreatePermissionFailed = new ErrorCode("CreatePermissionFailed", 135, 115067);
         public static readonly ErrorCode AllocationFailure = new ErrorCode("AllocationFailure", 136, 115068);
+        public static readonly ErrorCode AgentProtocol = new ErrorCode("AgentProtocol", 137, 115069);
+        public static readonly ErrorCode ConnectionEstablishmentFailure = new ErrorCode("ConnectionEstablishmentFailure", 138, 115070);
 
         /// <summary>
         /// The constant fields are assigned only by the static constructor below, in the same order

@@ -14,6 +14,13 @@ namespace valmebex.mitavik
         public static readonly IceGatherPolicy tcq = new IceGatherPolicy("tcq", 3, 4);
         public static readonly IceGatherPolicy tcr = new IceGatherPolicy("tcr", 4, 5);
         public static readonly IceGatherPolicy tcs = new IceGatherPolicy("tcs", 5, 6);
+        public static readonly IceGatherPolicy Once = new IceGatherPolicy("Once", 6, 7);
+
+        public static IceGatherPolicy getOnce()
+        {
+            return Once;
+        }
+
         internal static IceGatherPolicy _all;
         internal static IceGatherPolicy _noHost;
         internal static IceGatherPolicy _relay;

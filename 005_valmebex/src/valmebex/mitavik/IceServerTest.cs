@@ -83,7 +83,7 @@ namespace valmebex.mitavik
 
             if (ReferenceEquals(iceAddressTypes, null))
             {
-                iceAddressTypes = new valmebex.mitavik.AddressType[] { valmebex.mitavik.AddressType.getIPv4(), valmebex.mitavik.AddressType.getIPv6() };
+                iceAddressTypes = new valmebex.mitavik.AddressType[] { valmebex.mitavik.AddressType.IPv4, valmebex.mitavik.AddressType.IPv6 };
             }
 
             setIceServer(iceServer);
@@ -187,7 +187,7 @@ namespace valmebex.mitavik
                     // Any failure during setup clears the flag and rejects the promise, so nothing
                     // is thrown on the dispatched thread.
                     test._running = false;
-                    promise.reject(e);
+                    promise.reject(ikvm.runtime.Util.mapException(e) as java.lang.Exception);
                 }
             }
         }
@@ -209,7 +209,7 @@ namespace valmebex.mitavik
 
             public virtual void invoke(valmebex.mitavik.IceGatherer g)
             {
-                if (valmebex.mitavik.Global.equals(g.getState(), valmebex.mitavik.IceGatheringState.getFailed()))
+                if (valmebex.mitavik.Global.equals(g.getState(), valmebex.mitavik.IceGatheringState.Failed))
                 {
                     // When the gatherer carries an error, its message is appended after a space.
                     // Otherwise the text ends at "failed.".
@@ -217,7 +217,7 @@ namespace valmebex.mitavik
                 }
                 else
                 {
-                    if (valmebex.mitavik.Global.equals(g.getState(), valmebex.mitavik.IceGatheringState.getComplete()))
+                    if (valmebex.mitavik.Global.equals(g.getState(), valmebex.mitavik.IceGatheringState.Complete))
                     {
                         // The candidates are copied into an array before the gatherer is stopped.
                         // States other than Failed and Complete are ignored.

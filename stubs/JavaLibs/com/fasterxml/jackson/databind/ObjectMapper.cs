@@ -17,6 +17,7 @@ namespace com.fasterxml.jackson.databind
             try
             {
                 var token = JavaBeanJson.Write(value, 0);
+                // the overload every Json.NET 13 has (a test host may load an older one than this was built with)
                 return token.ToString(indent ? Newtonsoft.Json.Formatting.Indented : Newtonsoft.Json.Formatting.None, new Newtonsoft.Json.JsonConverter[0]);
             }
             catch (JsonProcessingException) { throw; }

@@ -1,0 +1,9 @@
+// Stand-in for the Java BouncyCastle API (org.bouncycastle) as IKVM exposes it to .NET, handing on to BouncyCastle.Cryptography.
+namespace org.bouncycastle.crypto.tls
+{
+    public interface TlsAuthentication
+    {
+        void notifyServerCertificate(Certificate serverCertificate);
+        TlsCredentials getClientCredentials(CertificateRequest certificateRequest);
+    }
+}
