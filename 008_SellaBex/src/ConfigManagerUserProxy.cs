@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;
-using System.Transactions;
 using Evsazo.Agent.BL;
 using Evsazo.Agent.BL.UserProxy.UserProxyWcfIpc;
 using Evsazo.Agent.Commons;
@@ -178,7 +177,6 @@ namespace SellaBex
                 DropAgent();
                 var client = new WcfIpcClient<IUserProxyServiceContract>(new UserProxyCallback(),
                     UserProxyWcfIpcServerManager.URL, "ConfigManagerUserProxy_" + Environment.UserName, null, "", "");
-                var ambientTransaction = Transaction.Current;
                 try
                 {
                     client.Start(timeout);
@@ -187,13 +185,6 @@ namespace SellaBex
                 {
                     (client.ClientToServerChannel as ICommunicationObject)?.Abort();
                     throw new AgentServiceException("agent_service_not_running", e);
-                }
-                finally
-                {
-                    // Mono's WCF leaves a transaction of its own as the thread's ambient one when a
-                    // connection fails; the store's SQLite connections would enlist in it and the
-                    // next write would wait on the first one's open transaction.
-                    Transaction.Current = ambientTransaction;
                 }
                 agentClient = client;
                 return client.ClientToServerChannel;

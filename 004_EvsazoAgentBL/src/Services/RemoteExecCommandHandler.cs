@@ -43,7 +43,8 @@ namespace Evsazo.Agent.BL.Services
                 CreateNoWindow = hidden
             };
 
-            return Task.Run(() =>
+            // a run may take half an hour: it waits on a thread of its own, not the pool's
+            return Task.Factory.StartNew(() =>
             {
                 var output = new StringBuilder();
                 using (var process = new Process { StartInfo = startInfo })
@@ -61,7 +62,7 @@ namespace Evsazo.Agent.BL.Services
                     process.WaitForExit();
                     lock (output) return Tuple.Create(process.ExitCode, output.ToString());
                 }
-            });
+            }, TaskCreationOptions.LongRunning);
         }
     }
 }

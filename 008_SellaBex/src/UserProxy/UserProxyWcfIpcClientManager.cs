@@ -1,7 +1,6 @@
 using System;
 using System.ServiceModel;
 using System.Threading;
-using System.Transactions;
 using System.Windows.Forms;
 using com.evsazo.entities.commands;
 using log4net;
@@ -103,7 +102,6 @@ namespace Evsazo.Agent.BL.UserProxy.UserProxyWcfIpc
                     }
                 }
 
-                var ambientTransaction = Transaction.Current;
                 try
                 {
                     WcfIpcClient.Start(ReconnectPeriod);
@@ -112,12 +110,6 @@ namespace Evsazo.Agent.BL.UserProxy.UserProxyWcfIpc
                 {
                     log.Debug($"can't connect to the agent as \"{ConnectionName}\": {e.Message}");
                     Abort();
-                }
-                finally
-                {
-                    // A failed connection leaves Mono WCF's transaction as the thread's ambient one
-                    // (SQLite connections opened on this thread would enlist in it).
-                    Transaction.Current = ambientTransaction;
                 }
             }
             finally

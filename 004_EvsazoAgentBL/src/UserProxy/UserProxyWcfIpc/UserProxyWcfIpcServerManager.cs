@@ -115,6 +115,11 @@ namespace Evsazo.Agent.BL.UserProxy.UserProxyWcfIpc
 
         public IUserProxyCallback GetActiveUserClientCallback()
         {
+            // the active user is looked up only when some proxy is connected
+            if (WcfIpcServer == null || WcfIpcServer.ServiceContract.Connections.Count == 0)
+            {
+                return null;
+            }
             string activeUsername = ManagerWindows.GetActiveUsername(null);
             return GetClientCallback(activeUsername);
         }

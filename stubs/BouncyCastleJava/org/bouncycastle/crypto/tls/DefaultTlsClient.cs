@@ -70,7 +70,11 @@ namespace org.bouncycastle.crypto.tls
 
             public override Org.BouncyCastle.Tls.TlsAuthentication GetAuthentication() => new TlsBridge.Authentication(owner.getAuthentication());
 
-            public override void NotifyHandshakeComplete() => TlsBridge.Call(() => owner.notifyHandshakeComplete());
+            public override void NotifyHandshakeComplete()
+            {
+                ((TlsBridge.Context)owner.context).OnHandshakeComplete();
+                TlsBridge.Call(() => owner.notifyHandshakeComplete());
+            }
 
             internal void BaseNotifyHandshakeComplete() => base.NotifyHandshakeComplete();
 

@@ -95,6 +95,12 @@ namespace org.bouncycastle.crypto.tls
             protected override Org.BouncyCastle.Tls.TlsCredentialedDecryptor GetRsaEncryptionCredentials() =>
                 TlsBridge.Call(() => (Org.BouncyCastle.Tls.TlsCredentialedDecryptor)((TlsBridge.ICredentials)owner.getRSAEncryptionCredentials())?.Bc);
 
+            public override void NotifyHandshakeComplete()
+            {
+                base.NotifyHandshakeComplete();
+                ((TlsBridge.Context)owner.context).OnHandshakeComplete();
+            }
+
             public override void NotifyAlertRaised(short alertLevel, short alertDescription, string message, System.Exception cause) =>
                 TlsBridge.NotifyAlert(owner, "notifyAlertRaised", alertLevel, alertDescription, message, cause);
 

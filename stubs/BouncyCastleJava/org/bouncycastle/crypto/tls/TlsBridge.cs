@@ -134,7 +134,29 @@ namespace org.bouncycastle.crypto.tls
                 this.bc = bc;
             }
 
-            public byte[] exportKeyingMaterial(string asciiLabel, byte[] context_value, int length) => bc.ExportKeyingMaterial(asciiLabel, context_value, length);
+            private byte[] srtpKeyingMaterial;
+
+            /// <summary>
+            /// The Java API exports keying material at any time after the handshake; the handshake here allows it only
+            /// while it completes. The DTLS-SRTP export (RFC 5764 4.2: label EXTRACTOR-dtls_srtp, no context, two keys
+            /// and two salts of an AES-CM profile, 60 bytes) is therefore taken then and kept for later calls.
+            /// </summary>
+            internal void OnHandshakeComplete()
+            {
+                srtpKeyingMaterial = bc.ExportKeyingMaterial(SrtpLabel, null, SrtpLength);
+            }
+
+            private const string SrtpLabel = "EXTRACTOR-dtls_srtp";
+            private const int SrtpLength = 60;
+
+            public byte[] exportKeyingMaterial(string asciiLabel, byte[] context_value, int length)
+            {
+                if (srtpKeyingMaterial != null && asciiLabel == SrtpLabel && context_value == null && length == SrtpLength)
+                {
+                    return (byte[])srtpKeyingMaterial.Clone();
+                }
+                return bc.ExportKeyingMaterial(asciiLabel, context_value, length);
+            }
 
             public TlsSession getResumableSession() => bc.ResumableSession == null ? null : new TlsSession(bc.ResumableSession);
         }
