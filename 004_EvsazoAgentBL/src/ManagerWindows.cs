@@ -15,6 +15,7 @@ using Evsazo.Agent.BL.Services;
 using Evsazo.Agent.BL.UserProxy.UserProxyWcfIpc;
 using log4net;
 using valrerel.common.windows.WindowsUsers;
+using Evsazo.Agent.BL.ws;
 
 namespace Evsazo.Agent.BL
 {
@@ -107,6 +108,7 @@ namespace Evsazo.Agent.BL
             Step("trigger manager ready", () => ScheduleTriggerManager.Instance.handleTriggerManagerReady());
             Step("monitor", () => MonitorManagerWindows.Instance.Start());
             Step("CMS view", () => Task.Run(() => CmsWebLauncher.Instance.ResumePersistedView()));
+            Step("browser sessions", () => WinWSConnectionsHandler.Instance.init(this));
             Step("IoT receiver", StartIoTReceiver);
 
             // Commands, policies and triggers are checked every pending_tasks_interval ms, the first
