@@ -20,7 +20,16 @@ namespace valrerel.common.windows.WindowsServiceUsersHelper
 
         public static string GetUsernameBySessionId(int sessionId, bool prependDomain)
         {
-            var username = QuerySessionString(sessionId, WTS_INFO_CLASS.WTSUserName);
+            string username;
+            try
+            {
+                username = QuerySessionString(sessionId, WTS_INFO_CLASS.WTSUserName);
+            }
+            catch (DllNotFoundException)
+            {
+                // a host without terminal services has one session: this process's
+                return Environment.UserName;
+            }
             if (string.IsNullOrEmpty(username))
             {
                 return "SYSTEM";
