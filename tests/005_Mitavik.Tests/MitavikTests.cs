@@ -172,5 +172,18 @@ namespace Mitavik.Tests
             Assert.Null(License.getCurrent());
             Assert.ThrowsAny<System.Exception>(() => License.checkKey());
         }
+
+        [Fact]
+        public void ErrorDescriptionTrimsAndEndsWithFullStop()
+        {
+            var error = new Error(ErrorCode.DtlsNotReady, new java.lang.Exception("handshake not done  "));
+            Assert.Equal("DtlsNotReady handshake not done.", error.getDescription());
+        }
+
+        [Fact]
+        public void FormatFillsEveryPlaceholderPastTheSixth()
+        {
+            Assert.Equal("a b c d e f g h", valmebex.StringExtensions.format("{0} {1} {2} {3} {4} {5} {6} {7}", new object[] { "a", "b", "c", "d", "e", "f", "g", "h" }));
+        }
     }
 }

@@ -267,5 +267,108 @@ namespace Mitavik.Tests
                 b.stop();
             }
         }
+
+        [Fact]
+        public void DataStreamDataChannelsExchangeMessagesAndConnect()
+        {
+            var wireA = new Wire();
+            var wireB = new Wire { Peer = wireA };
+            wireA.Peer = wireB;
+            object lockA = new object(), lockB = new object();
+            var schedulerA = new Scheduler(lockA);
+            var schedulerB = new Scheduler(lockB);
+            schedulerA.start();
+            schedulerB.start();
+            var a = new SctpTransport(lockA, schedulerA, wireA, 4, 4, 131072L);
+            var b = new SctpTransport(lockB, schedulerB, wireB, 4, 4, 131072L);
+            var channelA = new DataChannel("chat");
+            var streamA = new DataStream(channelA);
+            channelA.setStateLock(lockA);
+            var streamB = new DataStream(new DataChannel[0]);
+            var reliableA = new ReliableTransport(lockA, a, new[] { channelA.getInnerDataChannel() }, false);
+            var reliableB = new ReliableTransport(lockB, b, new ReliableChannel[0], false);
+            streamA.setReliableDataTransport(reliableA);
+            streamB.setReliableDataTransport(reliableB);
+            DataChannel channelB = null;
+            string atA = null, atB = null;
+            var gotA = new ManualResetEventSlim();
+            var gotB = new ManualResetEventSlim();
+            var announced = new ManualResetEventSlim();
+            channelA.setOnReceive(new Act(r => { atA = ((DataChannelReceiveArgs)r).getDataString(); gotA.Set(); }));
+            streamB.addOnChannel(new Act(c =>
+            {
+                channelB = (DataChannel)c;
+                channelB.setOnReceive(new Act(r => { atB = ((DataChannelReceiveArgs)r).getDataString(); gotB.Set(); }));
+                announced.Set();
+            }));
+            try
+            {
+                a.start();
+                b.start();
+                for (int i = 0; i < 100 && !(a.getState() == SctpTransportState.Connected && b.getState() == SctpTransportState.Connected); i++)
+                {
+                    Thread.Sleep(50);
+                }
+                Assert.True(reliableA.start(true));
+                Assert.True(reliableB.start(false));
+                Assert.True(announced.Wait(5000));
+                Assert.Equal("chat", channelB.getLabel());
+                Assert.Single(streamB.getChannels());
+                for (int i = 0; i < 100 && channelA.getState() != DataChannelState.Connected; i++)
+                {
+                    Thread.Sleep(50);
+                }
+                Assert.Equal(DataChannelState.Connected, channelA.getState());
+
+                channelA.sendDataString("ping");
+                Assert.True(gotB.Wait(5000));
+                channelB.sendDataString("pong");
+                Assert.True(gotA.Wait(5000));
+                Assert.Equal("ping", atB);
+                Assert.Equal("pong", atA);
+            }
+            finally
+            {
+                reliableA.stop();
+                reliableB.stop();
+                a.stop();
+                b.stop();
+            }
+        }
+
+        [Fact]
+        public void ConnectionRefusedAtLicenceCheck()
+        {
+            var e = Assert.ThrowsAny<System.Exception>(() => new Connection(new DataStream(new DataChannel("chat"))));
+            Assert.Contains("license key", e.Message);
+        }
+
+        [Fact]
+        public void VirtualNetworkCarriesUdpDatagram()
+        {
+            var network = new VirtualNetwork(VirtualNatMode.FullCone, 10, 0, 0);
+            var a = (VirtualAdapter)network.addDevice(new VirtualAdapter());
+            var b = (VirtualAdapter)network.addDevice(new VirtualAdapter());
+            var socketA = new VirtualUdpSocket(a);
+            var socketB = new VirtualUdpSocket(b);
+            try
+            {
+                Assert.NotEqual(a.getIPAddress(), b.getIPAddress());
+                Assert.True(socketA.bind(a.getIPAddress(), 5000));
+                Assert.True(socketB.bind(b.getIPAddress(), 6000));
+                Assert.False(new VirtualUdpSocket(b).bind(b.getIPAddress(), 6000));
+                Assert.Equal(3, socketA.send(DataBuffer.wrap(new byte[] { 1, 2, 3 }), b.getIPAddress(), 6000));
+                var packet = socketB.receive(2000);
+                Assert.NotNull(packet);
+                Assert.Equal(new byte[] { 1, 2, 3 }, packet.getPayload().toArray());
+                Assert.Equal(a.getIPAddress(), packet.getSourceIPAddress());
+                Assert.Equal(5000, packet.getSourcePort());
+            }
+            finally
+            {
+                socketA.close();
+                socketB.close();
+            }
+        }
     }
 }

@@ -20,6 +20,8 @@ private java.util.List __onSignallingStateChange;
 private java.util.List __onStateChange;
 private string __externalId;
 private valmebex.mitavik.SessionDescriptionStreamMatcher __streamMatcher;
+private valmebex.mitavik.IceServerCollection __iceServers;
+private valmebex.mitavik.ConnectionStateMachine __stateMachine;
 private valmebex.mitavik.SignallingState __signallingState;
 private valmebex.mitavik.TrickleIcePolicy __trickleIcePolicy;
 private bool __useTrickleIce;
@@ -1211,7 +1213,7 @@ private bool __useTrickleIce;
 			}
 		}
 	
-		private void raiseStateChange() {
+		internal void raiseStateChange() {
 			valmebex.mitavik.IAction1 onStateChange = _onStateChange;
 			if (onStateChange != null) {
 				try {
@@ -1378,7 +1380,19 @@ private bool __useTrickleIce;
 			}
 		}
 
-		protected internal abstract valmebex.mitavik.ConnectionBase getInstance();
+		// Connection's typed getInstance and stream getters return its own types; these abstract
+		// bridges (the names Connection implements) carry the calls made here to them.
+		protected internal abstract valmebex.mitavik.ConnectionBase __n0565a29bb0b74fe4492c43fa();
+
+		public abstract object[] __n7e05fc47c3091ba9646c3378();
+
+		public abstract object[] __n5adab74932fde21d8e3a393b();
+
+		public abstract object[] __nefd5dec0119db1ca754db0be();
+
+		public abstract object[] __n06ca0227bc504c01e7d8d7c2();
+
+		protected internal valmebex.mitavik.ConnectionBase getInstance() { return __n0565a29bb0b74fe4492c43fa(); }
 	
 		protected internal abstract void doSetLocalDescription(valmebex.mitavik.Promise p, valmebex.mitavik.SessionDescription sd);
 	
@@ -1402,13 +1416,13 @@ private bool __useTrickleIce;
 	
 		protected internal abstract bool doCreateOffer(valmebex.mitavik.Promise p);
 	
-		public abstract valmebex.mitavik.StreamBase[] getStreams();
+		public valmebex.mitavik.StreamBase[] getStreams() { return (valmebex.mitavik.StreamBase[])__n7e05fc47c3091ba9646c3378(); }
 	
-		public abstract valmebex.mitavik.IAudioStream[] getAudioStreams();
+		public valmebex.mitavik.IAudioStream[] getAudioStreams() { return (valmebex.mitavik.IAudioStream[])__n5adab74932fde21d8e3a393b(); }
 		
-		public abstract valmebex.mitavik.IDataStream[] getDataStreams();
+		public valmebex.mitavik.IDataStream[] getDataStreams() { return (valmebex.mitavik.IDataStream[])__nefd5dec0119db1ca754db0be(); }
 		
-		public abstract valmebex.mitavik.IVideoStream[] getVideoStreams();
+		public valmebex.mitavik.IVideoStream[] getVideoStreams() { return (valmebex.mitavik.IVideoStream[])__n06ca0227bc504c01e7d8d7c2(); }
 		
 		protected internal abstract valmebex.mitavik.Error processSdpMediaDescription(valmebex.mitavik.StreamBase sb, valmebex.mitavik.sdp.MediaDescription md, int i, bool b1, bool b2);
 }

@@ -25,7 +25,7 @@ namespace valmebex
                 case 3: return StringExtensions.format(format, args[0], args[1], args[2]);
                 case 4: return StringExtensions.format(format, args[0], args[1], args[2], args[3]);
                 case 5: return StringExtensions.format(format, args[0], args[1], args[2], args[3], args[4]);
-                default: return StringExtensions.format(format, args[0], args[1], args[2], args[3], args[4], args[5]);
+                default: return String.format(reformatNetFormat(format, args.Length), args);
             }
         }
 
@@ -352,11 +352,16 @@ namespace valmebex
 
         /// <summary>
         /// Removes any trailing run of the given characters. Characters that are not letters or
-        /// digits are escaped, so ']', '-' or '\' are literal inside the regex class.
+        /// digits are escaped, so ']', '-' or '\' are literal inside the regex class. An empty set
+        /// trims trailing white space, as .NET's TrimEnd does.
         /// </summary>
         public static string trimEnd(string str, char[] chars)
         {
             StringBuilder sb = new StringBuilder();
+            if (chars.Length == 0)
+            {
+                sb.append("\\s");
+            }
             foreach (char c in chars)
             {
                 if (!Character.isLetterOrDigit(c))

@@ -20,6 +20,8 @@ namespace valmebex.mitavik
 
 		protected internal abstract AudioSink createOutputMixerSink(AudioConfig ac);
 
+		protected internal abstract AecPipe createProcessor();
+
 		private void setProcessor(AecPipe value)
 		{
 			this._processor = value;

@@ -25,6 +25,8 @@ namespace valmebex.mitavik {
             }
         }
 
+        protected internal abstract void processSpeakerFrame(AudioFrame frame);
+
         private void speaker_ProcessFrame(AudioFrame frame) {
             processSpeakerFrame(frame);
         }

@@ -13,6 +13,8 @@ namespace valmebex.mitavik
 	[Serializable]
 	public sealed class EncryptionMode : global::java.lang.Enum
 	{
+        // Names the callers use that no constant above carries: each is a constant of its own.
+        public static readonly EncryptionMode Mki = new EncryptionMode("Mki", 10, 11);
         // The getter forms callers use: the SRTP crypto suite names (RFC 4568) of the modes below
         // (80- and 32-bit authentication tags).
         public static EncryptionMode getAesCM128HmacSha180() => Aes128Strong;
@@ -125,6 +127,9 @@ namespace valmebex.mitavik
 	[Serializable]
 	public sealed class EncryptionPolicy : global::java.lang.Enum
 	{
+        // Names the callers use that no constant above carries: each is a constant of its own.
+        public static readonly EncryptionPolicy None = new EncryptionPolicy("None", 3, 4);
+        public static readonly EncryptionPolicy RTP_ONLY = new EncryptionPolicy("RTP_ONLY", 4, 5);
 		internal static EncryptionPolicy requiredPolicy;
 
 		internal static EncryptionPolicy negotiatedPolicy;

@@ -4,6 +4,19 @@ namespace valmebex.mitavik
 {
         public partial class AudioStream : global::valmebex.mitavik.MediaStream, global::valmebex.mitavik.IAudioStream, global::valmebex.mitavik.GardaRaStream, global::valmebex.mitavik.IStream, global::valmebex.mitavik.IAudioInput, global::valmebex.mitavik.GardaRaInput, global::valmebex.mitavik.IInput, global::valmebex.mitavik.IElement, global::valmebex.mitavik.GardaRaElement, global::valmebex.mitavik.IAudioElement, global::valmebex.mitavik.IAudioOutput, global::valmebex.mitavik.GardaRaOutput, global::valmebex.mitavik.IOutput
         {
+            internal global::java.util.ArrayList __onReceiveDtmfTone;
+            internal global::java.util.ArrayList __onReceiveDtmfToneChange;
+            internal global::java.util.ArrayList __onSendDtmfTone;
+            internal global::java.util.ArrayList __onSendDtmfToneChange;
+            internal global::valmebex.mitavik.IAction1 _onReceiveDtmfTone;
+            internal global::valmebex.mitavik.IAction1 _onReceiveDtmfToneChange;
+            internal global::valmebex.mitavik.IAction1 _onSendDtmfTone;
+            internal global::valmebex.mitavik.IAction1 _onSendDtmfToneChange;
+            internal double __gain;
+            internal double __volume;
+            internal global::java.util.HashMap __dtmfSenders;
+            internal global::java.util.HashMap __dtmfReceivers;
+
             private void audioStream_OnProcessFrame(global::valmebex.mitavik.AudioFrame frame)
             {
                 // Tones are raised only for frames whose format is not injected, and only when the
@@ -740,7 +753,7 @@ namespace valmebex.mitavik
                         global::valmebex.mitavik.MathAssistant.max(value, 0.0), 1.0);
             }
 
-            protected internal virtual global::valmebex.mitavik.MediaFormat[] __nf8eb04d6576b891f6f065e0a(
+            protected internal override global::valmebex.mitavik.MediaFormat[] __nf8eb04d6576b891f6f065e0a(
                 global::java.util.ArrayList al)
             {
                 return formatArrayFromList(al);
@@ -752,7 +765,7 @@ namespace valmebex.mitavik
                 return createOutputCollection((global::valmebex.mitavik.IAudioInput)imi);
             }
 
-            protected internal virtual global::valmebex.mitavik.MediaFormatCollection
+            protected internal override global::valmebex.mitavik.MediaFormatCollection
                 __n318b804f25158419b18893a2()
             {
                 return createMediaFormatCollection();
@@ -764,13 +777,13 @@ namespace valmebex.mitavik
                 return createInputCollection((global::valmebex.mitavik.IAudioOutput)imo);
             }
 
-            protected internal virtual global::valmebex.mitavik.MediaFormat __ndb79e59e62ce83a54b699d0b(
+            protected internal override global::valmebex.mitavik.MediaFormat __ndb79e59e62ce83a54b699d0b(
                 string str1, int i1, string str2, int i2)
             {
                 return createFormat(str1, i1, str2, i2);
             }
 
-            protected internal virtual global::valmebex.mitavik.MediaFormat __ndb79e59e62ce83a54b699d0b(
+            protected internal override global::valmebex.mitavik.MediaFormat __ndb79e59e62ce83a54b699d0b(
                 global::valmebex.mitavik.sdp.rtp.MapAttribute ma)
             {
                 return createFormat(ma);

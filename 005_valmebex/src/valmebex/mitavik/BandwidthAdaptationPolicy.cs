@@ -12,6 +12,10 @@ namespace valmebex.mitavik
     [global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Super | global::IKVM.Attributes.Modifiers.Enum)]
     public sealed class BandwidthAdaptationPolicy : java.lang.Enum
     {
+        // Names the callers use that no constant above carries: each is a constant of its own.
+        public static readonly BandwidthAdaptationPolicy RtpLayer = new BandwidthAdaptationPolicy("RtpLayer", 2, 3);
+        public static readonly BandwidthAdaptationPolicy receiver = new BandwidthAdaptationPolicy("receiver", 3, 4);
+        public static readonly BandwidthAdaptationPolicy sender = new BandwidthAdaptationPolicy("sender", 4, 5);
         [global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
         internal static global::valmebex.mitavik.BandwidthAdaptationPolicy disabled;
 

@@ -12,6 +12,8 @@ namespace valmebex.mitavik
     [global::IKVM.Attributes.Signature("Ljava/lang/Enum<Lfm/mitavik/BundlePolicy;>;")]
     public sealed class BundlePolicy : global::java.lang.Enum
     {
+        // Names the callers use that no constant above carries: each is a constant of its own.
+        public static readonly BundlePolicy MAXIMUM = new BundlePolicy("MAXIMUM", 3, 4);
         public static BundlePolicy Balanced
         {
             [global::IKVM.Attributes.HideFromJava]

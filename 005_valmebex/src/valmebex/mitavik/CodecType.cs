@@ -4,6 +4,9 @@ namespace valmebex.mitavik
     [Serializable]
     public sealed class CodecType : java.lang.Enum
     {
+        // Names the callers use that no constant above carries: each is a constant of its own.
+        public static readonly CodecType Receiver = new CodecType("Receiver", 2, 3);
+        public static readonly CodecType Sender = new CodecType("Sender", 3, 4);
         public static readonly CodecType Encode;
         public static readonly CodecType Decode;
 

@@ -21,9 +21,9 @@ public partial class Connection : ConnectionBase
 
             int dtlsTransportIndex = 0;
             int coreTransportCapacity = 0; 
-            AudioStream[] audioStreams = (AudioStream[])getStreamsByType(StreamType.AUDIO).toArray(new AudioStream[0]);
-            VideoStream[] videoStreams = (VideoStream[])getStreamsByType(StreamType.VIDEO).toArray(new VideoStream[0]);
-            DataStream[] dataStreams = (DataStream[])getStreamsByType(StreamType.DATA).toArray(new DataStream[0]);
+            AudioStream[] audioStreams = (AudioStream[])getStreamsByType(StreamType.Audio).toArray(new AudioStream[0]);
+            VideoStream[] videoStreams = (VideoStream[])getStreamsByType(StreamType.Video).toArray(new VideoStream[0]);
+            DataStream[] dataStreams = (DataStream[])getStreamsByType(StreamType.Application).toArray(new DataStream[0]);
 
             CoreTransport[] coreTransports = null; 
             CoreTransport[] rtcpCoreTransports = null;
@@ -34,7 +34,7 @@ public partial class Connection : ConnectionBase
             // Under any other policy, each audio and video stream gets its own RTCP transport, and
             // data streams never do. Example: 1 audio, 2 video and 1 data stream give 4 core
             // transports and 3 RTCP slots.
-            if (!Global.equals(getMultiplexPolicy(), MultiplexPolicy.NEGOTIATE))
+            if (!Global.equals(getMultiplexPolicy(), MultiplexPolicy.Negotiated))
             {
                 dtlsTransportIndex = (videoStreams.Length + audioStreams.Length);
             }
@@ -123,7 +123,7 @@ public partial class Connection : ConnectionBase
                 // role with this connection's certificate fingerprints.
                 if (!Global.equals(stream.getEncryptionPolicy(), EncryptionPolicy.RTP_ONLY))
                 {
-                    stream.setLocalDtlsParameters(new DtlsParameters(valmebex.mitavik.DtlsRole.SERVER, getLocalDtlsFingerprints()));
+                    stream.setLocalDtlsParameters(new DtlsParameters(valmebex.mitavik.DtlsRole.Server, getLocalDtlsFingerprints()));
                 }
             }
         }
@@ -164,13 +164,13 @@ public partial class Connection : ConnectionBase
         __keepAliveInterval = 1000;
         __iceTieBreaker = -1;
         __iceTransports = new HashMap();
-        __iceConnectionState = IceConnectionState.NEW;
+        __iceConnectionState = IceConnectionState.New;
         __dtlsTransports = new HashMap();
         __dtlsCertificatesLock = new java.lang.Object();
-        __dtlsServerMinVersion = DtlsProtocolVersion.DTLS_1_0;
-        __dtlsServerMaxVersion = DtlsProtocolVersion.DTLS_1_2;
-        __dtlsClientVersion = DtlsProtocolVersion.DTLS_1_0;
-        __cipherSuites = new DtlsCipherSuite[]{DtlsCipherSuite.TLS_ECDHE_ECDSA_WITH_AES_128_GCM_SHA256, DtlsCipherSuite.TLS_DHE_RSA_WITH_AES_128_GCM_SHA256, DtlsCipherSuite.TLS_ECDHE_RSA_WITH_AES_128_GCM_SHA256, DtlsCipherSuite.TLS_ECDHE_ECDSA_WITH_AES_128_CBC_SHA256, DtlsCipherSuite.TLS_DHE_RSA_WITH_AES_128_CBC_SHA256, DtlsCipherSuite.TLS_ECDHE_RSA_WITH_AES_128_CBC_SHA256, DtlsCipherSuite.TLS_ECDHE_ECDSA_WITH_AES_128_CBC_SHA, DtlsCipherSuite.TLS_DHE_RSA_WITH_AES_128_CBC_SHA, DtlsCipherSuite.TLS_ECDHE_RSA_WITH_AES_128_CBC_SHA};
+        __dtlsServerMinVersion = DtlsProtocolVersion.Dtls10;
+        __dtlsServerMaxVersion = DtlsProtocolVersion.Dtls12;
+        __dtlsClientVersion = DtlsProtocolVersion.Dtls10;
+        __cipherSuites = new DtlsCipherSuite[]{DtlsCipherSuite.EcdheEcdsaAes128GcmSha256, DtlsCipherSuite.TLS_DHE_RSA_WITH_AES_128_GCM_SHA256, DtlsCipherSuite.EcdheRsaAes128GcmSha256, DtlsCipherSuite.EcdheEcdsaAes128CbcSha256, DtlsCipherSuite.TLS_DHE_RSA_WITH_AES_128_CBC_SHA256, DtlsCipherSuite.EcdheRsaAes128CbcSha256, DtlsCipherSuite.EcdheEcdsaAes128Sha, DtlsCipherSuite.TLS_DHE_RSA_WITH_AES_128_CBC_SHA, DtlsCipherSuite.EcdheRsaAes128Sha};
         __localDtlsFingerprintLock = new java.lang.Object();
         __primaryCoreTransports = new ArrayList();
         __secondaryCoreTransports = new ArrayList();
@@ -183,7 +183,7 @@ public partial class Connection : ConnectionBase
         __streamForReliableDataTransport = new HashMap();
         __streamForAudioTransport = new HashMap();
         __streamForVideoTransport = new HashMap();
-        __gatheringState = IceGatheringState.NEW;
+        __gatheringState = IceGatheringState.New;
         __gatherers = new HashMap();
         __cachedLocalCandidates = new ArrayList();
         __streams = new StreamCollection();
@@ -203,7 +203,7 @@ public partial class Connection : ConnectionBase
 
         // The round-trip-time logging item is created here with 0 and 60000 as its timing
         // arguments.
-        __logRTT = new ScheduledItem(new valmebex.mitavik.Connection.yv(this), 0, 60000, ScheduledItem.getUnset(), ScheduledItem.getUnset());
+        __logRTT = new ScheduledItem(new LogRttDelegate(this), 0, 60000, ScheduledItem.getUnset(), ScheduledItem.getUnset());
 
         __localDtlsCertificates = getDefaultLocalDtlsCertificates();
 
@@ -212,9 +212,9 @@ public partial class Connection : ConnectionBase
 
         /// set defaults
         setBundlePolicy(BundlePolicy.MAXIMUM);
-        setMultiplexPolicy(MultiplexPolicy.NEGOTIATE);
+        setMultiplexPolicy(MultiplexPolicy.Negotiated);
         setIcePortRange(new IcePortRange());
-        setIceAddressTypes(new AddressType[] { AddressType.IPV4, AddressType.IPV6 });
+        setIceAddressTypes(new AddressType[] { AddressType.IPv4, AddressType.IPv6 });
 
         setTcpConnectTimeout(1000);
         setTurnAllocateRequestLimit(5);
@@ -251,17 +251,17 @@ public partial class Connection : ConnectionBase
                 stream.setConnectionId(getId());
                 stream.setStateLock(_connectionLock);
 
-                if (Global.equals(stream.getType(), StreamType.AUDIO))
+                if (Global.equals(stream.getType(), StreamType.Audio))
                 {
                     AudioStream audioStream = (AudioStream)stream;
-                    audioStream.removeOnBandwidthAdaptationPolicyChange(new valmebex.mitavik.Connection.yw(this));
-                    audioStream.addOnBandwidthAdaptationPolicyChange(new valmebex.mitavik.Connection.yx(this));
+                    audioStream.removeOnBandwidthAdaptationPolicyChange(new BandwidthAdaptationPolicyChangedHandler1(this));
+                    audioStream.addOnBandwidthAdaptationPolicyChange(new BandwidthAdaptationPolicyChangedHandler2(this));
                 }
-                else if (Global.equals(stream.getType(), StreamType.VIDEO))
+                else if (Global.equals(stream.getType(), StreamType.Video))
                 {
                     VideoStream videoStream = (VideoStream)stream;
-                    videoStream.removeOnBandwidthAdaptationPolicyChange(new valmebex.mitavik.Connection.yz(this));
-                    videoStream.addOnBandwidthAdaptationPolicyChange(new valmebex.mitavik.Connection.za(this));
+                    videoStream.removeOnBandwidthAdaptationPolicyChange(new BandwidthAdaptationPolicyDelegate1(this));
+                    videoStream.addOnBandwidthAdaptationPolicyChange(new BandwidthAdaptationPolicyDelegate2(this));
                 }
             }
         }
@@ -516,9 +516,9 @@ public partial class Connection : ConnectionBase
                     HashMapExtensions.add(__streamForVideoTransport, videoStream.getRtpTransport().getSrtpTransport().getId(), videoStream);
                     HashMapExtensions.add(__streamForVideoTransport, videoStream.getRtpTransport().getSrtpTransport().getListener().getId(), videoStream);
 
-                    videoStream.getRtpTransport().addOnStateChange(new valmebex.mitavik.Connection.aan(this));
-                    videoStream.getRtpTransport().getSrtpTransport().addOnStateChange(new valmebex.mitavik.Connection.aay(this));
-                    videoStream.getRtpTransport().getSrtpTransport().getListener().addOnStateChange(new valmebex.mitavik.Connection.abi(this));
+                    videoStream.getRtpTransport().addOnStateChange(new MediaTransportStateChangeAction1(this));
+                    videoStream.getRtpTransport().getSrtpTransport().addOnStateChange(new MediaTransportStateChangeAction3(this));
+                    videoStream.getRtpTransport().getSrtpTransport().getListener().addOnStateChange(new SrtpListenerStateChangeAction1(this));
                 }
                 else if (stream is AudioStream)
                 {
@@ -535,9 +535,9 @@ public partial class Connection : ConnectionBase
                     HashMapExtensions.add(__streamForAudioTransport, audioStream.getRtpTransport().getSrtpTransport().getId(), audioStream);
                     HashMapExtensions.add(__streamForAudioTransport, audioStream.getRtpTransport().getSrtpTransport().getListener().getId(), audioStream);
 
-                    audioStream.getRtpTransport().addOnStateChange(new valmebex.mitavik.Connection.xu(this));
-                    audioStream.getRtpTransport().getSrtpTransport().addOnStateChange(new valmebex.mitavik.Connection.xv(this));
-                    audioStream.getRtpTransport().getSrtpTransport().getListener().addOnStateChange(new valmebex.mitavik.Connection.xw(this));
+                    audioStream.getRtpTransport().addOnStateChange(new MediaTransportStateChangeAction2(this));
+                    audioStream.getRtpTransport().getSrtpTransport().addOnStateChange(new MediaTransportStateChangeAction4(this));
+                    audioStream.getRtpTransport().getSrtpTransport().getListener().addOnStateChange(new SrtpListenerStateChangeAction2(this));
                 }
             }
 
@@ -575,7 +575,7 @@ public partial class Connection : ConnectionBase
                     sctpTransport = new valmebex.mitavik.SctpTransport(_connectionLock, __scheduler, core, 65535, 65535, 5000);
                     stream.setSctpTransport(sctpTransport);
 
-                    streamChannels = stream.getChannels();
+                    streamChannels = (DataChannel[])stream.getChannels();
 
                     // A stream with no channels fails after its SCTP transport has already been
                     // created and registered.
@@ -586,8 +586,8 @@ public partial class Connection : ConnectionBase
 
                     HashMapExtensions.add(__streamForSctpTransport, sctpTransport.getId(), stream);
 
-                    sctpTransport.removeOnStateChange(new valmebex.mitavik.Connection.xt(this));
-                    sctpTransport.addOnStateChange(new valmebex.mitavik.Connection.yf(this));
+                    sctpTransport.removeOnStateChange(new SctpTransportStateChangeAction(this));
+                    sctpTransport.addOnStateChange(new SctpTransportStateChangeHandler(this));
                 }
 
                 // Any failure shuts the connection down through shutdownOnFailure and returns the
@@ -606,8 +606,8 @@ public partial class Connection : ConnectionBase
                 {
                     innerChannels[channelIndex] = streamChannels[channelIndex].getInnerDataChannel();
 
-                    streamChannels[channelIndex].removeOnStateChange(new valmebex.mitavik.Connection.yq(this));
-                    streamChannels[channelIndex].addOnStateChange(new valmebex.mitavik.Connection.zc(this));
+                    streamChannels[channelIndex].removeOnStateChange(new ReliableDataChannelStateChangeHandler1(this));
+                    streamChannels[channelIndex].addOnStateChange(new ReliableDataChannelStateChangeHandler2(this));
                 }
 
                 int legacyMatching = 0;
@@ -617,8 +617,8 @@ public partial class Connection : ConnectionBase
                 stream.setReliableDataTransport(reliableDataTransport);
                 HashMapExtensions.add(__streamForReliableDataTransport, reliableDataTransport.getId(), stream);
 
-                reliableDataTransport.removeOnStateChange(new valmebex.mitavik.Connection.zn(this));
-                reliableDataTransport.addOnStateChange(new valmebex.mitavik.Connection.aaa(this));
+                reliableDataTransport.removeOnStateChange(new ReliableDataTransportStateChangeHandler(this));
+                reliableDataTransport.addOnStateChange(new DataStreamTransportStateChangeHandler(this));
             }
 
             return retVal;

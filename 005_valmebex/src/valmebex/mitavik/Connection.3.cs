@@ -105,7 +105,7 @@ namespace valmebex.mitavik
 						stream = getStreams()[i];
 
 						bool wantsSdes = 
-							!stream.getType().Equals(valmebex.mitavik.StreamType.Data) && 
+							!stream.getType().Equals(valmebex.mitavik.StreamType.Application) && 
 							stream.getSdesPolicy().Equals(valmebex.mitavik.SdesPolicy.Negotiated) &&
 							!stream.getEncryptionPolicy().Equals(valmebex.mitavik.EncryptionPolicy.None);
 
@@ -228,11 +228,17 @@ namespace valmebex.mitavik
 
 			// The handler treats element 0 as the master and every later element as a slave. It is
 			// registered even when the master had no synchronizers above.
+			// The anonymous-method form below does not compile against IAction1; the handler class that
+			// stands in Connection.8.cs hands the master's context to the slaves (FRAGMENT is never defined).
+#if FRAGMENT
 			masterStream.addOnMasterSynchronizeContextReady(delegate(valmebex.mitavik.ISynchronizableStream[] m)
 				{
 					doSynchronize(m[0].getSynchronizers(), getSlaveSynchronizers(ArrayExtensions.subarray(m, 1, m.Length - 1)));
 				}
 				);
+#else
+			masterStream.addOnMasterSynchronizeContextReady(new SynchronizeContextAction(this, slaveStreams));
+#endif
 
 			// Slaves are told to synchronize with false and the master last with true. The
 			// master's synchronize call still runs when only the warning was logged.
@@ -251,19 +257,31 @@ namespace valmebex.mitavik
 		{
 			__log.debug(valmebex.StringExtensions.format("IceTransport {0} shut down gracefully.", new object[] { transport.getId() }));
 
+			// The anonymous-method form below does not compile (its TransportState/RtpFrame types stand nowhere);
+			// the handler class that stands in the Connection pieces carries the same call (FRAGMENT is never defined).
+#if FRAGMENT
 			transport.removeOnStateChange(delegate (valmebex.mitavik.TransportState state)
 				{
 					if (transport.getState().Equals(valmebex.mitavik.TransportState.Connected))
 						processIceTransportConnected(transport);					
 				}
 				);
+#else
+			transport.removeOnStateChange(new IceTransportStateChangeHandler(this));
+#endif
 
+			// The anonymous-method form below does not compile (its TransportState/RtpFrame types stand nowhere);
+			// the handler class that stands in the Connection pieces carries the same call (FRAGMENT is never defined).
+#if FRAGMENT
 			transport.removeOnActiveCandidatePairChange(delegate (valmebex.mitavik.IceCandidatePair candidatePair)
 				{
 					if (transport.getState().Equals(valmebex.mitavik.TransportState.Connected))
 						processIceTransportConnected(transport);					
 				}
 				);
+#else
+			transport.removeOnActiveCandidatePairChange(new ActiveCandidatePairChangeHandler(this));
+#endif
 
 			try
 			{
@@ -341,18 +359,30 @@ namespace valmebex.mitavik
 				valmebex.mitavik.VideoStream temp1;
 				// Each handler captures its own local copy of the stream.
 				temp0 = videot;
+				// The anonymous-method form below does not compile (its TransportState/RtpFrame types stand nowhere);
+				// the handler class that stands in the Connection pieces carries the same call (FRAGMENT is never defined).
+#if FRAGMENT
 				rtp.addOnReceiveFrame(delegate (valmebex.mitavik.RtpFrame frame)
 					{
 						processOnReceiveFrame(temp0, frame);
 					}
 					);
+#else
+				rtp.addOnReceiveFrame(new VideoFrameHandler(this, temp0));
+#endif
 
 				temp1 = videot;
+				// The anonymous-method form below does not compile (its TransportState/RtpFrame types stand nowhere);
+				// the handler class that stands in the Connection pieces carries the same call (FRAGMENT is never defined).
+#if FRAGMENT
 				rtp.addOnReceiveControlFrames(delegate (valmebex.mitavik.RtpCompoundControlFrame[] frames)
 					{
 						processOnReceiveControlFrame(temp1, frames);
 					}
 					);
+#else
+				rtp.addOnReceiveControlFrames(new VideoControlFramesHandler(this, temp1));
+#endif
 
 				rtp.setParameters(videot.getRtpParameters());
 				rtp.getSrtpTransport().setParameters(videot.getRtpParameters());
@@ -383,18 +413,30 @@ namespace valmebex.mitavik
 				valmebex.mitavik.AudioStream temp2;
 				valmebex.mitavik.AudioStream temp3;
 				temp2 = audiot;
+				// The anonymous-method form below does not compile (its TransportState/RtpFrame types stand nowhere);
+				// the handler class that stands in the Connection pieces carries the same call (FRAGMENT is never defined).
+#if FRAGMENT
 				rtp0.addOnReceiveFrame(delegate (valmebex.mitavik.RtpFrame frame)
 					{
 						processOnReceiveFrame(temp2, frame);
 					}
 					);
+#else
+				rtp0.addOnReceiveFrame(new AudioFrameHandler(this, temp2));
+#endif
 
 				temp3 = audiot;
+				// The anonymous-method form below does not compile (its TransportState/RtpFrame types stand nowhere);
+				// the handler class that stands in the Connection pieces carries the same call (FRAGMENT is never defined).
+#if FRAGMENT
 				rtp0.addOnReceiveControlFrames(delegate (valmebex.mitavik.RtpCompoundControlFrame[] frames)
 					{
 						processOnReceiveControlFrame(temp3, frames);
 					}
 					);
+#else
+				rtp0.addOnReceiveControlFrames(new AudioControlFramesHandler(this, temp3));
+#endif
 				rtp0.setParameters(audiot.getRtpParameters());
 				rtp0.getSrtpTransport().setParameters(audiot.getRtpParameters());
 				rtp0.setMaxInputBitrate(audiot.getMaxOutputBitrate());
@@ -412,12 +454,18 @@ namespace valmebex.mitavik
 		/// <param name="transport">The transport entering the Down state.</param>
 		private void processMediaTransportDown(valmebex.mitavik.GardaRaTransport transport)
 		{
+			// The anonymous-method form below does not compile (its TransportState/RtpFrame types stand nowhere);
+			// the handler class that stands in the Connection pieces carries the same call (FRAGMENT is never defined).
+#if FRAGMENT
 			transport.removeOnStateChange(delegate (valmebex.mitavik.TransportState state)
 				{
 					if (transport.getState().Equals(valmebex.mitavik.TransportState.Connected))
 						processMediaTransportConnected(transport);					
 				}
 				);
+#else
+			transport.removeOnStateChange(new MediaTransportStateChangeHandler(this));
+#endif
 
 			try
 			{
@@ -436,18 +484,30 @@ namespace valmebex.mitavik
 						{
 							valmebex.mitavik.AudioStream temp5;
 							temp5 = as0;
+							// The anonymous-method form below does not compile (its TransportState/RtpFrame types stand nowhere);
+							// the handler class that stands in the Connection pieces carries the same call (FRAGMENT is never defined).
+#if FRAGMENT
 							temp4.removeOnReceiveControlFrames(delegate (valmebex.mitavik.RtpCompoundControlFrame[] frames)
 								{
 									processOnReceiveControlFrame(temp5, frames);
 								}
 								);
+#else
+							temp4.removeOnReceiveControlFrames(new AudioControlFramesHandler(this, temp5));
+#endif
 
 							valmebex.mitavik.AudioStream temp6 = as0;
+							// The anonymous-method form below does not compile (its TransportState/RtpFrame types stand nowhere);
+							// the handler class that stands in the Connection pieces carries the same call (FRAGMENT is never defined).
+#if FRAGMENT
 							temp4.removeOnReceiveFrame(delegate (valmebex.mitavik.RtpFrame frame)
 								{
 									processOnReceiveFrame(temp6, frame);
 								}
 								);
+#else
+							temp4.removeOnReceiveFrame(new AudioFrameHandler(this, temp6));
+#endif
 
 							// Only a plain RTP transport is detached from the stream. When an SRTP
 							// transport goes down, the stream keeps its RTP transport.
@@ -468,18 +528,30 @@ namespace valmebex.mitavik
 						{
 							valmebex.mitavik.VideoStream temp8;
 							temp8 = vs;
+							// The anonymous-method form below does not compile (its TransportState/RtpFrame types stand nowhere);
+							// the handler class that stands in the Connection pieces carries the same call (FRAGMENT is never defined).
+#if FRAGMENT
 							temp7.removeOnReceiveControlFrames(delegate (valmebex.mitavik.RtpCompoundControlFrame[] frames)
 								{
 									processOnReceiveControlFrame(temp8, frames);
 								}
 								);
+#else
+							temp7.removeOnReceiveControlFrames(new VideoControlFramesHandler(this, temp8));
+#endif
 
 							valmebex.mitavik.VideoStream temp9 = vs;
+							// The anonymous-method form below does not compile (its TransportState/RtpFrame types stand nowhere);
+							// the handler class that stands in the Connection pieces carries the same call (FRAGMENT is never defined).
+#if FRAGMENT
 							temp7.removeOnReceiveFrame(delegate (valmebex.mitavik.RtpFrame frame)
 								{
 									processOnReceiveFrame(temp9, frame);
 								}
 								);
+#else
+							temp7.removeOnReceiveFrame(new VideoFrameHandler(this, temp9));
+#endif
 							if (transport is valmebex.mitavik.RtpVideoTransport)
 								vs.setRtpTransport(null);
 						}

@@ -135,7 +135,7 @@ namespace valmebex.mitavik
                     // The flag is set before stop() so that the resulting close is marked as
                     // deliberate rather than as a reason to shut the connection down.
                     transport.setClosingShouldNotTriggerGlobalNonGracefulShutdown(true);
-                    transport.removeOnStateChange(new Connection.abf(this));
+                    transport.removeOnStateChange(new DtlsTransportStateChangeAction(this));
                     transport.disableInnerTransport();
                     transport.stop();
                 }
@@ -201,7 +201,7 @@ namespace valmebex.mitavik
 
         private void processDtlsTransportDown(DtlsTransport transport)
         {
-            transport.removeOnStateChange(new Connection.zb(this));
+            transport.removeOnStateChange(new ProcessDtlsTransportStateChangeDelegate(this));
 
             // The mapping entries for this DTLS transport are dropped before its ICE transport is
             // stopped.
@@ -522,7 +522,7 @@ namespace valmebex.mitavik
                                                 missing = "remote";
                                             }
                                         }
-                                        Error error = new Connection.Error(ErrorCode.stt, new java.lang.Exception(StringExtensions.format("SDES is in use for stream {0} of type {1}. But {2} attributes are missing", stream.getId(), stream.getType().toString(), missing)));
+                                        Error error = new Error(ErrorCode.stt, new java.lang.Exception(StringExtensions.format("SDES is in use for stream {0} of type {1}. But {2} attributes are missing", stream.getId(), stream.getType().toString(), missing)));
                                         shutdownOnFailure(error, TransportType.SrtpTransport, StringExtensions.empty);
                                         // Returning here skips the remaining streams on this ICE
                                         // transport and the final failure check below.
@@ -587,7 +587,7 @@ namespace valmebex.mitavik
             if (!getIsTerminatingOrTerminated() && !transport.getClosingShouldNotTriggerGlobalNonGracefulShutdown())
             {
                 string message = "IceTransport shut down unexpectedly. Connection will shut down.";
-                Error error = new Connection.Error(ErrorCode.stw, new java.lang.Exception(message));
+                Error error = new Error(ErrorCode.stw, new java.lang.Exception(message));
                 shutdownOnFailure(error, TransportType.IceTransport, transport.getId());
             }
             else

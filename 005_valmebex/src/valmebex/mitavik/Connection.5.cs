@@ -19,10 +19,10 @@ namespace valmebex.mitavik
                 {
                     // Disabled streams and inactive streams are skipped, so they never hold the
                     // connection back from Connected.
-                    if (Global.equals(stream.getType(), StreamType.Data) && !stream.getDisabled() && !Global.equals(stream.getDirection(), StreamDirection.Inactive))
+                    if (Global.equals(stream.getType(), StreamType.Application) && !stream.getDisabled() && !Global.equals(stream.getDirection(), StreamDirection.Inactive))
                     {
                         DataStream dataStream = (DataStream)(object)stream;
-                        DataChannel[] channels = dataStream.getChannels();
+                        DataChannel[] channels = (DataChannel[])dataStream.getChannels();
                         // The SCTP state is only consulted when the stream has no channels. Once
                         // channels exist, every channel must be Connected instead.
                         if (channels == null || ArrayExtensions.getLength((object[])channels) == 0)
@@ -118,7 +118,7 @@ namespace valmebex.mitavik
         }
         private void processReliableDataTransportDown(ReliableTransport transport)
         {
-            transport.removeOnStateChange(new Connection.ReliableDataTransportStateHandler(this));
+            transport.removeOnStateChange(new ReliableDataTransportDownHandler(this));
             try
             {
                 // If the map has no entry for this id, dataStream is null. The call on it then
@@ -140,7 +140,7 @@ namespace valmebex.mitavik
                 if (mappedException == null) throw; else {
                     Base.Exception exception = mappedException;
                     string message = "No Sctp transport found for Reliable Data Transport while shutting down. Will attempt to close all remaining inner transports.";
-                    this.__log.debug(StringExtensions.format(message, new object[0]), exception);
+                    __log.debug(StringExtensions.format(message, new object[0]), exception);
                     this.shutdownOnFailure(new Error(ErrorCode.ConnectionInternalError, exception), TransportType.ReliableDataTransport, transport.getId());
                     return;
                 }
@@ -180,7 +180,7 @@ namespace valmebex.mitavik
                 }
                 else
                 {
-                    this.__log.debug(StringExtensions.format("Request to shut down a core transport has been made; however, it is still in use by {0} streams. Waiting for these streams to shut down.", (object)IntegerExtensions.toString(java.lang.Integer.valueOf(ArrayListExtensions.getCount(arrayList)))));
+                    __log.debug(StringExtensions.format("Request to shut down a core transport has been made; however, it is still in use by {0} streams. Waiting for these streams to shut down.", (object)IntegerExtensions.toString(java.lang.Integer.valueOf(ArrayListExtensions.getCount(arrayList)))));
                 }
             }
             catch (System.Exception caughtException)
@@ -189,7 +189,7 @@ namespace valmebex.mitavik
                 if (mappedException == null) throw; else {
                     Base.Exception exception = mappedException;
                     string message = "Could not shut down Dtls transport. Will attempt to shut down ICE transport.";
-                    this.__log.error(StringExtensions.format(message, new object[0]), exception);
+                    __log.error(StringExtensions.format(message, new object[0]), exception);
                     this.shutdownOnFailure(new Error(ErrorCode.ConnectionInternalError, exception), TransportType.Unset, null);
                     return;
                 }
@@ -197,7 +197,7 @@ namespace valmebex.mitavik
         }
         private void processSctpTransportDown(SctpTransport transport)
         {
-            transport.removeOnStateChange(new Connection.SctpTransportStateHandler(this));
+            transport.removeOnStateChange(new SctpTransportDownHandler(this));
             try
             {
                 DataStream dataStream = (DataStream)(object)this.__streamForSctpTransport.get((object)transport.getId());
@@ -205,7 +205,7 @@ namespace valmebex.mitavik
                 CoreTransport coreTransportRtp = dataStream.getCoreTransportRtp();
                 // The stream is removed from the DTLS transport's stream list before its core is
                 // stopped. A null DTLS transport throws here and ends in a failure shutdown.
-                Connection.removeFromDictionaryList(this.__streamsForDtlsTransport, coreTransportRtp.getDtlsTransport().getId(), dataStream);
+                removeFromDictionaryList(this.__streamsForDtlsTransport, coreTransportRtp.getDtlsTransport().getId(), dataStream);
                 this.stopStreamCore(coreTransportRtp);
             }
             catch (System.Exception caughtException)
@@ -214,7 +214,7 @@ namespace valmebex.mitavik
                 if (mappedException == null) throw; else {
                     Base.Exception exception = mappedException;
                     string message = "No Dtls transport found for Reliable Data Transport while shutting down. Will attempt to close all remaining inner transports.";
-                    this.__log.error(StringExtensions.format(message, new object[0]), exception);
+                    __log.error(StringExtensions.format(message, new object[0]), exception);
                     this.shutdownOnFailure(new Error(ErrorCode.ConnectionInternalError, exception), TransportType.SctpTransport, transport.getId());
                     return;
                 }
@@ -277,7 +277,7 @@ namespace valmebex.mitavik
             }
             if (coreTransportRtcp != null)
             {
-                this.__log.debug(StringExtensions.format("Multiplexing is supported for stream {0} of type {1}. Secondary (Rtcp) component will be disabled and related sockets will be closed.", (object)stream.getId(), (object)(Global.equals(stream.getType(), StreamType.Audio) ? "Audio" : (Global.equals(stream.getType(), StreamType.Video) ? "Video" : "Data"))));
+                __log.debug(StringExtensions.format("Multiplexing is supported for stream {0} of type {1}. Secondary (Rtcp) component will be disabled and related sockets will be closed.", (object)stream.getId(), (object)(Global.equals(stream.getType(), StreamType.Audio) ? "Audio" : (Global.equals(stream.getType(), StreamType.Video) ? "Video" : "Data"))));
                 stream.setCoreTransportRtcp(null);
                 // The RTCP core is detached from the stream and removed from the secondary list
                 // before its layers are stopped.
@@ -319,7 +319,7 @@ namespace valmebex.mitavik
         }
         private void processRtpListenerDown(SrtpListener listener)
         {
-            listener.removeOnStateChange(new Connection.RtpListenerStateHandler(this));
+            listener.removeOnStateChange(new RtpListenerDownHandler(this));
             try
             {
                 Stream stream = null;
@@ -347,7 +347,7 @@ namespace valmebex.mitavik
                         {
                             // The stream is removed from the DTLS stream list before stopCore runs
                             // on the RTP core.
-                            Connection.removeFromDictionaryList(this.__streamsForDtlsTransport, dtlsTransport.getId(), stream);
+                            removeFromDictionaryList(this.__streamsForDtlsTransport, dtlsTransport.getId(), stream);
                         }
                         this.stopStreamCore(coreTransportRtp);
                         if (coreTransportRtcp != null)
@@ -363,7 +363,7 @@ namespace valmebex.mitavik
                 if (mappedException == null) throw; else {
                     Base.Exception exception = mappedException;
                     string message = "No Dtls transport found for Reliable Data Transport while shutting down. Will attempt to close all remaining inner transports.";
-                    this.__log.error(StringExtensions.format(message, new object[0]), exception);
+                    __log.error(StringExtensions.format(message, new object[0]), exception);
                     this.shutdownOnFailure(new Error(ErrorCode.ConnectionInternalError, exception), TransportType.SctpTransport, listener.getId());
                     return;
                 }
@@ -438,7 +438,7 @@ namespace valmebex.mitavik
                         // accepted.
                         if (this.setState(ConnectionState.Failing, error))
                         {
-                            this.__log.error(StringExtensions.format("Cannot start internal transport core: {0}", (object)error.getDescription()));
+                            __log.error(StringExtensions.format("Cannot start internal transport core: {0}", (object)error.getDescription()));
                             base.setState(ConnectionState.Failed);
                         }
                         return false;
@@ -473,18 +473,18 @@ namespace valmebex.mitavik
             // gatherer of each core.
             foreach (Stream stream in this.getStreams())
             {
-                if (Global.equals(stream.getType(), StreamType.Data))
+                if (Global.equals(stream.getType(), StreamType.Application))
                 {
                     ReliableTransport reliableTransport = ((DataStream)(object)stream).getReliableDataTransport();
                     if (reliableTransport != null)
                     {
-                        reliableTransport.removeOnStateChange(new Connection.ShutdownReliableDataTransportStateHandler(this));
+                        reliableTransport.removeOnStateChange(new ShutdownReliableTransportHandler(this));
                         reliableTransport.stop();
                     }
                     SctpTransport sctpTransport = ((DataStream)(object)stream).getSctpTransport();
                     if (sctpTransport != null)
                     {
-                        sctpTransport.removeOnStateChange(new Connection.ShutdownSctpTransportStateHandler(this));
+                        sctpTransport.removeOnStateChange(new SctpTransportStateChangeHandler(this));
                         sctpTransport.stop();
                     }
                 }
@@ -497,17 +497,17 @@ namespace valmebex.mitavik
                     RtpTransport rtpTransport = audioStream.getRtpTransport();
                     if (rtpTransport != null)
                     {
-                        rtpTransport.removeOnStateChange(new Connection.ShutdownAudioRtpTransportStateHandler(this));
+                        rtpTransport.removeOnStateChange(new MediaTransportStateChangeHandler(this));
                         rtpTransport.stop();
                         SrtpTransport srtpTransport = rtpTransport.getSrtpTransport();
                         if (srtpTransport != null)
                         {
-                            srtpTransport.removeOnStateChange(new Connection.ShutdownAudioSrtpTransportStateHandler(this));
+                            srtpTransport.removeOnStateChange(new MediaStreamTransportStateChangeAction(this));
                             srtpTransport.stop();
                             SrtpListener srtpListener = srtpTransport.getListener();
                             if (srtpListener != null)
                             {
-                                srtpListener.removeOnStateChange(new Connection.ShutdownAudioSrtpListenerStateHandler(this));
+                                srtpListener.removeOnStateChange(new ProcessSrtpListenerStateChangeDelegate(this));
                                 srtpListener.stop();
                             }
                         }
@@ -521,17 +521,17 @@ namespace valmebex.mitavik
                     RtpTransport rtpTransport = videoStream.getRtpTransport();
                     if (rtpTransport != null)
                     {
-                        rtpTransport.removeOnStateChange(new Connection.ShutdownVideoRtpTransportStateHandler(this));
+                        rtpTransport.removeOnStateChange(new MediaTransportStateChangeHandler(this));
                         rtpTransport.stop();
                         SrtpTransport srtpTransport = rtpTransport.getSrtpTransport();
                         if (srtpTransport != null)
                         {
-                            srtpTransport.removeOnStateChange(new Connection.ShutdownVideoSrtpTransportStateHandler(this));
+                            srtpTransport.removeOnStateChange(new MediaStreamTransportStateChangeAction(this));
                             srtpTransport.stop();
                             SrtpListener srtpListener = srtpTransport.getListener();
                             if (srtpListener != null)
                             {
-                                srtpListener.removeOnStateChange(new Connection.ShutdownVideoSrtpListenerStateHandler(this));
+                                srtpListener.removeOnStateChange(new ProcessSrtpListenerStateChangeDelegate(this));
                                 srtpListener.stop();
                             }
                         }
@@ -554,26 +554,26 @@ namespace valmebex.mitavik
                         DtlsTransport dtlsTransport = coreTransportLocal.getDtlsTransport();
                         if (dtlsTransport != null)
                         {
-                            dtlsTransport.removeOnStateChange(new Connection.ShutdownDtlsTransportStateHandler(this));
+                            dtlsTransport.removeOnStateChange(new DtlsTransportStateChangeAction(this));
                             dtlsTransport.stop();
                         }
                         IceTransport iceTransport = coreTransportLocal.getIceTransport();
                         if (iceTransport != null)
                         {
-                            iceTransport.removeOnStateChange(new Connection.ShutdownIceTransportStateHandler(this));
-                            iceTransport.removeOnActiveCandidatePairChange(new Connection.ShutdownActiveCandidatePairHandler(this));
+                            iceTransport.removeOnStateChange(new IceTransportStateChangeAction(this));
+                            iceTransport.removeOnActiveCandidatePairChange(new ActiveCandidatePairChangeAction(this));
                             iceTransport.stop();
                         }
                         IceGatherer iceGatherer = coreTransportLocal.getGatherer();
                         if (iceGatherer != null)
                         {
-                            iceGatherer.removeOnLocalCandidate(new Connection.ShutdownLocalCandidateHandler(this));
+                            iceGatherer.removeOnLocalCandidate(new NewLocalCandidateAction(this));
                             iceGatherer.stop();
                         }
                     }
                 }
                 // A verification callback is scheduled to check that the gatherers have gone down.
-                this.__verifyGatherersDownScheduledItem = new ScheduledItem(new Connection.VerifyGatherersDownCallback(this), 5000, ScheduledItem.getUnset(), ScheduledItem.getUnset(), 1);
+                this.__verifyGatherersDownScheduledItem = new ScheduledItem(new VerifyGatherersDownAction(this), 5000, ScheduledItem.getUnset(), ScheduledItem.getUnset(), 1);
                 this.__scheduler.@add(this.__verifyGatherersDownScheduledItem);
             }
         }
@@ -589,10 +589,10 @@ namespace valmebex.mitavik
                 // returned only when at least one core transport still uses it.
                 if (num != 0 && ArrayListExtensions.getCount(arrayList) > 0)
                 {
-                    this.__log.debug(StringExtensions.format("A request to stop gatherer {0} has been made; however, {1} transports still use it.", (object)gatherer.getId(), (object)IntegerExtensions.toString(java.lang.Integer.valueOf(ArrayListExtensions.getCount(arrayList)))));
+                    __log.debug(StringExtensions.format("A request to stop gatherer {0} has been made; however, {1} transports still use it.", (object)gatherer.getId(), (object)IntegerExtensions.toString(java.lang.Integer.valueOf(ArrayListExtensions.getCount(arrayList)))));
                     return false;
                 }
-                this.__log.debug(StringExtensions.format("Shutting down gatherer {0}.", (object)gatherer.getId()));
+                __log.debug(StringExtensions.format("Shutting down gatherer {0}.", (object)gatherer.getId()));
                 gatherer.stop();
             }
             catch (System.Exception caughtException)
@@ -601,7 +601,7 @@ namespace valmebex.mitavik
                 if (mappedException == null) throw; else {
                     Base.Exception exception = mappedException;
                     string message = "No Gatherer transport found for Core Transport while shutting down. Will attempt to close all remaining inner transports.";
-                    this.__log.error(StringExtensions.format(message, new object[0]), exception);
+                    __log.error(StringExtensions.format(message, new object[0]), exception);
                     this.shutdownOnFailure(new Error(ErrorCode.ConnectionInternalError, exception), TransportType.Gatherer, gatherer.getId());
                 }
             }

@@ -6,8 +6,7 @@ namespace valmebex.mitavik
     /// <summary>
     /// Represents a peer connection.
     /// </summary>
-    [IKVM.Attributes.Signature("Lfm/mitavik/ConnectionBase<Lfm/mitavik/Connection;Lfm/mitavik/Stream;Lfm/mitavik/AudioStream;Lfm/mitavik/VideoStream;Lfm/mitavik/DataStream;Lfm/mitavik/DataChannel;>;")]
-    public class Connection : valmebex.mitavik.ConnectionBase
+    public partial class Connection : valmebex.mitavik.ConnectionBase
     {
         #region Internal Methods
 
@@ -131,7 +130,7 @@ namespace valmebex.mitavik
             else
             {
                 // Data streams are not subject to the multiplex policy.
-                var isData = global::java.util.Objects.equals(stream.getType(), StreamType.Data);
+                var isData = global::java.util.Objects.equals(stream.getType(), StreamType.Application);
 
                 if (!isData)
                 {
@@ -144,7 +143,7 @@ namespace valmebex.mitavik
                     }
                     else
                     {
-                        if (global::java.util.Objects.equals(getMultiplexPolicy(), MultiplexPolicy.Negotiate))
+                        if (global::java.util.Objects.equals(getMultiplexPolicy(), MultiplexPolicy.Negotiated))
                         {
                             disableSecondaryComponent(stream, sdpMediaIndex);
                         }
@@ -196,7 +195,7 @@ namespace valmebex.mitavik
 
             foreach (var stream in getStreams())
             {
-                if (global::java.util.Objects.equals(stream.getType(), StreamType.Data))
+                if (global::java.util.Objects.equals(stream.getType(), StreamType.Application))
                 {
                     dataStreams.add((valmebex.mitavik.DataStream)stream);
                 }
@@ -261,7 +260,7 @@ namespace valmebex.mitavik
                 // loop carries on with the remaining streams.
                 foreach (var connectionStream in getStreams())
                 {
-                    if (global::java.util.Objects.equals(connectionStream.getType(), StreamType.Data))
+                    if (global::java.util.Objects.equals(connectionStream.getType(), StreamType.Application))
                     {
                         var dataStream = (valmebex.mitavik.DataStream)connectionStream;
 

@@ -8,7 +8,6 @@ using valmebex.mitavik.sdp;
 
 namespace valmebex.mitavik
 {
-    [Signature("Lfm/mitavik/ConnectionBase<Lfm/mitavik/Connection;Lfm/mitavik/Stream;Lfm/mitavik/AudioStream;Lfm/mitavik/VideoStream;Lfm/mitavik/DataStream;Lfm/mitavik/DataChannel;>;")]
     public partial class Connection : ConnectionBase
     {
         [LineNumberTable(new byte[] { 159, 42, 98, 112 })]
@@ -154,8 +153,8 @@ namespace valmebex.mitavik
             {
                 // The state-change handler of the first helper type is detached before the handler
                 // of the second type is attached.
-                channel.removeOnStateChange(new Connection.OnStateChangeAnonymousInnerClassHelper(this));
-                channel.addOnStateChange(new Connection.OnStateChangeAnonymousInnerClassHelper2(this));
+                channel.removeOnStateChange(new ReliableDataChannelStateChangeHandler3(this));
+                channel.addOnStateChange(new BuildDataStreamChannelStateDelegate2(this));
             }
         }
 
@@ -187,7 +186,7 @@ namespace valmebex.mitavik
                 {
                     // The item fires after base.getTimeout(). It is kept in a field so it can be
                     // reached after scheduling.
-                    this.__establishConnectionTimeoutSI = new ScheduledItem(new Connection.EstablishConnectionTimeoutAnonymousInnerClassHelper(this), base.getTimeout(), ScheduledItem.getUnset(), ScheduledItem.getUnset(), 1);
+                    this.__establishConnectionTimeoutSI = new ScheduledItem(new EstablishConnectionTimeoutHandler1(this), base.getTimeout(), ScheduledItem.getUnset(), ScheduledItem.getUnset(), 1);
                     this.__scheduler.add(this.__establishConnectionTimeoutSI);
                 }
                 return;
@@ -196,7 +195,7 @@ namespace valmebex.mitavik
             {
                 if (!base.getLegacyTimeout())
                 {
-                    this.__establishConnectionTimeoutSI = new ScheduledItem(new Connection.EstablishConnectionTimeoutAnonymousInnerClassHelper2(this), base.getTimeout(), ScheduledItem.getUnset(), ScheduledItem.getUnset(), 1);
+                    this.__establishConnectionTimeoutSI = new ScheduledItem(new EstablishConnectionTimeoutHandler2(this), base.getTimeout(), ScheduledItem.getUnset(), ScheduledItem.getUnset(), 1);
                     this.__scheduler.add(this.__establishConnectionTimeoutSI);
                     return;
                 }
@@ -221,14 +220,14 @@ namespace valmebex.mitavik
                             if (Global.equals(stream.getType(), StreamType.Audio))
                             {
                                 AudioStream audioStream = (AudioStream)stream;
-                                audioStream.removeOnBandwidthAdaptationPolicyChange(new Connection.BandwidthAdaptationPolicyChangeAnonymousInnerClassHelper(this));
+                                audioStream.removeOnBandwidthAdaptationPolicyChange(new BandwidthAdaptationPolicyDelegate3(this));
                             }
                             else
                             {
                                 if (Global.equals(stream.getType(), StreamType.Video))
                                 {
                                     VideoStream videoStream = (VideoStream)stream;
-                                    videoStream.removeOnBandwidthAdaptationPolicyChange(new Connection.BandwidthAdaptationPolicyChangeAnonymousInnerClassHelper2(this));
+                                    videoStream.removeOnBandwidthAdaptationPolicyChange(new BandwidthAdaptationPolicyDelegate4(this));
                                 }
                             }
                             j++;
@@ -415,7 +414,7 @@ namespace valmebex.mitavik
         }
 
         [LineNumberTable(8), MethodImpl(MethodImplOptions.NoInlining), Modifiers(Modifiers.Synthetic | Modifiers.Bridge | Modifiers.Protected), EditorBrowsable(EditorBrowsableState.Never)]
-        protected internal virtual ConnectionBase __n0565a29bb0b74fe4492c43fa()
+        protected internal override ConnectionBase __n0565a29bb0b74fe4492c43fa()
         {
             return this.getInstance();
         }
@@ -536,7 +535,7 @@ namespace valmebex.mitavik
             [LineNumberTable(new byte[] { 159, 106, 98, 111 }), MethodImpl(MethodImplOptions.NoInlining)]
             public virtual void invoke(SctpTransport transport)
             {
-                Connection.accessProcessSctpTransportStateChange(this.connection, transport);
+                this.connection.processSctpTransportStateChange(transport);
             }
 
             [LineNumberTable(140), MethodImpl(MethodImplOptions.NoInlining)]
@@ -567,7 +566,7 @@ namespace valmebex.mitavik
             [LineNumberTable(new byte[] { 159, 76, 130, 111 }), MethodImpl(MethodImplOptions.NoInlining)]
             public virtual void invoke(GardaRaTransport transport)
             {
-                Connection.accessProcessMediaTransportStateChange(this.connection, transport);
+                this.connection.processMediaTransportStateChange(transport);
             }
 
             [LineNumberTable(261), MethodImpl(MethodImplOptions.NoInlining)]

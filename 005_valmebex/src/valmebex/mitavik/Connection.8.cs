@@ -4,6 +4,8 @@ using System.Runtime.CompilerServices;
 namespace valmebex.mitavik{
 	public partial class Connection : ConnectionBase {
 		
+		// An unfinished fragment of a handler: its typed invoke and getId stand nowhere and nothing creates it (FRAGMENT is never defined).
+#if FRAGMENT
 		internal partial class BuildCoreTransportDtlsDelegate : java.lang.Object, IActionDelegate1, IAction1 {
 			/// <summary>
 			/// Casts and forwards to the typed overload. A non-DtlsTransport argument throws
@@ -14,6 +16,7 @@ namespace valmebex.mitavik{
 				invoke((DtlsTransport) obj);
 			}
 			}
+#endif
 		
 		/// <summary>
 		/// This class forwards DTLS transport state changes to the owning connection. It holds a

@@ -4,6 +4,8 @@ namespace valmebex.mitavik
 {
 	public partial class Connection : ConnectionBase
 	{
+		// An unfinished fragment of a handler: its typed invoke and getId stand nowhere and nothing creates it (FRAGMENT is never defined).
+#if FRAGMENT
 		internal partial class NewDataChannelHandler : Object, IActionDelegate1, IAction1
 		{
 			/// <summary>
@@ -15,7 +17,10 @@ namespace valmebex.mitavik
 				invoke((DataChannel)obj);
 			}
 		}
+#endif
 
+		// This class stands in valmebex/Connection.cs as well; that copy is built (REPEAT is never defined).
+#if REPEAT
 		/// <summary>
 		/// Passes a data channel state change to the owning connection. Handlers 1 to 3 behave the
 		/// same and differ only in class.
@@ -35,7 +40,7 @@ namespace valmebex.mitavik
 
 			public virtual void invoke(DataChannel channel)
 			{
-				Connection.processReliableDataChannelStateChange(this.connection, channel);
+				this.connection.processReliableDataChannelStateChange(channel);
 			}
 
 			/// <summary>
@@ -57,7 +62,10 @@ namespace valmebex.mitavik
 				invoke((DataChannel)obj);
 			}
 		}
+#endif
 
+		// This class stands in valmebex/Connection.cs as well; that copy is built (REPEAT is never defined).
+#if REPEAT
 		internal class ReliableDataChannelStateChangeHandler2 : Object, IActionDelegate1, IAction1
 		{
 			private readonly Connection connection;
@@ -69,7 +77,7 @@ namespace valmebex.mitavik
 
 			public virtual void invoke(DataChannel channel)
 			{
-				Connection.processReliableDataChannelStateChange(this.connection, channel);
+				this.connection.processReliableDataChannelStateChange(channel);
 			}
 
 			public virtual string getId()
@@ -82,6 +90,7 @@ namespace valmebex.mitavik
 				invoke((DataChannel)obj);
 			}
 		}
+#endif
 
 		internal class ReliableDataChannelStateChangeHandler3 : Object, IActionDelegate1, IAction1
 		{
@@ -94,7 +103,7 @@ namespace valmebex.mitavik
 
 			public virtual void invoke(DataChannel channel)
 			{
-				Connection.processReliableDataChannelStateChange(this.connection, channel);
+				this.connection.processReliableDataChannelStateChange(channel);
 			}
 
 			public virtual string getId()
@@ -123,7 +132,7 @@ namespace valmebex.mitavik
 
 			public virtual void invoke(ReliableTransport transport)
 			{
-				Connection.processReliableDataTransportStateChange(this.connection, transport);
+				this.connection.processReliableDataTransportStateChange(transport);
 			}
 
 			public virtual string getId()
@@ -137,6 +146,8 @@ namespace valmebex.mitavik
 			}
 		}
 
+		// This class stands in valmebex/Connection.cs as well; that copy is built (REPEAT is never defined).
+#if REPEAT
 		internal class ReliableDataTransportStateChangeHandler : Object, IActionDelegate1, IAction1
 		{
 			private readonly Connection connection;
@@ -148,7 +159,7 @@ namespace valmebex.mitavik
 
 			public virtual void invoke(ReliableTransport transport)
 			{
-				Connection.processReliableDataTransportStateChange(this.connection, transport);
+				this.connection.processReliableDataTransportStateChange(transport);
 			}
 
 			public virtual string getId()
@@ -161,6 +172,7 @@ namespace valmebex.mitavik
 				invoke((ReliableTransport)obj);
 			}
 		}
+#endif
 
 		/// <summary>
 		/// Forwards to the reliable transport state change path, the same as
@@ -177,7 +189,7 @@ namespace valmebex.mitavik
 
 			public virtual void invoke(ReliableTransport transport)
 			{
-				Connection.processReliableDataTransportStateChange(this.connection, transport);
+				this.connection.processReliableDataTransportStateChange(transport);
 			}
 
 			public virtual string getId()
@@ -206,7 +218,7 @@ namespace valmebex.mitavik
 
 			public virtual void invoke(SrtpListener transport)
 			{
-				Connection.processSrtpListenerStateChange(this.connection, transport);
+				this.connection.processSrtpListenerStateChange(transport);
 			}
 
 			public virtual string getId()
@@ -234,7 +246,7 @@ namespace valmebex.mitavik
 
 			public virtual void invoke(SctpTransport transport)
 			{
-				Connection.processSctpTransportStateChange(this.connection, transport);
+				this.connection.processSctpTransportStateChange(transport);
 			}
 
 			public virtual string getId()
@@ -259,7 +271,7 @@ namespace valmebex.mitavik
 
 			public virtual void invoke(SctpTransport transport)
 			{
-				Connection.processSctpTransportStateChange(this.connection, transport);
+				this.connection.processSctpTransportStateChange(transport);
 			}
 
 			public virtual string getId()
@@ -288,7 +300,7 @@ namespace valmebex.mitavik
 
 			public virtual void invoke(ScheduledItem item)
 			{
-				Connection.establishConnectionTimeout(this.connection, item);
+				this.connection.establishConnectionTimeout(item);
 			}
 
 			public virtual string getId()
@@ -313,7 +325,7 @@ namespace valmebex.mitavik
 
 			public virtual void invoke(ScheduledItem item)
 			{
-				Connection.establishConnectionTimeout(this.connection, item);
+				this.connection.establishConnectionTimeout(item);
 			}
 
 			public virtual string getId()
@@ -342,7 +354,7 @@ namespace valmebex.mitavik
 
 			public virtual void invoke(Stream stream)
 			{
-				Connection.processBandwidthAdaptationPolicyChanged(this.connection, stream);
+				this.connection.processBandwidthAdaptationPolicyChanged(stream);
 			}
 
 			public virtual string getId()
@@ -367,7 +379,7 @@ namespace valmebex.mitavik
 
 			public virtual void invoke(Stream stream)
 			{
-				Connection.processBandwidthAdaptationPolicyChanged(this.connection, stream);
+				this.connection.processBandwidthAdaptationPolicyChanged(stream);
 			}
 
 			public virtual string getId()
@@ -454,7 +466,7 @@ namespace valmebex.mitavik
 
 			public virtual void invoke(ReliableTransport transport)
 			{
-				Connection.processReliableDataTransportStateChange(this.connection, transport);
+				this.connection.processReliableDataTransportStateChange(transport);
 			}
 
 			public virtual string getId()
@@ -468,6 +480,8 @@ namespace valmebex.mitavik
 			}
 		}
 
+		// This class stands in valmebex/Connection.cs as well; that copy is built (REPEAT is never defined).
+#if REPEAT
 		/// <summary>
 		/// Passes any GardaRaTransport to processMediaTransportStateChange. The id is the same for
 		/// every media transport.
@@ -483,7 +497,7 @@ namespace valmebex.mitavik
 
 			public virtual void invoke(GardaRaTransport transport)
 			{
-				Connection.processMediaTransportStateChange(this.connection, transport);
+				this.connection.processMediaTransportStateChange(transport);
 			}
 
 			public virtual string getId()
@@ -496,7 +510,10 @@ namespace valmebex.mitavik
 				invoke((GardaRaTransport)obj);
 			}
 		}
+#endif
 
+		// An unfinished fragment of a handler: its typed invoke and getId stand nowhere and nothing creates it (FRAGMENT is never defined).
+#if FRAGMENT
 		internal partial class ShutdownSctpTransportHandler : Object, IActionDelegate1, IAction1
 		{
 			/// <summary>
@@ -509,5 +526,6 @@ namespace valmebex.mitavik
 				this.connection = connection;
 			}
 		}
+#endif
 	}
 }

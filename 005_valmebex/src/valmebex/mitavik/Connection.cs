@@ -6,6 +6,71 @@ namespace valmebex.mitavik
 
     public partial class Connection : ConnectionBase
     {
+        // The fields the Connection pieces use (written from their uses).
+        private static ILog __log;
+        private static DtlsCertificate[] _defaultLocalDtlsCertificates;
+        private Scheduler __scheduler;
+        private StreamCollection __streams;
+        private Promise __promiseToBeResolved;
+        private bool __createOffer;
+        private bool __createAnswer;
+        private bool _originalSignallingExchangeComplete;
+        private SessionDescription __localDescription;
+        private SessionDescription __oldLocalDescription;
+        private SessionDescription __remoteDescription;
+        private long __localSignallingSessionId;
+        private long __localSignallingSessionVersion;
+        private IceGatheringState __gatheringState;
+        private IceConnectionState __iceConnectionState;
+        private IcePolicy __icePolicy;
+        private IceServerCollection __iceServers;
+        private long __iceTieBreaker;
+        private int __keepAliveInterval;
+        private int __testRoundTripTime;
+        private ScheduledItem __logRTT;
+        private ScheduledItem __establishConnectionTimeoutSI;
+        private ScheduledItem __verifyGatherersDownScheduledItem;
+        private java.util.ArrayList __cachedLocalCandidates;
+        private java.util.ArrayList __primaryCoreTransports;
+        private java.util.ArrayList __secondaryCoreTransports;
+        private java.util.HashMap __gatherers;
+        private java.util.HashMap __iceTransports;
+        private java.util.HashMap __dtlsTransports;
+        private java.util.HashMap __coreTransportsForGatherer;
+        private java.util.HashMap __coreTransportForIceTransport;
+        private java.util.HashMap __coreTransportForDtlsTransport;
+        private java.util.HashMap __streamsForIceTransport;
+        private java.util.HashMap __streamsForDtlsTransport;
+        private java.util.HashMap __streamForAudioTransport;
+        private java.util.HashMap __streamForVideoTransport;
+        private java.util.HashMap __streamForSctpTransport;
+        private java.util.HashMap __streamForReliableDataTransport;
+        private object __dtlsCertificatesLock;
+        private object __localDtlsFingerprintLock;
+        private DtlsCertificate[] __localDtlsCertificates;
+        private DtlsFingerprint[] __localDtlsFingerprints;
+        private DtlsCipherSuite[] __cipherSuites;
+        private DtlsProtocolVersion __dtlsClientVersion;
+        private DtlsProtocolVersion __dtlsServerMinVersion;
+        private DtlsProtocolVersion __dtlsServerMaxVersion;
+        private BundlePolicy _bundlePolicy;
+        private MultiplexPolicy _multiplexPolicy;
+        private IceRole _iceRole;
+        private AddressType[] _iceAddressTypes;
+        private IcePortRange _icePortRange;
+        private string[] _privateIPAddresses;
+        private string[] _publicIPAddresses;
+        private IFunction1 _createDatagramSocket;
+        private IFunction1 _createStreamSocket;
+        private IFunction1 _testReceivedRtpBuffer;
+        private IFunction1 _testSendingRtpBuffer;
+        private int _stunBindingRequestLimit;
+        private int _stunRequestTimeout;
+        private int _tcpConnectTimeout;
+        private int _turnAllocateRequestLimit;
+        private bool _synchronizeMediaStreams;
+        private bool _verboseDebugMessages;
+
         /// <summary>
         /// Reacts to a state change of a data stream's SCTP transport. Connected starts the
         /// stream's reliable data transport. Failed, Closing or Closed while the connection is
@@ -213,11 +278,20 @@ namespace valmebex.mitavik
         /// handlers, which carry the state and error, and true is returned at once without calling
         /// the base class here.
         /// </summary>
+        // The scheduler stop handlers (Connection.9.cs) apply the held state change through this.
+        internal static void raiseStateChange(Connection connection, ConnectionState state, Error error) {
+            connection.setStateBase(state, error);
+        }
+
+        private bool setStateBase(ConnectionState state, Error error) {
+            return base.setState(state, error);
+        }
+
         internal override bool setState(ConnectionState state, Error error) {
             if (ConnectionState.Closed.Equals(state) || ConnectionState.Failed.Equals(state)) {
                 if (__scheduler != null) {
-                    SchedulerStoppedHandler stoppedHandler = new SchedulerStoppedHandler(this, state, error);
-                    SchedulerStopFailedHandler stopFailedHandler = new SchedulerStopFailedHandler(this, state, error);
+                    StateChangeSuccessAction stoppedHandler = new StateChangeSuccessAction(this, state, error);
+                    StateChangeFailureAction stopFailedHandler = new StateChangeFailureAction(this, state, error);
                     __scheduler.stop().then(stoppedHandler).fail(stopFailedHandler);
                     return true;
                 }
@@ -278,8 +352,8 @@ namespace valmebex.mitavik
                     HashMapExtensions.set(HashMapExtensions.getItem(__gatherers), ((CoreTransport) core.getValue()).getGatherer().getId(), ((CoreTransport) core.getValue()).getGatherer());
                     ((CoreTransport) core.getValue()).getGatherer().removeOnStateChange(new GathererStateChangeHandler1(this));
                     ((CoreTransport) core.getValue()).getGatherer().addOnStateChange(new GathererStateChangeHandler2(this));
-                    ((CoreTransport) core.getValue()).getGatherer().removeOnLocalCandidate(new LocalCandidateHandler1(this));
-                    ((CoreTransport) core.getValue()).getGatherer().addOnLocalCandidate(new LocalCandidateHandler2(this));
+                    ((CoreTransport) core.getValue()).getGatherer().removeOnLocalCandidate(new NewLocalCandidateHandler1(this));
+                    ((CoreTransport) core.getValue()).getGatherer().addOnLocalCandidate(new NewLocalCandidateHandler2(this));
                     // Without multiplexing, RTCP gets its own gatherer, ICE transport and, with
                     // DTLS, its own DTLS transport, built from the RTP core transport.
                     if (!multiplex) {
@@ -289,10 +363,10 @@ namespace valmebex.mitavik
                             coreRtcp.setValue(((CoreTransport) core.getValue()).createComplementaryCoreTransport());
                         }
                         HashMapExtensions.set(HashMapExtensions.getItem(__gatherers), ((CoreTransport) coreRtcp.getValue()).getGatherer().getId(), ((CoreTransport) coreRtcp.getValue()).getGatherer());
-                        ((CoreTransport) coreRtcp.getValue()).getGatherer().removeOnStateChange(new RtcpGathererStateChangeHandler1(this));
-                        ((CoreTransport) coreRtcp.getValue()).getGatherer().addOnStateChange(new RtcpGathererStateChangeHandler2(this));
-                        ((CoreTransport) coreRtcp.getValue()).getGatherer().removeOnLocalCandidate(new RtcpLocalCandidateHandler1(this));
-                        ((CoreTransport) coreRtcp.getValue()).getGatherer().addOnLocalCandidate(new RtcpLocalCandidateHandler2(this));
+                        ((CoreTransport) coreRtcp.getValue()).getGatherer().removeOnStateChange(new GathererStateChangeHandler3(this));
+                        ((CoreTransport) coreRtcp.getValue()).getGatherer().addOnStateChange(new GathererStateChangeHandler4(this));
+                        ((CoreTransport) coreRtcp.getValue()).getGatherer().removeOnLocalCandidate(new NewLocalCandidateHandler3(this));
+                        ((CoreTransport) coreRtcp.getValue()).getGatherer().addOnLocalCandidate(new NewLocalCandidateHandler4(this));
                     }
                 }
                 this.addToDictionaryList(__coreTransportsForGatherer, ((CoreTransport) core.getValue()).getGatherer().getId(), core.getValue());
@@ -305,8 +379,8 @@ namespace valmebex.mitavik
                 if (useDtls) {
                     HashMapExtensions.set(HashMapExtensions.getItem(__dtlsTransports), ((CoreTransport) core.getValue()).getDtlsTransport().getId(), ((CoreTransport) core.getValue()).getDtlsTransport());
                     HashMapExtensions.set(HashMapExtensions.getItem(__coreTransportForDtlsTransport), ((CoreTransport) core.getValue()).getDtlsTransport().getId(), core.getValue());
-                    ((CoreTransport) core.getValue()).getDtlsTransport().removeOnStateChange(new DtlsTransportStateChangeHandler1(this));
-                    ((CoreTransport) core.getValue()).getDtlsTransport().addOnStateChange(new DtlsTransportStateChangeHandler2(this));
+                    ((CoreTransport) core.getValue()).getDtlsTransport().removeOnStateChange(new DtlsTransportStateChangeHandler(this));
+                    ((CoreTransport) core.getValue()).getDtlsTransport().addOnStateChange(new ProcessDtlsTransportStateChangeDelegate(this));
                 }
                 // RTP core transports go in the primary list and RTCP ones in the secondary list.
                 __primaryCoreTransports.add(core.getValue());
@@ -314,15 +388,15 @@ namespace valmebex.mitavik
                     this.addToDictionaryList(__coreTransportsForGatherer, ((CoreTransport) coreRtcp.getValue()).getGatherer().getId(), coreRtcp.getValue());
                     HashMapExtensions.set(HashMapExtensions.getItem(__iceTransports), ((CoreTransport) coreRtcp.getValue()).getIceTransport().getId(), ((CoreTransport) coreRtcp.getValue()).getIceTransport());
                     HashMapExtensions.set(HashMapExtensions.getItem(__coreTransportForIceTransport), ((CoreTransport) coreRtcp.getValue()).getIceTransport().getId(), coreRtcp.getValue());
-                    ((CoreTransport) coreRtcp.getValue()).getIceTransport().removeOnStateChange(new RtcpIceTransportStateChangeHandler1(this));
-                    ((CoreTransport) coreRtcp.getValue()).getIceTransport().addOnStateChange(new RtcpIceTransportStateChangeHandler2(this));
-                    ((CoreTransport) coreRtcp.getValue()).getIceTransport().removeOnActiveCandidatePairChange(new RtcpActiveCandidatePairChangeHandler1(this));
-                    ((CoreTransport) coreRtcp.getValue()).getIceTransport().addOnActiveCandidatePairChange(new RtcpActiveCandidatePairChangeHandler2(this));
+                    ((CoreTransport) coreRtcp.getValue()).getIceTransport().removeOnStateChange(new IceTransportStateChangeHandler1(this));
+                    ((CoreTransport) coreRtcp.getValue()).getIceTransport().addOnStateChange(new IceTransportStateChangeHandler2(this));
+                    ((CoreTransport) coreRtcp.getValue()).getIceTransport().removeOnActiveCandidatePairChange(new ActiveCandidatePairChangeHandler1(this));
+                    ((CoreTransport) coreRtcp.getValue()).getIceTransport().addOnActiveCandidatePairChange(new ActiveCandidatePairChangeHandler2(this));
                     if (useDtls) {
                         HashMapExtensions.set(HashMapExtensions.getItem(__dtlsTransports), ((CoreTransport) coreRtcp.getValue()).getDtlsTransport().getId(), ((CoreTransport) coreRtcp.getValue()).getDtlsTransport());
                         HashMapExtensions.set(HashMapExtensions.getItem(__coreTransportForDtlsTransport), ((CoreTransport) coreRtcp.getValue()).getDtlsTransport().getId(), coreRtcp.getValue());
-                        ((CoreTransport) coreRtcp.getValue()).getDtlsTransport().removeOnStateChange(new RtcpDtlsTransportStateChangeHandler1(this));
-                        ((CoreTransport) coreRtcp.getValue()).getDtlsTransport().addOnStateChange(new RtcpDtlsTransportStateChangeHandler2(this));
+                        ((CoreTransport) coreRtcp.getValue()).getDtlsTransport().removeOnStateChange(new BuildCoreTransportDtlsStateDelegate2(this));
+                        ((CoreTransport) coreRtcp.getValue()).getDtlsTransport().addOnStateChange(new BuildCoreTransportDtlsStateDelegate3(this));
                     }
                     __secondaryCoreTransports.add(coreRtcp.getValue());
                 }

@@ -5,6 +5,9 @@ namespace valmebex.mitavik
     /// </summary>
     public partial class ConnectionCollection : Collection
     {
+        private java.util.HashMap __lookupByExternalId;
+        private java.util.HashMap __lookupByInternalId;
+        private object __lookupLock;
 
         /// <summary>
         /// Instantiates a new connection collection.

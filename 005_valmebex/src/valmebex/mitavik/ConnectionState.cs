@@ -22,6 +22,22 @@ namespace valmebex.mitavik
         public static readonly ConnectionState Answered = new ConnectionState("Answered", 11, 12);
         public static readonly ConnectionState Ended = new ConnectionState("Ended", 12, 13);
         public static readonly ConnectionState Error = new ConnectionState("Error", 13, 14);
+        public static readonly ConnectionState BeforeRtpTransportCreation = new ConnectionState("BeforeRtpTransportCreation", 14, 15);
+        public static readonly ConnectionState Disconnecting = new ConnectionState("Disconnecting", 15, 16);
+        public static readonly ConnectionState Finalized = new ConnectionState("Finalized", 16, 17);
+        public static readonly ConnectionState Finalizing = new ConnectionState("Finalizing", 17, 18);
+        public static readonly ConnectionState Running = new ConnectionState("Running", 18, 19);
+        public static readonly ConnectionState ShuttingDown = new ConnectionState("ShuttingDown", 19, 20);
+        public static readonly ConnectionState ShuttingDownNotifyingPeer = new ConnectionState("ShuttingDownNotifyingPeer", 20, 21);
+        public static readonly ConnectionState Started = new ConnectionState("Started", 21, 22);
+        public static readonly ConnectionState Starting = new ConnectionState("Starting", 22, 23);
+        public static readonly ConnectionState Terminated = new ConnectionState("Terminated", 23, 24);
+        public static readonly ConnectionState TerminatingNotifyingPeer = new ConnectionState("TerminatingNotifyingPeer", 24, 25);
+        public static readonly ConnectionState UpdatingRemoteDescription = new ConnectionState("UpdatingRemoteDescription", 25, 26);
+        public static readonly ConnectionState skw = new ConnectionState("skw", 26, 27);
+        public static readonly ConnectionState skx = new ConnectionState("skx", 27, 28);
+        public static readonly ConnectionState sky = new ConnectionState("sky", 28, 29);
+        public static readonly ConnectionState skz = new ConnectionState("skz", 29, 30);
         [Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
         internal static readonly ConnectionState newState;
 

@@ -3,6 +3,14 @@ using valmebex.mitavik;
 
 namespace valmebex.mitavik {
     public partial class DataChannel : DataChannelBase {
+        private ReliableChannel _innerDataChannel;
+
+        public DataChannel(string label, bool ordered) : this(label, ordered, "") {
+        }
+
+        public DataChannel(string label, bool ordered, string subprotocol) : base(label, ordered, subprotocol) {
+        }
+
         internal virtual ReliableChannel getInnerDataChannel() {
             return _innerDataChannel;
         }
@@ -12,9 +20,9 @@ namespace valmebex.mitavik {
             // Maps each inner state to the matching outer state. Any other inner value leaves the
             // outer state unchanged.
             if (channelState == ReliableChannelState.Opening) {
-                this.setState(DataChannelState.Opening);
+                this.setState(DataChannelState.Connecting);
             } else if (channelState == ReliableChannelState.Open) {
-                this.setState(DataChannelState.Open);
+                this.setState(DataChannelState.Connected);
             } else if (channelState == ReliableChannelState.Closing) {
                 this.setState(DataChannelState.Closing);
             } else if (channelState == ReliableChannelState.Closed) {

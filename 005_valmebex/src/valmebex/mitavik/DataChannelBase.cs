@@ -13,6 +13,7 @@ namespace valmebex.mitavik
         private bool _ordered;
         private string _streamId;
         private string _subprotocol;
+        private DataChannelStateMachine __stateMachine;
 
         public DataChannelBase(string label, bool ordered, string subprotocol)
         {

@@ -8,13 +8,20 @@ namespace valmebex.mitavik
     /// </summary>
     public partial class DataStream : valmebex.mitavik.DataStreamBase
     {
+        private DataChannelCollection __channels;
+        private java.util.List __onChannel;
+        private IAction1 _onChannel;
+        private bool _legacyChannelMatching;
+        private SctpTransport _sctpTransport;
+        private ReliableTransport __reliableDataTransport;
+
         /// <summary>
         /// Gets a list of internal data channels.
         /// </summary>
         /// <returns>A list of internal data channels.</returns>
-        public virtual DataChannel[] getChannels()
+        public override DataChannelBase[] getChannels()
         {
-            return this.__channels.getValues();
+            return (DataChannel[])this.__channels.getValues();
         }
 
         /// <summary>
@@ -90,7 +97,7 @@ namespace valmebex.mitavik
             // current UTC time. Transport stats are set only when an RTP core transport exists.
             var channelStatsList = new java.util.ArrayList();
             var channels = this.getChannels();
-            foreach (var channel in channels)
+            foreach (DataChannel channel in channels)
             {
                 channelStatsList.add(channel.getStats());
             }

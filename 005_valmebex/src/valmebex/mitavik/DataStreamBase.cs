@@ -38,7 +38,7 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         [LineNumberTable(new byte[] {159, 136, 130, 110})]
         public DataStreamBase() : 
-                base(valmebex.mitavik.StreamType.Data)
+                base(valmebex.mitavik.StreamType.Application)
         {
         }
         

@@ -87,7 +87,7 @@ namespace valmebex.mitavik
         [LineNumberTable(85)]
         public static java.util.Date addSeconds(java.util.Date date, double seconds)
         {
-            return new java.util.Date((long)(date.getTime() + seconds * Constants.getTicksPerSecond()));
+            return new java.util.Date((long)(date.getTime() + seconds * Constants.getMillisecondsPerSecond()));
         }
 
         [LineNumberTable(new byte[] {159, 133, 98, 110})]
@@ -103,7 +103,7 @@ namespace valmebex.mitavik
         [LineNumberTable(88)]
         public static java.util.Date addMilliseconds(java.util.Date date, double milliseconds)
         {
-            return new java.util.Date((long)(date.getTime() + milliseconds * Constants.getTicksPerMillisecond()));
+            return new java.util.Date((long)(date.getTime() + milliseconds));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -175,14 +175,14 @@ namespace valmebex.mitavik
         [LineNumberTable(79)]
         public static java.util.Date addHours(java.util.Date date, double hours)
         {
-            return new java.util.Date((long)(date.getTime() + hours * Constants.getTicksPerHour()));
+            return new java.util.Date((long)(date.getTime() + hours * Constants.getMillisecondsPerHour()));
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         [LineNumberTable(82)]
         public static java.util.Date addMinutes(java.util.Date date, double minutes)
         {
-            return new java.util.Date((long)(date.getTime() + minutes * Constants.getTicksPerMinute()));
+            return new java.util.Date((long)(date.getTime() + minutes * Constants.getMillisecondsPerMinute()));
         }
     }
 }

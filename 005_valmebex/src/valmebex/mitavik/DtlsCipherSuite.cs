@@ -22,6 +22,9 @@ namespace valmebex.mitavik
         public static readonly DtlsCipherSuite soa = new DtlsCipherSuite("soa", 15, 16);
         public static readonly DtlsCipherSuite soc = new DtlsCipherSuite("soc", 16, 17);
         public static readonly DtlsCipherSuite sod = new DtlsCipherSuite("sod", 17, 18);
+        public static readonly DtlsCipherSuite TLS_DHE_RSA_WITH_AES_128_CBC_SHA = new DtlsCipherSuite("TLS_DHE_RSA_WITH_AES_128_CBC_SHA", 18, 19);
+        public static readonly DtlsCipherSuite TLS_DHE_RSA_WITH_AES_128_CBC_SHA256 = new DtlsCipherSuite("TLS_DHE_RSA_WITH_AES_128_CBC_SHA256", 19, 20);
+        public static readonly DtlsCipherSuite TLS_DHE_RSA_WITH_AES_128_GCM_SHA256 = new DtlsCipherSuite("TLS_DHE_RSA_WITH_AES_128_GCM_SHA256", 20, 21);
         #region Constructors
 
         /// <summary>

@@ -81,6 +81,26 @@ namespace valmebex.mitavik {
         public static readonly ErrorCode AllocationFailure = new ErrorCode("AllocationFailure", 136, 115068);
         public static readonly ErrorCode AgentProtocol = new ErrorCode("AgentProtocol", 137, 115069);
         public static readonly ErrorCode ConnectionEstablishmentFailure = new ErrorCode("ConnectionEstablishmentFailure", 138, 115070);
+        public static readonly ErrorCode NotSupported = new ErrorCode("NotSupported", 139, 115071);
+        public static readonly ErrorCode StreamDirectionInvalid = new ErrorCode("StreamDirectionInvalid", 140, 115072);
+        public static readonly ErrorCode TransportNotInitialized = new ErrorCode("TransportNotInitialized", 141, 115073);
+        public static readonly ErrorCode IceNotSupported = new ErrorCode("IceNotSupported", 142, 115074);
+        public static readonly ErrorCode EncryptionNotSupported = new ErrorCode("EncryptionNotSupported", 143, 115075);
+        public static readonly ErrorCode InvalidSessionDescription = new ErrorCode("InvalidSessionDescription", 144, 115076);
+        public static readonly ErrorCode InsuffientMedia = new ErrorCode("InsuffientMedia", 145, 115077);
+        public static readonly ErrorCode InsuffientCryptographicSupport = new ErrorCode("InsuffientCryptographicSupport", 146, 115078);
+        public static readonly ErrorCode InvalidRemoteSsrc = new ErrorCode("InvalidRemoteSsrc", 147, 115079);
+        public static readonly ErrorCode InvalidLocalMapAttributes = new ErrorCode("InvalidLocalMapAttributes", 148, 115080);
+        public static readonly ErrorCode CoreTransportNotPrepared = new ErrorCode("CoreTransportNotPrepared", 149, 115081);
+        public static readonly ErrorCode CoreTransportPrepareFailed = new ErrorCode("CoreTransportPrepareFailed", 150, 115082);
+        public static readonly ErrorCode EstablishingMediaTransportsFailed = new ErrorCode("EstablishingMediaTransportsFailed", 151, 115083);
+        public static readonly ErrorCode IceTransportStartError = new ErrorCode("IceTransportStartError", 152, 115084);
+        public static readonly ErrorCode NegotiatingMediaDevicesFailed = new ErrorCode("NegotiatingMediaDevicesFailed", 153, 115085);
+        public static readonly ErrorCode NegotiationFailed = new ErrorCode("NegotiationFailed", 154, 115086);
+        public static readonly ErrorCode NoSctpTransport = new ErrorCode("NoSctpTransport", 155, 115087);
+        public static readonly ErrorCode SCTP_MISSING = new ErrorCode("SCTP_MISSING", 156, 115088);
+        public static readonly ErrorCode SERVICE_STACK_FAILURE = new ErrorCode("SERVICE_STACK_FAILURE", 157, 115089);
+        public static readonly ErrorCode TransportShutdownFailed = new ErrorCode("TransportShutdownFailed", 158, 115090);
 
         /// <summary>
         /// The constant fields are assigned only by the static constructor below, in the same order

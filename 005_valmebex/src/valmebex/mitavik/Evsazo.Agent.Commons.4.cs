@@ -4,9 +4,10 @@ namespace valmebex.mitavik
     using System.Runtime.CompilerServices;
     using IKVM.Attributes;
 
-    [Signature("Lfm/mitavik/ConnectionBase<Lfm/mitavik/Connection;Lfm/mitavik/Stream;Lfm/mitavik/AudioStream;Lfm/mitavik/VideoStream;Lfm/mitavik/DataStream;Lfm/mitavik/DataChannel;>;")]
     public partial class Connection : ConnectionBase
     {
+        // This class stands in valmebex/Connection.cs as well; that copy is built (REPEAT is never defined).
+#if REPEAT
         /// <summary>
         /// Forwards state changes of an GardaRaTransport to the owning connection. Its only state is
         /// the connection reference, so one instance serves any number of events.
@@ -33,7 +34,7 @@ namespace valmebex.mitavik
             {
                 // The connection is passed explicitly, so the event goes to whichever connection
                 // the field holds when the event fires, not when the transport was built.
-                Connection.instancevoidprocessMediaTransportStateChange(this.connection, transport);
+                this.connection.processMediaTransportStateChange(transport);
             }
 
             [LineNumberTable(0x10f)]
@@ -51,6 +52,7 @@ namespace valmebex.mitavik
                 this.invoke((GardaRaTransport) obj);
             }
         }
+#endif
 
         /// <summary>
         /// Forwards state changes of an SrtpListener to the owning connection. Like the media
@@ -72,7 +74,7 @@ namespace valmebex.mitavik
             [LineNumberTable(new byte[] { 0x9f, 0x48, 0x82, 0x6f }), MethodImpl(MethodImplOptions.NoInlining)]
             public virtual void invoke(SrtpListener transport)
             {
-                Connection.instancevoidprocessSrtpListenerStateChange(this.connection, transport);
+                this.connection.processSrtpListenerStateChange(transport);
             }
 
             [LineNumberTable(0x117)]
@@ -89,6 +91,8 @@ namespace valmebex.mitavik
             }
         }
 
+        // This class stands in valmebex/Connection.cs as well; that copy is built (REPEAT is never defined).
+#if REPEAT
         /// <summary>
         /// Forwards IceGatherer state changes. It has three twins with identical behaviour and id;
         /// they are separate types only, and none keeps per-gatherer state.
@@ -109,7 +113,7 @@ namespace valmebex.mitavik
             [LineNumberTable(new byte[] { 0x9e, 0xdc, 0xa2, 0x6f }), MethodImpl(MethodImplOptions.NoInlining)]
             public virtual void invoke(IceGatherer gatherer)
             {
-                Connection.instancevoidprocessGathererStateChange(this.connection, gatherer);
+                this.connection.processGathererStateChange(gatherer);
             }
 
             // Returns the same id as GathererStateChangeHandler2, 3 and 4, so this string alone
@@ -126,7 +130,10 @@ namespace valmebex.mitavik
                 this.invoke((IceGatherer) obj);
             }
         }
+#endif
 
+        // This class stands in valmebex/Connection.cs as well; that copy is built (REPEAT is never defined).
+#if REPEAT
         /// <summary>
         /// Same forwarding as GathererStateChangeHandler1. Which gatherer raised the event is known
         /// only from the argument, not from the adapter.
@@ -147,7 +154,7 @@ namespace valmebex.mitavik
             [LineNumberTable(new byte[] { 0x9e, 0xda, 0xa2, 0x6f }), MethodImpl(MethodImplOptions.NoInlining)]
             public virtual void invoke(IceGatherer gatherer)
             {
-                Connection.instancevoidprocessGathererStateChange(this.connection, gatherer);
+                this.connection.processGathererStateChange(gatherer);
             }
 
             [LineNumberTable(0x2d0)]
@@ -162,7 +169,10 @@ namespace valmebex.mitavik
                 this.invoke((IceGatherer) obj);
             }
         }
+#endif
 
+        // This class stands in valmebex/Connection.cs as well; that copy is built (REPEAT is never defined).
+#if REPEAT
         /// <summary>
         /// Forwards each new local candidate, together with the gatherer that produced it, to the
         /// owning connection.
@@ -185,7 +195,7 @@ namespace valmebex.mitavik
             {
                 // Passes the gatherer and the candidate in the order received. The adapter never
                 // filters or deduplicates, so repeated candidates reach the connection repeatedly.
-                Connection.instancevoidprocessNewLocalCandidate(this.connection, gatherer, iceCandidate);
+                this.connection.processNewLocalCandidate(gatherer, iceCandidate);
             }
 
             // NewLocalCandidateHandler1 through 4 all return this one id, so anything matching on
@@ -204,7 +214,10 @@ namespace valmebex.mitavik
                 this.invoke((IceGatherer) obj1, (IceCandidate) obj2);
             }
         }
+#endif
 
+        // This class stands in valmebex/Connection.cs as well; that copy is built (REPEAT is never defined).
+#if REPEAT
         /// <summary>
         /// Identical to NewLocalCandidateHandler1. The gatherer argument is what distinguishes the
         /// source.
@@ -225,7 +238,7 @@ namespace valmebex.mitavik
             [LineNumberTable(new byte[] { 0x9e, 0xd6, 0xa2, 0x70 }), MethodImpl(MethodImplOptions.NoInlining)]
             public virtual void invoke(IceGatherer gatherer, IceCandidate iceCandidate)
             {
-                Connection.instancevoidprocessNewLocalCandidate(this.connection, gatherer, iceCandidate);
+                this.connection.processNewLocalCandidate(gatherer, iceCandidate);
             }
 
             [LineNumberTable(0x2e0)]
@@ -240,6 +253,7 @@ namespace valmebex.mitavik
                 this.invoke((IceGatherer) obj1, (IceCandidate) obj2);
             }
         }
+#endif
 
         /// <summary>
         /// Third gatherer state adapter; behaviour and id match the other three.
@@ -260,7 +274,7 @@ namespace valmebex.mitavik
             [LineNumberTable(new byte[] { 0x9e, 0xd2, 0x82, 0x6f }), MethodImpl(MethodImplOptions.NoInlining)]
             public virtual void invoke(IceGatherer gatherer)
             {
-                Connection.instancevoidprocessGathererStateChange(this.connection, gatherer);
+                this.connection.processGathererStateChange(gatherer);
             }
 
             [LineNumberTable(0x2ef)]
@@ -295,7 +309,7 @@ namespace valmebex.mitavik
             [LineNumberTable(new byte[] { 0x9e, 0xd0, 0x82, 0x6f }), MethodImpl(MethodImplOptions.NoInlining)]
             public virtual void invoke(IceGatherer gatherer)
             {
-                Connection.instancevoidprocessGathererStateChange(this.connection, gatherer);
+                this.connection.processGathererStateChange(gatherer);
             }
 
             [LineNumberTable(0x2f7)]
@@ -330,7 +344,7 @@ namespace valmebex.mitavik
             [LineNumberTable(new byte[] { 0x9e, 0xce, 0x82, 0x70 }), MethodImpl(MethodImplOptions.NoInlining)]
             public virtual void invoke(IceGatherer gatherer, IceCandidate iceCandidate)
             {
-                Connection.instancevoidprocessNewLocalCandidate(this.connection, gatherer, iceCandidate);
+                this.connection.processNewLocalCandidate(gatherer, iceCandidate);
             }
 
             [LineNumberTable(0x2ff)]
@@ -346,6 +360,8 @@ namespace valmebex.mitavik
             }
         }
 
+        // This class stands in mitavik/Connection.9.cs as well; that copy is built (REPEAT is never defined).
+#if REPEAT
         /// <summary>
         /// Forwards SctpTransport state changes. It is the only adapter tied to buildDataStream
         /// rather than buildMediaStream or doBuildCoreTransport.
@@ -368,7 +384,7 @@ namespace valmebex.mitavik
             {
                 // Every state change is forwarded. The adapter does not compare it with the
                 // previous state.
-                Connection.instancevoidprocessSctpTransportStateChange(this.connection, transport);
+                this.connection.processSctpTransportStateChange(transport);
             }
 
             [LineNumberTable(0x96)]
@@ -385,6 +401,7 @@ namespace valmebex.mitavik
                 this.invoke((SctpTransport) obj);
             }
         }
+#endif
 
         /// <summary>
         /// Fourth new-candidate adapter; identical forwarding and id.
@@ -405,7 +422,7 @@ namespace valmebex.mitavik
             [LineNumberTable(new byte[] { 0x9e, 0xcc, 0x82, 0x70 }), MethodImpl(MethodImplOptions.NoInlining)]
             public virtual void invoke(IceGatherer gatherer, IceCandidate iceCandidate)
             {
-                Connection.instancevoidprocessNewLocalCandidate(this.connection, gatherer, iceCandidate);
+                this.connection.processNewLocalCandidate(gatherer, iceCandidate);
             }
 
             [LineNumberTable(0x307)]
@@ -440,7 +457,7 @@ namespace valmebex.mitavik
             [LineNumberTable(new byte[] { 0x9e, 0xc9, 0xa2, 0x6f }), MethodImpl(MethodImplOptions.NoInlining)]
             public virtual void invoke(IceTransport transport)
             {
-                Connection.instancevoidprocessIceTransportStateChange(this.connection, transport);
+                this.connection.processIceTransportStateChange(transport);
             }
 
             // Shared with IceTransportStateChangeHandler2. The id names the target routine, not
@@ -477,7 +494,7 @@ namespace valmebex.mitavik
             [LineNumberTable(new byte[] { 0x9e, 0xc7, 0xa2, 0x6f }), MethodImpl(MethodImplOptions.NoInlining)]
             public virtual void invoke(IceTransport transport)
             {
-                Connection.instancevoidprocessIceTransportStateChange(this.connection, transport);
+                this.connection.processIceTransportStateChange(transport);
             }
 
             [LineNumberTable(0x31c)]
@@ -515,7 +532,7 @@ namespace valmebex.mitavik
             {
                 // Forwards the pair unchanged. A null pair, if the transport sends one, reaches
                 // the connection as null.
-                Connection.instancevoidprocessActiveCandidatePairChange(this.connection, transport, pair);
+                this.connection.processActiveCandidatePairChange(transport, pair);
             }
 
             // Both active candidate pair adapters return this id, and it is the same for every
@@ -555,7 +572,7 @@ namespace valmebex.mitavik
             [LineNumberTable(new byte[] { 0x9e, 0xc3, 0xa2, 0x70 }), MethodImpl(MethodImplOptions.NoInlining)]
             public virtual void invoke(IceTransport transport, IceCandidatePair pair)
             {
-                Connection.instancevoidprocessActiveCandidatePairChange(this.connection, transport, pair);
+                this.connection.processActiveCandidatePairChange(transport, pair);
             }
 
             [LineNumberTable(0x32c)]
@@ -571,6 +588,8 @@ namespace valmebex.mitavik
             }
         }
 
+        // This class stands in valmebex/Connection.cs as well; that copy is built (REPEAT is never defined).
+#if REPEAT
         /// <summary>
         /// Forwards DtlsTransport state changes to the owning connection. It is the only DTLS
         /// adapter here, so its id is not shared.
@@ -593,7 +612,7 @@ namespace valmebex.mitavik
             {
                 // Forwards the transport itself, not a state value, so the connection reads the
                 // current state when it handles the call.
-                Connection.instancevoidprocessDtlsTransportStateChange(this.connection, transport);
+                this.connection.processDtlsTransportStateChange(transport);
             }
 
             [LineNumberTable(0x337)]
@@ -610,5 +629,6 @@ namespace valmebex.mitavik
                 this.invoke((DtlsTransport) obj);
             }
         }
+#endif
     }
 }

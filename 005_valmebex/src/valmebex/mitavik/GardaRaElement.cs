@@ -10,5 +10,7 @@ namespace valmebex.mitavik
         bool getPersistent();
         string getPipelineJson();
         bool destroy();
+        bool getMuted();
+        void setMuted(bool value);
     }
 }

@@ -5,5 +5,18 @@ namespace valmebex.mitavik
     /// </summary>
     public interface GardaRaTransport
     {
+        bool hasNegotiatedPayloadType(int payloadType);
+
+        long[] getRemoteSynchronizationSources();
+
+        bool hasRemoteSynchronizationSource(long synchronizationSource);
+
+        string getId();
+
+        MediaTransportState getState();
+
+        void addOnStateChange(IAction1 value);
+
+        void removeOnStateChange(IAction1 value);
     }
 }

@@ -5,5 +5,6 @@ namespace valmebex.mitavik
     /// </summary>
     public interface IElement
     {
+        string getId();
     }
 }

@@ -5,5 +5,18 @@ namespace valmebex.mitavik
     /// </summary>
     public interface ISynchronizableStream
     {
+        string getId();
+
+        StreamType getType();
+
+        string getRemoteDescriptionMediaId();
+
+        ISynchronizer[] getSynchronizers();
+
+        void addOnMasterSynchronizeContextReady(IAction1 value);
+
+        void setSynchronizeContext(SynchronizeContext value);
+
+        void synchronize(bool master);
     }
 }

@@ -6,5 +6,7 @@ namespace valmebex.mitavik
     public interface ISynchronizer
     {
         void setMasterSystemTimestamp(long value);
+
+        void synchronize(ISynchronizer[] slaves);
     }
 }

@@ -5,5 +5,7 @@ namespace valmebex.mitavik
     /// </summary>
     public interface IVideoInput : GardaRaInput, IVideoElement
     {
+        void addOnProcessFrame(IAction1 value);
+        void removeOnProcessFrame(IAction1 value);
     }
 }

@@ -5,5 +5,7 @@ namespace valmebex.mitavik
     /// </summary>
     public interface IVideoOutput : GardaRaOutput, IVideoElement
     {
+        void addOnRaiseFrame(IAction1 value);
+        void removeOnRaiseFrame(IAction1 value);
     }
 }

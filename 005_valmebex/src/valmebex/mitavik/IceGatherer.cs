@@ -50,6 +50,7 @@ namespace valmebex.mitavik
         public virtual Error getError() { return _error; }
         public virtual IceComponent getComponent() { return _component; }
         public virtual IceParameters getLocalParameters() { return _localParameters; }
+        public virtual void setLocalParameters(IceParameters value) { _localParameters = value; }
         public virtual IceGatherer getRelatedRtcpGatherer() { return _relatedRtcpGatherer; }
         public virtual bool getClosingShouldNotTriggerGlobalNonGracefulShutdown() { return _closingShouldNotTriggerGlobalNonGracefulShutdown; }
         public virtual void setClosingShouldNotTriggerGlobalNonGracefulShutdown(bool value) { _closingShouldNotTriggerGlobalNonGracefulShutdown = value; }

@@ -21,6 +21,7 @@ namespace valmebex.mitavik
         public static readonly IceGatheringState Initial = new IceGatheringState("Initial", 12, 13);
         public static readonly IceGatheringState Started = new IceGatheringState("Started", 13, 14);
         public static readonly IceGatheringState Gathered = new IceGatheringState("Gathered", 14, 15);
+        public static readonly IceGatheringState Shutdown = new IceGatheringState("Shutdown", 15, 16);
         internal static IceGatheringState _new;
         internal static IceGatheringState _gathering;
         internal static IceGatheringState _complete;

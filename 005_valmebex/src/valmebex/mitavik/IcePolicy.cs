@@ -13,6 +13,8 @@ namespace valmebex.mitavik
     [IKVM.Attributes.Modifiers(IKVM.Attributes.Modifiers.Public | IKVM.Attributes.Modifiers.Final | IKVM.Attributes.Modifiers.Super | IKVM.Attributes.Modifiers.Enum)]
     public sealed class IcePolicy : java.lang.Enum
     {
+        // Names the callers use that no constant above carries: each is a constant of its own.
+        public static readonly IcePolicy TRICKLE = new IcePolicy("TRICKLE", 3, 4);
 
         #region Properties
 

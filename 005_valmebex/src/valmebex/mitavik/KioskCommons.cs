@@ -265,6 +265,8 @@ namespace valmebex.mitavik {
 
     [Serializable]
     public sealed class SignallingState : java.lang.Enum {
+        // Names the callers use that no constant above carries: each is a constant of its own.
+        public static readonly SignallingState RemoteOffer = new SignallingState("RemoteOffer", 4, 5);
         [Serializable]
         public enum __Enum
         {

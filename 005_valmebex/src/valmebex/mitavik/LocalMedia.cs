@@ -34,7 +34,7 @@ namespace valmebex.mitavik
         public virtual AudioSource[] getAudioSources()
         {
             java.util.ArrayList arrayList = new java.util.ArrayList();
-            AudioTrack[] audioTracks = getAudioTracks();
+            AudioTrack[] audioTracks = (AudioTrack[])getAudioTracks();
             int num = audioTracks.Length;
             for (int i = 0; i < num; i++)
             {
@@ -229,7 +229,7 @@ namespace valmebex.mitavik
         public virtual VideoSource[] getVideoSources()
         {
             java.util.ArrayList arrayList = new java.util.ArrayList();
-            VideoTrack[] videoTracks = getVideoTracks();
+            VideoTrack[] videoTracks = (VideoTrack[])getVideoTracks();
             int num = videoTracks.Length;
             for (int i = 0; i < num; i++)
             {
@@ -437,6 +437,16 @@ namespace valmebex.mitavik
             {
                 promise.resolve(this);
             }
+        }
+
+        /// <summary>
+        /// A source failed to start: the sources are stopped again, and then the start promise is
+        /// rejected with that failure, whether or not the stop succeeded.
+        /// </summary>
+        private void abortStart(Promise promise, java.lang.Exception exception)
+        {
+            IAction1 reject = new AbortStartRejecter(promise, exception);
+            doStop().then(reject, reject);
         }
 
         private void videoTrack_OnStarted()
@@ -731,6 +741,23 @@ namespace valmebex.mitavik
             public virtual void invoke(object exception)
             {
                 owner.abortStart(promise, (java.lang.Exception)exception);
+            }
+        }
+
+        internal class AbortStartRejecter : IAction1
+        {
+            private readonly Promise promise;
+            private readonly java.lang.Exception exception;
+
+            internal AbortStartRejecter(Promise promise, java.lang.Exception exception)
+            {
+                this.promise = promise;
+                this.exception = exception;
+            }
+
+            public virtual void invoke(object result)
+            {
+                promise.reject(exception);
             }
         }
 

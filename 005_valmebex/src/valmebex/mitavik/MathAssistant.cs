@@ -29,6 +29,17 @@ namespace valmebex.mitavik {
         /// </summary>
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [IKVM.Attributes.LineNumberTable(11)]
+        // The remainder taken towards negative infinity, so a negative dividend gives a
+        // non-negative result for a positive divisor (RTP timestamps wrap this way).
+        public static int mod(int dividend, int divisor) {
+            return (int)mod((long)dividend, (long)divisor);
+        }
+
+        public static long mod(long dividend, long divisor) {
+            long r = dividend % divisor;
+            return (r != 0 && ((r < 0) != (divisor < 0))) ? r + divisor : r;
+        }
+
         public static int abs(int value) {
             return java.lang.Math.abs(value);
         }

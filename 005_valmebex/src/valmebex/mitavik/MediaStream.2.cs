@@ -31,10 +31,16 @@ namespace valmebex.mitavik {
 		) {
 			// The format changes on the managed thread, and the promise resolves only after it is
 			// set.
+			// The lambda form below does not compile against IAction0; the action class that stands in
+			// MediaStream.9.cs does this work (FRAGMENT is never defined).
+#if FRAGMENT
 			ManagedThread.dispatch(() => {
 				setInputFormat(inputFormat);
 				promise.resolve(null);
 			});
+#else
+			ManagedThread.dispatch(new ChangeInputFormatAction(this, inputFormat, promise));
+#endif
 		}
 
         /// <summary>
@@ -47,7 +53,7 @@ namespace valmebex.mitavik {
                 // stream after the swap.
                 if (__rtpTransport != null) {
 					__rtpTransport.removeOnSendControlFrames(_onProcessControlFrames);
-					__rtpTransport.removeOnStateChange(onRtpTransportStateChange);
+					__rtpTransport.removeOnStateChange(new RtpTransportStateChangeAction(this));
                 }
 
                 __rtpTransport = value;
@@ -57,12 +63,12 @@ namespace valmebex.mitavik {
 
 					// Each handler is removed before it is added so repeated assignments never
 					// register it twice.
-					removeOnDirectionChange(onRtpTransportDirectionChange);
-					addOnDirectionChange(onRtpTransportDirectionChange);
+					removeOnDirectionChange(new RtpTransportDirectionAction(this));
+					addOnDirectionChange(new RtpTransportDirectionAction(this));
 					__rtpTransport.removeOnSendControlFrames(_onProcessControlFrames);
 					__rtpTransport.addOnSendControlFrames(_onProcessControlFrames);
-					__rtpTransport.removeOnStateChange(onRtpTransportStateChange);
-					__rtpTransport.addOnStateChange(onRtpTransportStateChange);
+					__rtpTransport.removeOnStateChange(new RtpTransportStateChangeAction(this));
+					__rtpTransport.addOnStateChange(new RtpTransportStateChangeAction(this));
                 }
             }
         }
@@ -151,7 +157,7 @@ namespace valmebex.mitavik {
             for (int i = 0; i < formats.getCount(); i++) {
 
                 var staticPayloadType = -1;
-                var format = formats.getValues()[i];
+                MediaFormat format = (MediaFormat)formats.getValues()[i];
 
                 if (__remoteFormatRegistry.getCount() == 0) {
 
@@ -343,6 +349,9 @@ namespace valmebex.mitavik {
 		) {
 			// Runs on the managed thread. The lock covers only the map moves; onDisableFormat runs
 			// outside it.
+			// The lambda form below does not compile against IAction0; the action class that stands in
+			// MediaStream.9.cs does this work (FRAGMENT is never defined).
+#if FRAGMENT
 			ManagedThread.dispatch(() => {
 				MediaFormat formatToDisable = null;
 				lock (_inputFormatLock) {
@@ -373,6 +382,9 @@ namespace valmebex.mitavik {
                 }
                 promise.resolve(null);
             });
+#else
+			ManagedThread.dispatch(new DisableInputFormatAction(this, inputFormat, promise));
+#endif
 		}
 
 		public virtual MediaFormat getInputFormat() {
@@ -387,6 +399,9 @@ namespace valmebex.mitavik {
 			MediaFormat inputFormat,
 			Promise promise
 		) {
+			// The lambda form below does not compile against IAction0; the action class that stands in
+			// MediaStream.9.cs does this work (FRAGMENT is never defined).
+#if FRAGMENT
 			ManagedThread.dispatch(() => {
 				MediaFormat formatToEnable = null;
 				lock (_inputFormatLock) {
@@ -415,6 +430,9 @@ namespace valmebex.mitavik {
                 }
                 promise.resolve(null);
             });
+#else
+			ManagedThread.dispatch(new EnableInputFormatAction(this, inputFormat, promise));
+#endif
         }
 
 		public virtual int getFirSequenceNumber() {
@@ -470,11 +488,11 @@ namespace valmebex.mitavik {
         }
 
 		public virtual GardaRaOutput[] getInputs() {
-			return __inputs.getValues();
+			return (GardaRaOutput[])__inputs.getValues();
 		}
 
 		public virtual GardaRaInput[] getOutputs() {
-			return __outputs.getValues();
+			return (GardaRaInput[])__outputs.getValues();
 		}
 
         internal virtual RtpTransport getRtpTransport() {

@@ -413,7 +413,7 @@ namespace valmebex.mitavik
             {
                 if (_onBandwidthAdaptationPolicyChange == null)
                 {
-                    _onBandwidthAdaptationPolicyChange = new OnBandwidthAdaptationPolicyChangeDispatcher(this);
+                    _onBandwidthAdaptationPolicyChange = new BandwidthAdaptationPolicyChangeHandler(this);
                 }
                 __onBandwidthAdaptationPolicyChange.add(value);
             }
@@ -425,7 +425,7 @@ namespace valmebex.mitavik
             {
                 if (_onMasterSynchronizeContextReady == null)
                 {
-                    _onMasterSynchronizeContextReady = new OnMasterSynchronizeContextReadyDispatcher(this);
+                    _onMasterSynchronizeContextReady = new MasterSynchronizeContextReadyHandler(this);
                 }
                 __onMasterSynchronizeContextReady.add(value);
             }
@@ -437,7 +437,7 @@ namespace valmebex.mitavik
             {
                 if (_onProcessControlFrames == null)
                 {
-                    _onProcessControlFrames = new OnProcessControlFramesDispatcher(this);
+                    _onProcessControlFrames = new ProcessControlFramesCallback(this);
                 }
                 __onProcessControlFrames.add(value);
             }
@@ -449,7 +449,7 @@ namespace valmebex.mitavik
             {
                 if (_onProcessedFrame == null)
                 {
-                    _onProcessedFrame = new OnProcessedFrameDispatcher(this);
+                    _onProcessedFrame = new ProcessedFrameCallback(this);
                 }
                 __onProcessedFrame.add(value);
             }
@@ -461,7 +461,7 @@ namespace valmebex.mitavik
             {
                 if (_onProcessFrame == null)
                 {
-                    _onProcessFrame = new OnProcessFrameDispatcher(this);
+                    _onProcessFrame = new ProcessFrameCallback(this);
                 }
                 __onProcessFrame.add(value);
             }
@@ -473,7 +473,7 @@ namespace valmebex.mitavik
             {
                 if (_onRaiseControlFrames == null)
                 {
-                    _onRaiseControlFrames = new OnRaiseControlFramesDispatcher(this);
+                    _onRaiseControlFrames = new RaiseControlFramesCallback(this);
                 }
                 __onRaiseControlFrames.add(value);
             }

@@ -192,7 +192,7 @@ namespace valmebex.mitavik
 			{
 				// Sender stats are gathered only for Send or SendReceive, and only when an RTP
 				// transport exists.
-				if (getDirection() == StreamDirection.Send || getDirection() == StreamDirection.SendReceive)
+				if (getDirection() == StreamDirection.SendOnly || getDirection() == StreamDirection.SendReceive)
 				{
 					streamStats.setSender(rtpTransport.getSenderStats());
 					GardaRaOutput sendTrack = getInput();
@@ -206,7 +206,7 @@ namespace valmebex.mitavik
 						streamStats.getSender().setTrack(trackStats);
 					}
 				}
-				if (getDirection() == StreamDirection.SendReceive || getDirection() == StreamDirection.Receive)
+				if (getDirection() == StreamDirection.SendReceive || getDirection() == StreamDirection.ReceiveOnly)
 				{
 					streamStats.setReceiver(rtpTransport.getReceiverStats());
 					GardaRaInput receiveTrack = getOutput();
@@ -331,17 +331,17 @@ namespace valmebex.mitavik
 			if (!renegotiation)
 			{
 				// determine new local direction
-				if (getLocalDirection() == StreamDirection.Default)
+				if (getLocalDirection() == StreamDirection.Unset)
 				{
 					// use all capabilities by default
 					setLocalDirection(getDirectionCapabilities());
 				}
-				else if (getDirectionCapabilities() == StreamDirection.Send && getLocalDirection() == StreamDirection.Receive)
+				else if (getDirectionCapabilities() == StreamDirection.SendOnly && getLocalDirection() == StreamDirection.ReceiveOnly)
 				{
 					// limit to supported direction
 					setLocalDirection(StreamDirection.Inactive);
 				}
-				else if (getDirectionCapabilities() == StreamDirection.Receive && getLocalDirection() == StreamDirection.Send)
+				else if (getDirectionCapabilities() == StreamDirection.ReceiveOnly && getLocalDirection() == StreamDirection.SendOnly)
 				{
 					// limit to supported direction
 					setLocalDirection(StreamDirection.Inactive);
@@ -459,7 +459,7 @@ namespace valmebex.mitavik
 		/// </summary>
 		public virtual bool destroy()
 		{
-			removeOnDirectionChange(new DirectionChangeAction(this));
+			removeOnDirectionChange(new DestroyRtpTransportDirectionAction(this));
 			// The control-frame handler can be detached only while the transport is still set.
 			if (__rtpTransport != null)
 				__rtpTransport.removeOnSendControlFrames(_onProcessControlFrames);
@@ -525,7 +525,7 @@ namespace valmebex.mitavik
 			{
 				if (_onRaisedFrame == null)
 				{
-					_onRaisedFrame = new RaisedFrameAction(this);
+					_onRaisedFrame = new RaisedFrameCallback(this);
 				}
 				__onRaisedFrame.add(value);
 			}
@@ -541,7 +541,7 @@ namespace valmebex.mitavik
 			{
 				if (_onRaiseFrame == null)
 				{
-					_onRaiseFrame = new RaiseFrameAction(this);
+					_onRaiseFrame = new RaiseFrameCallback(this);
 				}
 				__onRaiseFrame.add(value);
 			}
@@ -557,7 +557,7 @@ namespace valmebex.mitavik
 			{
 				if (_onReceiveFrame == null)
 				{
-					_onReceiveFrame = new ReceiveFrameAction(this);
+					_onReceiveFrame = new ReceiveFrameCallback(this);
 				}
 				__onReceiveFrame.add(value);
 			}
@@ -573,7 +573,7 @@ namespace valmebex.mitavik
 			{
 				if (_onSendFrame == null)
 				{
-					_onSendFrame = new SendFrameAction(this);
+					_onSendFrame = new SendFrameHandler(this);
 				}
 				__onSendFrame.add(value);
 			}

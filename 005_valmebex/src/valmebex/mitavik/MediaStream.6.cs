@@ -19,22 +19,7 @@ namespace valmebex.mitavik
     /// <typeparam name="TBufferCollection">Buffer collection type.</typeparam>
     /// <typeparam name="TFormat">Format type.</typeparam>
     /// <typeparam name="TFormatCollection">Format collection type.</typeparam>
-    public abstract partial class MediaStream<TIOutput, TIOutputCollection, TIInput, TIInputCollection, TIElement, TSource, TSink, TPipe, TTrack, TBranch, TFrame, TBuffer, TBufferCollection, TFormat, TFormatCollection> : MediaStreamBase, GardaRaOutput<TIOutput, TIInput, TFrame, TBuffer, TBufferCollection, TFormat>, GardaRaInput<TIOutput, TIInput, TFrame, TBuffer, TBufferCollection, TFormat>, ISynchronizableStream
-        where TIOutput : GardaRaOutput<TIOutput, TIInput, TFrame, TBuffer, TBufferCollection, TFormat>
-        where TIOutputCollection : GardaRaOutputCollection<TIOutput, TIInput, TFrame, TBuffer, TBufferCollection, TFormat, TIOutputCollection>
-        where TIInput : GardaRaInput<TIOutput, TIInput, TFrame, TBuffer, TBufferCollection, TFormat>
-        where TIInputCollection : GardaRaInputCollection<TIOutput, TIInput, TFrame, TBuffer, TBufferCollection, TFormat, TIInputCollection>
-        where TIElement : GardaRaElement
-        where TSource : MediaSource<TIOutput, TIInput, TIInputCollection, TSource, TFrame, TBuffer, TBufferCollection, TFormat>
-        where TSink : MediaSink<TIOutput, TIOutputCollection, TIInput, TSink, TFrame, TBuffer, TBufferCollection, TFormat>
-        where TPipe : MediaPipe<TIOutput, TIOutputCollection, TIInput, TIInputCollection, TPipe, TFrame, TBuffer, TBufferCollection, TFormat>
-        where TTrack : MediaTrack<TIOutput, TIOutputCollection, TIInput, TIInputCollection, TIElement, TSource, TSink, TPipe, TTrack, TBranch, TFrame, TBuffer, TBufferCollection, TFormat>
-        where TBranch : MediaBranch<TIOutput, TIOutputCollection, TIInput, TIInputCollection, TIElement, TSource, TSink, TPipe, TTrack, TBranch, TFrame, TBuffer, TBufferCollection, TFormat>
-        where TFrame : MediaFrame<TBuffer, TBufferCollection, TFormat, TFrame>
-        where TBuffer : MediaBuffer<TFormat, TBuffer>
-        where TBufferCollection : MediaBufferCollection<TBuffer, TBufferCollection, TFormat>
-        where TFormat : MediaFormat<TFormat>
-        where TFormatCollection : MediaFormatCollection<TFormat, TFormatCollection>
+    public abstract partial class MediaStream : MediaStreamBase, GardaRaOutput, IOutput, IElement, GardaRaElement, GardaRaInput, IInput, ISynchronizableStream
     {
         #region Constructors
 
@@ -187,7 +172,7 @@ namespace valmebex.mitavik
         {
             // Control frames are handled only when this stream receives media. SendOnly and other
             // directions drop them without sending anything.
-            if (getDirection() == StreamDirection.RecvOnly || getDirection() == StreamDirection.SendRecv)
+            if (getDirection() == StreamDirection.ReceiveOnly || getDirection() == StreamDirection.SendReceive)
             {
                 foreach (var controlFrame in controlFrames)
                 {
@@ -246,7 +231,7 @@ namespace valmebex.mitavik
         /// <param name="frame">Frame.</param>
         /// <returns>True if the frame was successfully processed. False if the frame could not
         /// be processed because the pipe is not sending.</returns>
-        public virtual bool processFrame(TFrame frame)
+        public virtual bool processFrame(MediaFrame frame)
         {
             // Synchronous processing runs on the caller's thread and returns its result directly.
             if (getProcessFramePolicy() == ProcessFramePolicy.Synchronous) return processFrameSync(frame);

@@ -20,7 +20,7 @@ namespace valmebex.mitavik
                 var sdpDirection = sdpMediaDescription.getStreamDirection();
                 // Direction falls back from the media level to the session level and then to
                 // sendrecv, in that order.
-                if (Global.equals(sdpDirection, StreamDirection.Undefined))
+                if (Global.equals(sdpDirection, StreamDirection.Unset))
                 {
                     #region RFC 4566
                     // "If a session-level direction attribute has been specified, it is the
@@ -29,7 +29,7 @@ namespace valmebex.mitavik
                     sdpDirection = sdpMessage.getSessionLevelDirection();
                     #endregion
                 }
-                if (Global.equals(sdpDirection, StreamDirection.Undefined))
+                if (Global.equals(sdpDirection, StreamDirection.Unset))
                 {
                     #region RFC 4566
                     // "If not specified, the default is "sendrecv"."
@@ -447,7 +447,7 @@ namespace valmebex.mitavik
                         setNackEnabled(Global.equals(getNackPolicy(), NackPolicy.Always));
                         setNackPliEnabled(Global.equals(getNackPliPolicy(), NackPliPolicy.Always));
                         setCcmFirEnabled(Global.equals(getCcmFirPolicy(), CcmFirPolicy.Always));
-                        setRedFecEnabled(Global.equals(getRedFecPolicy(), RedFecPolicy.Negotiate));
+                        setRedFecEnabled(Global.equals(getRedFecPolicy(), RedFecPolicy.Negotiated));
                     }
                     else
                     {
@@ -456,7 +456,7 @@ namespace valmebex.mitavik
                         setNackEnabled(__remoteSupportsNack && Global.equals(getNackPolicy(), NackPolicy.Always));
                         setNackPliEnabled(__remoteSupportsNackPli && Global.equals(getNackPliPolicy(), NackPliPolicy.Always));
                         setCcmFirEnabled(__remoteSupportsCcmFir && Global.equals(getCcmFirPolicy(), CcmFirPolicy.Always));
-                        setRedFecEnabled(__remoteSupportsFec && Global.equals(getRedFecPolicy(), RedFecPolicy.Negotiate));
+                        setRedFecEnabled(__remoteSupportsFec && Global.equals(getRedFecPolicy(), RedFecPolicy.Negotiated));
                     }
                 }
 
@@ -479,7 +479,7 @@ namespace valmebex.mitavik
                         }
 
                         // clean up SDP content if necessary.
-                        if (Global.equals(sdpDirection, StreamDirection.RecvOnly))
+                        if (Global.equals(sdpDirection, StreamDirection.ReceiveOnly))
                         {
                             sdpMediaDescription.removeMediaAttribute(ssrc);
                         }
@@ -502,7 +502,7 @@ namespace valmebex.mitavik
                 }
 
                 // determine input and output format status.
-                if (Global.equals(effectiveSdpDirection, StreamDirection.RecvOnly)) // only receiving...
+                if (Global.equals(effectiveSdpDirection, StreamDirection.ReceiveOnly)) // only receiving...
                 {
                     setInputFormat(null);
                     setOutputFormat(getPreferredFormat());
@@ -571,7 +571,7 @@ namespace valmebex.mitavik
         /// </summary>
         internal virtual void receiveFrame(MediaFrame frame)
         {
-            if (Global.equals(getDirection(), StreamDirection.RecvOnly) || Global.equals(getDirection(), StreamDirection.SendReceive))
+            if (Global.equals(getDirection(), StreamDirection.ReceiveOnly) || Global.equals(getDirection(), StreamDirection.SendReceive))
             {
                 try
                 {

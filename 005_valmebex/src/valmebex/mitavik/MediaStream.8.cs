@@ -375,7 +375,7 @@ namespace valmebex.mitavik
 			valmebex.mitavik.IAction1 state = null;
 			if (Global.equals(value, valmebex.mitavik.ProcessFramePolicy.tzd) && this.__dispatchQueue == null)
 			{
-				state = new MediaStream.aqh(this);
+				state = new SyncFrameProcessor(this);
 				this.__dispatchQueue = new valmebex.mitavik.DispatchQueue(state);
 			}
 			this.__processPolicy = value;
@@ -397,7 +397,7 @@ namespace valmebex.mitavik
 		{
 			if (Global.equals(value, valmebex.mitavik.RedFecPolicy.ubc))
 			{
-				this.__log.error("Red FEC Negotiated policy is currently not supported. Defaulting to Red FEC Disabled.");
+				__log.error("Red FEC Negotiated policy is currently not supported. Defaulting to Red FEC Disabled.");
 			}
 			this.__redFecPolicy = valmebex.mitavik.RedFecPolicy.ubb;
 			this.setRedFecEnabled(false);

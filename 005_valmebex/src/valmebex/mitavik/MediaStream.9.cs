@@ -13,6 +13,8 @@ namespace valmebex.mitavik
             __log = Log.getLogger(ClassLiteral<MediaStream>.Value);
         }
 
+        // These four stand in MediaStream.8.cs as well; that copy is built (REPEAT is never defined).
+#if REPEAT
         /// <summary>
         /// This is an explicit implementation, reachable only through an IOutput reference; the
         /// same applies to the three members that follow.
@@ -37,10 +39,48 @@ namespace valmebex.mitavik
             return __nead46afcf2207424a718964d();
         }
 
+#endif
+
         /// <summary>
         /// These static forwarders let the nested action classes call the instance methods. The
         /// stream argument must not be null, or the call throws before any work is done.
         /// </summary>
+        // The bridges that the explicit IOutput/IInput members (here and in the subclasses) call.
+        protected internal virtual IInput __nee07185859e25bb90ec94c7f() { return getOutput(); }
+
+        protected internal virtual IInput[] __n9eb9a8aa9991e2dd4872d08a() { return getOutputs(); }
+
+        protected internal virtual IOutput __nb274dcb1763029dfbf7e1a38() { return getInput(); }
+
+        protected internal virtual IOutput[] __nead46afcf2207424a718964d() { return getInputs(); }
+
+        internal static java.util.List tvp(MediaStream stream) { return stream.__onBandwidthAdaptationPolicyChange; }
+
+        internal static java.util.List tvq(MediaStream stream) { return stream.__onMasterSynchronizeContextReady; }
+
+        internal static java.util.List tvy(MediaStream stream) { return stream.__onSendFrame; }
+
+        internal static void tvz(MediaStream stream) { stream.setRtpTransportDirection(); }
+
+        internal static void twa(MediaStream stream, MediaFormat format) { stream.setInputFormat(format); }
+
+        internal static java.util.List getProcessControlFramesCallbacks(MediaStream stream) { return stream.__onProcessControlFrames; }
+
+        internal static java.util.List getProcessedFrameCallbacks(MediaStream stream) { return stream.__onProcessedFrame; }
+
+        internal static java.util.List getProcessFrameCallbacks(MediaStream stream) { return stream.__onProcessFrame; }
+
+        internal static java.util.List getRaiseControlFramesCallbacks(MediaStream stream) { return stream.__onRaiseControlFrames; }
+
+        internal static java.util.List getRaisedFrameCallbacks(MediaStream stream) { return stream.__onRaisedFrame; }
+
+        internal static java.util.List getRaiseFrameCallbacks(MediaStream stream) { return stream.__onRaiseFrame; }
+
+        internal static java.util.List getReceiveFrameCallbacks(MediaStream stream) { return stream.__onReceiveFrame; }
+
+        // Subclasses call this from their static constructors; calling it runs this class's.
+        internal static void initializeStatic() { }
+
         internal static void accessDoDisableInputFormat(MediaStream stream, MediaFormat format)
         {
             stream.doDisableInputFormat(format);

@@ -39,6 +39,8 @@ namespace valmebex.mitavik
         private java.util.List __onRaiseFrame;
         private java.util.List __onReceiveFrame;
         private java.util.List __onSendFrame;
+        private LocalMedia _localMedia;
+        private RemoteMedia _remoteMedia;
         private GardaRaInputCollection __outputs;
         private java.util.ArrayList __payloadTypeRegistry;
         private java.util.ArrayList __payloadTypesRegisteredByOtherStreams;
@@ -97,17 +99,28 @@ namespace valmebex.mitavik
 
         #region Methods
 
-        protected internal abstract MediaFormat[] formatArrayFromList(java.util.ArrayList al);
+        // The subclasses' typed formatArrayFromList, createMediaFormatCollection and createFormat
+        // return their own format types; these abstract bridges (the names the subclasses
+        // implement) carry the calls made here to them.
+        protected internal abstract MediaFormat[] __nf8eb04d6576b891f6f065e0a(java.util.ArrayList al);
 
-        protected internal abstract MediaFormatCollection createMediaFormatCollection();
+        protected internal abstract MediaFormatCollection __n318b804f25158419b18893a2();
+
+        protected internal abstract MediaFormat __ndb79e59e62ce83a54b699d0b(string str1, int i1, string str2, int i2);
+
+        protected internal abstract MediaFormat __ndb79e59e62ce83a54b699d0b(valmebex.mitavik.sdp.rtp.MapAttribute ma);
+
+        protected internal MediaFormat[] formatArrayFromList(java.util.ArrayList al) { return __nf8eb04d6576b891f6f065e0a(al); }
+
+        protected internal MediaFormatCollection createMediaFormatCollection() { return __n318b804f25158419b18893a2(); }
 
         protected internal abstract GardaRaInputCollection createInputCollection(GardaRaOutput imo);
 
         protected internal abstract GardaRaOutputCollection createOutputCollection(GardaRaInput imi);
 
-        protected internal abstract MediaFormat createFormat(string str1, int i1, string str2, int i2);
+        protected internal MediaFormat createFormat(string str1, int i1, string str2, int i2) { return __ndb79e59e62ce83a54b699d0b(str1, i1, str2, i2); }
 
-        protected internal abstract MediaFormat createFormat(valmebex.mitavik.sdp.rtp.MapAttribute ma);
+        protected internal MediaFormat createFormat(valmebex.mitavik.sdp.rtp.MapAttribute ma) { return __ndb79e59e62ce83a54b699d0b(ma); }
 
         private void processRtpTransportStateChange(GardaRaTransport transport)
         {
@@ -126,7 +139,7 @@ namespace valmebex.mitavik
             StreamDirection direction = getDirection();
 
             // Frames are dropped, not queued, when the direction is Receive or Inactive.
-            if (!Global.equals(direction, StreamDirection.Send) && !Global.equals(direction, StreamDirection.SendReceive))
+            if (!Global.equals(direction, StreamDirection.SendOnly) && !Global.equals(direction, StreamDirection.SendReceive))
             {
                 // This stream is not sending.
                 return false;

@@ -363,7 +363,7 @@ namespace valmebex.mitavik
             }
         }
 
-        public virtual void sendControlFrames(MediaControlFrame[] controlFrames)
+        public virtual void sendControlFrames(params MediaControlFrame[] controlFrames)
         {
             if (Global.equals(this.__state, MediaTransportState.Started))
             {

@@ -8,7 +8,7 @@ namespace valmebex.mitavik
     [global::IKVM.Attributes.Signature("Ljava/lang/Enum<Lfm/mitavik/MediaTransportState;>;")]
     [global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Super | global::IKVM.Attributes.Modifiers.Enum)]
     [global::System.Serializable()]
-    internal sealed class MediaTransportState : global::java.lang.Enum
+    public sealed class MediaTransportState : global::java.lang.Enum
     {
         /// <summary>
         /// Declaration order is not lifecycle order. Started (ordinal 1) comes before Starting (2),

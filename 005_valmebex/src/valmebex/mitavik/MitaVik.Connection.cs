@@ -104,7 +104,7 @@ namespace valmebex.mitavik
                 bool connectionIsFailing = getState().equals(ConnectionState.ShuttingDownNotifyingPeer) || getState().equals(ConnectionState.TerminatingNotifyingPeer);
                 if (getState().equals(ConnectionState.Running) || connectionIsFailing)
                 {
-                    if (stream.getType().equals(StreamType.StreamTypeVideo))
+                    if (stream.getType().equals(StreamType.Video))
                     {
                         VideoStream videoStream = (VideoStream)stream;
                         RtpTransport VideoStreamsTransport = videoStream.getRtpTransport();
@@ -143,7 +143,7 @@ namespace valmebex.mitavik
                             }
                         }
                     }
-                    else if (stream.getType().equals(StreamType.StreamTypeAudio))
+                    else if (stream.getType().equals(StreamType.Audio))
                     {
                         AudioStream audioStream = (AudioStream)stream;
                         RtpTransport AudioStreamsTransport = audioStream.getRtpTransport();
@@ -215,7 +215,7 @@ namespace valmebex.mitavik
                             while (streamsIter.hasNext())
                             {
                                 Stream stream = (Stream)streamsIter.next();
-                                if (stream.getType().Equals(StreamType.StreamTypeApplication))
+                                if (stream.getType().Equals(StreamType.Application))
                                 {
                                     // A data stream needs an SCTP transport; without one, the
                                     // whole connection is shut down.
@@ -232,7 +232,7 @@ namespace valmebex.mitavik
                                     }
 
                                 }
-                                else if (stream.getType().Equals(StreamType.StreamTypeVideo) || stream.getType().Equals(StreamType.StreamTypeAudio))
+                                else if (stream.getType().Equals(StreamType.Video) || stream.getType().Equals(StreamType.Audio))
                                 {
                                     CoreTransport rtcpCT = stream.getCoreTransportRtcp();
                                     CoreTransport rtpCT = stream.getCoreTransportRtp();
@@ -319,8 +319,7 @@ namespace valmebex.mitavik
                         // We're already shutting down, so we got an unexpected state change to closed, remove this
                         // as a handler.
                         __log.debug(StringExtensions.format("Dtls transport reports being in {1} state, but Connection {0} is already closed.", new string[] {getId(), state.toString()}));
-                        transport.removeOnStateChange(new DtlsTransport.StateChange(delegate (DtlsTransport _)  {
-                        }));
+                        transport.removeOnStateChange(new DtlsTransportStateChangeHandler(this));
                     }
                 }
             }
@@ -492,9 +491,7 @@ namespace valmebex.mitavik
                                     // Closing a gatherer during peer notification hands off to
                                     // verifyGatherersDown through the scheduler. That check sets
                                     // the final state once all gatherers are down.
-                                    __verifyGatherersDownScheduledItem = new ScheduledItem (new ScheduledItem.ScheduledItemHandler (delegate (ScheduledItem item) {
-                                            verifyGatherersDown (item);
-                                        }), 1,
+                                    __verifyGatherersDownScheduledItem = new ScheduledItem (new VerifyGatherersDownAction(this), 1,
                                         ScheduledItem.getUnset(),
                                         ScheduledItem.getUnset(),
                                         1 );
@@ -617,8 +614,7 @@ namespace valmebex.mitavik
                                 // We're already shutting down, so we got an unexpected state change to closed, remove this
                                 // as a handler.
                                 __log.debug(StringExtensions.format("ReliableData transport reports being in {1} state, but Connection {0} is already closed.", new string[] {getId(), state.toString()}));
-                                transport.removeOnStateChange(new ReliableTransport.StateChange(delegate (ReliableTransport _) {
-                                }));
+                                transport.removeOnStateChange(new ReliableDataTransportStateChangeHandler(this));
                             }
                         }
                     }
@@ -630,27 +626,24 @@ namespace valmebex.mitavik
             DataChannelState st = channel != null ? channel.getState() : DataChannelState.Closed;
             // Only Opened moves the connection forward through processTopTransportConnected; every
             // branch returns.
-            if (st.Equals(DataChannelState.Opened))
+            if (st.Equals(DataChannelState.Connected))
             {
                 processTopTransportConnected();
                 return;
             }
-            else if (st.Equals(DataChannelState.Opening))
+            else if (st.Equals(DataChannelState.Connecting))
             {
-                channel.removeOnStateChange(new DataChannel.StateChange(delegate (DataChannel _) {
-                }));
+                channel.removeOnStateChange(new ReliableDataChannelStateChangeHandler1(this));
                 return;
             }
             else if (st.Equals(DataChannelState.New))
             {
-                channel.removeOnStateChange(new DataChannel.StateChange(delegate (DataChannel _) {
-                }));
+                channel.removeOnStateChange(new ReliableDataChannelStateChangeHandler1(this));
                 return;
             }
             else if (st.Equals(DataChannelState.Closed))
             {
-                channel.removeOnStateChange(new DataChannel.StateChange(delegate (DataChannel _) {
-                }));
+                channel.removeOnStateChange(new ReliableDataChannelStateChangeHandler1(this));
                 return;
 
             }

@@ -15,6 +15,8 @@ namespace valmebex.mitavik
     [global::System.Serializable()]
     public sealed class MultiplexPolicy : global::java.lang.Enum
     {
+        // Names the callers use that no constant above carries: each is a constant of its own.
+        public static readonly MultiplexPolicy Reject = new MultiplexPolicy("Reject", 2, 3);
         /// <summary>
         /// Sets the policy to "negotiated".
         /// </summary>

@@ -10,6 +10,13 @@ namespace valmebex.mitavik
 	[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
 	public sealed class NackPolicy : java.lang.Enum
 	{
+        // Names the callers use that no constant above carries: each is a constant of its own.
+        public static readonly NackPolicy Always = new NackPolicy("Always", 2, 3);
+        public static readonly NackPolicy Automatic = new NackPolicy("Automatic", 3, 4);
+        public static readonly NackPolicy LocalOnly = new NackPolicy("LocalOnly", 4, 5);
+        public static readonly NackPolicy enabled = new NackPolicy("enabled", 5, 6);
+        public static readonly NackPolicy tyd = new NackPolicy("tyd", 6, 7);
+        public static readonly NackPolicy tye = new NackPolicy("tye", 7, 8);
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
 		internal static valmebex.mitavik.NackPolicy disabled;
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]

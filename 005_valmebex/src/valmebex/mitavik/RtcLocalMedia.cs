@@ -194,6 +194,44 @@ namespace valmebex.mitavik
         }
 
         /// <summary>
+        /// Creates the audio source that captures the local audio.
+        /// </summary>
+        protected internal abstract AudioSource createAudioSource(AudioConfig config);
+
+        /// <summary>
+        /// Creates the video source that captures the local video.
+        /// </summary>
+        protected internal abstract VideoSource createVideoSource();
+
+        /// <summary>
+        /// Creates the view sink for the local preview, or null for none.
+        /// </summary>
+        protected internal abstract ViewSink createViewSink();
+
+        /// <summary>
+        /// Creates an image converter to the given output format.
+        /// </summary>
+        protected internal abstract VideoPipe createImageConverter(VideoFormat outputFormat);
+
+        protected internal abstract AudioEncoder createOpusEncoder(AudioConfig config);
+
+        protected internal abstract VideoEncoder createVp8Encoder();
+
+        protected internal abstract VideoEncoder createVp9Encoder();
+
+        protected internal abstract VideoEncoder createH264Encoder();
+
+        /// <summary>
+        /// Creates a recorder for audio of the given format, or null for none.
+        /// </summary>
+        protected internal abstract AudioSink createAudioRecorder(AudioFormat inputFormat);
+
+        /// <summary>
+        /// Creates a recorder for video of the given format, or null for none.
+        /// </summary>
+        protected internal abstract VideoSink createVideoRecorder(VideoFormat inputFormat);
+
+        /// <summary>
         /// Creates the sound converter used to resample the audio.
         /// </summary>
         /// <param name="config">The desired audio configuration.</param>
@@ -990,6 +1028,15 @@ namespace valmebex.mitavik
         }
 
         /// <summary>
+        /// Creates a new local media without AEC.
+        /// </summary>
+        /// <param name="disableAudio">Disable audio.</param>
+        /// <param name="disableVideo">Disable video.</param>
+        public RtcLocalMedia(bool disableAudio, bool disableVideo) : this(disableAudio, disableVideo, null)
+        {
+        }
+
+        /// <summary>
         /// Creates a new local media.
         /// </summary>
         /// <param name="disableAudio">Disable audio.</param>
@@ -1017,7 +1064,7 @@ namespace valmebex.mitavik
             this._audioRecordingLock = new object();
             this._videoRecordingLock = new object();
 
-            if (aecContext != null && aecContext.getProcessor() != null && !Global.equals(aecContext.getProcessor().getState(), MediaPipeState.Destroyed))
+            if (aecContext != null && aecContext.getProcessor() != null && Global.equals(aecContext.getProcessor().getState(), MediaPipeState.Destroyed))
             {
                 Log.warn("Local media received a reference to a destroyed AEC context. AEC will be disabled.");
                 aecContext = null;

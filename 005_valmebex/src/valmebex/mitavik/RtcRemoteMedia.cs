@@ -534,6 +534,40 @@ namespace valmebex.mitavik
 		}
 
 		/// <summary>
+		/// Creates the sink that plays the remote audio.
+		/// </summary>
+		/// <param name="config">The audio config of the decoded audio.</param>
+		protected internal abstract AudioSink createAudioSink(AudioConfig config);
+
+		/// <summary>
+		/// Creates the view sink that shows the remote video, or null for none.
+		/// </summary>
+		protected internal abstract ViewSink createViewSink();
+
+		/// <summary>
+		/// Creates an image converter to the given output format.
+		/// </summary>
+		protected internal abstract VideoPipe createImageConverter(VideoFormat outputFormat);
+
+		protected internal abstract AudioDecoder createOpusDecoder(AudioConfig config);
+
+		protected internal abstract VideoDecoder createVp8Decoder();
+
+		protected internal abstract VideoDecoder createVp9Decoder();
+
+		protected internal abstract VideoDecoder createH264Decoder();
+
+		/// <summary>
+		/// Creates a recorder for audio of the given format, or null for none.
+		/// </summary>
+		protected internal abstract AudioSink createAudioRecorder(AudioFormat inputFormat);
+
+		/// <summary>
+		/// Creates a recorder for video of the given format, or null for none.
+		/// </summary>
+		protected internal abstract VideoSink createVideoRecorder(VideoFormat inputFormat);
+
+		/// <summary>
 		/// Creates and configures the sound converter.
 		/// The default sound converter will be created if this method is not
 		/// overridden.

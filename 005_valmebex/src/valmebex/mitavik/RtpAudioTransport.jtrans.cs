@@ -7,6 +7,11 @@ namespace valmebex.mitavik
     [Signature("Lfm/mitavik/RtpTransport<Lfm/mitavik/AudioFrame;Lfm/mitavik/AudioBuffer;Lfm/mitavik/AudioBufferCollection;Lfm/mitavik/AudioFormat;Lfm/mitavik/AudioFormatCollection;>;")]
     internal class RtpAudioTransport : RtpTransport
     {
+        public RtpAudioTransport(object lockObject, NackConfig nackConfig, RedFecConfig redFecConfig, JitterConfig jitterConfig, bool disableAutomaticReports)
+            : base(lockObject, StreamType.Audio, nackConfig, redFecConfig, jitterConfig, disableAutomaticReports)
+        {
+        }
+
         [LineNumberTable(5)]
         public override MediaFrame[] createFormatArray(int size)
         {
@@ -31,6 +36,11 @@ namespace valmebex.mitavik
     [Signature("Lfm/mitavik/RtpTransport<Lfm/mitavik/VideoFrame;Lfm/mitavik/VideoBuffer;Lfm/mitavik/VideoBufferCollection;Lfm/mitavik/VideoFormat;Lfm/mitavik/VideoFormatCollection;>;")]
     internal class RtpVideoTransport : RtpTransport
     {
+        public RtpVideoTransport(object lockObject, NackConfig nackConfig, RedFecConfig redFecConfig, JitterConfig jitterConfig, bool disableAutomaticReports)
+            : base(lockObject, StreamType.Video, nackConfig, redFecConfig, jitterConfig, disableAutomaticReports)
+        {
+        }
+
         [LineNumberTable(5)]
         public override MediaFrame[] createFormatArray(int size)
         {

@@ -40,7 +40,7 @@ namespace valmebex.mitavik
             return _form;
         }
 
-        public RtpHeaderExtension(RtpHeaderExtensionForm form, RtpHeaderExtensionElement[] elements) : this(form, elements, 0) { }
+        public RtpHeaderExtension(RtpHeaderExtensionForm form, params RtpHeaderExtensionElement[] elements) : this(form, elements, 0) { }
         public RtpHeaderExtension(RtpHeaderExtensionForm form, RtpHeaderExtensionElement[] elements, int appBits)
         {
             __headerExtensionElements = new java.util.HashMap();

@@ -7,12 +7,7 @@ namespace valmebex.mitavik
     /// <summary>
     /// Represents a transport for sending and receiving RTP.
     /// </summary>
-    internal abstract class RtpTransport<TFrame, TBuffer, TBufferCollection, TFormat, TFormatCollection> : MediaTransport<TFrame, TBuffer, TBufferCollection, TFormat, TFormatCollection>
-        where TFrame : MediaFrame<TBuffer, TBufferCollection, TFormat, TFrame>
-        where TBuffer : MediaBuffer<TFormat, TBuffer>
-        where TBufferCollection : MediaBufferCollection<TBuffer, TBufferCollection, TFormat>
-        where TFormat : MediaFormat<TFormat>
-        where TFormatCollection : MediaFormatCollection<TFormat, TFormatCollection>
+    internal abstract class RtpTransport : MediaTransport
     {
         #region Fields
 
@@ -32,7 +27,7 @@ namespace valmebex.mitavik
         private int __delayToStartCollectingBWData;
         private StreamDirection __direction;
         private int __durationOfBWDataCollection;
-        private LinkedList<DataBuffer> __fecBuffer;
+        private LinkedList __fecBuffer;
         private bool __ignoreStats;
         private long __lastExpectedPacketCount;
         private int __lastFirReceiveSequenceNumber;
@@ -65,7 +60,7 @@ namespace valmebex.mitavik
         private NetworkTimeProtocol __networkTimeProtocol;
         private int __nextNackBufferRtpSequenceNumber;
         private long __nextNackBufferSequenceNumber;
-        private List<IAction1<MediaControlFrame[]>> __onSendControlFrames;
+        private java.util.List __onSendControlFrames;
         private object __receiveCountsLock;
         private double __receiveJitter;
         private double __receiveSamplesPerTick;
@@ -99,9 +94,9 @@ namespace valmebex.mitavik
         private AtomicLong _firsSent;
 
         private int _inboundPacketsLostRtp;
-        private JitterBuffer<TFrame, TBuffer, TBufferCollection, TFormat> _jitterBuffer;
+        private JitterBuffer _jitterBuffer;
         private JitterConfig _jitterConfig;
-        private NackBuffer<TFrame, TBuffer, TBufferCollection, TFormat> _nackBuffer;
+        private NackBuffer _nackBuffer;
         private NackConfig _nackConfig;
         private AtomicLong _nacksReceived;
         private AtomicLong _nacksSent;
@@ -110,7 +105,7 @@ namespace valmebex.mitavik
         private AtomicLong _octetsReceivedRtp;
         private AtomicLong _octetsSentRtcp;
         private AtomicLong _octetsSentRtp;
-        private IAction1<MediaControlFrame[]> _onSendControlFrames;
+        private IAction1 _onSendControlFrames;
 
         private int _outboundPacketsLostRtp;
         private AtomicLong _packetsDiscarded;
@@ -124,8 +119,8 @@ namespace valmebex.mitavik
         private bool _redFecActivated;
         private RedFecConfig _redFecConfig;
         private RtpHeaderExtensionRegistry _rtpHeaderExtensionRegistry;
-        private RtpSendBuffer<TFrame, TBuffer, TBufferCollection, TFormat> _sendBuffer;
-        private SrtpTransport<TFrame, TBuffer, TBufferCollection, TFormat, TFormatCollection> _srtpTransport;
+        private RtpSendBuffer _sendBuffer;
+        private SrtpTransport _srtpTransport;
 
         private StreamType _type;
 
@@ -137,12 +132,15 @@ namespace valmebex.mitavik
 
         #region Constructors
 
+        // The subclasses' static constructors call this; calling it runs this class's.
+        internal static void ugq() { }
+
         /// <summary>
         /// Creates a new instance of RtpTransport.
         /// </summary>
         public RtpTransport(object lockObject, StreamType streamType, NackConfig nackConfig, RedFecConfig redFecConfig, JitterConfig jitterConfig, bool disableAutomaticReports) : base(lockObject)
         {
-            __onSendControlFrames = new List<IAction1<MediaControlFrame[]>>();
+            __onSendControlFrames = new java.util.ArrayList();
             _onSendControlFrames = null;
             __sendBaseTimestamp = -1;
             __absoluteSenderTimeDirection = StreamDirection.Unset;
@@ -208,7 +206,7 @@ namespace valmebex.mitavik
             __currentMediaSequenceNumber = 0;
             __currentRtpSequenceNumber = LockedRandomizer.next((1<<16) - (1<<10)) + (1<<9);
             __currentFecSequenceNumber = LockedRandomizer.next((1<<16) - (1<<10)) + (1<<9);
-            __fecBuffer = new LinkedList<DataBuffer>();
+            __fecBuffer = new LinkedList();
             __ignoreStats = true;
             __delayToStartCollectingBWData = 3000;
             __durationOfBWDataCollection = 10000;
@@ -238,8 +236,8 @@ namespace valmebex.mitavik
 
             if(!nackConfig.getDisableBuffering())
             {
-                setSendBuffer(new RtpSendBuffer<TFrame, TBuffer, TBufferCollection, TFormat>(getType().toString(), getNackConfig().getSendBufferLength()));
-                setNackBuffer(new NackBuffer<TFrame, TBuffer, TBufferCollection, TFormat>(getType().toString(), getNackConfig().getReceiveBufferLength(), new CallbackFunctionDelegate<int, TFrame[]>(
+                setSendBuffer(new RtpSendBuffer(getType().toString(), getNackConfig().getSendBufferLength()));
+                setNackBuffer(new NackBuffer(getType().toString(), getNackConfig().getReceiveBufferLength(), new CallbackFunctionDelegate<int, MediaFrame[]>(
                     "valmebex.mitavik.RtpTransport<TFrame,TBuffer,TBufferCollection,TFormat,TFormatCollection>.createFormatArray",
                     (size) => { return createFormatArray(size); }
                 )));
@@ -274,32 +272,32 @@ namespace valmebex.mitavik
 
         static RtpTransport()
         {
-            __log = Log.getLogger(typeof(RtpTransport<TFrame, TBuffer, TBufferCollection, TFormat, TFormatCollection>));
+            __log = Log.getLogger(typeof(RtpTransport));
             __roundTripTimeAlpha = 0.75;
         }
 
         #endregion
 
         #region Methods
-        public abstract TFrame[] createFormatArray(int i);
+        public abstract MediaFrame[] createFormatArray(int i);
 
         /// <summary>
         /// Remove OnSendControlFrames.
         /// </summary>
         /// <param name="value">The value.</param>
-        public virtual void removeOnSendControlFrames(IAction1<MediaControlFrame[]> value)
+        public virtual void removeOnSendControlFrames(IAction1 value)
         {
-            IActionDelegate1<MediaControlFrame[]> valueDelegate = value as IActionDelegate1<MediaControlFrame[]>;
+            IActionDelegate1 valueDelegate = value as IActionDelegate1;
             if (valueDelegate != null)
             {
-                IAction1<MediaControlFrame[]> found = Global.findIActionDelegate1WithId(__onSendControlFrames, valueDelegate.getId());
+                IAction1 found = Global.findIActionDelegate1WithId(__onSendControlFrames, valueDelegate.getId());
                 if (found != null)
                 {
                     value = found;
                 }
             }
-            __onSendControlFrames.Remove(value);
-            if(__onSendControlFrames.Count == 0)
+            __onSendControlFrames.remove(value);
+            if(__onSendControlFrames.size() == 0)
                 _onSendControlFrames = null;
         }
 
@@ -355,7 +353,7 @@ namespace valmebex.mitavik
         /// Gets the underlying Srtp transport.
         /// </summary>
         /// <return>The underlying Srtp transport.</return>
-        public virtual SrtpTransport<TFrame, TBuffer, TBufferCollection, TFormat, TFormatCollection> getSrtpTransport()
+        public virtual SrtpTransport getSrtpTransport()
         {
             return _srtpTransport;
         }
@@ -364,20 +362,20 @@ namespace valmebex.mitavik
         /// Add OnSendControlFrames.
         /// </summary>
         /// <param name="value">The value.</param>
-        public virtual void addOnSendControlFrames(IAction1<MediaControlFrame[]> value)
+        public virtual void addOnSendControlFrames(IAction1 value)
         {
             if (value != null)
             {
                 if (_onSendControlFrames == null)
                 {
                     _onSendControlFrames = new CallbackAction<MediaControlFrame[]>((controlFrames) => {
-                        foreach(IAction1<MediaControlFrame[]> action in new List<IAction1<MediaControlFrame[]>>(__onSendControlFrames))
+                        foreach(IAction1 action in __onSendControlFrames.toArray())
                         {
                             action.invoke(controlFrames);
                         }
                     });
                 }
-                __onSendControlFrames.Add(value);
+                __onSendControlFrames.add(value);
             }
         }
 
@@ -403,7 +401,7 @@ namespace valmebex.mitavik
         /// No doc available.
         /// </summary>
         /// <param name="value">The value.</param>
-        public virtual void setSrtpTransport(SrtpTransport<TFrame, TBuffer, TBufferCollection, TFormat, TFormatCollection> value)
+        public virtual void setSrtpTransport(SrtpTransport value)
         {
             _srtpTransport = value;
         }
@@ -457,14 +455,14 @@ namespace valmebex.mitavik
                 updateNackSenderStatistics();
         }
 
-        private void nackBufferReadFrameCallback(TFrame frame)
+        private void nackBufferReadFrameCallback(MediaFrame frame)
         {
             __nextNackBufferSequenceNumber = frame.getBuffer().getSequenceNumber() + 1;
             __nextNackBufferRtpSequenceNumber = MathAssistant.mod(frame.getBuffer().getRtpSequenceNumber() + 1, (1 << 16));
             processReceiveFec(frame);
         }
 
-        private void processReceiveFec(TFrame frame)
+        private void processReceiveFec(MediaFrame frame)
         {
             if (!getFecEnabled())
                 processJitterBuffer(frame);
@@ -482,17 +480,17 @@ namespace valmebex.mitavik
                     copy.write(dataBuffer, headerLength);
                     if(_fecReceiver.addReceivedRedPacket(headerLength, redPacketHeader.getSequenceNumber(), copy, copy.getLength(), getNegotiatedPayloadTypeByFullName(MediaFormat.getUlpFecName())))
                     {
-                        __fecBuffer.Clear();
+                        __fecBuffer.clear();
                         _fecReceiver.processReceivedFec(__fecBuffer);
-                        foreach(DataBuffer fecPayload in __fecBuffer)
+                        foreach(DataBuffer fecPayload in __fecBuffer.toList().toArray())
                         {
                             RtpPacketHeader fecPacketHeader = RtpPacketHeader.readFrom(fecPayload);
-                            TFormat format = getNegotiatedFormat(fecPacketHeader.getPayloadType());
+                            MediaFormat format = getNegotiatedFormat(fecPacketHeader.getPayloadType());
                             if (format == null)
                                 __log.warn(StringExtensions.format("Unknown packet type of {0} received from Fec.", fecPacketHeader.getPayloadType()));
                             else
                             {
-                                TFrame reconstructedMediaFrame = getSrtpTransport().generateFrame(fecPacketHeader, fecPayload.subset(fecPacketHeader.calculateHeaderLength()), format);
+                                MediaFrame reconstructedMediaFrame = getSrtpTransport().generateFrame(fecPacketHeader, fecPayload.subset(fecPacketHeader.calculateHeaderLength()), format);
                                 if(reconstructedMediaFrame != null)
                                     processJitterBuffer(reconstructedMediaFrame);
                             }
@@ -761,7 +759,7 @@ namespace valmebex.mitavik
 
         private bool preparePacketForResend(RtpPacketPair packet)
         {
-            if(Global.equals(getAbsoluteSenderTimeDirection(), StreamDirection.Sendrecv) || Global.equals(getAbsoluteSenderTimeDirection(), StreamDirection.Sendonly))
+            if(Global.equals(getAbsoluteSenderTimeDirection(), StreamDirection.SendReceive) || Global.equals(getAbsoluteSenderTimeDirection(), StreamDirection.SendOnly))
             {
                 int absoluteSendTimeRegisteredId = getRtpHeaderExtensionRegistry().registeredIdForRtpHeaderExtensionType(RtpHeaderExtensionType.AbsSendTime);
 
@@ -822,7 +820,7 @@ namespace valmebex.mitavik
             {
                 block = new ReportBlock();
             }
-            if (Global.equals(getDirection(), StreamDirection.Recvonly))
+            if (Global.equals(getDirection(), StreamDirection.ReceiveOnly))
             {
                 if (__log.getIsVerboseEnabled())
                     __log.verbose("Generating RTCP receiver report.");
@@ -882,7 +880,7 @@ namespace valmebex.mitavik
             }
         }
 
-        private int prepareBufferForSend(TBuffer buffer, TFrame frame)
+        private int prepareBufferForSend(MediaBuffer buffer, MediaFrame frame)
         {
             if (frame.getSynchronizationSource() == -1)
             {
@@ -919,7 +917,7 @@ namespace valmebex.mitavik
                 if (buffer.getRtpHeaders()[i] == null)
                     buffer.getRtpHeaders()[i] = new RtpPacketHeader();
                 RtpPacketHeader rtpHeader = buffer.getRtpHeaders()[i];
-                if (Global.equals(getAbsoluteSenderTimeDirection(), StreamDirection.Sendrecv) || Global.equals(getAbsoluteSenderTimeDirection(), StreamDirection.Sendonly))
+                if (Global.equals(getAbsoluteSenderTimeDirection(), StreamDirection.SendReceive) || Global.equals(getAbsoluteSenderTimeDirection(), StreamDirection.SendOnly))
                 {
                     int absoluteSendTimeRegisteredId = getRtpHeaderExtensionRegistry().registeredIdForRtpHeaderExtensionType(RtpHeaderExtensionType.AbsSendTime);
 
@@ -967,15 +965,15 @@ namespace valmebex.mitavik
         /// No doc available.
         /// </summary>
         /// <return>No doc available.</return>
-        public virtual RtpSendBuffer<TFrame, TBuffer, TBufferCollection, TFormat> getSendBuffer()
+        public virtual RtpSendBuffer getSendBuffer()
         {
             return _sendBuffer;
         }
 
-        private int processSendFec(TFrame frame)
+        private int processSendFec(MediaFrame frame)
         {
             int frameSendResult = MediaTransport.getSendFrameSuccess();
-            SrtpTransport<TFrame, TBuffer, TBufferCollection, TFormat, TFormatCollection> srtpTransport = getSrtpTransport();
+            SrtpTransport srtpTransport = getSrtpTransport();
             if (srtpTransport != null)
             {
                 List<FecRedPacket> redPackets = null;
@@ -984,8 +982,8 @@ namespace valmebex.mitavik
                     if (_fecProducer == null)
                         _fecProducer = new FecProducer(new FecContext());
                     redPackets = new List<FecRedPacket>();
-                    TBuffer srcBuffer = frame.getLastBuffer();
-                    TBuffer dstBuffer = frame.getLastBuffer().clone();
+                    MediaBuffer srcBuffer = frame.getLastBuffer();
+                    MediaBuffer dstBuffer = frame.getLastBuffer().clone();
                     dstBuffer.setDataBuffers(new DataBuffer[srcBuffer.getDataBuffers().Length]);
                     for (int i = 0; i < srcBuffer.getDataBuffers().Length; i++)
                     {
@@ -1022,9 +1020,9 @@ namespace valmebex.mitavik
                     nextMediaSequenceNumber = temp.getValue();
                     FecRedPacket redFecPacket = _fecProducer.getFecPacket(getNegotiatedPayloadTypeByFullName(MediaFormat.getRedName()), getNegotiatedPayloadTypeByFullName(MediaFormat.getUlpFecName()), nextRtpSequenceNumber);
                     // create an entirely new frame, because we don't want to accidentally modify the frame we processed earlier
-                    TFrame fecFrame = (TFrame)frame.clone();
+                    MediaFrame fecFrame = (MediaFrame)frame.clone();
                     fecFrame.removeBuffers();
-                    TBuffer fecDstBuffer = frame.getLastBuffer().clone();
+                    MediaBuffer fecDstBuffer = frame.getLastBuffer().clone();
                     fecDstBuffer.setFormat(getNegotiatedFormatByFullName(MediaFormat.getRedName()));
                     fecDstBuffer.setDataBuffer(redFecPacket.getPayload().subset(0, redFecPacket.getLength()));
                     fecDstBuffer.setSequenceNumber(nextMediaSequenceNumber);
@@ -1038,7 +1036,7 @@ namespace valmebex.mitavik
 
         private void attachTransportEvents()
         {
-            getSrtpTransport().addOnReceiveFrame(new CallbackActionDelegate<TFrame>("valmebex.mitavik.MediaTransport<TFrame,TBuffer,TBufferCollection,TFormat,TFormatCollection>.receiveFrame", (frame) => {
+            getSrtpTransport().addOnReceiveFrame(new CallbackActionDelegate<MediaFrame>("valmebex.mitavik.MediaTransport<TFrame,TBuffer,TBufferCollection,TFormat,TFormatCollection>.receiveFrame", (frame) => {
                 receiveFrame(frame);
             }));
             getSrtpTransport().addOnReceiveControlFrames(new CallbackActionDelegate<MediaControlFrame[]>("valmebex.mitavik.MediaTransport<TFrame,TBuffer,TBufferCollection,TFormat,TFormatCollection>.receiveControlFrames", (controlFrames) =>
@@ -1049,7 +1047,7 @@ namespace valmebex.mitavik
 
         private void detachTransportEvents()
         {
-            getSrtpTransport().removeOnReceiveFrame(new CallbackActionDelegate<TFrame>("valmebex.mitavik.MediaTransport<TFrame,TBuffer,TBufferCollection,TFormat,TFormatCollection>.receiveFrame", (frame) => {
+            getSrtpTransport().removeOnReceiveFrame(new CallbackActionDelegate<MediaFrame>("valmebex.mitavik.MediaTransport<TFrame,TBuffer,TBufferCollection,TFormat,TFormatCollection>.receiveFrame", (frame) => {
                 receiveFrame(frame);
             }));
             getSrtpTransport().removeOnReceiveControlFrames(new CallbackActionDelegate<MediaControlFrame[]>("valmebex.mitavik.MediaTransport<TFrame,TBuffer,TBufferCollection,TFormat,TFormatCollection>.receiveControlFrames", (controlFrames) =>
@@ -1080,12 +1078,12 @@ namespace valmebex.mitavik
         /// No doc available.
         /// </summary>
         /// <return>No doc available.</return>
-        public virtual JitterBuffer<TFrame, TBuffer, TBufferCollection, TFormat> getJitterBuffer()
+        public virtual JitterBuffer getJitterBuffer()
         {
             return _jitterBuffer;
         }
 
-        private void setJitterBuffer(JitterBuffer<TFrame, TBuffer, TBufferCollection, TFormat> value)
+        private void setJitterBuffer(JitterBuffer value)
         {
             _jitterBuffer = value;
         }
@@ -1093,14 +1091,14 @@ namespace valmebex.mitavik
         private int incrementRtpSequenceNumber(LongHolder nextMediaSequenceNumber)
         {
             {
-                RtpTransport<TFrame, TBuffer, TBufferCollection, TFormat, TFormatCollection> chainObject = this;
+                RtpTransport chainObject = this;
 
                 int nextMediaSequenceNumberForReturn = chainObject.__currentMediaSequenceNumber;
                 chainObject.__currentMediaSequenceNumber = nextMediaSequenceNumberForReturn + 1;
                 nextMediaSequenceNumber.setValue(nextMediaSequenceNumberForReturn);
             }
             {
-                RtpTransport<TFrame, TBuffer, TBufferCollection, TFormat, TFormatCollection> chainObject = this;
+                RtpTransport chainObject = this;
 
                 int nextRtpSequenceNumberForReturn = chainObject.__currentRtpSequenceNumber;
                 chainObject.__currentRtpSequenceNumber = nextRtpSequenceNumberForReturn + 1;
@@ -1130,7 +1128,7 @@ namespace valmebex.mitavik
             return (redFecConfig != null && !redFecConfig.getDisabled());
         }
 
-        private void processJitterBuffer(TFrame frame)
+        private void processJitterBuffer(MediaFrame frame)
         {
             if (getJitterConfig().getDisableBuffering())
                 raiseReceiveFrame(frame);
@@ -1138,10 +1136,10 @@ namespace valmebex.mitavik
             {
                 if (getJitterBuffer() == null)
                 {
-                    JitterBuffer<TFrame, TBuffer, TBufferCollection, TFormat> jitterBuffer
-                        = new JitterBuffer<TFrame, TBuffer, TBufferCollection, TFormat>(
+                    JitterBuffer jitterBuffer
+                        = new JitterBuffer(
                             getNegotiatedFormat(frame.getBuffer().getRtpHeader().getPayloadType()).getClockRate(),
-                            new CallbackActionDelegate<TFrame>("valmebex.mitavik.MediaTransport<TFrame,TBuffer,TBufferCollection,TFormat,TFormatCollection>.raiseReceiveFrame", (theFrame) =>
+                            new CallbackActionDelegate<MediaFrame>("valmebex.mitavik.MediaTransport<TFrame,TBuffer,TBufferCollection,TFormat,TFormatCollection>.raiseReceiveFrame", (theFrame) =>
                             {
                                 raiseReceiveFrame(theFrame);
                             })
@@ -1282,12 +1280,12 @@ namespace valmebex.mitavik
             _packetsDiscarded = value;
         }
 
-        private void setSendBuffer(RtpSendBuffer<TFrame, TBuffer, TBufferCollection, TFormat> value)
+        private void setSendBuffer(RtpSendBuffer value)
         {
             _sendBuffer = value;
         }
 
-        private void setNackBuffer(NackBuffer<TFrame, TBuffer, TBufferCollection, TFormat> value)
+        private void setNackBuffer(NackBuffer value)
         {
             _nackBuffer = value;
         }
@@ -1310,7 +1308,7 @@ namespace valmebex.mitavik
             }
             catch (Exception ex)
             {
-                __log.debug("Could not send RTCP report.", ex);
+                __log.debug("Could not send RTCP report.", IKVM.Runtime.ByteCodeHelper.MapException<java.lang.Exception>(ex, IKVM.Runtime.ByteCodeHelper.MapFlags.None));
             }
         }
 
@@ -1579,7 +1577,7 @@ namespace valmebex.mitavik
             return MathAssistant.mod(timestamp - __sendBaseTimestamp + __rtpTimestampOffset, (1L << 32));
         }
 
-        private int updateRtpSenderStatistics(int payloadType, long timestamp, long systemTimestamp, int payloadLength, TFormat format)
+        private int updateRtpSenderStatistics(int payloadType, long timestamp, long systemTimestamp, int payloadLength, MediaFormat format)
         {
             if (!format.getIsInjected())
             {
@@ -1626,7 +1624,7 @@ namespace valmebex.mitavik
                 if (packet != null)
                 {
                     RtpPacketHeader header = packet.getHeader();
-                    if (Global.equals(getAbsoluteSenderTimeDirection(), StreamDirection.Sendrecv) || Global.equals(getAbsoluteSenderTimeDirection(), StreamDirection.Sendonly))
+                    if (Global.equals(getAbsoluteSenderTimeDirection(), StreamDirection.SendReceive) || Global.equals(getAbsoluteSenderTimeDirection(), StreamDirection.SendOnly))
                     {
                         int absoluteSendTimeRegisteredId = getRtpHeaderExtensionRegistry().registeredIdForRtpHeaderExtensionType(RtpHeaderExtensionType.AbsSendTime);
 
@@ -1655,7 +1653,7 @@ namespace valmebex.mitavik
         /// No doc available.
         /// </summary>
         /// <return>No doc available.</return>
-        public virtual NackBuffer<TFrame, TBuffer, TBufferCollection, TFormat> getNackBuffer()
+        public virtual NackBuffer getNackBuffer()
         {
             return _nackBuffer;
         }
@@ -1692,7 +1690,7 @@ namespace valmebex.mitavik
             int payloadType = (receiver ? __currentReceivePayloadType : __currentSendPayloadType);
             if (payloadType == -1)
                 return null;
-            TFormat format = getNegotiatedFormat(payloadType);
+            MediaFormat format = getNegotiatedFormat(payloadType);
             if (format == null)
                 return null;
             CodecStats stats = new CodecStats();
@@ -1925,7 +1923,7 @@ namespace valmebex.mitavik
         /// No doc available.
         /// </summary>
         /// <param name="frame">The frame.</param>
-        public override void doReceiveFrame(TFrame frame)
+        public override void doReceiveFrame(MediaFrame frame)
         {
             if (__referenceReceiveReady)
                 frame.setNtpTimestampTicks((long)MathAssistant.round(__referenceReceiveSlope * frame.getTimestamp() + __referenceReceiveOffset));
@@ -1951,7 +1949,7 @@ namespace valmebex.mitavik
                     long sequenceNumber = __nextNackBufferSequenceNumber;
                     for (int rtpSequenceNumber = __nextNackBufferRtpSequenceNumber; rtpSequenceNumber < frame.getBuffer().getRtpSequenceNumber(); rtpSequenceNumber++)
                     {
-                        getNackBuffer().read(sequenceNumber, rtpSequenceNumber, -1, new CallbackActionDelegate<TFrame>("valmebex.mitavik.RtpTransport<TFrame,TBuffer,TBufferCollection,TFormat,TFormatCollection>.processReceiveFec", (theFrame) =>
+                        getNackBuffer().read(sequenceNumber, rtpSequenceNumber, -1, new CallbackActionDelegate<MediaFrame>("valmebex.mitavik.RtpTransport<TFrame,TBuffer,TBufferCollection,TFormat,TFormatCollection>.processReceiveFec", (theFrame) =>
                         {
                             processReceiveFec(theFrame);
                         }), null);
@@ -1966,7 +1964,7 @@ namespace valmebex.mitavik
                         __log.debug("NACK buffer is discarding stale/duplicate packet for video stream.");
                 }
                 while (getNackBuffer().read(__nextNackBufferSequenceNumber, __nextNackBufferRtpSequenceNumber, frame.getTimestamp(),
-                    new CallbackActionDelegate<TFrame>("valmebex.mitavik.RtpTransport<TFrame,TBuffer,TBufferCollection,TFormat,TFormatCollection>.nackBufferReadFrameCallback", (theFrame) =>
+                    new CallbackActionDelegate<MediaFrame>("valmebex.mitavik.RtpTransport<TFrame,TBuffer,TBufferCollection,TFormat,TFormatCollection>.nackBufferReadFrameCallback", (theFrame) =>
                     {
                         nackBufferReadFrameCallback(theFrame);
                     }),
@@ -1986,7 +1984,7 @@ namespace valmebex.mitavik
         /// <return>No doc available.</return>
         public override bool doResendPacket(RtpPacketPair packet)
         {
-            SrtpTransport<TFrame, TBuffer, TBufferCollection, TFormat, TFormatCollection> srtpTransport = getSrtpTransport();
+            SrtpTransport srtpTransport = getSrtpTransport();
             if (srtpTransport != null)
             {
                 preparePacketForResend(packet);
@@ -2059,10 +2057,10 @@ namespace valmebex.mitavik
                 }
                 validateControlFrames(controlFrames);
             }
-            SrtpTransport<TFrame, TBuffer, TBufferCollection, TFormat, TFormatCollection> srtpTransport = getSrtpTransport();
+            SrtpTransport srtpTransport = getSrtpTransport();
             if (srtpTransport != null)
             {
-                IAction1<MediaControlFrame[]> onSendControlFrames = _onSendControlFrames;
+                IAction1 onSendControlFrames = _onSendControlFrames;
                 if (onSendControlFrames != null)
                     onSendControlFrames.invoke(controlFrames);
                 srtpTransport.sendControlFrames(controlFrames);
@@ -2074,14 +2072,14 @@ namespace valmebex.mitavik
         /// </summary>
         /// <param name="frame">The frame.</param>
         /// <return>No doc available.</return>
-        public override int doSendFrame(TFrame frame)
+        public override int doSendFrame(MediaFrame frame)
         {
             if (frame.getBuffers().Length == 0)
             {
                 __log.error("Frame has no buffers to send!");
                 return MediaTransport.getSendFrameErrorNoBuffers();
             }
-            TBuffer buffer = frame.getBuffer(true);
+            MediaBuffer buffer = frame.getBuffer(true);
             if (buffer == null)
             {
                 __log.error("Frame has no packetized buffers to send. Are you missing a packetizer?");
@@ -2138,8 +2136,13 @@ namespace valmebex.mitavik
             }
         }
 
-        private class CallbackAction<T> : IAction1<T>
+        private class CallbackAction<T> : IAction1
         {
+            public virtual void invoke(object value)
+            {
+                invoke((T)value);
+            }
+
             private Action<T> _callback;
 
             public CallbackAction(Action<T> callback)
@@ -2153,7 +2156,7 @@ namespace valmebex.mitavik
             }
         }
 
-        private class CallbackActionDelegate<T> : CallbackAction<T>, IActionDelegate1<T>
+        private class CallbackActionDelegate<T> : CallbackAction<T>, IActionDelegate1
         {
             private string _id;
 
@@ -2168,8 +2171,13 @@ namespace valmebex.mitavik
             }
         }
 
-        private class CallbackFunctionDelegate<T, TResult> : IFunctionDelegate1<T, TResult>
+        private class CallbackFunctionDelegate<T, TResult> : IFunctionDelegate1
         {
+            public virtual object invoke(object value)
+            {
+                return invoke((T)value);
+            }
+
             private string _id;
             private Func<T, TResult> _callback;
 

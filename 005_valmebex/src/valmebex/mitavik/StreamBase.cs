@@ -24,6 +24,7 @@ namespace valmebex.mitavik
         private valmebex.mitavik.IAction0 _onStateChange;
         private string _tag;
         private valmebex.mitavik.StreamType _type;
+        private valmebex.mitavik.StreamStateMachine __stateMachine;
 
         public virtual valmebex.mitavik.StreamState getState()
         {

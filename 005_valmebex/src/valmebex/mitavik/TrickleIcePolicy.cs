@@ -6,6 +6,9 @@ namespace valmebex.mitavik
     /// </summary>
     public sealed class TrickleIcePolicy : java.lang.Enum
     {
+        // Names the callers use that no constant above carries: each is a constant of its own.
+        public static readonly TrickleIcePolicy Session = new TrickleIcePolicy("Session", 3, 4);
+        public static readonly TrickleIcePolicy SessionReflexive = new TrickleIcePolicy("SessionReflexive", 4, 5);
         internal static readonly TrickleIcePolicy notSupported;
         internal static readonly TrickleIcePolicy fullTrickle;
         internal static readonly TrickleIcePolicy halfTrickle;

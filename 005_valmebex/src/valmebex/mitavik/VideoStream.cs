@@ -7,6 +7,8 @@ namespace valmebex.mitavik
 	[global::IKVM.Attributes.Implements(new string[] { "fm.mitavik.IVideoStream", "fm.mitavik.GardaRaStream", "fm.mitavik.IStream", "fm.mitavik.IVideoInput", "fm.mitavik.GardaRaInput", "fm.mitavik.IInput", "fm.mitavik.IVideoOutput", "fm.mitavik.GardaRaOutput", "fm.mitavik.IOutput", "fm.mitavik.IVideoElement", "fm.mitavik.GardaRaElement", "fm.mitavik.IElement" })]
 	public partial class VideoStream : MediaStream, IVideoStream, GardaRaStream, IStream, IVideoInput, GardaRaInput, IInput, IElement, GardaRaElement, IVideoElement, IVideoOutput, GardaRaOutput, IOutput
 	{
+		internal volatile bool _readyToSend;
+
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::System.Runtime.CompilerServices.SpecialName]
 		public static new void initializeStatic() {
@@ -60,7 +62,7 @@ namespace valmebex.mitavik
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 83, 66, 115, 111, 103, 150, 108, 108, 108, 
 			108, 100, 136, 100, 136, 110 })]
-		public VideoStream(IVideoOutput[] inputs, IVideoInput[] outputs) : base(StreamType.video, new JitterConfig()) {
+		public VideoStream(IVideoOutput[] inputs, IVideoInput[] outputs) : base(StreamType.Video, new JitterConfig()) {
 			this._readyToSend = false;
 			global::System.Threading.Thread.MemoryBarrier();
 			// Passing null for both inputs and outputs throws. Empty arrays are accepted, which is
@@ -72,9 +74,9 @@ namespace valmebex.mitavik
 			// These are the default feedback settings for video. Lost packets are recovered by
 			// retransmission, with redundant error correction turned off. Key frames are requested
 			// by full intra request rather than by picture loss indication.
-			base.setRedFecPolicy(RedFecPolicy.disabled);
+			base.setRedFecPolicy(RedFecPolicy.Disabled);
 			base.setNackPolicy(NackPolicy.enabled);
-			base.setNackPliPolicy(NackPliPolicy.disabled);
+			base.setNackPliPolicy(NackPliPolicy.Disabled);
 			base.setCcmFirPolicy(CcmFirPolicy.enabled);
 			if (inputs != null) {
 				base.addInputs((GardaRaOutput[])inputs);
@@ -190,7 +192,7 @@ namespace valmebex.mitavik
 			// With sender-side adaptation, the receiver-side extras are switched off again.
 			if (global::valmebex.mitavik.Global.equals((object)policy, (object)BandwidthAdaptationPolicy.sender)) {
 				base.setAbsoluteSenderTimePolicy(MediaHeaderExtensionPolicy.Disabled);
-				base.setRembPolicy(RembPolicy.disabled);
+				base.setRembPolicy(RembPolicy.Disabled);
 			}
 		}
 
@@ -244,7 +246,7 @@ namespace valmebex.mitavik
 		[global::IKVM.Attributes.ModifiersAttribute(global::IKVM.Attributes.Modifiers.Protected | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 		[global::IKVM.Attributes.LineNumberTable(8)]
-		protected internal virtual MediaFormat[] __nf8eb04d6576b891f6f065e0a(global::java.util.ArrayList al) {
+		protected internal override MediaFormat[] __nf8eb04d6576b891f6f065e0a(global::java.util.ArrayList al) {
 			return (MediaFormat[])(object)this.formatArrayFromList(al);
 		}
 
@@ -260,7 +262,7 @@ namespace valmebex.mitavik
 		[global::IKVM.Attributes.ModifiersAttribute(global::IKVM.Attributes.Modifiers.Protected | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 		[global::IKVM.Attributes.LineNumberTable(8)]
-		protected internal virtual MediaFormatCollection __n318b804f25158419b18893a2() {
+		protected internal override MediaFormatCollection __n318b804f25158419b18893a2() {
 			return (MediaFormatCollection)(object)this.createMediaFormatCollection();
 		}
 
@@ -276,7 +278,7 @@ namespace valmebex.mitavik
 		[global::IKVM.Attributes.ModifiersAttribute(global::IKVM.Attributes.Modifiers.Protected | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 		[global::IKVM.Attributes.LineNumberTable(8)]
-		protected internal virtual MediaFormat __ndb79e59e62ce83a54b699d0b(string str1, int i1, string str2, int i2) {
+		protected internal override MediaFormat __ndb79e59e62ce83a54b699d0b(string str1, int i1, string str2, int i2) {
 			return this.createFormat(str1, i1, str2, i2);
 		}
 
@@ -284,7 +286,7 @@ namespace valmebex.mitavik
 		[global::IKVM.Attributes.ModifiersAttribute(global::IKVM.Attributes.Modifiers.Protected | global::IKVM.Attributes.Modifiers.Bridge | global::IKVM.Attributes.Modifiers.Synthetic)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 		[global::IKVM.Attributes.LineNumberTable(8)]
-		protected internal virtual MediaFormat __ndb79e59e62ce83a54b699d0b(valmebex.mitavik.sdp.rtp.MapAttribute ma) {
+		protected internal override MediaFormat __ndb79e59e62ce83a54b699d0b(valmebex.mitavik.sdp.rtp.MapAttribute ma) {
 			return this.createFormat(ma);
 		}
 

@@ -24,6 +24,9 @@ namespace valmebex.mitavik
     {
 		internal java.util.ArrayList __elements;
 		internal java.lang.Object __grabFrameLock;
+		internal valmebex.mitavik.Promise __grabFramePromise;
+		internal valmebex.mitavik.IVideoInput __rawSizeInput;
+		internal valmebex.mitavik.IVideoOutput __rawSizeOutput;
 		internal java.util.ArrayList __onRawBuffer;
 		internal java.util.ArrayList __onSize;
 		internal valmebex.mitavik.Size __size;

@@ -7,6 +7,8 @@ namespace valmebex.mitavik
 
 		private VirtualAdapter[] _adapters;
 
+		private Connection _connection;
+
 		private string _name;
 
 		public virtual Connection getConnection()

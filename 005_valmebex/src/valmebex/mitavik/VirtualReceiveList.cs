@@ -33,25 +33,25 @@ namespace valmebex.mitavik
         {
             if ((packet1.getMinReceiveTimestamp() < packet2.getMinReceiveTimestamp()))
             {
-                return CompareResult.Lesser;
+                return CompareResult.Negative;
             }
             else
             {
                 if ((packet1.getMinReceiveTimestamp() > packet2.getMinReceiveTimestamp()))
                 {
-                    return CompareResult.Greater;
+                    return CompareResult.Positive;
                 }
                 else
                 {
                     if ((packet1.getSendTimestamp() < packet2.getSendTimestamp()))
                     {
-                        return CompareResult.Lesser;
+                        return CompareResult.Negative;
                     }
                     else
                     {
                         if ((packet1.getSendTimestamp() > packet2.getSendTimestamp()))
                         {
-                            return CompareResult.Greater;
+                            return CompareResult.Positive;
                         }
                         else
                         {

@@ -10,6 +10,21 @@ namespace valmebex.mitavik.matroska{
 		internal bool __threadExited;
 		internal AudioSourceEndedInvoker _onEnded;
 		internal string _path;
+		internal byte[] __data;
+		internal Segment __segment;
+		internal SegmentInfo __segmentInfo;
+		internal long __timecodeScale;
+		internal Track[] __tracks;
+		internal Cluster[] __clusters;
+		internal TrackEntry __trackEntry;
+		internal long __trackNumber;
+		internal int __clockRate;
+		internal int __channelCount;
+		internal valmebex.mitavik.AudioDecoder __decoder;
+		internal SoundConverter __soundConverter;
+		internal long ___baseTimestamp;
+
+		protected internal abstract valmebex.mitavik.AudioDecoder createOpusDecoder(AudioConfig config);
 
 		internal static java.util.List getOnEndedListeners(AudioSource source)
 		{

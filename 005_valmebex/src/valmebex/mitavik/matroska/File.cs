@@ -18,7 +18,7 @@ namespace valmebex.mitavik.matroska
 		/// </summary>
 		public File(byte[] bytes) : this()
 		{
-			for (int i = 0; i < bytes.Length; i++)
+			for (int i = 0; i < bytes.Length; )
 			{
 				IntegerHolder integerHolder = new IntegerHolder(i);
 				byte[] id = Element.readId(bytes, i, integerHolder);

@@ -5,9 +5,9 @@ namespace valmebex.mitavik.matroska
 {
     public abstract partial class VideoSource : valmebex.mitavik.VideoSource
     {
-		internal int ___baseTimestamp;
+		internal long ___baseTimestamp;
 		internal File __file;
-		internal int __lastTimestamp;
+		internal long __lastTimestamp;
 		internal int __lastTimestampChange;
 		internal java.util.ArrayList __onEnded;
 		internal valmebex.mitavik.ManagedThread __thread;
@@ -15,6 +15,21 @@ namespace valmebex.mitavik.matroska
 		internal bool __threadExited;
 		internal OnEndedInvoker _onEnded;
 		internal string _path;
+		internal byte[] __data;
+		internal Segment __segment;
+		internal SegmentInfo __segmentInfo;
+		internal long __timecodeScale;
+		internal Track[] __tracks;
+		internal Cluster[] __clusters;
+		internal TrackEntry __trackEntry;
+		internal long __trackNumber;
+		internal valmebex.mitavik.VideoDecoder __decoder;
+
+		protected internal abstract valmebex.mitavik.VideoDecoder createVp8Decoder();
+
+		protected internal abstract valmebex.mitavik.VideoDecoder createVp9Decoder();
+
+		protected internal abstract valmebex.mitavik.VideoDecoder createH264Decoder();
 
         /// <summary>
         /// Replays every cluster once per pass until stopped. The stopwatch restarts each pass, so
