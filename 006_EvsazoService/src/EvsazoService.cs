@@ -45,14 +45,14 @@ namespace Evsazo.Service
             InitializeComponent();
 
             // Template for the "--service" proxy in the service's base directory. ServiceManager
-            // reads its StartInfo and never starts it directly except on error 1314.
+            // reads its StartInfo and never starts it directly except on error 1314. (Under
+            // mono-service the base directory lacks the closing separator.)
             ServiceManager.Instance.ProcessToRun = new Process
             {
                 StartInfo =
                 {
                     FileName =
-                        String.Format("{0}SellaBex.exe",
-            AppDomain.CurrentDomain.BaseDirectory),
+                        Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SellaBex.exe"),
                     Arguments = "--service",
                     CreateNoWindow = false,
                     WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory

@@ -107,7 +107,7 @@ namespace Evsazo.Service {
             // Only instances started with "--service" are touched; "--user" and "-kiosk" instances
             // of the same exe are left running.
             var processes =
-                Process.GetProcessesByName(processName).Where(
+                ProcessTools.ProcessTools.GetProcessesByName(processName).Where(
                     process => process.SessionId != activeSession && process.GetCommandLine().Contains("--service")).ToList();
 
             if (processes.Any()) {
@@ -152,7 +152,7 @@ namespace Evsazo.Service {
                     // After stale sessions are cleared, any "--service" process still listed is
                     // taken to be in the active session, so nothing is started.
                     var currentProcesses =
-                        Process.GetProcessesByName(processName).Where(process => process.GetCommandLine().Contains("--service")).ToList();
+                        ProcessTools.ProcessTools.GetProcessesByName(processName).Where(process => process.GetCommandLine().Contains("--service")).ToList();
 
                     foreach (Process process in currentProcesses) {
                     }

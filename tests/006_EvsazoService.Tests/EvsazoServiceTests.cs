@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
@@ -16,6 +17,8 @@ using log4net;
 using log4net.Appender;
 using log4net.Core;
 using log4net.Repository.Hierarchy;
+using valrerel.common.windows.Extensions;
+using valrerel.common.windows.ProcessTools;
 using WcfIpcLib.Client;
 using Xunit;
 using Xunit.Abstractions;
@@ -44,6 +47,7 @@ namespace EvsazoService.Tests
         public readonly MemoryAppender ServiceLog = new MemoryAppender();
         private readonly string logRoot = Path.Combine(Path.GetTempPath(), "evsazo-service-test-" + Guid.NewGuid().ToString("N"));
         private readonly List<string> createdDirs = new List<string>();
+        private readonly Dictionary<string, string> savedDirs = new Dictionary<string, string>();
         private readonly string oldAllUsersProfile = Environment.GetEnvironmentVariable("ALLUSERSPROFILE");
 
         public ServiceFixture()
@@ -61,6 +65,14 @@ namespace EvsazoService.Tests
                 {
                     var dir = Path.Combine(Environment.GetFolderPath(folder), name);
                     if (!Directory.Exists(dir)) createdDirs.Add(dir);
+                    else if (!savedDirs.ContainsKey(dir))
+                    {
+                        // the machine's own store (CommonApplicationData can't be moved): saved, and put back at the end
+                        var copy = Path.Combine(logRoot, "saved", savedDirs.Count.ToString());
+                        Directory.CreateDirectory(copy);
+                        foreach (var file in Directory.GetFiles(dir)) File.Copy(file, Path.Combine(copy, Path.GetFileName(file)));
+                        savedDirs[dir] = copy;
+                    }
                 }
 
             var config = ConfigManagerWindows.Instance;
@@ -85,10 +97,27 @@ namespace EvsazoService.Tests
 
         public string[] Messages() => ServiceLog.PopAllEvents().Select(e => e.RenderedMessage).ToArray();
 
+        /// <summary>
+        /// The SellaBex processes started from beside the tests (the stand-in) whose command line ends with ending.
+        /// </summary>
+        public Process[] Helpers(string ending) => ProcessTools.GetProcessesByName("SellaBex")
+            .Where(p => p.GetCommandLine().Contains(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\')) && p.GetCommandLine().EndsWith(ending))
+            .ToArray();
+
         public void Dispose()
         {
             Service.Stop();
+            ServiceManager.Instance.KeepProcessAlive = false;
+            foreach (var helper in Helpers(""))
+            {
+                try { helper.Kill(); } catch (InvalidOperationException) { }
+            }
             Environment.SetEnvironmentVariable("ALLUSERSPROFILE", oldAllUsersProfile);
+            foreach (var saved in savedDirs)
+            {
+                foreach (var file in Directory.GetFiles(saved.Key)) File.Delete(file);
+                foreach (var file in Directory.GetFiles(saved.Value)) File.Copy(file, Path.Combine(saved.Key, Path.GetFileName(file)));
+            }
             foreach (var dir in createdDirs.Append(logRoot))
             {
                 try { Directory.Delete(dir, true); } catch (IOException) { }
@@ -131,6 +160,19 @@ namespace EvsazoService.Tests
                 ((ICommunicationObject)cli.ClientToServerChannel).Abort();
                 ((ICommunicationObject)kiosk.ClientToServerChannel).Abort();
             }
+        }
+
+        [Fact]
+        public void T1b_TheLoopKeepsOneServiceAndOneUserHelperRunning()
+        {
+            // the loop's first pass follows the agent's init: "SellaBex.exe --service", which brings "--user" along
+            Assert.True(WaitFor(() => fixture.Helpers(" --service").Length == 1 && fixture.Helpers(" --user").Length == 1));
+
+            // a pass that finds both running starts neither again
+            ServiceManager.Instance.RunProcess();
+            ServiceManager.Instance.RunUserProxy();
+            Assert.Single(fixture.Helpers(" --service"));
+            Assert.Single(fixture.Helpers(" --user"));
         }
 
         [Fact]

@@ -191,6 +191,11 @@ namespace valrerel.common.windows.ProcessTools
                 }
                 return 0;
             }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+            {
+                // a host without terminal services has one session: this process's
+                return WindowsServiceUsersHelper.WindowsSessionsAndUsers.GetCurrentSessionId();
+            }
             catch (Exception ex)
             {
                 log.Error(ex);
@@ -199,9 +204,11 @@ namespace valrerel.common.windows.ProcessTools
             }
             finally
             {
-                // Runs on every path, including the early LogonUI return, where ppSessionInfo is
-                // still IntPtr.Zero.
-                PInvokeWtsApi.WTSFreeMemory(ppSessionInfo);
+                // Only an array that WTSEnumerateSessions handed back is freed.
+                if (ppSessionInfo != IntPtr.Zero)
+                {
+                    PInvokeWtsApi.WTSFreeMemory(ppSessionInfo);
+                }
             }
 
         }
@@ -289,7 +296,7 @@ namespace valrerel.common.windows.ProcessTools
             // Every match whose session differs from GetActiveSession's result is killed. A result
             // of 0 or -2 therefore also takes in instances in the user's session.
             var activeSessionId = GetActiveSession();
-            var proceesByName = Process.GetProcessesByName(processName);
+            var proceesByName = GetProcessesByName(processName);
             IEnumerable<Process> processes;
             if (args != null)
             {
@@ -459,11 +466,29 @@ namespace valrerel.common.windows.ProcessTools
             }
         }
 
+        /// <summary>
+        /// Process.GetProcessesByName; off Windows also the .NET programs of that name, which a runtime
+        /// (mono) runs: the system names them after the runtime, and only their command line names them.
+        /// </summary>
+        public static Process[] GetProcessesByName(string processName)
+        {
+            var processes = Process.GetProcessesByName(processName);
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                return processes;
+            }
+            return processes.Concat(Process.GetProcesses().Where(process =>
+            {
+                var program = process.GetCommandLine().Split(' ').Skip(1).FirstOrDefault(arg => arg.EndsWith(".exe", StringComparison.OrdinalIgnoreCase));
+                return program != null && string.Equals(System.IO.Path.GetFileNameWithoutExtension(program.Replace('\\', '/')), processName, StringComparison.OrdinalIgnoreCase);
+            })).ToArray();
+        }
+
         public static Process[] GetProcessesByNameAndUsername(string processName, string username, string domain = null)
         {
             var result = new List<Process>();
 
-            var processes = Process.GetProcessesByName(processName);
+            var processes = GetProcessesByName(processName);
             foreach (var process in processes)
             {
                 var pUser = process.GetProcessUsername(!String.IsNullOrEmpty(domain));

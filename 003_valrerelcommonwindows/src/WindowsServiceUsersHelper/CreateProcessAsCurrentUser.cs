@@ -83,6 +83,17 @@ namespace valrerel.common.windows.WindowsServiceUsersHelper
                 }
                 return true;
             }
+            catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
+            {
+                // a host without sessions and tokens (wtsapi32, advapi32, kernel32) has one session and
+                // one user: the program starts there as an ordinary process
+                var process = CreateProcessAsSystemWithUI.StartOrdinaryProcess(appPath, cmdLine, Path.GetDirectoryName(appPath));
+                if (process != null && wait)
+                {
+                    process.WaitForExit();
+                }
+                return process != null;
+            }
             finally
             {
                 if (pi.hThread != IntPtr.Zero) PInvokeCreateProcessAsUser.CloseHandle(pi.hThread);

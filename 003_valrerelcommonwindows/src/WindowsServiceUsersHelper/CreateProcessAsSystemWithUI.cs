@@ -106,6 +106,12 @@ namespace valrerel.common.windows.WindowsServiceUsersHelper
                 ProcessTools.PInvokeCreateProcessAsUser.CloseHandle(pi.hProcess);
                 return Process.GetProcessById((int)pi.dwProcessId);
             }
+            catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
+            {
+                // a host without sessions and tokens (wtsapi32, advapi32, kernel32) has one session:
+                // the program starts there as an ordinary process
+                return StartOrdinaryProcess(fileName, arguments, workingDirectory);
+            }
             catch (Exception e)
             {
                 log.Error($"Failed to start \"{fileName}\" {arguments}", e);
@@ -119,6 +125,24 @@ namespace valrerel.common.windows.WindowsServiceUsersHelper
                     ProcessTools.PInvokeCreateProcessAsUser.CloseHandle(primaryToken);
                 if (sourceToken != IntPtr.Zero)
                     ProcessTools.PInvokeCreateProcessAsUser.CloseHandle(sourceToken);
+            }
+        }
+
+        /// <summary>
+        /// Starts fileName in this process's session as this process's user; null when it could not be started.
+        /// </summary>
+        internal static Process StartOrdinaryProcess(string fileName, string arguments, string workingDirectory)
+        {
+            try
+            {
+                var process = Process.Start(new ProcessStartInfo(fileName, arguments) { WorkingDirectory = workingDirectory ?? "", UseShellExecute = false });
+                log.DebugFormat("Started \"{0}\" {1} (pid {2})", fileName, arguments, process.Id);
+                return process;
+            }
+            catch (Exception e)
+            {
+                log.Error($"Failed to start \"{fileName}\" {arguments}", e);
+                return null;
             }
         }
 

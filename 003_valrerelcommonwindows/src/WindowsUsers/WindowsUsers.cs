@@ -58,6 +58,10 @@ namespace valrerel.common.windows.WindowsUsers
 
                     return new KeyValuePair<int, string>(sessionId, "SYSTEM");
                 }
+            }catch(DllNotFoundException)
+            {  // a host without terminal services has one session: this process's
+                int sessionId = ProcessTools.ProcessTools.GetActiveSession();
+                return new KeyValuePair<int, string>(sessionId, WindowsServiceUsersHelper.WindowsSessionsAndUsers.GetUsernameBySessionId(sessionId));
             }catch(Exception e)
             {  // fallback
                 log.Error("Cassia failed to get the current user/session; returning by win api!", e);
