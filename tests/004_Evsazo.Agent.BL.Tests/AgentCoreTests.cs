@@ -133,7 +133,8 @@ namespace Evsazo.Agent.BL.Tests
         }
     }
 
-    public class AgentCoreTests : IClassFixture<AgentFixture>
+    [Collection(AgentCollection.Name)]
+    public class AgentCoreTests
     {
         private readonly AgentFixture agent;
 

@@ -18,11 +18,16 @@ namespace WcfIpcLib.Tests
     {
         [OperationContract]
         string Echo(string text);
+
+        [OperationContract]
+        void Fail();
     }
 
     public class TestService : MultiClientsServerService<ITestCallback>, ITestContract
     {
         public string Echo(string text) => text + "!";
+
+        public void Fail() => throw new FaultException("refused");
 
         public override string ClientRegistration(string connectionName, string username, string password) => ClientRegistration(connectionName);
 
@@ -125,6 +130,39 @@ namespace WcfIpcLib.Tests
             {
                 server.serviceHost.Abort();
             }
+        }
+
+        /// <summary>
+        /// A client nobody closed (a program that just ends) is finalized without waiting on the server and
+        /// without printing into the program's output (the finalizer is run here as the runtime runs it at exit).
+        /// </summary>
+        [Fact]
+        public void ClientLeftOpenIsFinalizedAtOnceAndSilently()
+        {
+            var server = new WcfIpcServer<TestService, ITestContract>("net.pipe://localhost/WcfIpcTest");
+            server.Open();
+            var console = Console.Out;
+            var output = new System.IO.StringWriter();
+            try
+            {
+                var client = new WcfIpcClient<ITestContract>(new Callback(), "net.pipe://localhost/WcfIpcTest", "left");
+                client.Start();
+                Assert.ThrowsAny<FaultException>(() => client.ClientToServerChannel.Fail());
+                Console.SetOut(output);
+                var watch = System.Diagnostics.Stopwatch.StartNew();
+
+                GC.SuppressFinalize(client);
+                client.GetType().GetMethod("Finalize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(client, null);
+
+                Assert.True(watch.Elapsed < TimeSpan.FromSeconds(10), watch.Elapsed.ToString());
+                Assert.Equal(CommunicationState.Closed, client.ConnectionState);
+            }
+            finally
+            {
+                Console.SetOut(console);
+                server.serviceHost.Abort();
+            }
+            Assert.Equal("", output.ToString());
         }
     }
 }

@@ -279,10 +279,9 @@ namespace Evsazo.Agent.BL.Services
             java.util.Date nextScheduledAlarm = new java.util.Date(suppositedNextAlarm);
             log.Debug("!!!calculated next alarm: " + df.format(nextScheduledAlarm) + " !!!");
 
-            // 500 ms is added before the value is truncated to whole seconds. An alarm due at
-            // 12:00:00.700 is then scheduled at 12:00:01 and not earlier. An alarm at .400 is
-            // still truncated down to the second.
-            suppositedNextAlarm += 500;
+            // The value is rounded up to whole seconds, so the alarm is never set before the
+            // iteration: a once schedule fired early would be found not started yet and removed.
+            suppositedNextAlarm += 999;
 
             System.DateTime scheduleTime = CommonTools.DateTimeExtensions.FromUnixTime(suppositedNextAlarm / 1000);
             AlarmService.Instance.AddScheduledAction(scheduleTime, triggerId);

@@ -306,7 +306,8 @@ namespace WcfIpcLib.Client
         {
             try
             {
-                Close();
+                // a finalizer only aborts: a graceful close waits on the peer and its stream may be finalized already
+                (ClientToServerChannel as ICommunicationObject)?.Abort();
             }
             catch (Exception ex)
             {
