@@ -167,12 +167,12 @@ namespace Evsazo.Agent.BL
                     // sign-in screen is covered as well.
                     ProcessStartInfo procStartInfo = new ProcessStartInfo()
                     {
-                        FileName = string.Format("{0}SellaBex.exe", AppDomain.CurrentDomain.BaseDirectory),
+                        FileName = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SellaBex.exe"),
                         Arguments = string.Format(@"--lock --lockmessage=""{0}""", ""),
                     };
                     ProcessStartInfo procStartInfo2 = new ProcessStartInfo()
                     {
-                        FileName = string.Format("{0}SellaBex.exe", AppDomain.CurrentDomain.BaseDirectory),
+                        FileName = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SellaBex.exe"),
                         Arguments = string.Format(@"--lock --lockdesktop=winlogon --lockmessage=""{0}""", ""),
                     };
 

@@ -132,8 +132,7 @@ namespace Evsazo.Service
                     StartInfo =
                     {
                         FileName =
-                            String.Format("{0}SellaBex.exe",
-            AppDomain.CurrentDomain.BaseDirectory),
+                            Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SellaBex.exe"),
 
                         Arguments = "-kiosk"
                     }

@@ -63,7 +63,7 @@ namespace Lock.Tests
                 LockManager.Instance.doLock(true);
 
                 Assert.True(IsLocked);
-                string lockWindow = "\"" + AppDomain.CurrentDomain.BaseDirectory + "SellaBex.exe\" --lock ";
+                string lockWindow = "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SellaBex.exe") + "\" --lock ";
                 var starts = appender.GetEvents().Select(e => e.RenderedMessage).Where(m => m.Contains(lockWindow)).ToList();
                 Assert.Contains(starts, m => m.EndsWith(lockWindow + "--lockmessage=\"\""));
                 Assert.Contains(starts, m => m.EndsWith(lockWindow + "--lockdesktop=winlogon --lockmessage=\"\""));

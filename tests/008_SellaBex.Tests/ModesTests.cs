@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Concurrent;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using Evsazo.Agent.BL.UserProxy.UserProxyWcfIpc;
+using WcfIpcLib.Server;
 using Xunit;
 
 namespace SellaBex.Tests
@@ -15,6 +17,15 @@ namespace SellaBex.Tests
         /// </summary>
         private static int RunSellaBex(string dir, string args)
         {
+            using (var process = StartSellaBex(dir, args))
+            {
+                Assert.True(process.WaitForExit(60000), "SellaBex did not end");
+                return process.ExitCode;
+            }
+        }
+
+        private static Process StartSellaBex(string dir, string args)
+        {
             // the build output, not the test runner's shadow copy
             var exe = new Uri(typeof(CommandLineOptions).Assembly.CodeBase).LocalPath;
             var start = new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName, $"\"{exe}\" {args}")
@@ -25,11 +36,7 @@ namespace SellaBex.Tests
             start.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(dir, "registry");
             start.EnvironmentVariables["ALLUSERSPROFILE"] = dir;
             start.EnvironmentVariables["HOME"] = dir;
-            using (var process = Process.Start(start))
-            {
-                Assert.True(process.WaitForExit(60000), "SellaBex did not end");
-                return process.ExitCode;
-            }
+            return Process.Start(start);
         }
 
         [Fact]
@@ -46,6 +53,55 @@ namespace SellaBex.Tests
             finally
             {
                 Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void LockMode_EndsWhenTheAgentsCloseMessageArrives()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            // the agent's side at the endpoint SellaBex.exe is configured with
+            var exe = new Uri(typeof(CommandLineOptions).Assembly.CodeBase).LocalPath;
+            var endpoint = ConfigurationManager.OpenExeConfiguration(exe).AppSettings.Settings[UserProxyWcfIpcServerManager.URL].Value;
+            var agent = new WcfIpcServer<UserProxyServiceContract, IUserProxyServiceContract>(endpoint);
+            var registered = new System.Threading.ManualResetEventSlim();
+            agent.ServiceContract.ClientConnected += (s, name) => { if (name == "LockManager") registered.Set(); };
+            var opener = new System.Threading.Thread(() => agent.Open());
+            opener.Start();
+            opener.Join();
+            var store = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Evsazo");
+            bool storeExisted = Directory.Exists(store);
+            Process lockWindow = null;
+            try
+            {
+                lockWindow = StartSellaBex(dir, "--lock");
+                Assert.True(registered.Wait(30000), "the lock window did not connect");
+
+                // the window is up once it has stored the password it opens with
+                var passwordStore = Path.Combine(dir, "registry", "LocalMachine", "software", "rdx", "wsrvislck", "uscpwd", "values.xml");
+                var up = DateTime.UtcNow.AddSeconds(30);
+                while (!File.Exists(passwordStore) && DateTime.UtcNow < up)
+                {
+                    System.Threading.Thread.Sleep(100);
+                }
+                System.Threading.Thread.Sleep(1000);
+                agent.ServiceContract.GetClientCallback("LockManager").ActionRequired(LockWindowMessages.CLOSE_WINDOW.ToString());
+                Assert.True(lockWindow.WaitForExit(15000), "the lock window is still up");
+                Assert.Equal(0, lockWindow.ExitCode);
+            }
+            finally
+            {
+                if (lockWindow != null && !lockWindow.HasExited)
+                {
+                    lockWindow.Kill();
+                }
+                agent.serviceHost.Abort();
+                Directory.Delete(dir, true);
+                if (!storeExisted && Directory.Exists(store))
+                {
+                    Directory.Delete(store, true);
+                }
             }
         }
 
