@@ -13,6 +13,7 @@ using Evsazo.Agent.BL.Policies;
 using Evsazo.Agent.BL.Schedule;
 using Evsazo.Agent.BL.Services;
 using Evsazo.Agent.BL.UserProxy.UserProxyWcfIpc;
+using Evsazo.Agent.BL.WebRtc.WebRtcWcf;
 using log4net;
 using valrerel.common.windows.WindowsUsers;
 using Evsazo.Agent.BL.ws;
@@ -21,7 +22,7 @@ namespace Evsazo.Agent.BL
 {
     /// <summary>
     /// The Windows agent: ManagerBase with the Windows managers. The service sets configManagerCommon and
-    /// restClientBase, then _init() wires the managers, opens the user-proxy and CLI IPC servers,
+    /// restClientBase, then _init() wires the managers, opens the user-proxy, CLI and WebRTC IPC servers,
     /// registers when needed and starts the timers; stop() ends them.
     /// </summary>
     public partial class ManagerWindows : ManagerBase
@@ -80,6 +81,9 @@ namespace Evsazo.Agent.BL
                 WindowsPolicyCommandHandler.Instance.init(this);
                 WindowsPolicyCommandHandler.Instance.initObservers();
                 PolicyManager.Instance.init(ConfigManagerWindows.Instance);
+                WindowsPolicyCommandHandler.Instance.PolicyStarted += (s, e) => CmsWebLauncher.Instance.StartView(PolicyManager.Instance.CurrPolicyData);
+                WindowsPolicyCommandHandler.Instance.PolicyChanged += (s, e) => CmsWebLauncher.Instance.ReplaceView(e.Policy);
+                WindowsPolicyCommandHandler.Instance.PolicyEnded += (s, e) => CmsWebLauncher.Instance.StopView();
             });
             Step("push handler", () => CommonPushHandler.Instance.MessageReceived += OnPushMessage);
             Step("lock", InitLock);
@@ -90,6 +94,7 @@ namespace Evsazo.Agent.BL
                 UserProxyWcfIpcServerManager.Instance.Start();
             });
             Step("cli server", () => CliProxyWcfIpcServerManager.Instance.Start());
+            Step("webrtc server", () => WebRTCWcfIpcServerManager.Instance.Start());
 
             Step("registration", () =>
             {
@@ -242,6 +247,7 @@ namespace Evsazo.Agent.BL
                 UserProxyWcfIpcServerManager.Instance.Stop();
             });
             Step("stop cli server", () => UserProxyWcfIpcServerManager.CloseHost(CliProxyWcfIpcServerManager.Instance.wcfIpcServer?.serviceHost));
+            Step("stop webrtc server", () => UserProxyWcfIpcServerManager.CloseHost(WebRTCWcfIpcServerManager.Instance.WcfIpcServer?.serviceHost));
         }
 
         public void OnDesktopSessionChanged(string reason)

@@ -1,4 +1,6 @@
+using com.evsazo.entities;
 using com.valrerel.kiosk.commons.entities.policies;
+using Evsazo.Agent.BL.Policies;
 using Evsazo.Agent.BL.Services;
 using Xunit;
 
@@ -10,6 +12,7 @@ namespace Evsazo.Agent.BL.RemoteView.Tests
         private static Policy PolicyWithUrl(string url)
         {
             var policy = new Policy();
+            policy.setPolicyId("cms");
             if (url != null)
             {
                 var section = new PolicySubCatagoryURL();
@@ -19,17 +22,36 @@ namespace Evsazo.Agent.BL.RemoteView.Tests
             return policy;
         }
 
+        private static PolicyMetaDataList PolicyList(params Policy[] policies)
+        {
+            var list = new java.util.ArrayList();
+            foreach (var policy in policies) list.add(new PolicyMetaData(policy, null));
+            var metaDataList = new PolicyMetaDataList();
+            metaDataList.setPolicyMetaDatas(list);
+            return metaDataList;
+        }
+
         [Fact]
         public void ViewOfThePolicyUrlWaitsForTheUsersProxyAndIsShownWhenItConnects()
         {
-            var launcher = CmsWebLauncher.Instance;
-            Assert.False(launcher.StartView(PolicyWithUrl(null)));
+            // the agent's policy handler (joined by ManagerWindows._init) applies what the server sent
+            var handler = WindowsPolicyCommandHandler.Instance;
+            Assert.False(CmsWebLauncher.Instance.StartView(PolicyWithUrl(null)));
 
-            // no proxy in the user's session yet: the view is queued and retried
-            Assert.True(launcher.StartView(PolicyWithUrl("https://cms.test/screen/1")));
+            // policy started, no proxy in the user's session yet: the view is queued and retried
+            handler.handlePolicyFromServer(PolicyList(PolicyWithUrl("https://cms.test/screen/1")));
             using (var proxy = new FakeUserProxy(ManagerWindows.GetActiveUsername(null)))
             {
                 Assert.Equal("https://cms.test/screen/1", proxy.Next("ShowCmsWeb"));
+                // and shown again once the new proxy has settled
+                Assert.Equal("https://cms.test/screen/1", proxy.Next("ShowCmsWeb"));
+
+                // replaced by a policy without a CMS URL: the view closes; the policy ends: closed again
+                handler.handlePolicyFromServer(PolicyList(PolicyWithUrl(null)));
+                proxy.Next("CloseCmsWeb");
+                handler.handlePolicyFromServer(PolicyList());
+                proxy.Next("CloseCmsWeb");
+                Assert.False(proxy.Any(500));
             }
         }
     }

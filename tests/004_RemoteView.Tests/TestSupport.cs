@@ -66,9 +66,10 @@ namespace Evsazo.Agent.BL.RemoteView.Tests
     }
 
     /// <summary>
-    /// The agent's settings store and the service's user-proxy server (net.pipe mapped to net.tcp loopback by
-    /// App.config), with the "System" session proxy connected, for the collection. The store is opened and set
-    /// before the server opens: in this test host, settings written after a net.tcp host opened were not seen.
+    /// The agent as the service starts it (ManagerWindows._init: policy handler, user-proxy, CLI and WebRTC servers,
+    /// net.pipe mapped to net.tcp loopback by App.config; the server address is a loopback port nobody answers on),
+    /// with the "System" session proxy connected, for the collection. The store is opened and set before the servers
+    /// open: in this test host, settings written after a net.tcp host opened were not seen.
     /// </summary>
     public sealed class UserProxyServerFixture : IDisposable
     {
@@ -76,10 +77,21 @@ namespace Evsazo.Agent.BL.RemoteView.Tests
 
         public UserProxyServerFixture()
         {
+            // under Mono each open WCF listener and session holds a pool thread: the pool starts with room for them
+            System.Threading.ThreadPool.SetMinThreads(64, 64);
             ConfigManagerWindows.Instance.putString("GST_DEBUG", "4");
             ConfigManagerWindows.Instance.putFloat("scale", 0.5f);
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            string nobody = "http://127.0.0.1:" + ((System.Net.IPEndPoint)probe.LocalEndpoint).Port + "/rest/";
+            probe.Stop();
+            ConfigManagerWindows.Instance.putString("server_uri_A", nobody);
+            ConfigManagerWindows.Instance.putString("server_uri_B", nobody);
             EndpointMap.Apply();
-            UserProxyWcfIpcServerManager.Instance.Start();
+            var agent = ManagerWindows.Instance;
+            agent.configManagerCommon = ConfigManagerWindows.Instance;
+            agent.restClientBase = RestClientWindows.Instance;
+            agent._init();
             SystemProxy = new FakeUserProxy("System");
         }
 
@@ -87,8 +99,8 @@ namespace Evsazo.Agent.BL.RemoteView.Tests
 
         public void Dispose()
         {
+            ManagerWindows.Instance.stop();
             SystemProxy.Dispose();
-            UserProxyWcfIpcServerManager.Instance.WcfIpcServer.serviceHost.Abort();
             config.Dispose();
         }
     }

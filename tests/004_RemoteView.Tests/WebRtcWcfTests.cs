@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Evsazo.Agent.BL.RemoteView.Tests
 {
+    [Collection("user proxy")]
     public class WebRtcWcfTests
     {
         private class WebView : IWebRTCCallback
@@ -28,14 +29,13 @@ namespace Evsazo.Agent.BL.RemoteView.Tests
             }
         }
 
-        // the code's net.pipe endpoint is mapped to net.tcp loopback in App.config
+        // the agent's start (UserProxyServerFixture) opened the server; its net.pipe endpoint is mapped to net.tcp
+        // loopback in App.config
         [Fact]
         public void ClientRegistersAndIsReachedByNameAndAmongAll()
         {
-            EndpointMap.Apply();
             var manager = WebRTCWcfIpcServerManager.Instance;
-            manager.Start();
-            for (int i = 0; i < 100 && manager.WcfIpcServer.serviceHost?.State != CommunicationState.Opened; i++) Thread.Sleep(100);
+            for (int i = 0; i < 100 && manager.WcfIpcServer?.serviceHost?.State != CommunicationState.Opened; i++) Thread.Sleep(100);
             var view = new WebView();
             // opened off the test runner's synchronization context, as the session process opens it
             var client = Task.Run(() =>
@@ -60,7 +60,6 @@ namespace Evsazo.Agent.BL.RemoteView.Tests
             finally
             {
                 ((ICommunicationObject)client.ClientToServerChannel).Abort();
-                manager.WcfIpcServer.serviceHost.Abort();
             }
         }
     }
