@@ -405,7 +405,7 @@ namespace Evsazo.Service
                     // The path is built from the executing assembly's folder, not from
                     // kioskProcess.
                     var exeAbsolutePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-                    var fileName = String.Format("{0}\\{1}", exeAbsolutePath, "SellaBex.exe");
+                    var fileName = Path.Combine(exeAbsolutePath, "SellaBex.exe");
                     log.Debug(String.Format("SellaBex => \"{0}\"", fileName));
                     var processUserSession = new Process();
                     processUserSession.StartInfo.FileName = fileName;

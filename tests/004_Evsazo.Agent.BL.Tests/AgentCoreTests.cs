@@ -32,7 +32,7 @@ namespace Evsazo.Agent.BL.Tests
         private readonly WebClient Http = new WebClient();
         public readonly string DeviceId = "dev" + Guid.NewGuid().ToString("N").Substring(0, 10);
         private readonly string configName = "agent-test-" + Guid.NewGuid().ToString("N");
-        private readonly Dictionary<string, bool> dirs = new Dictionary<string, bool>();
+        private readonly List<string> dirs = new List<string>();
 
         public AgentFixture()
         {
@@ -40,8 +40,7 @@ namespace Evsazo.Agent.BL.Tests
             {
                 foreach (var name in new[] { valrerel.common.windows.OEM.GetProduct(), "Evsazo" })
                 {
-                    var dir = Path.Combine(Environment.GetFolderPath(folder), name ?? "");
-                    dirs[dir] = Directory.Exists(dir);
+                    dirs.Add(Path.Combine(Environment.GetFolderPath(folder), name ?? ""));
                 }
             }
             // the server stand-in runs as its own program (the test host's older Json.NET is no match for it in-process)
@@ -120,15 +119,11 @@ namespace Evsazo.Agent.BL.Tests
             ManagerWindows.Instance.stop();
             try { server.Kill(); } catch (InvalidOperationException) { }
             server.WaitForExit(5000);
-            foreach (var dir in dirs)
+            // only this fixture's store: the folders and the shared config.dat stay for the other tests' singletons
+            foreach (var dir in dirs.Where(Directory.Exists))
             {
-                if (!Directory.Exists(dir.Key))
-                    continue;
-                if (!dir.Value)
-                    Directory.Delete(dir.Key, true);
-                else
-                    foreach (var file in Directory.GetFiles(dir.Key, configName + ".dat*"))
-                        File.Delete(file);
+                foreach (var file in Directory.GetFiles(dir, configName + ".dat*"))
+                    File.Delete(file);
             }
         }
     }

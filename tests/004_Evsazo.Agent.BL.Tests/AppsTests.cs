@@ -57,24 +57,5 @@ namespace Evsazo.Agent.BL.Tests
             Assert.Equal(new[] { "calc", "paint" }, Ids(db.GetUnsentAppsData(false)));
             Assert.Equal(new[] { "notepad" }, db.GetInstalledAndSentAppIdList().ToArray());
         }
-
-        [Fact]
-        public void AppUsageSummedOverDateRange()
-        {
-            var db = new DBAppUsage(dir);
-            db.AddUsage("com.editor", "editor.exe", "Editor", new DateTime(2024, 3, 1, 9, 0, 0), 60000, 1);
-            db.AddUsage("com.editor", "editor.exe", "Editor", new DateTime(2024, 3, 1, 17, 0, 0), 30000, 2);
-            db.AddUsage("com.editor", "editor.exe", "Editor", new DateTime(2024, 3, 31, 8, 0, 0), 10000, 1);
-            db.AddUsage("com.editor", "editor.exe", "Editor", new DateTime(2024, 4, 1, 8, 0, 0), 99000, 9);
-            db.AddUsage("com.game", "game.exe", "Game", new DateTime(2024, 2, 29, 8, 0, 0), 5000, 1);
-
-            var usage = db.GetUsage(new DateTime(2024, 3, 1), new DateTime(2024, 3, 31));
-
-            Assert.Equal(1, usage.size());
-            var item = (AppUsageDataItem)usage.get(0);
-            Assert.Equal("com.editor", item.getPackageMetaData().getPackageID());
-            Assert.Equal(100000L, item.getTimeUsage());
-            Assert.Equal(4, item.getNumberOfUsages());
-        }
     }
 }

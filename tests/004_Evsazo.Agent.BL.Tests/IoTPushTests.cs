@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -22,21 +23,16 @@ namespace Evsazo.Agent.BL.Tests
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "iot-" + Guid.NewGuid().ToString("N"));
         private readonly string configName = "iot-test-" + Guid.NewGuid().ToString("N");
-        private readonly string pushDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Evsazo");
-        private readonly bool pushDirExisted;
-        private readonly System.Collections.Generic.Dictionary<string, bool> configDirs = new System.Collections.Generic.Dictionary<string, bool>();
+        private readonly System.Collections.Generic.List<string> configDirs = new System.Collections.Generic.List<string>();
         private readonly Process broker;
         private readonly int port;
 
         public IoTPushTests()
         {
-            pushDirExisted = Directory.Exists(pushDir);
-            // the settings store goes to <common and user app data>\<product>
+            // the settings store goes to <common and user app data>\<product>, beside the shared config.dat whose push
+            // tables the CommonPushHandler singleton keeps using: only this test's store is removed afterwards
             foreach (var folder in new[] { Environment.SpecialFolder.CommonApplicationData, Environment.SpecialFolder.ApplicationData })
-            {
-                var configDir = Path.Combine(Environment.GetFolderPath(folder), valrerel.common.windows.OEM.GetProduct());
-                configDirs[configDir] = Directory.Exists(configDir);
-            }
+                configDirs.Add(Path.Combine(Environment.GetFolderPath(folder), valrerel.common.windows.OEM.GetProduct()));
             Directory.CreateDirectory(dir);
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -57,15 +53,11 @@ namespace Evsazo.Agent.BL.Tests
             try { broker.Kill(); } catch (InvalidOperationException) { }
             broker.WaitForExit(5000);
             Directory.Delete(dir, true);
-            foreach (var configDir in configDirs)
+            foreach (var configDir in configDirs.Where(Directory.Exists))
             {
-                foreach (var file in Directory.GetFiles(configDir.Key, configName + ".dat*"))
+                foreach (var file in Directory.GetFiles(configDir, configName + ".dat*"))
                     File.Delete(file);
-                if (!configDir.Value)
-                    Directory.Delete(configDir.Key, true);
             }
-            if (!pushDirExisted && Directory.Exists(pushDir))
-                Directory.Delete(pushDir, true);
         }
 
         [Fact]

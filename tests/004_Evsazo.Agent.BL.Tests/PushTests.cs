@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using Evsazo.Agent.BL.Network;
 using Xunit;
 
@@ -11,9 +10,8 @@ namespace Evsazo.Agent.BL.Tests
         [Fact]
         public void PushMessagePassedOnOnceAndRepeatDropped()
         {
-            // MessagesDB keeps its table in the shared data folder; remove it afterwards if this test made it
-            string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Evsazo");
-            bool existed = Directory.Exists(dir);
+            // MessagesDB keeps its table in the shared data folder, which other tests' MessagesDB use too: only this
+            // test's row is removed afterwards
             string id = "msg-" + Guid.NewGuid().ToString("N");
             var db = new MessagesDB();
             try
@@ -33,8 +31,6 @@ namespace Evsazo.Agent.BL.Tests
             finally
             {
                 db.RemoveID(id);
-                if (!existed)
-                    Directory.Delete(dir, true);
             }
         }
     }

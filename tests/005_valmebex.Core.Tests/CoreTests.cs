@@ -84,6 +84,8 @@ namespace valmebex.Core.Tests
             string text = provider.getText();
             Assert.Contains("loud line", text);
             Assert.DoesNotContain("quiet line", text);
+            // the line's date carries the full year (Date counts years from 1900)
+            Assert.Contains(System.DateTime.Now.Year + "/", text);
         }
 
         private sealed class Fired : SingleAction
@@ -188,6 +190,24 @@ namespace valmebex.Core.Tests
                 Assert.Equal("POST /ping hello", received);
                 Assert.Equal(201, response.getStatusCode());
                 Assert.Equal("pong", response.getTextContent());
+            }
+        }
+
+        [Fact]
+        public void HttpTransferToClosedPortThrowsTheConnectFailure()
+        {
+            var args = new HttpRequestArgs();
+            args.setUrl($"http://127.0.0.1:{FreePort()}/ping");
+            args.setMethod(HttpMethod.Post);
+            args.setTextContent("hello");
+            HttpTransfer transfer = HttpTransferFactory.getHttpTransfer();
+            try
+            {
+                Assert.ThrowsAny<java.io.IOException>(() => transfer.sendText(args));
+            }
+            finally
+            {
+                transfer.shutdown();
             }
         }
 

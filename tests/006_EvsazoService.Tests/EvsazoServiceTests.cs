@@ -184,10 +184,11 @@ namespace EvsazoService.Tests
             fixture.Service.Command((int)SendCommandMessage.KIOSK_RUN);
 
             // past the policy check RunKiosk closes kiosks of other sessions and starts "SellaBex.exe -kiosk"
-            // in the active one; those are WTS/CreateProcessAsUser calls of the Windows host
+            // from beside the service in the active one
             var messages = fixture.Messages();
             Assert.Contains("RunKiosk", messages);
             Assert.DoesNotContain("not running kiosk", messages);
+            Assert.True(WaitFor(() => fixture.Helpers(" -kiosk").Length == 1));
         }
 
         [Fact]

@@ -12,8 +12,15 @@ namespace valrerel.common.windows.Tools
     {
         private const uint GENERIC_ALL = 0x10000000;
 
+        /// <summary>
+        /// False, and the thread stays on the one screen there is, where the host has no desktops (not Windows).
+        /// </summary>
         public static bool SwitchThreadToActiveDesktop()
         {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                return false;
+            }
             IntPtr inputDesktop = OpenInputDesktop(0, false, GENERIC_ALL);
             if (inputDesktop == IntPtr.Zero)
             {

@@ -21,7 +21,7 @@ namespace valmebex
 
         [LineNumberTable(44)]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static int getYear(Date date) => date.getYear();
+        public static int getYear(Date date) => date.getYear() + 1900;
 
         /// <summary>
         /// Date months run 0–11; adding one gives 1–12.

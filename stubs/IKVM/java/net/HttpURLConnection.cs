@@ -20,6 +20,7 @@ namespace java.net
         private readonly global::System.Collections.Generic.List<global::System.Collections.Generic.KeyValuePair<string, string>> requestProperties = new global::System.Collections.Generic.List<global::System.Collections.Generic.KeyValuePair<string, string>>();
         private java.io.ByteArrayOutputStream body;
         private bool sent;
+        private global::System.Exception failure;
         private int responseCode = -1;
         private string responseMessage;
         private byte[] responseBody;
@@ -163,6 +164,10 @@ namespace java.net
         {
             if (sent)
             {
+                if (failure != null)
+                {
+                    throw failure;
+                }
                 return;
             }
             sent = true;
@@ -210,14 +215,20 @@ namespace java.net
                 switch (ex.Status)
                 {
                     case global::System.Net.WebExceptionStatus.NameResolutionFailure:
-                        throw new UnknownHostException(url.getHost());
+                        failure = new UnknownHostException(url.getHost());
+                        break;
                     case global::System.Net.WebExceptionStatus.Timeout:
-                        throw new SocketTimeoutException(ex.Message);
+                        failure = new SocketTimeoutException(ex.Message);
+                        break;
                     case global::System.Net.WebExceptionStatus.ConnectFailure:
-                        throw new ConnectException("Connection refused: " + ex.Message);
+                        failure = new ConnectException("Connection refused: " + ex.Message);
+                        break;
                     default:
-                        throw new java.io.IOException(ex.Message, ex);
+                        failure = new java.io.IOException(ex.Message, ex);
+                        break;
                 }
+                // as in Java, every later call fails the same way
+                throw failure;
             }
         }
 
