@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Threading;
 using Evsazo.Agent.BL.Services;
 using log4net;
