@@ -50,6 +50,7 @@ namespace SellaBex
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             LogTools.Init(null, null, "logconf.xml");
+            Application.ThreadException += new ThreadExceptionHandler().Application_ThreadException;
 
             try
             {

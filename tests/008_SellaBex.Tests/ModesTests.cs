@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Evsazo.Agent.BL.UserProxy.UserProxyWcfIpc;
 using WcfIpcLib.Server;
 using Xunit;
@@ -36,6 +37,7 @@ namespace SellaBex.Tests
             start.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(dir, "registry");
             start.EnvironmentVariables["ALLUSERSPROFILE"] = dir;
             start.EnvironmentVariables["HOME"] = dir;
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
             return Process.Start(start);
         }
 
@@ -95,6 +97,54 @@ namespace SellaBex.Tests
                 if (lockWindow != null && !lockWindow.HasExited)
                 {
                     lockWindow.Kill();
+                }
+                agent.serviceHost.Abort();
+                Directory.Delete(dir, true);
+                if (!storeExisted && Directory.Exists(store))
+                {
+                    Directory.Delete(store, true);
+                }
+            }
+        }
+
+        [Fact]
+        public void UserMode_ShowsTheCmsViewTheAgentAsksFor_AndStaysUp()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            var exe = new Uri(typeof(CommandLineOptions).Assembly.CodeBase).LocalPath;
+            var endpoint = ConfigurationManager.OpenExeConfiguration(exe).AppSettings.Settings[UserProxyWcfIpcServerManager.URL].Value;
+            var agent = new WcfIpcServer<UserProxyServiceContract, IUserProxyServiceContract>(endpoint);
+            var registered = new System.Threading.ManualResetEventSlim();
+            agent.ServiceContract.ClientConnected += (s, name) => { if (name == Environment.UserName) registered.Set(); };
+            var opener = new System.Threading.Thread(() => agent.Open());
+            opener.Start();
+            opener.Join();
+            var store = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Evsazo");
+            bool storeExisted = Directory.Exists(store);
+            Process user = null;
+            try
+            {
+                user = StartSellaBex(dir, "--user");
+                Assert.True(registered.Wait(30000), "the user helper did not connect");
+                agent.ServiceContract.GetClientCallback(Environment.UserName).ShowCmsWeb("http://127.0.0.1:1/cms");
+
+                var shown = DateTime.UtcNow.AddSeconds(30);
+                Func<bool> logged = () => Directory.GetFiles(Path.Combine(dir, "Evsazo"), "*_user_*.log")
+                    .Any(f => File.ReadAllText(f).Contains("CMS view shown for http://127.0.0.1:1/cms"));
+                while (!logged() && DateTime.UtcNow < shown)
+                {
+                    System.Threading.Thread.Sleep(200);
+                }
+                Assert.True(logged(), "the CMS view was not shown");
+                // the window's own timers and paints have run by now
+                Assert.False(user.WaitForExit(3000), "the user helper ended with the CMS view open");
+            }
+            finally
+            {
+                if (user != null && !user.HasExited)
+                {
+                    user.Kill();
                 }
                 agent.serviceHost.Abort();
                 Directory.Delete(dir, true);

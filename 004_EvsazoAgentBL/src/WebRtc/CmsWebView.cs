@@ -22,6 +22,8 @@ namespace Evsazo.Agent.BL.WebRtc
         private static extern bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int X, int Y,
             int cx, int cy, uint uFlags);
         private static readonly IntPtr HWND_TOPMOST = new IntPtr(-1);
+        // The hotkey, sleep guard and stay-on-top timer are Windows calls; elsewhere the form is shown as it is.
+        private static bool IsWindows => Environment.OSVersion.Platform == PlatformID.Win32NT;
         private bool _forceClose;
         private Timer _stayOnTopTimer;
 
@@ -78,8 +80,11 @@ namespace Evsazo.Agent.BL.WebRtc
             _webView = new WebView2 { Dock = DockStyle.Fill };
             Controls.Add(_webView);
 
-            HandleCreated += (s, e) => RegisterHotKey(Handle, HOTKEY_ID, MOD_CTRL | MOD_ALT | MOD_SHIFT, VK_F9);
-            HandleDestroyed += (s, e) => UnregisterHotKey(Handle, HOTKEY_ID);
+            if (IsWindows)
+            {
+                HandleCreated += (s, e) => RegisterHotKey(Handle, HOTKEY_ID, MOD_CTRL | MOD_ALT | MOD_SHIFT, VK_F9);
+                HandleDestroyed += (s, e) => UnregisterHotKey(Handle, HOTKEY_ID);
+            }
         }
 
         /// <summary>
@@ -97,7 +102,7 @@ namespace Evsazo.Agent.BL.WebRtc
             Show();
             SuppressNotifications(true);
             // Keep display on and prevent sleep while CMS is active
-            SetThreadExecutionState(ES_CONTINUOUS | ES_SYSTEM_REQUIRED | ES_DISPLAY_REQUIRED);
+            if (IsWindows) SetThreadExecutionState(ES_CONTINUOUS | ES_SYSTEM_REQUIRED | ES_DISPLAY_REQUIRED);
             try
             {
                 if (_webView.CoreWebView2 == null)
@@ -153,7 +158,7 @@ namespace Evsazo.Agent.BL.WebRtc
 
         private void StartStayOnTop()
         {
-            if (_stayOnTopTimer != null) return;
+            if (_stayOnTopTimer != null || !IsWindows) return;
             _stayOnTopTimer = new Timer { Interval = 500 };
             _stayOnTopTimer.Tick += (s, ev) =>
             {
@@ -181,7 +186,7 @@ namespace Evsazo.Agent.BL.WebRtc
         {
             _forceClose = true;
             SuppressNotifications(false);
-            SetThreadExecutionState(ES_CONTINUOUS);
+            if (IsWindows) SetThreadExecutionState(ES_CONTINUOUS);
             try { _stayOnTopTimer?.Stop(); _stayOnTopTimer?.Dispose(); _stayOnTopTimer = null; } catch { }
             Close();
         }
