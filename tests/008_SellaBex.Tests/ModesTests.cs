@@ -58,45 +58,37 @@ namespace SellaBex.Tests
             }
         }
 
-        [Fact]
-        public void LockMode_EndsWhenTheAgentsCloseMessageArrives()
+        /// <summary>
+        /// Opens the agent's side at the endpoint SellaBex.exe is configured with, starts SellaBex.exe
+        /// with args, waits until it connects as client, and hands both on; cleans up after.
+        /// </summary>
+        private static void RunAgainstAgent(string args, string client,
+            Action<Process, WcfIpcServer<UserProxyServiceContract, IUserProxyServiceContract>, string> job)
         {
             var dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(dir);
-            // the agent's side at the endpoint SellaBex.exe is configured with
             var exe = new Uri(typeof(CommandLineOptions).Assembly.CodeBase).LocalPath;
             var endpoint = ConfigurationManager.OpenExeConfiguration(exe).AppSettings.Settings[UserProxyWcfIpcServerManager.URL].Value;
             var agent = new WcfIpcServer<UserProxyServiceContract, IUserProxyServiceContract>(endpoint);
             var registered = new System.Threading.ManualResetEventSlim();
-            agent.ServiceContract.ClientConnected += (s, name) => { if (name == "LockManager") registered.Set(); };
+            agent.ServiceContract.ClientConnected += (s, name) => { if (name == client) registered.Set(); };
             var opener = new System.Threading.Thread(() => agent.Open());
             opener.Start();
             opener.Join();
             var store = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Evsazo");
             bool storeExisted = Directory.Exists(store);
-            Process lockWindow = null;
+            Process process = null;
             try
             {
-                lockWindow = StartSellaBex(dir, "--lock");
-                Assert.True(registered.Wait(30000), "the lock window did not connect");
-
-                // the window is up once it has stored the password it opens with
-                var passwordStore = Path.Combine(dir, "registry", "LocalMachine", "software", "rdx", "wsrvislck", "uscpwd", "values.xml");
-                var up = DateTime.UtcNow.AddSeconds(30);
-                while (!File.Exists(passwordStore) && DateTime.UtcNow < up)
-                {
-                    System.Threading.Thread.Sleep(100);
-                }
-                System.Threading.Thread.Sleep(1000);
-                agent.ServiceContract.GetClientCallback("LockManager").ActionRequired(LockWindowMessages.CLOSE_WINDOW.ToString());
-                Assert.True(lockWindow.WaitForExit(15000), "the lock window is still up");
-                Assert.Equal(0, lockWindow.ExitCode);
+                process = StartSellaBex(dir, args);
+                Assert.True(registered.Wait(30000), args + " did not connect");
+                job(process, agent, dir);
             }
             finally
             {
-                if (lockWindow != null && !lockWindow.HasExited)
+                if (process != null && !process.HasExited)
                 {
-                    lockWindow.Kill();
+                    process.Kill();
                 }
                 agent.serviceHost.Abort();
                 Directory.Delete(dir, true);
@@ -108,27 +100,30 @@ namespace SellaBex.Tests
         }
 
         [Fact]
+        public void LockMode_EndsWhenTheAgentsCloseMessageArrives()
+        {
+            RunAgainstAgent("--lock", "LockManager", (lockWindow, agent, dir) =>
+            {
+                // the window is up once it has stored the password it opens with
+                var passwordStore = Path.Combine(dir, "registry", "LocalMachine", "software", "rdx", "wsrvislck", "uscpwd", "values.xml");
+                var up = DateTime.UtcNow.AddSeconds(30);
+                while (!File.Exists(passwordStore) && DateTime.UtcNow < up)
+                {
+                    System.Threading.Thread.Sleep(100);
+                }
+                System.Threading.Thread.Sleep(1000);
+                agent.ServiceContract.GetClientCallback("LockManager").ActionRequired(LockWindowMessages.CLOSE_WINDOW.ToString());
+                Assert.True(lockWindow.WaitForExit(15000), "the lock window is still up");
+                Assert.Equal(0, lockWindow.ExitCode);
+            });
+        }
+
+        [Fact]
         public void UserMode_ShowsTheCmsViewTheAgentAsksFor_AndStaysUp()
         {
-            var dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
-            var exe = new Uri(typeof(CommandLineOptions).Assembly.CodeBase).LocalPath;
-            var endpoint = ConfigurationManager.OpenExeConfiguration(exe).AppSettings.Settings[UserProxyWcfIpcServerManager.URL].Value;
-            var agent = new WcfIpcServer<UserProxyServiceContract, IUserProxyServiceContract>(endpoint);
-            var registered = new System.Threading.ManualResetEventSlim();
-            agent.ServiceContract.ClientConnected += (s, name) => { if (name == Environment.UserName) registered.Set(); };
-            var opener = new System.Threading.Thread(() => agent.Open());
-            opener.Start();
-            opener.Join();
-            var store = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Evsazo");
-            bool storeExisted = Directory.Exists(store);
-            Process user = null;
-            try
+            RunAgainstAgent("--user", Environment.UserName, (user, agent, dir) =>
             {
-                user = StartSellaBex(dir, "--user");
-                Assert.True(registered.Wait(30000), "the user helper did not connect");
                 agent.ServiceContract.GetClientCallback(Environment.UserName).ShowCmsWeb("http://127.0.0.1:1/cms");
-
                 var shown = DateTime.UtcNow.AddSeconds(30);
                 Func<bool> logged = () => Directory.GetFiles(Path.Combine(dir, "Evsazo"), "*_user_*.log")
                     .Any(f => File.ReadAllText(f).Contains("CMS view shown for http://127.0.0.1:1/cms"));
@@ -139,20 +134,7 @@ namespace SellaBex.Tests
                 Assert.True(logged(), "the CMS view was not shown");
                 // the window's own timers and paints have run by now
                 Assert.False(user.WaitForExit(3000), "the user helper ended with the CMS view open");
-            }
-            finally
-            {
-                if (user != null && !user.HasExited)
-                {
-                    user.Kill();
-                }
-                agent.serviceHost.Abort();
-                Directory.Delete(dir, true);
-                if (!storeExisted && Directory.Exists(store))
-                {
-                    Directory.Delete(store, true);
-                }
-            }
+            });
         }
 
         [Fact]
