@@ -105,6 +105,42 @@ namespace WcfIpcLib.Tests
             }
         }
 
+        /// <summary>
+        /// A client that registers again under a name (a helper started again while its first run was never closed)
+        /// takes the name's place: the name is listed once and a callback by it reaches the newest client.
+        /// </summary>
+        [Fact]
+        public void NewestRegistrationUnderANameIsCalledBack()
+        {
+            var server = new WcfIpcServer<TestService, ITestContract>("net.pipe://localhost/WcfIpcTest");
+            server.Open();
+            try
+            {
+                var first = new Callback();
+                var second = new Callback();
+                var firstClient = new WcfIpcClient<ITestContract>(first, "net.pipe://localhost/WcfIpcTest", "user");
+                firstClient.Start();
+                var secondClient = new WcfIpcClient<ITestContract>(second, "net.pipe://localhost/WcfIpcTest", "user");
+                secondClient.Start();
+                try
+                {
+                    Assert.Single(server.ServiceContract.GetClients(), "user");
+                    server.ServiceContract.GetClientCallback("user").Hello("to the newest");
+                    Assert.True(second.Received.Wait(10000), "the callback did not reach the newest client");
+                    Assert.False(first.Received.IsSet);
+                }
+                finally
+                {
+                    ((ICommunicationObject)firstClient.ClientToServerChannel).Abort();
+                    ((ICommunicationObject)secondClient.ClientToServerChannel).Abort();
+                }
+            }
+            finally
+            {
+                server.serviceHost.Abort();
+            }
+        }
+
         [Fact]
         public void ContractWithoutCallbacksAnswersAfterRegistrationAndRefusesCallsWithoutToken()
         {

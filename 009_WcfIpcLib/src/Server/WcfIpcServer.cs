@@ -79,6 +79,12 @@ namespace WcfIpcLib.Server
             {
                 var clientConnection = new ClientConnection(connectionName, OperationContext.Current);
                 clientConnection.Token = Guid.NewGuid().ToString();
+                // the newest registration takes its name's place (a client that ended unclosed may never raise Closed)
+                foreach (var stale in Connections.Where(connection => connection.Name.Equals(connectionName)).ToList())
+                {
+                    stale.ContextChannel.Closed -= Connection_Closed;
+                    Connections.Remove(stale);
+                }
                 Connections.Add(clientConnection);
                 OperationContext.Current.Channel.Closed += Connection_Closed;
 
