@@ -58,8 +58,8 @@ public class VersionTools : Object
                 if (Character.isLetter(c))
                 {
                     // Lowercase letters map to two digits, a=01 up to z=26, so "2b" becomes "202".
-                    // Uppercase and non-ASCII letters give other values, which may be negative.
-                    int letterValue = c - 'a' + 1;
+                    // Uppercase letters map the same way. Non-ASCII letters give larger values.
+                    int letterValue = Character.toLowerCase(c) - 'a' + 1;
                     if (letterValue < 10)
                     {
                         firstDigits = new StringBuilder().append(firstDigits).append("0").append(letterValue).toString();
@@ -78,7 +78,7 @@ public class VersionTools : Object
             {
                 if (Character.isLetter(c))
                 {
-                    int letterValue = c - 'a' + 1;
+                    int letterValue = Character.toLowerCase(c) - 'a' + 1;
                     if (letterValue < 10)
                     {
                         secondDigits = new StringBuilder().append(secondDigits).append("0").append(letterValue).toString();
