@@ -63,8 +63,8 @@ namespace com.valrerel.kiosk.commons.tools
         /// </summary>
         private static ArrayList generateZipEntries(string path)
         {
-            File file = new File(path);
-            return ZipTools.generateZipEntries(file.getParentFile().getAbsolutePath(), path, null);
+            File file = new File(path).getAbsoluteFile();
+            return ZipTools.generateZipEntries(file.getParentFile().getAbsolutePath(), file.getAbsolutePath(), null);
         }
 
         /// <summary>
