@@ -738,7 +738,7 @@ namespace SmartRecoveryNet
             {
                 Refet.Save(REF_ACTION.REF_ACTION_FLUSH, BASELINE_NAME, "", -1, (object)bRestart);
             }
-            catch (RefetNetExceptionSnapshotNotFound)
+            catch (COMException)
             {
                 try
                 {
@@ -789,6 +789,7 @@ namespace SmartRecoveryNet
 					case SmartRecoveryNet.RefetNet.RPC_ERROR_CODE:
 						{
 							InitRefetClass();
+							Refet.Configuration.Password = newPassword;
 							break;
 						}
 					default:
