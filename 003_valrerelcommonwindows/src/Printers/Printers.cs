@@ -106,6 +106,7 @@ namespace valrerel.common.windows.Printers
 
             using (ManagementObject wmiInstance = new ManagementClass(scope, path, null).CreateInstance())
             {
+                string hostAddress = printer.IP;
                 try
                 {
                     if (printer.IP != null && printer.IP.Contains(":"))
@@ -114,6 +115,7 @@ namespace valrerel.common.windows.Printers
                         if (ipParts.Length == 2)
                         {
                             remotePort = int.Parse(ipParts[1]).ToString();
+                            hostAddress = ipParts[0];
                         }
                     }
                 }
@@ -122,7 +124,7 @@ namespace valrerel.common.windows.Printers
                 }
                 wmiInstance.SetPropertyValue("Name", printer.Port);
                 wmiInstance.SetPropertyValue("Protocol", 1);
-                wmiInstance.SetPropertyValue("HostAddress", printer.IP);
+                wmiInstance.SetPropertyValue("HostAddress", hostAddress);
                 wmiInstance.SetPropertyValue("PortNumber", remotePort);
                 wmiInstance.SetPropertyValue("SNMPEnabled", false);
                 // UpdateOrCreate overwrites an existing port of the same name instead of failing.
