@@ -95,9 +95,16 @@ namespace valrerel.common.windows.ProcessTools
                             foreach (var p in start)
                             {
                                 // Reading MainModule can throw, for example for a process that has
-                                // already exited. A throw ends this pass and skips the remaining
-                                // events of it.
-                                OnProcessStart(this, new ProcessMonitorEventArgs(p.Id, p.MainModule.FileName));
+                                // already exited. Such a process is logged and skipped, and the
+                                // remaining events of this pass are still raised.
+                                try
+                                {
+                                    OnProcessStart(this, new ProcessMonitorEventArgs(p.Id, p.MainModule.FileName));
+                                }
+                                catch (Exception ex)
+                                {
+                                    log.Error("", ex);
+                                }
                             }
                         }
                         if (stopped.Count > 0)
