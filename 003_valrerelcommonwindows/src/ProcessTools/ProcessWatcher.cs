@@ -40,8 +40,10 @@ namespace valrerel.common.windows.ProcessTools
 	        processWatcher.EventArrived += (sender, e) =>
 	        {
 		        // GetProcessById throws if the process has exited before the event is handled.
-		        // Nothing here catches it.
-		        var process  = Process.GetProcessById(int.Parse(e.NewEvent.Properties["ProcessID"].Value.ToString()));
+		        // Such a process is skipped.
+		        Process process;
+		        try { process  = Process.GetProcessById(int.Parse(e.NewEvent.Properties["ProcessID"].Value.ToString())); }
+		        catch (ArgumentException) { return; }
 		        if (process.IsProcessParentRecursively(parentId))
 		        {
 			        OnProcessStarted.Invoke(process);
@@ -72,7 +74,9 @@ namespace valrerel.common.windows.ProcessTools
             {
                 // The Process is looked up after the event arrives, so a short-lived process may
                 // already be gone.
-                var process  = Process.GetProcessById(int.Parse(e.NewEvent.Properties["ProcessID"].Value.ToString()));
+                Process process;
+                try { process  = Process.GetProcessById(int.Parse(e.NewEvent.Properties["ProcessID"].Value.ToString())); }
+                catch (ArgumentException) { return; }
 
                 OnProcessStarted.Invoke(process);
             };
@@ -118,7 +122,7 @@ namespace valrerel.common.windows.ProcessTools
                 int processId = int.Parse(e.NewEvent.Properties["ProcessID"].Value.ToString());
                 string processName = e.NewEvent.Properties["ProcessName"].Value.ToString();
                 int parentID = int.Parse(e.NewEvent.Properties["ParentProcessID"].Value.ToString());
-                int exitStatus = int.Parse(e.NewEvent.Properties["ExitStatus"].Value.ToString());
+                int exitStatus = unchecked((int)uint.Parse(e.NewEvent.Properties["ExitStatus"].Value.ToString()));
 
                 OnProcessStop.Invoke(processId, processName, parentID, exitStatus);
             };
