@@ -238,14 +238,13 @@ namespace valrerel.common.windows.SharedPreferences
 
         public float getFloat(string str, float l)
         {
-            // Read with the current culture but written with invariant culture, so under a
-            // comma-decimal culture "1.5" may not parse as 1.5.
-            return (float)(Convert.ToDouble(get(str, l)));
+            // Read and written with invariant culture, including the default text.
+            return (float)(Convert.ToDouble(get(str, l.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture));
         }
 
         public double getDouble(string str, double l)
         {
-            return Convert.ToDouble(get(str, l));
+            return Convert.ToDouble(get(str, l.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
         }
 
         /// <summary>
