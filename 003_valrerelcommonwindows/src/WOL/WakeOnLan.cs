@@ -63,6 +63,7 @@ namespace valrerel.common.windows.WOL
         public static void WakeUp(string macAddress, string ipAddress, string subnetMask)
         {
             UdpClient client = new UdpClient();
+            client.EnableBroadcast = true;
 
             // Magic packet: 6 bytes of 0xFF, then the 6-byte MAC 16 times, so 6 + 16 * 6 = 102
             // bytes.
