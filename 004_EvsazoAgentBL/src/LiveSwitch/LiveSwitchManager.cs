@@ -90,6 +90,14 @@ namespace Evsazo.Agent.BL.LiveSwitch
         public Future<LocalMedia> startLocalMedia()
         {
             Promise<LocalMedia> promise = new Promise<LocalMedia>();
+            LocalMedia previousMedia = localMedia;
+            if (previousMedia != null)
+            {
+                previousMedia.Stop().Then(m =>
+                {
+                    previousMedia.Destroy();
+                });
+            }
             // Only the first argument passed is true; the other flags are false or null. Session
             // properties are passed through to the capture media.
             localMedia = new ScreenShareLocalMedia(true, false, null, currentSessionProps, true);
