@@ -347,9 +347,8 @@ namespace Evsazo.Agent.BL.Network.IoT
         {
             try
             {
-                // If not connected, StopAsync is skipped, so a client that is still retrying keeps
-                // running.
-                if (mqttClient != null && mqttClient.IsConnected)
+                // Stops the client whenever it is started, including while it is still retrying.
+                if (mqttClient != null && mqttClient.IsStarted)
                 {
                     log.Info("[IOT_WS4NET] Disconnecting from AWS IoT...");
                     await mqttClient.StopAsync(true);
