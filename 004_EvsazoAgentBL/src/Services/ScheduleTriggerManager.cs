@@ -229,6 +229,8 @@ namespace Evsazo.Agent.BL.Services
             if (endTime.before(now1))
             {
                 log.Debug("we passed end time, removing trigger");
+                if (triggerSchedule.isRangeSchedule())
+                    this.handleOnTriggerWithRangeStateChanged(commonTriggerManagerBase.getTriggerMetaDataByID(triggerId), false, null);
                 commonTriggerManagerBase.handleRemoveTrigger(triggerId);
                 return;
             }
