@@ -226,6 +226,12 @@ namespace Evsazo.Agent.BL.WebRtc
                 return;
             }
             base.OnFormClosing(e);
+            if (!e.Cancel && !_forceClose)
+            {
+                SuppressNotifications(false);
+                if (IsWindows) SetThreadExecutionState(ES_CONTINUOUS);
+                try { _stayOnTopTimer?.Stop(); _stayOnTopTimer?.Dispose(); _stayOnTopTimer = null; } catch { }
+            }
         }
     }
 }
