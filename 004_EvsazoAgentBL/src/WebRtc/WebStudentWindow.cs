@@ -100,12 +100,11 @@ namespace Evsazo.Agent.BL.WebRtc
 
         private void sendAllMessagesToWeb()
         { 
-            foreach (var message in pandingMessages)
+            string message;
+            while (pandingMessages.TryTake(out message))
             {
                 _sendMessageToWeb(message);
             }
-
-            pandingMessages = new BlockingCollection<string>();
 
         }
         public void sendMessageToWeb(string message, bool forWebStudentWindow)
@@ -180,6 +179,7 @@ namespace Evsazo.Agent.BL.WebRtc
                 {
                     ChromiumWebBrowser.ExecuteScriptAsync("setNativeClientType", "windows");
                     _nativeIpcReadyAutoResetEvent.Set();
+                    sendAllMessagesToWeb();
                 }
                 return;
             }
