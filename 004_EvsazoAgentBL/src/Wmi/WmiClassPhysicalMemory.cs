@@ -13,7 +13,7 @@ namespace Evsazo.Agent.BL.Wmi
     "SMBIOSMemoryType",
     "Manufacturer",
     "Capacity",
-    "SpeedMHz",
+    "Speed",
     "MemoryType",
     "SerialNumber"
 })]
@@ -54,6 +54,43 @@ namespace Evsazo.Agent.BL.Wmi
 			{ 31, "Logical non-volatile device" }
 		};
 
+		private static readonly Dictionary<uint, string> SmbiosMemoryTypeDescriptions = new Dictionary<uint, string>
+		{
+			{ 1, "Other" },
+			{ 2, "Unknown" },
+			{ 3, "DRAM" },
+			{ 4, "EDRAM" },
+			{ 5, "VRAM" },
+			{ 6, "SRAM" },
+			{ 7, "RAM" },
+			{ 8, "ROM" },
+			{ 9, "Flash" },
+			{ 10, "EEPROM" },
+			{ 11, "FEPROM" },
+			{ 12, "EPROM" },
+			{ 13, "CDRAM" },
+			{ 14, "3DRAM" },
+			{ 15, "SDRAM" },
+			{ 16, "SGRAM" },
+			{ 17, "RDRAM" },
+			{ 18, "DDR" },
+			{ 19, "DDR2" },
+			{ 20, "DDR2 FB-DIMM" },
+			{ 24, "DDR3" },
+			{ 25, "FBD2" },
+			{ 26, "DDR4" },
+			{ 27, "LPDDR" },
+			{ 28, "LPDDR2" },
+			{ 29, "LPDDR3" },
+			{ 30, "LPDDR4" },
+			{ 31, "Logical non-volatile device" },
+			{ 32, "HBM" },
+			{ 33, "HBM2" },
+			{ 34, "DDR5" },
+			{ 35, "LPDDR5" },
+			{ 36, "HBM3" }
+		};
+
         public WmiClassPhysicalMemory()
     : base("Win32_PhysicalMemory")
 		{
@@ -82,10 +119,10 @@ namespace Evsazo.Agent.BL.Wmi
                         try {
                             java.lang.Integer intValue = new java.lang.Integer(hMap.getOrDefault("SMBIOSMemoryType", -1).ToString());
 
-                            // This runs after MemoryType, so a positive SMBIOSMemoryType
-                            // overwrites the Type taken from MemoryType.
-                            if (intValue.intValue() > 0) {
-                                hMap.put("Type", GetMemoryTypeDescription((uint)intValue.intValue()));
+                            // This runs after MemoryType, so a known SMBIOSMemoryType
+                            // (positive and not 2, which means unknown) overwrites the Type taken from MemoryType.
+                            if (intValue.intValue() > 0 && intValue.intValue() != 2) {
+                                hMap.put("Type", GetSmbiosMemoryTypeDescription((uint)intValue.intValue()));
                             }
                         } catch (Exception) {
                         }
@@ -105,6 +142,15 @@ namespace Evsazo.Agent.BL.Wmi
         public static string GetMemoryTypeDescription(uint type)
         {
             if (!MemoryTypeDescriptions.TryGetValue(type, out string description)) {
+                return "Unknown or Reserved";
+            }
+
+            return description;
+        }
+
+        private static string GetSmbiosMemoryTypeDescription(uint type)
+        {
+            if (!SmbiosMemoryTypeDescriptions.TryGetValue(type, out string description)) {
                 return "Unknown or Reserved";
             }
 
