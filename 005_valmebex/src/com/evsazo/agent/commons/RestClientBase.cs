@@ -756,7 +756,7 @@ public abstract class RestClientBase
     // An error body may still carry a command (for example "unregistered" or "lock"), so it is
     // handled before throwing. If that handling throws, its exception propagates instead of
     // HttpResponseException.
-    handleResponseFromPost(response, false);
+    handleResponseFromPost(response, java.lang.String.instancehelper_startsWith(_urlstr, configManagerCommon.getBaseUri() + getRegistrationServiceName() + "/"));
 
     throw new HttpResponseException(respCode, "Failed : HTTP error code : " + respCode + " ," + responsemessage);
    }
