@@ -57,9 +57,10 @@ namespace com.evsazo.agent.commons.mock
 				{
 					java.util.Map.Entry entry = (java.util.Map.Entry) iterator.next();
 					java.lang.System.@out.println((new java.lang.StringBuilder()).append((object) entry.getKey()).append(" = ").append((object) entry.getValue()).toString());
-					// Each default entry goes through valuesPut, so n defaults rewrite the prefs
-					// file n times. Keys must be strings or the cast throws.
-					valuesPut((string) entry.getKey(), entry.getValue());
+					// Each default entry whose key is not already stored goes through valuesPut, so
+					// n such defaults rewrite the prefs file n times. Keys must be strings or the cast throws.
+					if (!(bool) values.containsKey(entry.getKey()))
+						valuesPut((string) entry.getKey(), entry.getValue());
 				}
 			}
 			catch (IOException defaultsFail)
@@ -146,7 +147,7 @@ namespace com.evsazo.agent.commons.mock
 				string str = org.apache.commons.io.FileUtils.readFileToString(this.file);
 				java.util.HashMap map = (java.util.HashMap) com.evsazo.agent.commons.tools.JsonTools.get().StrToObj(str, ikvm.@internal.ClassLiteral<java.util.HashMap>.Value);
 				// Loaded values go in before setDefaults runs, so any key also present in
-				// defaults.json is overwritten by the default and saved back to the file.
+				// defaults.json keeps its stored value and the default is skipped.
 				this.values.putAll(map);
 
 				this.setDefaults();
