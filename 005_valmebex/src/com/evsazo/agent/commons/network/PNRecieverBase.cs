@@ -167,7 +167,7 @@ namespace com.evsazo.agent.commons.network
 						}
 						catch (Exception ex)
 						{
-							if (ex is ConsumerCancelledException)
+							if (ex is ConsumerCancelledException || ex is ShutdownSignalException)
 							{
 								// Clearing the consumer makes the next pass rebuild both the
 								// channel and the consumer.
