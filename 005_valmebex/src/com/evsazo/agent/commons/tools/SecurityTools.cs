@@ -13,6 +13,10 @@ namespace com.evsazo.agent.commons.tools
 
         public static byte[] generateRandomSalt(byte[] SALT)
         {
+            using (System.Security.Cryptography.RandomNumberGenerator rng = System.Security.Cryptography.RandomNumberGenerator.Create())
+            {
+                rng.GetBytes(SALT);
+            }
             return SALT;
         }
 
