@@ -68,13 +68,16 @@ namespace com.evsazo.agent.commons.webrtc {
 
         public virtual void send(string message)
         {
-            if (!this.isConnected)
+            lock (this.sendQueue)
             {
-                log.debug("not connected: will put in send queue " + this.webRTCClientBase.roomID);
-                this.sendQueue.add(message);
-                return;
+                if (!this.isConnected || !this.sendQueue.isEmpty())
+                {
+                    log.debug("not connected: will put in send queue " + this.webRTCClientBase.roomID);
+                    this.sendQueue.add(message);
+                    return;
+                }
+                this.ws.sendText(message);
             }
-            this.ws.sendText(message);
             log.debug("after sendtext roomid " + this.webRTCClientBase.roomID);
         }
 
@@ -212,11 +215,14 @@ namespace com.evsazo.agent.commons.webrtc {
             {
                 try
                 {
-                    string text = (string) this.client.sendQueue.poll();
-                    while (text != null)
+                    lock (this.client.sendQueue)
                     {
-                        this.client.ws.sendText(text);
-                        text = (string) this.client.sendQueue.poll();
+                        string text = (string) this.client.sendQueue.poll();
+                        while (text != null)
+                        {
+                            this.client.ws.sendText(text);
+                            text = (string) this.client.sendQueue.poll();
+                        }
                     }
                 }
                 catch (System.Exception ex)
