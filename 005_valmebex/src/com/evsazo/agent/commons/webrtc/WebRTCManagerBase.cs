@@ -78,6 +78,10 @@ namespace com.evsazo.agent.commons.webrtc
 				}
 				this.connectionRooms.remove(roomID);
 			}
+			if (this.pendingRoom != null && StringUtils.equalsIgnoreCase(CharSequence.Cast(this.pendingRoom.roomID), CharSequence.Cast(roomID)))
+			{
+				this.pendingRoom = null;
+			}
 			// A waiting room is queued behind the room it would have displaced; once that room
 			// leaves, the waiting one is joined as a normal room, which closes every other entry.
 			// The slot is cleared even if that join fails, so a waiting room gets one attempt.
@@ -521,7 +525,7 @@ namespace com.evsazo.agent.commons.webrtc
 							.append(text4)
 							.toString());
 						WebRTCClientBase currentRoom = this.manager.getCurrentRoom();
-						if (this.manager.isCurrentRoomActive())
+						if (!StringUtils.equalsIgnoreCase(CharSequence.Cast(text), CharSequence.Cast("leave")) && this.manager.isCurrentRoomActive())
 						{
 							WebRTCManagerBase.log.debug(new StringBuilder().append("###WEBRTC### foundCurrentRoom is active: ").append(currentRoom.roomID).toString());
 							bool newIsTeacher = false;
