@@ -95,17 +95,20 @@ namespace com.evsazo.agent.commons.webrtc
             {
                 log.error("", ex);
             }
-            // While not connected, messages wait in sendQueue and the queue thread sends them in
-            // order.
-            if (!isConnected)
+            // While not connected, or while older messages still wait, messages go to sendQueue
+            // and the queue thread sends them in order.
+            lock (sendQueue)
             {
-                log.debug($"not connected: will put in send queue {webRTCClientBase.roomID}");
-                sendQueue.add(message);
-            }
-            else
-            {
-                sendText(message);
-                log.debug($"after sendtext roomid {webRTCClientBase.roomID}");
+                if (!isConnected || !sendQueue.isEmpty())
+                {
+                    log.debug($"not connected: will put in send queue {webRTCClientBase.roomID}");
+                    sendQueue.add(message);
+                }
+                else
+                {
+                    sendText(message);
+                    log.debug($"after sendtext roomid {webRTCClientBase.roomID}");
+                }
             }
         }
 
@@ -115,12 +118,13 @@ namespace com.evsazo.agent.commons.webrtc
 
         /// <summary>
         /// Synchronized so that concurrent connect notifications start at most one queue thread and
-        /// one pinger; each thread is started only while its field is null.
+        /// one pinger; the pinger is started only while its field is null, the queue thread also
+        /// once the previous one has finished.
         /// </summary>
         [MethodImpl(MethodImplOptions.Synchronized)]
         private void handleOnConnected()
         {
-            bool flag = this.queueThread == null;
+            bool flag = this.queueThread == null || !this.queueThread.isAlive();
             if (flag)
             {
                 this.startQueueThread();
@@ -203,11 +207,14 @@ namespace com.evsazo.agent.commons.webrtc
                 try
                 {
                     // Drains whatever is queued at start-up and returns once poll yields null.
-                    string message = (string)client.sendQueue.poll();
-                    while (message != null)
+                    lock (client.sendQueue)
                     {
-                        client.sendText(message);
-                        message = (string)client.sendQueue.poll();
+                        string message = (string)client.sendQueue.poll();
+                        while (message != null)
+                        {
+                            client.sendText(message);
+                            message = (string)client.sendQueue.poll();
+                        }
                     }
                 }
                 catch (System.Exception ex)
