@@ -619,8 +619,8 @@ namespace com.evsazo.entities
 		}
 
 		/// <summary>
-		/// Reports equality only: 0 when equals holds, otherwise -1 from whichever side is called.
-		/// It gives no order between different devices.
+		/// Gives 0 when equals holds. Other devices are ordered by hardwareId (null first), then by
+		/// identity hash code.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual int compareTo(object o)
@@ -630,7 +630,13 @@ namespace com.evsazo.entities
 			{
 				return 0;
 			}
-			return -1;
+			com.evsazo.entities.Device other = (com.evsazo.entities.Device)o;
+			int result = string.CompareOrdinal(this.hardwareId, other.hardwareId);
+			if (result == 0)
+			{
+				result = Integer.compare(java.lang.System.identityHashCode(this), java.lang.System.identityHashCode(other));
+			}
+			return result;
 		}
 
 		public virtual string getGroupTag()
@@ -773,7 +779,7 @@ namespace com.evsazo.entities
 		}
 
 		/// <summary>
-		/// .NET IComparable routes to the same equality-only compareTo.
+		/// .NET IComparable routes to the same compareTo.
 		/// </summary>
 		int System.IComparable.CompareTo(object obj) => compareTo(obj);
 
