@@ -533,6 +533,11 @@ namespace com.evsazo.entities.commands
 			{
 				ttl = 0;
 			}
+			if (isOnce())
+			{
+				// For once rules getEndTime already includes the range or the TTL.
+				return originalDate;
+			}
 			return new Date(originalDate.getTime() + ttl + range);
 		}
 
