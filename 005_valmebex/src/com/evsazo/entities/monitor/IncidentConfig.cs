@@ -1074,6 +1074,7 @@ namespace com.evsazo.entities.monitor
                    Objects.equals(isEnabled, monitorConfigItem.isEnabled) &&
                    Objects.equals(emailNotificationEnabled, monitorConfigItem.emailNotificationEnabled) &&
                    Objects.equals(notificationEmails, monitorConfigItem.notificationEmails) &&
+                   Objects.equals(groupIdsList, monitorConfigItem.groupIdsList) &&
                    Objects.equals(signalRef, monitorConfigItem.signalRef) &&
                    Objects.equals(@operator, monitorConfigItem.@operator) &&
                    Objects.equals(stateValue, monitorConfigItem.stateValue) &&
