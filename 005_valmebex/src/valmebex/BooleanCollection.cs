@@ -81,9 +81,9 @@ namespace valmebex
 			{
 				if (this._list == null)
 				{
-					// When the collection is empty, the given array becomes the backing array
-					// itself, without a copy. Adding another collection this way shares its array.
-					this._list = buffer;
+					// When the collection is empty, a copy of the given array becomes the backing
+					// array, so no array is shared with the caller or another collection.
+					this._list = java.util.Arrays.copyOf(buffer, buffer.Length);
 					this._length = length;
 				}
 				else
@@ -166,7 +166,7 @@ namespace valmebex
 			{
 				if (this._list == null)
 				{
-					this._list = buffer;
+					this._list = java.util.Arrays.copyOf(buffer, buffer.Length);
 					this._length = length;
 				}
 				else
@@ -233,7 +233,7 @@ namespace valmebex
 		{
 			// copyOfRange pads with false when index + count runs past the end of the backing
 			// array.
-			return java.util.Arrays.copyOfRange(this._list, index, index + count);
+			return java.util.Arrays.copyOfRange(this._list != null ? this._list : new bool[0], index, index + count);
 		}
 		
 		[LineNumberTable(new byte[]

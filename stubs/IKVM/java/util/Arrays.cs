@@ -45,6 +45,14 @@ namespace java.util
 
         public static byte[] copyOf(byte[] original, int newLength) => CopyOfRange(original, 0, newLength);
 
+        public static int[] copyOf(int[] original, int newLength) => CopyOfRange(original, 0, newLength);
+
+        public static short[] copyOf(short[] original, int newLength) => CopyOfRange(original, 0, newLength);
+
+        public static float[] copyOf(float[] original, int newLength) => CopyOfRange(original, 0, newLength);
+
+        public static bool[] copyOf(bool[] original, int newLength) => CopyOfRange(original, 0, newLength);
+
         public static object[] copyOf(object[] original, int newLength) => CopyOfRange(original, 0, newLength);
 
         public static void fill(byte[] a, byte val) => Fill(a, 0, a.Length, val);
