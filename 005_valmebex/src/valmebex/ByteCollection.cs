@@ -184,7 +184,7 @@ namespace valmebex
         {
             // Returns a fresh copy of count bytes. Positions past the array end come back as
             // zeros.
-            return java.util.Arrays.copyOfRange(_list, index, index + count);
+            return java.util.Arrays.copyOfRange(_list != null ? _list : new byte[0], index, index + count);
         }
 
         /// <summary>
@@ -266,9 +266,9 @@ namespace valmebex
             {
                 try
                 {
-                    // Passes the other collection's count, not its array length, so its spare
-                    // capacity is not appended.
-                    append(collection._list, collection._length);
+                    // Passes a copy of the other collection's counted bytes, so the two never
+                    // share storage.
+                    append(collection._list == null ? null : java.util.Arrays.copyOf(collection._list, collection._length), collection._length);
                 }
                 catch (global::System.Exception ex)
                 {
@@ -345,7 +345,7 @@ namespace valmebex
             {
                 try
                 {
-                    insert(collection._list, collection._length, index);
+                    insert(collection._list == null ? null : java.util.Arrays.copyOf(collection._list, collection._length), collection._length, index);
                 }
                 catch (global::System.Exception ex)
                 {
