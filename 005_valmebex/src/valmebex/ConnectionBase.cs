@@ -732,17 +732,20 @@ private bool __useTrickleIce;
 		valmebex.mitavik.RemoteCandidatePromise remoteCandidatePromise = new valmebex.mitavik.RemoteCandidatePromise(remoteCandidate);
 		// Candidates that arrive while the connection is New or Initializing are held here and
 		// applied by raiseCachedCandidates once setState enters Connecting.
-		if (getState() == valmebex.mitavik.ConnectionState.New || getState() == valmebex.mitavik.ConnectionState.Initializing) {
-			_earlyRemoteCandidatePromises.add(remoteCandidatePromise);
-			// This is a second check. If the state moved on between the first check and the add,
-			// the cached list is cleared and this candidate is applied now instead of waiting for
-			// a flush.
-			if (getState() != valmebex.mitavik.ConnectionState.New && getState() != valmebex.mitavik.ConnectionState.Initializing) {
-				_earlyRemoteCandidatePromises.clear();
-				addRemoteCandidatePromise(remoteCandidatePromise);
+		lock (_connectionLock) {
+			if (getState() == valmebex.mitavik.ConnectionState.New || getState() == valmebex.mitavik.ConnectionState.Initializing) {
+				_earlyRemoteCandidatePromises.add(remoteCandidatePromise);
+				// This is a second check. If the state moved on between the first check and the add,
+				// this candidate is taken back out of the cache and applied now instead of waiting
+				// for a flush.
+				if (getState() != valmebex.mitavik.ConnectionState.New && getState() != valmebex.mitavik.ConnectionState.Initializing) {
+					_earlyRemoteCandidatePromises.remove(remoteCandidatePromise);
+					addRemoteCandidatePromise(remoteCandidatePromise);
+				}
+				return remoteCandidatePromise;
 			}
-			return remoteCandidatePromise;
-		} else if (!getIsTerminatingOrTerminated()) {
+		}
+		if (!getIsTerminatingOrTerminated()) {
 			addRemoteCandidatePromise(remoteCandidatePromise);
 		}
 		return remoteCandidatePromise;
@@ -1255,15 +1258,19 @@ private bool __useTrickleIce;
 	
 		/// <summary>
 		/// Applies held remote candidates in arrival order, each through the same remapping as a
-		/// live one. It then empties the cache and lets the subclass send the local candidates it
-		/// held back.
+		/// live one. The cache is emptied as it is taken, and the subclass then sends the local
+		/// candidates it held back.
 		/// </summary>
 		internal virtual void raiseCachedCandidates() {
-			java.util.Iterator iterator = _earlyRemoteCandidatePromises.iterator();
+			java.util.ArrayList cachedPromises;
+			lock (_connectionLock) {
+				cachedPromises = new java.util.ArrayList(_earlyRemoteCandidatePromises);
+				_earlyRemoteCandidatePromises.clear();
+			}
+			java.util.Iterator iterator = cachedPromises.iterator();
 			while (iterator.hasNext()) {
 				addRemoteCandidatePromise((valmebex.mitavik.RemoteCandidatePromise)iterator.next());
 			}
-			_earlyRemoteCandidatePromises.clear();
 			doSendCachedLocalCandidates();
 		}
 	
