@@ -151,7 +151,7 @@ namespace valmebex
         public virtual double[] getRange(int index, int count)
         {
             // Arrays.copyOfRange returns a new array and pads with 0.0 past the array's end.
-            return java.util.Arrays.copyOfRange(_list, index, index + count);
+            return java.util.Arrays.copyOfRange(_list != null ? _list : new double[0], index, index + count);
         }
         /// <summary>
         /// Doubles from the current capacity, or from 4 when it is 0, until minLength fits. For
@@ -191,8 +191,8 @@ namespace valmebex
             }
         }
         /// <summary>
-        /// If this collection is empty, it adopts the other collection's array, and both then share
-        /// storage.
+        /// If this collection is empty, it takes a copy of the other collection's values, so the two
+        /// do not share storage.
         /// </summary>
         public virtual void addRange(DoubleCollection collection)
         {
@@ -200,7 +200,7 @@ namespace valmebex
             {
                 try
                 {
-                    append(collection._list, collection._length);
+                    append(collection._list == null ? null : collection.getRange(0, collection._length), collection._length);
                 }
                 catch (System.Exception ex)
                 {
@@ -262,7 +262,7 @@ namespace valmebex
             {
                 try
                 {
-                    insert(collection._list, collection._length, index);
+                    insert(collection._list == null ? null : collection.getRange(0, collection._length), collection._length, index);
                 }
                 catch (System.Exception ex)
                 {
