@@ -113,6 +113,10 @@ namespace valmebex
 		{
 			byte[] array = new byte[length];
 			int num = getFile().read(array, 0, length);
+			if (num < 0)
+			{
+				num = 0;
+			}
 			if (num != length)
 			{
 				array = BitAssistant.subArray(array, 0, num);
