@@ -43,9 +43,9 @@ namespace valmebex
                 return;
             if (this._list == null)
             {
-                // With nothing stored yet, the caller's array becomes the backing store without a
-                // copy, so later writes through either array are shared.
-                this._list = buffer;
+                // With nothing stored yet, a copy of the caller's array becomes the backing store,
+                // so later writes through either array are not shared.
+                this._list = global::java.util.Arrays.copyOf(buffer, buffer.Length);
                 this._length = length;
             }
             else
@@ -93,7 +93,7 @@ namespace valmebex
                 return;
             if (this._list == null)
             {
-                this._list = buffer;
+                this._list = global::java.util.Arrays.copyOf(buffer, buffer.Length);
                 this._length = length;
             }
             else
@@ -143,7 +143,7 @@ namespace valmebex
         
         public virtual float[] getRange(int index, int count)
         {
-            return global::java.util.Arrays.copyOfRange(this._list, index, index + count);
+            return global::java.util.Arrays.copyOfRange(this._list != null ? this._list : new float[0], index, index + count);
         }
         
         /// <summary>
