@@ -860,9 +860,9 @@ namespace valmebex
                         }
                         if (Global.equals((object)this.getState(), (object)IceGatheringState.New) || Global.equals((object)this.getState(), (object)IceGatheringState.Complete))
                             this.setState(IceGatheringState.Gathering);
-                        else if (Global.equals((object)this.getState(), (object)IceGatheringState.Closed))
+                        else if (Global.equals((object)this.getState(), (object)IceGatheringState.Closed) || Global.equals((object)this.getState(), (object)IceGatheringState.Failed))
                         {
-                            // A Closed manager is not restarted, and its state stays Closed.
+                            // A Closed or Failed manager is not restarted, and its state stays as it is.
                             Log.error("Stream socket manager in closed state when attempting to gather local candidates");
                             return false;
                         }
