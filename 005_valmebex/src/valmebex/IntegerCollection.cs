@@ -87,7 +87,7 @@ namespace valmebex
 			{
 				if (_list == null)
 				{
-					_list = buffer;
+					_list = java.util.Arrays.copyOf(buffer, buffer.Length);
 					_length = length;
 				}
 				else
@@ -118,7 +118,7 @@ namespace valmebex
 			{
 				if (_list == null)
 				{
-					_list = buffer;
+					_list = java.util.Arrays.copyOf(buffer, buffer.Length);
 					_length = length;
 				}
 				else
@@ -184,7 +184,7 @@ namespace valmebex
 
         public virtual int[] getRange(int index, int count)
         {
-            return java.util.Arrays.copyOfRange(_list, index, (index + count));
+            return java.util.Arrays.copyOfRange(_list != null ? _list : new int[0], index, (index + count));
         }
 
 
