@@ -168,12 +168,12 @@ namespace valmebex
         }
 
         /// <summary>
-        /// The sbyte cast sign-extends, so the result lies in -128..127. For example, byte 0xFF
-        /// yields -1, not 255.
+        /// The byte cast keeps the value unsigned, so the result lies in 0..255. For example, byte
+        /// 0xFF yields 255, not -1.
         /// </summary>
         public static int fromBuffer8(ByteCollection buffer, int offset)
         {
-            return (sbyte)buffer.get(offset);
+            return (byte)buffer.get(offset);
         }
 
         public static byte[] readBufferOpaque16(ByteCollection buffer, int offset)
@@ -362,11 +362,11 @@ namespace valmebex
         }
 
         /// <summary>
-        /// Sign-extends like fromBuffer8, so byte 0x80 gives -128.
+        /// Unsigned like fromBuffer8, so byte 0x80 gives 128.
         /// </summary>
         public static int fromData8(byte[] data, int offset)
         {
-            return (sbyte)data[offset];
+            return data[offset];
         }
 
         public static byte[] readDataOpaque16(byte[] data, int offset)
@@ -518,9 +518,8 @@ namespace valmebex
         }
 
         /// <summary>
-        /// Returns stream.read() with no sbyte cast, so its range follows ByteInputStream and does
-        /// not match fromData8 or fromBuffer8. readStreamOpaque8 returns null when this value is
-        /// negative.
+        /// Returns stream.read() as it is, so its range follows ByteInputStream. readStreamOpaque8
+        /// returns null when this value is negative.
         /// </summary>
         public static int fromStream8(ByteInputStream stream)
         {
