@@ -777,7 +777,7 @@ namespace valmebex
 				public static global::valmebex.mitavik.sdp.Message parse(string s)
 				{
 					string[] lines = global::valmebex.mitavik.sdp.Utility.splitAndClean(s);
-					if (global::java.lang.String.instancehelper_charAt(lines[0], 0) != 'v' || global::java.lang.String.instancehelper_charAt(lines[1], 0) != 'o' || global::java.lang.String.instancehelper_charAt(lines[2], 0) != 's')
+					if (lines.Length < 3 || global::java.lang.String.instancehelper_charAt(lines[0], 0) != 'v' || global::java.lang.String.instancehelper_charAt(lines[1], 0) != 'o' || global::java.lang.String.instancehelper_charAt(lines[2], 0) != 's')
 					{
 						return null;
 					}

@@ -345,7 +345,7 @@ namespace valmebex.mitavik.stun
 			// Rejects a null buffer, one shorter than the 20-byte header, or a first byte above 1.
 			// In these cases the out length is 0.
 			if (buffer == null || 
-				buffer.getLength() < 20 || buffer.read8(offset) > 1)
+				buffer.getLength() - offset < 20 || buffer.read8(offset) > 1)
 			{
 				length.setValue(0);
 				return null;
