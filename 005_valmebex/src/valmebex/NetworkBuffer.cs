@@ -294,9 +294,9 @@ namespace valmebex
 		[global::IKVM.Attributes.LineNumberTable(84)] 
 		public static int fromBuffer8(global::valmebex.ByteCollection buffer, int offset)
 		{
-		    // The sbyte cast sign-extends, so the result ranges from -128 to 127. Byte 0xFF comes
-		    // back as -1 and 0x80 as -128.
-		    return (int)((sbyte)buffer.@get(offset));
+		    // The byte stays unsigned, so the result ranges from 0 to 255. Byte 0xFF comes back as
+		    // 255 and 0x80 as 128.
+		    return (int)buffer.@get(offset);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -305,7 +305,7 @@ namespace valmebex
 				global::valmebex.IntegerHolder offsetPlus)
 		{
 		    int num = global::valmebex.NetworkBuffer.readBuffer16(buffer, offset, offsetPlus);
-		    return global::valmebex.NetworkBuffer.readBuffer(num, buffer, offset, offsetPlus);
+		    return global::valmebex.NetworkBuffer.readBuffer(num, buffer, offset + 2, offsetPlus);
 		}
 
 		/// <summary>
@@ -327,7 +327,7 @@ namespace valmebex
 				global::valmebex.IntegerHolder offsetPlus)
 		{
 		    int num = global::valmebex.NetworkBuffer.readBuffer24(buffer, offset, offsetPlus);
-		    return global::valmebex.NetworkBuffer.readBuffer(num, buffer, offset, offsetPlus);
+		    return global::valmebex.NetworkBuffer.readBuffer(num, buffer, offset + 3, offsetPlus);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -339,7 +339,7 @@ namespace valmebex
 		    // Values of 2^31 and above become negative after the cast.
 		    long num = global::valmebex.NetworkBuffer.readBuffer32(buffer, offset, offsetPlus);
 		    int num2 = (int)num;
-		    return global::valmebex.NetworkBuffer.readBuffer(num2, buffer, offset, offsetPlus);
+		    return global::valmebex.NetworkBuffer.readBuffer(num2, buffer, offset + 4, offsetPlus);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -348,7 +348,7 @@ namespace valmebex
 				global::valmebex.IntegerHolder offsetPlus)
 		{
 		    int num = global::valmebex.NetworkBuffer.readBuffer8(buffer, offset, offsetPlus);
-		    return global::valmebex.NetworkBuffer.readBuffer(num, buffer, offset, offsetPlus);
+		    return global::valmebex.NetworkBuffer.readBuffer(num, buffer, offset + 1, offsetPlus);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -584,8 +584,8 @@ namespace valmebex
 		[global::IKVM.Attributes.LineNumberTable(164)] 
 		public static int fromData8(byte[] data, int offset)
 		{
-		    // Sign-extends like fromBuffer8: byte 0xFE gives -2.
-		    return (int)((sbyte)data[offset]);
+		    // Unsigned like fromBuffer8: byte 0xFE gives 254.
+		    return (int)data[offset];
 		}
 		
 		/// <summary>
@@ -604,7 +604,7 @@ namespace valmebex
 		public static byte[] readDataOpaque16(byte[] data, int offset, global::valmebex.IntegerHolder offsetPlus)
 		{
 		    int num = global::valmebex.NetworkBuffer.readData16(data, offset, offsetPlus);
-		    return global::valmebex.NetworkBuffer.readData(num, data, offset, offsetPlus);
+		    return global::valmebex.NetworkBuffer.readData(num, data, offset + 2, offsetPlus);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -612,7 +612,7 @@ namespace valmebex
 		public static byte[] readDataOpaque24(byte[] data, int offset, global::valmebex.IntegerHolder offsetPlus)
 		{
 		    int num = global::valmebex.NetworkBuffer.readData24(data, offset, offsetPlus);
-		    return global::valmebex.NetworkBuffer.readData(num, data, offset, offsetPlus);
+		    return global::valmebex.NetworkBuffer.readData(num, data, offset + 3, offsetPlus);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -621,7 +621,7 @@ namespace valmebex
 		{
 		    long num = global::valmebex.NetworkBuffer.readData32(data, offset, offsetPlus);
 		    int num2 = (int)num;
-		    return global::valmebex.NetworkBuffer.readData(num2, data, offset, offsetPlus);
+		    return global::valmebex.NetworkBuffer.readData(num2, data, offset + 4, offsetPlus);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -629,7 +629,7 @@ namespace valmebex
 		public static byte[] readDataOpaque8(byte[] data, int offset, global::valmebex.IntegerHolder offsetPlus)
 		{
 		    int num = global::valmebex.NetworkBuffer.readData8(data, offset, offsetPlus);
-		    return global::valmebex.NetworkBuffer.readData(num, data, offset, offsetPlus);
+		    return global::valmebex.NetworkBuffer.readData(num, data, offset + 1, offsetPlus);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -801,7 +801,7 @@ namespace valmebex
 		
 		/// <summary>
 		/// Returns the result of a single stream.read() as it is. There is no sign handling and no
-		/// length check, unlike fromBuffer8 and the wider stream readers.
+		/// length check, unlike the wider stream readers.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(236)] 
@@ -1212,7 +1212,7 @@ namespace valmebex
 		{
 		    global::valmebex.NetworkBuffer.writeData16(ArrayExtensions.getLength(value), data, 
 				offset, offsetPlus);
-		    global::valmebex.NetworkBuffer.writeData(value, data, offset, offsetPlus);
+		    global::valmebex.NetworkBuffer.writeData(value, data, offset + 2, offsetPlus);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1223,7 +1223,7 @@ namespace valmebex
 		{
 		    global::valmebex.NetworkBuffer.writeData24(ArrayExtensions.getLength(value), data, 
 				offset, offsetPlus);
-		    global::valmebex.NetworkBuffer.writeData(value, data, offset, offsetPlus);
+		    global::valmebex.NetworkBuffer.writeData(value, data, offset + 3, offsetPlus);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1233,7 +1233,7 @@ namespace valmebex
 		{
 		    global::valmebex.NetworkBuffer.writeData32(ArrayExtensions.getLength(value), data, 
 				offset, offsetPlus);
-		    global::valmebex.NetworkBuffer.writeData(value, data, offset, offsetPlus);
+		    global::valmebex.NetworkBuffer.writeData(value, data, offset + 4, offsetPlus);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1243,7 +1243,7 @@ namespace valmebex
 		{
 		    global::valmebex.NetworkBuffer.writeData40(ArrayExtensions.getLength(value), data, 
 				offset, offsetPlus);
-		    global::valmebex.NetworkBuffer.writeData(value, data, offset, offsetPlus);
+		    global::valmebex.NetworkBuffer.writeData(value, data, offset + 5, offsetPlus);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1253,7 +1253,7 @@ namespace valmebex
 		{
 		    global::valmebex.NetworkBuffer.writeData48(ArrayExtensions.getLength(value), data, 
 				offset, offsetPlus);
-		    global::valmebex.NetworkBuffer.writeData(value, data, offset, offsetPlus);
+		    global::valmebex.NetworkBuffer.writeData(value, data, offset + 6, offsetPlus);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1263,7 +1263,7 @@ namespace valmebex
 		{
 		    global::valmebex.NetworkBuffer.writeData56(ArrayExtensions.getLength(value), data, 
 				offset, offsetPlus);
-		    global::valmebex.NetworkBuffer.writeData(value, data, offset, offsetPlus);
+		    global::valmebex.NetworkBuffer.writeData(value, data, offset + 7, offsetPlus);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1275,7 +1275,7 @@ namespace valmebex
 		    // value itself is unchanged.
 		    global::valmebex.NetworkBuffer.writeData64((long)ArrayExtensions.getLength(value), 
 				data, offset, offsetPlus);
-		    global::valmebex.NetworkBuffer.writeData(value, data, offset, offsetPlus);
+		    global::valmebex.NetworkBuffer.writeData(value, data, offset + 8, offsetPlus);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1285,7 +1285,7 @@ namespace valmebex
 		{
 		    global::valmebex.NetworkBuffer.writeData8(ArrayExtensions.getLength(value), data, 
 				offset, offsetPlus);
-		    global::valmebex.NetworkBuffer.writeData(value, data, offset, offsetPlus);
+		    global::valmebex.NetworkBuffer.writeData(value, data, offset + 1, offsetPlus);
 		}
 		
 		/// <summary>
