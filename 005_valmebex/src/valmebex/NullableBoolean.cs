@@ -97,6 +97,7 @@ namespace valmebex
 		[LineNumberTable(127)]
 		public virtual void setValue(bool value)
 		{
+            _hasValue = true;
             _value = value;
 		}
 		
