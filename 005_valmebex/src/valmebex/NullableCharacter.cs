@@ -80,6 +80,7 @@ namespace valmebex
         public virtual void setValue(char value)
         {
             _value = value;
+            _hasValue = true;
 		}
 		
 		[LineNumberTable(65)]
