@@ -81,6 +81,7 @@ namespace valmebex
 		[LineNumberTable(131)]
         public virtual void setValue(double value)
         {
+            _hasValue = true;
             _value = value;
 		}
 
