@@ -82,6 +82,7 @@ namespace valmebex
 		[LineNumberTable(131)]
         public virtual void setValue(float value)
         {
+            _hasValue = true;
             _value = value;
 		}
 
