@@ -80,6 +80,7 @@ namespace valmebex
 		[LineNumberTable(130)]
         public virtual void setValue(long value)
         {
+            _hasValue = true;
             _value = value;
 		}
 		
