@@ -29,7 +29,7 @@ public class ShortCollection : System.Object
     /// </summary>
     public virtual int getCount() => this._length;
 
-    public virtual short[] getRange(int index, int count) => java.util.Arrays.copyOfRange(this._list, index, index + count);
+    public virtual short[] getRange(int index, int count) => java.util.Arrays.copyOfRange(this._list != null ? this._list : new short[0], index, index + count);
 
     private void append(short value)
     {
@@ -62,7 +62,7 @@ public class ShortCollection : System.Object
             return;
         if (this._list == null)
         {
-            this._list = buffer;
+            this._list = java.util.Arrays.copyOf(buffer, length);
             this._length = length;
         }
         else
@@ -177,7 +177,7 @@ public class ShortCollection : System.Object
             return;
         if (this._list == null)
         {
-            this._list = buffer;
+            this._list = java.util.Arrays.copyOf(buffer, length);
             this._length = length;
         }
         else
