@@ -89,7 +89,7 @@ namespace valmebex
             StringBuilder sb = new StringBuilder();
             foreach (object o in strs)
             {
-                sb.append(Object.instancehelper_toString(o));
+                if (o != null) sb.append(Object.instancehelper_toString(o));
             }
             return sb.toString();
         }
