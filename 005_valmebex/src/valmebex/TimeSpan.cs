@@ -71,7 +71,7 @@ namespace valmebex
         {
             // The product is widened to long before the sum, so large hour counts do not overflow
             // int.
-            return (double)(this._hours * 3600L + this._minutes * 60L + this._seconds);
+            return (double)(this._hours * 3600L + this._minutes * 60L + this._seconds) + this._milliseconds / 1000.0;
         }
 
         [LineNumberTable((ushort)30)]
