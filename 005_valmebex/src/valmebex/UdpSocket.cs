@@ -59,6 +59,11 @@ namespace valmebex {
 			return socket.getLocalAddress().getHostAddress();
 		}
 
+		private string getLocalIPAddressOrNull() {
+			InetAddress address = socket.getLocalAddress();
+			return address == null ? null : address.getHostAddress();
+		}
+
 		public virtual int getLocalPort() {
 			return socket.getLocalPort();
 		}
@@ -222,7 +227,7 @@ namespace valmebex {
 
 			}
 			catch (System.Exception ex2) {
-				raiseReceiveFailure(receiveArgs, new java.lang.Exception(java.lang.String.format("Socket (%s:%d) receive failed.", getLocalIPAddress(), java.lang.Integer.valueOf(getLocalPort())), ex2));
+				raiseReceiveFailure(receiveArgs, new java.lang.Exception(java.lang.String.format("Socket (%s:%d) receive failed.", getLocalIPAddressOrNull(), java.lang.Integer.valueOf(getLocalPort())), ex2));
 				raiseReceiveComplete(receiveArgs);
 			}
 
@@ -262,7 +267,7 @@ namespace valmebex {
 					owner.raiseReceiveComplete(receiveArgs);
 				}
 				catch (System.Exception ex) {
-					owner.raiseReceiveFailure(receiveArgs, new java.lang.Exception(java.lang.String.format("Socket (%s:%d) receive failed.", owner.getLocalIPAddress(), java.lang.Integer.valueOf(owner.getLocalPort())), ex));
+					owner.raiseReceiveFailure(receiveArgs, new java.lang.Exception(java.lang.String.format("Socket (%s:%d) receive failed.", owner.getLocalIPAddressOrNull(), java.lang.Integer.valueOf(owner.getLocalPort())), ex));
 					owner.raiseReceiveComplete(receiveArgs);
 				}
 			}
@@ -282,7 +287,7 @@ namespace valmebex {
 
 			}
 			catch (System.Exception ex2) {
-				raiseSendFailure(sendArgs, new java.lang.Exception(java.lang.String.format("Socket (%s:%d) send failed.", getLocalIPAddress(), java.lang.Integer.valueOf(getLocalPort())), ex2));
+				raiseSendFailure(sendArgs, new java.lang.Exception(java.lang.String.format("Socket (%s:%d) send failed.", getLocalIPAddressOrNull(), java.lang.Integer.valueOf(getLocalPort())), ex2));
 				raiseSendComplete(sendArgs);
 			}
 		}
@@ -297,7 +302,7 @@ namespace valmebex {
 					owner.raiseSendComplete(sendArgs);
 				}
 				catch (System.Exception ex) {
-					owner.raiseSendFailure(sendArgs, new java.lang.Exception(java.lang.String.format("Socket (%s:%d) send failed.", owner.getLocalIPAddress(), java.lang.Integer.valueOf(owner.getLocalPort())), ex));
+					owner.raiseSendFailure(sendArgs, new java.lang.Exception(java.lang.String.format("Socket (%s:%d) send failed.", owner.getLocalIPAddressOrNull(), java.lang.Integer.valueOf(owner.getLocalPort())), ex));
 					owner.raiseSendComplete(sendArgs);
 				}
 			}

@@ -110,9 +110,10 @@ namespace java.net
             }
         }
 
-        public virtual InetAddress getLocalAddress() => socket?.LocalEndPoint is global::System.Net.IPEndPoint ep ? InetAddress.Wrap(ep.Address, null) : null;
+        /// <summary>Null once the socket is closed, as in Java.</summary>
+        public virtual InetAddress getLocalAddress() => !closed && socket?.LocalEndPoint is global::System.Net.IPEndPoint ep ? InetAddress.Wrap(ep.Address, null) : null;
 
-        public virtual int getLocalPort() => socket?.LocalEndPoint is global::System.Net.IPEndPoint ep ? ep.Port : closed ? -1 : 0;
+        public virtual int getLocalPort() => closed ? -1 : socket?.LocalEndPoint is global::System.Net.IPEndPoint ep ? ep.Port : 0;
 
         public virtual void setSendBufferSize(int size)
         {
