@@ -42,8 +42,15 @@ public partial class WebSocket : BaseWebSocket {
 	}
 	private void dnsResolveCallback(string[] ipAddresses, object state) {
 		valmebex.WebSocketOpenArgs openArgs = (valmebex.WebSocketOpenArgs)state;
-		if (ipAddresses == null) {
-			ipAddresses = new string[]{"127.0.0.1"};
+		if (ipAddresses == null || ipAddresses.Length == 0) {
+			lock (_stateLock) {
+				_opening = false;
+				valmebex.WebSocketOpenFailureArgs failureArgs = new valmebex.WebSocketOpenFailureArgs();
+				failureArgs.setException(new java.lang.Exception("Could not resolve host address."));
+				failureArgs.setStatusCode(valmebex.WebSocketStatusCode.Unset);
+				raiseOpenFailure(openArgs, failureArgs);
+			}
+			return ;
 		}
 		string ipAddress = ipAddresses[0];
 		Log.infoFormat("WebSocket address resolved to {0}.", new string[]{ipAddress});
@@ -95,6 +102,7 @@ public partial class WebSocket : BaseWebSocket {
 	private void handshakeSendFailure(TcpSendFailureArgs e) {
 		lock (_stateLock) {
 			_opening = false;
+			_socket.close();
 			valmebex.WebSocketOpenFailureArgs failureArgs = new valmebex.WebSocketOpenFailureArgs();
 			failureArgs.setException(new java.lang.Exception($"Could not send handshake request. {e.getException().getMessage()}", e.getException()));
 			failureArgs.setStatusCode(valmebex.WebSocketStatusCode.Unset);
@@ -108,6 +116,7 @@ public partial class WebSocket : BaseWebSocket {
 		try {
 			lock (_stateLock) {
 				_opening = false;
+				_socket.close();
 				valmebex.WebSocketOpenFailureArgs failureArgs = new valmebex.WebSocketOpenFailureArgs();
 				failureArgs.setException(new java.lang.Exception($"Could not receive handshake response. {e.getException().getMessage()}", e.getException()));
 				failureArgs.setStatusCode(valmebex.WebSocketStatusCode.Unset);
@@ -173,6 +182,7 @@ public partial class WebSocket : BaseWebSocket {
 				if (!handshakeResponseIsValid(responseLine1, responseHeaders)) {
 					lock (_stateLock) {
 						_opening = false;
+						_socket.close();
 						valmebex.WebSocketOpenFailureArgs failureArgs = new valmebex.WebSocketOpenFailureArgs();
 						failureArgs.setException(new java.lang.Exception($"Invalid handshake response ({responseString})."));
 						failureArgs.setStatusCode(valmebex.WebSocketStatusCode.Unset);
@@ -199,6 +209,7 @@ public partial class WebSocket : BaseWebSocket {
 		catch (java.lang.Exception ex) {
 			lock (_stateLock) {
 				_opening = false;
+				_socket.close();
 				valmebex.WebSocketOpenFailureArgs failureArgs = new valmebex.WebSocketOpenFailureArgs();
 				failureArgs.setException(ex);
 				failureArgs.setStatusCode(valmebex.WebSocketStatusCode.Unset);
@@ -651,9 +662,6 @@ public partial class WebSocket : BaseWebSocket {
 			}
 			catch (java.lang.Exception) {
 			}
-		}
-		if (!processReceiveBuffer(statusCode, exception, initiateClose)) {
-			return false;
 		}
 		return true;
 	}
