@@ -16,10 +16,15 @@ namespace valmebex.mitavik
         private string _value;
 
         /// <summary>
-        /// Decodes the whole contents as UTF-8 text, the reverse of getContents.
+        /// Decodes the whole contents as two-byte big-endian characters, the reverse of getContents.
         /// </summary>
         public static valmebex.mitavik.Asn1BmpString parseContents(byte[] contents) {
-			return new valmebex.mitavik.Asn1BmpString(valmebex.mitavik.Utf8.decode(contents, 0, ArrayExtensions.getLength(contents)));
+			int length = ArrayExtensions.getLength(contents) / 2;
+			char[] chars = new char[length];
+			for (int i = 0; i < length; i++) {
+				chars[i] = (char) (((contents[2 * i] & 0xff) << 8) | (contents[2 * i + 1] & 0xff));
+			}
+			return new valmebex.mitavik.Asn1BmpString(new string(chars));
 		}
 		
         public Asn1BmpString() {
@@ -30,9 +35,15 @@ namespace valmebex.mitavik
 		}
 		
         public override byte[] getContents() {
-			// Encodes the value as UTF-8; unlike Asn1BitString, a null value is not replaced by a
+			// Encodes the value as two-byte big-endian characters; unlike Asn1BitString, a null value is not replaced by a
 			// default.
-			return valmebex.mitavik.Utf8.encode(@getValue());
+			string value = @getValue();
+			byte[] result = new byte[value.Length * 2];
+			for (int i = 0; i < value.Length; i++) {
+				result[2 * i] = (byte) (value[i] >> 8);
+				result[2 * i + 1] = (byte) value[i];
+			}
+			return result;
 		}
 		
         public override void getProperties(valmebex.mitavik.IntegerHolder tag,
