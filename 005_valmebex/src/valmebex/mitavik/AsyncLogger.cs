@@ -33,7 +33,11 @@ namespace valmebex.mitavik
                     var logEventHolder = new Holder(default(LogEvent));
                     var dequeued = __logQueue.tryDequeue(logEventHolder);
                     logEvent = (LogEvent)logEventHolder.getValue();
-                    processLogEvent(logEvent);
+                    try {
+                        processLogEvent(logEvent);
+                    } catch {
+                        // A failing provider must not stop the worker; the event is dropped.
+                    }
                 }
                 __logging = false;
                 // The auto-reset event stays signalled if set during draining, so an event queued
