@@ -28,9 +28,14 @@ namespace valmebex.mitavik
 		/// </summary>
 		public virtual int compareAndSwap(int expected, int newValue)
 		{
-			var previousValue = _integer.get();
-			_integer.compareAndSet(expected, newValue);
-			return previousValue;
+			while (true)
+			{
+				var previousValue = _integer.get();
+				if (previousValue != expected || _integer.compareAndSet(expected, newValue))
+				{
+					return previousValue;
+				}
+			}
 		}
 
 		/// <summary>
