@@ -31,9 +31,14 @@ namespace valmebex.mitavik
 		/// </summary>
 		public virtual long compareAndSwap(long expected, long newValue)
 		{
-			var previousValue = _long.get();
-			_long.compareAndSet(expected, newValue);
-			return previousValue;
+			while (true)
+			{
+				var previousValue = _long.get();
+				if (previousValue != expected || _long.compareAndSet(expected, newValue))
+				{
+					return previousValue;
+				}
+			}
 		}
 
 		/// <summary>
