@@ -24,7 +24,7 @@ namespace valmebex.mitavik
 			long totalElapsed = 0;
 
 			stopwatch.start();
-			while (getRunning())
+			while (getRunning() && __thread == thread)
 			{
 				int elapsed = (int)(stopwatch.getElapsedMilliseconds() - totalElapsed);
 				// A gap over ten seconds resets the baseline instead of reporting one huge byte
@@ -59,7 +59,7 @@ namespace valmebex.mitavik
 								totalElapsed += getStrictDuration();
 							}
 						}
-						else
+						else if (!useStrictDuration)
 						{
 							var desiredByteCount = getClockRate() * getChannelCount() * 2 * elapsed / 1000 + getBlockAlign() - 1;
 							var blockAlignMultiple = desiredByteCount / getBlockAlign();
