@@ -184,9 +184,9 @@ namespace valmebex.mitavik
                             {
                                 // The running total across sources is kept in an int, so it does
                                 // not wrap while adding up before write16 gets it.
-                                mixedSample += ((DataBuffer)ArrayListExtensions.getItem(dataBuffers).@get(j)).read16(i);
+                                mixedSample += (short)((DataBuffer)ArrayListExtensions.getItem(dataBuffers).@get(j)).read16(i);
                             }
-                            mixedDataBuffer.write16(mixedSample, i);
+                            mixedDataBuffer.write16(System.Math.Max(-32768, System.Math.Min(32767, mixedSample)), i);
                         }
                     }
 
