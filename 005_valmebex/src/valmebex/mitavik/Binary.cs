@@ -664,7 +664,7 @@ namespace valmebex.mitavik
 		{
 			int planeLength = stride <= 0 ? width * height : stride * height;
 			int length = width * height * 2;
-			int padding = stride <= 0 ? width : stride - width;
+			int padding = stride <= 0 ? 0 : stride - width;
 			if (start + length > outputFrame.Length)
 			{
 				Log.error("start + length greater than outputFrame length");
