@@ -83,7 +83,7 @@ namespace valmebex.mitavik {
 		public virtual void addRange(ByteCollection collection) {
 			if (collection != null) {
 				try {
-					append(collection._list, collection._length);
+					append(collection._list == null ? null : Arrays.copyOf(collection._list, collection._length), collection._length);
 				}
 				catch (global::System.Exception ex) {
 					Exception e = fmj.ByteCodeHelper.MapException<Exception>(ex, fmj.ByteCodeHelper.MapFlags.None);
@@ -98,7 +98,7 @@ namespace valmebex.mitavik {
 		public virtual void insertRange(int index, ByteCollection collection) {
 			if (collection != null) {
 				try {
-					insert(collection._list, collection._length, index);
+					insert(collection._list == null ? null : Arrays.copyOf(collection._list, collection._length), collection._length, index);
 				}
 				catch (global::System.Exception ex) {
 					Exception e = fmj.ByteCodeHelper.MapException<Exception>(ex, fmj.ByteCodeHelper.MapFlags.None);
