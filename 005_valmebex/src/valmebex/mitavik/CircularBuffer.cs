@@ -58,7 +58,8 @@ namespace valmebex.mitavik
         }
         public virtual int getAvailable()
         {
-            return this.getWriteOffset() - this.getReadOffset();
+            int available = this.getWriteOffset() - this.getReadOffset();
+            return available < 0 ? available + this.getLength() : available;
         }
 		/// <summary>
 		/// Writes in chunks that stop at the end of the ring and wrap to 0. For example, with
