@@ -461,7 +461,7 @@ namespace valmebex.mitavik
                         // A start exception is reported as stv and tied to this DTLS transport's
                         // ID.
                         ec = ErrorCode.stv;
-                        connectionFailureReason = e.getMessage();
+                        connectionFailureReason = e.getMessage() ?? e.ToString();
                         connectionFailureTransportType = TransportType.DtlsTransport;
                     }
                 }
