@@ -37,7 +37,7 @@ namespace valmebex.mitavik
                                 return false;
                             }
                         }
-                        foreach (DataChannel channel in dataStream.getChannels())
+                        foreach (DataChannel channel in channels ?? new DataChannel[0])
                         {
                             if (!Global.equals(channel.getState(), DataChannelState.Connected))
                             {
@@ -146,21 +146,22 @@ namespace valmebex.mitavik
                 }
             }
         }
-        private void stopStreamCore(CoreTransport coreTransport)
+        private void stopStreamCore(CoreTransport coreTransport, Stream stream)
         {
             try
             {
                 java.util.ArrayList arrayList = null;
                 IceTransport iceTransport = coreTransport.getIceTransport();
                 DtlsTransport dtlsTransport = coreTransport.getDtlsTransport();
-                this.__streamsForIceTransport.@remove((object)iceTransport.getId());
                 Holder holder = new Holder(null);
                 // The core transport is stopped when this lookup fails or when it finds at most
-                // one stream. A larger count only logs and defers the stop.
+                // one stream. A larger count drops this stream from the list, logs and defers the
+                // stop.
                 int num = HashMapExtensions.tryGetValue(this.__streamsForIceTransport, (object)iceTransport.getId(), holder) ? 1 : 0;
                 arrayList = (java.util.ArrayList)holder.getValue();
                 if (num == 0 || ArrayListExtensions.getCount(arrayList) <= 1)
                 {
+                    this.__streamsForIceTransport.@remove((object)iceTransport.getId());
                     // When a DTLS layer exists, only the DTLS transport is stopped here, and ICE
                     // is not touched directly.
                     if (dtlsTransport != null)
@@ -180,6 +181,7 @@ namespace valmebex.mitavik
                 }
                 else
                 {
+                    removeFromDictionaryList(this.__streamsForIceTransport, iceTransport.getId(), stream);
                     __log.debug(StringExtensions.format("Request to shut down a core transport has been made; however, it is still in use by {0} streams. Waiting for these streams to shut down.", (object)IntegerExtensions.toString(java.lang.Integer.valueOf(ArrayListExtensions.getCount(arrayList)))));
                 }
             }
@@ -206,7 +208,7 @@ namespace valmebex.mitavik
                 // The stream is removed from the DTLS transport's stream list before its core is
                 // stopped. A null DTLS transport throws here and ends in a failure shutdown.
                 removeFromDictionaryList(this.__streamsForDtlsTransport, coreTransportRtp.getDtlsTransport().getId(), dataStream);
-                this.stopStreamCore(coreTransportRtp);
+                this.stopStreamCore(coreTransportRtp, dataStream);
             }
             catch (System.Exception caughtException)
             {
@@ -349,10 +351,10 @@ namespace valmebex.mitavik
                             // on the RTP core.
                             removeFromDictionaryList(this.__streamsForDtlsTransport, dtlsTransport.getId(), stream);
                         }
-                        this.stopStreamCore(coreTransportRtp);
+                        this.stopStreamCore(coreTransportRtp, stream);
                         if (coreTransportRtcp != null)
                         {
-                            this.stopStreamCore(coreTransportRtcp);
+                            this.stopStreamCore(coreTransportRtcp, stream);
                         }
                     }
                 }
