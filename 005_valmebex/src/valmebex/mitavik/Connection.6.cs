@@ -13,23 +13,22 @@ namespace valmebex.mitavik
             /// <summary>
             /// Updates the gathering state under the connection lock and raises the change event
             /// only on a real change. It then settles any offer or answer that was deferred while
-            /// gathering ran. That promise work runs after the lock is released.
+            /// gathering ran. That promise work also runs under the lock.
             /// </summary>
             protected internal override void setGatheringState(IceGatheringState value)
         {
-            // Read before locking so that the follow-up below runs only when this call saw the
+            // Read under the lock so that the follow-up below runs only when this call saw the
             // state differ from the new value.
-            var oldValue = __gatheringState;
-
             lock (_connectionLock)
             {
+                var oldValue = __gatheringState;
+
                 if (!global::java.util.Objects.equals(__gatheringState, value))
                 {
                     __gatheringState = value;
 
                     raiseGatheringStateChange(this);
                 }
-            }
 
             if (!global::java.util.Objects.equals(oldValue, value))
             {
@@ -71,6 +70,7 @@ namespace valmebex.mitavik
                 // Both flags are cleared on every state change, whatever the new state is.
                 __createOffer = false;
                 __createAnswer = false;
+            }
             }
         }
         
@@ -654,6 +654,7 @@ namespace valmebex.mitavik
                         if (!success)
                         {
                             promise.reject(getError() != null ? getError().getException() : null);
+                            return;
                         }
 
                         processAndSetDescription(remoteDescription, false, promise);
