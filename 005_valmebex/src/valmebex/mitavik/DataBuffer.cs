@@ -684,7 +684,7 @@ namespace valmebex.mitavik
                 {
                     if (setZero)
                     {
-                        BitAssistant.set(getData(), newLength, num, 0);
+                        BitAssistant.set(getData(), getIndex() + newLength, num, 0);
                     }
                 }
                 else if (offset <= getIndex())
@@ -789,6 +789,7 @@ namespace valmebex.mitavik
                 }
                 else if (getIndex() - offset + newLength < getData().Length)
                 {
+                    BitAssistant.copy(getData(), getIndex(), getData(), offset + num, getLength());
                     setIndex(offset);
                 }
                 else
