@@ -180,7 +180,7 @@ namespace valmebex.mitavik
                 {
                     this.__getRemoteConnectionInfo = value;
                     valmebex.mitavik.DataChannelBase[] channels = this.getChannels();
-                    int count = channels.Length;
+                    int count = (channels == null) ? 0 : channels.Length;
                     int i = 0;
                     while (true)
                     {
