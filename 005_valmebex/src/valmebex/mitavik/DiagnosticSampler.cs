@@ -103,7 +103,7 @@ namespace valmebex.mitavik
                 num = 0;
             }
             else
-                num = value % length;
+                num = (int) ((uint) value % (uint) length);
             int num2 = num;
             __samples[num2] = longSample;
             // The first comparison skips the swap when the sample cannot lower the minimum. The
