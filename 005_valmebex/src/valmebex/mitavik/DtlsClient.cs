@@ -530,7 +530,7 @@ namespace valmebex.mitavik
                 {
                     Log.error(newMessage);
 
-                    isFatal = false;
+                    isFatal = true;
                 }
                 else
                 {
