@@ -149,9 +149,9 @@ namespace valmebex.mitavik
             bool result = default(bool);
             lock (__lock)
             {
-                // Only New, Closed or Failed may start. A call while Connecting or Connected
-                // returns false and changes nothing.
-                if (!Global.equals(__state, DtlsTransportState.New) && !Global.equals(__state, DtlsTransportState.Closed) && !Global.equals(__state, DtlsTransportState.Failed))
+                // Only New may start. Closed and Failed are terminal, so a call in any other
+                // state returns false and changes nothing.
+                if (!Global.equals(__state, DtlsTransportState.New))
                 {
                     result = false;
                     return result;
