@@ -219,6 +219,10 @@ namespace valmebex.mitavik
             {
                 return ArrayListExtensions.getCount(mediaPackets);
             }
+            if (ArrayListExtensions.getCount(mediaPackets) + columnOffset > getMaxMediaPackets())
+            {
+                return -1;
+            }
             // Generate the new packetMask
             int numNewMaskBytes = 2;
             if (ArrayListExtensions.getCount(mediaPackets) + columnOffset > 16)
@@ -594,6 +598,12 @@ namespace valmebex.mitavik
 
             int mediaStreamSN = fecPacket.getRaw().read16(2);
             int numMaskBytes = ((fecPacket.getRaw().read8(0) & 0x40 /* L bit is 0x40 */) == 0) ? 2 : 6;
+            int protectionLength = fecPacket.getRaw().read16(10);
+            if (12 + numMaskBytes + protectionLength > fecPacket.getRaw().getLength() || 12 + protectionLength > getIPPacketSize())
+            {
+                Log.warn("FEC packet protection length exceeds packet size.");
+                return;
+            }
 
             //Add sequence numbers
             for (int i = 0; i < numMaskBytes; i++)
