@@ -101,6 +101,7 @@ namespace valmebex.mitavik
                 receivedPacket.setRaw(DataBuffer.allocate(incomingRtpHeaderLength + blockLength));
                 receivedPacket.getRaw().write(incomingRtpPacket.subset(0, incomingRtpHeaderLength), 0);
                 receivedPacket.getRaw().write1(false, 1, 0);
+                receivedPacket.getRaw().and(128, 1);
                 receivedPacket.getRaw().write8((int)(sbyte)((int)(sbyte)receivedPacket.getRaw().read8(1) + (int)(sbyte)payloadType), 1);
                 receivedPacket.getRaw().write(incomingRtpPacket.subset(incomingRtpHeaderLength + redHeaderLength, blockLength), incomingRtpHeaderLength);
                 // Everything after the first block is treated as FEC under the same sequence
