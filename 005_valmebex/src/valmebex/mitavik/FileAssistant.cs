@@ -92,7 +92,7 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read16()
         {
-            return Binary.fromBytes16(this.getValue32(2), 0, this.getLittleEndian());
+            return Binary.fromBytes16(this.getValue(2, 2), 0, this.getLittleEndian());
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -110,13 +110,13 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read24()
         {
-            return Binary.fromBytes24(this.getValue32(3), 0, this.getLittleEndian());
+            return Binary.fromBytes24(this.getValue(3, 3), 0, this.getLittleEndian());
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual long read32()
         {
-            return Binary.fromBytes32(this.getValue64(4), 0, this.getLittleEndian());
+            return Binary.fromBytes32(this.getValue(4, 4), 0, this.getLittleEndian());
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -246,19 +246,19 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual long read40()
         {
-            return Binary.fromBytes40(this.getValue64(5), 0, this.getLittleEndian());
+            return Binary.fromBytes40(this.getValue(5, 5), 0, this.getLittleEndian());
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual long read48()
         {
-            return Binary.fromBytes48(this.getValue64(6), 0, this.getLittleEndian());
+            return Binary.fromBytes48(this.getValue(6, 6), 0, this.getLittleEndian());
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual long read56()
         {
-            return Binary.fromBytes56(this.getValue64(7), 0, this.getLittleEndian());
+            return Binary.fromBytes56(this.getValue(7, 7), 0, this.getLittleEndian());
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
