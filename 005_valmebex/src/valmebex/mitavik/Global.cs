@@ -570,10 +570,11 @@ namespace valmebex.mitavik {
             java.io.File file2 = new java.io.File(file1, str2);
             // Removing any earlier copy forces a fresh extraction, so a library left over from an
             // earlier run or from a failed copy is never reused. If the delete fails (for example,
-            // because the file is still held open), the file still exists at the check below, so
-            // extraction is skipped and the existing file is loaded as it stands.
-            if (file2.exists())
-                file2.delete();
+            // because the file is still held open), nothing is loaded and the method returns false.
+            if (file2.exists() && !file2.delete()) {
+                Log.error("Unable to replace " + file2.getAbsolutePath() + " for " + library);
+                return false;
+            }
             // This is resolved before extraction and outside every try block, so an unsupported
             // system or architecture surfaces as a RuntimeException to the caller rather than as a
             // false result.
