@@ -72,7 +72,7 @@ namespace valmebex.mitavik
 
 		public virtual int compareTo(valmebex.mitavik.Guid guid)
 		{
-			return guid.uuid.compareTo(uuid);
+			return uuid.compareTo(guid.uuid);
 		}
 
 		public static valmebex.mitavik.Guid empty
