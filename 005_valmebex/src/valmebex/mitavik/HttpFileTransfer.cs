@@ -79,10 +79,13 @@ namespace valmebex.mitavik
           // differently cased key, does not match.
           if (Global.equals(HashMapExtensions.getItem(response.getHeaders()).get((object) "Content-Type"), (object) "application/x-bzip2") || this.uri.EndsWith(".bz2", global::System.StringComparison.Ordinal))
           {
+            DataBufferStream dataBufferStream;
+            try
+            {
             Decompressor decompressor = new Decompressor(DataBuffer.wrap(response.getBinaryContent()));
             // The compressed length is only an initial capacity, and the stream grows as
             // decompressed output exceeds it.
-            DataBufferStream dataBufferStream = new DataBufferStream(ArrayExtensions.getLength(response.getBinaryContent()));
+            dataBufferStream = new DataBufferStream(ArrayExtensions.getLength(response.getBinaryContent()));
             byte[] buffer = new byte[2048];
             int count = decompressor.read(buffer, 0, ArrayExtensions.getLength(buffer));
             // Reads 2048-byte chunks until read returns zero or less at end of stream.
@@ -90,6 +93,12 @@ namespace valmebex.mitavik
             {
               dataBufferStream.writeBytes(buffer, 0, count);
               count = decompressor.read(buffer, 0, ArrayExtensions.getLength(buffer));
+            }
+            }
+            catch (global::System.Exception ex)
+            {
+              this.CachedPromise.reject(new global::java.lang.Exception(ex));
+              return;
             }
             this.CachedPromise.resolve((object) dataBufferStream.getBuffer());
           }
