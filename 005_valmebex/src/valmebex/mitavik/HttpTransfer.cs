@@ -100,7 +100,7 @@ namespace valmebex.mitavik
 			return StringExtensions.concat(new string[]
 			{
 				url,
-				StringExtensions.indexOf(url, "?", StringComparison.ury) != -1 ? "&" : "?",
+				StringExtensions.indexOf(url, "?", StringComparison.Ordinal) != -1 ? "&" : "?",
 				key,
 				"=",
 				value
