@@ -106,11 +106,14 @@ namespace valmebex.mitavik {
             lock (syncResponse) {
                 exec.submit(new RunnableAnonymousInnerClassHelper(this, requestArgs, httpReq, responseArgs, baos, syncResponse, complete, reException));
                 // If the wait ends before the worker finishes, both copies stay false and null.
-                // The caller then gets a response with no body and no exception, and the worker
-                // may still be writing into baos.
+                // The connection is then closed and the caller gets a timeout exception.
                 syncResponse.halt(requestArgs.getTimeout());
                 reExceptionCopy = reException[0];
                 completeCopy = complete[0];
+            }
+            if (!completeCopy && reExceptionCopy == null) {
+                httpReq.disconnect();
+                reExceptionCopy = new java.lang.RuntimeException(new SocketTimeoutException("Request timed out"));
             }
 
             if (reExceptionCopy != null) {
@@ -219,9 +222,9 @@ namespace valmebex.mitavik {
                         if ("gzip".Equals(encoding, global::System.StringComparison.OrdinalIgnoreCase)) {
                             isOut = new GZIPInputStream(isOut);
                         } else if ("deflate".Equals(encoding, global::System.StringComparison.OrdinalIgnoreCase)) {
-                            // nowrap mode: the body is inflated as raw deflate data with no zlib
-                            // header or checksum.
-                            Inflater inflater = new Inflater(true);
+                            // The body is inflated as zlib-wrapped deflate data, with header and
+                            // checksum.
+                            Inflater inflater = new Inflater();
                             isOut = new InflaterInputStream(isOut, inflater);
                         }
                     }
@@ -299,7 +302,15 @@ namespace valmebex.mitavik {
         internal class PAnonymousInnerClassHelper : java.lang.Object, IAction1 {
 
             public virtual void invoke(HttpResponseArgs responseArgs) {
-                string contentType = (string)responseArgs.getHeaders().get("Content-Type");
+                string contentType = null;
+                Iterator content_type_keys = responseArgs.getHeaders().keySet().iterator();
+                while (content_type_keys.hasNext()) {
+                    string key = (string) content_type_keys.next();
+                    if (key.Equals("content-type", global::System.StringComparison.OrdinalIgnoreCase)) {
+                        contentType = (string) responseArgs.getHeaders().get(key);
+                        break;
+                    }
+                }
                 if (responseArgs.getBinaryContent() != null &&
                     contentType != null &&
                     !contentType.Equals("application/octet-stream")
