@@ -845,7 +845,8 @@ namespace valmebex.mitavik
         /// <returns>Hash code.</returns>
         public override int hashCode()
         {
-            return base.hashCode();
+            var ip = this.getIPAddress();
+            return (ip == null ? 0 : ip.GetHashCode()) * 31 + this.getPort();
         }
 
         /// <summary>
