@@ -989,6 +989,10 @@ namespace valmebex.mitavik
 						if (!flag)
 						{
 							Log.error(StringExtensions.format("Could not find local server relayed candidate matching incoming binding request for remote IP {0} and relay server {1}:{2}.", transportAddress.getIPAddress(), remoteIPAddress, IntegerExtensions.toString(java.lang.Integer.valueOf(remotePort))));
+							if (!Global.equals(base.getState(), IceGatheringState.tcm) && !Global.equals(base.getState(), IceGatheringState.tcn))
+							{
+								doListen();
+							}
 							return;
 						}
 						incomingIceCandidate = iceLocalRelayedCandidate;
@@ -1013,6 +1017,10 @@ namespace valmebex.mitavik
 					if (!flag2)
 					{
 						Log.error(StringExtensions.format("Could not find local server relayed candidate matching incoming binding request for remote IP {0} and relay server {1}:{2}.", transportAddress.getIPAddress(), remoteIPAddress, IntegerExtensions.toString(java.lang.Integer.valueOf(remotePort))));
+						if (!Global.equals(base.getState(), IceGatheringState.tcm) && !Global.equals(base.getState(), IceGatheringState.tcn))
+						{
+							doListen();
+						}
 						return;
 					}
 					incomingIceCandidate = iceLocalRelayedCandidate2;
