@@ -136,7 +136,7 @@ namespace valmebex.mitavik
         }
 
         public IceLocalRelayedCandidate(object lockObject, string foundation, ProtocolType protocol, string address, int port, string relatedAddress, int relatedPort, long lifetime, string turnUserName, string turnPassword, string nonce, string turnRealm, TransportAddress server, IceTransactionManager manager, int stunRequestTimeout)
-            : base(lockObject, foundation, protocol, address, port, CandidateType.ServerReflexive, relatedAddress, relatedPort)
+            : base(lockObject, foundation, protocol, address, port, CandidateType.Relayed, relatedAddress, relatedPort)
         {
             __stunRequestTimeout = valmebex.mitavik.ScheduledItem.getUnset();
             __smoothedRelayServerRoundTripTime = -1;
