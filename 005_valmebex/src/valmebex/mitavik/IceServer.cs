@@ -230,6 +230,10 @@ namespace valmebex.mitavik
 			{
 				address = StringExtensions.substring(address, 1, address.Length - 1);
 				array = StringExtensions.split(address, new char[] { ']' });
+				if (array.Length > 1 && array[1].StartsWith(":", global::System.StringComparison.Ordinal))
+				{
+					array[1] = array[1].Substring(1);
+				}
 			}
 			else
 			{
