@@ -213,6 +213,7 @@ namespace valmebex.mitavik
                 {
                     // When the gatherer carries an error, its message is appended after a space.
                     // Otherwise the text ends at "failed.".
+                    test._running = false;
                     this.promise.reject(new java.lang.Exception(StringExtensions.format("ICE gatherer failed.{0}", g.getError() != null ? StringExtensions.concat(" ", java.lang.Throwable.instancehelper_getMessage(g.getError().getException())) : StringExtensions.empty)));
                 }
                 else
@@ -221,6 +222,7 @@ namespace valmebex.mitavik
                     {
                         // The candidates are copied into an array before the gatherer is stopped.
                         // States other than Failed and Complete are ignored.
+                        test._running = false;
                         this.promise.resolve(new IceServerTestResult((Candidate[])this.candidates.toArray(new Candidate[0])));
                         g.stop();
                     }
