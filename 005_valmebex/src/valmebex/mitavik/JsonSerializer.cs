@@ -1302,7 +1302,7 @@ namespace valmebex.mitavik
                     if (c == 34)
                     {
                         // value holds the raw content between the quotes, still escaped.
-                        values.add(unescapeString(trimQuotes(java.lang.String.instancehelper_trim(value))));
+                        values.add(unescapeString(value));
                         value = null;
                         s = "value-end";
                     }
