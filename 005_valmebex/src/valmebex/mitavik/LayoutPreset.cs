@@ -529,7 +529,7 @@ namespace valmebex.mitavik
                     if (row == (rowCount - 1) && rowCount > 1) {
                         int offsetX = x - marginWidth;
                         int offsetY = cellY - marginWidth;
-                        ArrayListExtensions.addRange(allFrames, (object[])calculateInlineFrames(baseX + layoutWidth, baseY + layoutHeight - offsetY, currentColumnCount, offsetX, offsetY));
+                        ArrayListExtensions.addRange(allFrames, (object[])calculateInlineFrames(baseX + layoutWidth - offsetX, baseY + layoutHeight - offsetY, currentColumnCount, offsetX, offsetY));
                     }
                     else {
                         // The same pixel hand-back as excessHeight, spread across the columns of
@@ -562,7 +562,7 @@ namespace valmebex.mitavik
                     if (column == (columnCount - 1) && columnCount > 1) {
                         int offsetX = x - marginWidth;
                         int offsetY = cellY - marginWidth;
-                        ArrayListExtensions.addRange(allFrames, (object[])calculateInlineFrames(baseX + layoutWidth - offsetX, baseY + layoutHeight, currentRowCount, offsetX, offsetY));
+                        ArrayListExtensions.addRange(allFrames, (object[])calculateInlineFrames(baseX + layoutWidth - offsetX, baseY + layoutHeight - offsetY, currentRowCount, offsetX, offsetY));
                     }
                     else {
                         int excessHeight = layoutHeight - (currentRowCount * cellHeight) + getInlineMargin();
