@@ -131,7 +131,7 @@ namespace valmebex.mitavik {
         public static string getAddress(byte[] addressBytes) {
 
             try {
-                return java.net.InetAddress.getByAddress(addressBytes).ToString();
+                return TransportAddress.sanitizeIPAddress(java.net.InetAddress.getByAddress(addressBytes).ToString());
             }
             catch (java.lang.Exception e) {
                 throw new RuntimeException(e);
