@@ -104,6 +104,16 @@ namespace valmebex.mitavik
 			// The base list is updated before the indexes, mirroring the order in addSuccess.
 			base.removeSuccess(value);
 			uncacheFullName(value.getFullName());
+			// Another format may still carry the same full name; keep it indexed.
+			MediaFormat[] remaining = (MediaFormat[])getValues();
+			for (int index = 0; index < remaining.Length; index++)
+			{
+				if (string.Equals(remaining[index].getFullName(), value.getFullName()))
+				{
+					cacheFullName(remaining[index].getFullName(), remaining[index]);
+					break;
+				}
+			}
 			if (value.getRegisteredPayloadType() >= 0)
 			{
 				uncachePayloadType(IntegerExtensions.toString(java.lang.Integer.valueOf(value.getRegisteredPayloadType())));
