@@ -1110,7 +1110,7 @@ namespace valmebex.mitavik
 		private volatile bool __raisingControlFrames;
 
 		/// <summary>
-		/// Matches the pending promise for this exact frame by reference. On success, every other
+		/// Matches the pending promise for this exact frame by reference. On success, every earlier
 		/// pending promise is removed and rejected as discarded, because its frame produced no
 		/// output of its own. On failure, only the matching promise is settled. Promises are
 		/// settled after the lock is released so their continuations never run while holding it.
@@ -1131,6 +1131,7 @@ namespace valmebex.mitavik
 					{
 						promise = nodeValue;
 						__processBufferPromises.removeNode(nextNode);
+						break;
 					}
 					else
 					{
@@ -1476,7 +1477,7 @@ namespace valmebex.mitavik
 		{
 			// Example: with no outputs and a format that is not injected, the result is true.
 			bool disabled = true;
-			if (getOutputFormat().getIsInjected())
+			if (getOutputFormat() != null && getOutputFormat().getIsInjected())
 			{
 				disabled = false;
 			}
