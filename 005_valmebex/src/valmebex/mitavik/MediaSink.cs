@@ -1151,7 +1151,7 @@ namespace valmebex.mitavik
 		
 		public override string toString() {
 			
-			return StringExtensions.format("{0} ({1})", getLabel(), getInputFormat().getName());
+			return StringExtensions.format("{0} ({1})", getLabel(), (getInputFormat() != null ? getInputFormat().getName() : "null"));
 			
 		}
 		
