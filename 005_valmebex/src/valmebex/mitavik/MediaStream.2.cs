@@ -208,23 +208,37 @@ namespace valmebex.mitavik {
             if (getRedFecPolicy() == RedFecPolicy.Aggressive && rtpClockRate > 0) {
                 
                 if (getType() == StreamType.Video) {
-                    // RED and ULPFEC take the next two numbers straight from the dynamic offset,
-                    // after all regular formats.
+                    // RED and ULPFEC take the next free numbers from the dynamic offset, after all
+                    // regular formats.
                     var redPayloadType = __rtpPayloadTypeDynamicOffset++;
+                    while (__payloadTypesRegisteredByOtherStreams.contains(IntegerExtensions.toString(global::java.lang.Integer.valueOf(redPayloadType)))) {
+                        redPayloadType = __rtpPayloadTypeDynamicOffset++;
+                    }
+                    if (redPayloadType > __rtpPayloadTypeMaxOffset) {
+                        __log.error(StringExtensions.format("Cannot add format {0}. Maximum dynamic payload types exceeded.", MediaFormat.getRedName()));
+                    } else {
                     addLocalFormat(createFormat(
                         MediaFormat.getRedName(),
                         rtpClockRate,
                         null,
                         redPayloadType
                     ));
+                    }
 
                     var fecPayloadType = __rtpPayloadTypeDynamicOffset++;
+                    while (__payloadTypesRegisteredByOtherStreams.contains(IntegerExtensions.toString(global::java.lang.Integer.valueOf(fecPayloadType)))) {
+                        fecPayloadType = __rtpPayloadTypeDynamicOffset++;
+                    }
+                    if (fecPayloadType > __rtpPayloadTypeMaxOffset) {
+                        __log.error(StringExtensions.format("Cannot add format {0}. Maximum dynamic payload types exceeded.", MediaFormat.getUlpFecName()));
+                    } else {
                     addLocalFormat(createFormat(
                         MediaFormat.getUlpFecName(),
                         rtpClockRate,
                         null,
                         fecPayloadType
                     ));
+                    }
                 } else {
                     __log.debug("FEC is only supported for video streams.");
                 }
