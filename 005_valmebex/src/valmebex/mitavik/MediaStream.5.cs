@@ -425,7 +425,7 @@ namespace valmebex.mitavik
 					}
 
 					// add transport independent bandwidth max
-					if (!Global.equals(getRembPolicy(), RembPolicy.Disabled))
+					if (!Global.equals(getRembPolicy(), RembPolicy.Disabled) && (!isFec || sendRed))
 					{
 						lastMap.addRelatedRtcpFeedbackAttribute(FeedbackAttribute.rembAttribute(format.getRegisteredPayloadType()));
 					}
