@@ -272,10 +272,13 @@ namespace valmebex.mitavik
 	                    outputFormat = (MediaFormat)ArrayListExtensions.getItem(__inputFormats).get(0);
 	                }
 
-					// Switches to the first remaining enabled format, or to null once every format
-					// is disabled. The nested lock in doChangeInputFormat re-enters the same
-					// monitor on this thread.
-					doChangeInputFormat(outputFormat);
+					// If the disabled format was active, switches to the first remaining enabled
+					// format, or to null once every format is disabled. The nested lock in
+					// doChangeInputFormat re-enters the same monitor on this thread.
+					if (getInputFormat() == inputFormat)
+					{
+						doChangeInputFormat(outputFormat);
+					}
 				}
 			}
 		}
