@@ -556,7 +556,9 @@ namespace valmebex.mitavik
 					MediaBranch branch = (MediaBranch)element;
 					MediaTrack[] tracks = branch.getTracks();
 					foreach (MediaTrack track in tracks) {
-						ArrayListExtensions.addRange(elements, track.findElements(where, recurse));
+						if (track != null) {
+							ArrayListExtensions.addRange(elements, track.findElements(where, recurse));
+						}
 					}
 				}
 			}
