@@ -501,9 +501,9 @@ namespace valmebex.mitavik
         {
             lock (this.__lock)
             {
-				// Returns false without calling doStart when already Started or Starting. If
-				// doStart returns false, the state ends as Failed.
-				if ((!Global.equals(this.__state, MediaTransportState.Started)) && (!Global.equals(this.__state, MediaTransportState.Starting)))
+				// Returns false without calling doStart when already Started, Starting or Stopping.
+				// If doStart returns false, the state ends as Failed.
+				if ((!Global.equals(this.__state, MediaTransportState.Started)) && (!Global.equals(this.__state, MediaTransportState.Starting)) && (!Global.equals(this.__state, MediaTransportState.Stopping)))
 				{
 					raiseStateChange(MediaTransportState.Starting);
 					if (doStart())
