@@ -424,14 +424,14 @@ namespace valmebex.mitavik
                         ArrayListExtensions.addRange(__cachedLocalCandidates, candidates);
                     }
                 }
-                if (raiseEvents)
+            }
+            if (raiseEvents)
+            {
+                var iter = candidates.iterator();
+                while (iter.hasNext())
                 {
-                    var iter = candidates.iterator();
-                    while (iter.hasNext())
-                    {
-                        Candidate c = (Candidate)iter.next();
-                        raiseLocalCandidate(c);
-                    }
+                    Candidate c = (Candidate)iter.next();
+                    raiseLocalCandidate(c);
                 }
             }
         }
@@ -450,6 +450,8 @@ namespace valmebex.mitavik
                             log = StringExtensions.format("Connection {0}: Gatherer {1} error {2}", 
                                 getId(), gatherer.getId(), gatherer.getError() == null ? "Generic gatherer error.": gatherer.getError().getDescription());
                             __log.error(log);
+                            Error gathererError = gatherer.getError() != null ? gatherer.getError() : new Error(ErrorCode.NegotiatingMediaDevicesFailed, new java.lang.Exception(log));
+                            shutdownOnFailure(gathererError, TransportType.Gatherer, gatherer.getId());
                         }
                         else
                         {
