@@ -162,6 +162,12 @@ namespace valmebex.mitavik
                     frameCallback.invoke(frame);
                     // Frees the data buffer after the callback. This pairs with keep() in write.
                     mediaBuffer.getDataBuffer().free();
+                    // The slot is emptied once read, so a later write does not free this buffer again.
+                    int readIndex = (int)(sequenceNumber % __frameBuffer.Length);
+                    if (__frameBuffer[readIndex] == frame)
+                    {
+                        __frameBuffer[readIndex] = null;
+                    }
                     return true;
                 }
                 if (__recentNackedPacketIndexes.containsKey(java.lang.Long.valueOf(sequenceNumber)))
@@ -273,8 +279,12 @@ namespace valmebex.mitavik
                     {
                         return false;
                     }
-                    // Keeps the data buffer alive for a later read, which frees it.
+                    // Keeps the data buffer alive until a later read or a replacing write frees it.
                     frame.getBuffer().getDataBuffer().keep();
+                    if (oldFrame != null)
+                    {
+                        oldFrame.getBuffer().getDataBuffer().free();
+                    }
                     __frameBuffer[arrayIndex] = frame;
                     // Uses max, so an out-of-order write never lowers the highest index.
                     __highestPacketIndex = global::valmebex.mitavik.MathAssistant.max(__highestPacketIndex, frame.getBuffer().getSequenceNumber());
