@@ -99,7 +99,7 @@ namespace valmebex.mitavik
         {
             // Equal pairs give equal sums, but swapped pairs such as (a, b) and (b, a) hash the
             // same while comparing unequal.
-            return java.lang.Object.instancehelper_hashCode(this.getItem1()) + java.lang.Object.instancehelper_hashCode(this.getItem2());
+            return (this.getItem1() == null ? 0 : java.lang.Object.instancehelper_hashCode(this.getItem1())) + (this.getItem2() == null ? 0 : java.lang.Object.instancehelper_hashCode(this.getItem2()));
         }
     }
 }
