@@ -54,8 +54,16 @@ namespace valmebex.mitavik
                 {
                     // Both lists get an entry even though only one side will ever fire, so index i
                     // in each list refers to the same dependent promise.
-                    this.addResolve(promise, resolve);
-                    this.addReject(promise, reject);
+                    lock (this.__stateLock)
+                    {
+                        if (Global.equals(this.getState(), FutureState.Pending))
+                        {
+                            this.addResolve(promise, resolve);
+                            this.addReject(promise, reject);
+                            return;
+                        }
+                    }
+                    this.process(promise, resolve, reject);
                 }
             }
         }
