@@ -722,7 +722,11 @@ namespace valmebex.mitavik
                             // Same as when answering a request: queued messages may carry _unset
                             // (-1) as stream id, so the current id is applied first.
                             outgoingMsg.setStreamId(this.getInnerTransportStreamId());
-                            err = innerTransport.sendData(outgoingMsg);
+                            Error sendErr = innerTransport.sendData(outgoingMsg);
+                            if (err == null)
+                            {
+                                err = sendErr;
+                            }
                         }
 
                         this.__outgoingBuffer.clear();
