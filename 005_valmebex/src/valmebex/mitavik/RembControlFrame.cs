@@ -64,7 +64,7 @@ namespace valmebex.mitavik {
 		internal virtual long getBitrate() {
 			// Bitrate is mantissa times 2^exponent. For example, mantissa 250000 with exponent 2
 			// gives 1,000,000 bps.
-			return getBitrateMantissa() << getBitrateExponent();
+			return (long) getBitrateMantissa() << getBitrateExponent();
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -81,14 +81,14 @@ namespace valmebex.mitavik {
 			// and t=1 (524286) fall short and t=2 (1,048,572) fits, giving exponent 2.
 			int exponent = 0;
 			for (int t = 0; t < 64; t++) {
-				if (bitrate <= (262143 << t)) {
+				if (bitrate <= (262143L << t)) {
 					exponent = t;
 					break;
 				}
 			}
 			// The right shift drops low bits, so the encoded rate can round down. For example,
 			// 1,000,003 bps becomes mantissa 250000 and reads back as 1,000,000.
-			int mantissa = (int) bitrate >> exponent;
+			int mantissa = (int) (bitrate >> exponent);
 			// Exponent is 6 bits
 			getDataBuffer().write6(exponent, getFeedbackControlInformationOffset() + 5, 0);
 			// Mantissa is 18 bits
