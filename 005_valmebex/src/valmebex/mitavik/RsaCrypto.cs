@@ -321,9 +321,12 @@ namespace valmebex.mitavik
 
                 return c.doFinal(b);
             }
-            catch (java.lang.Exception ex) { }
+            catch (java.lang.Exception ex)
+            {
+                Log.error("Could not decrypt RSA data.", ex);
+            }
 
-            return new byte[0];
+            return null;
         }
 
         private static int _defaultKeySize = 2048;
