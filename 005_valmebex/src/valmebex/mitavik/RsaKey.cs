@@ -192,12 +192,12 @@ namespace valmebex.mitavik
         }
 
         /// <summary>
-        /// SHA-1 with RSA is the algorithm this key offers; SHA-256 is used only when asked for
+        /// SHA-256 with RSA is the algorithm this key offers; SHA-1 is used only when asked for
         /// explicitly.
         /// </summary>
         internal override global::valmebex.mitavik.X509AlgorithmIdentifier getPreferredSignatureAlgorithm()
         {
-            return global::valmebex.mitavik.X509AlgorithmIdentifier.getSha1WithRsaEncryption();
+            return global::valmebex.mitavik.X509AlgorithmIdentifier.getSha256WithRsaEncryption();
         }
 
         public override global::valmebex.mitavik.AsymmetricKeyType getType()
