@@ -210,7 +210,7 @@ namespace valmebex.mitavik
             dataBuffer.write2(1, 0, 0);
             dataBuffer.write5(2, 0, 3);
             dataBuffer.write8(202, 1);
-            dataBuffer.write16(3, 2);
+            dataBuffer.write16(2, 2);
             dataBuffer.write32(4294967295L, 4);
             rtcpPacket = new global::valmebex.mitavik.RtcpPacket(dataBuffer);
             if (rtcpPacket.getVersion() != 2)
