@@ -100,7 +100,7 @@ namespace valmebex.mitavik
                 length = ih.getValue();
                 i += length;
             }
-            int subLength = (int)MathAssistant.ceil((int)(i + 2) / 4 - 1);
+            int subLength = (int)MathAssistant.ceil((int)(i + 3) / 4 - 1);
             buffer.write16(subLength, offset + 2);
             int modPad = 4 - (i % 4);
             if (modPad == 4)
