@@ -28,7 +28,7 @@ namespace valmebex.mitavik
 
         internal static valmebex.mitavik.RtpHeaderExtensionElement parseBytes(valmebex.mitavik.DataBuffer buf, int offset, RtpHeaderExtensionForm form, RtpHeaderExtensionRegistry registry, valmebex.mitavik.IntegerHolder bytesRead)
         {
-            int id = (form == RtpHeaderExtensionForm.OneByte) ? buf.read4(offset, 0) : buf.read12(offset, 0);
+            int id = (form == RtpHeaderExtensionForm.OneByte) ? buf.read4(offset, 0) : buf.read8(offset);
             if (id == 0)
             {
                 bytesRead.setValue(1);
