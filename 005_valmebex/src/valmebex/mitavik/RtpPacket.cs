@@ -62,7 +62,7 @@ namespace valmebex.mitavik
 				return null;
 			}
 
-			if (packet.getContributingSourcesLength() > buffer.getLength())
+			if (packet.getHeaderExtensionOffset() + (packet.getExtension() ? 4 : 0) > buffer.getLength())
 			{
 				return null;
 			}
@@ -505,7 +505,7 @@ namespace valmebex.mitavik
 		{
 			if (__payload == null || __payload.getLength() != getPayloadLength())
 			{
-				__payload = getBuffer().subset(getPayloadOffset());
+				__payload = getBuffer().subset(getPayloadOffset(), getPayloadLength());
 			}
 
 			return __payload;
@@ -554,7 +554,7 @@ namespace valmebex.mitavik
 
 		public virtual void setHeaderExtension(DataBuffer value)
 		{
-			if (!Global.equals(__headerExtension, value))
+			if (!Global.equals(getHeaderExtension(), value))
 			{
 				if (value == null)
 				{
@@ -562,7 +562,7 @@ namespace valmebex.mitavik
 				}
 				else
 				{
-					resizeForHeaderExtension(true, value.getLength(), getHeaderExtensionOffset());
+					resizeForHeaderExtension(true, value.getLength() - 4, getHeaderExtensionOffset());
 					getBuffer().write(value, getHeaderExtensionOffset());
 				}
 				__headerExtension = value;
@@ -629,6 +629,10 @@ namespace valmebex.mitavik
 				{
 					setHeaderExtension(null);
 				}
+				else
+				{
+					setHeaderExtension(headerExtension.getData());
+				}
 			}
 		}
 
@@ -687,7 +691,7 @@ namespace valmebex.mitavik
 			int oldLength = oldContributingSourceCount * 4;
 			// The total length changes by 4 bytes per source. Example: going from 1 to 3 sources
 			// adds 8 bytes.
-			getBuffer().resize(getBuffer().getLength() + (newLength - oldLength));
+			getBuffer().resize(getBuffer().getLength() + (newLength - oldLength), getContributingSourcesOffset());
 			setContributingSourceCount(newContributingSourceCount);
 		}
 
@@ -696,8 +700,8 @@ namespace valmebex.mitavik
 			int newExtensionValue = (newExtension) ? (1) : (0);
 			int oldExtensionValue = (getExtension()) ? (1) : (0);
 			int oldHeaderExtensionLength = getHeaderExtensionLength();
-			int newLength = (newExtensionValue == 0) ? (0) : (newHeaderExtensionLength);
-			int oldLength = (oldExtensionValue == 0) ? (0) : (oldHeaderExtensionLength);
+			int newLength = (newExtensionValue == 0) ? (0) : (4 + newHeaderExtensionLength);
+			int oldLength = (oldExtensionValue == 0) ? (0) : (4 + oldHeaderExtensionLength);
 
 			// Grows or shrinks at the extension offset, so later bytes shift. The flag and length
 			// are written after the resize.
