@@ -63,6 +63,7 @@ namespace valmebex.mitavik
       packetHeader.setTimestamp(this.getTimestamp());
       packetHeader.setSynchronizationSource(this.getSynchronizationSource());
       packetHeader.setContributingSources(this.getContributingSources());
+      packetHeader.setHeaderExtension(this.getHeaderExtension());
       return packetHeader;
     }
 
@@ -127,11 +128,11 @@ namespace valmebex.mitavik
       // The extension starts right after the contributing sources. For example, 2 sources give 12
       // + 2*4 = 20.
       int num1 = getFixedHeaderLength() + this.getContributingSourceCount() * 4;
-      int num2 = buffer.getIndex() + num1;
+      int num2 = buffer.getIndex() + offset + num1;
       // The extension is laid out as two id bytes, a 16-bit length in 32-bit words, then the body
       // 4 bytes further on.
       buffer.getData()[num2] = (byte) this.getHeaderExtension().getId()[0];
-      int num3 = buffer.getIndex() + num1 + 1;
+      int num3 = buffer.getIndex() + offset + num1 + 1;
       buffer.getData()[num3] = (byte) this.getHeaderExtension().getId()[1];
       buffer.write16(this.getHeaderExtension().getLength(), offset + num1 + 2);
       this.getHeaderExtension().fillBuffer(buffer, offset + num1 + 4);
