@@ -218,6 +218,7 @@ namespace valmebex.mitavik
             setNackConfig(nackConfig);
             setRedFecConfig(redFecConfig);
             setJitterConfig(jitterConfig);
+            _disableAutomaticReports = disableAutomaticReports;
             setOctetsSentRtp(new AtomicLong());
             setPacketsSentRtp(new AtomicLong());
             setOctetsSentRtcp(new AtomicLong());
@@ -1956,6 +1957,7 @@ namespace valmebex.mitavik
                         sequenceNumber++;
                     }
                     __nextNackBufferSequenceNumber = frame.getBuffer().getSequenceNumber();
+                    __nextNackBufferRtpSequenceNumber = frame.getBuffer().getRtpSequenceNumber();
                 }
                 if (!getNackBuffer().write(frame))
                 {
