@@ -23,9 +23,9 @@ namespace valmebex.mitavik
 			DataBuffer payload = buf.subset(offset + bytesReadDelta, length);
 			RtpUnknownHeaderExtensionElement unknownHeaderExtensionElement = new RtpUnknownHeaderExtensionElement(form, id, length, payload);
 			Log.debug(StringExtensions.format("RTP Header Extension processing: encountered not registered RTP extension header type {0}.", IntegerExtensions.toString(java.lang.Integer.valueOf(id))));
-			// The reported count is the payload size alone for the one-byte form and the payload
-			// plus one for the two-byte form. A 4-byte payload gives 4 or 5.
-			bytesRead.setValue(bytesReadDelta == 1 ? length : length + 1);
+			// The reported count is the payload size plus one for the one-byte form and the payload
+			// plus two for the two-byte form. A 4-byte payload gives 5 or 6.
+			bytesRead.setValue(length + bytesReadDelta);
 			return unknownHeaderExtensionElement;
 		}
 
