@@ -264,7 +264,7 @@ namespace valmebex.mitavik
         
         
         public static long decrementTSN(long tsn) {
-            if((tsn <= 1)){
+            if((tsn <= 0)){
                 return 4294967295;
             }
             
