@@ -9,8 +9,11 @@ namespace valmebex.mitavik
         try
         {
             // unless reserved, don't try to stop it if it's too long (invalid) it'll come out in wash
-            offsetPlus.setValue(bytes.Length);
-            return new SctpGenericChunkParameter(bytes);
+            SctpGenericChunkParameter parameter = new SctpGenericChunkParameter(bytes);
+            int consumed = 4 + parameter.getMeaningfulData().Length;
+            consumed += (4 - (consumed % 4)) % 4;
+            offsetPlus.setValue(Math.Min(consumed, bytes.Length));
+            return parameter;
         }
         catch (Exception ex)
         {
