@@ -134,7 +134,7 @@ namespace valmebex.mitavik
 		{
 			try
 			{
-				byte[] array = new byte[length - startIndex];
+				byte[] array = new byte[length];
 				BitAssistant.copy(value, startIndex, array, 0, length);
 				int num = 0;
 				int num2 = 0;
