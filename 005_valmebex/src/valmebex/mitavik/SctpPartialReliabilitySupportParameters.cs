@@ -77,9 +77,9 @@ namespace valmebex.mitavik
 		})]
 		public virtual void setPartialReliabilityUsedInThisAssociation(bool value)
 		{
-			// The new value is kept only when the flag is already set and
+			// The new value is kept only when this endpoint supports partial reliability and
 			// __remoteIndicatedLackOfPRSupport is false. Otherwise the flag is cleared.
-			if (!__remoteIndicatedLackOfPRSupport && __partialReliabilityUsedInThisAssociation)
+			if (!__remoteIndicatedLackOfPRSupport && _partialReliabilitySupportedByThisEndpoint)
 			{
 				__partialReliabilityUsedInThisAssociation = value;
 			}
@@ -96,6 +96,7 @@ namespace valmebex.mitavik
 		internal virtual void setRemoteIndicatedLackOfPRSupport(bool value)
 		{
 			_remoteIndicatedLackOfPRSupport = value;
+			__remoteIndicatedLackOfPRSupport = value;
 		}
 	}
 }
