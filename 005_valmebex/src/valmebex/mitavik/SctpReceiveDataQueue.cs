@@ -120,7 +120,7 @@ namespace valmebex.mitavik
         if (num != 0 && __gapAckBlocks.size() > 0)
         {
           int index = 0;
-          if (((SctpGapAckBlock) __gapAckBlocks.get(0)).getAbsoluteGapAckBlockStart() == __cumulativeACKPoint + 1L)
+          if (SctpDataChunk.compareTsns(((SctpGapAckBlock) __gapAckBlocks.get(0)).getAbsoluteGapAckBlockStart(), SctpDataChunk.incrementTSN(__cumulativeACKPoint)) == 0)
           {
             if (__log.getIsVerboseEnabled())
               __log.verbose("SCTP ReceiveDataQueue Add: Merged the first block in.");
@@ -130,7 +130,7 @@ namespace valmebex.mitavik
           if (index != 0)
             __gapAckBlocks.remove(0);
         }
-        else if (num == 0)
+        else if (num == 0 && SctpDataChunk.compareTsns(tsn, __cumulativeACKPoint) == 1)
         {
           int index1 = 0;
           int index2 = 0;
