@@ -41,6 +41,7 @@ namespace valmebex.mitavik
 				length += item.getDataBuffer().getLength();
 			}
 			setDataBuffer(DataBuffer.allocate(length));
+			setSourceDescriptionItems(sourceDescriptionItems);
 			// Must come after allocation, because the setter writes into the buffer at offset 0.
 			setSynchronizationSource(synchronizationSource);
 			int offset = getFixedPayloadHeaderLength();
