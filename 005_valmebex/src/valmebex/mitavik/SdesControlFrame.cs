@@ -110,7 +110,7 @@ namespace valmebex.mitavik
 		    setSourceCount(0);
 		    setChunks(new SdesChunk[] { });
 		    setPayloadType(getRegisteredPayloadType());
-		    setPayloadLengthWithPadding(MediaControlFrame.getFixedHeaderLength());
+		    setPayloadLengthWithPadding(0);
 	    }	
     }
 }
