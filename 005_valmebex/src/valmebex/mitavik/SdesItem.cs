@@ -37,10 +37,9 @@ namespace valmebex.mitavik
 		    getDataBuffer().write(DataBuffer.wrap(textBytes), getFixedPayloadHeaderLength());
 		    
 		    setType(type);
-		    // The stored length counts text plus padding, so getText decodes the trailing zero
-		    // bytes too. Lengths over 255 are rejected: 255 text bytes get 3 padding bytes and a
-		    // length of 258, which throws even though the text check passed.
-		    setLength(textBytes.Length + paddingLength);
+		    // The stored length counts only the text bytes, not the padding, so getText
+		    // decodes the text alone. Lengths over 255 are rejected.
+		    setLength(textBytes.Length);
 	    }
     	
         /// <summary>
