@@ -207,6 +207,10 @@ namespace valmebex.mitavik
                             rocOut = rocOutHolder.getValue();
                             nextPacketBuffer.write(this.__rtpEncryptionCounter.encrypt(payload, header.getSynchronizationSource(), packetIndex), rtpHeaderLength);
                         }
+                        else
+                        {
+                            nextPacketBuffer.write(payload, rtpHeaderLength);
+                        }
 
                         var preTagCheck = nextPacketBuffer.subset(0, totalLength + portionOfRtpNotIncludedInAuthTag);
                         preTagCheck.write32(rocOut, totalLength);
@@ -641,6 +645,8 @@ namespace valmebex.mitavik
                         // ROC over the first 4 tag bytes in hmacInput.
                         var sourceTag = DataBuffer.allocate(integritySize);
                         sourceTag.write(encryptedBuffer.subset(endOfData), 0);
+                        var savedHighestSequenceNumber = this.__rtpDecryptionHighestSequenceNumber;
+                        var savedDecryptionRoc = this.__rtpDecryptionRoc;
                         long __ref_roc = 0;
                         var roc = new LongHolder(__ref_roc);
                         var packetIndex = getRtpDecryptionPacketIndex(rtpHeader.getSequenceNumber(), roc);
@@ -650,7 +656,7 @@ namespace valmebex.mitavik
 
                         if (tagCheck(sourceTag, hmacInput, __ref_roc, integritySize, endOfData))
                         {
-                            var decryptedPayload = this.__rtpDecryptionCounter.decrypt(rtpPayload, rtpHeader.getSynchronizationSource(), decryptionRoc);
+                            var decryptedPayload = this.__rtpDecryptionCounter is null ? rtpPayload : this.__rtpDecryptionCounter.decrypt(rtpPayload, rtpHeader.getSynchronizationSource(), decryptionRoc);
                             return new RtpPacketPair(rtpHeader, DataBuffer.wrap(decryptedPayload.toArray()));
                         }
 
@@ -660,7 +666,7 @@ namespace valmebex.mitavik
                         {
                             if (tagCheck(sourceTag, hmacInput, __ref_roc - 1, integritySize, endOfData))
                             {
-                                var decryptedPayload = this.__rtpDecryptionCounter.decrypt(rtpPayload, rtpHeader.getSynchronizationSource(), decryptionRoc);
+                                var decryptedPayload = this.__rtpDecryptionCounter is null ? rtpPayload : this.__rtpDecryptionCounter.decrypt(rtpPayload, rtpHeader.getSynchronizationSource(), 65536 * (__ref_roc - 1) + rtpHeader.getSequenceNumber());
                                 if (__log.getIsDebugEnabled())
                                 {
                                     __log.debug(StringExtensions.format("Recovered RTP packet after failed decryption. Original auth check failed for sequence number {0}. Packet Header: {1}; Payload Type: {2}; Tag: {3}", new object[] { rtpHeader.getSequenceNumber().ToString(), BitAssistant.getHexString(encryptedBuffer.subset(0, 12).toArray()), rtpHeader.getPayloadType().ToString(), sourceTag.read32(0).ToString() }));
@@ -672,7 +678,7 @@ namespace valmebex.mitavik
                         {
                             if (rtpHeader.getSequenceNumber() >= 32768)
                             {
-                                var decryptedPayload = this.__rtpDecryptionCounter.decrypt(rtpPayload, rtpHeader.getSynchronizationSource(), decryptionRoc);
+                                var decryptedPayload = this.__rtpDecryptionCounter is null ? rtpPayload : this.__rtpDecryptionCounter.decrypt(rtpPayload, rtpHeader.getSynchronizationSource(), decryptionRoc);
                                 if (__log.getIsDebugEnabled())
                                 {
                                     __log.debug(StringExtensions.format("Recovered RTP packet after failed decryption due to chrome bug. Original auth check failed for sequence number {0}. Packet Header: {1}; Payload Type: {2}; Tag: {3}", new object[] { rtpHeader.getSequenceNumber().ToString(), BitAssistant.getHexString(encryptedBuffer.subset(0, 12).toArray()), rtpHeader.getPayloadType().ToString(), sourceTag.read32(0).ToString() }));
@@ -690,10 +696,12 @@ namespace valmebex.mitavik
                             __ref_roc = roc.getValue();
                             decryptionRoc = packetIndex;
 
-                            var rolledOverPayload = this.__rtpDecryptionCounter.decrypt(rtpPayload, rtpHeader.getSynchronizationSource(), decryptionRoc);
+                            var rolledOverPayload = this.__rtpDecryptionCounter is null ? rtpPayload : this.__rtpDecryptionCounter.decrypt(rtpPayload, rtpHeader.getSynchronizationSource(), decryptionRoc);
                             return new RtpPacketPair(rtpHeader, DataBuffer.wrap(rolledOverPayload.toArray()));
                         }
 
+                        this.__rtpDecryptionHighestSequenceNumber = savedHighestSequenceNumber;
+                        this.__rtpDecryptionRoc = savedDecryptionRoc;
                         __log.error(StringExtensions.format("Could not decrypt RTP. Auth check failed for sequence number {0}. Packet Header: {1}; Payload Type: {2}; Tag: {3}", new object[] { rtpHeader.getSequenceNumber().ToString(), BitAssistant.getHexString(encryptedBuffer.subset(0, 12).toArray()), rtpHeader.getPayloadType().ToString(), sourceTag.read32(0).ToString() }));
                         return null;
                     }
