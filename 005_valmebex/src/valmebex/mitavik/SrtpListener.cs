@@ -160,9 +160,9 @@ namespace valmebex.mitavik {
                 159, 59, 162, 110, 115, 139, 103, 108, 104, 100, 136, 120})]
         public virtual bool start() {
             lock (this.__lock) {
-                // Only Started is refused, so start attaches from both New and Stopped.
-                // State-change handlers run while the lock is held.
-                if (global::valmebex.mitavik.Global.equals(this.__state, MediaTransportState.Started)) {
+                // Only New may start; Started and Stopped are refused, since stop clears the
+                // transports. State-change handlers run while the lock is held.
+                if (!global::valmebex.mitavik.Global.equals(this.__state, MediaTransportState.New)) {
                     return false;
                 }
                 this.attachTransportEvents();
