@@ -258,7 +258,7 @@ namespace valmebex.mitavik
 		
 		public override void doSendControlFrames(MediaControlFrame[] controlFrames)
 		{
-			Transport __rtcpTransport = this.__rtpTransport;
+			Transport __rtcpTransport = this.__rtcpTransport;
 			if (__rtcpTransport != null)
 			{
 				RtcpPacket[] packets = new RtcpPacket[controlFrames.Length];
