@@ -758,7 +758,10 @@ namespace valmebex.mitavik
                 {
                     try
                     {
-                        this.socket.send(this.buffer);
+                        if (!this.socket.send(this.buffer))
+                        {
+                            throw new java.lang.Exception("Socket write failed.");
+                        }
                         if (this.timer == null || this.timer.stop())
                         {
                             this.socket.raiseSendSuccess(this.onSuccess);
