@@ -116,7 +116,7 @@ namespace valmebex.mitavik
 				// "a\nb". The buffer itself is kept, so getText and clear still include these
 				// lines.
 				string text = __text.toString();
-				if (!StringExtensions.isNullOrEmpty(text))
+				if (value != null && !StringExtensions.isNullOrEmpty(text))
 				{
 					if (global::java.lang.String.instancehelper_endsWith(text, "\n"))
 					{
