@@ -215,11 +215,11 @@ namespace valmebex.mitavik
             switch (key)
             {
                 case "bytesSent":
-                    setBytesSent(JsonSerializer.deserializeInteger(valueJson).getValue());
+                    setBytesSent(JsonSerializer.deserializeLong(valueJson).getValue());
                     break;
 
                 case "bytesReceived":
-                    setBytesReceived(JsonSerializer.deserializeInteger(valueJson).getValue());
+                    setBytesReceived(JsonSerializer.deserializeLong(valueJson).getValue());
                     break;
 
                 // Recursive parse: the nested object goes through the same creator and property
