@@ -31,9 +31,9 @@ namespace valmebex.mitavik
         
         public virtual void extendTimeToExpiry()
         {
-            // Sets expiry to 86,400 seconds (one day) from now, replacing the previous expiry
+            // Sets expiry to 300 seconds (five minutes) from now, replacing the previous expiry
             // rather than adding to it.
-            setTimeToExpiry(24 * 60 * 60);
+            setTimeToExpiry(5 * 60);
         }
 
         void setTimeToExpiry(int timeToExpiry)
