@@ -189,6 +189,9 @@ namespace valmebex.mitavik
                 // Only a fragment that starts a frame can begin a new one after a gap.
                 if (!videoFragment.getFirst())
                 {
+                    this._lastSequenceNumber = sequenceNumber;
+                    videoFragment.getBuffer().free();
+                    videoFragment.destroy();
                     return;
                 }
             }
@@ -206,6 +209,8 @@ namespace valmebex.mitavik
                         IntegerExtensions.toString(java.lang.Integer.valueOf(videoFragment.getBuffer().getLength()))
                     }));
                 }
+                videoFragment.getBuffer().free();
+                videoFragment.destroy();
             }
             else
             {
