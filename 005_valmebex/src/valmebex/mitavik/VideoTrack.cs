@@ -198,15 +198,15 @@ namespace valmebex.mitavik
         private void source_OnStateChange(valmebex.mitavik.VideoSource source)
         {
             valmebex.mitavik.MediaSourceState state = source.getState();
-            // Only Starting and Stopping are reported, so the events fire as the source begins to
-            // start or stop. Every other state is ignored.
-            if ((state == valmebex.mitavik.MediaSourceState.Starting))
+            // Only Started and Stopped are reported, so the events fire once the source has
+            // finished starting or stopping. Every other state is ignored.
+            if ((state == valmebex.mitavik.MediaSourceState.Started))
             {
                 this.raiseOnStarted();
             }
             else
             {
-                if ((state == valmebex.mitavik.MediaSourceState.Stopping))
+                if ((state == valmebex.mitavik.MediaSourceState.Stopped))
                 {
                     this.raiseOnStopped();
                 }
