@@ -39,7 +39,10 @@ namespace valmebex.mitavik
 			Monitor.Enter(obj = this.__mappingsLock);
 			try
 			{
-				this.__mappings.remove(mapping);
+				if (this.__mappings.remove(mapping))
+				{
+					this.releasePort(mapping.getPort());
+				}
 			}
 			finally
 			{
