@@ -197,7 +197,10 @@ namespace valmebex.mitavik
         {
             lock (this.__routesLock)
             {
-                this.__routes.remove(device.getIPAddress4().ToString());
+                if (ReferenceEquals(this.__routes.get(device.getIPAddress4().ToString()), device))
+                {
+                    this.__routes.remove(device.getIPAddress4().ToString());
+                }
                 
                 if (device.getUseDhcp())
                     device.setAddressAndNetwork(0, 0, 0, 0, null);
