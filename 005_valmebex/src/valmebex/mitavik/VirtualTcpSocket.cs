@@ -194,12 +194,16 @@ namespace valmebex.mitavik
         }
 
         /// <summary>
-        /// The port is unbound before the closed flag is set. ReceiveAction reads this flag to
-        /// report a null receive as "Socket closed." rather than a timeout.
+        /// The port is unbound before the closed flag is set, except by an accepted socket, which
+        /// shares the listener's port. ReceiveAction reads this flag to report a null receive as
+        /// "Socket closed." rather than a timeout.
         /// </summary>
         public override void close()
         {
-            _virtualAdapter.unbind(ProtocolType.uaw, __localPort);
+            if (__acceptSocket == null)
+            {
+                _virtualAdapter.unbind(ProtocolType.uaw, __localPort);
+            }
             __isClosed = true;
         }
 
@@ -421,7 +425,9 @@ namespace valmebex.mitavik
             // keep() is paired with the free() in SendAction's finally block. The buffer stays
             // valid until the worker thread has sent it, whether the send succeeds or throws.
             buffer.keep();
-            ManagedThread.dispatch(new VirtualTcpSocket.SendAction(this, buffer, onSuccess, onFailure));
+            VirtualTcpSocket.SendAction sendAction = new VirtualTcpSocket.SendAction(this, buffer, onSuccess, onFailure);
+            sendAction.timeout = timeout;
+            ManagedThread.dispatch(sendAction);
         }
 
         public virtual void setLocalHostname(string value)
@@ -512,8 +518,14 @@ namespace valmebex.mitavik
             {
                 try
                 {
-                    socket.connect(hostname, ipAddress, port, timeout);
-                    socket.raiseConnectSuccess(onSuccess);
+                    if (socket.connect(hostname, ipAddress, port, timeout))
+                    {
+                        socket.raiseConnectSuccess(onSuccess);
+                    }
+                    else
+                    {
+                        socket.raiseConnectFailure(onFailure, new java.lang.Exception("Connect failed."), false);
+                    }
                 }
                 catch (Exception exception1)
                 {
@@ -591,6 +603,8 @@ namespace valmebex.mitavik
         {
             internal DataBuffer buffer;
 
+            internal int timeout = -1;
+
             internal VirtualTcpSocket socket;
 
             internal IAction0 onSuccess;
@@ -601,8 +615,14 @@ namespace valmebex.mitavik
             {
                 try
                 {
-                    socket.send(buffer);
-                    socket.raiseSendSuccess(onSuccess);
+                    if (socket.send(buffer, timeout))
+                    {
+                        socket.raiseSendSuccess(onSuccess);
+                    }
+                    else
+                    {
+                        socket.raiseSendFailure(onFailure, new java.lang.Exception("Send failed."), false);
+                    }
                 }
                 catch (Exception exception2)
                 {
