@@ -26,6 +26,7 @@ namespace valmebex.mitavik
                 for (int i1 = 0; i1 < len1; i1++)
                 {
                     X501RelativeDistinguishedName rdn = arr1[i1];
+                    if (rdn != null)
                     {
                         X501Attribute attribute = rdn.getAttribute(attributeType);
                         if (attribute != null)
