@@ -29,15 +29,15 @@ namespace valmebex.mitavik
             signature.setS(
                 ((Asn1Integer)(Asn1Integer)sequence.getValues()[num++]).getValue());
 
-            // An odd-length value loses its first byte: 33 bytes becomes 32, while 32 stays 32.
-            // The check looks at length alone, whatever the first byte holds.
-            if ((ArrayExtensions.getLength(signature.getR()) % 2) == 1)
+            // An odd-length value with a leading zero byte loses that byte: 33 bytes becomes 32, while 32 stays 32.
+            // Only a zero sign-padding byte is removed; a significant first byte is kept.
+            if ((ArrayExtensions.getLength(signature.getR()) % 2) == 1 && signature.getR()[0] == 0)
             {
                 signature.setR(
                     BitAssistant.subArray(signature.getR(), 1));
             }
 
-            if ((ArrayExtensions.getLength(signature.getS()) % 2) == 1)
+            if ((ArrayExtensions.getLength(signature.getS()) % 2) == 1 && signature.getS()[0] == 0)
             {
                 signature.setS(
                     BitAssistant.subArray(signature.getS(), 1));
