@@ -20,9 +20,9 @@ namespace valmebex.mitavik
         public virtual long[] getFieldType() { return _fieldType; }
 
         /// <summary>
-        /// Returns null unless the input is a sequence of at least two elements. Only the first
-        /// element, the field type object identifier, is read. A first element that is not an
-        /// identifier throws on the cast.
+        /// Returns null unless the input is a sequence of at least two elements: the field type
+        /// object identifier, then the parameters. A first element that is not an identifier
+        /// throws on the cast.
         /// </summary>
         public static X509ECFieldId fromAsn1(Asn1Any any)
         {
@@ -36,6 +36,7 @@ namespace valmebex.mitavik
             X509ECFieldId fieldId = new X509ECFieldId();
             int i = 0;
             fieldId.setFieldType(((Asn1ObjectIdentifier)sequence.getValues()[i++]).getValues());
+            fieldId.setParameters(sequence.getValues()[i++]);
             return fieldId;
         }
 
@@ -43,12 +44,13 @@ namespace valmebex.mitavik
         public virtual System.Object getParameters() { return _parameters; }
 
         /// <summary>
-        /// Writes a one-element sequence holding the field type.
+        /// Writes a two-element sequence holding the field type and the parameters.
         /// </summary>
         public virtual Asn1Any toAsn1()
         {
             ArrayList values = new ArrayList();
             values.add(new Asn1ObjectIdentifier(getFieldType()));
+            values.add((Asn1Any)getParameters());
             return new Asn1Sequence((Asn1Any[])values.toArray(new Asn1Any[0]));
         }
 
