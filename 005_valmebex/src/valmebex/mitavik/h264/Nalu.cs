@@ -63,12 +63,12 @@ namespace valmebex.mitavik.h264
 			int num = start;
 			int num2 = encodedData.getLength() - 3;
 			bool flag = num >= num2;
-			bool flag2 = encodedData.read24(num) == 1;
+			bool flag2 = !flag && encodedData.read24(num) == 1;
 			while (!flag && !flag2)
 			{
 				num++;
 				flag = (num >= num2);
-				flag2 = (encodedData.read24(num) == 1);
+				flag2 = (!flag && encodedData.read24(num) == 1);
 			}
 			if (flag)
 			{
