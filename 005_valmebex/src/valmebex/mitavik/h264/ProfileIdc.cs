@@ -21,7 +21,7 @@ namespace valmebex.mitavik.h264 {
         /// </summary>
         /// <returns>System.Int32.</returns>
         public static int getCavlc444() {
-            return 244;
+            return 44;
         }
 
         /// <summary>
