@@ -229,7 +229,7 @@ namespace valmebex.mitavik.h264
         }
         
         /// <summary>
-        /// Scans the supported profile table for the level value of the parsed ProfileLevelId.
+        /// Scans the supported profile table for the profile value of the parsed ProfileLevelId.
         /// </summary>
         private static bool validateProfileLevelId(valmebex.mitavik.h264.ProfileLevelId profileLevelId)
         {
@@ -238,7 +238,7 @@ namespace valmebex.mitavik.h264
             for (int i = 0; i < numSupported; i++)
             {
                 int supportedProfileIdc = getSupportedProfileIdcs()[i];
-                if (supportedProfileIdc == profileLevelId.getLevelIdc())
+                if (supportedProfileIdc == profileLevelId.getProfileIdc())
                 {
                     return true;
                 }
