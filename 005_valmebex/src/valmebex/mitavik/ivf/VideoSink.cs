@@ -330,7 +330,7 @@ namespace valmebex.mitavik {
             long wallClockTime = d;
             long jitterTime = wallClockTime - this.getLength();
             ju.ArrayList framesToRaise = new ju.ArrayList();
-            object queueLock = __frameQueue;
+            object queueLock = __frameQueueLock;
             System.Threading.Monitor.Enter(queueLock);
             try {
                 for (;;) {
