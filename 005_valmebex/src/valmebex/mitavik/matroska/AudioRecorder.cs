@@ -244,8 +244,8 @@ namespace valmebex.mitavik.matroska {
 				codecPrivateWriter.write16(formatTag);
 				codecPrivateWriter.write16(this.__inputFormat.getChannelCount());
 				codecPrivateWriter.write32(this.__inputFormat.getClockRate());
-				codecPrivateWriter.write32((long) 0);
-				codecPrivateWriter.write16(0);
+				codecPrivateWriter.write32((long) this.__inputFormat.getClockRate() * this.__inputFormat.getChannelCount());
+				codecPrivateWriter.write16(this.__inputFormat.getChannelCount());
 				codecPrivateWriter.write16(8);
 				codecPrivateWriter.write16(0);
 			}
