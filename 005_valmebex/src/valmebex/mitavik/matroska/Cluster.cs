@@ -216,13 +216,13 @@ namespace valmebex.mitavik.matroska
                 {
                     // Every incoming group must hold a block. Its timecode is changed in place, so
                     // the other cluster's blocks are altered too. Shifting runs before merging, so
-                    // comparisons use the shifted values. The shift is this cluster's timecode
-                    // minus the other's, narrowed to int. For example, this cluster at 1000 and
-                    // the other at 1500 move each incoming block by -500.
+                    // comparisons use the shifted values. The shift is the other cluster's timecode
+                    // minus this one's, narrowed to int. For example, this cluster at 1000 and
+                    // the other at 1500 move each incoming block by 500.
                     foreach (var blockGroup in cluster.getBlockGroups())
                     {
                         var block = blockGroup.getBlock();
-                        block.setTimecode(block.getTimecode() + (int)(getTimecode() - cluster.getTimecode()));
+                        block.setTimecode(block.getTimecode() + (int)(cluster.getTimecode() - getTimecode()));
                     }
                 }
 
@@ -230,7 +230,7 @@ namespace valmebex.mitavik.matroska
                 {
                     foreach (var simpleBlock in cluster.getSimpleBlocks())
                     {
-                        simpleBlock.setTimecode(simpleBlock.getTimecode() + (int)(getTimecode() - cluster.getTimecode()));
+                        simpleBlock.setTimecode(simpleBlock.getTimecode() + (int)(cluster.getTimecode() - getTimecode()));
                     }
                 }
                 
