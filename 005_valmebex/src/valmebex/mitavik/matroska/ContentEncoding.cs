@@ -17,7 +17,7 @@ namespace valmebex.mitavik.matroska
         
         private ContentCompression _contentCompression;
         private long _contentEncodingOrder;
-        private long _contentEncodingScope;
+        private long _contentEncodingScope = getDefaultContentEncodingScope();
         private long _contentEncodingType;
 
         #endregion
@@ -98,7 +98,7 @@ namespace valmebex.mitavik.matroska
 
         /// <summary>
         /// Child elements may come in any order, and unknown IDs are logged and skipped. An absent
-        /// numeric element leaves its field at 0, whatever that field's default is.
+        /// numeric element leaves its field at that field's default.
         /// </summary>
         public ContentEncoding(
             byte[] bytes) : this()
@@ -153,8 +153,8 @@ namespace valmebex.mitavik.matroska
             {
                 writeUnsignedInteger(getContentEncodingOrder(), _contentEncodingOrderId, stream);
             }
-            // Scope's default is 1, but the field starts at 0. An encoding whose scope was never
-            // set or read therefore writes an explicit scope of 0.
+            // Scope's default is 1, and the field starts at 1. An encoding whose scope was never
+            // set or read therefore writes no scope element.
             if (getWriteDefaultValues() || getContentEncodingScope() != getDefaultContentEncodingScope())
             {
                 writeUnsignedInteger(getContentEncodingScope(), _contentEncodingScopeId, stream);
