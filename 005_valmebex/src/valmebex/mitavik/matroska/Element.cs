@@ -69,7 +69,7 @@ namespace valmebex.mitavik.matroska
 		{
 			if (value.Length == 1)
 			{
-				return (long)(sbyte)value[0];
+				return (long)value[0];
 			}
 			if (value.Length == 2)
 			{
@@ -255,12 +255,12 @@ namespace valmebex.mitavik.matroska
 
 		public static double readDouble(byte[] value)
 		{
-			return Binary.fromBytes64(value, 0, false);
+			return BitConverter.Int64BitsToDouble(Binary.fromBytes64(value, 0, false));
 		}
 
 		public static float readFloat(byte[] value)
 		{
-			return Binary.fromBytes32(value, 0, false);
+			return java.lang.Float.intBitsToFloat((int)Binary.fromBytes32(value, 0, false));
 		}
 
 		public static Guid readGuid(byte[] value)
@@ -321,6 +321,7 @@ namespace valmebex.mitavik.matroska
 				{
 					return (long)((ulong)((long)(num ^ -1)));
 				}
+				return num;
 			}
 			else
 			{
@@ -329,8 +330,9 @@ namespace valmebex.mitavik.matroska
 					int num2 = Binary.fromBytes16(value, 0, false);
 					if (num2 > 32767)
 					{
-						return (long)((ulong)((long)(num2 ^ -1)));
+						return (long)num2 - 65536L;
 					}
+					return num2;
 				}
 				else
 				{
@@ -339,8 +341,9 @@ namespace valmebex.mitavik.matroska
 						int num3 = Binary.fromBytes24(value, 0, false);
 						if (num3 > 8388607)
 						{
-							return (long)((ulong)((long)(num3 ^ -1)));
+							return (long)num3 - 16777216L;
 						}
+						return num3;
 					}
 					else
 					{
@@ -349,8 +352,9 @@ namespace valmebex.mitavik.matroska
 							long num4 = Binary.fromBytes32(value, 0, false);
 							if (num4 > 2147483647L)
 							{
-								return (long)((ulong)(num4 ^ -1L));
+								return num4 - 4294967296L;
 							}
+							return num4;
 						}
 						else
 						{
@@ -359,8 +363,9 @@ namespace valmebex.mitavik.matroska
 								long num5 = Binary.fromBytes40(value, 0, false);
 								if (num5 > 549755813887L)
 								{
-									return (long)((ulong)(num5 ^ -1L));
+									return num5 - 1099511627776L;
 								}
+								return num5;
 							}
 							else
 							{
@@ -369,8 +374,9 @@ namespace valmebex.mitavik.matroska
 									long num6 = Binary.fromBytes48(value, 0, false);
 									if (num6 > 140737488355327L)
 									{
-										return (long)((ulong)(num6 ^ -1L));
+										return num6 - 281474976710656L;
 									}
+									return num6;
 								}
 								else
 								{
@@ -379,8 +385,9 @@ namespace valmebex.mitavik.matroska
 										long num7 = Binary.fromBytes56(value, 0, false);
 										if (num7 > 36028797018963967L)
 										{
-											return (long)((ulong)(num7 ^ -1L));
+											return num7 - 72057594037927936L;
 										}
+										return num7;
 									}
 									else
 									{
@@ -391,6 +398,7 @@ namespace valmebex.mitavik.matroska
 											{
 												return (long)((ulong)(num8 ^ -1L));
 											}
+											return num8;
 										}
 									}
 								}
@@ -612,13 +620,13 @@ namespace valmebex.mitavik.matroska
 
 		protected internal virtual void writeDouble(double value, byte[] idValue, ByteOutputStream stream)
 		{
-			write(Binary.toBytes64(ByteCodeHelper.d2l(value), false), idValue, stream);
+			write(Binary.toBytes64(BitConverter.DoubleToInt64Bits(value), false), idValue, stream);
 			return;
 		}
 
 		protected internal virtual void writeFloat(float value, byte[] idValue, ByteOutputStream stream)
 		{
-			write(Binary.toBytes32(ByteCodeHelper.f2l(value), false), idValue, stream);
+			write(Binary.toBytes32(java.lang.Float.floatToRawIntBits(value), false), idValue, stream);
 			return;
 		}
 
@@ -640,7 +648,7 @@ namespace valmebex.mitavik.matroska
 			{
 				num = 1;
 			}
-			long num2 = 4294967168L;
+			long num2 = -128L;
 			long num3 = value >= 0L ? 0L : num2;
 			while (num < 8 && ((num2 & value) != num3))
 			{
