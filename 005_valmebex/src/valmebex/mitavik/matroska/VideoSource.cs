@@ -37,6 +37,8 @@ namespace valmebex.mitavik.matroska
         /// </summary>
         private void captureLoop(valmebex.mitavik.ManagedThread thread)
         {
+            try
+            {
             while (this.__threadActive)
             {
                 var elapsedStopwatch = new valmebex.mitavik.ManagedStopwatch();
@@ -94,9 +96,13 @@ namespace valmebex.mitavik.matroska
                 }
             }
 
-            // doStop polls this flag to learn that the loop has left.
-            this.__threadExited = true;
-            System.Threading.Thread.MemoryBarrier();
+            }
+            finally
+            {
+                // doStop polls this flag to learn that the loop has left.
+                this.__threadExited = true;
+                System.Threading.Thread.MemoryBarrier();
+            }
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
