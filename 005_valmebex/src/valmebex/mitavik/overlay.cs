@@ -239,7 +239,7 @@ namespace valmebex.mitavik.diagnostics
                                                         instantAvg = instantAvg + (duration - instantAvg) / (i + 1);
                                                         double previousAvg = _avg;
                                                         _averageCount = _averageCount + 1;
-                                                        _avg = previousAvg + (instantAvg - previousAvg) / _averageCount;
+                                                        _avg = previousAvg + (duration - previousAvg) / _averageCount;
                                                 }
                                         }
                                 }
@@ -449,7 +449,12 @@ namespace valmebex.mitavik.diagnostics
                 {
                         if (getEnabled())
                         {
-                                java.util.Iterator iterator = __timers.iterator();
+                                java.util.ArrayList snapshot;
+                                lock (__timers)
+                                {
+                                        snapshot = new java.util.ArrayList(__timers);
+                                }
+                                java.util.Iterator iterator = snapshot.iterator();
                                 while (iterator.hasNext())
                                 {
                                         Timer t = (Timer)iterator.next();
