@@ -252,7 +252,7 @@ namespace valmebex.mitavik
                                             // One millisecond past the end of the lifetime, so the
                                             // pass that wakes at this time finds the lifetime
                                             // exceeded and fires the timeout callback.
-                                            scheduledItem.setNextInvocationTime(scheduledItem.getOriginalInvocationTime() + scheduledItem.getInvocationLifetimeLimit() + 1L);
+                                            scheduledItem.setNextInvocationTime(scheduledItem.getOriginalInvocationTime() + scheduledItem.getTotalSuspendedDuration() + scheduledItem.getInvocationLifetimeLimit() + 1L);
                                         }
                                         else
                                         {
