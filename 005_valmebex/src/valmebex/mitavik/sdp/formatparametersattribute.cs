@@ -74,7 +74,7 @@ namespace valmebex.mitavik.sdp {
         string[] parts = StringExtensions.split(fsp, new char[] { ';' });
         for (int i = 0; i < parts.Length; i++) {
           string part = parts[i];
-          string[] subparts = StringExtensions.split(part.Trim(), new char[] { '=' });
+          string[] subparts = part.Trim().Split(new char[] { '=' }, 2);
           if (subparts.Length == 1) {
             HashMapExtensions.set(HashMapExtensions.getItem(map), subparts[0], null);
           } else {
