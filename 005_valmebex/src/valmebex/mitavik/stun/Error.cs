@@ -136,7 +136,7 @@ namespace valmebex.mitavik.stun
 
 		private static valmebex.mitavik.Error createIntegrityCheckFailureError(valmebex.mitavik.stun.Message e)
 		{
-			return new valmebex.mitavik.stun.MissingUsernameError("Server responded with 431 Integrity Check Failure.");
+			return new valmebex.mitavik.stun.IntegrityCheckFailureError("Server responded with 431 Integrity Check Failure.");
 		}
 
 		private static valmebex.mitavik.Error createMissingUsernameError(valmebex.mitavik.stun.Message e)
