@@ -388,7 +388,7 @@ namespace valmebex.mitavik.stun
 			// does not match.
 			length.setValue(20 + num6);
 			// The declared payload must fit in the buffer, or the message is not parsed.
-			if (length.getValue() > buffer.getLength())
+			if (value + length.getValue() > buffer.getLength())
 			{
 				return null;
 			}
