@@ -36,11 +36,11 @@ namespace valmebex.mitavik.vp8
         private static int getDimension(DataBuffer buffer, int offset)
         {
             if (Utility.isKeyFrame(buffer) && (buffer.getLength() >= 10)) {
-                // The top two bits of the first byte select a scale applied to the combined 14-bit
+                // The top two bits of the second byte select a scale applied to the combined 14-bit
                 // value.
-                int dimension = (buffer.read8(offset) >> 6) & 3;
-                int topDimension = buffer.read8(offset) & 0x3F;
-                int bottomDimension = buffer.read8(offset + 1) & 0xFF;
+                int dimension = (buffer.read8(offset + 1) >> 6) & 3;
+                int topDimension = buffer.read8(offset) & 0xFF;
+                int bottomDimension = buffer.read8(offset + 1) & 0x3F;
                 int dimensionValue = bottomDimension * 256 + topDimension;
                 switch (dimension) {
                     case 0:
