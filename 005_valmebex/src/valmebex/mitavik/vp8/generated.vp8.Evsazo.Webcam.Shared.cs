@@ -128,13 +128,13 @@ namespace valmebex.mitavik.vp8
         
         public virtual byte getPartitionIndex()
         {
-            return (byte)this.getBuffer().read4(0, 3);
+            return (byte)this.getBuffer().read4(0, 4);
         }
         
         public virtual void setPartitionIndex(byte value)
         {
             int value2 = (sbyte)value;
-            this.getBuffer().write4(value2, 0, 3);
+            this.getBuffer().write4(value2, 0, 4);
         }
         
         public virtual short getPictureIndex()
