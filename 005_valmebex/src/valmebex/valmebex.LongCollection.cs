@@ -60,8 +60,8 @@ namespace valmebex
 			if (_list == null)
 			{
 				// While the list is empty, the incoming array is adopted as storage without a
-				// copy. The caller's array, or another collection's array, is then shared with
-				// this list, so later writes to either one show in both.
+				// copy. The caller's array is then shared with this list, so later writes to
+				// either one show in both.
 				_list = buffer;
 				_length = length;
 				return;
@@ -172,7 +172,7 @@ namespace valmebex
 		public virtual long[] getRange(int index, int count)
 		{
 			// This returns a new array, so later changes to the list do not affect it.
-			return Arrays.copyOfRange(_list, index, index + count);
+			return Arrays.copyOfRange(_list != null ? _list : new long[0], index, index + count);
 		}
 
 		[LineNumberTable(new byte[]
@@ -221,7 +221,7 @@ namespace valmebex
 			{
 				try
 				{
-					append(collection._list, collection._length);
+					append(collection.getRange(0, collection._length), collection._length);
 				}
 				catch (global::System.Exception ex)
 				{
@@ -300,7 +300,7 @@ namespace valmebex
 			{
 				try
 				{
-					insert(collection._list, collection._length, index);
+					insert(collection.getRange(0, collection._length), collection._length, index);
 				}
 				catch (global::System.Exception ex)
 				{
