@@ -209,15 +209,23 @@ namespace Evsazo.Service
                 // killed. After 5 seconds, RunKiosk starts the kiosk again if the policy still
                 // calls for it.
                 case PowerBroadcastStatus.ResumeSuspend:
-                    var iUserProxyCallback = UserProxyWcfIpcServerManager.Instance.GetClientCallback("kiosk");
-                    if(iUserProxyCallback!=null)
-                        iUserProxyCallback.PolicyStopped();
+                    try {
+                        var iUserProxyCallback = UserProxyWcfIpcServerManager.Instance.GetClientCallback("kiosk");
+                        if(iUserProxyCallback!=null)
+                            iUserProxyCallback.PolicyStopped();
+                    } catch (Exception e) {
+                        log.Error("PolicyStopped failed", e);
+                    }
 
                     var logonUis = Process.GetProcessesByName("LogonUi");
                     if (logonUis.Length > 0) {
                         log.Debug("\"LogonUi.exe\" exsits; killing \"LogonUi.exe\"");
                         foreach (var logonUi in logonUis) {
-                            logonUi.Kill();
+                            try {
+                                logonUi.Kill();
+                            } catch (Exception e) {
+                                log.Error("Kill LogonUi failed", e);
+                            }
                         }
                     } else {
                         log.Debug("\"LogonUi.exe\" NOT exsits");
