@@ -166,7 +166,7 @@ namespace SellaBex
 
         /// <summary>
         /// Runs when the review page is committed. Cancel keeps the wizard on the review page, so
-        /// the status page is reached only after a successful registration.
+        /// the status page is reached only after a successful or pending registration.
         /// </summary>
         private void WizardPageReviewOnCommit(object o, WizardPageConfirmEventArgs wizardPageConfirmEventArgs)
         {
@@ -183,7 +183,7 @@ namespace SellaBex
             catch (RegistrationPendingException)
             {
                 this.pictureBoxDone.Image = Properties.Resources.wizard_pending_512;
-                wizardPageConfirmEventArgs.Cancel = true;
+                wizardPageConfirmEventArgs.Cancel = false;
             }
         }
 
