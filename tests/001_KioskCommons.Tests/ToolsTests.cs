@@ -66,6 +66,7 @@ namespace KioskCommons.Tests
             Assert.Equal(2, VersionTools.versionCompare("1.2", "1.10"));
             Assert.Equal(1, VersionTools.versionCompare("2.0", "1.9.9"));
             Assert.Equal(1, VersionTools.versionCompare("1.2b", "1.2a"));
+            Assert.Equal(1, VersionTools.versionCompare("1.2B", "1.2a"));
             Assert.Equal(-1, VersionTools.versionCompare("a", "01"));
         }
     }

@@ -160,5 +160,17 @@ namespace SmartRecoveryNet.Tests
             Assert.Throws<RefetNetExceptionWrongPassword>(() => legacy.Login("guess"));
             Assert.Equal(12, legacy.GetTrialRemainDays());
         }
+
+        [Fact]
+        public void LegacyUpdateBaselineFallsBackToActiName()
+        {
+            EngineStore.Reset();
+            RefetNet legacy = RefetNet.Instance;
+            legacy.TakeSnapshotEx("a", "");
+            legacy.RenameSnapshotName(0, "First Setup-Acti");
+
+            legacy.UpdateBaseline(false);
+            Assert.Equal(0, legacy.GetCurrentSnapshotKey());
+        }
     }
 }

@@ -35,6 +35,14 @@ namespace valrerel.common.windows.Tests
         }
 
         [Fact]
+        public void WakeUp_SendsToTheSubnetBroadcastAddress()
+        {
+            // 127.0.0.1/8 broadcasts to 127.255.255.255, which the socket may send to only with
+            // broadcast enabled.
+            WakeOnLan.WakeUp("00-1A-2B-3C-4D-5E", "127.0.0.1", "255.0.0.0");
+        }
+
+        [Fact]
         public void ProcessHelpers_FindByNameAndUserAndParents()
         {
             if (Environment.OSVersion.Platform == PlatformID.Win32NT)

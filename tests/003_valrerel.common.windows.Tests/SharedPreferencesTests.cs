@@ -73,6 +73,24 @@ namespace valrerel.common.windows.Tests
         }
 
         [Fact]
+        public void FloatReadsBackUnderACommaDecimalCulture()
+        {
+            var prefs = Open();
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                prefs.putFloat("ratio", 1.5f);
+                Assert.Equal(1.5f, prefs.getFloat("ratio", 0));
+                Assert.Equal(0.75f, prefs.getFloat("absent", 0.75f));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void BeforePrefChangeCanVetoAWrite()
         {
             var prefs = Open();
