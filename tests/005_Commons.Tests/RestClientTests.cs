@@ -50,6 +50,16 @@ namespace Commons.Tests
         }
 
         [Fact]
+        public void UnregisteredErrorReplyToRegisterOnlyMarksRegistrationPending()
+        {
+            Server.Reply = r => Server.Requests.Count < 5 ? Tuple.Create(403, "unregistered") : Tuple.Create(500, "");
+            HashMap res = Rest.register(false, true);
+            Assert.Equal(403, ((java.lang.Integer)res.get("retcode")).intValue());
+            Assert.Single(Server.Requests);
+            Assert.True(Config.getBoolean("registration_pending", false));
+        }
+
+        [Fact]
         public void ServerReplyLockCommandLocksTheDevice()
         {
             Server.Reply = r => Tuple.Create(200, "lock:exam in progress");

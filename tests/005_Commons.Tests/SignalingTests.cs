@@ -32,8 +32,45 @@ namespace Commons.Tests
         public override void sendMessageToRoom(object message) { }
     }
 
+    /// <summary>A signalling transport whose socket is a list: connect and disconnect are flags.</summary>
+    public sealed class ListSignaling : WebRTCSignalingClientBase
+    {
+        public readonly BlockingCollection<string> Sent = new BlockingCollection<string>();
+
+        public ListSignaling(WebRTCClientBase room) { webRTCClientBase = room; }
+
+        public void Connected(bool connected)
+        {
+            isConnected = connected;
+            if (connected) onConnectedValrerelObservable.notifyObservers();
+        }
+
+        protected override void sendText(string message) => Sent.Add(message);
+        public override HashMap getIceServers() => null;
+        public override void sendCandidate(int i, string str1, string str2) { }
+        public override void sendAnswer(string str) { }
+    }
+
     public class SignalingTests
     {
+        [Fact]
+        public void MessagesQueuedWhileDisconnectedAreSentAfterReconnect()
+        {
+            var client = new ListSignaling(new RecordingRoom());
+            client.send("first");
+            client.Connected(true);
+            Assert.True(client.Sent.TryTake(out string first, 10000));
+            Assert.Equal("first", first);
+            System.Threading.Thread.Sleep(200);
+
+            client.Connected(false);
+            client.send("second");
+            client.Connected(true);
+            Assert.True(client.Sent.TryTake(out string second, 10000), "the message queued before the reconnect was not sent");
+            Assert.Equal("second", second);
+            client.disconnect();
+        }
+
         [Fact]
         public void OfferQueuedBeforeConnectIsSentAndTheAnswerReachesTheRoom()
         {
