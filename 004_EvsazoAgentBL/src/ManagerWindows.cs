@@ -231,13 +231,7 @@ namespace Evsazo.Agent.BL
             pendingTasksTimer = null;
             Step("stop alarms", () => AlarmService.Instance.Stop());
             Step("stop monitor", () => MonitorManagerWindows.Instance.Stop());
-            Step("stop IoT receiver", () =>
-            {
-                if (IoTReceiverWebSocket4Net.Instance.IsConnected)
-                {
-                    IoTReceiverWebSocket4Net.Instance.DisconnectAsync().Wait(5000);
-                }
-            });
+            Step("stop IoT receiver", () => IoTReceiverWebSocket4Net.Instance.DisconnectAsync().Wait(5000));
             Step("stop network watch", () => NetworkChange.NetworkAvailabilityChanged -= OnNetworkAvailabilityChanged);
             Step("stop push handler", () => CommonPushHandler.Instance.MessageReceived -= OnPushMessage);
             Step("stop remote view", () => RemoteViewManagerWindows.Instance.stop());
