@@ -81,5 +81,42 @@ namespace Evsazo.Agent.BL.Tests
                 CommandsManager.Instance.onCommandArrived.deleteObserver(observer);
             }
         }
+
+        [Fact]
+        public void RangeScheduleWhoseEndPassedInsideItsRangeIsSwitchedOffWhenRemoved()
+        {
+            string id = "range-" + Guid.NewGuid().ToString("N");
+            var actions = new ConcurrentQueue<string>();
+            var observer = new ActionObserver((o, arg) => actions.Enqueue((string)((CommandAndDeviceCommandId)arg).headers.get("action")));
+            CommandsManager.Instance.onCommandArrived.addObserver(observer);
+            try
+            {
+                // a daily two-hour range that began an hour ago; the schedule itself ended a minute ago
+                long now = java.lang.System.currentTimeMillis();
+                var schedule = new java.util.HashMap();
+                schedule.put(TriggerSchedule.KEY_INTERVAL_TYPE, TriggerSchedule.INTERVAL_TYPE_DAY);
+                schedule.put(TriggerSchedule.KEY_INTERVAL_UNIT_COUNT, java.lang.Integer.valueOf(1));
+                schedule.put(TriggerSchedule.KEY_START_TIME, java.lang.Long.valueOf(now - 3600000));
+                schedule.put(TriggerSchedule.KEY_END_TIME, java.lang.Long.valueOf(now - 60000));
+                schedule.put(TriggerSchedule.KEY_RANGE, java.lang.Integer.valueOf(7200000));
+                var triggerSchedule = new TriggerSchedule(TriggerRange.ACTION_START, TriggerRange.ACTION_STOP);
+                triggerSchedule.setScheduleData(schedule);
+                var command = new Command();
+                command.setId(id);
+                command.setTrigger(new Trigger(triggerSchedule));
+                command.setCommandData(new ToastCommand("range", ToastCommand.Duration.LENGTH_SHORT));
+                command.setState(Command.COMMAND_STATE_ACTIVE);
+
+                CommandsManager.Instance.handleArrivedCommand(id, command, false, new java.util.HashMap());
+
+                // the trigger is removed, and the range it switched on is switched off again
+                Assert.Null(CommonTriggerManager.Instance.getTriggerMetaDataByID(id));
+                Assert.Equal(new[] { TriggerRange.ACTION_START, TriggerRange.ACTION_STOP }, actions.ToArray());
+            }
+            finally
+            {
+                CommandsManager.Instance.onCommandArrived.deleteObserver(observer);
+            }
+        }
     }
 }
