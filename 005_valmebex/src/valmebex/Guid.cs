@@ -74,12 +74,11 @@ namespace valmebex
         }
         
         /// <summary>
-        /// The sign comes from the argument's side: the result is negative when the argument's uuid
-        /// sorts before this one.
+        /// The result is negative when this uuid sorts before the argument's.
         /// </summary>
         public virtual int compareTo(Guid guid)
         {
-            return guid.uuid.compareTo(this.uuid);
+            return this.uuid.compareTo(guid.uuid);
         }
 	}
 }
