@@ -195,7 +195,7 @@ namespace valmebex
 		[LineNumberTable(112)]
 		public virtual char[] getRange(int index, int count)
 		{
-			return java.util.Arrays.copyOfRange(_list, index, index + count);
+			return java.util.Arrays.copyOfRange(_list != null ? _list : new char[0], index, index + count);
 		}
 
 		[LineNumberTable(new byte[] {159, 66, 130, 105, 133, 135})]
@@ -264,9 +264,8 @@ namespace valmebex
 			{
 				try
 				{
-					// When this collection is empty it takes the other's array itself, so both
-					// share storage afterwards.
-					append(collection._list, collection._length);
+					// A copy of the other's values is passed, so the two never share storage.
+					append(collection._list == null ? null : collection.getRange(0, collection._length), collection._length);
 				}
 				catch (System.Exception ex)
 				{
@@ -365,7 +364,7 @@ namespace valmebex
 			{
 				try
 				{
-					insert(collection._list, collection._length, index);
+					insert(collection._list == null ? null : collection.getRange(0, collection._length), collection._length, index);
 				}
 				catch (System.Exception ex)
 				{
