@@ -211,7 +211,7 @@ namespace valmebex.Core.Tests
             }
         }
 
-        private sealed class OnEvent : SingleAction
+        internal sealed class OnEvent : SingleAction
         {
             private readonly System.Action<object> action;
 
