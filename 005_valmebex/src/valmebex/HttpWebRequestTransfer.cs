@@ -105,9 +105,8 @@ namespace valmebex {
 			
 			try {
 				this.exec.submit((Runnable) new HttpWebRequestTransfer.SendBinaryTask(this, requestArgs, urlc, responseArgs, baos, mc, ret, err));
-				// If this wait ends before the task pulses, completed stays false, so the body is
-				// not copied even though the task may still be reading. Its status and headers can
-				// still land in responseArgs later.
+				// If this wait ends before the task pulses, completed stays false and error null:
+				// the connection is then closed and the caller gets a timeout exception.
 				mc.halt(requestArgs.getTimeout());
 				exception = err[0];
 				value = ret[0] ? 1 : 0;
@@ -116,6 +115,10 @@ namespace valmebex {
 			finally {
 				System.Threading.Monitor.Exit((object)managedCondition);
 			}
+			if (value == 0 && exception == null) {
+				urlc.disconnect();
+				exception = new SocketTimeoutException("Request timed out");
+			}
 			if (exception != null) {
 				// Maps the Java exception back so .NET callers get the usual exception type.
 				throw ikvm.runtime.Util.unmapException(exception);
@@ -123,7 +126,7 @@ namespace valmebex {
 			if (value != 0) {
 				responseArgs.setBinaryContent(baos.toByteArray());
 			}
-			// This runs after the body is fully read and also when the wait timed out.
+			// This runs after the body is fully read.
 			if (requestArgs.getOnResponseReceived() != null) {
 				HttpResponseReceivedArgs hrra = new HttpResponseReceivedArgs();
 				hrra.setSender(requestArgs.getSender());
@@ -283,9 +286,9 @@ namespace valmebex {
 							@is = (InputStream) new GZIPInputStream(@is);
 						} else {
 							if (String.instancehelper_equalsIgnoreCase("deflate", contentEncoding)) {
-								// With nowrap set to true, the deflate body is read as raw deflate
-								// data with no zlib header.
-								Inflater inflater = new Inflater(true);
+								// The deflate body is read as zlib-wrapped deflate data, with header
+								// and checksum.
+								Inflater inflater = new Inflater();
 								@is = (InputStream) new InflaterInputStream(@is, inflater);
 							}
 						}
