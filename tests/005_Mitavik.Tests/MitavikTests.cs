@@ -181,6 +181,63 @@ namespace Mitavik.Tests
         }
 
         [Fact]
+        public void IceServerBracketedHostKeepsItsPort()
+        {
+            var server = new IceServer("stun:[2001:db8::1]:19302");
+            Assert.Equal("2001:db8::1", server.getHost());
+            Assert.Equal(19302, server.getPort());
+        }
+
+        [Fact]
+        public void JsonStringArrayKeepsSpacesAndQuotesInsideItems()
+        {
+            Assert.Equal(new[] { " a ", "'b'" }, JsonSerializer.deserializeStringArray("[\" a \",\"'b'\"]"));
+        }
+
+        [Fact]
+        public void HttpDeflateReplyIsInflatedAsZlib()
+        {
+            byte[] text = System.Text.Encoding.UTF8.GetBytes("pong pong pong");
+            var zlib = new System.IO.MemoryStream();
+            zlib.WriteByte(0x78); zlib.WriteByte(0x9C);
+            using (var d = new System.IO.Compression.DeflateStream(zlib, System.IO.Compression.CompressionMode.Compress, true)) d.Write(text, 0, text.Length);
+            uint a = 1, b = 0;
+            foreach (byte x in text) { a = (a + x) % 65521; b = (b + a) % 65521; }
+            uint adler = (b << 16) | a;
+            zlib.Write(new[] { (byte)(adler >> 24), (byte)(adler >> 16), (byte)(adler >> 8), (byte)adler }, 0, 4);
+            byte[] body = zlib.ToArray();
+
+            var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            using (var listener = new System.Net.HttpListener())
+            {
+                listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+                listener.Start();
+                var serverThread = new System.Threading.Thread(() =>
+                {
+                    var ctx = listener.GetContext();
+                    ctx.Response.ContentType = "text/plain";
+                    ctx.Response.AddHeader("Content-Encoding", "deflate");
+                    ctx.Response.OutputStream.Write(body, 0, body.Length);
+                    ctx.Response.Close();
+                });
+                serverThread.IsBackground = true;
+                serverThread.Start();
+
+                var args = new HttpRequestArgs();
+                args.setUrl($"http://127.0.0.1:{port}/ping");
+                args.setMethod(HttpMethod.Get);
+                args.setTimeout(10000);
+                HttpTransfer transfer = HttpTransferFactory.getHttpTransfer();
+                HttpResponseArgs response = transfer.sendText(args);
+                transfer.shutdown();
+                Assert.Equal("pong pong pong", response.getTextContent());
+            }
+        }
+
+        [Fact]
         public void FormatFillsEveryPlaceholderPastTheSixth()
         {
             Assert.Equal("a b c d e f g h", valmebex.StringExtensions.format("{0} {1} {2} {3} {4} {5} {6} {7}", new object[] { "a", "b", "c", "d", "e", "f", "g", "h" }));
