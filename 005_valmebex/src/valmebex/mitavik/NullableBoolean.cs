@@ -91,6 +91,7 @@ namespace valmebex.mitavik
 		})]
 		public virtual void setValue(bool value)
 		{
+			this._hasValue = true;
 			bool value2 = value;
 			_value = value2;
 		}

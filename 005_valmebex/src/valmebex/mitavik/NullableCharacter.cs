@@ -79,6 +79,7 @@ namespace valmebex.mitavik
 		})]
 		public virtual void setValue(char value)
 		{
+			this._hasValue = true;
 			char value2 = value;
 			_value = value2;
 		}

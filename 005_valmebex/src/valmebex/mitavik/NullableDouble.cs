@@ -79,6 +79,7 @@ namespace valmebex.mitavik
 		})]
 		public virtual void setValue(double value)
 		{
+			this._hasValue = true;
 			double value2 = value;
 			_value = (double)value2;
 		}

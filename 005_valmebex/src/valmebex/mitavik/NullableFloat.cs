@@ -79,6 +79,7 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 130, 130, 105 })]
 		public virtual void setValue(float value)
 		{
+			this._hasValue = true;
 			this._value = value;
 		}
 

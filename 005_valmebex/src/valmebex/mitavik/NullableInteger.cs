@@ -79,6 +79,7 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 130, 162, 104 })]
 		public virtual void setValue(int value)
 		{
+			this._hasValue = true;
 			this._value = value;
 		}
 

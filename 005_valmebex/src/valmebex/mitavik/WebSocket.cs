@@ -305,6 +305,7 @@ namespace valmebex.mitavik
                 try
                 {
                     this._opening = false;
+                    this._socket.close();
                     // The open attempt ends here, so _opening is cleared and another open can be
                     // tried.
                     this.raiseOpenFailure(this._openArgs, valmebex.mitavik.WebSocketStatusCode.PolicyViolation, new java.lang.Exception(valmebex.StringExtensions.format("Could not send handshake request. {0}", java.lang.Throwable.instancehelper_getMessage(exception)), exception));
@@ -319,11 +320,17 @@ namespace valmebex.mitavik
         private void dnsResolveCallback(string[] ipAddresses, object state)
         {
             valmebex.mitavik.WebSocketOpenArgs openArgs = ((valmebex.mitavik.WebSocketOpenArgs) (state));
-            // A null result from resolve falls back to the loopback address. Only the first
-            // address is used.
-            if (((object) ipAddresses == null))
-                ipAddresses = new string[]{
-                "127.0.0.1"};
+            // A failed resolve (no address) ends the open attempt. Only the first address is
+            // used.
+            if (((object) ipAddresses == null) || (ipAddresses.Length == 0))
+            {
+                lock (this._stateLock)
+                {
+                    this._opening = false;
+                    this.raiseOpenFailure(openArgs, valmebex.mitavik.WebSocketStatusCode.PolicyViolation, new java.lang.Exception("Could not resolve host address."));
+                }
+                return ;
+            }
             string ipAddress = ipAddresses[0];
             __log.info(valmebex.StringExtensions.format("WebSocket address resolved to {0}.", ipAddress));
             // The socket family follows the resolved address, and TLS follows the wss scheme set
@@ -500,8 +507,8 @@ namespace valmebex.mitavik
                 // The header and payload are removed only after the whole frame has arrived, so
                 // the buffer always starts at a frame boundary.
                 this._receiveBuffer.removeRange(0, index + payloadLengthInt);
-                // processReceiveFrame calls back into this method to parse any remaining frames,
-                // and its result ends this pass.
+                // The loop goes on with any remaining frames once processReceiveFrame returns;
+                // a failed frame ends this pass.
                 bool success = this.processReceiveFrame(payloadData, fin, frameType, statusCode, exception, initiateClose);
                 if (!success)
                     return false;
@@ -648,8 +655,7 @@ namespace valmebex.mitavik
                         throw;
                 }
             }
-            bool result = this.processReceiveBuffer(statusCode, exception, initiateClose);
-            return result;
+            return true;
         }
         
         public WebSocket(string requestUrl, string protocol)
@@ -801,6 +807,7 @@ namespace valmebex.mitavik
                         lock (this._stateLock)
                         {
                             this._opening = false;
+                            this._socket.close();
                             this.raiseOpenFailure(this._openArgs, valmebex.mitavik.WebSocketStatusCode.PolicyViolation, new java.lang.Exception(valmebex.StringExtensions.format("Invalid handshake response ({0}).", responseString)));
                         }
                     }
@@ -818,6 +825,7 @@ namespace valmebex.mitavik
                 lock (this._stateLock)
                 {
                     this._opening = false;
+                    this._socket.close();
                     this.raiseOpenFailure(this._openArgs, valmebex.mitavik.WebSocketStatusCode.PolicyViolation, wse);
                 }
             }
@@ -868,6 +876,7 @@ namespace valmebex.mitavik
                 lock (this._stateLock)
                 {
                     this._opening = false;
+                    this._socket.close();
                     this.raiseOpenFailure(this._openArgs, valmebex.mitavik.WebSocketStatusCode.PolicyViolation, new java.lang.Exception(valmebex.StringExtensions.format("Could not receive handshake response. {0}", java.lang.Throwable.instancehelper_getMessage(exception)), exception));
                 }
             }
