@@ -134,6 +134,33 @@ namespace Media.Tests
         }
     }
 
+    public class Vp8KeyFrameSizeTests
+    {
+        [Fact]
+        public void WidthAndHeightReadLittleEndianWithScaleInTheHighByte()
+        {
+            // Frame tag (key frame), start code, then 320 (0x0140) and 240 (0x00F0) little-endian.
+            var frame = DataBuffer.wrap(new byte[] { 0x10, 0x02, 0x00, 0x9D, 0x01, 0x2A, 0x40, 0x01, 0xF0, 0x00 });
+            Assert.Equal(320, valmebex.mitavik.vp8.Utility.deriveWidth(frame));
+            Assert.Equal(240, valmebex.mitavik.vp8.Utility.deriveHeight(frame));
+        }
+    }
+
+    public class MatroskaValueTests
+    {
+        [Fact]
+        public void OneByteUnsignedIntegerAbove127StaysPositive()
+        {
+            Assert.Equal(200L, valmebex.mitavik.matroska.Element.readUnsignedInteger(new byte[] { 0xC8 }));
+        }
+
+        [Fact]
+        public void TwoByteSignedIntegerReadsItsNegativeValue()
+        {
+            Assert.Equal(-2L, valmebex.mitavik.matroska.Element.readSignedInteger(new byte[] { 0xFF, 0xFE }));
+        }
+    }
+
     public class Vp8DepacketizeTests
     {
         private static RtpPacketHeader Header(bool marker)

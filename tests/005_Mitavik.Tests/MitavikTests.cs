@@ -238,6 +238,35 @@ namespace Mitavik.Tests
         }
 
         [Fact]
+        public void SdpFmtpValueKeepsItsEqualsSigns()
+        {
+            var fmtp = valmebex.mitavik.sdp.FormatParametersAttribute.fromAttributeValue("96 packetization-mode=1;sprop-parameter-sets=Z0IAH5WoFAFuQA==,aM48gA==");
+            Assert.Equal("Z0IAH5WoFAFuQA==,aM48gA==", fmtp.getFormatSpecificParameter("sprop-parameter-sets"));
+        }
+
+        [Fact]
+        public void H264BaselineProfileLevelIdNegotiates()
+        {
+            var media = valmebex.mitavik.sdp.Message.parse(
+                "v=0\r\no=- 1 2 IN IP4 127.0.0.1\r\ns=-\r\nt=0 0\r\n" +
+                "m=video 9 UDP/TLS/RTP/SAVPF 96\r\nc=IN IP4 0.0.0.0\r\n" +
+                "a=rtpmap:96 H264/90000\r\na=fmtp:96 profile-level-id=42e01f;packetization-mode=1\r\n").getMediaDescriptions()[0];
+            var negotiated = new Holder(null);
+            Assert.Null(valmebex.mitavik.h264.Utility.negotiateProfileLevelId(media, true, false, new VideoFormat("H264", 90000), new valmebex.mitavik.h264.ProfileLevelId(), negotiated));
+            Assert.Equal(66, ((valmebex.mitavik.h264.ProfileLevelId)negotiated.getValue()).getProfileIdc());
+        }
+
+        [Fact]
+        public void DsaSignatureKeepsAShortSignificantFirstByte()
+        {
+            byte[] r = new byte[31], s = new byte[32];
+            r[0] = 0x7F; s[0] = 0x01;
+            var signature = X509DsaSignature.fromAsn1(new Asn1Sequence(new Asn1Any[] { new Asn1Integer(r), new Asn1Integer(s) }));
+            Assert.Equal(r, signature.getR());
+            Assert.Equal(s, signature.getS());
+        }
+
+        [Fact]
         public void FormatFillsEveryPlaceholderPastTheSixth()
         {
             Assert.Equal("a b c d e f g h", valmebex.StringExtensions.format("{0} {1} {2} {3} {4} {5} {6} {7}", new object[] { "a", "b", "c", "d", "e", "f", "g", "h" }));
