@@ -352,6 +352,7 @@ namespace SellaBex
 
 
             Application.Run();
+            GC.KeepAlive(mutex001);
         }
 
         private static void handleCommandLineSetPref()
