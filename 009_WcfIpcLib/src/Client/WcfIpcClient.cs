@@ -158,7 +158,7 @@ namespace WcfIpcLib.Client
                     _communicationObject = (ICommunicationObject)this.ClientToServerChannel;
 
                     _communicationObject.Faulted += ReCreateConnection;
-                    _communicationObject.Closed += ReCreateConnection;
+                    _communicationObject.Closed += CommunicationObjectOnClosed;
                 }
 
                 OnClientConnected(this.ClientToServerChannel);
@@ -174,9 +174,9 @@ namespace WcfIpcLib.Client
             {
                 log.Error("", ex);
                 Close();
+                OnError(ex);
                 if (!async)
-                    OnError(ex);
-                throw;
+                    throw;
             }
             finally
             {
@@ -202,7 +202,7 @@ namespace WcfIpcLib.Client
                 if (this.ClientToServerChannel is IServiceContractServer)
                 {
                     var server = ClientToServerChannel as IServiceContractServer;
-                    this.Token = server.ClientRegistration(ConnectionName, _username, _password);
+                    this.Token = server.ClientRegistration(ConnectionName, username, password);
                 }
             }
         }
