@@ -360,6 +360,8 @@ namespace WcfIpcLib.Server
 
         public void Open(TimeSpan timeout = default(TimeSpan))
         {
+            if (timeout == default(TimeSpan))
+                timeout = serviceHost.OpenTimeout;
             try
             {
                 if (serviceHost.Description.Endpoints.Count == 1 && serviceHost.Description.Endpoints[0].Address.Uri.ToString().StartsWith("net.pipe"))
@@ -407,6 +409,13 @@ namespace WcfIpcLib.Server
 
         private void ReOpenServer(object sender, EventArgs e)
         {
+            var faultedHost = (ServiceHost)sender;
+            faultedHost.Faulted -= ReOpenServer;
+            faultedHost.Abort();
+            serviceHost = new ServiceHost(_serviceContract, faultedHost.BaseAddresses.ToArray());
+            serviceHost.OpenTimeout = faultedHost.OpenTimeout;
+            foreach (var endpoint in faultedHost.Description.Endpoints)
+                serviceHost.AddServiceEndpoint(endpoint.Contract.ContractType, endpoint.Binding, endpoint.Address.Uri);
             this.Open();
         }
 
