@@ -634,6 +634,7 @@ namespace SellaBex
                 proc.StartAsAdmin();
             }
 
+            GC.KeepAlive(mutex001);
             Environment.Exit(0);
         }
 
@@ -712,6 +713,7 @@ namespace SellaBex
             SetLanguage(ConfigManagerUserProxy.Instance);
 
             Application.Run(new FormID());
+            GC.KeepAlive(mutex);
             Environment.Exit(0);
         }
 
@@ -729,6 +731,7 @@ namespace SellaBex
             }
 
             Application.Run(new FormAbout());
+            GC.KeepAlive(mutex);
             Environment.Exit(0);
         }
 
