@@ -169,6 +169,20 @@ namespace WcfIpcLib.Tests
         }
 
         /// <summary>
+        /// A client started in the background (the kiosk, lock and student helpers) where no server listens
+        /// tells of the failure through its Error event.
+        /// </summary>
+        [Fact]
+        public void BackgroundStartWithoutServerRaisesError()
+        {
+            var client = new WcfIpcClient<ITestContract>(new Callback(), "net.tcp://localhost:47313/WcfIpcTestNone", "nobody");
+            var failed = new ManualResetEventSlim();
+            client.Error += ex => failed.Set();
+            client.StartAsync();
+            Assert.True(failed.Wait(30000), "no Error event");
+        }
+
+        /// <summary>
         /// A client nobody closed (a program that just ends) is finalized without waiting on the server and
         /// without printing into the program's output (the finalizer is run here as the runtime runs it at exit).
         /// </summary>
