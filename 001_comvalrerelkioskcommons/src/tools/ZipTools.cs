@@ -36,10 +36,10 @@ namespace com.valrerel.kiosk.commons.tools
             Iterator iterator = filesToAdd.iterator();
             while (iterator.hasNext())
             {
-                string text = (string)iterator.next();
+                string fileToAdd = (string)iterator.next();
                 try
                 {
-                    arrayList.addAll(ZipTools.generateZipEntries(text));
+                    arrayList.addAll(ZipTools.generateZipEntries(fileToAdd));
                 }
                 catch (System.Exception ex)
                 {
@@ -89,11 +89,11 @@ namespace com.valrerel.kiosk.commons.tools
                 else
                 {
                     FileInputStream fileInputStream = new FileInputStream(zipRecord.getFullPath());
-                    byte[] array = new byte[1024];
-                    int num;
-                    while ((num = fileInputStream.read(array)) >= 0)
+                    byte[] buffer = new byte[1024];
+                    int bytesRead;
+                    while ((bytesRead = fileInputStream.read(buffer)) >= 0)
                     {
-                        outputStream.write(array, 0, num);
+                        outputStream.write(buffer, 0, bytesRead);
                     }
                     outputStream.closeEntry();
                     fileInputStream.close();
@@ -107,9 +107,9 @@ namespace com.valrerel.kiosk.commons.tools
         /// </summary>
         public static void UnZip(string zipFile, string _outputFolder)
         {
-            string text = ZipTools.sanitizeValidPath(_outputFolder);
-            byte[] array = new byte[1024];
-            File file = new File(text);
+            string outputFolder = ZipTools.sanitizeValidPath(_outputFolder);
+            byte[] buffer = new byte[1024];
+            File file = new File(outputFolder);
             if (!file.exists())
             {
                 file.mkdir();
@@ -123,8 +123,8 @@ namespace com.valrerel.kiosk.commons.tools
             while (nextEntry != null)
             {
                 string name = nextEntry.getName();
-                File file2 = new File(text + File.separator + name);
-                string canonicalEntry = file2.getCanonicalPath();
+                File entryFile = new File(outputFolder + File.separator + name);
+                string canonicalEntry = entryFile.getCanonicalPath();
                 if (canonicalEntry != canonicalFolder && !canonicalEntry.StartsWith(canonicalPrefix, StringComparison.Ordinal))
                 {
                     zipInputStream.close();
@@ -132,22 +132,22 @@ namespace com.valrerel.kiosk.commons.tools
                 }
                 // Parent folders are created here, since entries for files can come before any
                 // entry for their folder.
-                new File(file2.getParent()).mkdirs();
+                new File(entryFile.getParent()).mkdirs();
                 if (!nextEntry.isDirectory())
                 {
-                    FileOutputStream fileOutputStream = new FileOutputStream(file2);
-                    int num;
+                    FileOutputStream fileOutputStream = new FileOutputStream(entryFile);
+                    int bytesRead;
                     // A read of 0 or -1 ends this entry's data.
-                    while ((num = zipInputStream.read(array)) > 0)
+                    while ((bytesRead = zipInputStream.read(buffer)) > 0)
                     {
-                        fileOutputStream.write(array, 0, num);
+                        fileOutputStream.write(buffer, 0, bytesRead);
                     }
                     fileOutputStream.close();
                 }
                 else
                 {
-                    file2 = CommonsHelper.normalazie(file2);
-                    file2.mkdir();
+                    entryFile = CommonsHelper.normalazie(entryFile);
+                    entryFile.mkdir();
                 }
                 nextEntry = zipInputStream.getNextEntry();
             }
@@ -187,12 +187,12 @@ namespace com.valrerel.kiosk.commons.tools
             {
                 if (file.listFiles().Length > 0)
                 {
-                    File[] array = file.listFiles();
-                    int num = array.Length;
-                    for (int i = 0; i < num; i++)
+                    File[] children = file.listFiles();
+                    int childCount = children.Length;
+                    for (int i = 0; i < childCount; i++)
                     {
-                        File file2 = array[i];
-                        ZipTools.generateZipEntries(root, file2.getAbsolutePath(), @params);
+                        File child = children[i];
+                        ZipTools.generateZipEntries(root, child.getAbsolutePath(), @params);
                     }
                 }
                 else
@@ -264,8 +264,8 @@ namespace com.valrerel.kiosk.commons.tools
             /// </summary>
             public virtual void set_root(string r)
             {
-                string text = java.lang.String.instancehelper_substring(r, java.lang.String.instancehelper_length(r) - 1);
-                if (!java.lang.String.instancehelper_equalsIgnoreCase(text, File.separator))
+                string lastChar = java.lang.String.instancehelper_substring(r, java.lang.String.instancehelper_length(r) - 1);
+                if (!java.lang.String.instancehelper_equalsIgnoreCase(lastChar, File.separator))
                 {
                     r = r + File.separator;
                 }

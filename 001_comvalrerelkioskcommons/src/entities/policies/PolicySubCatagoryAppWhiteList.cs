@@ -49,7 +49,6 @@ namespace com.valrerel.kiosk.commons.entities.policies
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 30, 232, 14, 203, 235, 112 })]
 		public PolicySubCatagoryAppWhiteList() : base()
 		{
-			PolicySubCatagoryAppWhiteList _ = this;
 			appList = new ArrayList();
 			blockingType = BLOCK_TYPE_WHITE;
 		}
@@ -103,12 +102,12 @@ namespace com.valrerel.kiosk.commons.entities.policies
 			{
 				return arrayList;
 			}
-			ArrayList arrayList2 = (ArrayList)appListMetaData.get(HIDE_PACKAGES);
-			if (arrayList2 == null || arrayList2.isEmpty())
+			ArrayList hidePackages = (ArrayList)appListMetaData.get(HIDE_PACKAGES);
+			if (hidePackages == null || hidePackages.isEmpty())
 			{
 				return arrayList;
 			}
-			((Collection)arrayList).addAll((Collection)arrayList2);
+			((Collection)arrayList).addAll((Collection)hidePackages);
 			return arrayList;
 		}
 
@@ -167,15 +166,14 @@ namespace com.valrerel.kiosk.commons.entities.policies
 			{
 				return arrayList;
 			}
-			string text = (string)appListMetaData.get("policy_always_allowed_list");
-			object obj = text;
-			java.lang.CharSequence charSequence = java.lang.CharSequence.Cast(obj);
+			string alwaysAllowed = (string)appListMetaData.get("policy_always_allowed_list");
+			java.lang.CharSequence charSequence = java.lang.CharSequence.Cast(alwaysAllowed);
 			if (isEmpty(charSequence))
 			{
 				return arrayList;
 			}
-			string[] array = split(text, ",");
-			Collections.addAll((Collection)arrayList, (object[])array);
+			string[] packages = split(alwaysAllowed, ",");
+			Collections.addAll((Collection)arrayList, (object[])packages);
 			return arrayList;
 		}
 

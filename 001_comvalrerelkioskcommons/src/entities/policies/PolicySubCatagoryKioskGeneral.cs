@@ -81,7 +81,6 @@ namespace com.valrerel.kiosk.commons.entities.policies
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 160, 142, 232, 159, 22, 231, 160, 236 })]
 		public PolicySubCatagoryKioskGeneral() : base()
 		{
-			PolicySubCatagoryKioskGeneral _ = this;
 			BGImageStreach = true;
 		}
 
@@ -102,8 +101,7 @@ namespace com.valrerel.kiosk.commons.entities.policies
 
 		public virtual void setBlockInstall(bool blockInstall)
 		{
-			int num = (blockInstall ? 1 : 0);
-			this.blockInstall = num != 0;
+			this.blockInstall = blockInstall;
 		}
 
 		public virtual bool isBlockUsb()
@@ -113,8 +111,7 @@ namespace com.valrerel.kiosk.commons.entities.policies
 
 		public virtual void setBlockUsb(bool blockUsb)
 		{
-			int num = (blockUsb ? 1 : 0);
-			this.blockUsb = num != 0;
+			this.blockUsb = blockUsb;
 		}
 
 		public virtual bool isHideStatusBar()
@@ -124,8 +121,7 @@ namespace com.valrerel.kiosk.commons.entities.policies
 
 		public virtual void setHideStatusBar(bool hideStatusBar)
 		{
-			int num = (hideStatusBar ? 1 : 0);
-			this.hideStatusBar = num != 0;
+			this.hideStatusBar = hideStatusBar;
 		}
 
 		public virtual bool isBGImageStreach()
@@ -135,8 +131,7 @@ namespace com.valrerel.kiosk.commons.entities.policies
 
 		public virtual void setBGImageStreach(bool bGImageStreach)
 		{
-			int num = (bGImageStreach ? 1 : 0);
-			BGImageStreach = num != 0;
+			BGImageStreach = bGImageStreach;
 		}
 
 		public virtual string getBkBmpHashName()
@@ -196,8 +191,7 @@ namespace com.valrerel.kiosk.commons.entities.policies
 
 		public virtual void setRestrictDomain(bool restrictDomain)
 		{
-			int num = (restrictDomain ? 1 : 0);
-			this.restrictDomain = num != 0;
+			this.restrictDomain = restrictDomain;
 		}
 
 		public virtual bool isShowWifiSelector()
@@ -207,8 +201,7 @@ namespace com.valrerel.kiosk.commons.entities.policies
 
 		public virtual void setShowWifiSelector(bool showWifiSelector)
 		{
-			int num = (showWifiSelector ? 1 : 0);
-			this.showWifiSelector = num != 0;
+			this.showWifiSelector = showWifiSelector;
 		}
 
 		public virtual bool isWorkOffline()
@@ -218,8 +211,7 @@ namespace com.valrerel.kiosk.commons.entities.policies
 
 		public virtual void setWorkOffline(bool workOffline)
 		{
-			int num = (workOffline ? 1 : 0);
-			this.workOffline = num != 0;
+			this.workOffline = workOffline;
 		}
 
 		public virtual bool isShowBTSelector()
@@ -229,8 +221,7 @@ namespace com.valrerel.kiosk.commons.entities.policies
 
 		public virtual void setShowBTSelector(bool showBTSelector)
 		{
-			int num = (showBTSelector ? 1 : 0);
-			this.showBTSelector = num != 0;
+			this.showBTSelector = showBTSelector;
 		}
 
 		public virtual bool isShowOfflineMessage()
@@ -240,8 +231,7 @@ namespace com.valrerel.kiosk.commons.entities.policies
 
 		public virtual void setShowOfflineMessage(bool showOfflineMessage)
 		{
-			int num = (showOfflineMessage ? 1 : 0);
-			this.showOfflineMessage = num != 0;
+			this.showOfflineMessage = showOfflineMessage;
 		}
 
 		public virtual string getOfflineMessage()
@@ -276,8 +266,7 @@ namespace com.valrerel.kiosk.commons.entities.policies
 
 		public virtual void setCecWakeLockSupport(bool cecWakeLockSupport)
 		{
-			int num = (cecWakeLockSupport ? 1 : 0);
-			this.cecWakeLockSupport = num != 0;
+			this.cecWakeLockSupport = cecWakeLockSupport;
 		}
 
 		public virtual bool isCecWakeLockSupport()
@@ -297,8 +286,7 @@ namespace com.valrerel.kiosk.commons.entities.policies
 
 		public virtual void setHideNavigationBar(bool hideNavigationBar)
 		{
-			int num = (hideNavigationBar ? 1 : 0);
-			this.hideNavigationBar = num != 0;
+			this.hideNavigationBar = hideNavigationBar;
 		}
 
 		public virtual bool isHideNavigationBar()
