@@ -599,7 +599,7 @@ namespace com.valrerel.kiosk.commons.entities.policies
         {
             string blockingType = this.getAppWhiteList().getBlockingType();
             java.lang.CharSequence left = java.lang.CharSequence.Cast(blockingType);
-            java.lang.CharSequence right = java.lang.CharSequence.Cast("BLOCK_TYPE_WHITE");
+            java.lang.CharSequence right = java.lang.CharSequence.Cast(PolicySubCatagoryAppWhiteList.BLOCK_TYPE_WHITE);
             return Policy.equalsIgnoreCase(left, right);
         }
 
@@ -614,7 +614,7 @@ namespace com.valrerel.kiosk.commons.entities.policies
         {
             string blockingType = this.getAppWhiteList().getBlockingType();
             java.lang.CharSequence left = java.lang.CharSequence.Cast(blockingType);
-            java.lang.CharSequence right = java.lang.CharSequence.Cast("BLOCK_TYPE_BLACK");
+            java.lang.CharSequence right = java.lang.CharSequence.Cast(PolicySubCatagoryAppWhiteList.BLOCK_TYPE_BLACK);
             return Policy.equalsIgnoreCase(left, right);
         }
 

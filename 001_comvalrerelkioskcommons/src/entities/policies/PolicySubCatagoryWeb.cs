@@ -64,7 +64,7 @@ public class PolicySubCatagoryWeb : PolicySubCatagory
     {
         urlList = new ArrayList();
         urlsMetaData = new HashMap();
-        blockingType = "BLOCK_TYPE_NONE";
+        blockingType = BLOCK_TYPE_NONE;
         useSecureBrowserAsDefault = false;
         // An empty string, not null, so callers can read it without a null check.
         defaultBrowser = "";
