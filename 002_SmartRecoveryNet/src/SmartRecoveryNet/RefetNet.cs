@@ -519,7 +519,6 @@ namespace SmartRecoveryNet
         /// </summary>
         public static void BeforeStratUsingRefet()
         {
-            var osVer = Environment.OSVersion.Version;
             Process proc = new Process();
             proc.StartInfo.FileName = String.Format("{0}\\{1}", Environment.SystemDirectory, "sc.exe");
             proc.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
@@ -549,7 +548,6 @@ namespace SmartRecoveryNet
         /// </summary>
         public static void AfterUsingRefet()
         {
-            var osVer = Environment.OSVersion.Version;
             Process proc = new Process();
             proc.StartInfo.FileName = String.Format("{0}\\{1}", GetUninstallRegistryValue("InstallLocation"), @"\yistart.exe");
             proc.StartInfo.Arguments = @"/stop";
@@ -615,13 +613,13 @@ namespace SmartRecoveryNet
         /// </summary>
         public void Delete(int reKey, bool bRestart)
         {
-            Object oRestart = (object)bRestart;
+            Object oRestart = bRestart;
 			Refet.Delete(reKey, oRestart);
         }
 
         public void Restore(int reKey, bool bRestart)
         {
-            Object oRestart = (object)bRestart;
+            Object oRestart = bRestart;
 			Refet.Recover(reKey, oRestart);
         }
 
@@ -640,7 +638,7 @@ namespace SmartRecoveryNet
 					}
 				case RestoreSpecialKeys.ToLatest:
 					{
-						Restore((int)(Refet.RecoveryPoint.Count - 1), bRestart);
+						Restore(Refet.RecoveryPoint.Count - 1, bRestart);
 						break;
 					}
 				case RestoreSpecialKeys.ToCurrent:
@@ -671,9 +669,9 @@ namespace SmartRecoveryNet
         public void TakeSnapshot(string name, string description, bool bRestart)
         {
             ProductType productType = GetProductType();
-            int level = (int)((productType == ProductType.Edu) ? (int)(1) : (int)(-1));
+            int level = (productType == ProductType.Edu) ? 1 : -1;
 
-            Refet.Save(REF_ACTION.REF_ACTION_SAVE, name, description, level, (object)bRestart);
+            Refet.Save(REF_ACTION.REF_ACTION_SAVE, name, description, level, bRestart);
         }
 
 		/// <summary>
@@ -736,13 +734,13 @@ namespace SmartRecoveryNet
         {
             try
             {
-                Refet.Save(REF_ACTION.REF_ACTION_FLUSH, BASELINE_NAME, "", -1, (object)bRestart);
+                Refet.Save(REF_ACTION.REF_ACTION_FLUSH, BASELINE_NAME, "", -1, bRestart);
             }
             catch (COMException)
             {
                 try
                 {
-                    Refet.Save(REF_ACTION.REF_ACTION_FLUSH, BASELINE_NAME_ACTI, "", -1, (object)bRestart);
+                    Refet.Save(REF_ACTION.REF_ACTION_FLUSH, BASELINE_NAME_ACTI, "", -1, bRestart);
                 }
                 catch(Exception e)
                 {
@@ -760,7 +758,7 @@ namespace SmartRecoveryNet
         /// </summary>
         public void ResetBaseline(int reKey, bool bRestart)
         {
-            Refet.Save(REF_ACTION.REF_ACTION_FLUSH, BASELINE_NAME, "", reKey, (object)bRestart);
+            Refet.Save(REF_ACTION.REF_ACTION_FLUSH, BASELINE_NAME, "", reKey, bRestart);
         }
 
         public void ResetBaseline(string rpName, bool bRestart)
@@ -812,7 +810,7 @@ namespace SmartRecoveryNet
 				throw new RefetNetExceptionInvalidNullReAutoType();
             }
 
-			(Refet.Configuration).SetRemode(scheduleMode, (int)0);
+			(Refet.Configuration).SetRemode(scheduleMode, 0);
 
             if (scheduleMode == REF_CONF_RM.REF_CONF_RM_TIMERECOVERY ||
                 scheduleMode == REF_CONF_RM.REF_CONF_RM_AUTOSAVE)
@@ -851,7 +849,7 @@ namespace SmartRecoveryNet
 
         public void Uninstall(int reKey, bool bRestart)
         {
-            Object oRestart = (object)bRestart;
+            Object oRestart = bRestart;
             Refet.Uninstall(reKey, oRestart);
         }
 
@@ -869,7 +867,7 @@ namespace SmartRecoveryNet
                     }
                 case RestoreSpecialKeys.ToLatest:
                     {
-						Uninstall((int)(Refet.RecoveryPoint.Count - 1), bRestart);
+						Uninstall(Refet.RecoveryPoint.Count - 1, bRestart);
                         break;
                     }
                 case RestoreSpecialKeys.ToCurrent:

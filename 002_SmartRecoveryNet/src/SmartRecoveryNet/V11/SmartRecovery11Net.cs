@@ -98,7 +98,7 @@ namespace SmartRecoveryNet.V11
                     log.Info("driver found!");
                     break;
                 }
-                catch (RefetNetExceptionNotInstalled e1)
+                catch (RefetNetExceptionNotInstalled)
                 {
                     log.Info("driver not detected yet");
                 }
@@ -516,7 +516,7 @@ namespace SmartRecoveryNet.V11
                 {
                     // The "partitions" entry must be a List of dictionaries; any other type
                     // becomes null through "as", and the foreach then throws.
-                    foreach (Dictionary<string, object> single_partition in (List<Dictionary<string, object>>)(disk["partitions"] as List<Dictionary<string, object>>))
+                    foreach (Dictionary<string, object> single_partition in disk["partitions"] as List<Dictionary<string, object>>)
                     {
                         // TryGetValue sets the out value to null on a miss, so these defaults do
                         // not survive; a missing "protected" key makes the bool cast throw.
