@@ -76,7 +76,6 @@ namespace SmartRecoveryNet
 
 		private string CByteArrayToString(byte[] byteData)
 		{
-			MemoryStream Stream = new MemoryStream(byteData);
 			// NUL characters are stripped after UTF-8 decoding.
 			return Encoding.UTF8.GetString(byteData).Replace("\0", String.Empty);
 		}
