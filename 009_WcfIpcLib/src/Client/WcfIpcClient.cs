@@ -74,10 +74,10 @@ namespace WcfIpcLib.Client
                 }
                 else if (endpoint.StartsWith("net.tcp"))
                 {
-                    var binding2 = new NetTcpBinding();
-                    binding2.OpenTimeout = TimeSpan.FromMinutes(1);
-                    binding2.Security.Mode = SecurityMode.None;
-                    _binding = binding2;
+                    var tcpBinding = new NetTcpBinding();
+                    tcpBinding.OpenTimeout = TimeSpan.FromMinutes(1);
+                    tcpBinding.Security.Mode = SecurityMode.None;
+                    _binding = tcpBinding;
                 }
                 else if (endpoint.StartsWith("http://"))
                 {

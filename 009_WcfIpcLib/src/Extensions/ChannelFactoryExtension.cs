@@ -29,7 +29,7 @@ namespace WcfIpcLib.Extensions
                 try
                 {
                     method.Invoke(channel, null);
-                    return (T)channel;
+                    return channel;
                 }
                 catch (TargetInvocationException)
                 {

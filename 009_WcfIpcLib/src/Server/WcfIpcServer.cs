@@ -62,7 +62,6 @@ namespace WcfIpcLib.Server
 
             if (clientConnection != null)
             {
-                var lastCommunication = (DateTime.Now - clientConnection.LastSeenDateTime).TotalSeconds;
                 clientConnection.LastSeenDateTime = DateTime.Now;
             }
 
@@ -269,9 +268,9 @@ namespace WcfIpcLib.Server
                 {
                     validEndpoints.Add(new Uri(endpoint));
                 }
-                catch (Exception ex2)
+                catch (Exception ex)
                 {
-                    log.Error($"Failed to add endpoint {endpoint} to service host!", ex2);
+                    log.Error($"Failed to add endpoint {endpoint} to service host!", ex);
                 }
             }
 
@@ -291,7 +290,7 @@ namespace WcfIpcLib.Server
                     binding.ReceiveTimeout = TimeSpan.FromHours(12);
                     // Turning off authentication if not required. 
                     binding.Security.Mode = SecurityMode.None;
-                    var se = serviceHost.AddServiceEndpoint(typeof(TImplementedContract), binding, endpoint) as ServiceEndpoint;
+                    var se = serviceHost.AddServiceEndpoint(typeof(TImplementedContract), binding, endpoint);
 
                     var uri = new Uri(endpoint);
                     var identity = EndpointIdentity.CreateDnsIdentity("localhost");
@@ -333,7 +332,7 @@ namespace WcfIpcLib.Server
                     serviceBehavior.HttpGetEnabled = false;
                     serviceHost.Description.Behaviors.Add(serviceBehavior);
 
-                    var se = this.serviceHost.AddServiceEndpoint(typeof(TImplementedContract), httpBinding, endpoint) as ServiceEndpoint;
+                    var se = this.serviceHost.AddServiceEndpoint(typeof(TImplementedContract), httpBinding, endpoint);
 
                     var uri = new Uri(endpoint);
                     var identity = EndpointIdentity.CreateDnsIdentity("localhost");
