@@ -283,9 +283,9 @@ namespace WcfIpcLib.Server
                 {
                     var binding = new NetTcpBinding();
                     // to avoid max message size errors
-                    binding.MaxReceivedMessageSize = 2147483647;
+                    binding.MaxReceivedMessageSize = Int32.MaxValue;
                     binding.MaxBufferSize = Int32.MaxValue;
-                    binding.MaxBufferPoolSize = 2147483647;
+                    binding.MaxBufferPoolSize = Int32.MaxValue;
                     binding.ReceiveTimeout = TimeSpan.MaxValue;
                     binding.ReceiveTimeout = TimeSpan.FromHours(12);
                     // Turning off authentication if not required. 
@@ -303,9 +303,9 @@ namespace WcfIpcLib.Server
                 else if (endpoint.StartsWith("net.pipe"))
                 {
                     var binding = new NetNamedPipeBinding();
-                    binding.MaxReceivedMessageSize = 2147483647;
+                    binding.MaxReceivedMessageSize = Int32.MaxValue;
                     binding.MaxBufferSize = Int32.MaxValue;
-                    binding.MaxBufferPoolSize = 2147483647;
+                    binding.MaxBufferPoolSize = Int32.MaxValue;
                     binding.ReceiveTimeout = TimeSpan.MaxValue;
                     binding.SendTimeout = TimeSpan.MaxValue;
                     binding.Security.Mode = NetNamedPipeSecurityMode.Transport;
@@ -316,9 +316,9 @@ namespace WcfIpcLib.Server
                 {
                     var httpBinding = new NetHttpBinding()
                     {
-                        MaxReceivedMessageSize = 2147483647,
+                        MaxReceivedMessageSize = Int32.MaxValue,
                         MaxBufferSize = Int32.MaxValue,
-                        MaxBufferPoolSize = 2147483647,
+                        MaxBufferPoolSize = Int32.MaxValue,
                         ReceiveTimeout = TimeSpan.MaxValue,
                         SendTimeout = TimeSpan.MaxValue,
                         Security = { Mode = BasicHttpSecurityMode.TransportCredentialOnly, Transport = { ClientCredentialType = HttpClientCredentialType.None }, Message = { ClientCredentialType = BasicHttpMessageCredentialType.Certificate,  AlgorithmSuite = System.ServiceModel.Security.SecurityAlgorithmSuite.Default } }
