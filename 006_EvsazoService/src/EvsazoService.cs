@@ -260,7 +260,7 @@ namespace Evsazo.Service
 
             // The kiosk starts only when kiosk mode is on and the app whitelist uses
             // BLOCK_TYPE_WHITE. RunKiosk checks this again itself.
-            if (PolicyManager.Instance.IsKioskOn && policySubCatagoryAppWhiteList.getBlockingType().Equals("BLOCK_TYPE_WHITE", StringComparison.OrdinalIgnoreCase)) {
+            if (PolicyManager.Instance.IsKioskOn && policySubCatagoryAppWhiteList.getBlockingType().Equals(PolicySubCatagoryAppWhiteList.BLOCK_TYPE_WHITE, StringComparison.OrdinalIgnoreCase)) {
                 RunKiosk();
             }
         }
@@ -270,7 +270,7 @@ namespace Evsazo.Service
             {
                 if (PolicyManager.Instance.IsKioskOn &&
                     PolicyManager.Instance.CurrPolicyData.getAppWhiteList().getBlockingType().Equals(
-                        "BLOCK_TYPE_WHITE", StringComparison.OrdinalIgnoreCase))
+                        PolicySubCatagoryAppWhiteList.BLOCK_TYPE_WHITE, StringComparison.OrdinalIgnoreCase))
                 {
                     RunKiosk();
                 }
@@ -396,7 +396,7 @@ namespace Evsazo.Service
                 // on it.
                 if (!PolicyManager.Instance.IsKioskOn ||
                     !PolicyManager.Instance.CurrPolicyData.getAppWhiteList().getBlockingType().Equals(
-                        "BLOCK_TYPE_WHITE", StringComparison.OrdinalIgnoreCase)) {
+                        PolicySubCatagoryAppWhiteList.BLOCK_TYPE_WHITE, StringComparison.OrdinalIgnoreCase)) {
                     log.Debug("not running kiosk");
                     return;
                 }
