@@ -363,8 +363,8 @@ namespace valrerel.common.windows.About {
             // A reference that fails to load is left out without an error.
             foreach(AssemblyName assemblyName in assembly.GetReferencedAssemblies()) {
                 try {
-                    Assembly assembly1 = Assembly.Load(assemblyName);
-                    usedAssemblies.Add(assembly1);
+                    Assembly referencedAssembly = Assembly.Load(assemblyName);
+                    usedAssemblies.Add(referencedAssembly);
                 } catch(Exception) {
                 }
 

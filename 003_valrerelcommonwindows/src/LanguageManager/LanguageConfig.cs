@@ -255,11 +255,11 @@ namespace valrerel.common.windows.LanguageManager
                 this._languagesList = new Dictionary<string, string>();
                 // Lists every language element as code mapped to display name, for example "en"
                 // mapped to "English".
-                XmlNodeList langNode = this._langDoc.SelectNodes(LangXPath + "*");
+                XmlNodeList languageNodes = this._langDoc.SelectNodes(LangXPath + "*");
 
-                if (langNode != null)
+                if (languageNodes != null)
                 {
-                    foreach (XmlNode node in langNode)
+                    foreach (XmlNode node in languageNodes)
                     {
                         this._languagesList.Add(node.Name, node.Attributes["name"].Value);
                     }

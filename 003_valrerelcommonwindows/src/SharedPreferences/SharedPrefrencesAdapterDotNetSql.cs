@@ -230,10 +230,10 @@ namespace valrerel.common.windows.SharedPreferences
         public List<string> getStrings(string key)
         {
             // A value stored as "" deserialises to null.
-            var list = get(key);
-            if (list != null)
+            var json = get(key);
+            if (json != null)
             {
-                return JsonConvert.DeserializeObject<List<string>>(list as string);
+                return JsonConvert.DeserializeObject<List<string>>(json);
             }
 
             return null;

@@ -74,10 +74,10 @@ namespace valrerel.common.windows.WindowsUsers
         public static int GetLogonUiSession()
         {
             // First LogonUI process only, and 0 when none is running.
-            Process[] p = Process.GetProcessesByName("LogonUI");
-            if (p.Length > 0)
+            Process[] logonUiProcesses = Process.GetProcessesByName("LogonUI");
+            if (logonUiProcesses.Length > 0)
             {
-                return p[0].SessionId;
+                return logonUiProcesses[0].SessionId;
             }
             return 0;
         }
@@ -144,11 +144,11 @@ namespace valrerel.common.windows.WindowsUsers
             // Every account is enumerated and matched in memory on Caption, ignoring case. An
             // empty string is returned when nothing matches.
             var searcher = new ManagementObjectSearcher("SELECT * FROM Win32_UserAccount");
-            IEnumerable<ManagementBaseObject> ws = searcher.Get().Cast<ManagementBaseObject>().Where(o => ((string) o["Caption"]).Equals(username, StringComparison.OrdinalIgnoreCase));
+            IEnumerable<ManagementBaseObject> matchingAccounts = searcher.Get().Cast<ManagementBaseObject>().Where(o => ((string) o["Caption"]).Equals(username, StringComparison.OrdinalIgnoreCase));
             
-            if (ws.IsAny())
+            if (matchingAccounts.IsAny())
             {
-                return (string)ws.First()["SID"];
+                return (string)matchingAccounts.First()["SID"];
             }
             
             return "";

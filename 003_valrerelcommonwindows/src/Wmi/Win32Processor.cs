@@ -44,11 +44,11 @@ namespace valrerel.common.windows.Wmi
         /// <returns>Processor ID as a string.</returns>
         private string getProcessorId()
         {
-            var objects = GetFirst("ProcessorId");
+            var processorId = GetFirst("ProcessorId");
             // No value gives an empty string, never null.
-            if (objects == null) return String.Empty;
+            if (processorId == null) return String.Empty;
 
-            return objects.ToString();
+            return processorId.ToString();
         }
 
         /// <summary>
