@@ -120,13 +120,13 @@ namespace valrerel.common.windows.PrefsCommandLine
                     Environment.Exit(0);
 
                 }
-                catch (PassWordToolsException E)
+                catch (PassWordToolsException e)
                 {
-                    log.Error("PassWordToolsException = " + E.RetValue.ToString(),E);
+                    log.Error("PassWordToolsException = " + e.RetValue.ToString(),e);
 
                     // A wrong current password is reported; there is no fallback to creating a new
                     // password.
-                    if (E.RetValue == USCPWd.RET_VALUES.InvalidPassword)
+                    if (e.RetValue == USCPWd.RET_VALUES.InvalidPassword)
                     {
                         log.Debug("USCPWd.RET_VALUES.InvalidPassword");
                         if (!SilentMode)
@@ -135,9 +135,9 @@ namespace valrerel.common.windows.PrefsCommandLine
                         }
                         Environment.Exit(71);
                     }
-                    else if (E.RetValue == USCPWd.RET_VALUES.PasswordBlank
-                            || E.RetValue == USCPWd.RET_VALUES.NoValidDataSource
-                            || E.RetValue == USCPWd.RET_VALUES.ValidationNotPerformed
+                    else if (e.RetValue == USCPWd.RET_VALUES.PasswordBlank
+                            || e.RetValue == USCPWd.RET_VALUES.NoValidDataSource
+                            || e.RetValue == USCPWd.RET_VALUES.ValidationNotPerformed
                         )
                     {
                         // These results mean no usable password exists yet, so a new one is
@@ -149,9 +149,9 @@ namespace valrerel.common.windows.PrefsCommandLine
                             PassWordTools.Instance.createPassword(Password);
                             Environment.Exit(0);
                         }
-                        catch (Exception GErr)
+                        catch (Exception ex)
                         {
-                            log.Error(GErr);
+                            log.Error(ex);
                             Environment.Exit(69);
                         }
                     }

@@ -198,12 +198,12 @@ namespace valrerel.common.windows.Tools
 
             private delegate bool EnumDesktopWindowsProc(IntPtr desktopHandle, IntPtr lParam);
 
-            private void GetMainWindowHandle(IntPtr m_desktop)
+            private void GetMainWindowHandle(IntPtr desktop)
             {
                 // IntPtr.Zero as the desktop means the calling thread's desktop. The callback
                 // always returns true so the scan covers all windows; the delegate only has to
                 // live for this synchronous call.
-                EnumDesktopWindows(m_desktop, delegate (IntPtr hWnd, IntPtr param)
+                EnumDesktopWindows(desktop, delegate (IntPtr hWnd, IntPtr param)
                 {
                     uint processId = 0;
                     GetWindowThreadProcessId(hWnd, out processId);
