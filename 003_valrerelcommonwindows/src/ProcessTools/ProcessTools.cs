@@ -158,10 +158,9 @@ namespace valrerel.common.windows.ProcessTools
                     // Entries are contiguous, and entry i starts at i times the struct size. On
                     // 64-bit the struct takes 24 bytes with padding, so entry 2 starts 48 bytes
                     // in.
-                    var pWtsSessionInfo = Marshal.PtrToStructure(
+                    var session = (PInvokeWtsApi.WTS_SESSION_INFO)Marshal.PtrToStructure(
                     ppSessionInfo + i * Marshal.SizeOf(typeof(PInvokeWtsApi.WTS_SESSION_INFO)),
                     typeof(PInvokeWtsApi.WTS_SESSION_INFO));
-                    var session = (PInvokeWtsApi.WTS_SESSION_INFO)pWtsSessionInfo;
 
                     if (session.State == PInvokeWtsApi.WTS_CONNECTSTATE_CLASS.WTSActive)
                     {

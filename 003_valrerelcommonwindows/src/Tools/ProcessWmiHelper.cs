@@ -222,7 +222,7 @@ namespace valrerel.common.windows.Tools
             {
                 // A window counts as main only when it is visible and GetWindow with 4 returns no
                 // window.
-                if (GetWindow(handle, 4) != (IntPtr)0 || !IsWindowVisible(handle))
+                if (GetWindow(handle, 4) != IntPtr.Zero || !IsWindowVisible(handle))
                     return false;
 
                 return true;
@@ -232,7 +232,7 @@ namespace valrerel.common.windows.Tools
             {
                 string WindowTitle = string.Empty;
 
-                if (handle == (IntPtr)0)
+                if (handle == IntPtr.Zero)
                     WindowTitle = string.Empty;
                 else
                 {

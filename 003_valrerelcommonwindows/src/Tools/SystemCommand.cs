@@ -140,14 +140,13 @@ namespace valrerel.common.windows.Tools
             // EnablePrivileges has to be set before InvokeMethod so WMI enables the shutdown
             // privilege the caller holds, which Win32Shutdown needs.
             OS.Scope.Options.EnablePrivileges = true;
-            ManagementBaseObject outParams;
             ManagementBaseObject inParams = OS.GetMethodParameters("Win32Shutdown");
             inParams["Flags"] = ((int)flg).ToString();
             inParams["Reserved"] = "0";
             // Win32_OperatingSystem normally has one instance, so the method is invoked once.
             foreach (ManagementObject manObj in OS.GetInstances())
             {
-                outParams = manObj.InvokeMethod("Win32Shutdown", inParams, null);
+                manObj.InvokeMethod("Win32Shutdown", inParams, null);
 
             }
 
