@@ -198,12 +198,12 @@ namespace valrerel.common.windows.Tools
 
             private delegate bool EnumDesktopWindowsProc(IntPtr desktopHandle, IntPtr lParam);
 
-            private void GetMainWindowHandle(IntPtr m_desktop)
+            private void GetMainWindowHandle(IntPtr desktop)
             {
                 // IntPtr.Zero as the desktop means the calling thread's desktop. The callback
                 // always returns true so the scan covers all windows; the delegate only has to
                 // live for this synchronous call.
-                EnumDesktopWindows(m_desktop, delegate (IntPtr hWnd, IntPtr param)
+                EnumDesktopWindows(desktop, delegate (IntPtr hWnd, IntPtr param)
                 {
                     uint processId = 0;
                     GetWindowThreadProcessId(hWnd, out processId);
@@ -222,7 +222,7 @@ namespace valrerel.common.windows.Tools
             {
                 // A window counts as main only when it is visible and GetWindow with 4 returns no
                 // window.
-                if (GetWindow(handle, 4) != (IntPtr)0 || !IsWindowVisible(handle))
+                if (GetWindow(handle, 4) != IntPtr.Zero || !IsWindowVisible(handle))
                     return false;
 
                 return true;
@@ -232,7 +232,7 @@ namespace valrerel.common.windows.Tools
             {
                 string WindowTitle = string.Empty;
 
-                if (handle == (IntPtr)0)
+                if (handle == IntPtr.Zero)
                     WindowTitle = string.Empty;
                 else
                 {
