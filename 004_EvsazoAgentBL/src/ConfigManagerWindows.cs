@@ -86,16 +86,16 @@ namespace Evsazo.Agent.BL
         {
             try
             {
-                int res = sharedpreferencesadapterdotnetsql.getInt(
+                int logLevel = sharedpreferencesadapterdotnetsql.getInt(
                     ConfigManagerConsts.LOG_LEVEL.Key,
                     ConfigManagerConsts.LOG_LEVEL.Value
                 );
 
-                if (prevLogLevel != res)
+                if (prevLogLevel != logLevel)
                 {
-                    LogTools.SetLogLevel((uint)res);
+                    LogTools.SetLogLevel((uint)logLevel);
 
-                    prevLogLevel= res;
+                    prevLogLevel= logLevel;
                 }
             }
             catch (Exception e)

@@ -165,35 +165,35 @@ namespace Evsazo.Agent.BL
                     // The first proxy shows the lock window on the user's default desktop. The
                     // second, created with different flags, targets the Winlogon desktop so the
                     // sign-in screen is covered as well.
-                    ProcessStartInfo procStartInfo = new ProcessStartInfo()
+                    ProcessStartInfo userLockStartInfo = new ProcessStartInfo()
                     {
                         FileName = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SellaBex.exe"),
                         Arguments = string.Format(@"--lock --lockmessage=""{0}""", ""),
                     };
-                    ProcessStartInfo procStartInfo2 = new ProcessStartInfo()
+                    ProcessStartInfo loginLockStartInfo = new ProcessStartInfo()
                     {
                         FileName = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SellaBex.exe"),
                         Arguments = string.Format(@"--lock --lockdesktop=winlogon --lockmessage=""{0}""", ""),
                     };
 
-                    var pi = new CreateProcessAsSystemWithUI.PROCESS_INFORMATION();
-                    var pi2 = new CreateProcessAsSystemWithUI.PROCESS_INFORMATION();
+                    var userLockProcessInfo = new CreateProcessAsSystemWithUI.PROCESS_INFORMATION();
+                    var loginLockProcessInfo = new CreateProcessAsSystemWithUI.PROCESS_INFORMATION();
 
                     processUserLock = CreateProcessAsSystemWithUI.StartProcess(
-                        procStartInfo.FileName,
-                        procStartInfo.Arguments,
-                        procStartInfo.WorkingDirectory,
-                        ref pi,
-                        !procStartInfo.CreateNoWindow,
+                        userLockStartInfo.FileName,
+                        userLockStartInfo.Arguments,
+                        userLockStartInfo.WorkingDirectory,
+                        ref userLockProcessInfo,
+                        !userLockStartInfo.CreateNoWindow,
                         false,
                         "default",
                         null);
 
                     processLoginLock = CreateProcessAsSystemWithUI.StartProcess(
-                        procStartInfo2.FileName,
-                        procStartInfo2.Arguments,
-                        procStartInfo2.WorkingDirectory,
-                        ref pi2,
+                        loginLockStartInfo.FileName,
+                        loginLockStartInfo.Arguments,
+                        loginLockStartInfo.WorkingDirectory,
+                        ref loginLockProcessInfo,
                         true,
                         true,
                         "Winlogon", null);
@@ -245,9 +245,9 @@ namespace Evsazo.Agent.BL
         /// </summary>
         private void DoCustomLockCommand(bool isLock)
         {
-            string re = ConfigManagerWindows.Instance.getString("custom_lock", "");
+            string customLock = ConfigManagerWindows.Instance.getString("custom_lock", "");
             if (string.Equals(
-                re,
+                customLock,
                 "garrerel-x86-bracket-control-interface",
                 StringComparison.CurrentCultureIgnoreCase)
             ) {
@@ -631,14 +631,13 @@ namespace Evsazo.Agent.BL
             List<string> OwnerList = new List<string>();
             string escapedName = (processName ?? "").Replace("\\", "\\\\").Replace("'", "\\'");
             var searcher = new System.Management.ManagementObjectSearcher("Select * from Win32_Process where Name = '" + escapedName + "'");
-            foreach (System.Management.ManagementObject obj in searcher.Get())
+            foreach (System.Management.ManagementObject process in searcher.Get())
             {
                 string[] Owner = new string[] { String.Empty, String.Empty };
-                int RC = Convert.ToInt32(obj.InvokeMethod("GetOwner", Owner));
+                int RC = Convert.ToInt32(process.InvokeMethod("GetOwner", Owner));
                 if (RC == 0)
                 {
-                    string o = Owner[0];
-                    OwnerList.Add(o);
+                    OwnerList.Add(Owner[0]);
                 }
             }
             return OwnerList.Distinct().ToList();
@@ -710,11 +709,11 @@ namespace Evsazo.Agent.BL
             // LegalNoticeCaption;
             // LegalNoticeText;
             string subkey = @"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System";
-            string name1 = "legalnoticecaption";
-            string name2 = "legalnoticetext";
+            string captionValueName = "legalnoticecaption";
+            string textValueName = "legalnoticetext";
 
-            Microsoft.Win32.Registry.SetValue(subkey, name1, title);
-            Microsoft.Win32.Registry.SetValue(subkey, name2, text);
+            Microsoft.Win32.Registry.SetValue(subkey, captionValueName, title);
+            Microsoft.Win32.Registry.SetValue(subkey, textValueName, text);
         }
 
         private static void ClearLoginMessage()

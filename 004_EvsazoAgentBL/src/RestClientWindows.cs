@@ -143,9 +143,9 @@ namespace Evsazo.Agent.BL
                 {
                     configManagerCommon.putBoolean(key, b.booleanValue());
                 }
-                else if (value is bool b2)
+                else if (value is bool boolValue)
                 {
-                    configManagerCommon.putBoolean(key, b2);
+                    configManagerCommon.putBoolean(key, boolValue);
                 }
                 else if (value is java.lang.Integer || value is int)
                 {

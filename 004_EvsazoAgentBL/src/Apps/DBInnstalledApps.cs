@@ -126,22 +126,22 @@ namespace Evsazo.Agent.BL.Apps
                             {
                                 // Known packages keep their stored metadata and sent flag; only
                                 // presence is restored.
-                                SQLiteCommand insertCommand = new SQLiteCommand("update " + TABLE_NAME + " set " + ADD_REMOVE + "= 1 where " + PACKAGE_ID + " is @PackageId", m_dbConnection);
-                                insertCommand.Parameters.AddWithValue("@PackageId", packageMetaData.getPackageID());
-                                insertCommand.ExecuteNonQuery();
+                                SQLiteCommand updateCommand = new SQLiteCommand("update " + TABLE_NAME + " set " + ADD_REMOVE + "= 1 where " + PACKAGE_ID + " is @PackageId", m_dbConnection);
+                                updateCommand.Parameters.AddWithValue("@PackageId", packageMetaData.getPackageID());
+                                updateCommand.ExecuteNonQuery();
                                 continue;
                             }
 
                             // New rows start present and unsent (1,0) so the next
                             // GetUnsentAppsData picks them up.
-                            SQLiteCommand command2 = new SQLiteCommand("insert or replace into " + TABLE_NAME + "(" + PACKAGE_ID + "," + PACKAGE_NAME + "," + PACKAGE_VERSION + "," + PACKAGE_VERSION_NAME + "," + ICON_HASH + "," + PACKAGE_LABEL + "," + ADD_REMOVE + "," + SENT_TO_SERVER + ") values ( @PackageId,@PackageName,@PackageVersion,@PackageVersionName,@IconHash,@PackageLabel,1,0)", m_dbConnection);
-                            command2.Parameters.AddWithValue("@PackageId", packageMetaData.getPackageID());
-                            command2.Parameters.AddWithValue("@PackageName", packageMetaData.getPackageName());
-                            command2.Parameters.AddWithValue("@PackageVersion", packageMetaData.getPackageVersion());
-                            command2.Parameters.AddWithValue("@PackageVersionName", packageMetaData.getPackageVersionName());
-                            command2.Parameters.AddWithValue("@IconHash", packageMetaData.getIconHash());
-                            command2.Parameters.AddWithValue("@PackageLabel", packageMetaData.getPackageLabel());
-                            command2.ExecuteNonQuery();
+                            SQLiteCommand insertCommand = new SQLiteCommand("insert or replace into " + TABLE_NAME + "(" + PACKAGE_ID + "," + PACKAGE_NAME + "," + PACKAGE_VERSION + "," + PACKAGE_VERSION_NAME + "," + ICON_HASH + "," + PACKAGE_LABEL + "," + ADD_REMOVE + "," + SENT_TO_SERVER + ") values ( @PackageId,@PackageName,@PackageVersion,@PackageVersionName,@IconHash,@PackageLabel,1,0)", m_dbConnection);
+                            insertCommand.Parameters.AddWithValue("@PackageId", packageMetaData.getPackageID());
+                            insertCommand.Parameters.AddWithValue("@PackageName", packageMetaData.getPackageName());
+                            insertCommand.Parameters.AddWithValue("@PackageVersion", packageMetaData.getPackageVersion());
+                            insertCommand.Parameters.AddWithValue("@PackageVersionName", packageMetaData.getPackageVersionName());
+                            insertCommand.Parameters.AddWithValue("@IconHash", packageMetaData.getIconHash());
+                            insertCommand.Parameters.AddWithValue("@PackageLabel", packageMetaData.getPackageLabel());
+                            insertCommand.ExecuteNonQuery();
                         }
                         catch (Exception e)
                         {
@@ -189,7 +189,6 @@ namespace Evsazo.Agent.BL.Apps
                             continue;
                         }
 
-                        var pId2 = idi.getPackageMetaData().getPackageID();
                         var pName = idi.getPackageMetaData().getPackageName();
                         var pVer = idi.getPackageMetaData().getPackageVersion();
                         var pVerN = idi.getPackageMetaData().getPackageVersionName();

@@ -163,21 +163,21 @@ namespace Evsazo.Agent.BL.LiveSwitch
             // The tag carries the mode name, for example "Peer".
             client.Tag = mode.ToString();
             client.UserAlias = userName;
-            client.OnStateChange += client1 =>
+            client.OnStateChange += changedClient =>
             {
-                if (client1.State == ClientState.Registering)
+                if (changedClient.State == ClientState.Registering)
                 {
                     log.Debug("client is registering");
                 }
-                else if (client1.State == ClientState.Registered)
+                else if (changedClient.State == ClientState.Registered)
                 {
                     log.Debug("client is Registered");
                 }
-                else if (client1.State == ClientState.Unregistering)
+                else if (changedClient.State == ClientState.Unregistering)
                 {
                     log.Debug("client is Unregistering");
                 }
-                else if (client1.State == ClientState.Unregistered)
+                else if (changedClient.State == ClientState.Unregistered)
                 {
                     log.Debug("client is Unregistered");
                     if (!this.unRegistering)
@@ -191,7 +191,7 @@ namespace Evsazo.Agent.BL.LiveSwitch
                             reRegisterBackoff = reRegisterBackoff + reRegisterBackoff;
                         }
 
-                        client1.Register(token).Then(channels =>
+                        changedClient.Register(token).Then(channels =>
                         {
                             // The delay resets only after a successful re-registration, so
                             // failures keep growing it.

@@ -61,7 +61,7 @@ namespace Evsazo.Agent.BL.Services
             AlarmService.Instance.OnActionStart += onScheduleFiredEvent;
             handleTriggerManagerReady();
 
-            CommonTools.ActionObserver actionObserver = new CommonTools.ActionObserver((x1, x2) => OnCheckPendingTasksEvent(x1, x2));
+            CommonTools.ActionObserver actionObserver = new CommonTools.ActionObserver((observable, arg) => OnCheckPendingTasksEvent(observable, arg));
 
             managerBase.onCheckPendingTasksEvent.addObserver(actionObserver);
         }
@@ -81,7 +81,7 @@ namespace Evsazo.Agent.BL.Services
             }
         }
 
-        private void OnCheckPendingTasksEvent(java.util.Observable arg1, Object arg2)
+        private void OnCheckPendingTasksEvent(java.util.Observable observable, Object arg)
         {
             try
             {
@@ -140,8 +140,8 @@ namespace Evsazo.Agent.BL.Services
 
                 //check for end time, removes even if no alarm was triggered
                 java.util.Date endTime = triggerSchedule.getEndTime();
-                java.util.Date now1 = new java.util.Date();
-                bool checkEndTimePassed = now1.after(endTime);
+                java.util.Date now = new java.util.Date();
+                bool checkEndTimePassed = now.after(endTime);
 
                 // A once, non-range schedule that does not wait for idle is removed after its
                 // single firing check, whatever its end time.
@@ -152,7 +152,7 @@ namespace Evsazo.Agent.BL.Services
                 }
                 else
                 {
-                    log.Debug("endPassed: " + checkEndTimePassed + " now: " + df.format(now1) + " endTime: " + df.format(endTime));
+                    log.Debug("endPassed: " + checkEndTimePassed + " now: " + df.format(now) + " endTime: " + df.format(endTime));
                 }
 
                 if (checkEndTimePassed)
@@ -225,8 +225,8 @@ namespace Evsazo.Agent.BL.Services
         {
             java.util.Date startTime = triggerSchedule.getStartTime();
             java.util.Date endTime = triggerSchedule.getEndTime();
-            java.util.Date now1 = new java.util.Date();
-            if (endTime.before(now1))
+            java.util.Date now = new java.util.Date();
+            if (endTime.before(now))
             {
                 log.Debug("we passed end time, removing trigger");
                 if (triggerSchedule.isRangeSchedule())
@@ -237,12 +237,12 @@ namespace Evsazo.Agent.BL.Services
 
             int range = triggerSchedule.getRange();
 
-            long lastSupposedTime = triggerSchedule.calcLastSupposedIterTime(now1);
+            long lastSupposedTime = triggerSchedule.calcLastSupposedIterTime(now);
             long lastSupposedEndTime = lastSupposedTime + range;
 
             long suppositedNextAlarm = 0;
 
-            if (startTime.after(now1))
+            if (startTime.after(now))
             {
                 if (triggerSchedule.isIntervalTypeFixed() || string.Equals(triggerSchedule.getIntervalType(), "once"))
                 {
@@ -253,11 +253,11 @@ namespace Evsazo.Agent.BL.Services
                     suppositedNextAlarm = triggerSchedule.calcNextSupposedIterTime(startTime);
                 }
 
-                log.Debug("starttime is in the future,then start time will be the next alarm: now: " + df.format(now1) + " startTime: " + df.format(startTime));
+                log.Debug("starttime is in the future,then start time will be the next alarm: now: " + df.format(now) + " startTime: " + df.format(startTime));
             }
             else
             {
-                log.Debug("now :" + df.format(now1) +
+                log.Debug("now :" + df.format(now) +
                           $"\n       startTime: " + df.format(startTime) +
                           $"\n       lastSupposedTime: " + df.format(new java.util.Date(lastSupposedTime)) +
                           $"\n       lastSupposedEndTime: " + df.format(new java.util.Date(lastSupposedEndTime))
@@ -265,7 +265,7 @@ namespace Evsazo.Agent.BL.Services
                 // Inside an active range, the next alarm is the range end so the range can be
                 // closed. Both bounds are strict, so exactly at the start falls to the next
                 // iteration.
-                if (range > 0 && now1.getTime() > lastSupposedTime && now1.getTime() < lastSupposedEndTime)
+                if (range > 0 && now.getTime() > lastSupposedTime && now.getTime() < lastSupposedEndTime)
                 {
                     //range
                     log.Debug("we are in range, then next alarm will be end of this range");
@@ -274,7 +274,7 @@ namespace Evsazo.Agent.BL.Services
                 else
                 {
                     log.Debug("we are before next iteration start, then next alarm will be calcNextSupposedIterTime");
-                    suppositedNextAlarm = triggerSchedule.calcNextSupposedIterTime(now1);
+                    suppositedNextAlarm = triggerSchedule.calcNextSupposedIterTime(now);
                 }
             }
 
@@ -293,10 +293,10 @@ namespace Evsazo.Agent.BL.Services
         {
             java.util.Date startTime = triggerSchedule.getStartTime();
             int range = triggerSchedule.getRange();
-            java.util.Date now1 = new java.util.Date();
+            java.util.Date now = new java.util.Date();
 
             bool startRange = false;
-            if (startTime.after(now1))
+            if (startTime.after(now))
             {
                 log.Debug("not time to start yet");
                 return;
@@ -304,8 +304,8 @@ namespace Evsazo.Agent.BL.Services
 
             // The range is active while now is before the last iteration start plus range. For
             // example, an iteration at 10:00 with a range of 3600000 ms stays active until 11:00.
-            long lastSupposedEndTime = triggerSchedule.calcLastSupposedIterTime(now1) + range;
-            if (now1.getTime() < lastSupposedEndTime)
+            long lastSupposedEndTime = triggerSchedule.calcLastSupposedIterTime(now) + range;
+            if (now.getTime() < lastSupposedEndTime)
             {
                 startRange = true;
             }
@@ -326,8 +326,8 @@ namespace Evsazo.Agent.BL.Services
             }
 
             java.util.Date startTime = triggerSchedule.getStartTime();
-            java.util.Date now1 = new java.util.Date();
-            if (startTime.after(now1))
+            java.util.Date now = new java.util.Date();
+            if (startTime.after(now))
             {
                 log.Debug("not time to start yet");
                 return;
@@ -340,13 +340,13 @@ namespace Evsazo.Agent.BL.Services
             }
             else
             {
-                lastSupposedIterTime = triggerSchedule.calcLastSupposedIterTime(now1);
+                lastSupposedIterTime = triggerSchedule.calcLastSupposedIterTime(now);
             }
 
 
             java.util.Date lastSupposed = new java.util.Date(lastSupposedIterTime);
             java.util.Date lastIterations = new java.util.Date(lastIter);
-            log.Debug("     checking missed iter: now: " + df.format(now1) +
+            log.Debug("     checking missed iter: now: " + df.format(now) +
                          "\n     lastSupposed: " + df.format(lastSupposed) +
                          "\n     lastiter: " + lastIterations +
                          "\n     ttl seconds: " + (ttl / 1000));
@@ -362,13 +362,13 @@ namespace Evsazo.Agent.BL.Services
             long ttlEndTime = lastSupposedIterTime + ttl;
 
 
-            log.Debug(String.Format("now = {0}; startTime = {1}; diff = {2}", now1, startTime, now1.getTime() - lastSupposedIterTime));
+            log.Debug(String.Format("now = {0}; startTime = {1}; diff = {2}", now, startTime, now.getTime() - lastSupposedIterTime));
 
             // Iterations older than their TTL window are skipped, not run late. For example, an
             // iteration at 09:00 with a 60 s TTL is dropped after 09:01.
-            if (now1.getTime() > ttlEndTime)
+            if (now.getTime() > ttlEndTime)
             {
-                var diff = now1.getTime() - ttlEndTime;
+                var diff = now.getTime() - ttlEndTime;
                 DurationFormatUtils.formatDuration(diff, "'P'yyyy'Y'M'M'd'DT'H'H'm'M's.SSS'S'");
                 log.Debug("ttl passed for schedule that should have started in the past " + startTime + " " + ttl + " time passed: " + diff);
                 return;
