@@ -174,7 +174,7 @@ namespace Evsazo.Agent.BL.Monitoring
         {
             try
             {
-                if (eventData == null) { return 0; }
+                if (eventData == null) { return IncidentState.Good; }
 
                 bool down;
                 object dObj;
@@ -195,7 +195,7 @@ namespace Evsazo.Agent.BL.Monitoring
                     down = !running;
                 }
 
-                if (!down) { return 0; }
+                if (!down) { return IncidentState.Good; }
 
                 string pkg = null;
                 object pObj;
@@ -208,7 +208,7 @@ namespace Evsazo.Agent.BL.Monitoring
                 if (watched.Count == 0)
                 {
                     // With no packageId filter on the incident, any down process matches.
-                    return 1; // down, no filter -> match any
+                    return IncidentState.Bad; // down, no filter -> match any
                 }
 
                 // The match ignores case, like the de-duplication in AddName; an empty packageId
@@ -218,15 +218,15 @@ namespace Evsazo.Agent.BL.Monitoring
                     return string.Equals(v, pkg, StringComparison.OrdinalIgnoreCase);
                 }))
                 {
-                    return 1; // down and packageId matches
+                    return IncidentState.Bad; // down and packageId matches
                 }
 
-                return 0;
+                return IncidentState.Good;
             }
             catch (Exception e)
             {
                 log.Debug("PlayerProcessEventHandler.EvaluateEvent failed", e);
-                return 0;
+                return IncidentState.Good;
             }
         }
 

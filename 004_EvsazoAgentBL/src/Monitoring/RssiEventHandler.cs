@@ -141,14 +141,14 @@ namespace Evsazo.Agent.BL.Monitoring
         {
             try
             {
-                if (eventData == null) { return 0; }
-                if (!IsRelevantEvent(eventData, subEvents)) { return 0; }
+                if (eventData == null) { return IncidentState.Good; }
+                if (!IsRelevantEvent(eventData, subEvents)) { return IncidentState.Good; }
 
                 object rssiObj;
                 if (!eventData.TryGetValue(TYPE, out rssiObj) || rssiObj == null)
                 {
                     log.Debug("rssi: EvaluateEvent missing rssi -> GOOD");
-                    return 0;
+                    return IncidentState.Good;
                 }
                 // long.MinValue marks an unreadable value, so an actual reading of long.MinValue
                 // is also treated as unreadable.
@@ -156,23 +156,23 @@ namespace Evsazo.Agent.BL.Monitoring
                 if (rssi == long.MinValue)
                 {
                     log.Debug("rssi: EvaluateEvent rssi unparseable -> GOOD");
-                    return 0;
+                    return IncidentState.Good;
                 }
 
                 long threshold = JavaMonitorInterop.AsLong(valueThreshold, long.MinValue);
                 if (threshold == long.MinValue)
                 {
                     log.Debug("rssi: EvaluateEvent threshold unparseable -> GOOD");
-                    return 0;
+                    return IncidentState.Good;
                 }
 
                 // Strictly below: rssi -70 with threshold -70 is GOOD, -71 is ERROR.
-                return rssi < threshold ? 1 : 0;
+                return rssi < threshold ? IncidentState.Bad : IncidentState.Good;
             }
             catch (Exception e)
             {
                 log.Debug("rssi: EvaluateEvent failed -> GOOD", e);
-                return 0;
+                return IncidentState.Good;
             }
         }
 
