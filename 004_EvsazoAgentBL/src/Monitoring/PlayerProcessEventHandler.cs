@@ -357,7 +357,7 @@ namespace Evsazo.Agent.BL.Monitoring
                 {
                     // A java.util.Map is tried first; a missing key is passed on to
                     // JavaCollectionToStringList as null.
-                    return JavaMonitorInterop.JavaCollectionToStringList((object)jm.get((object)key));
+                    return JavaMonitorInterop.JavaCollectionToStringList(jm.get(key));
                 }
                 IDictionary<string, object> dict = subEvents as IDictionary<string, object>;
                 if (dict != null)

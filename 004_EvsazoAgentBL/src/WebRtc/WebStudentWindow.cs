@@ -117,10 +117,10 @@ namespace Evsazo.Agent.BL.WebRtc
                     if (messageMap.containsKey("teacherInfo"))
                     {
                         // iOS teacher sends: {"teacherInfo": {...}, "operator": "sendTeacherInfo", "isCMS": true}
-                        teacherInfo = (Map)(messageMap).get("teacherInfo");
+                        teacherInfo = (Map)messageMap.get("teacherInfo");
                         return;
                     }
-                    else if (Object.Equals((object)(messageMap).get("command"), (object)"teacher_info"))
+                    else if (Object.Equals(messageMap.get("command"), "teacher_info"))
                     {
                         teacherInfo = messageMap;
                         return;
@@ -175,7 +175,7 @@ namespace Evsazo.Agent.BL.WebRtc
 
             if (messageMap.containsKey("nativeipc_connected"))
             {
-                if (((object)(messageMap).get("nativeipc_connected")).ToString().Equals("true", StringComparison.OrdinalIgnoreCase))
+                if (messageMap.get("nativeipc_connected").ToString().Equals("true", StringComparison.OrdinalIgnoreCase))
                 {
                     ChromiumWebBrowser.ExecuteScriptAsync("setNativeClientType", "windows");
                     _nativeIpcReadyAutoResetEvent.Set();
@@ -183,7 +183,7 @@ namespace Evsazo.Agent.BL.WebRtc
                 }
                 return;
             }
-            else if (Object.Equals((object)(messageMap).get("command"), (object)"getDeviceDetails"))
+            else if (Object.Equals(messageMap.get("command"), "getDeviceDetails"))
             {
                 Map deviceDetails = new java.util.HashMap();
                 deviceDetails.put("command", "deviceDetails");
@@ -195,9 +195,9 @@ namespace Evsazo.Agent.BL.WebRtc
                 sendMessageToWeb(deviceDetailsMessage, true);
                 return;
             }
-            else if (Object.Equals((object)(messageMap).get("command"), (object)"getTeacherDetails"))
+            else if (Object.Equals(messageMap.get("command"), "getTeacherDetails"))
             {
-                String callWithResponseID = (String)(messageMap).get("callWithResponseID");
+                String callWithResponseID = (String)messageMap.get("callWithResponseID");
                 Map teacherDetails = new java.util.HashMap();
                 teacherDetails.put("callWithResponseID", callWithResponseID);
                 teacherDetails.put("teacher_info", teacherInfo);
@@ -210,7 +210,7 @@ namespace Evsazo.Agent.BL.WebRtc
             {
                 new Action(() =>
                 {
-                    string dataToServer = com.evsazo.agent.commons.tools.JsonTools.get().ObjToString((messageMap).get("dataToServer"));
+                    string dataToServer = com.evsazo.agent.commons.tools.JsonTools.get().ObjToString(messageMap.get("dataToServer"));
                     sendMessageToAllRooms(dataToServer);
 
                 }).BeginInvoke(null, null);

@@ -78,7 +78,7 @@ namespace Evsazo.Agent.BL.DotNet.CommonTools
         {
             DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             // The result has Local kind, so ToUnixTime on it gives back the same seconds.
-            return epoch.AddSeconds((double)unixTimeSeconds).ToLocalTime();
+            return epoch.AddSeconds(unixTimeSeconds).ToLocalTime();
         }
     }
 }
