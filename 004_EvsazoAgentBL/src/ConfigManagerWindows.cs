@@ -457,7 +457,7 @@ namespace Evsazo.Agent.BL
                 return null;
             }
 
-            Policy policy = (Policy)JsonTools.get().StrToObj(strPolicy, ((java.lang.Object)new Policy()).getClass());
+            Policy policy = (Policy)JsonTools.get().StrToObj(strPolicy, new Policy().getClass());
             return policy;
         }
         /// <summary>
