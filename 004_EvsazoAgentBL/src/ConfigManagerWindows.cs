@@ -86,16 +86,16 @@ namespace Evsazo.Agent.BL
         {
             try
             {
-                int res = sharedpreferencesadapterdotnetsql.getInt(
+                int logLevel = sharedpreferencesadapterdotnetsql.getInt(
                     ConfigManagerConsts.LOG_LEVEL.Key,
                     ConfigManagerConsts.LOG_LEVEL.Value
                 );
 
-                if (prevLogLevel != res)
+                if (prevLogLevel != logLevel)
                 {
-                    LogTools.SetLogLevel((uint)res);
+                    LogTools.SetLogLevel((uint)logLevel);
 
-                    prevLogLevel= res;
+                    prevLogLevel= logLevel;
                 }
             }
             catch (Exception e)
@@ -457,7 +457,7 @@ namespace Evsazo.Agent.BL
                 return null;
             }
 
-            Policy policy = (Policy)JsonTools.get().StrToObj(strPolicy, ((java.lang.Object)new Policy()).getClass());
+            Policy policy = (Policy)JsonTools.get().StrToObj(strPolicy, new Policy().getClass());
             return policy;
         }
         /// <summary>
