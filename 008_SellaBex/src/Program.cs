@@ -316,7 +316,7 @@ namespace SellaBex
             log.DebugFormat("mutex name = {0}", mutex_name);
             // Passing true with a new name gives this thread initial ownership of the mutex.
             // createdNew reports whether the name was new.
-            var mutex001 = new Mutex(true, mutex_name, out createdNew);
+            var mutex = new Mutex(true, mutex_name, out createdNew);
 
             if (!createdNew)
             {
@@ -352,7 +352,7 @@ namespace SellaBex
 
 
             Application.Run();
-            GC.KeepAlive(mutex001);
+            GC.KeepAlive(mutex);
         }
 
         private static void handleCommandLineSetPref()
@@ -527,7 +527,7 @@ namespace SellaBex
             }
 
             var mutex_name = GenearteMutexName("wizard");
-            var mutex001 = new Mutex(true, mutex_name, out createdNew);
+            var mutex = new Mutex(true, mutex_name, out createdNew);
             if (!createdNew)
             {
                 return;
@@ -634,7 +634,7 @@ namespace SellaBex
                 proc.StartAsAdmin();
             }
 
-            GC.KeepAlive(mutex001);
+            GC.KeepAlive(mutex);
             Environment.Exit(0);
         }
 
