@@ -426,7 +426,7 @@ namespace SellaBex
                 catch (PassWordToolsException pwEx)
                 {
                     log.Error("PassWordToolsException", pwEx);
-                    if ((int)pwEx.RetValue == -3)
+                    if (pwEx.RetValue == USCPWd.RET_VALUES.InvalidPassword)
                     {
                         if (!CommandLineOptions.Instance.SilentMode)
                         {
@@ -435,7 +435,7 @@ namespace SellaBex
 
                         Environment.Exit(71);
                     }
-                    else if ((int)pwEx.RetValue == -2)
+                    else if (pwEx.RetValue == USCPWd.RET_VALUES.NoValidDataSource)
                     {
                         try
                         {
@@ -584,7 +584,7 @@ namespace SellaBex
                         // -3 here means the given password was rejected, so the user is asked
                         // again. Cancelling the dialog exits with 99. This second wizard run does
                         // not set WIZARD_PENDING.
-                        if ((int)pwEx.RetValue == -3)
+                        if (pwEx.RetValue == USCPWd.RET_VALUES.InvalidPassword)
                         {
                             var frm = new FormPasswordEx();
                             if (frm.ShowDialog() != DialogResult.OK)
