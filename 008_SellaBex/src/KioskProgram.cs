@@ -144,7 +144,7 @@ static class KioskProgram
                 {
                     PolicyManager.Instance.init(ConfigManagerWindows.Instance);
                     var arrayList = new List<String>();
-                    foreach (var app in (object[])PolicyManager.Instance.CurrPolicyData.getAppWhiteList().getAppList().toArray())
+                    foreach (var app in PolicyManager.Instance.CurrPolicyData.getAppWhiteList().getAppList().toArray())
                     {
                         arrayList.Add(app.ToString());
                     }
@@ -304,7 +304,7 @@ static class KioskProgram
                 log.Debug("Building app list from policy data");
 
                 var arrayList = new List<String>();
-                foreach (var app in (object[])whiteList.getAppList().toArray())
+                foreach (var app in whiteList.getAppList().toArray())
                 {
                     arrayList.Add(app.ToString());
                 }
