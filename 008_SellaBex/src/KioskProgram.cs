@@ -143,10 +143,10 @@ static class KioskProgram
                 try
                 {
                     PolicyManager.Instance.init(ConfigManagerWindows.Instance);
-                    var arrayList = new List<String>();
+                    var apps = new List<String>();
                     foreach (var app in PolicyManager.Instance.CurrPolicyData.getAppWhiteList().getAppList().toArray())
                     {
-                        arrayList.Add(app.ToString());
+                        apps.Add(app.ToString());
                     }
 
                     Image image = PolicyManagerBase.GetBkImage(PolicyManager.Instance.CurrPolicyData);
@@ -161,10 +161,10 @@ static class KioskProgram
                         {
                             // Only the "boot_package" entry of the metadata is read; startApp
                             // stays null when it is missing.
-                            var exist = data.getOrDefault("boot_package", null);
-                            if (exist != null)
+                            var bootPackage = data.getOrDefault("boot_package", null);
+                            if (bootPackage != null)
                             {
-                                startApp = (string)exist;
+                                startApp = (string)bootPackage;
                             }
                         }
                     }
@@ -173,7 +173,7 @@ static class KioskProgram
                         log.Error("failed to get boot_package", ex);
                     }
 
-                    formDesktop.Init(arrayList, mDesktop, image, true, startApp);
+                    formDesktop.Init(apps, mDesktop, image, true, startApp);
                     formDesktop.IsBgImageStreach = PolicyManager.Instance.CurrPolicyData.getKioskGeneral().isBGImageStreach();
                     formDesktop.OnCloseWindow += OnCloseWindow;
                     // UserCallback can still be null here if the background connect has not
@@ -303,13 +303,13 @@ static class KioskProgram
             {
                 log.Debug("Building app list from policy data");
 
-                var arrayList = new List<String>();
+                var apps = new List<String>();
                 foreach (var app in whiteList.getAppList().toArray())
                 {
-                    arrayList.Add(app.ToString());
+                    apps.Add(app.ToString());
                 }
 
-                formDesktop.RefreshDesktopItems(arrayList);
+                formDesktop.RefreshDesktopItems(apps);
                 formDesktop.BackgroundListViewImage = PolicyManagerBase.GetBkImage(policy);
                 formDesktop.IsBgImageStreach = policy.getKioskGeneral().isBGImageStreach();
             }
