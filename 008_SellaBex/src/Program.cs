@@ -397,7 +397,7 @@ namespace SellaBex
                 return;
             }
 
-            MessageBox.Show((IWin32Window)null, CommandLineOptions.Instance.MessageText,
+            MessageBox.Show(null, CommandLineOptions.Instance.MessageText,
                 CommandLineOptions.Instance.MessageTitle);
         }
 
