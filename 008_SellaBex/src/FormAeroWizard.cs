@@ -481,7 +481,7 @@ namespace SellaBex
                     }
 
                     var isGranted = checkTask.Result;
-                    if (!checkTask.Result )
+                    if (!isGranted)
                     {
                         // The link is only ever shown here, never hidden again while the form is
                         // open.
