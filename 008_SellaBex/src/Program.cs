@@ -316,7 +316,7 @@ namespace SellaBex
             log.DebugFormat("mutex name = {0}", mutex_name);
             // Passing true with a new name gives this thread initial ownership of the mutex.
             // createdNew reports whether the name was new.
-            var mutex001 = new Mutex(true, mutex_name, out createdNew);
+            var mutex = new Mutex(true, mutex_name, out createdNew);
 
             if (!createdNew)
             {
@@ -352,7 +352,7 @@ namespace SellaBex
 
 
             Application.Run();
-            GC.KeepAlive(mutex001);
+            GC.KeepAlive(mutex);
         }
 
         private static void handleCommandLineSetPref()
@@ -397,7 +397,7 @@ namespace SellaBex
                 return;
             }
 
-            MessageBox.Show((IWin32Window)null, CommandLineOptions.Instance.MessageText,
+            MessageBox.Show(null, CommandLineOptions.Instance.MessageText,
                 CommandLineOptions.Instance.MessageTitle);
         }
 
@@ -426,7 +426,7 @@ namespace SellaBex
                 catch (PassWordToolsException pwEx)
                 {
                     log.Error("PassWordToolsException", pwEx);
-                    if ((int)pwEx.RetValue == -3)
+                    if (pwEx.RetValue == USCPWd.RET_VALUES.InvalidPassword)
                     {
                         if (!CommandLineOptions.Instance.SilentMode)
                         {
@@ -435,7 +435,7 @@ namespace SellaBex
 
                         Environment.Exit(71);
                     }
-                    else if ((int)pwEx.RetValue == -2)
+                    else if (pwEx.RetValue == USCPWd.RET_VALUES.NoValidDataSource)
                     {
                         try
                         {
@@ -527,7 +527,7 @@ namespace SellaBex
             }
 
             var mutex_name = GenearteMutexName("wizard");
-            var mutex001 = new Mutex(true, mutex_name, out createdNew);
+            var mutex = new Mutex(true, mutex_name, out createdNew);
             if (!createdNew)
             {
                 return;
@@ -584,7 +584,7 @@ namespace SellaBex
                         // -3 here means the given password was rejected, so the user is asked
                         // again. Cancelling the dialog exits with 99. This second wizard run does
                         // not set WIZARD_PENDING.
-                        if ((int)pwEx.RetValue == -3)
+                        if (pwEx.RetValue == USCPWd.RET_VALUES.InvalidPassword)
                         {
                             var frm = new FormPasswordEx();
                             if (frm.ShowDialog() != DialogResult.OK)
@@ -634,7 +634,7 @@ namespace SellaBex
                 proc.StartAsAdmin();
             }
 
-            GC.KeepAlive(mutex001);
+            GC.KeepAlive(mutex);
             Environment.Exit(0);
         }
 
