@@ -32,7 +32,7 @@ namespace valmebex.mitavik {
 			// The format changes on the managed thread, and the promise resolves only after it is
 			// set.
 			// The lambda form below does not compile against IAction0; the action class that stands in
-			// MediaStream.9.cs does this work (FRAGMENT is never defined).
+			// MediaStream.Actions.cs does this work (FRAGMENT is never defined).
 #if FRAGMENT
 			ManagedThread.dispatch(() => {
 				setInputFormat(inputFormat);
@@ -364,7 +364,7 @@ namespace valmebex.mitavik {
 			// Runs on the managed thread. The lock covers only the map moves; onDisableFormat runs
 			// outside it.
 			// The lambda form below does not compile against IAction0; the action class that stands in
-			// MediaStream.9.cs does this work (FRAGMENT is never defined).
+			// MediaStream.Actions.cs does this work (FRAGMENT is never defined).
 #if FRAGMENT
 			ManagedThread.dispatch(() => {
 				MediaFormat formatToDisable = null;
@@ -414,7 +414,7 @@ namespace valmebex.mitavik {
 			Promise promise
 		) {
 			// The lambda form below does not compile against IAction0; the action class that stands in
-			// MediaStream.9.cs does this work (FRAGMENT is never defined).
+			// MediaStream.Actions.cs does this work (FRAGMENT is never defined).
 #if FRAGMENT
 			ManagedThread.dispatch(() => {
 				MediaFormat formatToEnable = null;

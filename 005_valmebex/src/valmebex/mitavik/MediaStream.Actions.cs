@@ -13,7 +13,7 @@ namespace valmebex.mitavik
             __log = Log.getLogger(ClassLiteral<MediaStream>.Value);
         }
 
-        // These four stand in MediaStream.8.cs as well; that copy is built (REPEAT is never defined).
+        // These four stand in MediaStream.Setters.cs as well; that copy is built (REPEAT is never defined).
 #if REPEAT
         /// <summary>
         /// This is an explicit implementation, reachable only through an IOutput reference; the
