@@ -59,7 +59,7 @@ namespace valmebex.mitavik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void calculateCWND()
 		{
-			long num = 0L;
+			long count = 0L;
 			SctpDataChunk sctpDataChunk = null;
 			lock (__lock)
 			{
@@ -70,7 +70,7 @@ namespace valmebex.mitavik
 					LinkedListNode first = __tsnDataLinkedList.getFirst();
 					while (first != null && ((SctpDataChunk)first.getValue()).getTransmissionTime() > 0L)
 					{
-						num += 1L;
+						count += 1L;
 						first = first.getNext();
 					}
 				}
@@ -78,19 +78,19 @@ namespace valmebex.mitavik
 				{
 					long cumulativeTsnAck = __oldSackChunk.getCumulativeTsnAck();
 					SctpGapAckBlock[] gapAckBlocks = __oldSackChunk.getGapAckBlocks();
-					int num2 = gapAckBlocks.Length;
-					for (int i = 0; i < num2; i++)
+					int blockCount = gapAckBlocks.Length;
+					for (int i = 0; i < blockCount; i++)
 					{
 						SctpGapAckBlock sctpGapAckBlock = gapAckBlocks[i];
 						long absoluteGapAckBlockStart = sctpGapAckBlock.getAbsoluteGapAckBlockStart();
 						// Visits TSNs strictly before the block start. TSNs missing from the queue
 						// are skipped.
-						for (long num3 = SctpDataChunk.incrementTSN(cumulativeTsnAck); SctpDataChunk.compareTsns(num3, absoluteGapAckBlockStart) == 2; num3 = SctpDataChunk.incrementTSN(num3))
+						for (long tsn = SctpDataChunk.incrementTSN(cumulativeTsnAck); SctpDataChunk.compareTsns(tsn, absoluteGapAckBlockStart) == 2; tsn = SctpDataChunk.incrementTSN(tsn))
 						{
-							sctpDataChunk = (SctpDataChunk)base.getChunk(num3);
+							sctpDataChunk = (SctpDataChunk)base.getChunk(tsn);
 							if (sctpDataChunk != null && sctpDataChunk.getTransmissionTime() > 0L)
 							{
-								num += 1L;
+								count += 1L;
 							}
 						}
 						cumulativeTsnAck = sctpGapAckBlock.getAbsoluteGapAckBlockEnd();
@@ -99,11 +99,11 @@ namespace valmebex.mitavik
 					// The tail run stops at the first chunk with no transmission time.
 					while (sctpDataChunk != null && sctpDataChunk.getTransmissionTime() > 0L)
 					{
-						num += 1L;
+						count += 1L;
 						sctpDataChunk = (SctpDataChunk)base.getNextChunk(sctpDataChunk.getTsn());
 					}
 				}
-				__cwnd = num;
+				__cwnd = count;
 				__dirty = false;
 				Thread.MemoryBarrier();
 			}
@@ -141,31 +141,29 @@ namespace valmebex.mitavik
 		{
 			// Inclusive of both ends. Stepping goes through incrementTSN and compareTsns, so
 			// ordering follows their rules rather than plain comparison on long.
-			for (long start2 = start; SctpDataChunk.compareTsns(start2, end) != 1; start2 = SctpDataChunk.incrementTSN(start2))
+			for (long tsn = start; SctpDataChunk.compareTsns(tsn, end) != 1; tsn = SctpDataChunk.incrementTSN(tsn))
 			{
-				remove(start2);
+				remove(tsn);
 			}
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal virtual SctpDataChunk[] processFullyAckedMessages(long startValue, long endValue, bool onlyUnordered)
 		{
-			bool flag = onlyUnordered;
 			java.util.ArrayList arrayList = new java.util.ArrayList();
-			long num = startValue;
-			SctpDataChunk sctpDataChunk = null;
-			sctpDataChunk = (SctpDataChunk)base.getChunk(startValue);
+			long tsn = startValue;
+			SctpDataChunk sctpDataChunk = (SctpDataChunk)base.getChunk(startValue);
 			// If startValue is not queued, scan forward to the first queued TSN in range. The
 			// result is empty when there is none.
 			if (sctpDataChunk == null)
 			{
-				num = SctpDataChunk.incrementTSN(num);
-				while (sctpDataChunk == null && SctpDataChunk.compareTsns(num, endValue) != 1)
+				tsn = SctpDataChunk.incrementTSN(tsn);
+				while (sctpDataChunk == null && SctpDataChunk.compareTsns(tsn, endValue) != 1)
 				{
-					sctpDataChunk = (SctpDataChunk)base.getChunk(num);
-					num = SctpDataChunk.incrementTSN(num);
+					sctpDataChunk = (SctpDataChunk)base.getChunk(tsn);
+					tsn = SctpDataChunk.incrementTSN(tsn);
 				}
-				num = ((sctpDataChunk == null) ? num : sctpDataChunk.getTsn());
+				tsn = ((sctpDataChunk == null) ? tsn : sctpDataChunk.getTsn());
 			}
 			if (sctpDataChunk == null)
 			{
@@ -173,126 +171,126 @@ namespace valmebex.mitavik
 			}
 			while (sctpDataChunk != null && SctpDataChunk.compareTsns(sctpDataChunk.getTsn(), endValue) != 1)
 			{
-				int flag2 = 0;
-				int flag3 = 0;
-				SctpDataChunk sctpDataChunk2 = null;
+				int beginningFound = 0;
+				int runBroken = 0;
+				SctpDataChunk beginningChunk = null;
 				sctpDataChunk.setAcked(true);
 				// Ordered chunks under onlyUnordered are only marked, then skipped.
-				if (sctpDataChunk.getUnordered() || !flag)
+				if (sctpDataChunk.getUnordered() || !onlyUnordered)
 				{
-					flag3 = 0;
-					flag2 = (sctpDataChunk.getBeginning() ? 1 : 0);
-					if (flag2 != 0)
+					runBroken = 0;
+					beginningFound = (sctpDataChunk.getBeginning() ? 1 : 0);
+					if (beginningFound != 0)
 					{
-						sctpDataChunk2 = sctpDataChunk;
+						beginningChunk = sctpDataChunk;
 					}
 					else
 					{
 						// Middle or end fragment: walk back through contiguous acked predecessors
 						// to find the beginning. The walk stops at the first missing or unacked
 						// chunk.
-						while (flag2 == 0 && flag3 == 0)
+						while (beginningFound == 0 && runBroken == 0)
 						{
-							SctpDataChunk sctpDataChunk3 = (SctpDataChunk)base.getPreviousChunk(num);
-							if (sctpDataChunk3 != null && sctpDataChunk3.getAcked())
+							SctpDataChunk previousChunk = (SctpDataChunk)base.getPreviousChunk(tsn);
+							if (previousChunk != null && previousChunk.getAcked())
 							{
-								if (sctpDataChunk3.getBeginning())
+								if (previousChunk.getBeginning())
 								{
-									flag2 = 1;
-									sctpDataChunk2 = sctpDataChunk3;
+									beginningFound = 1;
+									beginningChunk = previousChunk;
 								}
-								num = sctpDataChunk3.getTsn();
+								tsn = previousChunk.getTsn();
 							}
 							else
 							{
-								flag3 = 1;
+								runBroken = 1;
 							}
 						}
 					}
 					// No beginning behind: scan forward within range for the next beginning,
 					// marking chunks acked on the way.
-					if (flag2 == 0)
+					if (beginningFound == 0)
 					{
-						int num2 = 1;
-						while (num2 != 0)
+						int scanning = 1;
+						while (scanning != 0)
 						{
 							sctpDataChunk = (SctpDataChunk)base.getNextChunk(sctpDataChunk.getTsn());
 							if (sctpDataChunk == null)
 							{
-								num2 = 0;
+								scanning = 0;
 								continue;
 							}
-							num = sctpDataChunk.getTsn();
-							if (SctpDataChunk.compareTsns(num, endValue) != 1)
+							tsn = sctpDataChunk.getTsn();
+							if (SctpDataChunk.compareTsns(tsn, endValue) != 1)
 							{
 								sctpDataChunk.setAcked(true);
 								if (sctpDataChunk.getBeginning())
 								{
-									flag2 = 1;
-									num2 = 0;
-									sctpDataChunk2 = sctpDataChunk;
+									beginningFound = 1;
+									scanning = 0;
+									beginningChunk = sctpDataChunk;
 								}
 							}
 							else
 							{
-								num2 = 0;
+								scanning = 0;
 							}
 						}
 					}
-					if (flag2 != 0)
+					if (beginningFound != 0)
 					{
-						flag3 = 0;
-						int num3 = 0;
-						SctpDataChunk sctpDataChunk4 = null;
-						sctpDataChunk = sctpDataChunk2;
+						runBroken = 0;
+						int endingFound = 0;
+						SctpDataChunk endingChunk = null;
+						sctpDataChunk = beginningChunk;
 						// A single-chunk message carries both flags and is released at once.
-						if (sctpDataChunk2.getEnding())
+						if (beginningChunk.getEnding())
 						{
-							num3 = 1;
-							sctpDataChunk4 = sctpDataChunk2;
-							num = sctpDataChunk4.getTsn();
-							if (sctpDataChunk4.getUnordered() || !flag)
+							endingFound = 1;
+							endingChunk = beginningChunk;
+							tsn = endingChunk.getTsn();
+							if (endingChunk.getUnordered() || !onlyUnordered)
 							{
-								arrayList.add(sctpDataChunk4);
-								remove(num);
+								arrayList.add(endingChunk);
+								remove(tsn);
 							}
 							sctpDataChunk = (SctpDataChunk)base.getNextChunk(sctpDataChunk.getTsn());
 							if (sctpDataChunk != null)
 							{
-								num = sctpDataChunk.getTsn();
+								tsn = sctpDataChunk.getTsn();
 							}
 						}
-						while (num3 == 0 && flag3 == 0)
+						while (endingFound == 0 && runBroken == 0)
 						{
 							SctpDataChunk nextChunk = (SctpDataChunk)base.getNextChunk(sctpDataChunk.getTsn());
 							if (nextChunk != null)
 							{
-								num = nextChunk.getTsn();
+								tsn = nextChunk.getTsn();
 							}
 							// The message runs past endValue or has a missing chunk. Clearing
 							// sctpDataChunk ends the outer loop, so nothing after it in the range
 							// is processed.
-							if (nextChunk == null || SctpDataChunk.compareTsns(num, endValue) == 1)
+							if (nextChunk == null || SctpDataChunk.compareTsns(tsn, endValue) == 1)
 							{
-								flag3 = 1;
+								runBroken = 1;
 								sctpDataChunk = null;
 								continue;
 							}
 							nextChunk.setAcked(true);
 							if (nextChunk.getEnding())
 							{
-								num3 = 1;
-								sctpDataChunk4 = nextChunk;
-								if (sctpDataChunk4.getUnordered() || !flag)
+								endingFound = 1;
+								endingChunk = nextChunk;
+								if (endingChunk.getUnordered() || !onlyUnordered)
 								{
-									arrayList.add(sctpDataChunk4);
+									arrayList.add(endingChunk);
 									// Removes the whole message, beginning to ending inclusive.
-									removeFromQueue(sctpDataChunk2.getTsn(), sctpDataChunk4.getTsn());
+									removeFromQueue(beginningChunk.getTsn(), endingChunk.getTsn());
 								}
-								sctpDataChunk = (SctpDataChunk)base.getNextChunk(sctpDataChunk4.getTsn());
+								sctpDataChunk = (SctpDataChunk)base.getNextChunk(endingChunk.getTsn());
 								if (sctpDataChunk != null)
 								{
-									num = sctpDataChunk.getTsn();
+									tsn = sctpDataChunk.getTsn();
 								}
 							}
 							else
@@ -300,7 +298,7 @@ namespace valmebex.mitavik
 								sctpDataChunk = nextChunk;
 								if (sctpDataChunk != null)
 								{
-									num = sctpDataChunk.getTsn();
+									tsn = sctpDataChunk.getTsn();
 								}
 							}
 						}
@@ -311,18 +309,16 @@ namespace valmebex.mitavik
 					sctpDataChunk = (SctpDataChunk)base.getNextChunk(sctpDataChunk.getTsn());
 					if (sctpDataChunk != null)
 					{
-						num = sctpDataChunk.getTsn();
+						tsn = sctpDataChunk.getTsn();
 					}
 				}
 			}
-			object[] array = arrayList.toArray(new SctpDataChunk[0]);
-			return (SctpDataChunk[])array;
+			return (SctpDataChunk[])arrayList.toArray(new SctpDataChunk[0]);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void markAs(bool acked, long startTsn, long endTsn)
 		{
-			bool flag = acked;
 			if (SctpDataChunk.compareTsns(startTsn, endTsn) == 1)
 			{
 				return;
@@ -332,7 +328,7 @@ namespace valmebex.mitavik
 				SctpDataChunk sctpDataChunk = (SctpDataChunk)base.getChunk(start);
 				if (sctpDataChunk != null)
 				{
-					sctpDataChunk.setAcked(flag);
+					sctpDataChunk.setAcked(acked);
 				}
 			}
 		}
@@ -373,27 +369,27 @@ namespace valmebex.mitavik
 		{
 			// Looks past the highest TSN the last SACK covers for a chunk without a transmission
 			// time. Before any SACK, any queued chunk counts, even one already sent.
-			int num = 0;
+			int found = 0;
 			lock (__lock)
 			{
 				if (__oldSackChunk == null)
 				{
 					return __tsnDataLinkedList.getCount() != 0;
 				}
-				long num2 = __oldSackChunk.getCumulativeTsnAck();
-				if (((Array)__oldSackChunk.getGapAckBlocks()).Length > 0)
+				long searchFromTsn = __oldSackChunk.getCumulativeTsnAck();
+				if (__oldSackChunk.getGapAckBlocks().Length > 0)
 				{
-					num2 = __oldSackChunk.getGapAckBlocks()[((Array)__oldSackChunk.getGapAckBlocks()).Length - 1].getAbsoluteGapAckBlockEnd();
+					searchFromTsn = __oldSackChunk.getGapAckBlocks()[__oldSackChunk.getGapAckBlocks().Length - 1].getAbsoluteGapAckBlockEnd();
 				}
-				for (SctpDataChunk sctpDataChunk = (SctpDataChunk)base.getNextChunk(num2); sctpDataChunk != null && num == 0; sctpDataChunk = (SctpDataChunk)base.getNextChunk(sctpDataChunk.getTsn()))
+				for (SctpDataChunk sctpDataChunk = (SctpDataChunk)base.getNextChunk(searchFromTsn); sctpDataChunk != null && found == 0; sctpDataChunk = (SctpDataChunk)base.getNextChunk(sctpDataChunk.getTsn()))
 				{
 					if (sctpDataChunk.getTransmissionTime() <= 0)
 					{
-						num = 1;
+						found = 1;
 					}
 				}
 			}
-			return num != 0;
+			return found != 0;
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -455,25 +451,25 @@ namespace valmebex.mitavik
 						ArrayListExtensions.addRange(arrayList, processFullyAckedMessages(base.getEarliestTSN(), cumulativeTsnAck, onlyUnordered: false));
 					}
 					SctpDataChunk sctpDataChunk = (SctpDataChunk)base.getNextChunk(cumulativeTsnAck);
-					int num = 0;
-					while (sctpDataChunk != null && num < numberOfGapAckBlocks)
+					int blockIndex = 0;
+					while (sctpDataChunk != null && blockIndex < numberOfGapAckBlocks)
 					{
 						// A chunk before the block is left alone, and a chunk inside it is marked.
 						// Once past the block end, that block's unordered messages are released
 						// and the next block is taken without advancing the chunk.
-						if (SctpDataChunk.compareTsns(gapAckBlocks[num].getAbsoluteGapAckBlockStart(), sctpDataChunk.getTsn()) == 1)
+						if (SctpDataChunk.compareTsns(gapAckBlocks[blockIndex].getAbsoluteGapAckBlockStart(), sctpDataChunk.getTsn()) == 1)
 						{
 							sctpDataChunk = (SctpDataChunk)base.getNextChunk(sctpDataChunk.getTsn());
 						}
-						else if (SctpDataChunk.compareTsns(gapAckBlocks[num].getAbsoluteGapAckBlockStart(), sctpDataChunk.getTsn()) != 1 && SctpDataChunk.compareTsns(gapAckBlocks[num].getAbsoluteGapAckBlockEnd(), sctpDataChunk.getTsn()) != 2)
+						else if (SctpDataChunk.compareTsns(gapAckBlocks[blockIndex].getAbsoluteGapAckBlockStart(), sctpDataChunk.getTsn()) != 1 && SctpDataChunk.compareTsns(gapAckBlocks[blockIndex].getAbsoluteGapAckBlockEnd(), sctpDataChunk.getTsn()) != 2)
 						{
 							sctpDataChunk.setAcked(true);
 							sctpDataChunk = (SctpDataChunk)base.getNextChunk(sctpDataChunk.getTsn());
 						}
 						else
 						{
-							ArrayListExtensions.addRange(arrayList, processFullyAckedMessages(gapAckBlocks[num].getAbsoluteGapAckBlockStart(), gapAckBlocks[num].getAbsoluteGapAckBlockEnd(), onlyUnordered: true));
-							num++;
+							ArrayListExtensions.addRange(arrayList, processFullyAckedMessages(gapAckBlocks[blockIndex].getAbsoluteGapAckBlockStart(), gapAckBlocks[blockIndex].getAbsoluteGapAckBlockEnd(), onlyUnordered: true));
+							blockIndex++;
 						}
 					}
 				}
@@ -481,51 +477,51 @@ namespace valmebex.mitavik
 				{
 					__dirty = true;
 					Thread.MemoryBarrier();
-					long cumulativeTsnAck2 = __oldSackChunk.getCumulativeTsnAck();
-					SctpGapAckBlock[] gapAckBlocks2 = __oldSackChunk.getGapAckBlocks();
-					int numberOfGapAckBlocks2 = __oldSackChunk.getNumberOfGapAckBlocks();
-					// num2 is a cursor for the highest TSN already reconciled. num3 is the first
+					long oldCumulativeTsnAck = __oldSackChunk.getCumulativeTsnAck();
+					SctpGapAckBlock[] oldGapAckBlocks = __oldSackChunk.getGapAckBlocks();
+					int oldNumberOfGapAckBlocks = __oldSackChunk.getNumberOfGapAckBlocks();
+					// reconciledTsn is a cursor for the highest TSN already reconciled. oldBlockIndex is the first
 					// old gap block not yet compared.
-					long num2 = cumulativeTsnAck;
-					int num3 = 0;
+					long reconciledTsn = cumulativeTsnAck;
+					int oldBlockIndex = 0;
 					// The cumulative ack advanced, so the newly covered range is released. Old gap
 					// blocks ending at or below the new cumulative ack are skipped.
-					if (SctpDataChunk.compareTsns(cumulativeTsnAck2, cumulativeTsnAck) == 2)
+					if (SctpDataChunk.compareTsns(oldCumulativeTsnAck, cumulativeTsnAck) == 2)
 					{
-						ArrayListExtensions.addRange(arrayList, processFullyAckedMessages(SctpDataChunk.incrementTSN(cumulativeTsnAck2), cumulativeTsnAck, onlyUnordered: false));
-						int flag = 0;
-						for (int i = 0; i < numberOfGapAckBlocks2 && flag == 0; i++)
+						ArrayListExtensions.addRange(arrayList, processFullyAckedMessages(SctpDataChunk.incrementTSN(oldCumulativeTsnAck), cumulativeTsnAck, onlyUnordered: false));
+						int found = 0;
+						for (int i = 0; i < oldNumberOfGapAckBlocks && found == 0; i++)
 						{
-							if (SctpDataChunk.compareTsns(gapAckBlocks2[i].getAbsoluteGapAckBlockEnd(), cumulativeTsnAck) == 1)
+							if (SctpDataChunk.compareTsns(oldGapAckBlocks[i].getAbsoluteGapAckBlockEnd(), cumulativeTsnAck) == 1)
 							{
-								flag = 1;
-								num3 = i;
+								found = 1;
+								oldBlockIndex = i;
 							}
-							else if (i + 1 >= numberOfGapAckBlocks2)
+							else if (i + 1 >= oldNumberOfGapAckBlocks)
 							{
-								num3 = i + 1;
+								oldBlockIndex = i + 1;
 							}
 						}
 					}
-					// The cumulative ack moved back, so chunks no longer covered lose their flag.
+					// The cumulative ack moved back, so chunks no longer covered lose their found.
 					// Example: old ack 20, new ack 15, first new block at 18; TSNs 16–17 are
 					// unmarked and the cursor goes to 17.
-					if (SctpDataChunk.compareTsns(cumulativeTsnAck2, cumulativeTsnAck) == 1)
+					if (SctpDataChunk.compareTsns(oldCumulativeTsnAck, cumulativeTsnAck) == 1)
 					{
-						long num4 = cumulativeTsnAck2;
-						if (((Array)gapAckBlocks).Length > 0)
+						long unmarkEnd = oldCumulativeTsnAck;
+						if (gapAckBlocks.Length > 0)
 						{
-							num4 = SctpDataChunk.minTsns(SctpDataChunk.decrementTSN(gapAckBlocks[0].getAbsoluteGapAckBlockStart()), num4);
+							unmarkEnd = SctpDataChunk.minTsns(SctpDataChunk.decrementTSN(gapAckBlocks[0].getAbsoluteGapAckBlockStart()), unmarkEnd);
 						}
-						long num5 = SctpDataChunk.minTsns(base.getEarliestTSN(), SctpDataChunk.incrementTSN(cumulativeTsnAck));
-						if (SctpDataChunk.compareTsns(num5, num4) != 1)
+						long unmarkStart = SctpDataChunk.minTsns(base.getEarliestTSN(), SctpDataChunk.incrementTSN(cumulativeTsnAck));
+						if (SctpDataChunk.compareTsns(unmarkStart, unmarkEnd) != 1)
 						{
-							markAs(acked: false, num5, num4);
-							num2 = num4;
+							markAs(acked: false, unmarkStart, unmarkEnd);
+							reconciledTsn = unmarkEnd;
 						}
 						else
 						{
-							num2 = num4;
+							reconciledTsn = unmarkEnd;
 						}
 					}
 					// For each new block: unmark what the old state covered between the cursor and
@@ -535,101 +531,100 @@ namespace valmebex.mitavik
 					{
 						long absoluteGapAckBlockStart = gapAckBlocks[j].getAbsoluteGapAckBlockStart();
 						long absoluteGapAckBlockEnd = gapAckBlocks[j].getAbsoluteGapAckBlockEnd();
-						long num6 = SctpDataChunk.incrementTSN(num2);
-						long num7 = SctpDataChunk.decrementTSN(absoluteGapAckBlockStart);
-						if (SctpDataChunk.compareTsns(num6, cumulativeTsnAck2) == 2)
+						long holeStart = SctpDataChunk.incrementTSN(reconciledTsn);
+						long holeEnd = SctpDataChunk.decrementTSN(absoluteGapAckBlockStart);
+						if (SctpDataChunk.compareTsns(holeStart, oldCumulativeTsnAck) == 2)
 						{
-							if (SctpDataChunk.compareTsns(num7, cumulativeTsnAck2) != 1)
+							if (SctpDataChunk.compareTsns(holeEnd, oldCumulativeTsnAck) != 1)
 							{
-								markAs(acked: false, num6, num7);
-								num2 = num7;
+								markAs(acked: false, holeStart, holeEnd);
+								reconciledTsn = holeEnd;
 							}
 							else
 							{
-								markAs(acked: false, num6, cumulativeTsnAck2);
-								num2 = cumulativeTsnAck2;
+								markAs(acked: false, holeStart, oldCumulativeTsnAck);
+								reconciledTsn = oldCumulativeTsnAck;
 							}
 						}
-						int flag2 = 0;
+						int done = 0;
 						// Old blocks that overlap the hole before this new block are no longer
 						// acked.
-						for (int k = num3; k < numberOfGapAckBlocks2 && flag2 == 0; k++)
+						for (int k = oldBlockIndex; k < oldNumberOfGapAckBlocks && done == 0; k++)
 						{
-							long val = SctpDataChunk.maxTsns(gapAckBlocks2[k].getAbsoluteGapAckBlockStart(), SctpDataChunk.incrementTSN(num2));
-							if (SctpDataChunk.compareTsns(num7, val) != 2)
+							long overlapStart = SctpDataChunk.maxTsns(oldGapAckBlocks[k].getAbsoluteGapAckBlockStart(), SctpDataChunk.incrementTSN(reconciledTsn));
+							if (SctpDataChunk.compareTsns(holeEnd, overlapStart) != 2)
 							{
-								num6 = val;
-								long num8 = SctpDataChunk.minTsns(num7, gapAckBlocks2[k].getAbsoluteGapAckBlockEnd());
-								markAs(acked: false, num6, num8);
-								num2 = num8;
+								holeStart = overlapStart;
+								long overlapEnd = SctpDataChunk.minTsns(holeEnd, oldGapAckBlocks[k].getAbsoluteGapAckBlockEnd());
+								markAs(acked: false, holeStart, overlapEnd);
+								reconciledTsn = overlapEnd;
 							}
-							if (SctpDataChunk.compareTsns(gapAckBlocks2[k].getAbsoluteGapAckBlockEnd(), num7) != 2)
+							if (SctpDataChunk.compareTsns(oldGapAckBlocks[k].getAbsoluteGapAckBlockEnd(), holeEnd) != 2)
 							{
-								flag2 = 1;
-								num3 = k;
+								done = 1;
+								oldBlockIndex = k;
 							}
-							else if (k + 1 >= numberOfGapAckBlocks2)
+							else if (k + 1 >= oldNumberOfGapAckBlocks)
 							{
-								num3 = k + 1;
+								oldBlockIndex = k + 1;
 							}
 						}
-						long num9 = absoluteGapAckBlockStart;
-						flag2 = 0;
-						for (int l = num3; l < numberOfGapAckBlocks2 && flag2 == 0; l++)
+						long markStart = absoluteGapAckBlockStart;
+						done = 0;
+						for (int l = oldBlockIndex; l < oldNumberOfGapAckBlocks && done == 0; l++)
 						{
-							int num10;
-							if (SctpDataChunk.compareTsns(num9, gapAckBlocks2[l].getAbsoluteGapAckBlockStart()) == 2 && SctpDataChunk.compareTsns(absoluteGapAckBlockEnd, gapAckBlocks2[l].getAbsoluteGapAckBlockStart()) != 2)
+							int hasNextOldBlock;
+							if (SctpDataChunk.compareTsns(markStart, oldGapAckBlocks[l].getAbsoluteGapAckBlockStart()) == 2 && SctpDataChunk.compareTsns(absoluteGapAckBlockEnd, oldGapAckBlocks[l].getAbsoluteGapAckBlockStart()) != 2)
 							{
-								long num11 = SctpDataChunk.decrementTSN(gapAckBlocks2[l].getAbsoluteGapAckBlockStart());
-								if (SctpDataChunk.compareTsns(num11, num2) == 1)
+								long markEnd = SctpDataChunk.decrementTSN(oldGapAckBlocks[l].getAbsoluteGapAckBlockStart());
+								if (SctpDataChunk.compareTsns(markEnd, reconciledTsn) == 1)
 								{
-									markAs(acked: true, num9, num11);
-									num2 = num11;
+									markAs(acked: true, markStart, markEnd);
+									reconciledTsn = markEnd;
 								}
 							}
-							if (SctpDataChunk.compareTsns(absoluteGapAckBlockEnd, gapAckBlocks2[l].getAbsoluteGapAckBlockEnd()) == 1)
+							if (SctpDataChunk.compareTsns(absoluteGapAckBlockEnd, oldGapAckBlocks[l].getAbsoluteGapAckBlockEnd()) == 1)
 							{
-								num9 = SctpDataChunk.incrementTSN(gapAckBlocks2[l].getAbsoluteGapAckBlockEnd());
-								num2 = gapAckBlocks2[l].getAbsoluteGapAckBlockEnd();
-								if (l + 1 < numberOfGapAckBlocks2 && SctpDataChunk.compareTsns(absoluteGapAckBlockEnd, gapAckBlocks2[l + 1].getAbsoluteGapAckBlockEnd()) == 1)
+								markStart = SctpDataChunk.incrementTSN(oldGapAckBlocks[l].getAbsoluteGapAckBlockEnd());
+								reconciledTsn = oldGapAckBlocks[l].getAbsoluteGapAckBlockEnd();
+								if (l + 1 < oldNumberOfGapAckBlocks && SctpDataChunk.compareTsns(absoluteGapAckBlockEnd, oldGapAckBlocks[l + 1].getAbsoluteGapAckBlockEnd()) == 1)
 								{
-									num2 = SctpDataChunk.decrementTSN(gapAckBlocks2[l + 1].getAbsoluteGapAckBlockStart());
-									markAs(acked: true, num9, num2);
+									reconciledTsn = SctpDataChunk.decrementTSN(oldGapAckBlocks[l + 1].getAbsoluteGapAckBlockStart());
+									markAs(acked: true, markStart, reconciledTsn);
 								}
 							}
 							else
 							{
-								num9 = SctpDataChunk.incrementTSN(absoluteGapAckBlockEnd);
+								markStart = SctpDataChunk.incrementTSN(absoluteGapAckBlockEnd);
 							}
-							num10 = ((l + 1 >= numberOfGapAckBlocks2) ? 0 : 1);
-							if (SctpDataChunk.compareTsns(gapAckBlocks2[l].getAbsoluteGapAckBlockEnd(), absoluteGapAckBlockEnd) != 2 || (num10 != 0 && SctpDataChunk.compareTsns(gapAckBlocks2[l + 1].getAbsoluteGapAckBlockStart(), absoluteGapAckBlockEnd) == 1))
+							hasNextOldBlock = ((l + 1 >= oldNumberOfGapAckBlocks) ? 0 : 1);
+							if (SctpDataChunk.compareTsns(oldGapAckBlocks[l].getAbsoluteGapAckBlockEnd(), absoluteGapAckBlockEnd) != 2 || (hasNextOldBlock != 0 && SctpDataChunk.compareTsns(oldGapAckBlocks[l + 1].getAbsoluteGapAckBlockStart(), absoluteGapAckBlockEnd) == 1))
 							{
-								flag2 = 1;
-								num3 = l + 1;
+								done = 1;
+								oldBlockIndex = l + 1;
 							}
-							else if (l + 1 >= numberOfGapAckBlocks2)
+							else if (l + 1 >= oldNumberOfGapAckBlocks)
 							{
-								num3 = l + 1;
+								oldBlockIndex = l + 1;
 							}
 						}
-						markAs(acked: true, num9, absoluteGapAckBlockEnd);
-						num2 = absoluteGapAckBlockEnd;
+						markAs(acked: true, markStart, absoluteGapAckBlockEnd);
+						reconciledTsn = absoluteGapAckBlockEnd;
 						ArrayListExtensions.addRange(arrayList, processFullyAckedMessages(absoluteGapAckBlockStart, absoluteGapAckBlockEnd, onlyUnordered: true));
 					}
 					// Old blocks beyond the last new block are no longer reported, so their chunks
 					// are unmarked.
-					for (int m = num3; m < numberOfGapAckBlocks2; m++)
+					for (int m = oldBlockIndex; m < oldNumberOfGapAckBlocks; m++)
 					{
-						long val2 = SctpDataChunk.maxTsns(SctpDataChunk.incrementTSN(num2), gapAckBlocks2[m].getAbsoluteGapAckBlockStart());
-						markAs(acked: false, val2, gapAckBlocks2[m].getAbsoluteGapAckBlockEnd());
-						num2 = SctpDataChunk.maxTsns(gapAckBlocks2[m].getAbsoluteGapAckBlockEnd(), SctpDataChunk.maxTsns(num2, gapAckBlocks2[m].getAbsoluteGapAckBlockStart()));
+						long staleStart = SctpDataChunk.maxTsns(SctpDataChunk.incrementTSN(reconciledTsn), oldGapAckBlocks[m].getAbsoluteGapAckBlockStart());
+						markAs(acked: false, staleStart, oldGapAckBlocks[m].getAbsoluteGapAckBlockEnd());
+						reconciledTsn = SctpDataChunk.maxTsns(oldGapAckBlocks[m].getAbsoluteGapAckBlockEnd(), SctpDataChunk.maxTsns(reconciledTsn, oldGapAckBlocks[m].getAbsoluteGapAckBlockStart()));
 					}
 				}
 				// Stored only after comparing, so the next SACK is compared against this one.
 				__oldSackChunk = sack;
 			}
-			object[] array = arrayList.toArray(new SctpDataChunk[0]);
-			return (SctpDataChunk[])array;
+			return (SctpDataChunk[])arrayList.toArray(new SctpDataChunk[0]);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
