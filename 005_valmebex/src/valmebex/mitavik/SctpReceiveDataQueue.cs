@@ -69,12 +69,12 @@ namespace valmebex.mitavik
         if (SctpDataChunk.compareTsns(tsn, __cumulativeACKPoint) == 1)
         {
           __cumulativeACKPoint = tsn;
-          int index1 = 0;
+          int done = 0;
           java.util.ArrayList arrayList = new java.util.ArrayList();
-          // index1 is a stop flag. Once a block ending past the new point is found, it and all
+          // done is a stop flag. Once a block ending past the new point is found, it and all
           // later blocks are copied and the scan ends. Blocks ending before the point are neither
           // absorbed nor copied, so they disappear.
-          for (int i = 0; i < __gapAckBlocks.size() && index1 == 0; ++i)
+          for (int i = 0; i < __gapAckBlocks.size() && done == 0; ++i)
           {
             SctpGapAckBlock gapAckBlock = (SctpGapAckBlock) __gapAckBlocks.get(i);
             if (SctpDataChunk.compareTsns(gapAckBlock.getAbsoluteGapAckBlockEnd(), __cumulativeACKPoint) != 2 && SctpDataChunk.compareTsns(gapAckBlock.getAbsoluteGapAckBlockStart(), SctpDataChunk.incrementTSN(__cumulativeACKPoint)) != 1)
@@ -86,7 +86,7 @@ namespace valmebex.mitavik
               if (SctpDataChunk.compareTsns(gapAckBlock.getAbsoluteGapAckBlockEnd(), __cumulativeACKPoint) == 1)
               {
                 ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, i, __gapAckBlocks.size() - i));
-                index1 = 1;
+                done = 1;
               }
             }
           }
@@ -106,172 +106,169 @@ namespace valmebex.mitavik
       try
       {
         long tsn = dataChunk.getTsn();
-        int num = tryUpdateCumulativeACKPoint(tsn) ? 1 : 0;
+        int pointMoved = tryUpdateCumulativeACKPoint(tsn) ? 1 : 0;
         if (__log.getIsVerboseEnabled())
         {
           string message = StringExtensions.format("SCTP ReceiveDataQueue Add: Inserting into queue: newTSN: {0}. Cumulative: {1}.", (object) LongExtensions.toString(java.lang.Long.valueOf(tsn)), (object) LongExtensions.toString(java.lang.Long.valueOf(__cumulativeACKPoint)));
           __log.verbose(message);
-          string message1 = StringExtensions.format("SCTP ReceiveDataQueue Add: Moved cumulative: {0}", (object) BooleanExtensions.toString(java.lang.Boolean.valueOf(num != 0)));
+          string message1 = StringExtensions.format("SCTP ReceiveDataQueue Add: Moved cumulative: {0}", (object) BooleanExtensions.toString(java.lang.Boolean.valueOf(pointMoved != 0)));
           __log.verbose(message1);
         }
         // After the point moves by one, only the first block can have become adjacent, because
         // later blocks are separated from it by gaps. Example: point 9, block [11-15]; adding 10
         // moves the point to 10, then the block is merged and the point becomes 15.
-        if (num != 0 && __gapAckBlocks.size() > 0)
+        if (pointMoved != 0 && __gapAckBlocks.size() > 0)
         {
-          int index = 0;
+          int merged = 0;
           if (SctpDataChunk.compareTsns(((SctpGapAckBlock) __gapAckBlocks.get(0)).getAbsoluteGapAckBlockStart(), SctpDataChunk.incrementTSN(__cumulativeACKPoint)) == 0)
           {
             if (__log.getIsVerboseEnabled())
               __log.verbose("SCTP ReceiveDataQueue Add: Merged the first block in.");
             __cumulativeACKPoint = ((SctpGapAckBlock) __gapAckBlocks.get(0)).getAbsoluteGapAckBlockEnd();
-            index = 1;
+            merged = 1;
           }
-          if (index != 0)
+          if (merged != 0)
             __gapAckBlocks.remove(0);
         }
-        else if (num == 0 && SctpDataChunk.compareTsns(tsn, __cumulativeACKPoint) == 1)
+        else if (pointMoved == 0 && SctpDataChunk.compareTsns(tsn, __cumulativeACKPoint) == 1)
         {
-          int index1 = 0;
-          int index2 = 0;
-          long absoluteGapAckBlockStart1 = -1;
-          long absoluteGapAckBlockEnd1 = -1;
-          long absoluteGapAckBlockStart2 = -1;
+          int done = 0;
+          int blockIndex = 0;
+          long blockStart = -1;
+          long blockEnd = -1;
+          long nextStart = -1;
           java.util.ArrayList arrayList = new java.util.ArrayList();
           if (__gapAckBlocks.size() == 0)
           {
-            arrayList.add((object) new SctpGapAckBlock(tsn, tsn));
+            arrayList.add(new SctpGapAckBlock(tsn, tsn));
             if (__log.getIsVerboseEnabled())
               __log.verbose("SCTP ReceiveDataQueue Add: Inserted a new block. Case 1");
-            index1 = 1;
+            done = 1;
           }
           // No bounds check is needed. On the last block nextStart is -1, so if no earlier case
           // matches, Case 6 ends the loop.
-          for (; index1 == 0; ++index2)
+          for (; done == 0; ++blockIndex)
           {
-            SctpGapAckBlock gapAckBlock1 = (SctpGapAckBlock) __gapAckBlocks.get(index2);
-            long absoluteGapAckBlockStart3 = gapAckBlock1.getAbsoluteGapAckBlockStart();
-            absoluteGapAckBlockStart1 = absoluteGapAckBlockStart3;
-            long absoluteGapAckBlockEnd2 = gapAckBlock1.getAbsoluteGapAckBlockEnd();
-            absoluteGapAckBlockEnd1 = absoluteGapAckBlockEnd2;
-            if (index2 + 1 < __gapAckBlocks.size())
+            SctpGapAckBlock block = (SctpGapAckBlock) __gapAckBlocks.get(blockIndex);
+            blockStart = block.getAbsoluteGapAckBlockStart();
+            blockEnd = block.getAbsoluteGapAckBlockEnd();
+            if (blockIndex + 1 < __gapAckBlocks.size())
             {
-              SctpGapAckBlock gapAckBlock2 = (SctpGapAckBlock) __gapAckBlocks.get(index2 + 1);
-              long absoluteGapAckBlockStart4 = gapAckBlock2.getAbsoluteGapAckBlockStart();
-              absoluteGapAckBlockStart2 = absoluteGapAckBlockStart4;
+              SctpGapAckBlock nextBlock = (SctpGapAckBlock) __gapAckBlocks.get(blockIndex + 1);
+              nextStart = nextBlock.getAbsoluteGapAckBlockStart();
             }
             else
-              absoluteGapAckBlockStart2 = -1L;
+              nextStart = -1L;
             if (__log.getIsVerboseEnabled())
             {
-              string message = StringExtensions.format("SCTP ReceiveDataQueue Add: start {0} end {1} nextStart {2}", (object) LongExtensions.toString(java.lang.Long.valueOf(absoluteGapAckBlockStart1)), (object) LongExtensions.toString(java.lang.Long.valueOf(absoluteGapAckBlockEnd1)), (object) LongExtensions.toString(java.lang.Long.valueOf(absoluteGapAckBlockStart2)));
+              string message = StringExtensions.format("SCTP ReceiveDataQueue Add: start {0} end {1} nextStart {2}", (object) LongExtensions.toString(java.lang.Long.valueOf(blockStart)), (object) LongExtensions.toString(java.lang.Long.valueOf(blockEnd)), (object) LongExtensions.toString(java.lang.Long.valueOf(nextStart)));
               __log.verbose(message);
             }
             // tsn + 1 falls before this block's start, so there is a hole on both sides and a
             // one-TSN block goes in front.
-            if (SctpDataChunk.compareTsns(SctpDataChunk.incrementTSN(tsn), absoluteGapAckBlockStart1) == 2)
+            if (SctpDataChunk.compareTsns(SctpDataChunk.incrementTSN(tsn), blockStart) == 2)
             {
               if (__log.getIsVerboseEnabled())
                 __log.verbose("SCTP ReceiveDataQueue Add: Inserted a new block. Case 2");
               // Cases 2 and 8 edit the live list in place. The other cases build a new list that
               // replaces it below.
               arrayList = __gapAckBlocks;
-              ArrayListExtensions.insert(arrayList, index2, new SctpGapAckBlock(tsn, tsn));
-              index1 = 1;
+              ArrayListExtensions.insert(arrayList, blockIndex, new SctpGapAckBlock(tsn, tsn));
+              done = 1;
             }
-            else if (SctpDataChunk.compareTsns(SctpDataChunk.incrementTSN(tsn), absoluteGapAckBlockStart1) == 0)
+            else if (SctpDataChunk.compareTsns(SctpDataChunk.incrementTSN(tsn), blockStart) == 0)
             {
               // tsn + 1 equals the block start, so the block grows down to begin at tsn, and the
               // preceding block is checked for a merge.
               if (__log.getIsVerboseEnabled())
                 __log.verbose("SCTP ReceiveDataQueue Add: Expanded the beginning of this block. Case 3");
-              long num2 = SctpDataChunk.decrementTSN(((SctpGapAckBlock) __gapAckBlocks.get(index2)).getAbsoluteGapAckBlockStart());
-              if (index2 > 0)
+              long newStart = SctpDataChunk.decrementTSN(((SctpGapAckBlock) __gapAckBlocks.get(blockIndex)).getAbsoluteGapAckBlockStart());
+              if (blockIndex > 0)
               {
-                ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, 0, index2));
-                if (SctpDataChunk.compareTsns(SctpDataChunk.incrementTSN(((SctpGapAckBlock) __gapAckBlocks.get(index2 - 1)).getAbsoluteGapAckBlockEnd() + 1L), num2) != 2)
+                ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, 0, blockIndex));
+                if (SctpDataChunk.compareTsns(SctpDataChunk.incrementTSN(((SctpGapAckBlock) __gapAckBlocks.get(blockIndex - 1)).getAbsoluteGapAckBlockEnd() + 1L), newStart) != 2)
                 {
                   if (__log.getIsVerboseEnabled())
                     __log.verbose("SCTP ReceiveDataQueue Add: Merged with the previous. Subcase 3");
-                  arrayList.add((object) new SctpGapAckBlock(((SctpGapAckBlock) __gapAckBlocks.get(index2 - 1)).getAbsoluteGapAckBlockStart(), ((SctpGapAckBlock) __gapAckBlocks.get(index2)).getAbsoluteGapAckBlockEnd()));
+                  arrayList.add(new SctpGapAckBlock(((SctpGapAckBlock) __gapAckBlocks.get(blockIndex - 1)).getAbsoluteGapAckBlockStart(), ((SctpGapAckBlock) __gapAckBlocks.get(blockIndex)).getAbsoluteGapAckBlockEnd()));
                 }
                 else
                 {
-                  arrayList.add(__gapAckBlocks.get(index2 - 1));
-                  arrayList.add((object) new SctpGapAckBlock(num2, ((SctpGapAckBlock) __gapAckBlocks.get(index2)).getAbsoluteGapAckBlockEnd()));
+                  arrayList.add(__gapAckBlocks.get(blockIndex - 1));
+                  arrayList.add(new SctpGapAckBlock(newStart, ((SctpGapAckBlock) __gapAckBlocks.get(blockIndex)).getAbsoluteGapAckBlockEnd()));
                 }
               }
               else
-                arrayList.add((object) new SctpGapAckBlock(num2, ((SctpGapAckBlock) __gapAckBlocks.get(index2)).getAbsoluteGapAckBlockEnd()));
-              if (__gapAckBlocks.size() > index2 + 1)
-                ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, index2 + 1, __gapAckBlocks.size() - index2 - 1));
-              index1 = 1;
+                arrayList.add(new SctpGapAckBlock(newStart, ((SctpGapAckBlock) __gapAckBlocks.get(blockIndex)).getAbsoluteGapAckBlockEnd()));
+              if (__gapAckBlocks.size() > blockIndex + 1)
+                ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, blockIndex + 1, __gapAckBlocks.size() - blockIndex - 1));
+              done = 1;
             }
-            else if (SctpDataChunk.compareTsns(tsn, absoluteGapAckBlockStart1) < 2 && SctpDataChunk.compareTsns(tsn, absoluteGapAckBlockEnd1) != 1)
+            else if (SctpDataChunk.compareTsns(tsn, blockStart) < 2 && SctpDataChunk.compareTsns(tsn, blockEnd) != 1)
             {
               if (__log.getIsVerboseEnabled())
                 __log.verbose("SCTP ReceiveDataQueue Add: Already have this chunk. Case 4");
-              index1 = 1;
+              done = 1;
             }
-            else if (SctpDataChunk.compareTsns(SctpDataChunk.incrementTSN(absoluteGapAckBlockEnd1), tsn) == 0)
+            else if (SctpDataChunk.compareTsns(SctpDataChunk.incrementTSN(blockEnd), tsn) == 0)
             {
               if (__log.getIsVerboseEnabled())
                 __log.verbose("SCTP ReceiveDataQueue Add: Expanded the end of this block. Case 5");
               // tsn directly follows this block's end. If the next block starts at tsn + 1, the
               // two join; otherwise only this block's end moves to tsn.
               long end = tsn;
-              ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, 0, index2));
-              if (absoluteGapAckBlockStart2 != -1L)
+              ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, 0, blockIndex));
+              if (nextStart != -1L)
               {
-                if (SctpDataChunk.compareTsns(((SctpGapAckBlock) __gapAckBlocks.get(index2 + 1)).getAbsoluteGapAckBlockStart(), SctpDataChunk.incrementTSN(tsn)) != 1)
+                if (SctpDataChunk.compareTsns(((SctpGapAckBlock) __gapAckBlocks.get(blockIndex + 1)).getAbsoluteGapAckBlockStart(), SctpDataChunk.incrementTSN(tsn)) != 1)
                 {
                   if (__log.getIsVerboseEnabled())
                     __log.verbose("SCTP ReceiveDataQueue Add: Merged with the next. Subcase 5");
-                  arrayList.add((object) new SctpGapAckBlock(((SctpGapAckBlock) __gapAckBlocks.get(index2)).getAbsoluteGapAckBlockStart(), ((SctpGapAckBlock) __gapAckBlocks.get(index2 + 1)).getAbsoluteGapAckBlockEnd()));
-                  if (__gapAckBlocks.size() > index2 + 2)
-                    ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, index2 + 2, __gapAckBlocks.size() - index2 - 2));
+                  arrayList.add(new SctpGapAckBlock(((SctpGapAckBlock) __gapAckBlocks.get(blockIndex)).getAbsoluteGapAckBlockStart(), ((SctpGapAckBlock) __gapAckBlocks.get(blockIndex + 1)).getAbsoluteGapAckBlockEnd()));
+                  if (__gapAckBlocks.size() > blockIndex + 2)
+                    ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, blockIndex + 2, __gapAckBlocks.size() - blockIndex - 2));
                 }
                 else
                 {
-                  arrayList.add((object) new SctpGapAckBlock(((SctpGapAckBlock) __gapAckBlocks.get(index2)).getAbsoluteGapAckBlockStart(), end));
-                  if (__gapAckBlocks.size() > index2 + 1)
-                    ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, index2 + 1, __gapAckBlocks.size() - index2 - 1));
+                  arrayList.add(new SctpGapAckBlock(((SctpGapAckBlock) __gapAckBlocks.get(blockIndex)).getAbsoluteGapAckBlockStart(), end));
+                  if (__gapAckBlocks.size() > blockIndex + 1)
+                    ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, blockIndex + 1, __gapAckBlocks.size() - blockIndex - 1));
                 }
               }
               else
-                arrayList.add((object) new SctpGapAckBlock(((SctpGapAckBlock) __gapAckBlocks.get(index2)).getAbsoluteGapAckBlockStart(), end));
-              index1 = 1;
+                arrayList.add(new SctpGapAckBlock(((SctpGapAckBlock) __gapAckBlocks.get(blockIndex)).getAbsoluteGapAckBlockStart(), end));
+              done = 1;
             }
-            else if (absoluteGapAckBlockStart2 == -1L)
+            else if (nextStart == -1L)
             {
               // No later block remains and a gap separates tsn from this one, so a one-TSN block
               // is appended.
               if (__log.getIsVerboseEnabled())
                 __log.verbose("SCTP ReceiveDataQueue Add: Inserted new block. Case 6.");
               ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) __gapAckBlocks);
-              arrayList.add((object) new SctpGapAckBlock(tsn, tsn));
-              index1 = 1;
+              arrayList.add(new SctpGapAckBlock(tsn, tsn));
+              done = 1;
             }
-            else if (SctpDataChunk.compareTsns(absoluteGapAckBlockStart2, SctpDataChunk.incrementTSN(tsn)) == 1)
+            else if (SctpDataChunk.compareTsns(nextStart, SctpDataChunk.incrementTSN(tsn)) == 1)
             {
               // tsn lies between this block and the next, with missing TSNs on both sides, so it
               // gets its own block between them.
               if (__log.getIsVerboseEnabled())
                 __log.verbose("SCTP ReceiveDataQueue Add: Inserted new block. Case 7");
-              ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, 0, index2 + 1));
-              arrayList.add((object) new SctpGapAckBlock(tsn, tsn));
-              if (__gapAckBlocks.size() > index2 + 1)
-                ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, index2 + 1, __gapAckBlocks.size() - index2 - 1));
-              index1 = 1;
+              ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, 0, blockIndex + 1));
+              arrayList.add(new SctpGapAckBlock(tsn, tsn));
+              if (__gapAckBlocks.size() > blockIndex + 1)
+                ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, blockIndex + 1, __gapAckBlocks.size() - blockIndex - 1));
+              done = 1;
             }
-            else if (SctpDataChunk.compareTsns(absoluteGapAckBlockStart2, SctpDataChunk.incrementTSN(tsn)) == 0)
+            else if (SctpDataChunk.compareTsns(nextStart, SctpDataChunk.incrementTSN(tsn)) == 0)
             {
               // tsn sits just before the next block, which is lowered by one to start at tsn.
               if (__log.getIsVerboseEnabled())
                 __log.verbose("SCTP ReceiveDataQueue Add: Expanded beginning of the next block. Case 8");
               arrayList = __gapAckBlocks;
-              ((SctpGapAckBlock) arrayList.get(index2 + 1)).setAbsoluteGapAckBlockStart(SctpDataChunk.decrementTSN(((SctpGapAckBlock) arrayList.get(index2 + 1)).getAbsoluteGapAckBlockStart()));
-              index1 = 1;
+              ((SctpGapAckBlock) arrayList.get(blockIndex + 1)).setAbsoluteGapAckBlockStart(SctpDataChunk.decrementTSN(((SctpGapAckBlock) arrayList.get(blockIndex + 1)).getAbsoluteGapAckBlockStart()));
+              done = 1;
             }
           }
           __gapAckBlocks = arrayList;
@@ -295,7 +292,7 @@ namespace valmebex.mitavik
     /// </summary>
     public virtual SctpSackChunk getSackChunk()
     {
-      SctpSackChunk sctpSackChunk = (SctpSackChunk) null;
+      SctpSackChunk sctpSackChunk = null;
       object lockObj;
       System.Threading.Monitor.Enter(lockObj = __lock);
       try
@@ -351,56 +348,55 @@ namespace valmebex.mitavik
       System.Threading.Monitor.Enter(lockObj = __lock);
       try
       {
-        int num1 = base.remove(tsn) ? 1 : 0;
-        if (num1 != 0)
+        int removed = base.remove(tsn) ? 1 : 0;
+        if (removed != 0)
         {
-          int index1 = 0;
-          int index2 = 0;
-          SctpGapAckBlock gapAckBlock1 = (SctpGapAckBlock) null;
+          int done = 0;
+          int blockIndex = 0;
+          SctpGapAckBlock block = null;
           java.util.ArrayList arrayList = null;
-          for (; index1 == 0; ++index2)
+          for (; done == 0; ++blockIndex)
           {
-            if (index2 >= __gapAckBlocks.size())
+            if (blockIndex >= __gapAckBlocks.size())
             {
-              index1 = 1;
+              done = 1;
             }
             else
             {
-              SctpGapAckBlock gapAckBlock2 = (SctpGapAckBlock) __gapAckBlocks.get(index2);
-              gapAckBlock1 = gapAckBlock2;
-              if (gapAckBlock2.getAbsoluteGapAckBlockStart() == tsn)
+              block = (SctpGapAckBlock) __gapAckBlocks.get(blockIndex);
+              if (block.getAbsoluteGapAckBlockStart() == tsn)
               {
                 arrayList = new java.util.ArrayList();
-                ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, 0, index2));
+                ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, 0, blockIndex));
                 // A one-TSN block is dropped rather than left as an empty range. Because the start
                 // test comes first, such a block never reaches the end-match branch.
-                if (gapAckBlock1.getAbsoluteGapAckBlockStart() != gapAckBlock1.getAbsoluteGapAckBlockEnd())
+                if (block.getAbsoluteGapAckBlockStart() != block.getAbsoluteGapAckBlockEnd())
                 {
-                  gapAckBlock1.setAbsoluteGapAckBlockStart(SctpDataChunk.incrementTSN(gapAckBlock1.getAbsoluteGapAckBlockStart()));
-                  arrayList.add((object) gapAckBlock1);
+                  block.setAbsoluteGapAckBlockStart(SctpDataChunk.incrementTSN(block.getAbsoluteGapAckBlockStart()));
+                  arrayList.add(block);
                 }
-                ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, index2 + 1, __gapAckBlocks.size() - index2 - 1));
-                index1 = 1;
+                ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, blockIndex + 1, __gapAckBlocks.size() - blockIndex - 1));
+                done = 1;
               }
-              else if (gapAckBlock1.getAbsoluteGapAckBlockEnd() == tsn)
+              else if (block.getAbsoluteGapAckBlockEnd() == tsn)
               {
                 arrayList = new java.util.ArrayList();
-                ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, 0, index2));
-                gapAckBlock1.setAbsoluteGapAckBlockEnd(SctpDataChunk.decrementTSN(gapAckBlock1.getAbsoluteGapAckBlockEnd()));
-                arrayList.add((object) gapAckBlock1);
-                ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, index2 + 1, __gapAckBlocks.size() - index2 - 1));
-                index1 = 1;
+                ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, 0, blockIndex));
+                block.setAbsoluteGapAckBlockEnd(SctpDataChunk.decrementTSN(block.getAbsoluteGapAckBlockEnd()));
+                arrayList.add(block);
+                ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, blockIndex + 1, __gapAckBlocks.size() - blockIndex - 1));
+                done = 1;
               }
-              else if (SctpDataChunk.compareTsns(gapAckBlock1.getAbsoluteGapAckBlockStart(), tsn) == 2 && SctpDataChunk.compareTsns(gapAckBlock1.getAbsoluteGapAckBlockEnd(), tsn) == 1)
+              else if (SctpDataChunk.compareTsns(block.getAbsoluteGapAckBlockStart(), tsn) == 2 && SctpDataChunk.compareTsns(block.getAbsoluteGapAckBlockEnd(), tsn) == 1)
               {
                 arrayList = new java.util.ArrayList();
-                ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, 0, index2));
-                long offsetEnd = gapAckBlock1.getAbsoluteGapAckBlockEnd();
-                gapAckBlock1.setAbsoluteGapAckBlockEnd(SctpDataChunk.decrementTSN(tsn));
-                arrayList.add((object) gapAckBlock1);
-                arrayList.add((object) new SctpGapAckBlock(SctpDataChunk.incrementTSN(tsn), offsetEnd));
-                ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, index2 + 1, __gapAckBlocks.size() - index2 - 1));
-                index1 = 1;
+                ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, 0, blockIndex));
+                long offsetEnd = block.getAbsoluteGapAckBlockEnd();
+                block.setAbsoluteGapAckBlockEnd(SctpDataChunk.decrementTSN(tsn));
+                arrayList.add(block);
+                arrayList.add(new SctpGapAckBlock(SctpDataChunk.incrementTSN(tsn), offsetEnd));
+                ArrayListExtensions.addRange(arrayList, (java.lang.Iterable) ArrayListExtensions.getRange(__gapAckBlocks, blockIndex + 1, __gapAckBlocks.size() - blockIndex - 1));
+                done = 1;
               }
             }
           }
@@ -408,7 +404,7 @@ namespace valmebex.mitavik
           if (arrayList != null)
             __gapAckBlocks = arrayList;
         }
-        return num1 != 0;
+        return removed != 0;
       }
       finally
       {
