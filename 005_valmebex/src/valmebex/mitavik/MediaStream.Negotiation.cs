@@ -91,8 +91,7 @@ namespace valmebex.mitavik
         [LineNumberTable(new byte[] {156, 237, 65, 67, 104})]
         internal virtual void setMultiplexingSupported(bool value)
         {
-            var num = value ? 1 : 0;
-            this._multiplexingSupported = num != 0;
+            this._multiplexingSupported = value;
         }
 
         [LineNumberTable(new byte[] {156, 248, 66, 104})]
@@ -173,7 +172,6 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool validateMapAttribute(MediaFormat mapAttributeFormat, bool isLocalDescription)
         {
-            var num = isLocalDescription ? 1 : 0;
             if (mapAttributeFormat != null)
             {
                 var payloadType = mapAttributeFormat.getRegisteredPayloadType();
@@ -191,7 +189,7 @@ namespace valmebex.mitavik
                     // For a local description, the matching local format adopts the payload type
                     // written in that description. For a remote one, the local format is recorded
                     // as supported by the remote side, keeping its own payload type.
-                    if (num != 0)
+                    if (isLocalDescription)
                         registeredFormat.setRegisteredPayloadType(mapAttributeFormat.getRegisteredPayloadType());
                     else
                         this.__remoteFormatRegistry.add(registeredFormat);
@@ -207,8 +205,7 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool validateSsrcAttribute(SsrcAttribute attribute, bool isLocalDescription)
         {
-            var num = isLocalDescription ? 1 : 0;
-            if (num != 0)
+            if (isLocalDescription)
             {
                 if (Global.equals(attribute.getName(), SsrcAttributeName.getCName()))
                 {
@@ -320,24 +317,22 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void setNackEnabled(bool value)
         {
-            var num = value ? 1 : 0;
-            this.getNackConfig().setDisableBuffering(num == 0);
+            this.getNackConfig().setDisableBuffering(!value);
         }
 
         [LineNumberTable(new byte[] {156, 206, 129, 67, 118, 150, 117})]
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void setRedFecEnabled(bool value)
         {
-            var num = value ? 1 : 0;
             // Only enabling is rejected for audio; disabling RED FEC on an audio stream still goes
             // through.
-            if (Global.equals(this.getType(), StreamType.Audio) && num != 0)
+            if (Global.equals(this.getType(), StreamType.Audio) && value)
             {
                 java.lang.Exception exception = new java.lang.Exception("RED FEC is not supported for Audio streams.");
                 throw new RuntimeException(exception);
             }
 
-            this.getRedFecConfig().setDisabled(num == 0);
+            this.getRedFecConfig().setDisabled(!value);
         }
 
         [LineNumberTable(new byte[] {156, 232, 97, 67, 104})]
@@ -459,8 +454,7 @@ namespace valmebex.mitavik
         [LineNumberTable(new byte[] {156, 254, 65, 67, 104})]
         private void setInjectionAllowed(bool value)
         {
-            var num = value ? 1 : 0;
-            this._injectionAllowed = num != 0;
+            this._injectionAllowed = value;
         }
 
         [LineNumberTable(new byte[] {156, 252, 66, 115, 138, 115, 143, 115, 143, 202})]
@@ -485,42 +479,39 @@ namespace valmebex.mitavik
         private bool updateRtpHeaderExtensionRegistry(Message sdpMessage, MediaDescription sdpMediaDescription,
             bool isLocalDescription, bool isOffer, bool isRenegotiation, StreamDirection streamDirection)
         {
-            var num1 = isRenegotiation ? 1 : 0;
-            var num2 = isOffer ? 1 : 0;
-            var num3 = isLocalDescription ? 1 : 0;
             // Only when sending a local offer during renegotiation: abs-send-time is recomputed
             // against the pending, not current, local direction. The same Unset-as-both rule
             // applies as at creation.
-            if (num1 != 0 && num2 != 0 && num3 != 0)
+            if (isRenegotiation && isOffer && isLocalDescription)
             {
-                int num4;
-                int num5;
-                int num6;
-                int num7;
-                num4 = Global.equals(this.getAbsoluteSenderTimeLocalDirection(), StreamDirection.ReceiveOnly) ||
+                int localDirectionReceives;
+                int localDirectionSends;
+                int send;
+                int receive;
+                localDirectionReceives = Global.equals(this.getAbsoluteSenderTimeLocalDirection(), StreamDirection.ReceiveOnly) ||
                        Global.equals(this.getAbsoluteSenderTimeLocalDirection(), StreamDirection.SendReceive) ||
                        Global.equals(this.getAbsoluteSenderTimeLocalDirection(), StreamDirection.Unset)
                     ? 1
                     : 0;
-                num5 = Global.equals(this.getAbsoluteSenderTimeLocalDirection(), StreamDirection.SendOnly) ||
+                localDirectionSends = Global.equals(this.getAbsoluteSenderTimeLocalDirection(), StreamDirection.SendOnly) ||
                        Global.equals(this.getAbsoluteSenderTimeLocalDirection(), StreamDirection.SendReceive) ||
                        Global.equals(this.getAbsoluteSenderTimeLocalDirection(), StreamDirection.Unset)
                     ? 1
                     : 0;
-                num6 = Global.equals(this.getAbsoluteSenderTimePolicy(), MediaHeaderExtensionPolicy.Negotiated) &&
-                       num4 != 0 && !Global.equals(this.getPendingLocalDirection(), StreamDirection.SendOnly)
+                send = Global.equals(this.getAbsoluteSenderTimePolicy(), MediaHeaderExtensionPolicy.Negotiated) &&
+                       localDirectionReceives != 0 && !Global.equals(this.getPendingLocalDirection(), StreamDirection.SendOnly)
                     ? 1
                     : 0;
-                num7 = Global.equals(this.getAbsoluteSenderTimePolicy(), MediaHeaderExtensionPolicy.Negotiated) &&
-                       num5 != 0 && !Global.equals(this.getPendingLocalDirection(), StreamDirection.ReceiveOnly)
+                receive = Global.equals(this.getAbsoluteSenderTimePolicy(), MediaHeaderExtensionPolicy.Negotiated) &&
+                       localDirectionSends != 0 && !Global.equals(this.getPendingLocalDirection(), StreamDirection.ReceiveOnly)
                     ? 1
                     : 0;
-                var sendRecvDirection1 = this.convertToHeaderExtensionDirection(num6 != 0, num7 != 0);
+                var absSendTimeDirection = this.convertToHeaderExtensionDirection(send != 0, receive != 0);
                 // Only an Unset result skips the update; an Inactive result is written into the
                 // registry.
-                if (!Global.equals(sendRecvDirection1, StreamDirection.Unset))
+                if (!Global.equals(absSendTimeDirection, StreamDirection.Unset))
                     this.getRtpHeaderExtensionRegistry()
-                        .update(RtpHeaderExtensionType.AbsSendTime, sendRecvDirection1,
+                        .update(RtpHeaderExtensionType.AbsSendTime, absSendTimeDirection,
                             "http://www.webrtc.org/experiments/rtp-hdrext/abs-send-time");
             }
 
@@ -536,7 +527,7 @@ namespace valmebex.mitavik
             {
                 if (this.getRtpHeaderExtensionRegistry() != null)
                     this.getRtpHeaderExtensionRegistry().clear();
-                if (num3 != 0)
+                if (isLocalDescription)
                     this.setAbsoluteSenderTimeLocalDirection(StreamDirection.Inactive);
                 else
                     this.setAbsoluteSenderTimeRemoteDirection(StreamDirection.Inactive);
@@ -544,19 +535,19 @@ namespace valmebex.mitavik
             }
 
             var arrayList = new ArrayList();
-            var num8 = 0;
+            var absSendTimeFound = 0;
             foreach (var attribute in extMapAttributes)
             {
                 var fromAttribute = RtpHeaderExtensionRegistryElement.getElementFromAttribute((ExtMapAttribute) attribute);
                 // A remote extmap without a direction takes the stream direction supplied for this
                 // description.
-                if (num3 == 0 && fromAttribute != null && Global.equals(fromAttribute.getDirection(), StreamDirection.Unset))
+                if (!isLocalDescription && fromAttribute != null && Global.equals(fromAttribute.getDirection(), StreamDirection.Unset))
                     fromAttribute.setDirection(streamDirection);
                 // Local descriptions keep every parsed element as written. Attributes that fail to
                 // parse are always skipped.
-                if (num3 != 0 && fromAttribute != null)
+                if (isLocalDescription && fromAttribute != null)
                 {
-                    arrayList.add((object) fromAttribute);
+                    arrayList.add(fromAttribute);
                 }
                 else
                 {
@@ -564,8 +555,8 @@ namespace valmebex.mitavik
                     // replaced by the combined abs-send-time direction.
                     if (fromAttribute != null && Global.equals(fromAttribute.getType(), RtpHeaderExtensionType.AbsSendTime))
                     {
-                        num8 = 1;
-                        if (num3 != 0)
+                        absSendTimeFound = 1;
+                        if (isLocalDescription)
                             this.setAbsoluteSenderTimeLocalDirection(fromAttribute.getDirection());
                         else
                             this.setAbsoluteSenderTimeRemoteDirection(fromAttribute.getDirection());
@@ -577,7 +568,7 @@ namespace valmebex.mitavik
                                 !Global.equals(this.getAbsoluteSenderTimeDirection(), StreamDirection.Unset))
                             {
                                 fromAttribute.setDirection(this.getAbsoluteSenderTimeDirection());
-                                arrayList.add((object) fromAttribute);
+                                arrayList.add(fromAttribute);
                             }
                         }
                     }
@@ -586,7 +577,7 @@ namespace valmebex.mitavik
 
             // A remote description with extmap lines but no abs-send-time turns the remote
             // direction Inactive.
-            if (num3 == 0 && num8 == 0)
+            if (!isLocalDescription && absSendTimeFound == 0)
                 this.setAbsoluteSenderTimeRemoteDirection(StreamDirection.Inactive);
             // Runs even with an empty list, in which case true is returned with no elements added.
             this.getRtpHeaderExtensionRegistry()

@@ -88,8 +88,7 @@ namespace valmebex.mitavik
 
     public virtual void setMarker(bool value)
     {
-      int num = value ? 1 : 0;
-      this._marker = num != 0;
+      this._marker = value;
     }
 
     /// <summary>
@@ -127,15 +126,15 @@ namespace valmebex.mitavik
         return;
       // The extension starts right after the contributing sources. For example, 2 sources give 12
       // + 2*4 = 20.
-      int num1 = getFixedHeaderLength() + this.getContributingSourceCount() * 4;
-      int num2 = buffer.getIndex() + offset + num1;
+      int extensionOffset = getFixedHeaderLength() + this.getContributingSourceCount() * 4;
+      int firstIdIndex = buffer.getIndex() + offset + extensionOffset;
       // The extension is laid out as two id bytes, a 16-bit length in 32-bit words, then the body
       // 4 bytes further on.
-      buffer.getData()[num2] = (byte) this.getHeaderExtension().getId()[0];
-      int num3 = buffer.getIndex() + offset + num1 + 1;
-      buffer.getData()[num3] = (byte) this.getHeaderExtension().getId()[1];
-      buffer.write16(this.getHeaderExtension().getLength(), offset + num1 + 2);
-      this.getHeaderExtension().fillBuffer(buffer, offset + num1 + 4);
+      buffer.getData()[firstIdIndex] = (byte) this.getHeaderExtension().getId()[0];
+      int secondIdIndex = buffer.getIndex() + offset + extensionOffset + 1;
+      buffer.getData()[secondIdIndex] = (byte) this.getHeaderExtension().getId()[1];
+      buffer.write16(this.getHeaderExtension().getLength(), offset + extensionOffset + 2);
+      this.getHeaderExtension().fillBuffer(buffer, offset + extensionOffset + 4);
     }
 
     /// <summary>
@@ -145,10 +144,10 @@ namespace valmebex.mitavik
     {
       // For example, 1 contributing source and an extension of 2 words give 12 + 4 + (2*4 + 4) =
       // 28 bytes.
-      int num = getFixedHeaderLength() + this.getContributingSourceCount() * 4;
+      int length = getFixedHeaderLength() + this.getContributingSourceCount() * 4;
       if (this.getExtension())
-        num += this.getHeaderExtension().getLength() * 4 + 4;
-      return num;
+        length += this.getHeaderExtension().getLength() * 4 + 4;
+      return length;
     }
 
     /// <summary>
@@ -228,27 +227,27 @@ namespace valmebex.mitavik
         rtpPacketHeader.setPaddingLength(buffer.read8(buffer.getLength() - 1));
       if (rtpPacketHeader.getExtension())
       {
-        int num1 = getFixedHeaderLength() + rtpPacketHeader.getContributingSourceCount() * 4;
+        int extensionOffset = getFixedHeaderLength() + rtpPacketHeader.getContributingSourceCount() * 4;
         // The extension needs at least its 4-byte preamble of id and length.
-        if (buffer.getLength() < num1 + 4)
+        if (buffer.getLength() < extensionOffset + 4)
         {
           throw new RuntimeException(new java.lang.Exception("Buffer is too short to contain the RTP header extension."));
         }
-        int num2 = buffer.read16(num1 + 2);
+        int extensionLength = buffer.read16(extensionOffset + 2);
         // The declared length is in 32-bit words. For example, 3 words need 12 bytes after the
         // preamble.
-        if (buffer.getLength() - (num1 + 4) < num2 * 4)
+        if (buffer.getLength() - (extensionOffset + 4) < extensionLength * 4)
         {
           throw new RuntimeException(new java.lang.Exception("RTP header extension length exceeds the buffer length."));
         }
-        byte[] numArray = new byte[2]
+        byte[] extensionId = new byte[2]
         {
-          (byte) buffer.getData()[buffer.getIndex() + num1],
-          (byte) buffer.getData()[buffer.getIndex() + num1 + 1]
+          (byte) buffer.getData()[buffer.getIndex() + extensionOffset],
+          (byte) buffer.getData()[buffer.getIndex() + extensionOffset + 1]
         };
-        // The body is the num2*4 bytes that follow the preamble.
-        DataBuffer buffer1 = buffer.subset(num1 + 4, num2 * 4);
-        rtpPacketHeader.setHeaderExtension((IRtpHeaderExtension) new RtpRawHeaderExtension(numArray, buffer1));
+        // The body is the extensionLength*4 bytes that follow the preamble.
+        DataBuffer extensionBody = buffer.subset(extensionOffset + 4, extensionLength * 4);
+        rtpPacketHeader.setHeaderExtension((IRtpHeaderExtension) new RtpRawHeaderExtension(extensionId, extensionBody));
       }
       return rtpPacketHeader;
     }
@@ -353,8 +352,7 @@ namespace valmebex.mitavik
     /// <param name="value"></param>
     public virtual void setPadding(bool value)
     {
-      int num = value ? 1 : 0;
-      this._padding = num != 0;
+      this._padding = value;
     }
 
     /// <summary>
@@ -362,8 +360,7 @@ namespace valmebex.mitavik
     /// </summary>
     private void setExtension(bool value)
     {
-      int num = value ? 1 : 0;
-      this._extension = num != 0;
+      this._extension = value;
     }
 
     public virtual void setContributingSourceCount(int value)

@@ -17,37 +17,37 @@ namespace valmebex.mitavik {
                 // The pair count comes from the declared length. For example, a length of 16 gives
                 // (16 - 8) / 4 = 2 pairs. A remainder under 4 bytes is ignored, and a length below
                 // 12 gives no pairs.
-                int num = Binary.fromBytes16(bytes, 2, false);
+                int chunkLength = Binary.fromBytes16(bytes, 2, false);
                 long tsn = Binary.fromBytes32(bytes, 4, false);
-                int num1 = 8;
-                int num2 = (num - num1) / 4;
+                int offset = 8;
+                int pairCount = (chunkLength - offset) / 4;
 
                 var forwardTsnChunk = new SctpForwardTsnChunk(tsn);
 
                 // With no pairs the field stays null rather than an empty array. getBytes treats
                 // both the same way.
-                if (num2 > 0) {
-                    int[][] numArray = new int[num2][];
+                if (pairCount > 0) {
+                    int[][] pairs = new int[pairCount][];
 
-                    int num3 = -1;
-                    int num4 = -1;
-                    for (int index = 0; index < num2; ++index) {
-                        num3 = Binary.fromBytes16(bytes, num1, false);
-                        num1 += 2;
-                        num4 = Binary.fromBytes16(bytes, num1, false);
-                        num1 += 2;
-                        numArray[index] = new[] {
-                            num3,
-                            num4
+                    int streamId = -1;
+                    int streamSequence = -1;
+                    for (int index = 0; index < pairCount; ++index) {
+                        streamId = Binary.fromBytes16(bytes, offset, false);
+                        offset += 2;
+                        streamSequence = Binary.fromBytes16(bytes, offset, false);
+                        offset += 2;
+                        pairs[index] = new[] {
+                            streamId,
+                            streamSequence
                         };
                     }
 
-                    forwardTsnChunk.setStreamStreamSequencePairs(numArray);
+                    forwardTsnChunk.setStreamStreamSequencePairs(pairs);
                 }
 
                 // Consumed size is 8 + 4 * pairs, so leftover bytes that do not form a whole pair
                 // are not counted.
-                offsetPlus.setValue(num1);
+                offsetPlus.setValue(offset);
 
                 return forwardTsnChunk;
             } catch (Exception ex) {
@@ -77,36 +77,36 @@ namespace valmebex.mitavik {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [IKVM.Attributes.LineNumberTableAttribute(new byte[] {159, 140, 98, 104, 110, 103, 109, 150, 109, 112, 106, 106, 111, 100, 121, 110, 112, 231, 61, 233, 69, 105, 104})]
         public static byte[] getBytes(SctpForwardTsnChunk chunk, int sizeLimit) {
-            int[][] numArray1 = chunk.getStreamStreamSequencePairs();
-            var length = numArray1 != null ? ArrayExtensions.getLength((object[])numArray1) : 0;
+            int[][] pairs = chunk.getStreamStreamSequencePairs();
+            var pairCount = pairs != null ? ArrayExtensions.getLength((object[])pairs) : 0;
             // Size for 3 pairs is 8 + 12 = 20. It is always a multiple of 4, so no padding is
             // written.
-            var length2 = 8 + length * 4;
+            var chunkLength = 8 + pairCount * 4;
             // _unset turns the limit check off. Otherwise a chunk too large for the limit throws
             // instead of being cut short.
-            if (sizeLimit != SctpForwardTsnChunk._unset && length2 > sizeLimit) {
+            if (sizeLimit != SctpForwardTsnChunk._unset && chunkLength > sizeLimit) {
                 java.lang.Exception exception = new java.lang.Exception("SCTP chunk limit is set too low and prevents SCTP Forward TSN chunk dispatching.");
                 throw new java.lang.RuntimeException((Exception)exception);
             } else {
                 // toArray must run before free. Keep this order.
-                var dataBuffer = DataBufferPool.getInstance().take(length2);
+                var dataBuffer = DataBufferPool.getInstance().take(chunkLength);
                 dataBuffer.write8((int)(sbyte)chunk.getType(), 0);
                 dataBuffer.write8(0, 1);
-                dataBuffer.write16(length2, 2);
+                dataBuffer.write16(chunkLength, 2);
                 dataBuffer.write32(chunk.getNewCumulativeTsnAck(), 4);
                 int offset = 8;
-                int[][] numArray2 = numArray1 != null ? numArray1 : new int[0][];
-                foreach (int[] numArray3 in numArray2) {
+                int[][] pairsOrEmpty = pairs != null ? pairs : new int[0][];
+                foreach (int[] pair in pairsOrEmpty) {
                     // Stream id goes in the first two bytes of each 4-byte slot, stream sequence
                     // in the next two. Both must fit in 16 bits.
-                    dataBuffer.write16(numArray3[0], offset);
-                    dataBuffer.write16(numArray3[1], offset + 2);
+                    dataBuffer.write16(pair[0], offset);
+                    dataBuffer.write16(pair[1], offset + 2);
                     offset += 4;
                 }
 
-                var array = dataBuffer.toArray();
+                var bytes = dataBuffer.toArray();
                 dataBuffer.free();
-                return array;
+                return bytes;
             }
         }
 

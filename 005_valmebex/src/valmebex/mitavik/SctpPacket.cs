@@ -53,9 +53,9 @@ namespace valmebex.mitavik
 		{
 			// The CRC's four bytes are reversed before being read back as a number. This puts them
 			// in the opposite order from the other fields written by Binary.
-			byte[] array = Binary.toBytes32(__crc32c.compute(bytes, offset, len), false);
-			BitAssistant.reverse(array);
-			return Binary.fromBytes32(array, 0, false);
+			byte[] crcBytes = Binary.toBytes32(__crc32c.compute(bytes, offset, len), false);
+			BitAssistant.reverse(crcBytes);
+			return Binary.fromBytes32(crcBytes, 0, false);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -69,35 +69,35 @@ namespace valmebex.mitavik
 		private static byte[] getBytes(SctpPacket packet)
 		{
 			ByteCollection byteCollection = new ByteCollection();
-			byte[] bytes = packet.getHeader().getBytes();
-			byteCollection.addRange(bytes);
+			byte[] headerBytes = packet.getHeader().getBytes();
+			byteCollection.addRange(headerBytes);
 			// A chunk that throws while serializing is logged and left out, and the rest of the
 			// packet is still built.
 			for (int i = 0; i < ArrayExtensions.getLength(packet.getChunks()); i++)
 			{
 				try
 				{
-					byte[] bytes2 = packet.getChunks()[i].getBytes();
-					byteCollection.addRange(bytes2);
+					byte[] chunkBytes = packet.getChunks()[i].getBytes();
+					byteCollection.addRange(chunkBytes);
 				}
 				catch (System.Exception)
 				{
 					Log.warn("SCTP could not process chunk.");
 				}
 			}
-			byte[] array = byteCollection.toArray();
+			byte[] packetBytes = byteCollection.toArray();
 			// The checksum field is zeroed while the CRC is computed over the whole array. The
 			// result then overwrites those four bytes, matching what verifyCRC32cChecksum expects.
-			array[8] = 0;
-			array[9] = 0;
-			array[10] = 0;
-			array[11] = 0;
-			byte[] array2 = Binary.toBytes32(SctpPacket.computeCRC32cForSCTP(array, 0, ArrayExtensions.getLength(array)), false);
-			array[8] = array2[0];
-			array[9] = array2[1];
-			array[10] = array2[2];
-			array[11] = array2[3];
-			return array;
+			packetBytes[8] = 0;
+			packetBytes[9] = 0;
+			packetBytes[10] = 0;
+			packetBytes[11] = 0;
+			byte[] checksumBytes = Binary.toBytes32(SctpPacket.computeCRC32cForSCTP(packetBytes, 0, ArrayExtensions.getLength(packetBytes)), false);
+			packetBytes[8] = checksumBytes[0];
+			packetBytes[9] = checksumBytes[1];
+			packetBytes[10] = checksumBytes[2];
+			packetBytes[11] = checksumBytes[3];
+			return packetBytes;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -134,61 +134,59 @@ namespace valmebex.mitavik
 		{
 			try
 			{
-				byte[] array = new byte[length];
-				BitAssistant.copy(value, startIndex, array, 0, length);
-				int num = 0;
-				int num2 = 0;
-				IntegerHolder integerHolder = new IntegerHolder(num2);
-				SctpCommonHeader sctpCommonHeader = SctpCommonHeader.parseBytes(array, integerHolder);
-				num2 = integerHolder.getValue();
-				SctpCommonHeader sctpCommonHeader2 = sctpCommonHeader;
-				if (sctpCommonHeader2 != null)
+				byte[] packetBytes = new byte[length];
+				BitAssistant.copy(value, startIndex, packetBytes, 0, length);
+				int offset = 0;
+				int consumed = 0;
+				IntegerHolder integerHolder = new IntegerHolder(consumed);
+				SctpCommonHeader sctpCommonHeader = SctpCommonHeader.parseBytes(packetBytes, integerHolder);
+				consumed = integerHolder.getValue();
+				if (sctpCommonHeader != null)
 				{
-					num += num2;
-					ArrayList arrayList = new ArrayList();
-					ArrayList arrayList2 = new ArrayList();
-					bool flag = true;
+					offset += consumed;
+					ArrayList chunks = new ArrayList();
+					ArrayList reportableChunks = new ArrayList();
+					bool keepReading = true;
 					// Chunks are read until the input ends, a chunk fails to parse, or an
 					// unrecognized chunk asks that later chunks be skipped.
-					while (num < length && flag)
+					while (offset < length && keepReading)
 					{
-						IntegerHolder integerHolder2 = new IntegerHolder(num2);
-						SctpChunk sctpChunk = SctpChunk.parseBytes(array, num, integerHolder2);
-						num2 = integerHolder2.getValue();
-						SctpChunk sctpChunk2 = sctpChunk;
-						if (sctpChunk2 == null)
+						IntegerHolder integerHolder2 = new IntegerHolder(consumed);
+						SctpChunk sctpChunk = SctpChunk.parseBytes(packetBytes, offset, integerHolder2);
+						consumed = integerHolder2.getValue();
+						if (sctpChunk == null)
 						{
 							Log.error("SCTP: could not parse chunk.");
-							flag = false;
+							keepReading = false;
 						}
 						else
 						{
-							num += num2;
-							if (sctpChunk2.getUnrecognized())
+							offset += consumed;
+							if (sctpChunk.getUnrecognized())
 							{
 								// Unrecognized chunks flagged for reporting are collected
 								// separately so the caller can report them to the sender.
-								if (sctpChunk2.getReportToSenderIfItIsNotRecognized() && flag)
+								if (sctpChunk.getReportToSenderIfItIsNotRecognized() && keepReading)
 								{
-									arrayList2.add(sctpChunk2);
+									reportableChunks.add(sctpChunk);
 								}
-								if (sctpChunk2.getDoNotProcessFurtherChunksIfItIsNotRecognized())
+								if (sctpChunk.getDoNotProcessFurtherChunksIfItIsNotRecognized())
 								{
-									flag = false;
+									keepReading = false;
 								}
 							}
 							// Unrecognized chunks still go into the main chunk list.
-							arrayList.add(sctpChunk2);
+							chunks.add(sctpChunk);
 						}
 					}
-					SctpChunk[] array2 = null;
+					SctpChunk[] chunkArray = null;
 					// A packet with no chunks yields null. So does a header that fails to parse or
 					// any exception.
-					if (arrayList != null && ArrayListExtensions.getCount(arrayList) > 0)
+					if (chunks != null && ArrayListExtensions.getCount(chunks) > 0)
 					{
-						array2 = (SctpChunk[])arrayList.toArray(new SctpChunk[0]);
-						SctpPacket sctpPacket = new SctpPacket(sctpCommonHeader2, array2);
-						sctpPacket.setUnrecognizedChunksThatShouldBeReportedToSender((SctpChunk[])arrayList2.toArray(new SctpChunk[0]));
+						chunkArray = (SctpChunk[])chunks.toArray(new SctpChunk[0]);
+						SctpPacket sctpPacket = new SctpPacket(sctpCommonHeader, chunkArray);
+						sctpPacket.setUnrecognizedChunksThatShouldBeReportedToSender((SctpChunk[])reportableChunks.toArray(new SctpChunk[0]));
 						return sctpPacket;
 					}
 				}
@@ -245,12 +243,12 @@ namespace valmebex.mitavik
 				// The stored checksum is read first. Its field is then zeroed so the CRC can be
 				// recomputed the same way as on the sending side. This changes the caller's
 				// buffer.
-				long num = Binary.fromBytes32(sctpBytes, 8 + offset, false);
+				long storedChecksum = Binary.fromBytes32(sctpBytes, 8 + offset, false);
 				sctpBytes[8 + offset] = 0;
 				sctpBytes[9 + offset] = 0;
 				sctpBytes[10 + offset] = 0;
 				sctpBytes[11 + offset] = 0;
-				return SctpPacket.computeCRC32cForSCTP(sctpBytes, offset, len) == num;
+				return SctpPacket.computeCRC32cForSCTP(sctpBytes, offset, len) == storedChecksum;
 			}
 			catch (System.Exception)
 			{

@@ -480,8 +480,8 @@ namespace valmebex.mitavik
 					long oldCumulativeTsnAck = __oldSackChunk.getCumulativeTsnAck();
 					SctpGapAckBlock[] oldGapAckBlocks = __oldSackChunk.getGapAckBlocks();
 					int oldNumberOfGapAckBlocks = __oldSackChunk.getNumberOfGapAckBlocks();
-					// reconciledTsn is a cursor for the highest TSN already reconciled. oldBlockIndex is the first
-					// old gap block not yet compared.
+					// reconciledTsn is a cursor for the highest TSN already reconciled. oldBlockIndex is
+					// the first old gap block not yet compared.
 					long reconciledTsn = cumulativeTsnAck;
 					int oldBlockIndex = 0;
 					// The cumulative ack advanced, so the newly covered range is released. Old gap
@@ -503,7 +503,7 @@ namespace valmebex.mitavik
 							}
 						}
 					}
-					// The cumulative ack moved back, so chunks no longer covered lose their found.
+					// The cumulative ack moved back, so chunks no longer covered lose their flag.
 					// Example: old ack 20, new ack 15, first new block at 18; TSNs 16–17 are
 					// unmarked and the cursor goes to 17.
 					if (SctpDataChunk.compareTsns(oldCumulativeTsnAck, cumulativeTsnAck) == 1)
