@@ -51,21 +51,21 @@ namespace valmebex.mitavik
                 return null;
             }
             java.util.ArrayList arrayList = new java.util.ArrayList();
-            int num = 0;
+            int offset = 0;
             while (true)
             {
-                if (num >= buffer.getLength())
+                if (offset >= buffer.getLength())
                 {
                     break;
                 }
-                int num2 = global::valmebex.mitavik.RtcpPacket.nextLength(buffer, num);
-                if (num2 < 0 || num2 > buffer.getLength() - num)
+                int length = global::valmebex.mitavik.RtcpPacket.nextLength(buffer, offset);
+                if (length < 0 || length > buffer.getLength() - offset)
                 {
-                    global::valmebex.mitavik.Log.error(global::valmebex.StringExtensions.concat("Malformed RTCP packet detected. Length indicates ", global::valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(num2)), " but the buffer is only ", global::valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(buffer.getLength() - num))));
+                    global::valmebex.mitavik.Log.error(global::valmebex.StringExtensions.concat("Malformed RTCP packet detected. Length indicates ", global::valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(length)), " but the buffer is only ", global::valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(buffer.getLength() - offset))));
                     break;
                 }
-                arrayList.add(new global::valmebex.mitavik.RtcpPacket(buffer.subset(num, num2)));
-                num += num2;
+                arrayList.add(new global::valmebex.mitavik.RtcpPacket(buffer.subset(offset, length)));
+                offset += length;
             }
             return (global::valmebex.mitavik.RtcpPacket[])arrayList.toArray(new global::valmebex.mitavik.RtcpPacket[0]);
         }
@@ -171,22 +171,21 @@ namespace valmebex.mitavik
         private void setPaddingLength(int value)
         {
             setPadding(value > 0);
-            int num = 0;
+            int index = 0;
             while (true)
             {
-                if (num >= value)
+                if (index >= value)
                 {
                     break;
                 }
-                getBuffer().write8((int)(sbyte)valmebex.mitavik.BitAssistant.castByte((num >= value - 1) ? value : 0), getBuffer().getLength() - value + num);
-                num++;
+                getBuffer().write8((int)(sbyte)valmebex.mitavik.BitAssistant.castByte((index >= value - 1) ? value : 0), getBuffer().getLength() - value + index);
+                index++;
             }
         }
 
         public virtual void setPadding(bool value)
         {
-            bool flag = value;
-            getBuffer().write1(flag, 0, 2);
+            getBuffer().write1(value, 0, 2);
         }
 
         public RtcpPacket() : this(global::valmebex.mitavik.DataBuffer.allocate(4))

@@ -76,29 +76,29 @@ namespace valmebex.mitavik
 		/// </summary>
 		private int retainPort()
 		{
-			int num = this.__mappedPortIndex;
-			while (num < ArrayExtensions.getLength(this.__mappedPorts))
+			int index = this.__mappedPortIndex;
+			while (index < ArrayExtensions.getLength(this.__mappedPorts))
 			{
-				int num2 = this.__mappedPorts[num];
-				if (num2 > 0)
+				int port = this.__mappedPorts[index];
+				if (port > 0)
 				{
-					this.__mappedPorts[num] = 0;
-					this.__mappedPortIndex = num;
-					return num2;
+					this.__mappedPorts[index] = 0;
+					this.__mappedPortIndex = index;
+					return port;
 				}
-				num++;
+				index++;
 			}
-			num = 0;
-			while (num < this.__mappedPortIndex)
+			index = 0;
+			while (index < this.__mappedPortIndex)
 			{
-				int num2 = this.__mappedPorts[num];
-				if (num2 > 0)
+				int port = this.__mappedPorts[index];
+				if (port > 0)
 				{
-					this.__mappedPorts[num] = 0;
-					this.__mappedPortIndex = num;
-					return num2;
+					this.__mappedPorts[index] = 0;
+					this.__mappedPortIndex = index;
+					return port;
 				}
-				num++;
+				index++;
 			}
 			throw new java.lang.RuntimeException(new java.lang.Exception("All ports in use!"));
 		}
@@ -178,17 +178,17 @@ namespace valmebex.mitavik
 		{
 			TransportAddress transportAddress = new TransportAddress(externalIPAddress, externalPort);
 			VirtualNatMapping[] mappings = this.getMappings();
-			int num = mappings.Length;
-			for (int i = 0; i < num; i++)
+			int count = mappings.Length;
+			for (int i = 0; i < count; i++)
 			{
 				VirtualNatMapping virtualNatMapping = mappings[i];
-				bool flag = virtualNatMapping.getPort() != port;
-				if (flag)
+				bool otherPort = virtualNatMapping.getPort() != port;
+				if (otherPort)
 				{
 					continue;
 				}
-				bool flag2 = virtualNatMapping.getIsForwarding() || virtualNatMapping.checkExternalPermission(transportAddress, this.getMode());
-				if (flag2)
+				bool permitted = virtualNatMapping.getIsForwarding() || virtualNatMapping.checkExternalPermission(transportAddress, this.getMode());
+				if (permitted)
 				{
 					internalIPAddress.setValue(virtualNatMapping.getInternalAddress().getIPAddress());
 					internalPort.setValue(virtualNatMapping.getInternalAddress().getPort());
@@ -215,11 +215,11 @@ namespace valmebex.mitavik
 			this.setMode(mode);
 			this.setTimeout(60000);
 			// Slot i starts with port 49152 + i.
-			int num = 49152;
-			while (num <= 65535)
+			int port = 49152;
+			while (port <= 65535)
 			{
-				this.__mappedPorts[num - 49152] = num;
-				num++;
+				this.__mappedPorts[port - 49152] = port;
+				port++;
 			}
 			// Fisher-Yates shuffle, so ports are handed out in random rather than ascending order.
 			int i = ArrayExtensions.getLength(this.__mappedPorts);
@@ -227,10 +227,10 @@ namespace valmebex.mitavik
 			{
 				int count = i;
 				i--;
-				int num2 = LockedRandomizer.next(count);
-				int num3 = this.__mappedPorts[i];
-				this.__mappedPorts[i] = this.__mappedPorts[num2];
-				this.__mappedPorts[num2] = num3;
+				int swapIndex = LockedRandomizer.next(count);
+				int swapped = this.__mappedPorts[i];
+				this.__mappedPorts[i] = this.__mappedPorts[swapIndex];
+				this.__mappedPorts[swapIndex] = swapped;
 			}
 		}
 

@@ -99,31 +99,31 @@ namespace valmebex.mitavik
 
         public virtual bool bind()
         {
-            int num = 0;
+            int addressInUse = 0;
             // The address-in-use flag is collected but not returned by this overload. Callers that
             // need it must use an overload taking a BooleanHolder.
-            BooleanHolder booleanHolder = new BooleanHolder((num != 0));
-            int num1 = (bind(booleanHolder) ? 1 : 0);
-            num = (booleanHolder.getValue() ? 1 : 0);
-            return num1 != 0;
+            BooleanHolder booleanHolder = new BooleanHolder((addressInUse != 0));
+            int bound = (bind(booleanHolder) ? 1 : 0);
+            addressInUse = (booleanHolder.getValue() ? 1 : 0);
+            return bound != 0;
         }
 
         public virtual bool bind(string ipAddress)
         {
-            int num = 0;
-            BooleanHolder booleanHolder = new BooleanHolder((num != 0));
-            int num1 = (bind(ipAddress, booleanHolder) ? 1 : 0);
-            num = (booleanHolder.getValue() ? 1 : 0);
-            return num1 != 0;
+            int addressInUse = 0;
+            BooleanHolder booleanHolder = new BooleanHolder((addressInUse != 0));
+            int bound = (bind(ipAddress, booleanHolder) ? 1 : 0);
+            addressInUse = (booleanHolder.getValue() ? 1 : 0);
+            return bound != 0;
         }
 
         public virtual bool bind(int port)
         {
-            int num = 0;
-            BooleanHolder booleanHolder = new BooleanHolder((num != 0));
-            int num1 = (bind(port, booleanHolder) ? 1 : 0);
-            num = (booleanHolder.getValue() ? 1 : 0);
-            return num1 != 0;
+            int addressInUse = 0;
+            BooleanHolder booleanHolder = new BooleanHolder((addressInUse != 0));
+            int bound = (bind(port, booleanHolder) ? 1 : 0);
+            addressInUse = (booleanHolder.getValue() ? 1 : 0);
+            return bound != 0;
         }
 
         /// <summary>
@@ -140,29 +140,26 @@ namespace valmebex.mitavik
             }
             Holder holder = new Holder(__localIPAddress);
             IntegerHolder integerHolder = new IntegerHolder(__localPort);
-            int num = (_virtualAdapter.bind(ProtocolType.uaw, ipAddress, port, addressInUse, holder, integerHolder) ? 1 : 0);
+            int bound = (_virtualAdapter.bind(ProtocolType.uaw, ipAddress, port, addressInUse, holder, integerHolder) ? 1 : 0);
             __localIPAddress = (string)holder.getValue();
             __localPort = integerHolder.getValue();
-            return num != 0;
+            return bound != 0;
         }
 
         public virtual bool bind(BooleanHolder addressInUse)
         {
-            int num = (bind((string)null, addressInUse) ? 1 : 0);
-            return num != 0;
+            return bind((string)null, addressInUse);
         }
 
         public virtual bool bind(string ipAddress, BooleanHolder addressInUse)
         {
             // Port 0 is passed when no port is given.
-            int num = (bind(ipAddress, 0, addressInUse) ? 1 : 0);
-            return num != 0;
+            return bind(ipAddress, 0, addressInUse);
         }
 
         public virtual bool bind(int port, BooleanHolder addressInUse)
         {
-            int num = (bind((string)null, port, addressInUse) ? 1 : 0);
-            return num != 0;
+            return bind((string)null, port, addressInUse);
         }
 
         /// <summary>
@@ -186,11 +183,11 @@ namespace valmebex.mitavik
 
         public virtual bool bind(string ipAddress, int port)
         {
-            int num = 0;
-            BooleanHolder booleanHolder = new BooleanHolder((num != 0));
-            int num1 = (bind(ipAddress, port, booleanHolder) ? 1 : 0);
-            num = (booleanHolder.getValue() ? 1 : 0);
-            return num1 != 0;
+            int addressInUse = 0;
+            BooleanHolder booleanHolder = new BooleanHolder((addressInUse != 0));
+            int bound = (bind(ipAddress, port, booleanHolder) ? 1 : 0);
+            addressInUse = (booleanHolder.getValue() ? 1 : 0);
+            return bound != 0;
         }
 
         /// <summary>
@@ -309,13 +306,10 @@ namespace valmebex.mitavik
 
         public VirtualTcpSocket(VirtualAdapter adapter, bool server, bool ipv6, bool secure)
         {
-            int num = (server ? 1 : 0);
-            int num1 = (ipv6 ? 1 : 0);
-            int num2 = (secure ? 1 : 0);
             _virtualAdapter = adapter;
-            __server = num != 0;
-            __iPv6 = num1 != 0;
-            __secure = num2 != 0;
+            __server = server;
+            __iPv6 = ipv6;
+            __secure = secure;
         }
 
         public virtual VirtualPacket receive()
@@ -358,11 +352,11 @@ namespace valmebex.mitavik
         {
             if (StringExtensions.isNullOrEmpty(getLocalIPAddress()))
             {
-                int num = 0;
-                BooleanHolder booleanHolder = new BooleanHolder((num != 0));
-                int num1 = (bind(booleanHolder) ? 1 : 0);
-                num = (booleanHolder.getValue() ? 1 : 0);
-                if (num1 == 0)
+                int addressInUse = 0;
+                BooleanHolder booleanHolder = new BooleanHolder((addressInUse != 0));
+                int bound = (bind(booleanHolder) ? 1 : 0);
+                addressInUse = (booleanHolder.getValue() ? 1 : 0);
+                if (bound == 0)
                 {
                     java.lang.Exception exception = new java.lang.Exception("No ports available.");
                     throw new java.lang.RuntimeException(exception);
