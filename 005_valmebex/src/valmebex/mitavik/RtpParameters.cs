@@ -56,11 +56,11 @@ namespace valmebex.mitavik
         {
           // A new array one longer is built and swapped in, never changed in place. An array
           // returned earlier by the getter therefore stays as it was.
-          long[] numArray1 = new long[ArrayExtensions.getLength(this.getLocalSynchronizationSources()) + 1];
+          long[] sources = new long[ArrayExtensions.getLength(this.getLocalSynchronizationSources()) + 1];
           for (int index = 0; index < ArrayExtensions.getLength(this.getLocalSynchronizationSources()); ++index)
-            numArray1[index] = this.getLocalSynchronizationSources()[index];
-          numArray1[ArrayExtensions.getLength(numArray1) - 1] = localSynchronizationSource;
-          this.setLocalSynchronizationSources(numArray1);
+            sources[index] = this.getLocalSynchronizationSources()[index];
+          sources[ArrayExtensions.getLength(sources) - 1] = localSynchronizationSource;
+          this.setLocalSynchronizationSources(sources);
         }
       }
       finally
@@ -80,11 +80,11 @@ namespace valmebex.mitavik
       {
         if (!this.hasRemoteSynchronizationSource(remoteSynchronizationSource))
         {
-          long[] numArray1 = new long[ArrayExtensions.getLength(this.getRemoteSynchronizationSources()) + 1];
+          long[] sources = new long[ArrayExtensions.getLength(this.getRemoteSynchronizationSources()) + 1];
           for (int index = 0; index < ArrayExtensions.getLength(this.getRemoteSynchronizationSources()); ++index)
-            numArray1[index] = this.getRemoteSynchronizationSources()[index];
-          numArray1[ArrayExtensions.getLength(numArray1) - 1] = remoteSynchronizationSource;
-          this.setRemoteSynchronizationSources(numArray1);
+            sources[index] = this.getRemoteSynchronizationSources()[index];
+          sources[ArrayExtensions.getLength(sources) - 1] = remoteSynchronizationSource;
+          this.setRemoteSynchronizationSources(sources);
         }
       }
       finally
@@ -123,16 +123,14 @@ namespace valmebex.mitavik
       Monitor.Enter(obj);
       try
       {
-        foreach (long num in this.getRemoteSynchronizationSources())
+        foreach (long source in this.getRemoteSynchronizationSources())
         {
-          if (synchronizationSource == num)
+          if (synchronizationSource == source)
           {
-            bool flag = true;
-            return flag;
+            return true;
           }
         }
-        int num1 = 0;
-        return num1 != 0;
+        return false;
       }
       finally
       {
@@ -146,16 +144,14 @@ namespace valmebex.mitavik
       Monitor.Enter(obj);
       try
       {
-        foreach (long num in this.getLocalSynchronizationSources())
+        foreach (long source in this.getLocalSynchronizationSources())
         {
-          if (synchronizationSource == num)
+          if (synchronizationSource == source)
           {
-            bool flag = true;
-            return flag;
+            return true;
           }
         }
-        int num1 = 0;
-        return num1 != 0;
+        return false;
       }
       finally
       {

@@ -15,22 +15,22 @@ namespace valmebex.mitavik
 
     public virtual bool write(MediaFrame frame)
     {
-      int num = 0;
+      int cached = 0;
       object obj = this.__ioLock;
       Monitor.Enter(obj);
       try
       {
         // The buffers are searched from last to first. The first packetized buffer found supplies
         // the data buffers.
-        int length1 = ArrayExtensions.getLength((object[]) frame.getBuffers()) - 1;
+        int bufferIndex = ArrayExtensions.getLength((object[]) frame.getBuffers()) - 1;
         DataBuffer[] dataBufferArray = (DataBuffer[]) null;
         RtpPacketPair rtpPacketPair = (RtpPacketPair) null;
-        while (dataBufferArray == null && length1 >= 0)
+        while (dataBufferArray == null && bufferIndex >= 0)
         {
-          MediaBuffer mediaBuffer = frame.getBuffers()[length1];
+          MediaBuffer mediaBuffer = frame.getBuffers()[bufferIndex];
           if (mediaBuffer.getFormat().getIsPacketized())
             dataBufferArray = mediaBuffer.getDataBuffers();
-          --length1;
+          --bufferIndex;
         }
         if (dataBufferArray != null)
         {
@@ -43,18 +43,16 @@ namespace valmebex.mitavik
             int sequenceNumber = rtpPacketPair.getHeader().getSequenceNumber();
             // Slot = sequence % size. For example, with size 1024, sequence 1025 goes to slot 1.
             // Sequence numbers must be non-negative, since -1 would give a negative index.
-            RtpPacketPair cacheHandler = this.__rtpPacketCache[sequenceNumber % this.getLength()];
-            if (cacheHandler != (RtpPacketPair) null)
-              cacheHandler.getPayload().free();
+            RtpPacketPair previousPair = this.__rtpPacketCache[sequenceNumber % this.getLength()];
+            if (previousPair != (RtpPacketPair) null)
+              previousPair.getPayload().free();
             this.__rtpPacketCache[sequenceNumber % this.getLength()] = rtpPacketPair;
             // The method returns true once at least one packet has been cached.
-            num = 1;
+            cached = 1;
           }
-          int num1 = num;
-          return num1 != 0;
+          return cached != 0;
         }
-        int num2 = 0;
-        return num2 != 0;
+        return false;
       }
       finally
       {

@@ -21,11 +21,11 @@ namespace valmebex.mitavik
         /// order of equal items is not kept.
         /// </summary>
         private static int partition(java.util.ArrayList array, int left, int right, int pivotIndex, IFunction2 comparer) {
-            object obj = ArrayListExtensions.getItem(array).get(pivotIndex);
+            object pivot = ArrayListExtensions.getItem(array).get(pivotIndex);
             Sort.swap(array, pivotIndex, right);
             int i = left;
             for (int j = left; j < right; j++) {
-                if (Global.equals(comparer.invoke(ArrayListExtensions.getItem(array).get(j), obj), CompareResult.Negative)) {
+                if (Global.equals(comparer.invoke(ArrayListExtensions.getItem(array).get(j), pivot), CompareResult.Negative)) {
                     Sort.swap(array, j, i);
                     i++;
                 }
@@ -41,10 +41,10 @@ namespace valmebex.mitavik
             }
 
             // Middle index written this way so left + right cannot overflow.
-            int num = left + (right - left) / 2;
-            int num2 = Sort.partition(array, left, right, num, comparer);
-            doQuickSort(array, left, num2 - 1, comparer);
-            doQuickSort(array, num2 + 1, right, comparer);
+            int pivotIndex = left + (right - left) / 2;
+            int partitionIndex = Sort.partition(array, left, right, pivotIndex, comparer);
+            doQuickSort(array, left, partitionIndex - 1, comparer);
+            doQuickSort(array, partitionIndex + 1, right, comparer);
         }
 
         private static void swap(java.util.ArrayList array, int pos1, int pos2) {

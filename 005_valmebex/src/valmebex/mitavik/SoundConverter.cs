@@ -64,82 +64,75 @@ using System.ComponentModel;
             AudioFormat audioFormat = (AudioFormat)inputBuffer.getFormat();
             // Becomes 1 once dataBuffer is a pool buffer taken here that must be freed. The
             // caller's input buffer is never freed by this method.
-            int flag = 0;
+            int ownsBuffer = 0;
             if (!audioFormat.isEquivalent(this.getOutputFormat()))
             {
-                int flag2 = 0;
-                long clockRate = (long)((AudioFormat)inputBuffer.getFormat()).getClockRate();
-                long channelCount = (long)((AudioFormat)inputBuffer.getFormat()).getChannelCount();
-                int clockRate2 = ((AudioFormat)this.getOutputFormat()).getClockRate();
-                int channelCount2 = ((AudioFormat)this.getOutputFormat()).getChannelCount();
-                if ((long)channelCount2 != channelCount)
+                int converted = 0;
+                long inputClockRate = (long)((AudioFormat)inputBuffer.getFormat()).getClockRate();
+                long inputChannelCount = (long)((AudioFormat)inputBuffer.getFormat()).getChannelCount();
+                int outputClockRate = ((AudioFormat)this.getOutputFormat()).getClockRate();
+                int outputChannelCount = ((AudioFormat)this.getOutputFormat()).getChannelCount();
+                if ((long)outputChannelCount != inputChannelCount)
                 {
-                    DataBuffer buffer = DataBufferPool.getInstance().take(SoundUtility.calculateOutputLengthForChannelCount(dataBuffer.getLength(), (int)channelCount, channelCount2), dataBuffer.getLittleEndian());
-                    SoundUtility.convertChannelCount(dataBuffer, (int)channelCount, buffer, channelCount2);
-                    if (flag == 1)
+                    DataBuffer buffer = DataBufferPool.getInstance().take(SoundUtility.calculateOutputLengthForChannelCount(dataBuffer.getLength(), (int)inputChannelCount, outputChannelCount), dataBuffer.getLittleEndian());
+                    SoundUtility.convertChannelCount(dataBuffer, (int)inputChannelCount, buffer, outputChannelCount);
+                    if (ownsBuffer == 1)
                     {
                         dataBuffer.free();
                     }
                     dataBuffer = buffer;
-                    flag = 1;
+                    ownsBuffer = 1;
                     audioFormat = audioFormat.clone();
-                    audioFormat.setChannelCount(channelCount2);
-                    flag2 = 1;
+                    audioFormat.setChannelCount(outputChannelCount);
+                    converted = 1;
                 }
-                if ((long)clockRate2 != clockRate)
+                if ((long)outputClockRate != inputClockRate)
                 {
                     if (this.__resampler == null)
                     {
                         // Built once from the first rates that need resampling, then reused for
                         // every later frame.
-                        this.__resampler = new Resampler((int)clockRate, clockRate2);
+                        this.__resampler = new Resampler((int)inputClockRate, outputClockRate);
                     }
                     DataBuffer buffer2 = DataBufferPool.getInstance().take(this.__resampler.getOutputLength(dataBuffer), dataBuffer.getLittleEndian());
                     if (!this.__resampler.resample(dataBuffer, buffer2))
                     {
                         buffer2.free();
-                        java.lang.Exception e = new java.lang.Exception(StringExtensions.format("Could not convert audio buffer clock rate from {0} to {1}.", IntegerExtensions.toString(java.lang.Integer.valueOf((int)clockRate)), IntegerExtensions.toString(java.lang.Integer.valueOf(clockRate2))));
+                        java.lang.Exception e = new java.lang.Exception(StringExtensions.format("Could not convert audio buffer clock rate from {0} to {1}.", IntegerExtensions.toString(java.lang.Integer.valueOf((int)inputClockRate)), IntegerExtensions.toString(java.lang.Integer.valueOf(outputClockRate))));
                         java.lang.Throwable.__n350b49d78442d68bfb57f494();
 
 				throw new java.lang.RuntimeException((System.Exception)e);
                     }
                     // The base timestamp is kept as it is, and only the offset from it is scaled
-                    // by clockRate2 / clockRate, with truncation. Example: base 1000, timestamp
+                    // by outputClockRate / inputClockRate, with truncation. Example: base 1000, timestamp
                     // 1960, 48000 to 16000 gives 960 * 16000 / 48000 = 320, so the new timestamp
                     // is 1320.
                     if (this.__baseResampleTimestamp == -1L)
                     {
                         this.__baseResampleTimestamp = frame.getTimestamp();
                     }
-                    long num2 = frame.getTimestamp() - this.__baseResampleTimestamp;
-                    AudioFrame frame2 = frame;
-                    long numRef6 = this.__baseResampleTimestamp;
-                    long numRef7 = num2 * ((long)clockRate2);
-                    long numRef8 = clockRate;
-                    long num9 = (clockRate == -1L) ? -numRef7 : (numRef7 / numRef8);
-                    frame2.setTimestamp(numRef6 + num9);
+                    long offset = frame.getTimestamp() - this.__baseResampleTimestamp;
+                    long scaledOffset = offset * ((long)outputClockRate);
+                    long resampledOffset = (inputClockRate == -1L) ? -scaledOffset : (scaledOffset / inputClockRate);
+                    frame.setTimestamp(this.__baseResampleTimestamp + resampledOffset);
                     // The RTP timestamp is replaced only when the frame already carries one (not
                     // -1). It wraps to 32 bits, so 4294967396 becomes 100.
                     if (frame.getRtpTimestamp() != -1L)
                     {
-                        AudioFrame frame3 = frame;
-                        long numRef9 = frame.getTimestamp();
-                        long num10 = 0x100000000L;
-                        long num12 = (0x100000000L == -1L) ? 0L : (numRef9 % num10);
-                        frame3.setRtpTimestamp(num12);
+                        frame.setRtpTimestamp(frame.getTimestamp() % 0x100000000L);
                     }
-                    if (flag == 1)
+                    if (ownsBuffer == 1)
                     {
                         dataBuffer.free();
                     }
                     dataBuffer = buffer2;
-                    flag = 1;
+                    ownsBuffer = 1;
                     audioFormat = audioFormat.clone();
-                    audioFormat.setClockRate(clockRate2);
-                    flag2 = 1;
+                    audioFormat.setClockRate(outputClockRate);
+                    converted = 1;
                 }
                 // The converted buffer is attached only when at least one conversion happened.
-                if (flag2 == 1)
+                if (converted == 1)
                 {
                     frame.addBuffer(new AudioBuffer(dataBuffer, audioFormat));
                 }
@@ -147,7 +140,7 @@ using System.ComponentModel;
             this.raiseFrame(frame);
             // The pool buffer is freed only after raiseFrame returns, so it stays valid while the
             // frame is raised.
-            if (flag == 1)
+            if (ownsBuffer == 1)
             {
                 dataBuffer.free();
             }

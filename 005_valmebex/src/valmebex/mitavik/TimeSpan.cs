@@ -24,17 +24,17 @@ namespace valmebex.mitavik
 		{
 			// Ticks are 100 ns units, 10,000 per millisecond. For example, 37,235,000,000 ticks
 			// are 3,723,500 ms, which splits into 1 h, 2 min, 3 s and 500 ms.
-			long num = ticks / 10000L;
-			_milliseconds = (int)(num % 1000L);
-			num -= _milliseconds;
-			long num3 = num / 1000L;
-			_seconds = (int)(num3 % 60L);
-			num3 -= _seconds;
-			long num5 = num3 / 60L;
-			_minutes = (int)(num5 % 60L);
-			num5 -= _minutes;
-			long num7 = num5 / 60L;
-			_hours = (int)num7;
+			long milliseconds = ticks / 10000L;
+			_milliseconds = (int)(milliseconds % 1000L);
+			milliseconds -= _milliseconds;
+			long seconds = milliseconds / 1000L;
+			_seconds = (int)(seconds % 60L);
+			seconds -= _seconds;
+			long minutes = seconds / 60L;
+			_minutes = (int)(minutes % 60L);
+			minutes -= _minutes;
+			long hours = minutes / 60L;
+			_hours = (int)hours;
 		}
 
 		[global::IKVM.Attributes.LineNumberTable(27)]

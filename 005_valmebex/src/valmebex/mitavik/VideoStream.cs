@@ -18,45 +18,45 @@ namespace valmebex.mitavik
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 137, 98, 105, 105, 104, 123, 111, 107, 238, 
 			61, 231, 70, 127, 4, 111, 107, 238, 61, 233, 70 })]
 		protected internal virtual VideoFormat createFormat(string name, int clockRate, string parameters, int payloadType) {
-			VideoFormat al = new VideoFormat(name, clockRate);
-			al.setRegisteredPayloadType(payloadType);
-			al.setIsPacketized(true);
+			VideoFormat format = new VideoFormat(name, clockRate);
+			format.setRegisteredPayloadType(payloadType);
+			format.setIsPacketized(true);
 			IVideoOutput[] imoArray = (IVideoOutput[])(object)this.getInputs();
-			int num = imoArray.Length;
-			int num2 = 0;
+			int inputCount = imoArray.Length;
+			int inputIndex = 0;
 			IVideoOutput imo;
 			VideoFormat vf;
 			// If an attached input's output format is equivalent to the new format, the new format
 			// copies that input's injected flag.
 			while (true) {
-				if (num2 >= num) {
+				if (inputIndex >= inputCount) {
 					break;
 				}
-				imo = imoArray[num2];
+				imo = imoArray[inputIndex];
 				vf = (VideoFormat)(object)imo.getOutputFormat();
-				if (vf.isEquivalent((MediaFormat)al)) {
-					al.setIsInjected(vf.getIsInjected());
+				if (vf.isEquivalent((MediaFormat)format)) {
+					format.setIsInjected(vf.getIsInjected());
 				}
-				num2++;
+				inputIndex++;
 			}
 			IVideoInput[] imiArray = (IVideoInput[])(object)this.getOutputs();
-			int num3 = imiArray.Length;
-			int num4 = 0;
+			int outputCount = imiArray.Length;
+			int outputIndex = 0;
 			// The outputs are checked after the inputs. So when both sides hold an equivalent
 			// format, the flag from the last matching output wins. With no inputs or outputs, the
 			// flag keeps its default.
 			while (true) {
-				if (num4 >= num3) {
+				if (outputIndex >= outputCount) {
 					break;
 				}
-				IVideoInput imi = imiArray[num4];
+				IVideoInput imi = imiArray[outputIndex];
 				VideoFormat vf2 = (VideoFormat)(object)imi.getInputFormat();
-				if (vf2.isEquivalent((MediaFormat)al)) {
-					al.setIsInjected(vf2.getIsInjected());
+				if (vf2.isEquivalent((MediaFormat)format)) {
+					format.setIsInjected(vf2.getIsInjected());
 				}
-				num4++;
+				outputIndex++;
 			}
-			return al;
+			return format;
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
