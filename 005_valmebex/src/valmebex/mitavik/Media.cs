@@ -66,19 +66,19 @@ namespace valmebex.mitavik
 
         private void audioTrack_OnDestroyed()
         {
-            IAction0 local1 = this._onAudioDestroyed;
-            if (local1 != null)
+            IAction0 callback = this._onAudioDestroyed;
+            if (callback != null)
             {
-                local1.invoke();
+                callback.invoke();
             }
         }
 
         private void audioTrack_OnPcmBuffer(AudioBuffer pcmBuffer)
         {
-            IAction1 local1 = this._onAudioLevel;
-            if (local1 != null)
+            IAction1 callback = this._onAudioLevel;
+            if (callback != null)
             {
-                local1.invoke(java.lang.Double.valueOf(pcmBuffer.calculateLevel()));
+                callback.invoke(java.lang.Double.valueOf(pcmBuffer.calculateLevel()));
             }
         }
 
@@ -118,9 +118,9 @@ namespace valmebex.mitavik
             {
                 return videoTrack.grabFrame();
             }
-            Promise val1 = new Promise();
-            val1.reject(new java.lang.Exception("No video track."));
-            return val1;
+            Promise promise = new Promise();
+            promise.reject(new java.lang.Exception("No video track."));
+            return promise;
         }
 
         public Media()
@@ -186,19 +186,19 @@ namespace valmebex.mitavik
 
         private void videoTrack_OnDestroyed()
         {
-            IAction0 local1 = this._onVideoDestroyed;
-            if (local1 != null)
+            IAction0 callback = this._onVideoDestroyed;
+            if (callback != null)
             {
-                local1.invoke();
+                callback.invoke();
             }
         }
 
         private void videoTrack_OnSize(Size size)
         {
-            IAction1 local1 = this._onVideoSize;
-            if (local1 != null)
+            IAction1 callback = this._onVideoSize;
+            if (callback != null)
             {
-                local1.invoke(size);
+                callback.invoke(size);
             }
         }
 
@@ -243,14 +243,12 @@ namespace valmebex.mitavik
 
         protected internal virtual void setIsRecordingAudio(bool value)
         {
-            bool flag = value;
-            this._isRecordingAudio = flag;
+            this._isRecordingAudio = value;
         }
 
         protected internal virtual void setIsRecordingVideo(bool value)
         {
-            bool flag = value;
-            this._isRecordingVideo = flag;
+            this._isRecordingVideo = value;
         }
 
         public override Size getVideoSize()

@@ -207,11 +207,11 @@ namespace valmebex.mitavik
 			System.Threading.Monitor.Enter(obj);
 			try
 			{
-				MediaFormat[] array = (MediaFormat[])getValues();
-				int num = array.Length;
-				for (int index = 0; index < num; index++)
+				MediaFormat[] formats = (MediaFormat[])getValues();
+				int count = formats.Length;
+				for (int index = 0; index < count; index++)
 				{
-					MediaFormat mediaFormat = array[index];
+					MediaFormat mediaFormat = formats[index];
 					if (mediaFormat.isEquivalent(format))
 					{
 						return mediaFormat;
@@ -238,11 +238,11 @@ namespace valmebex.mitavik
 			System.Threading.Monitor.Enter(obj);
 			try
 			{
-				MediaFormat[] array = (MediaFormat[])getValues();
-				int num = array.Length;
-				for (int index = 0; index < num; index++)
+				MediaFormat[] formats = (MediaFormat[])getValues();
+				int count = formats.Length;
+				for (int index = 0; index < count; index++)
 				{
-					MediaFormat mediaFormat = array[index];
+					MediaFormat mediaFormat = formats[index];
 					if (mediaFormat.isEquivalent(format, ignoreIsPacketized))
 					{
 						return mediaFormat;
@@ -268,11 +268,11 @@ namespace valmebex.mitavik
 			System.Threading.Monitor.Enter(obj);
 			try
 			{
-				MediaFormat[] array = (MediaFormat[])getValues();
-				int num = array.Length;
-				for (int index = 0; index < num; index++)
+				MediaFormat[] formats = (MediaFormat[])getValues();
+				int count = formats.Length;
+				for (int index = 0; index < count; index++)
 				{
-					MediaFormat mediaFormat = array[index];
+					MediaFormat mediaFormat = formats[index];
 					if (mediaFormat.isEquivalent(format))
 					{
 						return true;

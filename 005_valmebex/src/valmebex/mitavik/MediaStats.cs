@@ -203,18 +203,18 @@ namespace valmebex.mitavik
 			{
 				return null;
 			}
-			int num = 0;
+			int index = 0;
 			int length = tracks.Length;
-			while (num < length)
+			while (index < length)
 			{
-				MediaTrackStats mediaTrackStats = tracks[num];
+				MediaTrackStats mediaTrackStats = tracks[index];
 				// The first track with a matching id wins if ids repeat. The array must hold no
 				// null elements.
 				if (Global.equals(mediaTrackStats.getId(), trackId))
 				{
 					return mediaTrackStats;
 				}
-				num++;
+				index++;
 			}
 			return null;
 		}

@@ -52,23 +52,7 @@ namespace valmebex.mitavik
 		}
 		internal virtual void setStopped(bool value)
 		{
-			// The branches reduce to storing value itself: true stores true and false stores
-			// false.
-			bool b;
-			{
-				int num;
-				num = 1;
-				if (value)
-				{
-					num = 1;
-				}
-				else
-				{
-					num = 0;
-				}
-				b = num != 0;
-			}
-			_stopped = b;
+			_stopped = value;
 		}
 		
 		/// <summary>
@@ -86,21 +70,7 @@ namespace valmebex.mitavik
 		}
 		internal virtual void setDetached(bool value)
 		{
-			bool b;
-			{
-				int num;
-				num = 1;
-				if (value)
-				{
-					num = 1;
-				}
-				else
-				{
-					num = 0;
-				}
-				b = num != 0;
-			}
-			_detached = b;
+			_detached = value;
 		}
 		internal virtual void setFrameWidth(int value)
 		{
