@@ -46,7 +46,7 @@ namespace valmebex.mitavik
 		public SctpChunkListChunkParameter(byte[] chunkList)
 		{
 			// Written big in the two-byte type field.
-			setType(32771);
+			setType(SctpParameterType._chunkList);
 			setChunkList(chunkList);
 		}
 		public virtual void setChunkList(byte[] value)

@@ -55,9 +55,9 @@ namespace valmebex.mitavik
         public static byte[] getBytes(SctpCookiePreservativeChunkParameter parameter)
         {
             var bytes = new ByteCollection();
-            // Written as a literal 9 rather than via getType; it matches the type the constructor
+            // Written from SctpParameterType rather than via getType; it matches the type the constructor
             // sets.
-            bytes.addRange(Binary.toBytes16(9, false));
+            bytes.addRange(Binary.toBytes16(SctpParameterType._cookiePreservative, false));
             bytes.addRange(Binary.toBytes16(8, false));
             bytes.addRange(Binary.toBytes32(parameter.getSuggestedCookieLifeSpanIncrement(), false));
             return bytes.toArray();
@@ -80,7 +80,7 @@ namespace valmebex.mitavik
             // Caps the value at 4294967295, the largest unsigned 32-bit number, so it fits the
             // 4-byte field. For example, 5000000000 becomes 4294967295.
             cookieIncrement = MathAssistant.min(4294967295L, cookieIncrement);
-            base.setType(9);
+            base.setType(SctpParameterType._cookiePreservative);
             setSuggestedCookieLifeSpanIncrement(cookieIncrement);
             return;
         }

@@ -36,7 +36,7 @@ namespace valmebex.mitavik {
             ByteCollection output = new ByteCollection();
             // Same literal type as set in the constructor, so change both together. The length is
             // always 4, so no padding follows.
-            output.addRange(Binary.toBytes16(49152, false));
+            output.addRange(Binary.toBytes16(SctpParameterType._forwardTsnSupportedParameter, false));
             output.addRange(Binary.toBytes16(parameter.__length, false));
             return output.toArray();
         }
@@ -47,7 +47,7 @@ namespace valmebex.mitavik {
         public SctpForwardTsnSupportedChunkParameter()
         {
             __length = 4;
-            setType(49152);
+            setType(SctpParameterType._forwardTsnSupportedParameter);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

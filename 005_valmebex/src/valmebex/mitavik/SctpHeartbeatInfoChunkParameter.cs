@@ -67,7 +67,7 @@ namespace valmebex.mitavik
     public SctpHeartbeatInfoChunkParameter(byte[] senderSpecificHeartbeatInfo) : base()
     {
       // The writer emits getType(), so this is the type that goes on the wire.
-      setType(1);
+      setType(SctpParameterType._heartbeatInfo);
       setSenderSpecificHeartbeatInfo(senderSpecificHeartbeatInfo);
     }
 

@@ -26,7 +26,7 @@ namespace valmebex.mitavik
       ByteCollection byteWriter = new ByteCollection();
       // The type is written as a literal 11, matching the constructor, rather than read from
       // getType.
-      byteWriter.addRange(Binary.toBytes16(11, false));
+      byteWriter.addRange(Binary.toBytes16(SctpParameterType._hostNameAddress, false));
       var hostname = Encoding.getUTF8().getBytes(parameter.getHostName());
       // The length counts UTF-8 bytes, not characters: "héllo" is 6 bytes, giving a length of 10.
       byteWriter.addRange(Binary.toBytes16(hostname.Length + 4, false));
@@ -44,7 +44,7 @@ namespace valmebex.mitavik
 
     public SctpHostNameAddressChunkParameter(string hostName) : base()
     {
-      setType(11);
+      setType(SctpParameterType._hostNameAddress);
       setHostName(hostName);
     }
 

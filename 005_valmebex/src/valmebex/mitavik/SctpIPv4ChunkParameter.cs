@@ -46,7 +46,7 @@ namespace valmebex.mitavik
             ByteCollection byteCollection = new ByteCollection();
             try
             {
-                byteCollection.addRange(Binary.toBytes16(5, false));
+                byteCollection.addRange(Binary.toBytes16(SctpParameterType._ipv4Address, false));
                 // Length 8 = 4 header bytes + 4 address bytes, so no padding follows.
                 byteCollection.addRange(Binary.toBytes16(8, false));
                 byteCollection.addRange(LocalNetwork.getAddressBytes(parameter.getIPv4Address()));
@@ -70,7 +70,7 @@ namespace valmebex.mitavik
 
         public SctpIPv4ChunkParameter(string ipv4Address)
         {
-            base.setType(5);
+            base.setType(SctpParameterType._ipv4Address);
             this.setIPv4Address(ipv4Address);
         }
 

@@ -45,7 +45,7 @@ namespace valmebex.mitavik
 
     public SctpRequestedHmacAlgorithmChunkParameter(int[] hmacIdentifiers)
     {
-      this.setType(32772);
+      this.setType(SctpParameterType._requestedHmacAlgorithmParameter);
       this.setHmacIdentifiers(hmacIdentifiers);
     }
 

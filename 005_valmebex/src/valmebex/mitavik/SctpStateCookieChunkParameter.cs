@@ -17,7 +17,7 @@ public static SctpStateCookieChunkParameter parseBytes(byte[] bytes, IntegerHold
 } return null;}
 
 /// <param name="parameter"> the parameter.</param>
-public static byte[] getBytes(SctpStateCookieChunkParameter parameter) {var bytes = new ByteCollection();bytes.addRange(Binary.toBytes16(7, false));var stateCookieBytes = parameter.getStateCookie() == null ? parameter.getStateCookieBytes() : parameter.getStateCookie().getBytes();bytes.addRange(Binary.toBytes16(4 + stateCookieBytes.Length, false));bytes.addRange(stateCookieBytes);SctpChunk.addPadding(bytes);return bytes.toArray();}
+public static byte[] getBytes(SctpStateCookieChunkParameter parameter) {var bytes = new ByteCollection();bytes.addRange(Binary.toBytes16(SctpParameterType._stateCookie, false));var stateCookieBytes = parameter.getStateCookie() == null ? parameter.getStateCookieBytes() : parameter.getStateCookie().getBytes();bytes.addRange(Binary.toBytes16(4 + stateCookieBytes.Length, false));bytes.addRange(stateCookieBytes);SctpChunk.addPadding(bytes);return bytes.toArray();}
 
 /// <param name="stateCookieBytes"> the state_cookie_bytes</param>
 public SctpStateCookieChunkParameter(byte[] stateCookieBytes) {
@@ -26,7 +26,7 @@ public SctpStateCookieChunkParameter(byte[] stateCookieBytes) {
 // offset 2 as including the 4-byte header. The offset it reports adds the padding
 // SctpChunk.calculatePaddingBytes gives for that length. A length below 4 makes the array size
 // negative. That throws, is caught, and yields null with an offset of 0.
-base.setType(7);setStateCookieBytes(stateCookieBytes);
+base.setType(SctpParameterType._stateCookie);setStateCookieBytes(stateCookieBytes);
 }
 
 
@@ -53,7 +53,7 @@ public static SctpStateCookieChunkParameter parseBytes(byte[] value, int startIn
 public SctpStateCookieChunkParameter(SctpStateCookie stateCookie) {
 // When a decoded cookie is present, getBytes re-serializes it, computing a fresh MAC with the
 // cookie's own key, instead of using any raw bytes.
-base.setType(7);setStateCookie(stateCookie);
+base.setType(SctpParameterType._stateCookie);setStateCookie(stateCookie);
 }
 
 

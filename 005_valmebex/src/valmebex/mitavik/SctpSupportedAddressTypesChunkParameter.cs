@@ -65,7 +65,7 @@ namespace valmebex.mitavik
         public static byte[] getBytes(valmebex.mitavik.SctpSupportedAddressTypesChunkParameter parameter) {
             ByteCollection collection = new ByteCollection();
             // The type is written as the literal 12, not read from getType().
-            collection.addRange(Binary.toBytes16(12, false));
+            collection.addRange(Binary.toBytes16(SctpParameterType._supportedAddressTypes, false));
             // The length is 4 header bytes plus 2 per entry and leaves out padding. Three types
             // give 4 + 2 * 3 = 10.
             collection.addRange(Binary.toBytes16((4 + (2 * ArrayExtensions.getLength(parameter.getAddressTypes()))), false));
@@ -88,7 +88,7 @@ namespace valmebex.mitavik
                 159, 131, 66, 105, 105, 106})]
         public SctpSupportedAddressTypesChunkParameter(int[] addressTypes) : 
                 base() {
-            this.setType(12);
+            this.setType(SctpParameterType._supportedAddressTypes);
             this.setAddressTypes(addressTypes);
         }
         

@@ -57,7 +57,7 @@ namespace valmebex.mitavik
                 159, 132, 98, 105, 108, 106})]
         public SctpSupportedExtensionsChunkParameter(byte[] extensions) : 
                 base() {
-            this.setType(32776);
+            this.setType(SctpParameterType._supportedExtensionsParameter);
             this.setSupportedChunkExtensions(extensions);
         }
         

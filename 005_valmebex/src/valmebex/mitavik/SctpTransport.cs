@@ -767,7 +767,7 @@ namespace valmebex.mitavik
                 valmebex.mitavik.SctpTlvParameter[] unrecognizedParameters = incomingINITACKChunk.getUnrecognizedParameter().getUnrecognizedParameters();
                 foreach (valmebex.mitavik.SctpTlvParameter parameter in unrecognizedParameters)
                 {
-                    if (parameter.getType() == 49152)
+                    if (parameter.getType() == valmebex.mitavik.SctpParameterType._forwardTsnSupportedParameter)
                     {
                         valmebex.mitavik.SctpPartialReliabilitySupportParameters partialReliability = this.@__tcb.getPartialReliabilitySupport();
                         if (partialReliability == null)
@@ -944,7 +944,7 @@ namespace valmebex.mitavik
                     valmebex.mitavik.SctpTlvParameter[] parameters = unrecognizedParameters.getParameters();
                     foreach (valmebex.mitavik.SctpTlvParameter parameter in parameters)
                     {
-                        if (parameter.getType() == 49152)
+                        if (parameter.getType() == valmebex.mitavik.SctpParameterType._forwardTsnSupportedParameter)
                         {
                             valmebex.mitavik.SctpPartialReliabilitySupportParameters partialReliability = this.@__tcb.getPartialReliabilitySupport();
                             if (partialReliability == null)

@@ -71,7 +71,7 @@ namespace valmebex.mitavik
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public SctpUnrecognizedParameterChunkParameter(SctpTlvParameter[] chunkParameter)
 		{
-			setType(8);
+			setType(SctpParameterType._unrecognizedParameter);
 			setUnrecognizedParameters(chunkParameter);
 		}
 
@@ -79,7 +79,7 @@ namespace valmebex.mitavik
 		public static byte[] getBytes(SctpUnrecognizedParameterChunkParameter parameter)
 		{
 			ByteCollection collection = new ByteCollection();
-			collection.addRange(Binary.toBytes16(8, false));
+			collection.addRange(Binary.toBytes16(SctpParameterType._unrecognizedParameter, false));
 			foreach (SctpTlvParameter unrecognized in parameter.getUnrecognizedParameters())
 			{
 				collection.addRange(unrecognized.getBytes());
