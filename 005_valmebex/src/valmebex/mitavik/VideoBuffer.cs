@@ -96,8 +96,8 @@ namespace valmebex.mitavik
 			// partly.
 			if (buffer.getLength() < length)
 			{
-				global::java.lang.Exception exception1 = new global::java.lang.Exception(global::valmebex.StringExtensions.format("Buffer too small. Minimum buffer length is {0} but buffer length is {1}.", (object) global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(length)), (object) global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(buffer.getLength()))));
-				throw new global::java.lang.RuntimeException((global::System.Exception) exception1);
+				global::java.lang.Exception exception = new global::java.lang.Exception(global::valmebex.StringExtensions.format("Buffer too small. Minimum buffer length is {0} but buffer length is {1}.", (object) global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(length)), (object) global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(buffer.getLength()))));
+				throw new global::java.lang.RuntimeException((global::System.Exception) exception);
 			}
 
 			bool isBgr = global::valmebex.StringExtensions.isEqual(global::valmebex.mitavik.VideoFormat.getBgrName(), formatName, global::valmebex.mitavik.StringComparison.InvariantCultureIgnoreCase);
@@ -154,8 +154,8 @@ namespace valmebex.mitavik
 				// throws here.
 				if (!isYuvType)
 				{
-					global::java.lang.Exception exception2 = new global::java.lang.Exception(global::valmebex.StringExtensions.format("Could not create custom video buffer. Format \'{0}\' is not recognized.", (object) formatName));
-					throw new global::java.lang.RuntimeException((global::System.Exception) exception2);
+					global::java.lang.Exception exception = new global::java.lang.Exception(global::valmebex.StringExtensions.format("Could not create custom video buffer. Format \'{0}\' is not recognized.", (object) formatName));
+					throw new global::java.lang.RuntimeException((global::System.Exception) exception);
 				}
 				
 				int y = (int) global::IKVM.Runtime.ByteCodeHelper.d2i(0.299 * (double) red + 0.587 * (double) green + 0.110004 * (double) blue);

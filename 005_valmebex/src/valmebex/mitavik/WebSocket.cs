@@ -228,10 +228,10 @@ namespace valmebex.mitavik
             return -1;
         }
         
-        private bool handshakeResponseIsValid(string responseLine1, java.util.HashMap responseHeaders)
+        private bool handshakeResponseIsValid(string statusLine, java.util.HashMap responseHeaders)
         {
             // The status line must match exactly, including the reason phrase and HTTP/1.1.
-            if (!valmebex.mitavik.Global.equals(responseLine1, "HTTP/1.1 101 Switching Protocols"))
+            if (!valmebex.mitavik.Global.equals(statusLine, "HTTP/1.1 101 Switching Protocols"))
                 return false;
             // Header lookups use the names exactly as the server wrote them, because the map is
             // keyed by the raw header name.
@@ -720,7 +720,7 @@ namespace valmebex.mitavik
                     string responseString = valmebex.mitavik.Utf8.decode(responseBytes, 0, valmebex.mitavik.ArrayExtensions.getLength(responseBytes));
                     string[] lines = valmebex.mitavik.Splitter.split(valmebex.StringExtensions.trimEnd(responseString, new char[]{'\r', '\n'}), "\r\n");
                     java.util.HashMap responseHeaders = new java.util.HashMap();
-                    string line1 = lines[0];
+                    string statusLine = lines[0];
                     if (valmebex.mitavik.ArrayExtensions.getLength((object[]) lines) > 1)
                     {
                         for (int i = 1; i < valmebex.mitavik.ArrayExtensions.getLength((object[]) lines); i++)
@@ -739,12 +739,12 @@ namespace valmebex.mitavik
                     {
                         valmebex.mitavik.WebSocketMockResponse responseArgs = new valmebex.mitavik.WebSocketMockResponse();
                         responseArgs.setResponseUri(this._requestUri);
-                        string[] line1Parts = valmebex.StringExtensions.split(line1, new char[]{' '});
-                        if (valmebex.mitavik.ArrayExtensions.getLength((object[]) line1Parts) > 1)
+                        string[] statusLineParts = valmebex.StringExtensions.split(statusLine, new char[]{' '});
+                        if (valmebex.mitavik.ArrayExtensions.getLength((object[]) statusLineParts) > 1)
                         {
                             int statusCode = 0;
                             valmebex.mitavik.IntegerHolder statusCodeHolder = new valmebex.mitavik.IntegerHolder(statusCode);
-                            bool statusCodeParsed = valmebex.mitavik.ParseAssistant.tryParseIntegerValue(line1Parts[1], statusCodeHolder);
+                            bool statusCodeParsed = valmebex.mitavik.ParseAssistant.tryParseIntegerValue(statusLineParts[1], statusCodeHolder);
                             statusCode = statusCodeHolder.getValue();
                             if (statusCodeParsed)
                                 responseArgs.setStatusCode(statusCode);
@@ -776,7 +776,7 @@ namespace valmebex.mitavik
                         responseReceivedArgs.setSender(this._openArgs.getSender());
                         this._openArgs.getOnResponseReceived().invoke(responseReceivedArgs);
                     }
-                    if (this.handshakeResponseIsValid(line1, responseHeaders))
+                    if (this.handshakeResponseIsValid(statusLine, responseHeaders))
                     {
                         lock (this._stateLock)
                         {
@@ -1105,9 +1105,9 @@ namespace valmebex.mitavik
         internal class CloseCompleteCallback : java.lang.Object, valmebex.mitavik.IActionDelegate1, valmebex.mitavik.IAction1
         {
             
-            internal CloseCompleteCallback(valmebex.mitavik.WebSocket arg1)
+            internal CloseCompleteCallback(valmebex.mitavik.WebSocket webSocket)
             {
-                this._parentWebSocket = arg1;
+                this._parentWebSocket = webSocket;
             }
 
             public virtual void invoke(valmebex.mitavik.WebSocketCloseCompleteArgs e)
@@ -1134,9 +1134,9 @@ namespace valmebex.mitavik
         internal class DnsResolveCallback : java.lang.Object, valmebex.mitavik.IActionDelegate2, valmebex.mitavik.IAction2
         {
             
-            internal DnsResolveCallback(valmebex.mitavik.WebSocket arg1)
+            internal DnsResolveCallback(valmebex.mitavik.WebSocket webSocket)
             {
-                this._parentWebSocket = arg1;
+                this._parentWebSocket = webSocket;
             }
 
             public virtual void invoke(string[] ipAddresses, object state)
@@ -1160,9 +1160,9 @@ namespace valmebex.mitavik
         internal class SendNowSuccessCallback : java.lang.Object, valmebex.mitavik.IActionDelegate0, valmebex.mitavik.IAction0
         {
             
-            internal SendNowSuccessCallback(valmebex.mitavik.WebSocket arg1)
+            internal SendNowSuccessCallback(valmebex.mitavik.WebSocket webSocket)
             {
-                this._parentWebSocket = arg1;
+                this._parentWebSocket = webSocket;
             }
 
             public virtual string getId()
@@ -1181,9 +1181,9 @@ namespace valmebex.mitavik
         internal class SendNowFailureCallback : java.lang.Object, valmebex.mitavik.IActionDelegate2, valmebex.mitavik.IAction2
         {
             
-            internal SendNowFailureCallback(valmebex.mitavik.WebSocket arg1)
+            internal SendNowFailureCallback(valmebex.mitavik.WebSocket webSocket)
             {
-                this._parentWebSocket = arg1;
+                this._parentWebSocket = webSocket;
             }
 
             public virtual void invoke(java.lang.Exception exception, java.lang.Boolean timedOut)
@@ -1207,9 +1207,9 @@ namespace valmebex.mitavik
         internal class ConnectSuccessCallback : java.lang.Object, valmebex.mitavik.IActionDelegate0, valmebex.mitavik.IAction0
         {
             
-            internal ConnectSuccessCallback(valmebex.mitavik.WebSocket arg1)
+            internal ConnectSuccessCallback(valmebex.mitavik.WebSocket webSocket)
             {
-                this._parentWebSocket = arg1;
+                this._parentWebSocket = webSocket;
             }
 
             public virtual string getId()
@@ -1228,9 +1228,9 @@ namespace valmebex.mitavik
         internal class ConnectFailureCallback : java.lang.Object, valmebex.mitavik.IActionDelegate2, valmebex.mitavik.IAction2
         {
             
-            internal ConnectFailureCallback(valmebex.mitavik.WebSocket arg1)
+            internal ConnectFailureCallback(valmebex.mitavik.WebSocket webSocket)
             {
-                this._parentWebSocket = arg1;
+                this._parentWebSocket = webSocket;
             }
 
             public virtual void invoke(java.lang.Exception exception, java.lang.Boolean timedOut)
@@ -1254,9 +1254,9 @@ namespace valmebex.mitavik
         internal class HandshakeReceiveSuccessCallback : java.lang.Object, valmebex.mitavik.IActionDelegate1, valmebex.mitavik.IAction1
         {
             
-            internal HandshakeReceiveSuccessCallback(valmebex.mitavik.WebSocket arg1)
+            internal HandshakeReceiveSuccessCallback(valmebex.mitavik.WebSocket webSocket)
             {
-                this._parentWebSocket = arg1;
+                this._parentWebSocket = webSocket;
             }
 
             public virtual void invoke(valmebex.mitavik.DataBuffer buffer)
@@ -1280,9 +1280,9 @@ namespace valmebex.mitavik
         internal class HandshakeReceiveFailureCallback : java.lang.Object, valmebex.mitavik.IActionDelegate2, valmebex.mitavik.IAction2
         {
             
-            internal HandshakeReceiveFailureCallback(valmebex.mitavik.WebSocket arg1)
+            internal HandshakeReceiveFailureCallback(valmebex.mitavik.WebSocket webSocket)
             {
-                this._parentWebSocket = arg1;
+                this._parentWebSocket = webSocket;
             }
 
             public virtual void invoke(java.lang.Exception exception, java.lang.Boolean timedOut)
@@ -1306,9 +1306,9 @@ namespace valmebex.mitavik
         internal class ListenSuccessCallback : java.lang.Object, valmebex.mitavik.IActionDelegate1, valmebex.mitavik.IAction1
         {
             
-            internal ListenSuccessCallback(valmebex.mitavik.WebSocket arg1)
+            internal ListenSuccessCallback(valmebex.mitavik.WebSocket webSocket)
             {
-                this._parentWebSocket = arg1;
+                this._parentWebSocket = webSocket;
             }
 
             public virtual void invoke(valmebex.mitavik.DataBuffer buffer)
@@ -1332,9 +1332,9 @@ namespace valmebex.mitavik
         internal class ListenFailureCallback : java.lang.Object, valmebex.mitavik.IActionDelegate2, valmebex.mitavik.IAction2
         {
             
-            internal ListenFailureCallback(valmebex.mitavik.WebSocket arg1)
+            internal ListenFailureCallback(valmebex.mitavik.WebSocket webSocket)
             {
-                this._parentWebSocket = arg1;
+                this._parentWebSocket = webSocket;
             }
 
             public virtual void invoke(java.lang.Exception exception, java.lang.Boolean timedOut)
@@ -1358,9 +1358,9 @@ namespace valmebex.mitavik
         internal class HandshakeSendSuccessCallback : java.lang.Object, valmebex.mitavik.IActionDelegate0, valmebex.mitavik.IAction0
         {
             
-            internal HandshakeSendSuccessCallback(valmebex.mitavik.WebSocket arg1)
+            internal HandshakeSendSuccessCallback(valmebex.mitavik.WebSocket webSocket)
             {
-                this._parentWebSocket = arg1;
+                this._parentWebSocket = webSocket;
             }
 
             public virtual string getId()
@@ -1379,9 +1379,9 @@ namespace valmebex.mitavik
         internal class HandshakeSendFailureCallback : java.lang.Object, valmebex.mitavik.IActionDelegate2, valmebex.mitavik.IAction2
         {
             
-            internal HandshakeSendFailureCallback(valmebex.mitavik.WebSocket arg1)
+            internal HandshakeSendFailureCallback(valmebex.mitavik.WebSocket webSocket)
             {
-                this._parentWebSocket = arg1;
+                this._parentWebSocket = webSocket;
             }
 
             public virtual void invoke(java.lang.Exception exception, java.lang.Boolean timedOut)
