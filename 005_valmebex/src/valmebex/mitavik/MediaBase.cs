@@ -170,11 +170,10 @@ namespace valmebex.mitavik
 		{
 			// If no audio track exists yet, the value is dropped. It is not stored and is not
 			// applied to tracks added later.
-			int num = (value ? 1 : 0);
 			global::valmebex.mitavik.IAudioTrack audioTrack = this.getAudioTrack();
 			if (audioTrack != null)
 			{
-				audioTrack.setMuted(num != 0);
+				audioTrack.setMuted(value);
 			}
 		}
 
@@ -201,11 +200,10 @@ namespace valmebex.mitavik
 		{
 			// Like setAudioMuted, this does nothing when there is no video track, and only the
 			// first video track is muted.
-			int num = (value ? 1 : 0);
 			global::valmebex.mitavik.IVideoTrack videoTrack = this.getVideoTrack();
 			if (videoTrack != null)
 			{
-				videoTrack.setMuted(num != 0);
+				videoTrack.setMuted(value);
 			}
 		}
 

@@ -326,7 +326,6 @@ namespace valmebex.mitavik
 		{
 			// Applies to every track, including disabled ones, so a later getMuted reflects the
 			// value for any non-empty branch.
-			int num = (value ? 1 : 0);
 			global::valmebex.mitavik.MediaTrack[] tracks = this.getTracks();
 			int i = tracks.Length;
 			int j = 0;
@@ -337,7 +336,7 @@ namespace valmebex.mitavik
 					break;
 				}
 				global::valmebex.mitavik.MediaTrack mediaTrack = tracks[j];
-				mediaTrack.setMuted(num != 0);
+				mediaTrack.setMuted(value);
 				j++;
 			}
 		}
@@ -351,10 +350,9 @@ namespace valmebex.mitavik
 	})]
 		public virtual void setPersistent(bool value)
 		{
-			int num = (value ? 1 : 0);
 			// Only records the flag. destroy above decides per track from each track's own
 			// getPersistent.
-			this._persistent = (num != 0);
+			this._persistent = value;
 		}
 
 		// Returns a string representation of the object.

@@ -31,8 +31,7 @@ namespace valmebex.mitavik
         })]
         internal virtual void setDisableBuffering(bool value)
         {
-            int flag = value ? 1 : 0;
-            _disableBuffering = flag != 0;
+            _disableBuffering = value;
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

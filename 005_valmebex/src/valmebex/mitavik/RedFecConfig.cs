@@ -15,8 +15,7 @@ namespace valmebex.mitavik
 
 		internal virtual void setDisabled(bool value)
 		{
-			int num = value ? 1 : 0;
-			this._disabled = (num != 0);
+			this._disabled = value;
 		}
 
 		public virtual bool getDisabled()

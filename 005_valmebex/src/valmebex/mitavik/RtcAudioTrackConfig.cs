@@ -29,20 +29,17 @@ namespace valmebex.mitavik
 
         public virtual void setOpusDisabled(bool value)
         {
-            bool flag = value;
-            _opusDisabled = flag;
+            _opusDisabled = value;
         }
 
         public virtual void setPcmaDisabled(bool value)
         {
-            bool flag = value;
-            _pcmaDisabled = flag;
+            _pcmaDisabled = value;
         }
 
         public virtual void setPcmuDisabled(bool value)
         {
-            bool flag = value;
-            _pcmuDisabled = flag;
+            _pcmuDisabled = value;
         }
 
         private bool _opusDisabled;

@@ -29,20 +29,17 @@ namespace valmebex.mitavik
 
         public virtual void setH264Disabled(bool value)
         {
-            bool flag = value;
-            _h264Disabled = flag;
+            _h264Disabled = value;
         }
 
         public virtual void setVp8Disabled(bool value)
         {
-            bool flag = value;
-            _vp8Disabled = flag;
+            _vp8Disabled = value;
         }
 
         public virtual void setVp9Disabled(bool value)
         {
-            bool flag = value;
-            _vp9Disabled = flag;
+            _vp9Disabled = value;
         }
 
         private bool _h264Disabled;

@@ -11,8 +11,7 @@ namespace valmebex.mitavik {
         /** GETTER AND SETTER **/
         [IKVM.Attributes.LineNumberTableAttribute(new byte[] {159, 137, 97, 67, 104})]
         internal virtual void setDynamicAddressReconfigurationSupportedByThisEndpoint(bool value) {
-            int flag = value ? 1 : 0;
-            _dynamicAddressReconfigurationSupportedByThisEndpoint = flag != 0;
+            _dynamicAddressReconfigurationSupportedByThisEndpoint = value;
         }
 
         [IKVM.Attributes.LineNumberTableAttribute((ushort)8)]
@@ -28,15 +27,13 @@ namespace valmebex.mitavik {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [IKVM.Attributes.LineNumberTableAttribute(new byte[] {159, 138, 65, 67, 105, 106})]
         public SctpDynamicAddressReconfigurationSupportParameters(bool dynamicAddressReconfigurationSupportedByThisEndpoint) {
-            int flag = dynamicAddressReconfigurationSupportedByThisEndpoint ? 1 : 0;
-            setDynamicAddressReconfigurationSupportedByThisEndpoint(flag != 0);
+            setDynamicAddressReconfigurationSupportedByThisEndpoint(dynamicAddressReconfigurationSupportedByThisEndpoint);
             return;
         }
 
         [IKVM.Attributes.LineNumberTableAttribute(new byte[] {159, 136, 97, 67, 104})]
         public virtual void setDynamicAddressReconfigurationUsedInThisAssociation(bool value) {
-            int flag = value ? 1 : 0;
-            _dynamicAddressReconfigurationUsedInThisAssociation = flag != 0;
+            _dynamicAddressReconfigurationUsedInThisAssociation = value;
         }
     }
 }

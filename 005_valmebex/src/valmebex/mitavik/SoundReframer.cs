@@ -115,16 +115,14 @@ using System.ComponentModel;
         public virtual void setDisableTimestampReset(bool value)
         {
             // Turning the bool into an int and back leaves the value unchanged.
-            int num = value ? 1 : 0;
-            this.__reframerContext.setDisableTimestampReset(num != 0);
+            this.__reframerContext.setDisableTimestampReset(value);
         }
 
         [LineNumberTable(new byte[] { 159, 117, 65, 67, 111 })]
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void setForceTimestampReset(bool value)
         {
-            int num = value ? 1 : 0;
-            this.__reframerContext.setForceTimestampReset(num != 0);
+            this.__reframerContext.setForceTimestampReset(value);
         }
 
         [LineNumberTable(new byte[] { 159, 114, 66, 111 })]
