@@ -15,27 +15,26 @@ namespace valmebex.mitavik {
             // 3. Causes start at offset 4.
             try {
                 int len = Binary.fromBytes16(bytes, 2, false);
-                int num = 4;
+                int offset = 4;
 
                 var notParsedCauses = new java.util.ArrayList();
 
                 // Each cause moves the cursor forward by exactly the size it reports. One cause
                 // that cannot be parsed makes the whole chunk null.
-                while (num < len) {
-                    var cause = SctpErrorCause.parseBytes(bytes, num, offsetPlus);
-                    var validCause = cause;
-                    if (validCause == null) {
+                while (offset < len) {
+                    var cause = SctpErrorCause.parseBytes(bytes, offset, offsetPlus);
+                    if (cause == null) {
                         offsetPlus.setValue(0);
                         return null;
                     }
 
-                    num += offsetPlus.getValue();
-                    notParsedCauses.@add((object)validCause);
+                    offset += offsetPlus.getValue();
+                    notParsedCauses.@add((object)cause);
                 }
 
                 // Reports how far the causes reached. For example, a length of 12 with one 8-byte
                 // cause ends at 12. No padding is added.
-                offsetPlus.setValue(num);
+                offsetPlus.setValue(offset);
 
                 return new SctpErrorChunk((SctpErrorCause[])(object[])notParsedCauses.toArray((object[])new SctpErrorCause[0]));
             } catch (Exception ex) {
@@ -58,10 +57,10 @@ namespace valmebex.mitavik {
             var output = new ByteCollection();
             output.@add((byte)(sbyte)chunk.getType());
             output.@add((byte) 0);
-            int num1 = 0;
-            while (num1 < ArrayExtensions.getLength((object[])chunk.getErrorCauses())) {
-                output.addRange(chunk.getErrorCauses()[num1].getBytes());
-                ++num1;
+            int index = 0;
+            while (index < ArrayExtensions.getLength((object[])chunk.getErrorCauses())) {
+                output.addRange(chunk.getErrorCauses()[index].getBytes());
+                ++index;
             }
 
             // The length counts the two length bytes being inserted. For example, 2 header bytes

@@ -17,10 +17,10 @@ namespace valmebex.mitavik {
             // TSN subtraction keeps offsets right across wrap-around. For example, cumulative 1000
             // with a block of 1002 to 1005 is sent as 2 and 5. Offsets must lie within 0 to 65535
             // to fit the 16-bit fields.
-            long num1 = SctpDataChunk.subtractTSN(chunk.getAbsoluteGapAckBlockStart(), cumulativeTsn);
-            long num2 = SctpDataChunk.subtractTSN(chunk.getAbsoluteGapAckBlockEnd(), cumulativeTsn);
-            output.addRange(Binary.toBytes16((int)num1, false));
-            output.addRange(Binary.toBytes16((int)num2, false));
+            long startOffset = SctpDataChunk.subtractTSN(chunk.getAbsoluteGapAckBlockStart(), cumulativeTsn);
+            long endOffset = SctpDataChunk.subtractTSN(chunk.getAbsoluteGapAckBlockEnd(), cumulativeTsn);
+            output.addRange(Binary.toBytes16((int)startOffset, false));
+            output.addRange(Binary.toBytes16((int)endOffset, false));
             return output.toArray();
         }
 

@@ -12,15 +12,15 @@ namespace valmebex.mitavik {
         [IKVM.Attributes.LineNumberTableAttribute(new byte[] {159, 137, 66, 106, 111, 109, 107, 159, 3, 99, 107, 104})]
         public static SctpGenericChunk parseBytes(byte[] bytes, IntegerHolder offsetPlus) {
             try {
-                int num = Binary.fromBytes16(bytes, 2, false);
+                int length = Binary.fromBytes16(bytes, 2, false);
                 // Consumed size is the declared length plus its padding bytes, so the next chunk
                 // is read from after the padding.
-                offsetPlus.setValue(num + calculatePaddingBytes(num));
+                offsetPlus.setValue(length + calculatePaddingBytes(length));
                 // The array has the padded size, but only the declared bytes are copied. Padding
                 // is left as zeros and is sent again by getBytes.
-                byte[] numArray = new byte[offsetPlus.getValue()];
-                BitAssistant.copy(bytes, 0, numArray, 0, num);
-                return new SctpGenericChunk(numArray);
+                byte[] chunkBytes = new byte[offsetPlus.getValue()];
+                BitAssistant.copy(bytes, 0, chunkBytes, 0, length);
+                return new SctpGenericChunk(chunkBytes);
             } catch (Exception ex) {
                 java.lang.Exception exception;
                 if ((exception = IKVM.Runtime.ByteCodeHelper.MapException<java.lang.Exception>(ex, IKVM.Runtime.ByteCodeHelper.MapFlags.None)) != null) {

@@ -28,11 +28,11 @@ namespace valmebex.mitavik
 		{
 			try
 			{
-				int num = Binary.fromBytes16(bytes, 2, false);
+				int length = Binary.fromBytes16(bytes, 2, false);
 				// The declared length counts as the bytes consumed. A length the constructor
 				// rejects makes this return null with 0 consumed.
-				offsetPlus.setValue(num);
-				return new SctpPadChunk(num);
+				offsetPlus.setValue(length);
+				return new SctpPadChunk(length);
 			}
 			catch (System.Exception)
 			{
@@ -56,12 +56,12 @@ namespace valmebex.mitavik
 			byteCollection.addRange(Binary.toBytes16(chunk.__length, false));
 			// The header takes 4 bytes and the rest is zero-filled 4 bytes at a time. For example,
 			// length 12 adds 8 zero bytes, 12 in total.
-			int num = chunk.__length - 4;
-			byte[] array = new byte[4];
-			while (num > 0)
+			int remaining = chunk.__length - 4;
+			byte[] zeros = new byte[4];
+			while (remaining > 0)
 			{
-				byteCollection.addRange(array);
-				num -= 4;
+				byteCollection.addRange(zeros);
+				remaining -= 4;
 			}
 			return byteCollection.toArray();
 		}

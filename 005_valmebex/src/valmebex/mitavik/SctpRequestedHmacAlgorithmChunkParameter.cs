@@ -18,13 +18,13 @@ namespace valmebex.mitavik
     {
       try
       {
-        int offset = (int) Binary.fromBytes16((byte[]) bytes, 2, false);
-        int[] numArray = new int[(offset - 4) / 2];
-        for (int index = 0; index < numArray.Length; ++index)
-          numArray[index] = (int) Binary.fromBytes16((byte[]) bytes, 4 + index * 2, false);
-        int paddingBytes = SctpChunk.calculatePaddingBytes(offset);
-        offsetPlus.setValue(offset + paddingBytes);
-        return new SctpRequestedHmacAlgorithmChunkParameter(numArray);
+        int length = Binary.fromBytes16(bytes, 2, false);
+        int[] hmacIdentifiers = new int[(length - 4) / 2];
+        for (int index = 0; index < hmacIdentifiers.Length; ++index)
+          hmacIdentifiers[index] = Binary.fromBytes16(bytes, 4 + index * 2, false);
+        int paddingBytes = SctpChunk.calculatePaddingBytes(length);
+        offsetPlus.setValue(length + paddingBytes);
+        return new SctpRequestedHmacAlgorithmChunkParameter(hmacIdentifiers);
       }
       catch (Exception ex)
       {
@@ -60,10 +60,10 @@ namespace valmebex.mitavik
       byteCollection.addRange(Binary.toBytes16(parameter.getType(), false));
       // The length counts the 4-byte header and two bytes per identifier, but not the padding
       // appended later; three identifiers give 10.
-      int num1 = ArrayExtensions.getLength(parameter.getHmacIdentifiers()) * 2 + 4;
-      byteCollection.addRange(Binary.toBytes16(num1, false));
-      foreach (int num2 in parameter.getHmacIdentifiers())
-        byteCollection.addRange(Binary.toBytes16(num2, false));
+      int length = ArrayExtensions.getLength(parameter.getHmacIdentifiers()) * 2 + 4;
+      byteCollection.addRange(Binary.toBytes16(length, false));
+      foreach (int hmacIdentifier in parameter.getHmacIdentifiers())
+        byteCollection.addRange(Binary.toBytes16(hmacIdentifier, false));
       SctpChunk.addPadding(byteCollection);
       return byteCollection.toArray();
     }

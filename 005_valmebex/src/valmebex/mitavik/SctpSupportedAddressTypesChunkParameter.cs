@@ -26,9 +26,9 @@ namespace valmebex.mitavik
                 // address type takes 2 bytes. For example, a length of 10 gives (10 - 4) / 2 = 3
                 // entries. A length too large for the buffer makes the reads throw, which ends in
                 // the null return below.
-                int num = (Binary.fromBytes16(bytes, 2, false) - 4) / 2;
-                int[] addresses = new int[num];
-                for (int i = 0; (i < num); i = (i + 1)) {
+                int count = (Binary.fromBytes16(bytes, 2, false) - 4) / 2;
+                int[] addresses = new int[count];
+                for (int i = 0; (i < count); i = (i + 1)) {
                     addresses[i] = Binary.fromBytes16(bytes, (4 + (i * 2)), false);
                 }
                 int length = Binary.fromBytes16(bytes, 2, false);

@@ -29,10 +29,10 @@ namespace valmebex.mitavik
                 // If the stated length runs past the end of the buffer, the copy fails and the
                 // method returns null with a zero offset.
                 valmebex.mitavik.BitAssistant.copy(bytes, 4, extensions, 0, ArrayExtensions.getLength(extensions));
-                int num2 = valmebex.mitavik.SctpChunk.calculatePaddingBytes(length);
+                int paddingBytes = valmebex.mitavik.SctpChunk.calculatePaddingBytes(length);
                 // The bytes consumed are the stated length plus padding, so the caller lands on
                 // the next parameter.
-                offsetPlus.setValue((length + num2));
+                offsetPlus.setValue((length + paddingBytes));
                 return new valmebex.mitavik.SctpSupportedExtensionsChunkParameter(extensions);
             }
             catch (System.Exception ex) {
@@ -77,8 +77,8 @@ namespace valmebex.mitavik
             collection.addRange(Binary.toBytes16(parameter.getType(), false));
             // The header is 4 bytes plus one byte per extension. Three extensions give 7, and
             // padding is appended afterwards without changing this value.
-            int num = (4 + ArrayExtensions.getLength(parameter.getSupportedChunkExtensions()));
-            collection.addRange(Binary.toBytes16(num, false));
+            int length = (4 + ArrayExtensions.getLength(parameter.getSupportedChunkExtensions()));
+            collection.addRange(Binary.toBytes16(length, false));
             collection.addRange(parameter.getSupportedChunkExtensions());
             valmebex.mitavik.SctpChunk.addPadding(collection);
             return collection.toArray();

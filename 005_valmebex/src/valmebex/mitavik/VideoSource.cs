@@ -85,17 +85,16 @@ namespace valmebex.mitavik
             {
                 return 0;
             }
-            long num = ManagedStopwatch.getTimestamp() - __baseSystemTimestamp;
+            long elapsed = ManagedStopwatch.getTimestamp() - __baseSystemTimestamp;
             // -1 signals that less than one second has passed, too short to average.
-            if (num < Constants.getTicksPerSecond())
+            if (elapsed < Constants.getTicksPerSecond())
             {
                 return -1;
             }
             // Multiplying first keeps precision; 90 frames over 3 seconds of ticks gives
             // 90*tps/(3*tps) = 30, truncated.
-            long num2 = getFrameCount() * Constants.getTicksPerSecond();
-            long num3 = num;
-            return (int)(num2 / num3);
+            long scaledFrameCount = getFrameCount() * Constants.getTicksPerSecond();
+            return (int)(scaledFrameCount / elapsed);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int getFrameRateDistance(int frameRate1, int frameRate2)
