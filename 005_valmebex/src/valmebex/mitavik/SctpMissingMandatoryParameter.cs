@@ -40,8 +40,8 @@ namespace valmebex.mitavik
                 Log.debug(StringExtensions.concat("SCTP Error: missing mandatory parameters ", stringBuilder.toString()));
                 // The advance is the declared length at offset 2 plus padding, not a value derived
                 // from the count. A length of 14 advances 16.
-                int num = Binary.fromBytes16(bytes, 2, false);
-                offsetPlus.setValue(num + SctpChunk.calculatePaddingBytes(num));
+                int length = Binary.fromBytes16(bytes, 2, false);
+                offsetPlus.setValue(length + SctpChunk.calculatePaddingBytes(length));
                 return new SctpMissingMandatoryParameter(missingParameters);
             }
             catch (global::System.Exception exception)

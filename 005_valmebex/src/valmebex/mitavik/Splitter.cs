@@ -27,7 +27,7 @@ namespace valmebex.mitavik
 			}
 			if (StringExtensions.getLength(delimiter) == 0)
 				return new string[]{str};
-			int num = 0;
+			int partStart = 0;
 			int offsetCounter = 0;
 			global::java.util.ArrayList parts = new global::java.util.ArrayList();
 			for (int i = 0; i < StringExtensions.getLength(str); i++)
@@ -40,8 +40,8 @@ namespace valmebex.mitavik
 					{
 						// i is the last delimiter character, so i - offsetCounter is where the
 						// delimiter starts.
-						parts.add(StringExtensions.substring(str, num, i - offsetCounter - num));
-						num = i + 1;
+						parts.add(StringExtensions.substring(str, partStart, i - offsetCounter - partStart));
+						partStart = i + 1;
 						offsetCounter = 0;
 					}
 					else
@@ -55,7 +55,7 @@ namespace valmebex.mitavik
 					offsetCounter = 0;
 				}
 			}
-			parts.add(str.Substring(num));
+			parts.add(str.Substring(partStart));
 			return (string[])parts.toArray(new string[0]);
 		}
 

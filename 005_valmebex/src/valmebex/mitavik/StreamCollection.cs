@@ -48,11 +48,11 @@ using System.ComponentModel;
         public virtual java.util.ArrayList getManyByType(StreamType type)
         {
             var arrayList = new java.util.ArrayList();
-            Stream[] array = (Stream[])this.getValues();
-            int num = array.Length;
-            for (int i = 0; i < num; i++)
+            Stream[] streams = (Stream[])this.getValues();
+            int count = streams.Length;
+            for (int i = 0; i < count; i++)
             {
-                Stream stream = array[i];
+                Stream stream = streams[i];
                 if (Global.@equals(stream.getType(), type))
                 {
                     arrayList.add(stream);

@@ -277,21 +277,21 @@ namespace valmebex.mitavik
             // formats are not examined.
             if ((element is valmebex.mitavik.VideoBranch))
             {
-                valmebex.mitavik.VideoBranch branch = ((valmebex.mitavik.VideoBranch)(((valmebex.mitavik.VideoBranch)(element))));
+                valmebex.mitavik.VideoBranch branch = ((valmebex.mitavik.VideoBranch)(element));
                 valmebex.mitavik.VideoTrack[] tracks = ((valmebex.mitavik.VideoTrack[])(branch.getTracks()));
-                int numArray = tracks.Length;
-                int num = 0;
+                int trackCount = tracks.Length;
+                int index = 0;
                 while (true)
                 {
-                    if ((num >= numArray))
+                    if ((index >= trackCount))
                     {
                         break;
                     }
-                    valmebex.mitavik.VideoTrack track = tracks[num];
+                    valmebex.mitavik.VideoTrack track = tracks[index];
                     // Each sub-track's raw buffers reach track_OnRawBuffer, which passes them on
                     // only while no raw element has been claimed.
                     track.addOnRawBuffer(new VideoTrack.TrackRawBufferDelegate(this));
-                    num++;
+                    index++;
                 }
             }
             else
