@@ -117,10 +117,9 @@ namespace valmebex.mitavik.matroska
 				{
 				}
 			}
-			long value2 = BitAssistant.leftShiftLong(1L, 7 * length);
-			long num = value | value2;
+			long marker = BitAssistant.leftShiftLong(1L, 7 * length);
 			byte[] templateArray = new byte[length];
-			long _value = num;
+			long _value = value | marker;
 			// Writes big-endian, filling from the last byte.
 			for (int i = length - 1; i >= 0; i += -1)
 			{
@@ -132,8 +131,8 @@ namespace valmebex.mitavik.matroska
 
 		protected internal virtual void writeVariableInteger(long value, ByteOutputStream stream, int length)
 		{
-			byte[] array = serializeVariableInteger(value, length);
-			stream.writeBuffer(array, 0, array.Length);
+			byte[] bytes = serializeVariableInteger(value, length);
+			stream.writeBuffer(bytes, 0, bytes.Length);
 			return;
 		}
 
@@ -143,21 +142,21 @@ namespace valmebex.mitavik.matroska
 		/// </summary>
 		protected internal virtual void writeUnsignedInteger(long value, byte[] idValue, ByteOutputStream stream)
 		{
-			int num = 0;
-			long value2 = long.MaxValue;
-			while ((value & value2) != 0L && num < 8)
+			int length = 0;
+			long mask = long.MaxValue;
+			while ((value & mask) != 0L && length < 8)
 			{
-				num++;
-				value2 = BitAssistant.leftShiftLong(value2, 8);
+				length++;
+				mask = BitAssistant.leftShiftLong(mask, 8);
 			}
-			byte[] array = new byte[num];
-			long num2 = value;
-			for (int i = num - 1; i >= 0; i += -1)
+			byte[] bytes = new byte[length];
+			long remaining = value;
+			for (int i = length - 1; i >= 0; i += -1)
 			{
-				array[i] = (byte)(num2 & 255L);
-				num2 = BitAssistant.rightShiftLong(num2, 8);
+				bytes[i] = (byte)(remaining & 255L);
+				remaining = BitAssistant.rightShiftLong(remaining, 8);
 			}
-			write(array, idValue, stream);
+			write(bytes, idValue, stream);
 			return;
 		}
 
@@ -237,20 +236,19 @@ namespace valmebex.mitavik.matroska
 		/// </summary>
 		public static Date readDate(byte[] value)
 		{
-			long num = Binary.fromBytes64(value, 0, false);
+			long storedValue = Binary.fromBytes64(value, 0, false);
 			long ticks = DateExtensions.getTicks(_relativeDateUtc);
 			long ticksPerNano = _ticksPerNano;
 			long lval;
 			if (ticksPerNano == -1L)
 			{
-				lval = -num;
+				lval = -storedValue;
 			}
 			else
 			{
-				lval = num / ticksPerNano;
+				lval = storedValue / ticksPerNano;
 			}
-			long num2 = ticks + lval;
-			return DateExtensions.createDate(num2);
+			return DateExtensions.createDate(ticks + lval);
 		}
 
 		public static double readDouble(byte[] value)
@@ -274,29 +272,29 @@ namespace valmebex.mitavik.matroska
 		/// </summary>
 		public static byte[] readId(byte[] bytes, int offset, IntegerHolder offsetPlus)
 		{
-			int num = 0;
-			int num2 = (sbyte)bytes[offset];
-			if ((num2 & 128) == 128)
+			int length = 0;
+			int firstByte = (sbyte)bytes[offset];
+			if ((firstByte & 128) == 128)
 			{
-				num = 1;
+				length = 1;
 			}
 			else
 			{
-				if ((num2 & 192) == 64)
+				if ((firstByte & 192) == 64)
 				{
-					num = 2;
+					length = 2;
 				}
 				else
 				{
-					if ((num2 & 224) == 32)
+					if ((firstByte & 224) == 32)
 					{
-						num = 3;
+						length = 3;
 					}
 					else
 					{
-						if ((num2 & 240) == 16)
+						if ((firstByte & 240) == 16)
 						{
-							num = 4;
+							length = 4;
 						}
 					}
 				}
@@ -304,10 +302,10 @@ namespace valmebex.mitavik.matroska
 			// If no marker is found in the top four bits, the offset is left unchanged and null is
 			// returned.
 			offsetPlus.setValue(offset);
-			if (num > 0)
+			if (length > 0)
 			{
-				offsetPlus.setValue(offsetPlus.getValue() + num);
-				return BitAssistant.subArray(bytes, offset, num);
+				offsetPlus.setValue(offsetPlus.getValue() + length);
+				return BitAssistant.subArray(bytes, offset, length);
 			}
 			return null;
 		}
@@ -316,89 +314,89 @@ namespace valmebex.mitavik.matroska
 		{
 			if (value.Length == 1)
 			{
-				int num = (sbyte)value[0];
-				if (num > 127)
+				int rawValue = (sbyte)value[0];
+				if (rawValue > 127)
 				{
-					return (long)((ulong)((long)(num ^ -1)));
+					return (long)((ulong)((long)(rawValue ^ -1)));
 				}
-				return num;
+				return rawValue;
 			}
 			else
 			{
 				if (value.Length == 2)
 				{
-					int num2 = Binary.fromBytes16(value, 0, false);
-					if (num2 > 32767)
+					int rawValue = Binary.fromBytes16(value, 0, false);
+					if (rawValue > 32767)
 					{
-						return (long)num2 - 65536L;
+						return (long)rawValue - 65536L;
 					}
-					return num2;
+					return rawValue;
 				}
 				else
 				{
 					if (value.Length == 3)
 					{
-						int num3 = Binary.fromBytes24(value, 0, false);
-						if (num3 > 8388607)
+						int rawValue = Binary.fromBytes24(value, 0, false);
+						if (rawValue > 8388607)
 						{
-							return (long)num3 - 16777216L;
+							return (long)rawValue - 16777216L;
 						}
-						return num3;
+						return rawValue;
 					}
 					else
 					{
 						if (value.Length == 4)
 						{
-							long num4 = Binary.fromBytes32(value, 0, false);
-							if (num4 > 2147483647L)
+							long rawValue = Binary.fromBytes32(value, 0, false);
+							if (rawValue > 2147483647L)
 							{
-								return num4 - 4294967296L;
+								return rawValue - 4294967296L;
 							}
-							return num4;
+							return rawValue;
 						}
 						else
 						{
 							if (value.Length == 5)
 							{
-								long num5 = Binary.fromBytes40(value, 0, false);
-								if (num5 > 549755813887L)
+								long rawValue = Binary.fromBytes40(value, 0, false);
+								if (rawValue > 549755813887L)
 								{
-									return num5 - 1099511627776L;
+									return rawValue - 1099511627776L;
 								}
-								return num5;
+								return rawValue;
 							}
 							else
 							{
 								if (value.Length == 6)
 								{
-									long num6 = Binary.fromBytes48(value, 0, false);
-									if (num6 > 140737488355327L)
+									long rawValue = Binary.fromBytes48(value, 0, false);
+									if (rawValue > 140737488355327L)
 									{
-										return num6 - 281474976710656L;
+										return rawValue - 281474976710656L;
 									}
-									return num6;
+									return rawValue;
 								}
 								else
 								{
 									if (value.Length == 7)
 									{
-										long num7 = Binary.fromBytes56(value, 0, false);
-										if (num7 > 36028797018963967L)
+										long rawValue = Binary.fromBytes56(value, 0, false);
+										if (rawValue > 36028797018963967L)
 										{
-											return num7 - 72057594037927936L;
+											return rawValue - 72057594037927936L;
 										}
-										return num7;
+										return rawValue;
 									}
 									else
 									{
 										if (value.Length == 8)
 										{
-											long num8 = Binary.fromBytes64(value, 0, false);
-											if (num8 > 9223372036854775807L)
+											long rawValue = Binary.fromBytes64(value, 0, false);
+											if (rawValue > 9223372036854775807L)
 											{
-												return (long)((ulong)(num8 ^ -1L));
+												return (long)((ulong)(rawValue ^ -1L));
 											}
-											return num8;
+											return rawValue;
 										}
 									}
 								}
@@ -427,94 +425,94 @@ namespace valmebex.mitavik.matroska
 		/// </summary>
 		public static byte[] readValue(byte[] bytes, int offset, IntegerHolder offsetPlus)
 		{
-			long num = -1L;
-			int num2 = (sbyte)bytes[offset];
-			if ((num2 & 128) == 128)
+			long size = -1L;
+			int firstByte = (sbyte)bytes[offset];
+			if ((firstByte & 128) == 128)
 			{
-				num = (long)(num2 & 127);
+				size = (long)(firstByte & 127);
 				offset++;
 				// An all-ones size marks an unknown size, which is treated as everything to the
 				// end of the buffer.
-				if (num == 127L)
+				if (size == 127L)
 				{
-					num = (long)(bytes.Length - offset);
+					size = (long)(bytes.Length - offset);
 				}
 			}
 			else
 			{
-				if ((num2 & 192) == 64)
+				if ((firstByte & 192) == 64)
 				{
-					num = (long)(Binary.fromBytes16(bytes, offset, false) & 16383);
+					size = (long)(Binary.fromBytes16(bytes, offset, false) & 16383);
 					offset += 2;
-					if (num == 16383L)
+					if (size == 16383L)
 					{
-						num = (long)(bytes.Length - offset);
+						size = (long)(bytes.Length - offset);
 					}
 				}
 				else
 				{
-					if ((num2 & 224) == 32)
+					if ((firstByte & 224) == 32)
 					{
-						num = (long)(Binary.fromBytes24(bytes, offset, false) & 2097151);
+						size = (long)(Binary.fromBytes24(bytes, offset, false) & 2097151);
 						offset += 3;
-						if (num == 2097151L)
+						if (size == 2097151L)
 						{
-							num = (long)(bytes.Length - offset);
+							size = (long)(bytes.Length - offset);
 						}
 					}
 					else
 					{
-						if ((num2 & 240) == 16)
+						if ((firstByte & 240) == 16)
 						{
-							num = Binary.fromBytes32(bytes, offset, false) & 268435455L;
+							size = Binary.fromBytes32(bytes, offset, false) & 268435455L;
 							offset += 4;
-							if (num == 268435455L)
+							if (size == 268435455L)
 							{
-								num = (long)(bytes.Length - offset);
+								size = (long)(bytes.Length - offset);
 							}
 						}
 						else
 						{
-							if ((num2 & 248) == 8)
+							if ((firstByte & 248) == 8)
 							{
-								num = Binary.fromBytes40(bytes, offset, false) & 34359738367L;
+								size = Binary.fromBytes40(bytes, offset, false) & 34359738367L;
 								offset += 5;
-								if (num == 34359738367L)
+								if (size == 34359738367L)
 								{
-									num = (long)(bytes.Length - offset);
+									size = (long)(bytes.Length - offset);
 								}
 							}
 							else
 							{
-								if ((num2 & 252) == 4)
+								if ((firstByte & 252) == 4)
 								{
-									num = Binary.fromBytes48(bytes, offset, false) & 4398046511103L;
+									size = Binary.fromBytes48(bytes, offset, false) & 4398046511103L;
 									offset += 6;
-									if (num == 4398046511103L)
+									if (size == 4398046511103L)
 									{
-										num = (long)(bytes.Length - offset);
+										size = (long)(bytes.Length - offset);
 									}
 								}
 								else
 								{
-									if ((num2 & 254) == 2)
+									if ((firstByte & 254) == 2)
 									{
-										num = Binary.fromBytes56(bytes, offset, false) & 562949953421311L;
+										size = Binary.fromBytes56(bytes, offset, false) & 562949953421311L;
 										offset += 7;
-										if (num == 562949953421311L)
+										if (size == 562949953421311L)
 										{
-											num = (long)(bytes.Length - offset);
+											size = (long)(bytes.Length - offset);
 										}
 									}
 									else
 									{
-										if ((num2 & 255) == 1)
+										if ((firstByte & 255) == 1)
 										{
-											num = Binary.fromBytes64(bytes, offset, false) & 72057594037927935L;
+											size = Binary.fromBytes64(bytes, offset, false) & 72057594037927935L;
 											offset += 8;
-											if (num == 72057594037927935L)
+											if (size == 72057594037927935L)
 											{
-												num = (long)(bytes.Length - offset);
+												size = (long)(bytes.Length - offset);
 											}
 										}
 									}
@@ -525,16 +523,16 @@ namespace valmebex.mitavik.matroska
 				}
 			}
 			offsetPlus.setValue(offset);
-			if (num >= 0L)
+			if (size >= 0L)
 			{
 				// A declared size longer than the remaining bytes is rejected rather than
 				// truncated.
-				if (num > (long)(bytes.Length - offset))
+				if (size > (long)(bytes.Length - offset))
 				{
 					throw new ArgumentOutOfRangeException("bytes", "Element size exceeds the available data.");
 				}
-				offsetPlus.setValue(offsetPlus.getValue() + (int)num);
-				return BitAssistant.subArray(bytes, offset, (int)num);
+				offsetPlus.setValue(offsetPlus.getValue() + (int)size);
+				return BitAssistant.subArray(bytes, offset, (int)size);
 			}
 			// A zero first byte has no marker. The offset then stays just past nothing and null is
 			// returned.
@@ -547,48 +545,48 @@ namespace valmebex.mitavik.matroska
 		/// </summary>
 		public static long readVariableInteger(byte[] bytes, int offset, IntegerHolder offsetPlus)
 		{
-			int num = 0;
-			long num2 = 0L;
-			int num3 = (sbyte)bytes[offset];
-			if ((num3 & 128) == 128)
+			int length = 0;
+			long result = 0L;
+			int firstByte = (sbyte)bytes[offset];
+			if ((firstByte & 128) == 128)
 			{
-				num = 1;
-				num2 = (long)((sbyte)bytes[offset]) & 127L;
+				length = 1;
+				result = (long)((sbyte)bytes[offset]) & 127L;
 			}
 			else
 			{
-				if ((num3 & 192) == 64)
+				if ((firstByte & 192) == 64)
 				{
-					num = 2;
+					length = 2;
 					// The marker bits are cleared on a copy so the caller's buffer is left
 					// untouched.
-					byte[] array = BitAssistant.subArray(bytes, offset, num);
-					array[0] = (byte)(sbyte)((sbyte)array[0] & 63);
-					num2 = (long)Binary.fromBytes16(array, 0, false);
+					byte[] valueBytes = BitAssistant.subArray(bytes, offset, length);
+					valueBytes[0] = (byte)(sbyte)((sbyte)valueBytes[0] & 63);
+					result = (long)Binary.fromBytes16(valueBytes, 0, false);
 				}
 				else
 				{
-					if ((num3 & 224) == 32)
+					if ((firstByte & 224) == 32)
 					{
-						num = 3;
-						byte[] array2 = BitAssistant.subArray(bytes, offset, num);
-						array2[0] = (byte)(sbyte)((sbyte)array2[0] & 31);
-						num2 = (long)Binary.fromBytes24(array2, 0, false);
+						length = 3;
+						byte[] valueBytes = BitAssistant.subArray(bytes, offset, length);
+						valueBytes[0] = (byte)(sbyte)((sbyte)valueBytes[0] & 31);
+						result = (long)Binary.fromBytes24(valueBytes, 0, false);
 					}
 					else
 					{
-						if ((num3 & 240) == 16)
+						if ((firstByte & 240) == 16)
 						{
-							num = 4;
-							byte[] array3 = BitAssistant.subArray(bytes, offset, num);
-							array3[0] = (byte)(sbyte)((sbyte)array3[0] & 15);
-							num2 = (long)Binary.fromBytes32(array3, 0, false);
+							length = 4;
+							byte[] valueBytes = BitAssistant.subArray(bytes, offset, length);
+							valueBytes[0] = (byte)(sbyte)((sbyte)valueBytes[0] & 15);
+							result = (long)Binary.fromBytes32(valueBytes, 0, false);
 						}
 					}
 				}
 			}
-			offsetPlus.setValue(offset + num);
-			return num2;
+			offsetPlus.setValue(offset + length);
+			return result;
 		}
 
 		public static byte[] serializeVariableInteger(long value)
@@ -598,14 +596,12 @@ namespace valmebex.mitavik.matroska
 
 		public virtual void setWriteDefaultValues(bool value)
 		{
-			bool writeDefaultValues = value;
-			_writeDefaultValues = writeDefaultValues;
+			_writeDefaultValues = value;
 		}
 
 		protected internal virtual void writeBool(bool value, byte[] idValue, ByteOutputStream stream)
 		{
-			bool flag = value;
-			writeUnsignedInteger(flag ? 1L : 0L, idValue, stream);
+			writeUnsignedInteger(value ? 1L : 0L, idValue, stream);
 			return;
 		}
 
@@ -643,27 +639,27 @@ namespace valmebex.mitavik.matroska
 		/// </summary>
 		protected internal virtual void writeSignedInteger(long value, byte[] idValue, ByteOutputStream stream)
 		{
-			int num = 0;
+			int length = 0;
 			if (value != 0L)
 			{
-				num = 1;
+				length = 1;
 			}
-			long num2 = -128L;
-			long num3 = value >= 0L ? 0L : num2;
-			while (num < 8 && ((num2 & value) != num3))
+			long mask = -128L;
+			long signFill = value >= 0L ? 0L : mask;
+			while (length < 8 && ((mask & value) != signFill))
 			{
-				num++;
-				num2 = BitAssistant.leftShiftLong(num2, 8);
-				num3 = BitAssistant.leftShiftLong(num3, 8);
+				length++;
+				mask = BitAssistant.leftShiftLong(mask, 8);
+				signFill = BitAssistant.leftShiftLong(signFill, 8);
 			}
-			byte[] array = new byte[num];
-			long num4 = value;
-			for (int i = num - 1; i >= 0; i += -1)
+			byte[] bytes = new byte[length];
+			long remaining = value;
+			for (int i = length - 1; i >= 0; i += -1)
 			{
-				array[i] = (byte)(num4 & 255L);
-				num4 = BitAssistant.rightShiftLong(num4, 8);
+				bytes[i] = (byte)(remaining & 255L);
+				remaining = BitAssistant.rightShiftLong(remaining, 8);
 			}
-			write(array, idValue, stream);
+			write(bytes, idValue, stream);
 			return;
 		}
 
