@@ -47,12 +47,11 @@ namespace valmebex
 
             private void onTurnServerConnectedFailure(global::java.lang.Exception ex, bool timedOut)
             {
-                int num = timedOut ? 1 : 0;
                 // A connect failure arriving after Closing, Closed or an earlier failure is
                 // ignored, so the first stored error is kept.
                 if (!Global.equals((object)this.getState(), (object)IceGatheringState.Closing) && !Global.equals((object)this.getState(), (object)IceGatheringState.Closed) && !Global.equals((object)this.getState(), (object)IceGatheringState.Failed))
                 {
-                    string str = num == 0 ? (string)"failed" : (string)"timed out";
+                    string outcome = !timedOut ? (string)"failed" : (string)"timed out";
                     int port = this.getServer().getPort();
                     // Placeholders are out of order. {4}:{5} are the local address and port, and
                     // {1} is "failed" or "timed out". {0} is the exception message with a leading
@@ -60,7 +59,7 @@ namespace valmebex
                     this.setError(new Error(ErrorCode.TurnServerConnectFailure, new global::java.lang.Exception(StringExtensions.format("TCP TURN Server connect request from {4}:{5} {1}.{0} Is a TCP socket listening on port {3} on server {2}? Is the TURN server reachable from this interface?", new object[6]
                     {
             (object) (ex != null ? StringExtensions.concat(" ", global::java.lang.Throwable.instancehelper_getMessage((global::System.Exception) ex)) : ""),
-            (object) str,
+            (object) outcome,
             (object) this.getServer().getUrl(),
             (object) IntegerExtensions.toString(global::java.lang.Integer.valueOf(port)),
             (object) this.getLocalIpAddress(),
@@ -90,7 +89,6 @@ namespace valmebex
 
             private void sendAllocateFailure(IceSendMessageArgs e, global::java.lang.Exception exception, bool timedOut)
             {
-                int num = timedOut ? 1 : 0;
                 // Once Closed, nothing is reported. In every other state the failure callback
                 // runs, or a log entry is written when none is set, and the state becomes Failed.
                 if (Global.equals((object)this.getState(), (object)IceGatheringState.Closed))
@@ -98,18 +96,17 @@ namespace valmebex
                 // "Socket closed" is matched exactly against the text tryDispatchStunMessage
                 // produces for a closed socket, and maps to SocketClosed. Any other message
                 // becomes SocketSendError, with fixed text when timed out.
-                this.setError(!global::java.lang.String.instancehelper_equals(global::java.lang.Throwable.instancehelper_getMessage((global::System.Exception)exception), (object)"Socket closed") ? (num == 0 ? new Error(ErrorCode.SocketSendError, exception) : new Error(ErrorCode.SocketSendError, new global::java.lang.Exception("Could not send allocate request over TCP connection: request timed out."))) : new Error(ErrorCode.SocketClosed, new global::java.lang.Exception("Could not send allocate request over TCP connection: socket closed.")));
+                this.setError(!global::java.lang.String.instancehelper_equals(global::java.lang.Throwable.instancehelper_getMessage((global::System.Exception)exception), (object)"Socket closed") ? (!timedOut ? new Error(ErrorCode.SocketSendError, exception) : new Error(ErrorCode.SocketSendError, new global::java.lang.Exception("Could not send allocate request over TCP connection: request timed out."))) : new Error(ErrorCode.SocketClosed, new global::java.lang.Exception("Could not send allocate request over TCP connection: socket closed.")));
                 IAction1 onFailure = e.getOnFailure();
                 IceSendRequestFailureArgs failureArgs = new IceSendRequestFailureArgs();
                 failureArgs.setCandidatePairId(e.getCandidatePairId());
                 failureArgs.setError(this.getError());
                 failureArgs.setAddress(e.getAddress());
                 failureArgs.setTurnRelay(e.getTurnRelay());
-                IceSendRequestFailureArgs e1 = failureArgs;
                 if (onFailure != null)
-                    onFailure.invoke((object)e1);
+                    onFailure.invoke((object)failureArgs);
                 else
-                    Log.error(StringExtensions.format("Unable to send request: {0}", (object)e1.getError().getDescription()));
+                    Log.error(StringExtensions.format("Unable to send request: {0}", (object)failureArgs.getError().getDescription()));
                 this.setState(IceGatheringState.Failed);
             }
 
@@ -336,10 +333,10 @@ namespace valmebex
             private bool process(DataBuffer buffer, IntegerHolder readLength)
             {
                 readLength.setValue(0);
-                bool flag = false;
+                bool isRelayed = false;
                 StreamSocket socket = this.getSocket();
                 TransportAddress remoteAddress = (TransportAddress)null;
-                valmebex.mitavik.stun.Message message1 = (valmebex.mitavik.stun.Message)null;
+                valmebex.mitavik.stun.Message message = (valmebex.mitavik.stun.Message)null;
                 DataBuffer dataBuffer = (DataBuffer)null;
                 // A missing or closed socket yields false, so nothing is consumed from the buffer.
                 if (socket != null && !socket.getIsClosed())
@@ -347,33 +344,32 @@ namespace valmebex
                     remoteAddress = new TransportAddress(socket.getRemoteIPAddress(), socket.getRemotePort());
                     Holder holder1 = new Holder((object)null);
                     Holder holder2 = new Holder((object)remoteAddress);
-                    BooleanHolder relayed = new BooleanHolder(flag);
-                    valmebex.mitavik.stun.Message message2 = this.postProcess(buffer, remoteAddress, holder1, holder2, relayed, readLength);
+                    BooleanHolder relayed = new BooleanHolder(isRelayed);
+                    message = this.postProcess(buffer, remoteAddress, holder1, holder2, relayed, readLength);
                     dataBuffer = (DataBuffer)holder1.getValue();
                     remoteAddress = (TransportAddress)holder2.getValue();
-                    flag = relayed.getValue();
-                    message1 = message2;
+                    isRelayed = relayed.getValue();
                 }
                 else
                     return false;
-                string key = message1 != null ? Base64.encodeBuffer(message1.getTransactionId()) : (string)null;
+                string key = message != null ? Base64.encodeBuffer(message.getTransactionId()) : (string)null;
                 IceSendRequestSuccessArgs successArgs = new IceSendRequestSuccessArgs();
                 successArgs.setRemoteAddress(remoteAddress);
-                successArgs.setResponse(message1);
-                successArgs.setRelayed(flag);
+                successArgs.setResponse(message);
+                successArgs.setRelayed(isRelayed);
                 // A message whose Base64 transaction ID matches a pending transaction goes to that
                 // transaction's response handler. Only an unmatched Binding request reaches
                 // onStunRequest.
-                int num1 = key == null || !this._transactionManager.tryTriggerOnResponse(key, successArgs) ? 0 : 1;
-                if (num1 == 0 && message1 != null && message1 is valmebex.mitavik.stun.BindingRequest)
+                int handled = key == null || !this._transactionManager.tryTriggerOnResponse(key, successArgs) ? 0 : 1;
+                if (handled == 0 && message != null && message is valmebex.mitavik.stun.BindingRequest)
                 {
                     IAction3 onStunRequest = this.getOnStunRequest();
                     if (onStunRequest != null)
-                        onStunRequest.invoke(message1, (object)this.getLocalRelayedCandidate(), (object)remoteAddress);
+                        onStunRequest.invoke(message, (object)this.getLocalRelayedCandidate(), (object)remoteAddress);
                 }
                 // Any parsed message counts as consumed. This includes a response no transaction
                 // was waiting for, which ends here.
-                if (message1 != null)
+                if (message != null)
                     return true;
                 // An unchanged buffer means nothing was unwrapped and no message was parsed, so
                 // the input counts as incomplete. A changed buffer is the payload of a Data
@@ -394,19 +390,19 @@ namespace valmebex
             {
                 do
                 {
-                    int num = 0;
-                    IntegerHolder readLength = new IntegerHolder(num);
+                    int consumed = 0;
+                    IntegerHolder readLength = new IntegerHolder(consumed);
                     // Each pass rewraps everything still buffered from offset 0. A frame split
                     // across TCP reads is therefore retried whole once more bytes arrive.
-                    int num1 = this.processBuffer(DataBuffer.wrap(receiveBuffer.toArray()), readLength) ? 1 : 0;
-                    num = readLength.getValue();
+                    int processed = this.processBuffer(DataBuffer.wrap(receiveBuffer.toArray()), readLength) ? 1 : 0;
+                    consumed = readLength.getValue();
                     // False means nothing complete or recognisable is at the head. The bytes are
                     // kept, and parsing resumes on the next receive.
-                    if (num1 == 0)
+                    if (processed == 0)
                         return;
                     // Drops exactly the bytes the outer message occupied. For a Data indication
                     // this is the whole indication, not just its inner payload.
-                    receiveBuffer.discard(num);
+                    receiveBuffer.discard(consumed);
                 }
                 while (receiveBuffer.getLength() != 0);
             }
@@ -436,14 +432,14 @@ namespace valmebex
                 Error error = IceStreamSocketManager.validateResponse(state, response, remoteAddress);
                 // Nonzero for an Allocate response. It selects the TURN, TURNS or STUN label in
                 // logs and gates the allocate-only steps.
-                int num = response is valmebex.mitavik.stun.turn.AllocateResponse ? 1 : 0;
-                string str = "STUN";
-                if (num != 0)
+                int isAllocate = response is valmebex.mitavik.stun.turn.AllocateResponse ? 1 : 0;
+                string serverLabel = "STUN";
+                if (isAllocate != 0)
                 {
                     if (this.getServer().getIsSecure())
-                        str = "TURNS";
+                        serverLabel = "TURNS";
                     else
-                        str = "TURN";
+                        serverLabel = "TURN";
                 }
                 if (error == null)
                 {
@@ -451,30 +447,30 @@ namespace valmebex
                     // Otherwise it is ignored, its transaction is removed and false is returned.
                     if (!remoteAddress.equals((object)state.getAddress()))
                     {
-                        Log.debug(StringExtensions.format("{2} server response source {0} does not match targeted endpoint {1}.", (object)remoteAddress.toString(), (object)state.getAddress().toString(), (object)str));
+                        Log.debug(StringExtensions.format("{2} server response source {0} does not match targeted endpoint {1}.", (object)remoteAddress.toString(), (object)state.getAddress().toString(), (object)serverLabel));
                         this.removeTransaction(item);
                         return false;
                     }
-                    string key = (string)null;
-                    int num1 = 0;
+                    string relatedAddress = (string)null;
+                    int relatedPort = 0;
                     // XOR-MAPPED-ADDRESS is preferred over MAPPED-ADDRESS. With neither, the
                     // candidate gets a null related address and port 0.
                     valmebex.mitavik.stun.XorMappedAddressAttribute xorMappedAddress = response.getXorMappedAddress();
                     if (xorMappedAddress != null)
                     {
-                        key = xorMappedAddress.getIPAddress();
-                        num1 = xorMappedAddress.getPort();
+                        relatedAddress = xorMappedAddress.getIPAddress();
+                        relatedPort = xorMappedAddress.getPort();
                     }
                     else
                     {
                         valmebex.mitavik.stun.MappedAddressAttribute mappedAddress = response.getMappedAddress();
                         if (mappedAddress != null)
                         {
-                            key = mappedAddress.getIPAddress();
-                            num1 = mappedAddress.getPort();
+                            relatedAddress = mappedAddress.getIPAddress();
+                            relatedPort = mappedAddress.getPort();
                         }
                     }
-                    if (num != 0)
+                    if (isAllocate != 0)
                     {
                         try
                         {
@@ -483,11 +479,11 @@ namespace valmebex
                             // Username, realm and nonce come from the request that succeeded, so a
                             // candidate created after a stale-nonce retry carries the updated
                             // nonce. Missing attributes become empty strings.
-                            string str1 = allocateRequest.getUsername() != null ? allocateRequest.getUsername().getValue() : StringExtensions.empty;
+                            string username = allocateRequest.getUsername() != null ? allocateRequest.getUsername().getValue() : StringExtensions.empty;
                             valmebex.mitavik.stun.turn.XorRelayedAddressAttribute relayedAddress = response.getXorRelayedAddress();
                             valmebex.mitavik.stun.turn.LifetimeAttribute lifetimeAttribute = response.getLifetime();
-                            string str2 = allocateRequest.getRealm() != null ? allocateRequest.getRealm().getValue() : StringExtensions.empty;
-                            string str3 = allocateRequest.getNonce() != null ? allocateRequest.getNonce().getValue() : StringExtensions.empty;
+                            string realm = allocateRequest.getRealm() != null ? allocateRequest.getRealm().getValue() : StringExtensions.empty;
+                            string nonce = allocateRequest.getNonce() != null ? allocateRequest.getNonce().getValue() : StringExtensions.empty;
                             // A wildcard relayed address is replaced with the address the response
                             // came from.
                             if (TransportAddress.isAny(relayedAddress.getIPAddress()))
@@ -496,7 +492,7 @@ namespace valmebex
                             // TCP or TLS. The TCP or TLS protocol is recorded separately through
                             // setDiscoverProtocol.
                             string foundation = IceCandidate.generateLocalCandidateFoundation(CandidateType.Relayed, relayedAddress.getIPAddress(), remoteAddress, ProtocolType.Udp);
-                            IceLocalRelayedCandidate relayedCandidate = new IceLocalRelayedCandidate(this.getLock(), foundation, ProtocolType.Udp, relayedAddress.getIPAddress(), relayedAddress.getPort(), key, num1, lifetimeAttribute.getLifetime(), str1, relayPassword, str3, str2, state.getAddress(), this._transactionManager, this.getGatherOptions().getStunRequestTimeout());
+                            IceLocalRelayedCandidate relayedCandidate = new IceLocalRelayedCandidate(this.getLock(), foundation, ProtocolType.Udp, relayedAddress.getIPAddress(), relayedAddress.getPort(), relatedAddress, relatedPort, lifetimeAttribute.getLifetime(), username, relayPassword, nonce, realm, state.getAddress(), this._transactionManager, this.getGatherOptions().getStunRequestTimeout());
                             relayedCandidate.setAdapterSpeed(this.getSocket().getAdapterSpeed());
                             relayedCandidate.setDispatchStunMessage(new IceStreamSocketManager.DispatchStunMessageAction(this));
                             relayedCandidate.setDispatchApplicationData(new IceStreamSocketManager.DispatchApplicationDataAction(this));
@@ -540,11 +536,11 @@ namespace valmebex
                     // The per-IP request count decides whether a retry is allowed. An entry for
                     // the target IP must already exist, because its value is unboxed without a
                     // null check.
-                    int num1 = ((global::java.lang.Integer)HashMapExtensions.getItem(this.getNumberOfStunRequests()).get((object)state.getAddress().getIPAddress())).intValue();
+                    int requestCount = ((global::java.lang.Integer)HashMapExtensions.getItem(this.getNumberOfStunRequests()).get((object)state.getAddress().getIPAddress())).intValue();
                     // The Unauthorized challenge is only acted on for an allocate sent without
                     // nonce and realm. An Unauthorized reply to a request that already carried
                     // them falls to the final else and fails the manager.
-                    if (num != 0 && Global.equals((object)error.getErrorCode(), (object)ErrorCode.StunUnauthorized) && (state.getMessage().getNonce() == null && state.getMessage().getRealm() == null))
+                    if (isAllocate != 0 && Global.equals((object)error.getErrorCode(), (object)ErrorCode.StunUnauthorized) && (state.getMessage().getNonce() == null && state.getMessage().getRealm() == null))
                     {
                         valmebex.mitavik.stun.UnauthorizedStunError unauthorizedStunError = (valmebex.mitavik.stun.UnauthorizedStunError)error;
                         if (unauthorizedStunError.getNonce() != null)
@@ -559,10 +555,10 @@ namespace valmebex
                             newNonce = staleNonceError.getNonce().getValue();
                         if (staleNonceError.getRealm() != null)
                             newRealm = staleNonceError.getRealm().getValue();
-                        string str1 = "";
-                        if (num1 < this.getGatherOptions().getTurnAllocateRequestLimit())
-                            str1 = " Further attempts to establish server allocation will be made with an updated nonce.";
-                        Log.debug(StringExtensions.format("{3} server {0} reports error {1}.{2}", new object[4] { (object) remoteAddress.toString(), (object) error.getDescription(), (object) str1, (object) str }));
+                        string retryNote = "";
+                        if (requestCount < this.getGatherOptions().getTurnAllocateRequestLimit())
+                            retryNote = " Further attempts to establish server allocation will be made with an updated nonce.";
+                        Log.debug(StringExtensions.format("{3} server {0} reports error {1}.{2}", new object[4] { (object) remoteAddress.toString(), (object) error.getDescription(), (object) retryNote, (object) serverLabel }));
                     }
                     else if (Global.equals((object)error.getErrorCode(), (object)ErrorCode.StunTryAlternate))
                     {
@@ -571,27 +567,27 @@ namespace valmebex
                         // The retry below and the source check on its response then use the new
                         // endpoint.
                         state.setAddress(new TransportAddress(tryAlternateStunError.getAlternateServer().getIPAddress(), tryAlternateStunError.getAlternateServer().getPort()));
-                        string str1 = "";
-                        if (num1 < this.getGatherOptions().getTurnAllocateRequestLimit())
-                            str1 = num == 0 ? " Attempts to establish server binding with a new server will be made." : " Attempts to establish server allocation with a new server will be made.";
-                        Log.debug(StringExtensions.format("{2} server sent an instruction to try an alternate server {0}.{1}", (object)state.getAddress().toString(), (object)str1, (object)str));
+                        string retryNote = "";
+                        if (requestCount < this.getGatherOptions().getTurnAllocateRequestLimit())
+                            retryNote = isAllocate == 0 ? " Attempts to establish server binding with a new server will be made." : " Attempts to establish server allocation with a new server will be made.";
+                        Log.debug(StringExtensions.format("{2} server sent an instruction to try an alternate server {0}.{1}", (object)state.getAddress().toString(), (object)retryNote, (object)serverLabel));
                     }
                     else
                     {
-                        string str1;
+                        string message;
                         if (Global.equals((object)error.getErrorCode(), (object)ErrorCode.TurnAllocationMismatch))
                         {
                             // Allocation mismatch additionally notifies
                             // onAllocationMismatchException with this manager before the common
                             // fail path.
-                            str1 = StringExtensions.format("TURN allocate request to {0} from {1}: allocation mismatch detected.", (object)remoteAddress.toString(), (object)this.getSocket().getLocalIPAddress());
+                            message = StringExtensions.format("TURN allocate request to {0} from {1}: allocation mismatch detected.", (object)remoteAddress.toString(), (object)this.getSocket().getLocalIPAddress());
                             IAction1 onAllocationMismatch = this.getOnAllocationMismatchException();
                             if (onAllocationMismatch != null)
                                 onAllocationMismatch.invoke((object)this);
                         }
                         else
-                            str1 = StringExtensions.format("{2} server {0} reports error {1}.", (object)remoteAddress.toString(), (object)error.getDescription(), (object)str);
-                        Log.debug(str1);
+                            message = StringExtensions.format("{2} server {0} reports error {1}.", (object)remoteAddress.toString(), (object)error.getDescription(), (object)serverLabel);
+                        Log.debug(message);
                         this.removeTransaction(item);
                         this.setError(error);
                         this.setState(IceGatheringState.Failed);
@@ -599,7 +595,7 @@ namespace valmebex
                     }
                     // Retries are capped by TurnAllocateRequestLimit. With a limit of 3, a count
                     // of 2 retries, while a count of 3 sets the error and fails.
-                    if (num1 < this.getGatherOptions().getTurnAllocateRequestLimit())
+                    if (requestCount < this.getGatherOptions().getTurnAllocateRequestLimit())
                     {
                         // The new nonce and realm are written onto the old request as well as
                         // passed to serverAllocate. Null or empty values leave the existing
@@ -611,7 +607,7 @@ namespace valmebex
                         // Only an allocate is re-sent, to the address in state, which a Try
                         // Alternate reply has already replaced. For a Binding response the
                         // transaction is removed and nothing is re-sent here.
-                        if (num != 0)
+                        if (isAllocate != 0)
                             this.serverAllocate(state.getMessage().getUsername().getValue(), state.getRelayPassword(), state.getAddress().getIPAddress(), state.getAddress().getPort(), false, newNonce, newRealm, new IceStreamSocketManager.RetrySendAllocateMessageAction(this), new IceStreamSocketManager.RetryProcessServerResponseAction(this), new IceStreamSocketManager.RetrySendAllocateTimedOutAction(this));
                         this.removeTransaction(item);
                     }
@@ -633,20 +629,17 @@ namespace valmebex
                     // -64, and a byte value ANDed with -64 gives the same result as ANDed with
                     // 192. A first byte of 0x01 passes (0x01 & 0xC0 = 0) and is parsed. A first
                     // byte of 0x40 gives 0x40, so false is returned and the bytes stay buffered.
-                    int num = (int)buffer.read8(0) & (int)(sbyte)this._requestBitmask;
-                    bool flag1 = num == 0;
-                    bool flag3 = false;
-                    if (flag1)
-                        return flag3 | this.process(buffer, readLength);
-                    return flag3;
+                    int topBits = (int)buffer.read8(0) & (int)(sbyte)this._requestBitmask;
+                    if (topBits == 0)
+                        return this.process(buffer, readLength);
+                    return false;
                 }
                 return false;
             }
 
             private void sendStunMessage(IceSendMessageArgs context, bool preprocessForRelay, IAction0 onSuccess, IAction3 onFailure)
             {
-                int num = preprocessForRelay ? 1 : 0;
-                this.tryDispatchStunMessage(context, num != 0, onSuccess, onFailure);
+                this.tryDispatchStunMessage(context, preprocessForRelay, onSuccess, onFailure);
             }
 
             internal virtual int getStreamSendTimeout()
@@ -656,32 +649,30 @@ namespace valmebex
 
             private void tryDispatchStunMessage(IceSendMessageArgs e, bool preprocessForRelay, IAction0 onSuccess, IAction3 onFailure)
             {
-                int num = preprocessForRelay ? 1 : 0;
                 try
                 {
                     if (this.getSocket().getIsClosed())
                     {
-                        IAction3 iaction3;
-                        if ((iaction3 = onFailure) != null)
-                            iaction3.invoke((object)e, (object)new global::java.lang.Exception("Socket closed"), (object)global::java.lang.Boolean.valueOf(false));
+                        if (onFailure != null)
+                            onFailure.invoke((object)e, (object)new global::java.lang.Exception("Socket closed"), (object)global::java.lang.Boolean.valueOf(false));
                     }
                     // The pooled buffer is sized to the message length and returned in the finally
                     // block on every path after it is taken.
-                    DataBuffer dataBuffer1 = DataBufferPool.getInstance().take(e.getMessage().getLength());
-                    DataBuffer dataBuffer2;
+                    DataBuffer pooledBuffer = DataBufferPool.getInstance().take(e.getMessage().getLength());
+                    DataBuffer sendBuffer;
                     try
                     {
-                        e.getMessage().writeTo(dataBuffer1);
+                        e.getMessage().writeTo(pooledBuffer);
                         TransportAddress address = e.getAddress();
-                        dataBuffer2 = dataBuffer1;
-                        if (num != 0)
+                        sendBuffer = pooledBuffer;
+                        if (preprocessForRelay)
                         {
-                            Holder holder1 = new Holder((object)dataBuffer2);
+                            Holder holder1 = new Holder((object)sendBuffer);
                             Holder holder2 = new Holder((object)address);
                             // For relay dispatch, turnPreProcess may substitute a different
                             // buffer, and that buffer is what gets sent.
-                            this.turnPreProcess(dataBuffer1, address, e.getTurnRelay(), holder1, holder2);
-                            dataBuffer2 = (DataBuffer)holder1.getValue();
+                            this.turnPreProcess(pooledBuffer, address, e.getTurnRelay(), holder1, holder2);
+                            sendBuffer = (DataBuffer)holder1.getValue();
                             address = (TransportAddress)holder2.getValue();
                         }
                         if (!this.getSocket().getIsClosed())
@@ -691,15 +682,15 @@ namespace valmebex
                                 // Wraps the three-argument failure callback so the socket's
                                 // two-argument failure still reports which message failed.
                                 IceStreamSocketManager.SendFailureAction sendFailure = new IceStreamSocketManager.SendFailureAction(this, onFailure, e);
-                                this.getSocket().sendAsync(dataBuffer2, this.getStreamSendTimeout(), onSuccess, (IAction2)sendFailure);
+                                this.getSocket().sendAsync(sendBuffer, this.getStreamSendTimeout(), onSuccess, (IAction2)sendFailure);
                             }
                             else
-                                this.getSocket().sendAsync(dataBuffer2, this.getStreamSendTimeout(), onSuccess, (IAction2)null);
+                                this.getSocket().sendAsync(sendBuffer, this.getStreamSendTimeout(), onSuccess, (IAction2)null);
                         }
                     }
                     finally
                     {
-                        dataBuffer1.free();
+                        pooledBuffer.free();
                     }
                 }
                 catch (global::System.Exception ex1)
@@ -834,27 +825,27 @@ namespace valmebex
                     // Starting again while Gathering or Complete throws.
                     if (Global.equals((object)this.getState(), (object)IceGatheringState.Gathering) || Global.equals((object)this.getState(), (object)IceGatheringState.Complete))
                     {
-                        string str = StringExtensions.format("Could not start Stream Socket Manager {1}: it is in {0} state.", (object)this.getState().toString(), (object)this.getId());
-                        Log.debug(str);
-                        throw new global::java.lang.RuntimeException(new global::java.lang.Exception(str));
+                        string message = StringExtensions.format("Could not start Stream Socket Manager {1}: it is in {0} state.", (object)this.getState().toString(), (object)this.getId());
+                        Log.debug(message);
+                        throw new global::java.lang.RuntimeException(new global::java.lang.Exception(message));
                     }
                     try
                     {
                         this.setGatherOptions(options);
-                        string address1 = this.getSocket() != null ? this.getSocket().getLocalIPAddress() : (string)null;
+                        string localIPAddress = this.getSocket() != null ? this.getSocket().getLocalIPAddress() : (string)null;
                         string ipAddress = this.getServer() != null ? this.getServer().getIPAddress() : (string)null;
-                        string str1 = (string)null;
+                        string localAddress = (string)null;
                         // IPv6 addresses are bracketed so that the port is not read as part of the
                         // address.
-                        if (address1 != null)
-                            str1 = !Global.equals((object)LocalNetwork.getAddressType(address1), (object)AddressType.IPv6) ? StringExtensions.concat(address1, ":", IntegerExtensions.toString(global::java.lang.Integer.valueOf(this.getSocket().getLocalPort()))) : StringExtensions.concat("[", address1, "]:", IntegerExtensions.toString(global::java.lang.Integer.valueOf(this.getSocket().getLocalPort())));
+                        if (localIPAddress != null)
+                            localAddress = !Global.equals((object)LocalNetwork.getAddressType(localIPAddress), (object)AddressType.IPv6) ? StringExtensions.concat(localIPAddress, ":", IntegerExtensions.toString(global::java.lang.Integer.valueOf(this.getSocket().getLocalPort()))) : StringExtensions.concat("[", localIPAddress, "]:", IntegerExtensions.toString(global::java.lang.Integer.valueOf(this.getSocket().getLocalPort())));
                         // The local socket and the server must use the same IP version. Otherwise
                         // IPVersionMismatch is set and start returns false.
-                        if (str1 == null || ipAddress == null || !Global.equals((object)LocalNetwork.getAddressType(address1), (object)LocalNetwork.getAddressType(ipAddress)))
+                        if (localAddress == null || ipAddress == null || !Global.equals((object)LocalNetwork.getAddressType(localIPAddress), (object)LocalNetwork.getAddressType(ipAddress)))
                         {
-                            string str2 = str1 != null ? (ipAddress != null ? StringExtensions.format("Local socket {0} IP version does not match remote server {1} IP version.", (object)str1, (object)ipAddress) : (string)"Server socket ip address not set.") : (string)"Local socket ip address not set";
-                            Log.debug(str2);
-                            this.setError(new Error(ErrorCode.IPVersionMismatch, new global::java.lang.Exception(str2)));
+                            string message = localAddress != null ? (ipAddress != null ? StringExtensions.format("Local socket {0} IP version does not match remote server {1} IP version.", (object)localAddress, (object)ipAddress) : (string)"Server socket ip address not set.") : (string)"Local socket ip address not set";
+                            Log.debug(message);
+                            this.setError(new Error(ErrorCode.IPVersionMismatch, new global::java.lang.Exception(message)));
                             this.setState(IceGatheringState.Failed);
                             return false;
                         }
