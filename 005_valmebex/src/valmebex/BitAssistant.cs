@@ -17,13 +17,12 @@ namespace valmebex
 		{
 			// Casting to sbyte turns bytes 128 to 255 negative, and adding 256 brings them back,
 			// so the result is always 0 to 255. For example, 0xF0 gives -16, then 240.
-			int num = (sbyte)value;
-			int value3 = num;
-			if (value3 < 0)
+			int result = (sbyte)value;
+			if (result < 0)
 			{
-				value3 += 256;
+				result += 256;
 			}
-			return value3;
+			return result;
 		}
 		
 		/// <summary>
@@ -38,13 +37,12 @@ namespace valmebex
 		[LineNumberTable(new byte[] {159, 131, 97, 68, 100, 111})]
 		public static long castLong(byte value)
 		{
-			int num = (sbyte)value;
-			long value3 = num;
-			if (value3 < 0L)
+			long result = (sbyte)value;
+			if (result < 0L)
 			{
-				value3 += 256L;
+				result += 256L;
 			}
-			return value3;
+			return result;
 		}
 		
 		/// <summary>
@@ -84,12 +82,12 @@ namespace valmebex
 		public static byte[] getHexBytes(string s)
 		{
 			int length = java.lang.String.instancehelper_length(s);
-			byte[] array = new byte[length / 2];
-			for (int num = 0; num < length; num += 2)
+			byte[] bytes = new byte[length / 2];
+			for (int i = 0; i < length; i += 2)
 			{
-				array[num / 2] = (byte)((java.lang.Character.digit(java.lang.String.instancehelper_charAt(s, num), 16) << 4) + java.lang.Character.digit(java.lang.String.instancehelper_charAt(s, num + 1), 16));
+				bytes[i / 2] = (byte)((java.lang.Character.digit(java.lang.String.instancehelper_charAt(s, i), 16) << 4) + java.lang.Character.digit(java.lang.String.instancehelper_charAt(s, i + 1), 16));
 			}
-			return array;
+			return bytes;
 		}
 		
 		/// <summary>
@@ -131,12 +129,12 @@ namespace valmebex
 		})]
 		public static byte[] subArray(byte[] array, int offset, int count)
 		{
-			byte[] array2 = new byte[count];
-			for (int num = 0; num < count; num++)
+			byte[] result = new byte[count];
+			for (int i = 0; i < count; i++)
 			{
-				array2[num] = array[offset + num];
+				result[i] = array[offset + i];
 			}
-			return array2;
+			return result;
 		}
 		
 		[LineNumberTable(new byte[]
@@ -163,12 +161,12 @@ namespace valmebex
 				// toHexString gives a single lowercase digit below 16. The padding keeps two
 				// characters per byte, so 10 becomes "0a" and the result is 2 * length characters
 				// long.
-				string text = java.lang.Integer.toHexString(0xFF & array[i]);
-				if (java.lang.String.instancehelper_length(text) == 1)
+				string hex = java.lang.Integer.toHexString(0xFF & array[i]);
+				if (java.lang.String.instancehelper_length(hex) == 1)
 				{
 					stringBuilder.append('0');
 				}
-				stringBuilder.append(text);
+				stringBuilder.append(hex);
 			}
 			return stringBuilder.toString();
 		}
@@ -192,11 +190,11 @@ namespace valmebex
 			{
 				// toBinaryString drops leading zeros and %8s pads with spaces, which are then
 				// turned into '0'. For example, 5 gives "     101", then "00000101".
-				string text = java.lang.String.format("%8s", new object[]
+				string bits = java.lang.String.format("%8s", new object[]
 				{
 					java.lang.Integer.toBinaryString((int)array[i])
 				});
-				stringBuilder.append(java.lang.String.instancehelper_replace(text, ' ', '0'));
+				stringBuilder.append(java.lang.String.instancehelper_replace(bits, ' ', '0'));
 			}
 			return stringBuilder.toString();
 		}
@@ -223,19 +221,19 @@ namespace valmebex
 			// array.
 			if (length % 8 == 0)
 			{
-				byte[] array = new byte[java.lang.String.instancehelper_length(s) / 8];
-				int num4 = 0;
-				int num5 = 0;
-				while (num4 < array.Length)
+				byte[] bytes = new byte[java.lang.String.instancehelper_length(s) / 8];
+				int index = 0;
+				int position = 0;
+				while (index < bytes.Length)
 				{
 					// Each 8-character group is read as base 2, so "11111111" gives 255, stored as
 					// 0xFF. parseInt throws NumberFormatException on characters other than 0 and
 					// 1.
-					array[num4] = (byte)java.lang.Integer.parseInt(java.lang.String.instancehelper_substring(s, num5, num5 + 8), 2);
-					num4++;
-					num5 += 8;
+					bytes[index] = (byte)java.lang.Integer.parseInt(java.lang.String.instancehelper_substring(s, position, position + 8), 2);
+					index++;
+					position += 8;
 				}
-				return array;
+				return bytes;
 			}
 			return new byte[0];
 		}
@@ -267,8 +265,8 @@ namespace valmebex
 		public static byte[] getShortBytesNetwork(short value)
 		{
 			// The short is sign-extended, so -1 is passed as -1, not 65535.
-			int num = value;
-			return Binary.toBytes16(num, false);
+			int widened = value;
+			return Binary.toBytes16(widened, false);
 		}
 		
 		[LineNumberTable(490)]
@@ -387,8 +385,8 @@ namespace valmebex
 		{
 			// The sign extension has no effect on the result, since the cast back keeps only the
 			// low 8 bits: 0x81 shifted by 1 gives 0x02.
-			int num = (sbyte)value;
-			return (byte)(num << count);
+			int widened = (sbyte)value;
+			return (byte)(widened << count);
 		}
 		
 		[LineNumberTable(new byte[]
@@ -400,8 +398,8 @@ namespace valmebex
 		})]
 		public static short leftShiftShort(short value, int count)
 		{
-			int num = value;
-			return (short)(num << count);
+			int widened = value;
+			return (short)(widened << count);
 		}
 		
 		[LineNumberTable(new byte[]
@@ -416,8 +414,8 @@ namespace valmebex
 			// The byte is sign-extended before the zero-filling shift, so for values from 0x80
 			// upward the vacated high bits come from the sign. For example, 0x80 shifted by 1
 			// gives 0xC0, while 0x40 gives 0x20.
-			int num = (sbyte)value;
-			return (byte)((uint)num >> count);
+			int widened = (sbyte)value;
+			return (byte)((uint)widened >> count);
 		}
 		
 		[LineNumberTable(new byte[]
@@ -429,9 +427,9 @@ namespace valmebex
 		})]
 		public static short rightShiftShort(short value, int count)
 		{
-			int num = value;
+			int widened = value;
 			// The same holds for shorts: 0x8000 shifted by 1 gives 0xC000 after the cast back.
-			return (short)((uint)num >> count);
+			return (short)((uint)widened >> count);
 		}
 		
 		[LineNumberTable(new byte[]
@@ -555,15 +553,15 @@ namespace valmebex
 			}
 			// The loop does not stop at the first difference, so each call on two equal-length
 			// arrays visits every byte. The null and length checks still return early.
-			int num = 1;
+			int same = 1;
 			for (int i = 0; i < array1.Length; i++)
 			{
 				if (array1[i] != array2[i])
 				{
-					num = 0;
+					same = 0;
 				}
 			}
-			return num != 0;
+			return same != 0;
 		}
 		
 		[LineNumberTable(new byte[]
@@ -601,15 +599,15 @@ namespace valmebex
 			}
 			// Visits all length bytes from both offsets, whether or not a difference was already
 			// found.
-			int num = 1;
+			int same = 1;
 			for (int i = 0; i < length; i++)
 			{
 				if (array1[offset1 + i] != array2[offset2 + i])
 				{
-					num = 0;
+					same = 0;
 				}
 			}
-			return num != 0;
+			return same != 0;
 		}
 		
 		[LineNumberTable(281)]
