@@ -93,18 +93,18 @@ namespace valmebex
 				167, 103, 50, 167 })]
 		private static byte[] getValueFromBuffer(global::valmebex.ByteCollection buffer, int length, int offset, int count)
 		{
-		    byte[] array = new byte[length];
+		    byte[] padded = new byte[length];
 		    for (int i = 0; i < length; i = i + 1)
 		    {
-		        array[i] = 0;
+		        padded[i] = 0;
 		    }
 		    for (int j = 0; j < count; j = j + 1)
 		    {
 		        // Casting to sbyte and back to byte keeps the same 8 bits; only the sign reading
 		        // changes in between.
-		        array[length - count + j] = (byte)((sbyte)buffer.@get(offset + j));
+		        padded[length - count + j] = (byte)((sbyte)buffer.@get(offset + j));
 		    }
-		    return array;
+		    return padded;
 		}
 
 		/// <summary>
@@ -115,16 +115,16 @@ namespace valmebex
 				103, 45, 167 })]
 		private static byte[] getValueFromData(byte[] data, int length, int offset, int count)
 		{
-		    byte[] array = new byte[length];
+		    byte[] padded = new byte[length];
 		    for (int i = 0; i < length; i = i + 1)
 		    {
-		        array[i] = 0;
+		        padded[i] = 0;
 		    }
 		    for (int j = 0; j < count; j = j + 1)
 		    {
-		        array[length - count + j] = (byte)((sbyte)data[offset + j]);
+		        padded[length - count + j] = (byte)((sbyte)data[offset + j]);
 		    }
-		    return array;
+		    return padded;
 		}
 		
 		/// <summary>
@@ -139,19 +139,19 @@ namespace valmebex
 		private static byte[] getValueFromStream(global::valmebex.ByteInputStream stream, int length, int count)
 
 		{
-		    byte[] array = new byte[length];
+		    byte[] padded = new byte[length];
 		    for (int i = 0; i < length; i = i + 1)
 		    {
-		        array[i] = 0;
+		        padded[i] = 0;
 		    }
 		    // The bytes land at index length - count. With length 8 and count 5 they fill slots 3
 		    // to 7.
-		    if (stream.read(array, length - count, count) != count)
+		    if (stream.read(padded, length - count, count) != count)
 		    {
 		        global::System.String exceptionMessage = "Cannot read value beyond end of stream.";
 		        throw new global::java.lang.Exception(exceptionMessage);
 		    }
-		    return array;
+		    return padded;
 		}
 		
 		/// <summary>
@@ -304,8 +304,8 @@ namespace valmebex
 		public static byte[] readBufferOpaque16(global::valmebex.ByteCollection buffer, int offset, 
 				global::valmebex.IntegerHolder offsetPlus)
 		{
-		    int num = global::valmebex.NetworkBuffer.readBuffer16(buffer, offset, offsetPlus);
-		    return global::valmebex.NetworkBuffer.readBuffer(num, buffer, offset + 2, offsetPlus);
+		    int length = global::valmebex.NetworkBuffer.readBuffer16(buffer, offset, offsetPlus);
+		    return global::valmebex.NetworkBuffer.readBuffer(length, buffer, offset + 2, offsetPlus);
 		}
 
 		/// <summary>
@@ -326,8 +326,8 @@ namespace valmebex
 		public static byte[] readBufferOpaque24(global::valmebex.ByteCollection buffer, int offset, 
 				global::valmebex.IntegerHolder offsetPlus)
 		{
-		    int num = global::valmebex.NetworkBuffer.readBuffer24(buffer, offset, offsetPlus);
-		    return global::valmebex.NetworkBuffer.readBuffer(num, buffer, offset + 3, offsetPlus);
+		    int length = global::valmebex.NetworkBuffer.readBuffer24(buffer, offset, offsetPlus);
+		    return global::valmebex.NetworkBuffer.readBuffer(length, buffer, offset + 3, offsetPlus);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -337,9 +337,8 @@ namespace valmebex
 		{
 		    // The 32-bit length arrives as a long and is narrowed to int for the range length.
 		    // Values of 2^31 and above become negative after the cast.
-		    long num = global::valmebex.NetworkBuffer.readBuffer32(buffer, offset, offsetPlus);
-		    int num2 = (int)num;
-		    return global::valmebex.NetworkBuffer.readBuffer(num2, buffer, offset + 4, offsetPlus);
+		    long length = global::valmebex.NetworkBuffer.readBuffer32(buffer, offset, offsetPlus);
+		    return global::valmebex.NetworkBuffer.readBuffer((int)length, buffer, offset + 4, offsetPlus);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -347,8 +346,8 @@ namespace valmebex
 		public static byte[] readBufferOpaque8(global::valmebex.ByteCollection buffer, int offset, 
 				global::valmebex.IntegerHolder offsetPlus)
 		{
-		    int num = global::valmebex.NetworkBuffer.readBuffer8(buffer, offset, offsetPlus);
-		    return global::valmebex.NetworkBuffer.readBuffer(num, buffer, offset + 1, offsetPlus);
+		    int length = global::valmebex.NetworkBuffer.readBuffer8(buffer, offset, offsetPlus);
+		    return global::valmebex.NetworkBuffer.readBuffer(length, buffer, offset + 1, offsetPlus);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -603,33 +602,32 @@ namespace valmebex
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 158, 178, 162, 106, 107 })]
 		public static byte[] readDataOpaque16(byte[] data, int offset, global::valmebex.IntegerHolder offsetPlus)
 		{
-		    int num = global::valmebex.NetworkBuffer.readData16(data, offset, offsetPlus);
-		    return global::valmebex.NetworkBuffer.readData(num, data, offset + 2, offsetPlus);
+		    int length = global::valmebex.NetworkBuffer.readData16(data, offset, offsetPlus);
+		    return global::valmebex.NetworkBuffer.readData(length, data, offset + 2, offsetPlus);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 158, 167, 66, 106, 107 })]
 		public static byte[] readDataOpaque24(byte[] data, int offset, global::valmebex.IntegerHolder offsetPlus)
 		{
-		    int num = global::valmebex.NetworkBuffer.readData24(data, offset, offsetPlus);
-		    return global::valmebex.NetworkBuffer.readData(num, data, offset + 3, offsetPlus);
+		    int length = global::valmebex.NetworkBuffer.readData24(data, offset, offsetPlus);
+		    return global::valmebex.NetworkBuffer.readData(length, data, offset + 3, offsetPlus);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 158, 161, 162, 106, 100, 107 })]
 		public static byte[] readDataOpaque32(byte[] data, int offset, global::valmebex.IntegerHolder offsetPlus)
 		{
-		    long num = global::valmebex.NetworkBuffer.readData32(data, offset, offsetPlus);
-		    int num2 = (int)num;
-		    return global::valmebex.NetworkBuffer.readData(num2, data, offset + 4, offsetPlus);
+		    long length = global::valmebex.NetworkBuffer.readData32(data, offset, offsetPlus);
+		    return global::valmebex.NetworkBuffer.readData((int)length, data, offset + 4, offsetPlus);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 158, 154, 162, 106, 107 })]
 		public static byte[] readDataOpaque8(byte[] data, int offset, global::valmebex.IntegerHolder offsetPlus)
 		{
-		    int num = global::valmebex.NetworkBuffer.readData8(data, offset, offsetPlus);
-		    return global::valmebex.NetworkBuffer.readData(num, data, offset + 1, offsetPlus);
+		    int length = global::valmebex.NetworkBuffer.readData8(data, offset, offsetPlus);
+		    return global::valmebex.NetworkBuffer.readData(length, data, offset + 1, offsetPlus);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -834,17 +832,17 @@ namespace valmebex
 		    // The chunk size caps the working array at 64 KiB, however large a length prefix
 		    // claims to be.
 		    const int chunkSize = 65536;
-		    byte[] array = new byte[Math.Min(length, chunkSize)];
+		    byte[] chunk = new byte[Math.Min(length, chunkSize)];
 		    if (length <= chunkSize)
 		    {
-		        int num = stream.read(array, 0, length);
+		        int bytesRead = stream.read(chunk, 0, length);
 		        // A short first read trims the array to the bytes actually received, so the result
 		        // never carries unfilled trailing zeros.
-		        if (num != length)
+		        if (bytesRead != length)
 		        {
-		            array = global::valmebex.BitAssistant.subArray(array, 0, num);
+		            chunk = global::valmebex.BitAssistant.subArray(chunk, 0, bytesRead);
 		        }
-		        return array;
+		        return chunk;
 		    }
 		    // For example, a length of 150000 reads chunks of 65536, 65536 and 18928 bytes, each
 		    // appended to the MemoryStream.
@@ -853,22 +851,22 @@ namespace valmebex
 		    while (remaining > 0)
 		    {
 		        int count = Math.Min(remaining, chunkSize);
-		        int num = stream.read(array, 0, count);
+		        int bytesRead = stream.read(chunk, 0, count);
 		        // A zero or negative count from read writes nothing, because MemoryStream.Write
 		        // rejects a negative count.
-		        if (num > 0)
+		        if (bytesRead > 0)
 		        {
 		            // Write copies the bytes out, so the same chunk array can be refilled on the
 		            // next pass.
-		            memoryStream.Write(array, 0, num);
+		            memoryStream.Write(chunk, 0, bytesRead);
 		        }
 		        // The loop stops at the first chunk that comes back short, and no later chunk is
 		        // requested after it.
-		        if (num != count)
+		        if (bytesRead != count)
 		        {
 		            break;
 		        }
-		        remaining = remaining - num;
+		        remaining = remaining - bytesRead;
 		    }
 		    return memoryStream.ToArray();
 		}
@@ -938,12 +936,12 @@ namespace valmebex
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 158, 129, 98, 104, 101, 131 })]
 		public static byte[] readStreamOpaque16(global::valmebex.ByteInputStream stream)
 		{
-		    int num = global::valmebex.NetworkBuffer.readStream16(stream);
-		    if (num < 0)
+		    int length = global::valmebex.NetworkBuffer.readStream16(stream);
+		    if (length < 0)
 		    {
 		        return null;
 		    }
-		    return global::valmebex.NetworkBuffer.readStream(num, stream);
+		    return global::valmebex.NetworkBuffer.readStream(length, stream);
 		}
 		
 		/// <summary>
@@ -955,12 +953,12 @@ namespace valmebex
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 158, 126, 130, 104, 101, 131 })]
 		public static byte[] readStreamOpaque24(global::valmebex.ByteInputStream stream)
 		{
-		    int num = global::valmebex.NetworkBuffer.readStream24(stream);
-		    if (num < 0)
+		    int length = global::valmebex.NetworkBuffer.readStream24(stream);
+		    if (length < 0)
 		    {
 		        return null;
 		    }
-		    return global::valmebex.NetworkBuffer.readStream(num, stream);
+		    return global::valmebex.NetworkBuffer.readStream(length, stream);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -971,12 +969,12 @@ namespace valmebex
 		    // Casting the long to int turns lengths from 0x80000000 upward into negative values,
 		    // for example 0xFFFFFFFF into -1. Such a length then returns null instead of reading a
 		    // payload.
-		    int num = (int)global::valmebex.NetworkBuffer.readStream32(stream);
-		    if (num < 0)
+		    int length = (int)global::valmebex.NetworkBuffer.readStream32(stream);
+		    if (length < 0)
 		    {
 		        return null;
 		    }
-		    return global::valmebex.NetworkBuffer.readStream(num, stream);
+		    return global::valmebex.NetworkBuffer.readStream(length, stream);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -985,12 +983,12 @@ namespace valmebex
 		{
 		    // fromStream8 passes on stream.read() unchanged, so any negative result from the
 		    // stream becomes a null payload here.
-		    int num = global::valmebex.NetworkBuffer.readStream8(stream);
-		    if (num < 0)
+		    int length = global::valmebex.NetworkBuffer.readStream8(stream);
+		    if (length < 0)
 		    {
 		        return null;
 		    }
-		    return global::valmebex.NetworkBuffer.readStream(num, stream);
+		    return global::valmebex.NetworkBuffer.readStream(length, stream);
 		}
 
 		/// <summary>
