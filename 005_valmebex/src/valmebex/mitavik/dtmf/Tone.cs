@@ -20,27 +20,24 @@ namespace valmebex.mitavik.dtmf
 		[LineNumberTable(166)]
 		public static Tone fromPacket(Packet packet, int clockRate)
 		{
-			string text = Tone.valueFromEventCode(packet.getEventCode());
+			string value = Tone.valueFromEventCode(packet.getEventCode());
 			// Packet duration is in clock ticks and is scaled to milliseconds. Multiplying before
 			// dividing keeps precision: 800 ticks at 8000 Hz gives 800 * 1000 / 8000 = 100 ms. The
 			// product is plain int arithmetic, so very large tick counts wrap.
-			int num1 = packet.getDuration() * 1000;
-			int num2 = clockRate;
-			int num3;
+			int scaledDuration = packet.getDuration() * 1000;
+			int duration;
 			// A clock rate of -1 is handled by negation instead of division. In C#, int.MinValue /
 			// -1 throws an OverflowException, while negation wraps. For any other value the result
-			// equals num1 / clockRate. A clock rate of 0 still throws DivideByZeroException.
+			// equals scaledDuration / clockRate. A clock rate of 0 still throws DivideByZeroException.
 			if (clockRate != -1)
 			{
-				int num4 = num1;
-				int num5 = num2;
-				num3 = num4 / num5;
+				duration = scaledDuration / clockRate;
 			}
 			else
 			{
-				num3 = -num1;
+				duration = -scaledDuration;
 			}
-			return new Tone(text, num3);
+			return new Tone(value, duration);
 		}
 		[LineNumberTable(558)]
 		public virtual string getValue()
@@ -218,40 +215,39 @@ namespace valmebex.mitavik.dtmf
 			// Inverse of eventCodeFromValue: 0–9 map to digits, 10 to "*", 11 to "#", 12–15 to
 			// "A"–"D", and 99 to the pause value. Every other code, including -1, maps to the
 			// empty value, so "" → -1 → "" round-trips.
-			int num = eventCode;
-			if (num != 0)
+			if (eventCode != 0)
 			{
-				if (num != 1)
+				if (eventCode != 1)
 				{
-					if (num != 2)
+					if (eventCode != 2)
 					{
-						if (num != 3)
+						if (eventCode != 3)
 						{
-							if (num != 4)
+							if (eventCode != 4)
 							{
-								if (num != 5)
+								if (eventCode != 5)
 								{
-									if (num != 6)
+									if (eventCode != 6)
 									{
-										if (num != 7)
+										if (eventCode != 7)
 										{
-											if (num != 8)
+											if (eventCode != 8)
 											{
-												if (num != 9)
+												if (eventCode != 9)
 												{
-													if (num != 10)
+													if (eventCode != 10)
 													{
-														if (num != 11)
+														if (eventCode != 11)
 														{
-															if (num != 12)
+															if (eventCode != 12)
 															{
-																if (num != 13)
+																if (eventCode != 13)
 																{
-																	if (num != 14)
+																	if (eventCode != 14)
 																	{
-																		if (num != 15)
+																		if (eventCode != 15)
 																		{
-																			if (num == 99)
+																			if (eventCode == 99)
 																			{
 																				return ",";
 																			}
@@ -473,72 +469,71 @@ namespace valmebex.mitavik.dtmf
 		{
 			// Must stay in step with valueFromEventCode; a value added to one needs its code added
 			// to the other. Matching is exact and case-sensitive, so "a" gives -1.
-			string text = eventString;
-			if (java.lang.String.instancehelper_equals(text, "0"))
+			if (java.lang.String.instancehelper_equals(eventString, "0"))
 			{
 				return 0;
 			}
-			if (java.lang.String.instancehelper_equals(text, "1"))
+			if (java.lang.String.instancehelper_equals(eventString, "1"))
 			{
 				return 1;
 			}
-			if (java.lang.String.instancehelper_equals(text, "2"))
+			if (java.lang.String.instancehelper_equals(eventString, "2"))
 			{
 				return 2;
 			}
-			if (java.lang.String.instancehelper_equals(text, "3"))
+			if (java.lang.String.instancehelper_equals(eventString, "3"))
 			{
 				return 3;
 			}
-			if (java.lang.String.instancehelper_equals(text, "4"))
+			if (java.lang.String.instancehelper_equals(eventString, "4"))
 			{
 				return 4;
 			}
-			if (java.lang.String.instancehelper_equals(text, "5"))
+			if (java.lang.String.instancehelper_equals(eventString, "5"))
 			{
 				return 5;
 			}
-			if (java.lang.String.instancehelper_equals(text, "6"))
+			if (java.lang.String.instancehelper_equals(eventString, "6"))
 			{
 				return 6;
 			}
-			if (java.lang.String.instancehelper_equals(text, "7"))
+			if (java.lang.String.instancehelper_equals(eventString, "7"))
 			{
 				return 7;
 			}
-			if (java.lang.String.instancehelper_equals(text, "8"))
+			if (java.lang.String.instancehelper_equals(eventString, "8"))
 			{
 				return 8;
 			}
-			if (java.lang.String.instancehelper_equals(text, "9"))
+			if (java.lang.String.instancehelper_equals(eventString, "9"))
 			{
 				return 9;
 			}
-			if (java.lang.String.instancehelper_equals(text, "*"))
+			if (java.lang.String.instancehelper_equals(eventString, "*"))
 			{
 				return 10;
 			}
-			if (java.lang.String.instancehelper_equals(text, "#"))
+			if (java.lang.String.instancehelper_equals(eventString, "#"))
 			{
 				return 11;
 			}
-			if (java.lang.String.instancehelper_equals(text, "A"))
+			if (java.lang.String.instancehelper_equals(eventString, "A"))
 			{
 				return 12;
 			}
-			if (java.lang.String.instancehelper_equals(text, "B"))
+			if (java.lang.String.instancehelper_equals(eventString, "B"))
 			{
 				return 13;
 			}
-			if (java.lang.String.instancehelper_equals(text, "C"))
+			if (java.lang.String.instancehelper_equals(eventString, "C"))
 			{
 				return 14;
 			}
-			if (java.lang.String.instancehelper_equals(text, "D"))
+			if (java.lang.String.instancehelper_equals(eventString, "D"))
 			{
 				return 15;
 			}
-			if (java.lang.String.instancehelper_equals(text, ","))
+			if (java.lang.String.instancehelper_equals(eventString, ","))
 			{
 				return 99;
 			}
@@ -845,15 +840,14 @@ namespace valmebex.mitavik.dtmf
 			})]
 			public void invoke(Tone tone, string key, string valueJson)
 			{
-				string text = key;
 				// Only "value" and "duration" are read; other keys and a null key are ignored.
 				// Remaining duration and timestamp keep their defaults of 0, because setDuration
 				// does not touch remaining duration.
-				if (text != null)
+				if (key != null)
 				{
-					if (!Global.equals(text, "value"))
+					if (!Global.equals(key, "value"))
 					{
-						if (Global.equals(text, "duration"))
+						if (Global.equals(key, "duration"))
 						{
 							tone.setDuration(JsonSerializer.deserializeInteger(valueJson).getValue());
 						}
