@@ -33,26 +33,25 @@ namespace valmebex
 		})]
 		private void append(bool value)
 		{
-			int num = value ? 1 : 0;
 			if (this._list == null)
 			{
 				// The first single add starts with room for 4 flags.
 				this._list = new bool[4];
-				this._list[0] = (num != 0);
+				this._list[0] = value;
 				this._length = 1;
 			}
 			else
 			{
-				int i = this._length + 1;
+				int minLength = this._length + 1;
 				// Grows only when the new count exceeds capacity; the whole old array is copied
 				// across, unused slots included.
-				if (i > this._list.Length)
+				if (minLength > this._list.Length)
 				{
-					bool[] array = this.createBiggerArray(i);
-					java.lang.System.arraycopy(this._list, 0, array, 0, this._list.Length);
-					this._list = array;
+					bool[] biggerArray = this.createBiggerArray(minLength);
+					java.lang.System.arraycopy(this._list, 0, biggerArray, 0, this._list.Length);
+					this._list = biggerArray;
 				}
-				this._list[this._length] = (num != 0);
+				this._list[this._length] = value;
 				this._length++;
 			}
 		}
@@ -88,12 +87,12 @@ namespace valmebex
 				}
 				else
 				{
-					int num = this._length + length;
-					if (num > this._list.Length)
+					int newLength = this._length + length;
+					if (newLength > this._list.Length)
 					{
-						bool[] array = this.createBiggerArray(num);
-						java.lang.System.arraycopy(this._list, 0, array, 0, this._list.Length);
-						this._list = array;
+						bool[] biggerArray = this.createBiggerArray(newLength);
+						java.lang.System.arraycopy(this._list, 0, biggerArray, 0, this._list.Length);
+						this._list = biggerArray;
 					}
 					java.lang.System.arraycopy(buffer, 0, this._list, this._length, length);
 					this._length += length;
@@ -171,30 +170,30 @@ namespace valmebex
 				}
 				else
 				{
-					int num = position;
-					int num2 = this._length - num;
-					int num3 = this._length + length;
+					int tailStart = position;
+					int tailLength = this._length - tailStart;
+					int newLength = this._length + length;
 					// On growth, the head, the inserted flags and then the tail are copied into
 					// the new array, so nothing moves twice.
-					if (num3 > this._list.Length)
+					if (newLength > this._list.Length)
 					{
 						int srcPos = 0;
-						int length2 = position;
-						bool[] array = this.createBiggerArray(num3);
-						int num4 = 0;
-						java.lang.System.arraycopy(this._list, srcPos, array, num4, length2);
-						num4 += length2;
-						java.lang.System.arraycopy(buffer, 0, array, num4, length);
-						num4 += length;
-						java.lang.System.arraycopy(this._list, num, array, num4, num2);
-						this._list = array;
+						int headLength = position;
+						bool[] biggerArray = this.createBiggerArray(newLength);
+						int target = 0;
+						java.lang.System.arraycopy(this._list, srcPos, biggerArray, target, headLength);
+						target += headLength;
+						java.lang.System.arraycopy(buffer, 0, biggerArray, target, length);
+						target += length;
+						java.lang.System.arraycopy(this._list, tailStart, biggerArray, target, tailLength);
+						this._list = biggerArray;
 					}
 					else
 					{
 						// The tail must move right first to open the gap; in the other order it
 						// would be overwritten. For example, [a,b,c] with 2 inserted at 1 moves b
 						// and c to slots 3 and 4, then writes slots 1 and 2.
-						java.lang.System.arraycopy(this._list, num, this._list, position + length, num2);
+						java.lang.System.arraycopy(this._list, tailStart, this._list, position + length, tailLength);
 						java.lang.System.arraycopy(buffer, 0, this._list, position, length);
 					}
 					this._length += length;
@@ -217,12 +216,12 @@ namespace valmebex
 		{
 			if (this._list != null)
 			{
-				int num = position + length;
-				int num2 = this._length - num;
+				int tailStart = position + length;
+				int tailLength = this._length - tailStart;
 				// Shifts the tail left over the removed range; slots past the new _length keep
 				// their old values. For example, with length 5, removing 2 at 1 moves flags 3 and
 				// 4 to slots 1 and 2, leaving length 3.
-				java.lang.System.arraycopy(this._list, num, this._list, position, num2);
+				java.lang.System.arraycopy(this._list, tailStart, this._list, position, tailLength);
 				this._length -= length;
 			}
 		}
@@ -249,16 +248,16 @@ namespace valmebex
 		{
 			// Doubles from the current capacity until minLength fits, starting from 1 when the
 			// capacity is 0. A capacity of 4 needing 5 becomes 8; needing 20, it becomes 32.
-			int num = this._list.Length;
-			if (num == 0)
+			int capacity = this._list.Length;
+			if (capacity == 0)
 			{
-				num = 1;
+				capacity = 1;
 			}
-			while (num < minLength)
+			while (capacity < minLength)
 			{
-				num *= 2;
+				capacity *= 2;
 			}
-			return new bool[num];
+			return new bool[capacity];
 		}
 		
 		[LineNumberTable(new byte[]

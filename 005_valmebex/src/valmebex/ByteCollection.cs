@@ -212,9 +212,7 @@ namespace valmebex
                 newLength *= 2;
             }
 
-            byte[] array = null;
-            array = new byte[newLength];
-            return array;
+            return new byte[newLength];
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

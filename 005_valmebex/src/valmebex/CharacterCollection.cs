@@ -15,24 +15,23 @@ namespace valmebex
 		[LineNumberTable(new byte[] {159, 95, 161, 67, 169, 109, 106, 202, 106, 171, 105, 118, 200, 175, 143})]
 		private void append(char value)
 		{
-			int num = value;
 			if (_list == null)
 			{
 				// The first single char starts a capacity of 4, so the next three appends need no
 				// reallocation.
 				_list = new char[4];
-				_list[0] = (char)num;
+				_list[0] = value;
 				_length = 1;
 				return;
 			}
-			int num2 = _length + 1;
-			if (num2 > _list.Length)
+			int minLength = _length + 1;
+			if (minLength > _list.Length)
 			{
-				char[] array = createBiggerArray(num2);
-				java.lang.System.arraycopy(_list, 0, array, 0, _list.Length);
-				_list = array;
+				char[] biggerArray = createBiggerArray(minLength);
+				java.lang.System.arraycopy(_list, 0, biggerArray, 0, _list.Length);
+				_list = biggerArray;
 			}
-			_list[_length] = (char)num;
+			_list[_length] = value;
 			_length++;
 		}
 
@@ -70,9 +69,9 @@ namespace valmebex
 			int newLength = _length + length;
 			if (newLength > _list.Length)
 			{
-				char[] array = createBiggerArray(newLength);
-				java.lang.System.arraycopy(_list, 0, array, 0, _list.Length);
-				_list = array;
+				char[] biggerArray = createBiggerArray(newLength);
+				java.lang.System.arraycopy(_list, 0, biggerArray, 0, _list.Length);
+				_list = biggerArray;
 			}
 			java.lang.System.arraycopy(buffer, 0, _list, _length, length);
 			_length += length;
@@ -159,14 +158,14 @@ namespace valmebex
 			int newLength = _length + length;
 			if (newLength > _list.Length)
 			{
-				char[] array = createBiggerArray(newLength);
+				char[] biggerArray = createBiggerArray(newLength);
 				int offset = 0;
-				java.lang.System.arraycopy(_list, 0, array, offset, position);
+				java.lang.System.arraycopy(_list, 0, biggerArray, offset, position);
 				offset += position;
-				java.lang.System.arraycopy(buffer, 0, array, offset, length);
+				java.lang.System.arraycopy(buffer, 0, biggerArray, offset, length);
 				offset += length;
-				java.lang.System.arraycopy(_list, position, array, offset, tailLength);
-				_list = array;
+				java.lang.System.arraycopy(_list, position, biggerArray, offset, tailLength);
+				_list = biggerArray;
 			}
 			else
 			{
@@ -185,9 +184,9 @@ namespace valmebex
 			{
 				// Chars after the removed range shift left over it. The range must lie inside the
 				// used chars, or arraycopy throws and _length is left unchanged.
-				int num = position + length;
-				int num2 = _length - num;
-				java.lang.System.arraycopy(_list, num, _list, position, num2);
+				int tailStart = position + length;
+				int tailLength = _length - tailStart;
+				java.lang.System.arraycopy(_list, tailStart, _list, position, tailLength);
 				_length -= length;
 			}
 		}
@@ -203,12 +202,12 @@ namespace valmebex
 		{
 			// Capacity doubles until it fits, and a zero-length array starts from 1. Example:
 			// capacity 4 needing 9 goes to 8, then 16.
-			int num = _list.Length > 0 ? _list.Length : 1;
-			while (num < minLength)
+			int capacity = _list.Length > 0 ? _list.Length : 1;
+			while (capacity < minLength)
 			{
-				num *= 2;
+				capacity *= 2;
 			}
-			return new char[num];
+			return new char[capacity];
 		}
 
 		[LineNumberTable(new byte[]
@@ -227,10 +226,9 @@ namespace valmebex
 		})]
 		public virtual void add(char b)
 		{
-			int num = b;
 			try
 			{
-				append((char)num);
+				append(b);
 			}
 			catch (System.Exception ex)
 			{

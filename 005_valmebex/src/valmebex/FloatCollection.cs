@@ -23,14 +23,14 @@ namespace valmebex
             }
             else
             {
-                int num = this._length + 1;
+                int minLength = this._length + 1;
                 // Growth happens only when the new count passes capacity. Otherwise the value goes
                 // into the next free slot.
-                if (num > this._list.Length)
+                if (minLength > this._list.Length)
                 {
-                    float[] array = createBiggerArray(num);
-                    global::java.lang.System.arraycopy(this._list, 0, array, 0, this._list.Length);
-                    this._list = array;
+                    float[] biggerArray = createBiggerArray(minLength);
+                    global::java.lang.System.arraycopy(this._list, 0, biggerArray, 0, this._list.Length);
+                    this._list = biggerArray;
                 }
                 this._list[this._length] = (float)value;
                 this._length = this._length + 1;
@@ -50,12 +50,12 @@ namespace valmebex
             }
             else
             {
-                int num = this._length + length;
-                if (num > this._list.Length)
+                int newLength = this._length + length;
+                if (newLength > this._list.Length)
                 {
-                    float[] array = createBiggerArray(num);
-                    global::java.lang.System.arraycopy(this._list, 0, array, 0, this._list.Length);
-                    this._list = array;
+                    float[] biggerArray = createBiggerArray(newLength);
+                    global::java.lang.System.arraycopy(this._list, 0, biggerArray, 0, this._list.Length);
+                    this._list = biggerArray;
                 }
                 global::java.lang.System.arraycopy(buffer, 0, this._list, this._length, length);
                 this._length = this._length + length;
@@ -107,14 +107,14 @@ namespace valmebex
                     // two values at position 1 gives [a,x,y,b,c], and capacity 4 grows to 8.
                     int headStart = 0;
                     int headLength = position;
-                    float[] array = createBiggerArray(newLength);
+                    float[] biggerArray = createBiggerArray(newLength);
                     int target = 0;
-                    global::java.lang.System.arraycopy(this._list, headStart, array, target, headLength);
+                    global::java.lang.System.arraycopy(this._list, headStart, biggerArray, target, headLength);
                     target = target + headLength;
-                    global::java.lang.System.arraycopy(buffer, 0, array, target, length);
+                    global::java.lang.System.arraycopy(buffer, 0, biggerArray, target, length);
                     target = target + length;
-                    global::java.lang.System.arraycopy(this._list, sourceStart, array, target, tailLength);
-                    this._list = array;
+                    global::java.lang.System.arraycopy(this._list, sourceStart, biggerArray, target, tailLength);
+                    this._list = biggerArray;
                 }
                 else
                 {
@@ -135,9 +135,9 @@ namespace valmebex
         {
             if (this._list == null)
                 return;
-            int num = position + length;
-            int num2 = this._length - num;
-            global::java.lang.System.arraycopy(this._list, num, this._list, position, num2);
+            int tailStart = position + length;
+            int tailLength = this._length - tailStart;
+            global::java.lang.System.arraycopy(this._list, tailStart, this._list, position, tailLength);
             this._length = this._length - length;
         }
         
@@ -152,17 +152,16 @@ namespace valmebex
         /// </summary>
         private float[] createBiggerArray(int minLength)
         {
-            int num = this._list.Length;
-            int num2 = num;
-            if (num2 < 1)
-                num2 = 1;
+            int capacity = this._list.Length;
+            if (capacity < 1)
+                capacity = 1;
             while (true)
             {
-                if (num2 >= minLength)
+                if (capacity >= minLength)
                     break;
-                num2 = num2 << 1;
+                capacity = capacity << 1;
             }
-            return new float[num2];
+            return new float[capacity];
         }
         
         public virtual void add(float b)

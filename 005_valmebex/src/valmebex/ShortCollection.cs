@@ -233,9 +233,9 @@ public class ShortCollection : System.Object
             return;
         // First index after the removed block. Everything from here to _length moves left by
         // length; capacity is left unchanged.
-        int num = position + length;
-        int length1 = this._length - num;
-        java.lang.System.arraycopy(this._list, num, this._list, position, length1);
+        int tailStart = position + length;
+        int tailLength = this._length - tailStart;
+        java.lang.System.arraycopy(this._list, tailStart, this._list, position, tailLength);
         this._length -= length;
     }
 
