@@ -25,68 +25,68 @@ namespace valmebex.mitavik.sdp
             s = s.Substring(2);
             // Needs at least three space-separated fields: media type, port (with optional
             // "/count") and transport protocol. Everything after those is the format list.
-            string[] array = StringExtensions.split(s, new char[]
+            string[] fields = StringExtensions.split(s, new char[]
 			{
 				' '
 			});
-            string mediaType = array[0];
-            string[] array2 = StringExtensions.split(array[1], new char[]
+            string mediaType = fields[0];
+            string[] portParts = StringExtensions.split(fields[1], new char[]
 			{
 				'/'
 			});
             // For "m=audio 49170/2 RTP/AVP 0 8" the port is 49170 and the count "2" is applied at
             // the end.
-            int transportPort = ParseAssistant.parseIntegerValue(array2[0]);
-            string text = array[2];
+            int transportPort = ParseAssistant.parseIntegerValue(portParts[0]);
+            string transportProtocol = fields[2];
             // Rejoins fields 3 onward with single spaces. For the example above this gives "0 8",
             // and it is empty when the line has only three fields.
-            string text2 = StringExtensions.join(" ", StringAssistant.subArray(array, 3));
+            string formatDescription = StringExtensions.join(" ", StringAssistant.subArray(fields, 3));
             Media media;
             // The protocol token picks the subclass by exact comparison. Any token not matched
             // below falls through to a plain Media.
-            if (Global.equals(text, UdpMedia.getUdpTransportProtocol()))
+            if (Global.equals(transportProtocol, UdpMedia.getUdpTransportProtocol()))
             {
-                media = new UdpMedia(mediaType, transportPort, text2);
+                media = new UdpMedia(mediaType, transportPort, formatDescription);
             }
             else
             {
-                if (Global.equals(text, valmebex.mitavik.sdp.rtp.Media.getRtpAvpTransportProtocol()) || Global.equals(text, valmebex.mitavik.sdp.rtp.Media.getRtpSavpTransportProtocol()) || Global.equals(text, valmebex.mitavik.sdp.rtp.Media.getRtpAvpfTransportProtocol()) || Global.equals(text, valmebex.mitavik.sdp.rtp.Media.getRtpSavpfTransportProtocol()) || Global.equals(text, valmebex.mitavik.sdp.rtp.Media.getUdpTlsRtpSavpTransportProtocol()) || Global.equals(text, valmebex.mitavik.sdp.rtp.Media.getUdpTlsRtpSavpfTransportProtocol()))
+                if (Global.equals(transportProtocol, valmebex.mitavik.sdp.rtp.Media.getRtpAvpTransportProtocol()) || Global.equals(transportProtocol, valmebex.mitavik.sdp.rtp.Media.getRtpSavpTransportProtocol()) || Global.equals(transportProtocol, valmebex.mitavik.sdp.rtp.Media.getRtpAvpfTransportProtocol()) || Global.equals(transportProtocol, valmebex.mitavik.sdp.rtp.Media.getRtpSavpfTransportProtocol()) || Global.equals(transportProtocol, valmebex.mitavik.sdp.rtp.Media.getUdpTlsRtpSavpTransportProtocol()) || Global.equals(transportProtocol, valmebex.mitavik.sdp.rtp.Media.getUdpTlsRtpSavpfTransportProtocol()))
                 {
                     // An RTP line with no format list keeps an empty array. Otherwise each token
                     // becomes one payload type, e.g. "0 8" becomes {0, 8}.
-                    int[] array3 = new int[0];
-                    if (!StringExtensions.isNullOrEmpty(text2))
+                    int[] rtpPayloadTypeNumbers = new int[0];
+                    if (!StringExtensions.isNullOrEmpty(formatDescription))
                     {
-                        string[] array4 = StringExtensions.split(text2, new char[]
+                        string[] payloadTypes = StringExtensions.split(formatDescription, new char[]
 						{
 							' '
 						});
-                        array3 = new int[array4.Length];
-                        for (int i = 0; i < array3.Length; i++)
+                        rtpPayloadTypeNumbers = new int[payloadTypes.Length];
+                        for (int i = 0; i < rtpPayloadTypeNumbers.Length; i++)
                         {
-                            array3[i] = ParseAssistant.parseIntegerValue(array4[i]);
+                            rtpPayloadTypeNumbers[i] = ParseAssistant.parseIntegerValue(payloadTypes[i]);
                         }
                     }
-                    media = new valmebex.mitavik.sdp.rtp.Media(mediaType, transportPort, text, array3);
+                    media = new valmebex.mitavik.sdp.rtp.Media(mediaType, transportPort, transportProtocol, rtpPayloadTypeNumbers);
                 }
                 else
                 {
-                    if (Global.equals(text, valmebex.mitavik.sdp.sctp.Media.getDtlsSctpTransportProtocol()) || Global.equals(text, valmebex.mitavik.sdp.sctp.Media.getSctpDtlsTransportProtocol()) || Global.equals(text, valmebex.mitavik.sdp.sctp.Media.getSctpTransportProtocol()) || Global.equals(text, valmebex.mitavik.sdp.sctp.Media.getTcpDtlsSctpTransportProtocol()) || Global.equals(text, valmebex.mitavik.sdp.sctp.Media.getUdpDtlsSctpTransportProtocol()))
+                    if (Global.equals(transportProtocol, valmebex.mitavik.sdp.sctp.Media.getDtlsSctpTransportProtocol()) || Global.equals(transportProtocol, valmebex.mitavik.sdp.sctp.Media.getSctpDtlsTransportProtocol()) || Global.equals(transportProtocol, valmebex.mitavik.sdp.sctp.Media.getSctpTransportProtocol()) || Global.equals(transportProtocol, valmebex.mitavik.sdp.sctp.Media.getTcpDtlsSctpTransportProtocol()) || Global.equals(transportProtocol, valmebex.mitavik.sdp.sctp.Media.getUdpDtlsSctpTransportProtocol()))
                     {
-                        media = new valmebex.mitavik.sdp.sctp.Media(mediaType, transportPort, text, text2);
+                        media = new valmebex.mitavik.sdp.sctp.Media(mediaType, transportPort, transportProtocol, formatDescription);
                     }
                     else
                     {
                         // For an unrecognized protocol the format list is kept as raw text.
-                        media = new Media(mediaType, transportPort, text, text2);
+                        media = new Media(mediaType, transportPort, transportProtocol, formatDescription);
                     }
                 }
             }
             // Runs after construction so it replaces the default count of 1. Without a slash the
             // default stays.
-            if (array2.Length == 2)
+            if (portParts.Length == 2)
             {
-                media.setNumberOfPorts(ParseAssistant.parseShortValue(array2[1]));
+                media.setNumberOfPorts(ParseAssistant.parseShortValue(portParts[1]));
             }
             return media;
         }
