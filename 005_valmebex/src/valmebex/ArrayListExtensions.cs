@@ -76,8 +76,7 @@ namespace valmebex
 		{
 			// Capacity is preset to the element count, so adding them never grows the list.
 			ArrayList arrayList = new ArrayList(elements.Length);
-			object[] array = elements;
-			int length = array.Length;
+			int length = elements.Length;
 			int i = 0;
 			while (true)
 			{
@@ -85,8 +84,8 @@ namespace valmebex
 				{
 					break;
 				}
-				object obj = array[i];
-				arrayList.add(obj);
+				object element = elements[i];
+				arrayList.add(element);
 				i++;
 			}
 			return arrayList;
@@ -105,8 +104,8 @@ namespace valmebex
 				{
 					break;
 				}
-				object obj = iterator.next();
-				arrayList.add(obj);
+				object element = iterator.next();
+				arrayList.add(element);
 			}
 			return arrayList;
 		}
@@ -123,8 +122,8 @@ namespace valmebex
 				{
 					break;
 				}
-				object obj = iterator.next();
-				array.add(obj);
+				object element = iterator.next();
+				array.add(element);
 			}
 		}
 
@@ -133,8 +132,7 @@ namespace valmebex
 		[Signature("<T:Ljava/lang/Object;>(Ljava/util/ArrayList<TT;>;[TT;)V")]
 		public static void addRange(ArrayList array, object[] elements)
 		{
-			object[] array2 = elements;
-			int length = array2.Length;
+			int length = elements.Length;
 			int i = 0;
 			while (true)
 			{
@@ -142,8 +140,8 @@ namespace valmebex
 				{
 					break;
 				}
-				object obj = array2[i];
-				array.add(obj);
+				object element = elements[i];
+				array.add(element);
 				i++;
 			}
 		}
@@ -183,10 +181,10 @@ namespace valmebex
 				{
 					break;
 				}
-				object obj = iterator.next();
+				object element = iterator.next();
 				// The offset keeps the inserted items in their source order. For example, [a, b]
 				// inserted at 1 into [x, y] gives [x, a, b, y].
-				array.add(index + offset, obj);
+				array.add(index + offset, element);
 				offset++;
 			}
 		}
@@ -200,8 +198,7 @@ namespace valmebex
 		public static void insertRange(ArrayList array, int index, object[] elements)
 		{
 			int offset = 0;
-			object[] array2 = elements;
-			int length = array2.Length;
+			int length = elements.Length;
 			int i = 0;
 			while (true)
 			{
@@ -209,8 +206,8 @@ namespace valmebex
 				{
 					break;
 				}
-				object obj = array2[i];
-				array.add(index + offset, obj);
+				object element = elements[i];
+				array.add(index + offset, element);
 				offset++;
 				i++;
 			}

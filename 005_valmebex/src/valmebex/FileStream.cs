@@ -44,28 +44,28 @@ namespace valmebex
 			})]
 		private byte[] getValue(int length, int count)
 		{
-			byte[] array = new byte[length];
+			byte[] padded = new byte[length];
 			for (int i = 0; i < length; i++)
 			{
-				array[i] = 0;
+				padded[i] = 0;
 			}
-			int num;
+			int bytesRead;
 			if (getLittleEndian())
 			{
-				num = getFile().read(array, 0, count);
+				bytesRead = getFile().read(padded, 0, count);
 			}
 			else
 			{
-				num = getFile().read(array, length - count, count);
+				bytesRead = getFile().read(padded, length - count, count);
 			}
 			// A short read means the file ended. Unlike read(int), a fixed-width value is never
 			// returned partly filled.
-			if (num != count)
+			if (bytesRead != count)
 			{
 				string @string = "Cannot read value beyond end of File.";
 				throw new java.lang.Exception(@string);
 			}
-			return array;
+			return padded;
 		}
 
 		[Throws(new string[]
@@ -111,17 +111,17 @@ namespace valmebex
 			})]
 		public virtual byte[] read(int length)
 		{
-			byte[] array = new byte[length];
-			int num = getFile().read(array, 0, length);
-			if (num < 0)
+			byte[] bytes = new byte[length];
+			int bytesRead = getFile().read(bytes, 0, length);
+			if (bytesRead < 0)
 			{
-				num = 0;
+				bytesRead = 0;
 			}
-			if (num != length)
+			if (bytesRead != length)
 			{
-				array = BitAssistant.subArray(array, 0, num);
+				bytes = BitAssistant.subArray(bytes, 0, bytesRead);
 			}
-			return array;
+			return bytes;
 		}
 
 		[Throws(new string[]
@@ -153,9 +153,9 @@ namespace valmebex
 			})]
 		public virtual int read8()
 		{
-			byte[] array = new byte[1];
-			getFile().read(array, 0, 1);
-			return (int)(sbyte)array[0];
+			byte[] buffer = new byte[1];
+			getFile().read(buffer, 0, 1);
+			return (int)(sbyte)buffer[0];
 		}
 
 		[LineNumberTable(new byte[]
@@ -392,12 +392,12 @@ namespace valmebex
 			})]
 		public virtual byte[] readOpaque16()
 		{
-			int num = read16();
-			if (num < 0)
+			int length = read16();
+			if (length < 0)
 			{
 				return null;
 			}
-			return read(num);
+			return read(length);
 		}
 
 		[Throws(new string[]
@@ -410,12 +410,12 @@ namespace valmebex
 			})]
 		public virtual byte[] readOpaque24()
 		{
-			int num = read24();
-			if (num < 0)
+			int length = read24();
+			if (length < 0)
 			{
 				return null;
 			}
-			return read(num);
+			return read(length);
 		}
 
 		[Throws(new string[]
@@ -429,12 +429,12 @@ namespace valmebex
 		public virtual byte[] readOpaque32()
 		{
 			// A 32-bit length of 2^31 or more turns negative in the cast to int and so gives null.
-			int num = (int)read32();
-			if (num < 0)
+			int length = (int)read32();
+			if (length < 0)
 			{
 				return null;
 			}
-			return read(num);
+			return read(length);
 		}
 
 		/// <summary>
@@ -446,12 +446,12 @@ namespace valmebex
 			})]
 		public virtual byte[] readOpaque8()
 		{
-			int num = read8();
-			if (num < 0)
+			int length = read8();
+			if (length < 0)
 			{
 				return null;
 			}
-			return read(num);
+			return read(length);
 		}
 
 		[LineNumberTable(new byte[]
@@ -460,8 +460,7 @@ namespace valmebex
 			})]
 		public virtual void setLittleEndian(bool value)
 		{
-			int num = (value ? 1 : 0);
-			_littleEndian = num != 0;
+			_littleEndian = value;
 		}
 
 		/// <summary>
