@@ -55,44 +55,44 @@ namespace valmebex.mitavik.ogg
 
         public virtual byte[] getBytes()
         {
-            var num = 0;
+            var headerType = 0;
             if (this.getContinuedPacket())
             {
-                num |= 1;
+                headerType |= PageHeaderType.getIsContinued();
             }
             if (this.getBeginningOfStream())
             {
-                num |= 2;
+                headerType |= PageHeaderType.getFirstPage();
             }
             if (this.getEndOfStream())
             {
-                num |= 4;
+                headerType |= PageHeaderType.getLastPage();
             }
-            var num2 = 0;
+            var segmentCount = 0;
             // The fixed header is 27 bytes: capture pattern 4, version 1, flags 1, granule 8,
             // serial 4, sequence 4, checksum 4, segment count 1.
-            var num3 = 27;
+            var pageLength = 27;
             if (this.getPayload() != null)
             {
                 // There is one lacing value per 255 bytes, plus one so that a length that is a
                 // multiple of 255 ends with a zero value. For example, 600 bytes gives
                 // ceil(601/255) = 3 (255, 255, 90), 510 gives 3 (255, 255, 0), and an empty
                 // payload gives 1 (0).
-                num2 = (int)MathAssistant.ceil((double)(ArrayExtensions.getLength(this.getPayload()) + 1) / 255.0);
+                segmentCount = (int)MathAssistant.ceil((double)(ArrayExtensions.getLength(this.getPayload()) + 1) / 255.0);
                 // The segment count is a single byte, so the largest payload is 255*255-1 = 65024
                 // bytes.
-                if (num2 > 255)
+                if (segmentCount > 255)
                 {
                     var exception = new java.lang.Exception("Payload exceeds Ogg page limits, and Ogg page-splitting is not currently supported.");
                     throw new RuntimeException(exception);
                 }
-                num3 += num2 + ArrayExtensions.getLength(this.getPayload());
+                pageLength += segmentCount + ArrayExtensions.getLength(this.getPayload());
             }
-            var dataBufferStream = new DataBufferStream(num3, true);
+            var dataBufferStream = new DataBufferStream(pageLength, true);
             dataBufferStream.writeBytes(Encoding.getUTF8().getBytes("OggS"));
             dataBufferStream.write8(0);
             // The flag bits match PageHeaderType: 1 is continued, 2 is first page, 4 is last page.
-            dataBufferStream.write8(num);
+            dataBufferStream.write8(headerType);
             dataBufferStream.write64(this.getAbsoluteGranulePosition());
             dataBufferStream.write32(this.getStreamSerialNumber());
             dataBufferStream.write32(this.getSequenceNumber());
@@ -100,17 +100,17 @@ namespace valmebex.mitavik.ogg
             // zero, then written back here.
             var position = dataBufferStream.getPosition();
             dataBufferStream.write32(0L);
-            dataBufferStream.write8(num2);
+            dataBufferStream.write8(segmentCount);
             if (this.getPayload() != null)
             {
                 var length = ArrayExtensions.getLength(this.getPayload());
                 // Every lacing value is 255 except the last, which holds the remainder and may be
                 // 0.
-                for (var i = 0; i < num2; i++)
+                for (var i = 0; i < segmentCount; i++)
                 {
-                    var num5 = MathAssistant.min(255, length);
-                    dataBufferStream.write8(num5);
-                    length -= num5;
+                    var lacingValue = MathAssistant.min(255, length);
+                    dataBufferStream.write8(lacingValue);
+                    length -= lacingValue;
                 }
                 dataBufferStream.writeBytes(this.getPayload());
             }
@@ -123,8 +123,7 @@ namespace valmebex.mitavik.ogg
 
         public virtual void setBeginningOfStream(bool value)
         {
-            var num = value ? 1 : 0;
-            this._beginningOfStream = num != 0;
+            this._beginningOfStream = value;
             return;
         }
 
@@ -169,29 +168,27 @@ namespace valmebex.mitavik.ogg
         /// </summary>
         private static int calculateChecksum(byte[] data, int offset, int length)
         {
-            var num = 0;
-            var num2 = offset + length;
-            while (offset < num2)
+            var crc = 0;
+            var end = offset + length;
+            while (offset < end)
             {
                 // The shift is arithmetic on a signed int, so the mask strips the sign bits before
                 // indexing.
-                num = num << 8 ^ Page._crcLookup[num >> 24 & 255 ^ data[offset]];
+                crc = crc << 8 ^ Page._crcLookup[crc >> 24 & 255 ^ data[offset]];
                 offset++;
             }
-            return num;
+            return crc;
         }
 
         public virtual void setContinuedPacket(bool value)
         {
-            var num = value ? 1 : 0;
-            this._continuedPacket = num != 0;
+            this._continuedPacket = value;
             return;
         }
 
         public virtual void setEndOfStream(bool value)
         {
-            var num = value ? 1 : 0;
-            this._endOfStream = num != 0;
+            this._endOfStream = value;
             return;
         }
 
@@ -199,20 +196,20 @@ namespace valmebex.mitavik.ogg
         {
             for (var i = 0; i < ArrayExtensions.getLength(Page._crcLookup); i++)
             {
-                var num2 = i << 24;
+                var crc = i << 24;
                 for (var j = 0; j < 8; j++)
                 {
                     // This tests bit 31; a negative int widens to long with that bit still set.
-                    if ((num2 & 2147483648L) != 0L)
+                    if ((crc & 2147483648L) != 0L)
                     {
-                        num2 = (num2 << 1) ^ 79764919;
+                        crc = (crc << 1) ^ 79764919;
                     }
                     else
                     {
-                        num2 <<= 1;
+                        crc <<= 1;
                     }
                 }
-                Page._crcLookup[i] = num2 & -1;
+                Page._crcLookup[i] = crc & -1;
             }
             return;
         }
