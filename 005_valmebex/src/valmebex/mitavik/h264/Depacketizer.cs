@@ -61,27 +61,24 @@ namespace valmebex.mitavik.h264
         {
             // Base processing runs first; any base error is returned before packetization mode is
             // negotiated.
-            int num = isOffer ? 1 : 0;
-            int num2 = isLocalDescription ? 1 : 0;
-            Error error = base.doProcessSdpMediaDescription(mediaDescription, num != 0, num2 != 0);
+            Error error = base.doProcessSdpMediaDescription(mediaDescription, isOffer, isLocalDescription);
             if (error != null)
             {
                 return error;
             }
             // The holder's starting 0 is overwritten by negotiation; the mode is stored only when
             // negotiation returns no error.
-            int num3 = 0;
-            IntegerHolder integerHolder = new IntegerHolder(num3);
+            int packetizationMode = 0;
+            IntegerHolder integerHolder = new IntegerHolder(packetizationMode);
             // The encoded H.264 format is this stage's input, so negotiation uses the input
             // format.
-            Error error2 = Utility.negotiatePacketizationMode(mediaDescription, num != 0, num2 != 0, (VideoFormat)getInputFormat(), getPacketizationMode(), integerHolder);
-            num3 = integerHolder.getValue();
-            Error error3 = error2;
-            if (error3 != null)
+            Error negotiationError = Utility.negotiatePacketizationMode(mediaDescription, isOffer, isLocalDescription, (VideoFormat)getInputFormat(), getPacketizationMode(), integerHolder);
+            packetizationMode = integerHolder.getValue();
+            if (negotiationError != null)
             {
-                return error3;
+                return negotiationError;
             }
-            setPacketizationMode(num3);
+            setPacketizationMode(packetizationMode);
             return null;
         }
 

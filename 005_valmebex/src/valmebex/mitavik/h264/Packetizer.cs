@@ -21,26 +21,26 @@ namespace valmebex.mitavik.h264
         })]
         private VideoBuffer packetize(DataBuffer encodedBuffer, int width, int height)
         {
-            Packet[] array = Packet.packetize(encodedBuffer, getPacketizationMode());
-            if (array == null)
+            Packet[] packets = Packet.packetize(encodedBuffer, getPacketizationMode());
+            if (packets == null)
             {
                 return null;
             }
             // Buffers and headers are parallel arrays; index i of each describes the same packet.
-            DataBuffer[] array2 = new DataBuffer[ArrayExtensions.getLength(array)];
-            RtpPacketHeader[] array3 = new RtpPacketHeader[ArrayExtensions.getLength(array)];
-            int num = 0;
-            while (num < ArrayExtensions.getLength(array))
+            DataBuffer[] buffers = new DataBuffer[ArrayExtensions.getLength(packets)];
+            RtpPacketHeader[] headers = new RtpPacketHeader[ArrayExtensions.getLength(packets)];
+            int index = 0;
+            while (index < ArrayExtensions.getLength(packets))
             {
-                array2[num] = array[num].getBuffer();
+                buffers[index] = packets[index].getBuffer();
                 RtpPacketHeader rtpPacketHeader = new RtpPacketHeader();
                 // Only the last packet of the frame carries the marker: three packets give false,
                 // false, true.
-                rtpPacketHeader.setMarker(num == ArrayExtensions.getLength(array) - 1);
-                array3[num] = rtpPacketHeader;
-                num++;
+                rtpPacketHeader.setMarker(index == ArrayExtensions.getLength(packets) - 1);
+                headers[index] = rtpPacketHeader;
+                index++;
             }
-            return new PacketizedVideoBuffer(width, height, array2, (VideoFormat)getOutputFormat(), array3);
+            return new PacketizedVideoBuffer(width, height, buffers, (VideoFormat)getOutputFormat(), headers);
         }
 
         /// <summary>
@@ -89,25 +89,22 @@ namespace valmebex.mitavik.h264
         })]
         protected internal override Error doProcessSdpMediaDescription(valmebex.mitavik.sdp.MediaDescription mediaDescription, bool isOffer, bool isLocalDescription)
         {
-            int num = isOffer ? 1 : 0;
-            int num2 = isLocalDescription ? 1 : 0;
-            Error error = base.doProcessSdpMediaDescription(mediaDescription, num != 0, num2 != 0);
+            Error error = base.doProcessSdpMediaDescription(mediaDescription, isOffer, isLocalDescription);
             if (error != null)
             {
                 return error;
             }
-            int num3 = 0;
-            IntegerHolder integerHolder = new IntegerHolder(num3);
+            int packetizationMode = 0;
+            IntegerHolder integerHolder = new IntegerHolder(packetizationMode);
             // The encoded H.264 format is this stage's output, so negotiation uses the output
             // format; the mode changes only on success.
-            Error error2 = Utility.negotiatePacketizationMode(mediaDescription, num != 0, num2 != 0, (VideoFormat)getOutputFormat(), getPacketizationMode(), integerHolder);
-            num3 = integerHolder.getValue();
-            Error error3 = error2;
-            if (error3 != null)
+            Error negotiationError = Utility.negotiatePacketizationMode(mediaDescription, isOffer, isLocalDescription, (VideoFormat)getOutputFormat(), getPacketizationMode(), integerHolder);
+            packetizationMode = integerHolder.getValue();
+            if (negotiationError != null)
             {
-                return error3;
+                return negotiationError;
             }
-            setPacketizationMode(num3);
+            setPacketizationMode(packetizationMode);
             return null;
         }
 
