@@ -277,10 +277,9 @@ namespace valmebex
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void add(bool b)
 		{
-			int value = b ? 1 : 0;
 			try
 			{
-				this.append(value != 0);
+				this.append(b);
 			}
 			catch (java.lang.Exception ex)
 			{

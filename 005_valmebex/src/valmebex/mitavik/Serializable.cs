@@ -18,14 +18,12 @@ namespace valmebex
 
             internal virtual void setIsSerialized(bool value)
             {
-                int num = value ? 1 : 0;
-                _isSerialized = (bool) ((num) != 0);
+                _isSerialized = value;
             }
 
             protected internal virtual void setIsDirty(bool value)
             {
-                int num = value ? 1 : 0;
-                _isDirty = (bool) ((num) != 0);
+                _isDirty = value;
             }
 
             protected internal virtual bool getIsDirty()

@@ -84,8 +84,7 @@ namespace valmebex
 
             internal virtual void setRenegotiation(bool value)
             {
-                int num = value ? 1 : 0;
-                _renegotiation = (bool) ((num) != 0);
+                _renegotiation = value;
             }
 
             public virtual void setSdpMessage(valmebex.mitavik.sdp.Message value)

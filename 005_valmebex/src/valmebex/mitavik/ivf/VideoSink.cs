@@ -431,8 +431,7 @@ namespace valmebex.mitavik {
         }
         
         public virtual void setDisableBuffering(bool value) {
-            int _disableBufferingBool = value ? 1 : 0;
-            this._disableBuffering = _disableBufferingBool != 0;
+            this._disableBuffering = value;
         }
     }
 

@@ -29,9 +29,9 @@ namespace valmebex.mitavik.sdp
     {
       ArrayList arrayList = null;
       Holder holder = new Holder((object) null);
-      bool flag = HashMapExtensions.tryGetValue(this.__attributes, (object) type.toString(), holder);
+      bool found = HashMapExtensions.tryGetValue(this.__attributes, (object) type.toString(), holder);
       arrayList = (ArrayList) holder.getValue();
-      if (flag)
+      if (found)
       {
         int count = ArrayListExtensions.getCount(arrayList);
         attributes.setValue((object) new Attribute[count]);
@@ -52,16 +52,16 @@ namespace valmebex.mitavik.sdp
     [LineNumberTable(new byte[] {159, 141, 162, 109, 99, 104, 111, 109, 100, 103, 105, 145, 137})]
     public virtual void addAttribute(Attribute attribute)
     {
-      string @string = attribute.getAttributeType().toString();
+      string typeKey = attribute.getAttributeType().toString();
       ArrayList arrayList = (ArrayList) null;
       Holder holder = new Holder((object) null);
-      bool flag = HashMapExtensions.tryGetValue(this.__attributes, (object) @string, holder);
+      bool found = HashMapExtensions.tryGetValue(this.__attributes, (object) typeKey, holder);
       arrayList = (ArrayList) holder.getValue();
-      if (!flag)
+      if (!found)
       {
         ArrayList list = new ArrayList();
         list.add((object) attribute);
-        HashMapExtensions.add(this.__attributes, @string, (object) list);
+        HashMapExtensions.add(this.__attributes, typeKey, (object) list);
       }
       else
         arrayList.add((object) attribute);
@@ -82,20 +82,20 @@ namespace valmebex.mitavik.sdp
     [LineNumberTable(new byte[] {159, 136, 162, 99, 99, 104, 121, 109, 100, 100, 131, 105, 105, 184})]
     public virtual bool remove(Attribute attribute)
     {
-      int num = 0;
+      int removed = 0;
       ArrayList arrayList = null;
       Holder holder = new Holder((object) null);
-      bool flag = HashMapExtensions.tryGetValue(this.__attributes, (object) attribute.getAttributeType().toString(), holder);
+      bool found = HashMapExtensions.tryGetValue(this.__attributes, (object) attribute.getAttributeType().toString(), holder);
       arrayList = (ArrayList) holder.getValue();
-      if (flag && arrayList != null)
+      if (found && arrayList != null)
       {
-        num = arrayList.remove((object) attribute) ? 1 : 0;
+        removed = arrayList.remove((object) attribute) ? 1 : 0;
         // Dropping the emptied list keeps the rule that a present key has entries, so
         // tryGetAttributes reports false again.
         if (ArrayListExtensions.getCount(arrayList) == 0)
           HashMapExtensions.remove(this.__attributes, attribute.getAttributeType().toString());
       }
-      return num != 0;
+      return removed != 0;
     }
 
     /// <summary>
@@ -150,9 +150,9 @@ namespace valmebex.mitavik.sdp
     {
       Attribute[] attributeArray = (Attribute[]) null;
       Holder holder = new Holder((object) null);
-      bool flag = this.tryGetAttributes(type, holder);
+      bool found = this.tryGetAttributes(type, holder);
       attributeArray = (Attribute[]) holder.getValue();
-      if (!flag)
+      if (!found)
       {
         attribute.setValue((object) null);
         return false;

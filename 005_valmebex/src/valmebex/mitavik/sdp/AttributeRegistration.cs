@@ -68,15 +68,13 @@ namespace valmebex.mitavik.sdp
     [LineNumberTable(new byte[] {159, 131, 129, 67, 104})]
     public virtual void setSessionLevel(bool value)
     {
-      int num = value ? 1 : 0;
-      this._sessionLevel = num != 0;
+      this._sessionLevel = value;
     }
 
     [LineNumberTable(new byte[] {159, 133, 129, 67, 104})]
     public virtual void setMediaLevel(bool value)
     {
-      int num = value ? 1 : 0;
-      this._mediaLevel = num != 0;
+      this._mediaLevel = value;
     }
 
     /// <summary>

@@ -24,12 +24,10 @@ namespace valmebex.mitavik.vp8
         /// </summary>
         public Packet(DataBuffer payload, bool startOfPartition)
         {
-            int value = startOfPartition ? 1 : 0;
-            Packet _this = this;
-            _this.setBuffer(valmebex.mitavik.DataBuffer.allocate(payload.getLength() + _this.getFixedHeaderLength()));
-            _this.getBuffer().write(payload, _this.getFixedHeaderLength());
-            _this.setPayload(_this.getBuffer().subset(_this.getFixedHeaderLength()));
-            _this.setStartOfPartition(value != 0);
+            this.setBuffer(valmebex.mitavik.DataBuffer.allocate(payload.getLength() + this.getFixedHeaderLength()));
+            this.getBuffer().write(payload, this.getFixedHeaderLength());
+            this.setPayload(this.getBuffer().subset(this.getFixedHeaderLength()));
+            this.setStartOfPartition(startOfPartition);
         }
         
         public virtual DataBuffer getBuffer()
