@@ -28,43 +28,41 @@ namespace valmebex.mitavik.h264
 			// The size is summed first so the pooled buffer is taken at its exact length. Example:
 			// a first piece holding one 100-byte unit needs 4 + 100 = 104 bytes, and a later piece
 			// needs 99.
-			int num = 0;
-			valmebex.mitavik.h264.Nalu[] array = packet.getNalus();
-			valmebex.mitavik.h264.Nalu[] array2 = array;
-			for (int i = 0; i < array2.Length; i++)
+			int length = 0;
+			valmebex.mitavik.h264.Nalu[] nalus = packet.getNalus();
+			for (int i = 0; i < nalus.Length; i++)
 			{
-				valmebex.mitavik.h264.Nalu nalu = array2[i];
+				valmebex.mitavik.h264.Nalu nalu = nalus[i];
 				if (base.getFirst())
 				{
-					num += valmebex.mitavik.h264.Nalu.getStartCode().getLength();
-					num += nalu.getBuffer().getLength();
+					length += valmebex.mitavik.h264.Nalu.getStartCode().getLength();
+					length += nalu.getBuffer().getLength();
 				}
 				else
 				{
-					num += nalu.getBuffer().getLength() - 1;
+					length += nalu.getBuffer().getLength() - 1;
 				}
 			}
-			base.setBuffer(valmebex.mitavik.DataBufferPool.getInstance().take(num));
-			int num2 = 0;
-			valmebex.mitavik.h264.Nalu[] array3 = packet.getNalus();
-			valmebex.mitavik.h264.Nalu[] array4 = array3;
-			for (int j = 0; j < array4.Length; j++)
+			base.setBuffer(valmebex.mitavik.DataBufferPool.getInstance().take(length));
+			int offset = 0;
+			valmebex.mitavik.h264.Nalu[] nalusToWrite = packet.getNalus();
+			for (int j = 0; j < nalusToWrite.Length; j++)
 			{
-				valmebex.mitavik.h264.Nalu nalu2 = array4[j];
+				valmebex.mitavik.h264.Nalu nalu2 = nalusToWrite[j];
 				if (base.getFirst())
 				{
-					valmebex.mitavik.IntegerHolder integerHolder = new valmebex.mitavik.IntegerHolder(num2);
-					base.getBuffer().write(valmebex.mitavik.h264.Nalu.getStartCode(), num2, integerHolder);
-					num2 = integerHolder.getValue();
-					valmebex.mitavik.IntegerHolder integerHolder2 = new valmebex.mitavik.IntegerHolder(num2);
-					base.getBuffer().write(nalu2.getBuffer(), num2, integerHolder2);
-					num2 = integerHolder2.getValue();
+					valmebex.mitavik.IntegerHolder integerHolder = new valmebex.mitavik.IntegerHolder(offset);
+					base.getBuffer().write(valmebex.mitavik.h264.Nalu.getStartCode(), offset, integerHolder);
+					offset = integerHolder.getValue();
+					valmebex.mitavik.IntegerHolder integerHolder2 = new valmebex.mitavik.IntegerHolder(offset);
+					base.getBuffer().write(nalu2.getBuffer(), offset, integerHolder2);
+					offset = integerHolder2.getValue();
 				}
 				else
 				{
-					valmebex.mitavik.IntegerHolder integerHolder3 = new valmebex.mitavik.IntegerHolder(num2);
-					base.getBuffer().write(nalu2.getBuffer().subset(1), num2, integerHolder3);
-					num2 = integerHolder3.getValue();
+					valmebex.mitavik.IntegerHolder integerHolder3 = new valmebex.mitavik.IntegerHolder(offset);
+					base.getBuffer().write(nalu2.getBuffer().subset(1), offset, integerHolder3);
+					offset = integerHolder3.getValue();
 				}
 			}
 		}

@@ -60,21 +60,21 @@ namespace valmebex.mitavik.h264
 		/// </summary>
 		public static int findNextNalu(valmebex.mitavik.DataBuffer encodedData, int start)
 		{
-			int num = start;
-			int num2 = encodedData.getLength() - 3;
-			bool flag = num >= num2;
-			bool flag2 = !flag && encodedData.read24(num) == 1;
-			while (!flag && !flag2)
+			int index = start;
+			int lastStart = encodedData.getLength() - 3;
+			bool atEnd = index >= lastStart;
+			bool found = !atEnd && encodedData.read24(index) == 1;
+			while (!atEnd && !found)
 			{
-				num++;
-				flag = (num >= num2);
-				flag2 = (!flag && encodedData.read24(num) == 1);
+				index++;
+				atEnd = (index >= lastStart);
+				found = (!atEnd && encodedData.read24(index) == 1);
 			}
-			if (flag)
+			if (atEnd)
 			{
 				return -1;
 			}
-			return num + 3;
+			return index + 3;
 		}
 
 		private void setBottomFieldFlag(int value)
@@ -189,18 +189,18 @@ namespace valmebex.mitavik.h264
 				nextStartCodeLength.setValue(0);
 				return null;
 			}
-			int num = global::valmebex.mitavik.h264.Nalu.findNextNalu(encodedData, nalStart);
+			int nalEnd = global::valmebex.mitavik.h264.Nalu.findNextNalu(encodedData, nalStart);
 			nextStartCodeLength.setValue(nalStart);
-			if (num < 0)
+			if (nalEnd < 0)
 			{
-				num = encodedData.getLength();
+				nalEnd = encodedData.getLength();
 			}
 			else
 			{
 				// A zero before 00 00 01 is taken as the four-byte form and trimmed with it.
 				// Example: code bytes at 16 to 19 put the next header at 20, and this unit ends at
 				// 16.
-				if (encodedData.getData()[num - 4] == 0)
+				if (encodedData.getData()[nalEnd - 4] == 0)
 				{
 					nextStartCodeLength.setValue(4);
 				}
@@ -208,14 +208,14 @@ namespace valmebex.mitavik.h264
 				{
 					nextStartCodeLength.setValue(3);
 				}
-				num -= nextStartCodeLength.getValue();
+				nalEnd -= nextStartCodeLength.getValue();
 			}
-			global::valmebex.mitavik.h264.Nalu nalu = new global::valmebex.mitavik.h264.Nalu(encodedData.subset(nalStart, num - nalStart));
+			global::valmebex.mitavik.h264.Nalu nalu = new global::valmebex.mitavik.h264.Nalu(encodedData.subset(nalStart, nalEnd - nalStart));
 			// Units with the F bit set or with a type NaluType does not list, such as 9, are
 			// skipped by recursing to the next one. Each skipped unit adds a level of recursion.
 			if (nalu.getFBit() || nalu.getType() == 0)
 			{
-				return global::valmebex.mitavik.h264.Nalu.getNalu(encodedData, num + nextStartCodeLength.getValue(), nextStartCodeLength);
+				return global::valmebex.mitavik.h264.Nalu.getNalu(encodedData, nalEnd + nextStartCodeLength.getValue(), nextStartCodeLength);
 			}
 			return nalu;
 		}
