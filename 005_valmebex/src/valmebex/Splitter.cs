@@ -18,36 +18,36 @@ public class Splitter : System.Object
             throw new java.lang.Exception("delimiter cannot be null.");
         if (StringExtensions.getLength(delimiter) == 0)
             return new string[1] {str};
-        int num1 = 0;
-        int num2 = 0;
+        int segmentStart = 0;
+        int matched = 0;
         java.util.ArrayList arrayList = new java.util.ArrayList();
         for (int index = 0; index < StringExtensions.getLength(str); ++index)
         {
-            int num3 = java.lang.String.instancehelper_charAt(str, index);
-            int num4 = java.lang.String.instancehelper_charAt(delimiter, num2);
-            if (num3 == num4)
+            int ch = java.lang.String.instancehelper_charAt(str, index);
+            int delimiterChar = java.lang.String.instancehelper_charAt(delimiter, matched);
+            if (ch == delimiterChar)
             {
-                if (num2 == StringExtensions.getLength(delimiter) - 1)
+                if (matched == StringExtensions.getLength(delimiter) - 1)
                 {
                     // Third argument is a length: from the segment start up to the delimiter's
                     // first character.
-                    arrayList.add(StringExtensions.substring(str, num1, index - num2 - num1));
-                    num1 = index + 1;
-                    num2 = 0;
+                    arrayList.add(StringExtensions.substring(str, segmentStart, index - matched - segmentStart));
+                    segmentStart = index + 1;
+                    matched = 0;
                 }
                 else
-                    ++num2;
+                    ++matched;
             }
             else
             {
                 // On a partial-match failure, steps back so scanning resumes one past where that
                 // attempt began. Example: "aab" with "ab" gives "a", "".
-                index -= num2;
-                num2 = 0;
+                index -= matched;
+                matched = 0;
             }
         }
 
-        arrayList.add(java.lang.String.instancehelper_substring(str, num1));
+        arrayList.add(java.lang.String.instancehelper_substring(str, segmentStart));
         return (string[]) arrayList.toArray(new string[0]);
     }
 }

@@ -35,17 +35,17 @@ namespace valmebex
         {
             // Ticks are 100 ns each. For example, 36,610,250,000 ticks give 3,661,025 ms, which is
             // 1 h 1 min 1 s 25 ms. With negative ticks every part comes out negative.
-            long num1 = ticks / 10000L;
-            this._milliseconds = (int)(num1 % 1000L);
-            num1 -= this._milliseconds;
-            long num2 = num1 / 1000L;
-            this._seconds = (int)(num2 % 60L);
-            num2 -= this._seconds;
-            long num3 = num2 / 60L;
-            this._minutes = (int)(num3 % 60L);
-            num3 -= this._minutes;
-            long num4 = num3 / 60L;
-            this._hours = (int)num4;
+            long totalMilliseconds = ticks / 10000L;
+            this._milliseconds = (int)(totalMilliseconds % 1000L);
+            totalMilliseconds -= this._milliseconds;
+            long totalSeconds = totalMilliseconds / 1000L;
+            this._seconds = (int)(totalSeconds % 60L);
+            totalSeconds -= this._seconds;
+            long totalMinutes = totalSeconds / 60L;
+            this._minutes = (int)(totalMinutes % 60L);
+            totalMinutes -= this._minutes;
+            long totalHours = totalMinutes / 60L;
+            this._hours = (int)totalHours;
         }
 
         [LineNumberTable(new byte[] {
