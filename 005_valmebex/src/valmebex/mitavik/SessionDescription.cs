@@ -171,30 +171,28 @@ namespace valmebex
                 {
                     // Unknown member names and a null name are ignored without error.
                     NullableBoolean jsonBooleanValue = null;
-                    string str = name;
-                    bool flag = true;
-                    if (str == null)
+                    if (name == null)
                         return;
 
-                    if (Global.equals(str, "sdpMessage"))
+                    if (Global.equals(name, "sdpMessage"))
                     {
                         // The JSON value is the SDP text as a string, which is then parsed into a
                         // message.
                         sessionDescription.setSdpMessage(valmebex.mitavik.sdp.Message.parse(JsonSerializer.deserializeString(valueJson)));
                     }
-                    else if (Global.equals(str, "tieBreaker"))
+                    else if (Global.equals(name, "tieBreaker"))
                     {
                         sessionDescription.setTieBreaker(JsonSerializer.deserializeString(valueJson));
                     }
                     else
                     {
-                        if (!Global.equals(str, "isOffer"))
+                        if (!Global.equals(name, "isOffer"))
                             return;
 
                         jsonBooleanValue = JsonSerializer.deserializeBoolean(valueJson);
                         // Only an explicit true gives offer. False, or a missing or null value,
                         // gives answer.
-                        sessionDescription.setType(jsonBooleanValue.hasValue() && jsonBooleanValue.getValue() == flag ? SessionDescriptionType.offer : SessionDescriptionType.answer);
+                        sessionDescription.setType(jsonBooleanValue.hasValue() && jsonBooleanValue.getValue() ? SessionDescriptionType.offer : SessionDescriptionType.answer);
                     }
                 }
 

@@ -153,12 +153,12 @@ public class Track : Element
         {
             TrackEntry[] _trackEntries = getTrackEntries();
             int length = _trackEntries.Length;
-            int num = 0;
-            while (num < length)
+            int index = 0;
+            while (index < length)
             {
-                TrackEntry trackEntry = _trackEntries[num];
+                TrackEntry trackEntry = _trackEntries[index];
                 byteOutputStream.writeBuffer(trackEntry.getBytes());
-                num++;
+                index++;
             }
         }
         return byteOutputStream.toArray();

@@ -25,24 +25,24 @@ namespace valmebex.mitavik.sdp {
 		[global::IKVM.Attributes.LineNumberTable(new byte[] {159, 131, 162, 104, 110, 131, 111, 108, 101, 108, 237, 61, 231, 70})]
 		public static TimeDescription parse(string s) {
 			// The first entry must be the timing line, and later entries may be repeat lines.
-			string[] array = Utility.splitAndClean(s);
+			string[] lines = Utility.splitAndClean(s);
 			// Input that does not start with a timing line yields null instead of throwing.
-			if (array[0][0] != 't') {
+			if (lines[0][0] != 't') {
 				return null;
 			}
-			TimeDescription timeDescription = new TimeDescription(global::valmebex.mitavik.sdp.Timing.parse(array[0]));
-			int num = 1;
+			TimeDescription timeDescription = new TimeDescription(global::valmebex.mitavik.sdp.Timing.parse(lines[0]));
+			int index = 1;
 			while (true) {
-				if (num >= array.Length) {
+				if (index >= lines.Length) {
 					break;
 				}
-				string text = array[num];
+				string line = lines[index];
 				// Only lines starting with 'r' are kept, in input order. Any other line is skipped
 				// without error.
-				if (text[0] == 'r') {
-					timeDescription.addRepeatTime(global::valmebex.mitavik.sdp.RepeatTime.parse(text));
+				if (line[0] == 'r') {
+					timeDescription.addRepeatTime(global::valmebex.mitavik.sdp.RepeatTime.parse(line));
 				}
-				num++;
+				index++;
 			}
 			return timeDescription;
 		}
@@ -61,15 +61,15 @@ namespace valmebex.mitavik.sdp {
 			// CRLF.
 			stringBuilder.append(StringExtensions.concat(this.getTiming().toString(), "\r\n"));
 			valmebex.mitavik.sdp.RepeatTime[] repeatTimes = this.getRepeatTimes();
-			int num = repeatTimes.Length;
-			int num2 = 0;
+			int count = repeatTimes.Length;
+			int index = 0;
 			while (true) {
-				if (num2 >= num) {
+				if (index >= count) {
 					break;
 				}
-				valmebex.mitavik.sdp.RepeatTime repeatTime = repeatTimes[num2];
+				valmebex.mitavik.sdp.RepeatTime repeatTime = repeatTimes[index];
 				stringBuilder.append(StringExtensions.concat(repeatTime.toString(), "\r\n"));
-				num2++;
+				index++;
 			}
 			return stringBuilder.toString();
 		}

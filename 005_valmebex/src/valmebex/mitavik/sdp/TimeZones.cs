@@ -31,18 +31,18 @@ namespace valmebex.mitavik.sdp {
 		public static global::valmebex.mitavik.sdp.TimeZones parse(string s) {
 			// Drops the two-character "z=" prefix, so the caller must pass the whole line.
 			s = s.Substring(2);
-			string[] array = StringExtensions.split(s, new char[1] {' '});
+			string[] fields = StringExtensions.split(s, new char[1] {' '});
 			// Fields are consumed in pairs. The first pair is parsed up front, so "z=100 -3600 200
 			// 0" yields two zones.
-			TimeZones timeZones = new TimeZones(new global::valmebex.mitavik.sdp.TimeZone[1] {global::valmebex.mitavik.sdp.TimeZone.parse(StringExtensions.join(" ", StringAssistant.subArray(array, 0, 2)))});
-			int num = 2;
+			TimeZones timeZones = new TimeZones(new global::valmebex.mitavik.sdp.TimeZone[1] {global::valmebex.mitavik.sdp.TimeZone.parse(StringExtensions.join(" ", StringAssistant.subArray(fields, 0, 2)))});
+			int index = 2;
 			while (true) {
-				if (num >= array.Length) {
+				if (index >= fields.Length) {
 					break;
 				}
-				timeZones.addTimeZone(global::valmebex.mitavik.sdp.TimeZone.parse(StringExtensions.join(" ", StringAssistant.subArray(array, num, 2))));
+				timeZones.addTimeZone(global::valmebex.mitavik.sdp.TimeZone.parse(StringExtensions.join(" ", StringAssistant.subArray(fields, index, 2))));
 				// Steps by two because each zone takes an adjustment time and an offset.
-				num += 2;
+				index += 2;
 			}
 			return timeZones;
 		}
@@ -53,16 +53,16 @@ namespace valmebex.mitavik.sdp {
 			java.lang.StringBuilder stringBuilder = new java.lang.StringBuilder();
 			stringBuilder.append("z=");
 			valmebex.mitavik.sdp.TimeZone[] values = getValues();
-			int num = values.Length;
-			int num2 = 0;
+			int count = values.Length;
+			int index = 0;
 			while (true) {
-				if (num2 >= num) {
+				if (index >= count) {
 					break;
 				}
-				valmebex.mitavik.sdp.TimeZone timeZone = values[num2];
+				valmebex.mitavik.sdp.TimeZone timeZone = values[index];
 				stringBuilder.append(" ");
 				stringBuilder.append(timeZone.toString());
-				num2++;
+				index++;
 			}
 			// With no zones the result is just "z=".
 			return stringBuilder.toString().Trim();
