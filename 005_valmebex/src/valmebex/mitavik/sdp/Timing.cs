@@ -27,29 +27,29 @@ namespace valmebex
                     // Drops the first two characters (the "t=" prefix), so the rest should read
                     // "start stop". Input shorter than two characters makes substring throw.
                     s = java.lang.String.instancehelper_substring(s, 2);
-                    // At least two space-separated fields are needed; with fewer, reading obj[1]
+                    // At least two space-separated fields are needed; with fewer, reading fields[1]
                     // throws.
-                    String[] obj = StringExtensions.split((System.String)(object)s, new char[] {
+                    String[] fields = StringExtensions.split((System.String)(object)s, new char[] {
                                 ' '
                             });
-                    double num = 0.0f;
+                    double startTime = 0.0f;
 
                     // A literal "0" skips number parsing and leaves the value at 0.0.
-                    if (!Global.equals((System.Object) obj[0], (System.Object) "0"))
+                    if (!Global.equals((System.Object) fields[0], (System.Object) "0"))
                     {
-                        num = ParseAssistant.parseDoubleValue((System.String)(object)obj[0]);
+                        startTime = ParseAssistant.parseDoubleValue((System.String)(object)fields[0]);
                     }
 
-                    double num2 = 0.0f;
+                    double stopTime = 0.0f;
 
-                    if (!Global.equals((System.Object) obj[1], (System.Object) "0"))
+                    if (!Global.equals((System.Object) fields[1], (System.Object) "0"))
                     {
-                        num2 = ParseAssistant.parseDoubleValue((System.String)(object)obj[1]);
+                        stopTime = ParseAssistant.parseDoubleValue((System.String)(object)fields[1]);
                     }
 
                     Timing result = new Timing();
-                    result.setStartTime((double) num);
-                    result.setStopTime((double) num2);
+                    result.setStartTime(startTime);
+                    result.setStopTime(stopTime);
                     return result;
                 }
 

@@ -83,29 +83,29 @@ namespace valmebex.mitavik.wave {
             dataBufferStream.write32(16L);
             // Bits per sample: 16 for linear PCM and 8 for µ-law or A-law. The format tags are 1,
             // 7 and 6 in the same order.
-            int num = 0;
+            int bitsPerSample = 0;
             if (this.__isPcm) {
                 dataBufferStream.write16(1);
-                num = 16;
+                bitsPerSample = 16;
             }
             else if (this.__isPcmu) {
                 dataBufferStream.write16(7);
-                num = 8;
+                bitsPerSample = 8;
             }
             else if (this.__isPcma) {
                 dataBufferStream.write16(6);
-                num = 8;
+                bitsPerSample = 8;
             }
             dataBufferStream.write16(this.__inputFormat.getChannelCount());
             dataBufferStream.write32(this.__inputFormat.getClockRate());
             // Byte rate. Example: 8000 Hz, 1 channel, 16-bit gives 8000 * 1 * 2 = 16000.
-            dataBufferStream.write32(this.__inputFormat.getClockRate() * this.__inputFormat.getChannelCount() * (num / 8));
+            dataBufferStream.write32(this.__inputFormat.getClockRate() * this.__inputFormat.getChannelCount() * (bitsPerSample / 8));
             // Block align, here 2 bytes per frame for 16-bit mono.
-            dataBufferStream.write16(this.__inputFormat.getChannelCount() * (num / 8));
+            dataBufferStream.write16(this.__inputFormat.getChannelCount() * (bitsPerSample / 8));
             if (this.__isPcm)
-                dataBufferStream.write16(num);
+                dataBufferStream.write16(bitsPerSample);
             else
-                dataBufferStream.write16(num);
+                dataBufferStream.write16(bitsPerSample);
             dataBufferStream.write8((byte) 100);
             dataBufferStream.write8((byte) 97);
             dataBufferStream.write8((byte) 116);

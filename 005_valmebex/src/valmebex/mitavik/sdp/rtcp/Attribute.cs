@@ -46,14 +46,14 @@ public class Attribute : valmebex.mitavik.sdp.Attribute
 
 	public static Attribute fromAttributeValue(string value)
 	{
-	    int num1 = StringExtensions.indexOf(value, " ");
+	    int portEnd = StringExtensions.indexOf(value, " ");
 	    int port = 0;
 	    string networkType = null;
 	    string addressType = null;
-	    string str = null;
+	    string connectionAddress = null;
 	    // With no space the value is a bare port. The network type, address type and address stay
 	    // null, so getAttributeValue writes only the port.
-	    if (num1 == -1)
+	    if (portEnd == -1)
 	    {
 	        port = ParseAssistant.parseIntegerValue(value);
 	    }
@@ -61,21 +61,21 @@ public class Attribute : valmebex.mitavik.sdp.Attribute
 	    {
 	        // Tokens are taken off in order: port, network type, address type. The remaining text
 	        // is kept whole as the address.
-	        port = ParseAssistant.parseIntegerValue(StringExtensions.substring(value, 0, num1));
-	        value = java.lang.String.instancehelper_substring(value, num1 + 1);
-	        int num2 = StringExtensions.indexOf(value, " ");
-	        networkType = StringExtensions.substring(value, 0, num2);
-	        value = java.lang.String.instancehelper_substring(value, num2 + 1);
-	        int num3 = StringExtensions.indexOf(value, " ");
-	        addressType = StringExtensions.substring(value, 0, num3);
-	        value = java.lang.String.instancehelper_substring(value, num3 + 1);
-	        str = value;
+	        port = ParseAssistant.parseIntegerValue(StringExtensions.substring(value, 0, portEnd));
+	        value = java.lang.String.instancehelper_substring(value, portEnd + 1);
+	        int networkTypeEnd = StringExtensions.indexOf(value, " ");
+	        networkType = StringExtensions.substring(value, 0, networkTypeEnd);
+	        value = java.lang.String.instancehelper_substring(value, networkTypeEnd + 1);
+	        int addressTypeEnd = StringExtensions.indexOf(value, " ");
+	        addressType = StringExtensions.substring(value, 0, addressTypeEnd);
+	        value = java.lang.String.instancehelper_substring(value, addressTypeEnd + 1);
+	        connectionAddress = value;
 	    }
 	    Attribute attribute = new Attribute();
 	    attribute.setPort(port);
 	    attribute.setNetworkType(networkType);
 	    attribute.setAddressType(addressType);
-	    attribute.setConnectionAddress(str);
+	    attribute.setConnectionAddress(connectionAddress);
 	    return attribute;
 	}
 
