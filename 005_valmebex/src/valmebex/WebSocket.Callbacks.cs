@@ -8,7 +8,7 @@ namespace valmebex
 		/// Wraps the close-complete handler for the socket given at construction. Any exception the
 		/// handler throws is swallowed, so it never reaches the code that raised the event.
 		/// </summary>
-		internal class bmi : SingleAction
+		internal class CloseCompleteCallback : SingleAction
 		{
 			private WebSocket owner;
 			private WebSocket socket;
@@ -17,14 +17,14 @@ namespace valmebex
 			{
 				try
 				{
-					WebSocket.yld(socket, e);
+					WebSocket.invokeCloseComplete(socket, e);
 				}
 				catch (System.Exception)
 				{
 				}
 			}
 
-			internal bmi(WebSocket owner, WebSocket socket)
+			internal CloseCompleteCallback(WebSocket owner, WebSocket socket)
 			{
 				this.owner = owner;
 				this.socket = socket;
@@ -38,10 +38,10 @@ namespace valmebex
 		}
 
 		/// <summary>
-		/// Forwards name lookup results to ylm. The address array and state object are passed on
+		/// Forwards name lookup results to invokeDnsResolveCallback. The address array and state object are passed on
 		/// unchanged, including a null or empty array.
 		/// </summary>
-		internal class bmj : DoubleAction
+		internal class DnsResolveCallback : DoubleAction
 		{
 			private WebSocket owner;
 			private WebSocket socket;
@@ -50,14 +50,14 @@ namespace valmebex
 			{
 				try
 				{
-					WebSocket.ylm(socket, ipAddresses, state);
+					WebSocket.invokeDnsResolveCallback(socket, ipAddresses, state);
 				}
 				catch (System.Exception)
 				{
 				}
 			}
 
-			internal bmj(WebSocket owner, WebSocket socket)
+			internal DnsResolveCallback(WebSocket owner, WebSocket socket)
 			{
 				this.owner = owner;
 				this.socket = socket;
@@ -70,10 +70,10 @@ namespace valmebex
 		}
 
 		/// <summary>
-		/// bmk and bmq both accept TcpSendSuccessArgs but forward to yln and yli, so choose the
+		/// SendNowSuccessCallback and HandshakeSendSuccessCallback both accept TcpSendSuccessArgs but forward to invokeSendNowSuccess and invokeHandshakeSendSuccess, so choose the
 		/// adapter by its target handler, not by argument type.
 		/// </summary>
-		internal class bmk : SingleAction
+		internal class SendNowSuccessCallback : SingleAction
 		{
 			private WebSocket owner;
 			private WebSocket socket;
@@ -82,14 +82,14 @@ namespace valmebex
 			{
 				try
 				{
-					WebSocket.yln(socket, e);
+					WebSocket.invokeSendNowSuccess(socket, e);
 				}
 				catch (System.Exception)
 				{
 				}
 			}
 
-			internal bmk(WebSocket owner, WebSocket socket)
+			internal SendNowSuccessCallback(WebSocket owner, WebSocket socket)
 			{
 				this.owner = owner;
 				this.socket = socket;
@@ -99,9 +99,9 @@ namespace valmebex
 		}
 
 		/// <summary>
-		/// Pairs with bmr in the same way: both take TcpSendFailureArgs and forward to ylo and ylj.
+		/// Pairs with HandshakeSendFailureCallback in the same way: both take TcpSendFailureArgs and forward to invokeSendNowFailure and invokeHandshakeSendFailure.
 		/// </summary>
-		internal class bml : SingleAction
+		internal class SendNowFailureCallback : SingleAction
 		{
 			private WebSocket owner;
 			private WebSocket socket;
@@ -110,14 +110,14 @@ namespace valmebex
 			{
 				try
 				{
-					WebSocket.ylo(socket, e);
+					WebSocket.invokeSendNowFailure(socket, e);
 				}
 				catch (System.Exception)
 				{
 				}
 			}
 
-			internal bml(WebSocket owner, WebSocket socket)
+			internal SendNowFailureCallback(WebSocket owner, WebSocket socket)
 			{
 				this.owner = owner;
 				this.socket = socket;
@@ -126,7 +126,7 @@ namespace valmebex
 			public override void invoke(object x0) => this.invoke((TcpSendFailureArgs)x0);
 		}
 
-		internal class bmm : SingleAction
+		internal class ConnectSuccessCallback : SingleAction
 		{
 			private WebSocket owner;
 			private WebSocket socket;
@@ -135,14 +135,14 @@ namespace valmebex
 			{
 				try
 				{
-					WebSocket.yle(socket, e);
+					WebSocket.invokeConnectSuccess(socket, e);
 				}
 				catch (System.Exception)
 				{
 				}
 			}
 
-			internal bmm(WebSocket owner, WebSocket socket)
+			internal ConnectSuccessCallback(WebSocket owner, WebSocket socket)
 			{
 				this.owner = owner;
 				this.socket = socket;
@@ -151,7 +151,7 @@ namespace valmebex
 			public override void invoke(object x0) => this.invoke((TcpConnectSuccessArgs)x0);
 		}
 
-		internal class bmn : SingleAction
+		internal class ConnectFailureCallback : SingleAction
 		{
 			private WebSocket owner;
 			private WebSocket socket;
@@ -160,14 +160,14 @@ namespace valmebex
 			{
 				try
 				{
-					WebSocket.ylf(socket, e);
+					WebSocket.invokeConnectFailure(socket, e);
 				}
 				catch (System.Exception)
 				{
 				}
 			}
 
-			internal bmn(WebSocket owner, WebSocket socket)
+			internal ConnectFailureCallback(WebSocket owner, WebSocket socket)
 			{
 				this.owner = owner;
 				this.socket = socket;
@@ -177,9 +177,9 @@ namespace valmebex
 		}
 
 		/// <summary>
-		/// Pairs with bms: the same receive-success type goes to ylg here and ylk there.
+		/// Pairs with ListenSuccessCallback: the same receive-success type goes to invokeHandshakeReceiveSuccess here and invokeListenSuccess there.
 		/// </summary>
-		internal class bmo : SingleAction
+		internal class HandshakeReceiveSuccessCallback : SingleAction
 		{
 			private WebSocket owner;
 			private WebSocket socket;
@@ -188,14 +188,14 @@ namespace valmebex
 			{
 				try
 				{
-					WebSocket.ylg(socket, e);
+					WebSocket.invokeHandshakeReceiveSuccess(socket, e);
 				}
 				catch (System.Exception)
 				{
 				}
 			}
 
-			internal bmo(WebSocket owner, WebSocket socket)
+			internal HandshakeReceiveSuccessCallback(WebSocket owner, WebSocket socket)
 			{
 				this.owner = owner;
 				this.socket = socket;
@@ -205,9 +205,9 @@ namespace valmebex
 		}
 
 		/// <summary>
-		/// Pairs with bmt: receive-failure arguments go to ylh here and yll there.
+		/// Pairs with ListenFailureCallback: receive-failure arguments go to invokeHandshakeReceiveFailure here and invokeListenFailure there.
 		/// </summary>
-		internal class bmp : SingleAction
+		internal class HandshakeReceiveFailureCallback : SingleAction
 		{
 			private WebSocket owner;
 			private WebSocket socket;
@@ -216,14 +216,14 @@ namespace valmebex
 			{
 				try
 				{
-					WebSocket.ylh(socket, e);
+					WebSocket.invokeHandshakeReceiveFailure(socket, e);
 				}
 				catch (System.Exception)
 				{
 				}
 			}
 
-			internal bmp(WebSocket owner, WebSocket socket)
+			internal HandshakeReceiveFailureCallback(WebSocket owner, WebSocket socket)
 			{
 				this.owner = owner;
 				this.socket = socket;
@@ -232,7 +232,7 @@ namespace valmebex
 			public override void invoke(object x0) => this.invoke((TcpReceiveFailureArgs)x0);
 		}
 
-		internal class bmq : SingleAction
+		internal class HandshakeSendSuccessCallback : SingleAction
 		{
 			private WebSocket owner;
 			private WebSocket socket;
@@ -241,14 +241,14 @@ namespace valmebex
 			{
 				try
 				{
-					WebSocket.yli(socket, e);
+					WebSocket.invokeHandshakeSendSuccess(socket, e);
 				}
 				catch (System.Exception)
 				{
 				}
 			}
 
-			internal bmq(WebSocket owner, WebSocket socket)
+			internal HandshakeSendSuccessCallback(WebSocket owner, WebSocket socket)
 			{
 				this.owner = owner;
 				this.socket = socket;
@@ -257,7 +257,7 @@ namespace valmebex
 			public override void invoke(object x0) => this.invoke((TcpSendSuccessArgs)x0);
 		}
 
-		internal class bmr : SingleAction
+		internal class HandshakeSendFailureCallback : SingleAction
 		{
 			private WebSocket owner;
 			private WebSocket socket;
@@ -266,14 +266,14 @@ namespace valmebex
 			{
 				try
 				{
-					WebSocket.ylj(socket, e);
+					WebSocket.invokeHandshakeSendFailure(socket, e);
 				}
 				catch (System.Exception)
 				{
 				}
 			}
 
-			internal bmr(WebSocket owner, WebSocket socket)
+			internal HandshakeSendFailureCallback(WebSocket owner, WebSocket socket)
 			{
 				this.owner = owner;
 				this.socket = socket;
@@ -282,7 +282,7 @@ namespace valmebex
 			public override void invoke(object x0) => this.invoke((TcpSendFailureArgs)x0);
 		}
 
-		internal class bms : SingleAction
+		internal class ListenSuccessCallback : SingleAction
 		{
 			private WebSocket owner;
 			private WebSocket socket;
@@ -291,14 +291,14 @@ namespace valmebex
 			{
 				try
 				{
-					WebSocket.ylk(socket, e);
+					WebSocket.invokeListenSuccess(socket, e);
 				}
 				catch (System.Exception)
 				{
 				}
 			}
 
-			internal bms(WebSocket owner, WebSocket socket)
+			internal ListenSuccessCallback(WebSocket owner, WebSocket socket)
 			{
 				this.owner = owner;
 				this.socket = socket;
@@ -306,7 +306,7 @@ namespace valmebex
 			public override void invoke(object x0) => invoke((TcpReceiveSuccessArgs)x0);
 		}
 
-		internal class bmt : SingleAction
+		internal class ListenFailureCallback : SingleAction
 		{
 			private WebSocket owner;
 			private WebSocket socket;
@@ -315,14 +315,14 @@ namespace valmebex
 			{
 				try
 				{
-					WebSocket.yll(socket, e);
+					WebSocket.invokeListenFailure(socket, e);
 				}
 				catch (System.Exception)
 				{
 				}
 			}
 
-			internal bmt(WebSocket owner, WebSocket socket)
+			internal ListenFailureCallback(WebSocket owner, WebSocket socket)
 			{
 				this.owner = owner;
 				this.socket = socket;

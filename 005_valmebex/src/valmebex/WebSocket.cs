@@ -59,8 +59,8 @@ public partial class WebSocket : BaseWebSocket {
 		_sendQueue = new java.util.ArrayList();
 		_openArgs = openArgs;
 		valmebex.TcpConnectArgs connectArgs = new valmebex.TcpConnectArgs(ipAddress, getServerPort(), (object)null);
-		connectArgs.setOnSuccess(new bmm(this, this));
-		connectArgs.setOnFailure(new bmn(this, this));
+		connectArgs.setOnSuccess(new ConnectSuccessCallback(this, this));
+		connectArgs.setOnFailure(new ConnectFailureCallback(this, this));
 		_socket.connectAsync(connectArgs);
 	}
 	private void listenFailure(TcpReceiveFailureArgs e) {
@@ -403,8 +403,8 @@ public partial class WebSocket : BaseWebSocket {
 		string request = "GET " + resource + " HTTP/1.1\r\n" + "Host: " + serverHost + "\r\n" + "Upgrade: websocket\r\n" + "Connection: Upgrade\r\n" + "Sec-WebSocket-Key: " + _secWebSocketKey + "\r\n" + "Sec-WebSocket-Version: 13\r\n" + $"{requestHeaders.toString()}" + "\r\n";
 		byte[] requestBytes = valmebex.Encoding.getUTF8().getBytes(request);
 		valmebex.TcpSendArgs sendArgs = new valmebex.TcpSendArgs(requestBytes, (object)null, _openArgs.getHandshakeTimeout());
-		sendArgs.setOnSuccess(new bmq(this, this));
-		sendArgs.setOnFailure(new bmr(this, this));
+		sendArgs.setOnSuccess(new HandshakeSendSuccessCallback(this, this));
+		sendArgs.setOnFailure(new HandshakeSendFailureCallback(this, this));
 		_socket.sendAsync(sendArgs);
 	}
 	public override bool getSecure() {
@@ -464,20 +464,20 @@ public partial class WebSocket : BaseWebSocket {
 	}
 	private void sendNow(WebSocketSendArgs sendArgs, byte[] requestBytes) {
 		valmebex.TcpSendArgs sendArgsTcp = new valmebex.TcpSendArgs(requestBytes, (object)null, sendArgs.getTimeout());
-		sendArgsTcp.setOnSuccess(new bmk(this, this));
-		sendArgsTcp.setOnFailure(new bml(this, this));
+		sendArgsTcp.setOnSuccess(new SendNowSuccessCallback(this, this));
+		sendArgsTcp.setOnFailure(new SendNowFailureCallback(this, this));
 		_socket.sendAsync(sendArgsTcp);
 	}
 	private void listen() {
 		valmebex.TcpReceiveArgs listenArgs = new valmebex.TcpReceiveArgs((object)null, _openArgs.getStreamTimeout());
-		listenArgs.setOnSuccess(new bms(this, this));
-		listenArgs.setOnFailure(new bmt(this, this));
+		listenArgs.setOnSuccess(new ListenSuccessCallback(this, this));
+		listenArgs.setOnFailure(new ListenFailureCallback(this, this));
 		_socket.receiveAsync(listenArgs);
 	}
 	private void handshakeReceive() {
 		valmebex.TcpReceiveArgs handshakeArgs = new valmebex.TcpReceiveArgs((object)null, _openArgs.getHandshakeTimeout());
-		handshakeArgs.setOnSuccess(new bmo(this, this));
-		handshakeArgs.setOnFailure(new bmp(this, this));
+		handshakeArgs.setOnSuccess(new HandshakeReceiveSuccessCallback(this, this));
+		handshakeArgs.setOnFailure(new HandshakeReceiveFailureCallback(this, this));
 		_socket.receiveAsync(handshakeArgs);
 	}
 	public virtual string getProtocol() {
@@ -488,7 +488,7 @@ public partial class WebSocket : BaseWebSocket {
 		valmebex.WebSocketCloseArgs closeArgs = new valmebex.WebSocketCloseArgs();
 		closeArgs.setStatusCode(statusCode);
 		closeArgs.setReason(ex.getMessage());
-		closeArgs.setOnComplete(new bmi(this, this));
+		closeArgs.setOnComplete(new CloseCompleteCallback(this, this));
 		close(closeArgs, initiateClose);
 	}
 	private bool processReceiveBuffer(valmebex.Holder statusCode, valmebex.Holder exception, valmebex.BooleanHolder initiateClose) {
@@ -731,7 +731,7 @@ public partial class WebSocket : BaseWebSocket {
 			_opening = true;
 		}
 		__secure = valmebex.Global.equals(_requestUri.getScheme(), "wss");
-		valmebex.Dns.resolve(valmebex.UriExtensions.getDnsSafeHost(_requestUri), new bmj(this, this), openArgs);
+		valmebex.Dns.resolve(valmebex.UriExtensions.getDnsSafeHost(_requestUri), new DnsResolveCallback(this, this), openArgs);
 	}
 	public override void send(WebSocketSendArgs sendArgs) {
 		if (sendArgs.getTextMessage() == null && sendArgs.getBinaryMessage() == null) {
@@ -780,18 +780,6 @@ public partial class WebSocket : BaseWebSocket {
 	internal static void invokeSendNowFailure(WebSocket webSocket, TcpSendFailureArgs e) {
 		webSocket.sendNowFailure(e);
 	}
-	internal static void yld(WebSocket webSocket, WebSocketCloseCompleteArgs e) => invokeCloseComplete(webSocket, e);
-	internal static void yle(WebSocket webSocket, TcpConnectSuccessArgs e) => invokeConnectSuccess(webSocket, e);
-	internal static void ylf(WebSocket webSocket, TcpConnectFailureArgs e) => invokeConnectFailure(webSocket, e);
-	internal static void ylg(WebSocket webSocket, TcpReceiveSuccessArgs e) => invokeHandshakeReceiveSuccess(webSocket, e);
-	internal static void ylh(WebSocket webSocket, TcpReceiveFailureArgs e) => invokeHandshakeReceiveFailure(webSocket, e);
-	internal static void yli(WebSocket webSocket, TcpSendSuccessArgs e) => invokeHandshakeSendSuccess(webSocket, e);
-	internal static void ylj(WebSocket webSocket, TcpSendFailureArgs e) => invokeHandshakeSendFailure(webSocket, e);
-	internal static void ylk(WebSocket webSocket, TcpReceiveSuccessArgs e) => invokeListenSuccess(webSocket, e);
-	internal static void yll(WebSocket webSocket, TcpReceiveFailureArgs e) => invokeListenFailure(webSocket, e);
-	internal static void ylm(WebSocket webSocket, string[] ipAddresses, object state) => invokeDnsResolveCallback(webSocket, ipAddresses, state);
-	internal static void yln(WebSocket webSocket, TcpSendSuccessArgs e) => invokeSendNowSuccess(webSocket, e);
-	internal static void ylo(WebSocket webSocket, TcpSendFailureArgs e) => invokeSendNowFailure(webSocket, e);
 }
 
 }

@@ -8,7 +8,7 @@ namespace valmebex
 		/// Any exception while creating the transport becomes a null result, so callers must check
 		/// for null.
 		/// </summary>
-		internal sealed class bmu : SingleFunction
+		internal sealed class DefaultTransferFunction : SingleFunction
 		{
 			public WebSocketTransfer invoke(string url)
 			{
@@ -22,7 +22,7 @@ namespace valmebex
 				}
 			}
 
-			internal bmu()
+			internal DefaultTransferFunction()
 			{
 			}
 

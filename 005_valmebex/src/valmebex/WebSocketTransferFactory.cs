@@ -33,7 +33,7 @@ namespace valmebex
         }
 
         /// <summary>
-        /// Falls back twice. If no creation function is set, bmu is installed as the shared
+        /// Falls back twice. If no creation function is set, DefaultTransferFunction is installed as the shared
         /// function. If the function returns null, a WebSocketWebRequestTransfer is built instead.
         /// The function is static, so setting it affects every later caller in the process.
         /// </summary>
@@ -46,7 +46,7 @@ namespace valmebex
         {
             if (getCreateWebSocketTransfer() == null)
             {
-                setCreateWebSocketTransfer(new bmu());
+                setCreateWebSocketTransfer(new DefaultTransferFunction());
             }
             WebSocketTransfer webSocketTransfer = (WebSocketTransfer)getCreateWebSocketTransfer().invoke(url);
             if (webSocketTransfer == null)

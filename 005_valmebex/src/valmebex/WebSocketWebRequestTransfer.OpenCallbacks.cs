@@ -30,7 +30,7 @@ namespace valmebex
 				{
 					// Passes the event to the static handler with the target transfer, not the
 					// outer one.
-					WebSocketWebRequestTransfer.ynf(this.ynj, e);
+					WebSocketWebRequestTransfer.invokeConnectSuccess(this.target, e);
 				}
 				catch (global::System.Exception ex)
 				{
@@ -50,8 +50,8 @@ namespace valmebex
 			internal OpenSuccessAction(WebSocketWebRequestTransfer outer, WebSocketWebRequestTransfer target)
 			{
 				// Both references are kept, but invoke passes only the target on.
-				this.ynk = outer;
-				this.ynj = target;
+				this.outer = outer;
+				this.target = target;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -75,8 +75,8 @@ namespace valmebex
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal OpenFailureAction(WebSocketWebRequestTransfer outer, WebSocketWebRequestTransfer target)
 			{
-				this.ynm = outer;
-				this.ynl = target;
+				this.outer = outer;
+				this.target = target;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -96,7 +96,7 @@ namespace valmebex
 			{
 				try
 				{
-					WebSocketWebRequestTransfer.yng(this.ynl, e);
+					WebSocketWebRequestTransfer.invokeConnectFailure(this.target, e);
 				}
 				catch (global::System.Exception ex)
 				{
@@ -127,8 +127,8 @@ namespace valmebex
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal StreamFailureAction(WebSocketWebRequestTransfer outer, WebSocketWebRequestTransfer target)
 			{
-				this.yno = outer;
-				this.ynn = target;
+				this.outer = outer;
+				this.target = target;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -148,7 +148,7 @@ namespace valmebex
 			{
 				try
 				{
-					WebSocketWebRequestTransfer.ynh(this.ynn, e);
+					WebSocketWebRequestTransfer.invokeStreamFailure(this.target, e);
 				}
 				catch (global::System.Exception ex)
 				{
@@ -179,8 +179,8 @@ namespace valmebex
 			[LineNumberTable(84)]
 			internal ReceiveAction(WebSocketWebRequestTransfer outer, WebSocketWebRequestTransfer target)
 			{
-				this.ynq = outer;
-				this.ynp = target;
+				this.outer = outer;
+				this.target = target;
 			}
 
 			[LineNumberTable(new byte[]
@@ -200,7 +200,7 @@ namespace valmebex
 			{
 				try
 				{
-					WebSocketWebRequestTransfer.yni(this.ynp, e);
+					WebSocketWebRequestTransfer.invokeReceive(this.target, e);
 				}
 				catch (global::System.Exception ex)
 				{

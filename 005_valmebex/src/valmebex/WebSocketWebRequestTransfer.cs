@@ -12,13 +12,13 @@ namespace valmebex
         /// Holds a single request. Each sendAsync replaces it, so every incoming message is
         /// answered to the most recently sent request's callback.
         /// </summary>
-        internal partial class OpenSuccessAction { private WebSocketWebRequestTransfer ynk; private WebSocketWebRequestTransfer ynj; }
+        internal partial class OpenSuccessAction { private WebSocketWebRequestTransfer outer; private WebSocketWebRequestTransfer target; }
 
-        internal partial class OpenFailureAction { private WebSocketWebRequestTransfer ynm; private WebSocketWebRequestTransfer ynl; }
+        internal partial class OpenFailureAction { private WebSocketWebRequestTransfer outer; private WebSocketWebRequestTransfer target; }
 
-        internal partial class StreamFailureAction { private WebSocketWebRequestTransfer yno; private WebSocketWebRequestTransfer ynn; }
+        internal partial class StreamFailureAction { private WebSocketWebRequestTransfer outer; private WebSocketWebRequestTransfer target; }
 
-        internal partial class ReceiveAction { private WebSocketWebRequestTransfer ynq; private WebSocketWebRequestTransfer ynp; }
+        internal partial class ReceiveAction { private WebSocketWebRequestTransfer outer; private WebSocketWebRequestTransfer target; }
 
         private WebSocketRequest _activeRequest;
 
@@ -42,7 +42,7 @@ namespace valmebex
         /// </summary>
         [Modifiers(Modifiers.Static | Modifiers.Synthetic)]
         [LineNumberTable(6)]
-        internal static void ynf(WebSocketWebRequestTransfer webSocketWebRequestTransfer, WebSocketOpenSuccessArgs x1)
+        internal static void invokeConnectSuccess(WebSocketWebRequestTransfer webSocketWebRequestTransfer, WebSocketOpenSuccessArgs x1)
         {
             webSocketWebRequestTransfer.connectSuccess(x1);
         }
@@ -229,21 +229,21 @@ namespace valmebex
 
         [Modifiers(Modifiers.Static | Modifiers.Synthetic)]
         [LineNumberTable(6)]
-        internal static void yng(WebSocketWebRequestTransfer webSocketWebRequestTransfer, WebSocketOpenFailureArgs x1)
+        internal static void invokeConnectFailure(WebSocketWebRequestTransfer webSocketWebRequestTransfer, WebSocketOpenFailureArgs x1)
         {
             webSocketWebRequestTransfer.connectFailure(x1);
         }
 
         [LineNumberTable(6)]
         [Modifiers(Modifiers.Static | Modifiers.Synthetic)]
-        internal static void ynh(WebSocketWebRequestTransfer webSocketWebRequestTransfer, WebSocketStreamFailureArgs x1)
+        internal static void invokeStreamFailure(WebSocketWebRequestTransfer webSocketWebRequestTransfer, WebSocketStreamFailureArgs x1)
         {
             webSocketWebRequestTransfer.streamFailure(x1);
         }
 
         [Modifiers(Modifiers.Static | Modifiers.Synthetic)]
         [LineNumberTable(6)]
-        internal static void yni(WebSocketWebRequestTransfer webSocketWebRequestTransfer, WebSocketReceiveArgs x1)
+        internal static void invokeReceive(WebSocketWebRequestTransfer webSocketWebRequestTransfer, WebSocketReceiveArgs x1)
         {
             webSocketWebRequestTransfer.receive(x1);
         }
