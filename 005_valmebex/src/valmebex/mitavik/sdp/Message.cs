@@ -213,38 +213,38 @@ namespace valmebex
 						// zone, key and attribute lines follow the same pattern.
 						StringBuilderExtensions.append(stringBuilder, this.getConnectionData() + "\r\n");
 					}
-					global::valmebex.mitavik.sdp.Bandwidth[] tempBandwidths = this.getBandwidths();
+					global::valmebex.mitavik.sdp.Bandwidth[] bandwidths = this.getBandwidths();
 					{
-						int tempLength = tempBandwidths.Length;
-						int tempCounter = 0;
+						int count = bandwidths.Length;
+						int index = 0;
 						while (true)
 						{
-							if (tempCounter >= tempLength)
+							if (index >= count)
 							{
 								break;
 							}
-							global::valmebex.mitavik.sdp.Bandwidth tempItem = tempBandwidths[tempCounter];
-							StringBuilderExtensions.append(stringBuilder, tempItem + "\r\n");
-							tempCounter++;
+							global::valmebex.mitavik.sdp.Bandwidth bandwidth = bandwidths[index];
+							StringBuilderExtensions.append(stringBuilder, bandwidth + "\r\n");
+							index++;
 						}
 					}
-					global::valmebex.mitavik.sdp.TimeDescription[] tempTimeDescriptions = this.getTimeDescriptions();
+					global::valmebex.mitavik.sdp.TimeDescription[] timeDescriptions = this.getTimeDescriptions();
 					{
-						int tempLength_1 = tempTimeDescriptions.Length;
-						int tempCounter_1 = 0;
+						int count = timeDescriptions.Length;
+						int index = 0;
 						while (true)
 						{
-							if (tempCounter_1 >= tempLength_1)
+							if (index >= count)
 							{
 								break;
 							}
-							global::valmebex.mitavik.sdp.TimeDescription tempItem_1 = tempTimeDescriptions[tempCounter_1];
+							global::valmebex.mitavik.sdp.TimeDescription timeDescription = timeDescriptions[index];
 							// No line ending is appended here, unlike the single-line items. A
 							// time description can span a t line plus its r lines, and its own
 							// string supplies the endings. The same holds for media sections
 							// below.
-							StringBuilderExtensions.append(stringBuilder, tempItem_1.toString());
-							tempCounter_1++;
+							StringBuilderExtensions.append(stringBuilder, timeDescription.toString());
+							index++;
 						}
 					}
 					if (this.getTimeZoneAdjustments() != null)
@@ -255,34 +255,34 @@ namespace valmebex
 					{
 						StringBuilderExtensions.append(stringBuilder, this.getEncryptionKey() + "\r\n");
 					}
-					global::valmebex.mitavik.sdp.Attribute[] tempSessionAttributes = this.getSessionAttributes();
+					global::valmebex.mitavik.sdp.Attribute[] sessionAttributes = this.getSessionAttributes();
 					{
-						int tempLength_2 = tempSessionAttributes.Length;
-						int tempCounter_2 = 0;
+						int count = sessionAttributes.Length;
+						int index = 0;
 						while (true)
 						{
-							if (tempCounter_2 >= tempLength_2)
+							if (index >= count)
 							{
 								break;
 							}
-							global::valmebex.mitavik.sdp.Attribute tempItem_2 = tempSessionAttributes[tempCounter_2];
-							StringBuilderExtensions.append(stringBuilder, tempItem_2 + "\r\n");
-							tempCounter_2++;
+							global::valmebex.mitavik.sdp.Attribute attribute = sessionAttributes[index];
+							StringBuilderExtensions.append(stringBuilder, attribute + "\r\n");
+							index++;
 						}
 					}
-					global::valmebex.mitavik.sdp.MediaDescription[] tempMediaDescriptions = this.getMediaDescriptions();
+					global::valmebex.mitavik.sdp.MediaDescription[] mediaDescriptions = this.getMediaDescriptions();
 					{
-						int tempLength_3 = tempMediaDescriptions.Length;
-						int tempCounter_3 = 0;
+						int count = mediaDescriptions.Length;
+						int index = 0;
 						while (true)
 						{
-							if (tempCounter_3 >= tempLength_3)
+							if (index >= count)
 							{
 								break;
 							}
-							global::valmebex.mitavik.sdp.MediaDescription tempItem_3 = tempMediaDescriptions[tempCounter_3];
-							StringBuilderExtensions.append(stringBuilder, tempItem_3.ToString());
-							tempCounter_3++;
+							global::valmebex.mitavik.sdp.MediaDescription mediaDescription = mediaDescriptions[index];
+							StringBuilderExtensions.append(stringBuilder, mediaDescription.ToString());
+							index++;
 						}
 					}
 					return stringBuilder.toString();
@@ -374,28 +374,28 @@ namespace valmebex
 				{
 					// Collects every section whose media type equals the requested one, keeping
 					// list order.
-					global::java.util.ArrayList tempDescriptions = new global::java.util.ArrayList();
-					global::valmebex.mitavik.sdp.MediaDescription[] tempMediaDescriptions = this.getMediaDescriptions();
+					global::java.util.ArrayList matches = new global::java.util.ArrayList();
+					global::valmebex.mitavik.sdp.MediaDescription[] mediaDescriptions = this.getMediaDescriptions();
 					{
-						int tempLength = tempMediaDescriptions.Length;
-						int tempCounter = 0;
+						int count = mediaDescriptions.Length;
+						int index = 0;
 						while (true)
 						{
-							if (tempCounter >= tempLength)
+							if (index >= count)
 							{
 								break;
 							}
-							global::valmebex.mitavik.sdp.MediaDescription tempMediaDescription = tempMediaDescriptions[tempCounter];
-							global::valmebex.mitavik.sdp.Media tempMedia = tempMediaDescription.getMedia();
+							global::valmebex.mitavik.sdp.MediaDescription mediaDescription = mediaDescriptions[index];
+							global::valmebex.mitavik.sdp.Media media = mediaDescription.getMedia();
 							// Sections without a Media value never match any type.
-							if (tempMedia != null && Global.equals(tempMedia.getMediaType(), mediaType))
+							if (media != null && Global.equals(media.getMediaType(), mediaType))
 							{
-								tempDescriptions.add(tempMediaDescription);
+								matches.add(mediaDescription);
 							}
-							tempCounter++;
+							index++;
 						}
 					}
-					return (global::valmebex.mitavik.sdp.MediaDescription[])tempDescriptions.toArray(new global::valmebex.mitavik.sdp.MediaDescription[0]);
+					return (global::valmebex.mitavik.sdp.MediaDescription[])matches.toArray(new global::valmebex.mitavik.sdp.MediaDescription[0]);
 				}
 
 
@@ -792,14 +792,14 @@ namespace valmebex
 					{
 						{
 							// Parsing starts after the v, o and s lines already consumed above.
-							int tempIndex = 3;
+							int lineIndex = 3;
 							while (true)
 							{
-								if (tempIndex >= lines.Length)
+								if (lineIndex >= lines.Length)
 								{
 									break;
 								}
-								string line = lines[tempIndex];
+								string line = lines[lineIndex];
 								if (global::java.lang.String.instancehelper_charAt(line, 0) == 'i')
 								{
 									message.setSessionInformation(global::java.lang.String.instancehelper_substring(line, 2));
@@ -855,7 +855,7 @@ namespace valmebex
 															// is built from three lines and the next pass reads
 															// the a line.
 															string fullLine = line;
-															int indexT = tempIndex + 1;
+															int indexT = lineIndex + 1;
 															while (true)
 															{
 																if (indexT >= lines.Length)
@@ -868,7 +868,7 @@ namespace valmebex
 																	break;
 																}
 																fullLine = fullLine + "\n" + indexLine;
-																tempIndex++;
+																lineIndex++;
 																indexT++;
 															}
 															message.addTimeDescription(global::valmebex.mitavik.sdp.TimeDescription.parse(fullLine));
@@ -900,7 +900,7 @@ namespace valmebex
 																		if (global::java.lang.String.instancehelper_charAt(line, 0) == 'm')
 																		{
 																			string fullLine = line;
-																			int indexM = tempIndex + 1;
+																			int indexM = lineIndex + 1;
 																			while (true)
 																			{
 																				if (indexM >= lines.Length)
@@ -913,7 +913,7 @@ namespace valmebex
 																					break;
 																				}
 																				fullLine = fullLine + "\n" + indexLine;
-																				tempIndex++;
+																				lineIndex++;
 																				indexM++;
 																			}
 																			message.addMediaDescription(global::valmebex.mitavik.sdp.MediaDescription.parse(fullLine));
@@ -930,7 +930,7 @@ namespace valmebex
 								}
 								// This single increment plus the ones inside the t and m loops
 								// keep tempIndex on the last consumed line.
-								tempIndex++;
+								lineIndex++;
 							}
 						}
 					}
