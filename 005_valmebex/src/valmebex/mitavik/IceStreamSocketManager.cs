@@ -147,15 +147,15 @@ namespace valmebex
                         Log.error("Currently unsupported TCP response received from server.");
                     }
                 }
-                catch (global::System.Exception ex1)
+                catch (global::System.Exception caught)
                 {
                     // MapException yields null for exceptions that do not map to
                     // java.lang.Exception, and those are rethrown unchanged. Mapped ones are only
                     // logged.
-                    global::java.lang.Exception ex2 = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.lang.Exception>(ex1, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
-                    if (ex2 == null)
+                    global::java.lang.Exception mapped = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.lang.Exception>(caught, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
+                    if (mapped == null)
                         throw;
-                    Log.error(global::java.lang.Throwable.instancehelper_toString((global::System.Exception)ex2));
+                    Log.error(global::java.lang.Throwable.instancehelper_toString((global::System.Exception)mapped));
                 }
             }
 
@@ -232,12 +232,12 @@ namespace valmebex
                 {
                     this.getSocket().receiveAsync(0);
                 }
-                catch (global::System.Exception ex1)
+                catch (global::System.Exception caught)
                 {
-                    global::java.lang.Exception ex2 = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.lang.Exception>(ex1, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
-                    if (ex2 == null)
+                    global::java.lang.Exception mapped = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.lang.Exception>(caught, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
+                    if (mapped == null)
                         throw;
-                    global::java.lang.Exception exception = ex2;
+                    global::java.lang.Exception exception = mapped;
                     if (Log.getIsDebugEnabled())
                         Log.debug(StringExtensions.format("Could not receive on server TCP socket. {0}", (object)global::java.lang.Throwable.instancehelper_getMessage((global::System.Exception)exception)));
                     // The socket is closed before raising, so later receives and sends see it as
@@ -310,10 +310,10 @@ namespace valmebex
                         return message3;
                     }
                 }
-                catch (global::System.Exception ex1)
+                catch (global::System.Exception caught)
                 {
-                    global::java.lang.Exception ex2 = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.lang.Exception>(ex1, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
-                    if (ex2 == null)
+                    global::java.lang.Exception mapped = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.lang.Exception>(caught, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
+                    if (mapped == null)
                         throw;
                 }
                 // Reached for messages that are not Data indications, for a null parse, and after
@@ -514,16 +514,15 @@ namespace valmebex
                             this.raiseLocalCandidate((IceCandidate)candidate);
                             candidate.startScheduleRefreshTransactions();
                         }
-                        catch (global::System.Exception ex1)
+                        catch (global::System.Exception caught)
                         {
                             // A failure while building the candidate is only logged at debug.
                             // State and error are not changed, and the transaction is still
                             // removed below.
-                            global::java.lang.Exception ex2 = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.lang.Exception>(ex1, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
-                            if (ex2 == null)
+                            global::java.lang.Exception mapped = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.lang.Exception>(caught, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
+                            if (mapped == null)
                                 throw;
-                            global::java.lang.Exception ex3 = ex2;
-                            Error error1 = new Error(ErrorCode.TurnResponseProcessingError, ex3);
+                            Error error1 = new Error(ErrorCode.TurnResponseProcessingError, mapped);
                             Log.debug(StringExtensions.format("Stream Socket Manager: Could not process TURN server response: {0}", (object)error1.getDescription()));
                         }
                     }
@@ -693,15 +692,15 @@ namespace valmebex
                         pooledBuffer.free();
                     }
                 }
-                catch (global::System.Exception ex1)
+                catch (global::System.Exception caught)
                 {
-                    global::java.lang.Exception ex2 = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.lang.Exception>(ex1, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
-                    if (ex2 == null)
+                    global::java.lang.Exception mapped = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.lang.Exception>(caught, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
+                    if (mapped == null)
                         throw;
                     // Synchronous errors reach onFailure as not timed out. Without an onFailure
                     // they go no further.
                     if (onFailure != null)
-                        onFailure.invoke((object)e, (object)ex2, (object)global::java.lang.Boolean.valueOf(false));
+                        onFailure.invoke((object)e, (object)mapped, (object)global::java.lang.Boolean.valueOf(false));
                 }
             }
 
@@ -747,12 +746,12 @@ namespace valmebex
                 {
                     this.processBuffer(buffer);
                 }
-                catch (global::System.Exception ex1)
+                catch (global::System.Exception caught)
                 {
                     // Parse and dispatch errors that map to java.lang.Exception are swallowed, so
                     // the receive below is still re-armed.
-                    global::java.lang.Exception ex2 = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.lang.Exception>(ex1, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
-                    if (ex2 == null)
+                    global::java.lang.Exception mapped = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.lang.Exception>(caught, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
+                    if (mapped == null)
                         throw;
                 }
                 // Receiving is re-armed after every buffer until the manager reaches Closed or
@@ -794,12 +793,12 @@ namespace valmebex
                         else
                             socket.sendAsync(buffer1, this.getStreamSendTimeout(), (IAction0)null, (IAction2)null);
                     }
-                    catch (global::System.Exception ex1)
+                    catch (global::System.Exception caught)
                     {
-                        global::java.lang.Exception ex2 = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.lang.Exception>(ex1, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
-                        if (ex2 == null)
+                        global::java.lang.Exception mapped = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.lang.Exception>(caught, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
+                        if (mapped == null)
                             throw;
-                        global::java.lang.Exception detail = ex2;
+                        global::java.lang.Exception detail = mapped;
                         if (Log.getIsDebugEnabled())
                             Log.debug((string)"Could not send on socket.", detail);
                         // Only synchronous send errors reach this point, and they fail the whole
@@ -871,12 +870,12 @@ namespace valmebex
                             Log.error(StringExtensions.format("Could not allocate on TURN server: {0}", (object)this.getError().getDescription()));
                         }
                     }
-                    catch (global::System.Exception ex1)
+                    catch (global::System.Exception caught)
                     {
-                        global::java.lang.Exception ex2 = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.lang.Exception>(ex1, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
-                        if (ex2 == null)
+                        global::java.lang.Exception mapped = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.lang.Exception>(caught, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
+                        if (mapped == null)
                             throw;
-                        global::java.lang.Exception detail = ex2;
+                        global::java.lang.Exception detail = mapped;
                         Log.debug(StringExtensions.format("Could not start Stream Socket Manager {0}:{1}.", (object)this.getId(), (object)global::java.lang.Throwable.instancehelper_toString((global::System.Exception)detail)));
                         // Mapped exceptions are logged and rethrown wrapped in a RuntimeException.
                         throw new global::java.lang.RuntimeException(detail);
