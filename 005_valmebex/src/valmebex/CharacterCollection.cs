@@ -103,13 +103,12 @@ namespace valmebex
 				{
 					// Every public mutator works this way: failures are logged and swallowed, and
 					// throwables that don't map to java.lang.Exception are rethrown.
-					java.lang.Exception ex2 = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-					if (ex2 == null)
+					java.lang.Exception mapped = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+					if (mapped == null)
 					{
 						throw;
 					}
-					java.lang.Exception ex3 = ex2;
-					Log.error("Could not addRange(char[]).", ex3);
+					Log.error("Could not addRange(char[]).", mapped);
 				}
 			}
 		}
@@ -232,13 +231,12 @@ namespace valmebex
 			}
 			catch (System.Exception ex)
 			{
-				java.lang.Exception ex2 = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-				if (ex2 == null)
+				java.lang.Exception mapped = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+				if (mapped == null)
 				{
 					throw;
 				}
-				java.lang.Exception ex3 = ex2;
-				Log.error("Could not add(char).", ex3);
+				Log.error("Could not add(char).", mapped);
 			}
 		}
 
@@ -267,13 +265,12 @@ namespace valmebex
 				}
 				catch (System.Exception ex)
 				{
-					java.lang.Exception ex2 = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-					if (ex2 == null)
+					java.lang.Exception mapped = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+					if (mapped == null)
 					{
 						throw;
 					}
-					java.lang.Exception ex3 = ex2;
-					Log.error("Could not addRange(CharacterCollection).", ex3);
+					Log.error("Could not addRange(CharacterCollection).", mapped);
 				}
 			}
 		}
@@ -331,13 +328,12 @@ namespace valmebex
 				}
 				catch (System.Exception ex)
 				{
-					java.lang.Exception ex2 = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-					if (ex2 == null)
+					java.lang.Exception mapped = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+					if (mapped == null)
 					{
 						throw;
 					}
-					java.lang.Exception ex3 = ex2;
-					Log.error("Could not insertRange(int,char[]).", ex3);
+					Log.error("Could not insertRange(int,char[]).", mapped);
 				}
 			}
 		}
@@ -366,13 +362,12 @@ namespace valmebex
 				}
 				catch (System.Exception ex)
 				{
-					java.lang.Exception ex2 = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-					if (ex2 == null)
+					java.lang.Exception mapped = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+					if (mapped == null)
 					{
 						throw;
 					}
-					java.lang.Exception ex3 = ex2;
-					Log.error("Could not insertRange(int,CharacterCollection).", ex3);
+					Log.error("Could not insertRange(int,CharacterCollection).", mapped);
 				}
 			}
 		}
@@ -398,13 +393,12 @@ namespace valmebex
 			}
 			catch (System.Exception ex)
 			{
-				java.lang.Exception ex2 = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-				if (ex2 == null)
+				java.lang.Exception mapped = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+				if (mapped == null)
 				{
 					throw;
 				}
-				java.lang.Exception ex3 = ex2;
-				Log.error("Could not removeRange(int,int).", ex3);
+				Log.error("Could not removeRange(int,int).", mapped);
 			}
 		}
 

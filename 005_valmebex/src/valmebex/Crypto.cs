@@ -67,8 +67,8 @@ namespace valmebex
 			}
 			catch (global::System.Exception ex)
 			{
-				Exception ex2 = ByteCodeHelper.MapException<Exception>(ex, ByteCodeHelper.MapFlags.None);
-				if (ex2 == null)
+				Exception mapped = ByteCodeHelper.MapException<Exception>(ex, ByteCodeHelper.MapFlags.None);
+				if (mapped == null)
 				{
 					throw;
 				}
@@ -107,8 +107,8 @@ namespace valmebex
 			}
 			catch (global::System.Exception ex)
 			{
-				Exception ex2 = ByteCodeHelper.MapException<Exception>(ex, ByteCodeHelper.MapFlags.None);
-				if (ex2 == null)
+				Exception mapped = ByteCodeHelper.MapException<Exception>(ex, ByteCodeHelper.MapFlags.None);
+				if (mapped == null)
 				{
 					throw;
 				}
@@ -148,8 +148,8 @@ namespace valmebex
 			}
 			catch (global::System.Exception ex)
 			{
-				Exception ex2 = ByteCodeHelper.MapException<Exception>(ex, ByteCodeHelper.MapFlags.None);
-				if (ex2 == null)
+				Exception mapped = ByteCodeHelper.MapException<Exception>(ex, ByteCodeHelper.MapFlags.None);
+				if (mapped == null)
 				{
 					throw;
 				}

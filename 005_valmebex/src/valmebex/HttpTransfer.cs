@@ -169,10 +169,10 @@ namespace valmebex
 			}
 			catch (System.Exception ex)
 			{
-				java.lang.Exception ex2 = IKVM.Runtime.ByteCodeHelper.MapException<java.lang.Exception>(ex, IKVM.Runtime.ByteCodeHelper.MapFlags.None);
-				if (ex2 == null)
+				java.lang.Exception mapped = IKVM.Runtime.ByteCodeHelper.MapException<java.lang.Exception>(ex, IKVM.Runtime.ByteCodeHelper.MapFlags.None);
+				if (mapped == null)
 					throw;
-				java.lang.Exception exception = ex2;
+				java.lang.Exception exception = mapped;
 				HttpResponseArgs response = new HttpResponseArgs(requestArgs);
 				response.setException(exception);
 				argsw = response;
@@ -203,10 +203,10 @@ namespace valmebex
 			}
 			catch (System.Exception ex)
 			{
-				java.lang.Exception ex2 = IKVM.Runtime.ByteCodeHelper.MapException<java.lang.Exception>(ex, IKVM.Runtime.ByteCodeHelper.MapFlags.None);
-				if (ex2 == null)
+				java.lang.Exception mapped = IKVM.Runtime.ByteCodeHelper.MapException<java.lang.Exception>(ex, IKVM.Runtime.ByteCodeHelper.MapFlags.None);
+				if (mapped == null)
 					throw;
-				java.lang.Exception exception = ex2;
+				java.lang.Exception exception = mapped;
 				HttpResponseArgs response = new HttpResponseArgs(requestArgs);
 				response.setException(exception);
 				callback.invoke(response);

@@ -69,9 +69,9 @@ namespace valmebex
 				{
 					log(level, message, ex);
 				}
-				catch (global::System.Exception ex2)
+				catch (global::System.Exception mapped)
 				{
-					if (ByteCodeHelper.MapException<java.lang.Exception>(ex2, ByteCodeHelper.MapFlags.None) == null)
+					if (ByteCodeHelper.MapException<java.lang.Exception>(mapped, ByteCodeHelper.MapFlags.None) == null)
 					{
 						throw;
 					}

@@ -214,10 +214,10 @@ namespace valmebex
                 // Exceptions that don't map to java.lang.Exception are rethrown unchanged. Mapped
                 // ones are reported as failure then complete, the order the background task uses.
                 // A submit rejected after close() shut the executor down is one such case.
-                var ex2 = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-                if (ex2 == null)
+                var mapped = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+                if (mapped == null)
                     throw;
-                raiseAcceptFailure(acceptArgs, new global::java.lang.Exception("Socket accept failed.", ex2));
+                raiseAcceptFailure(acceptArgs, new global::java.lang.Exception("Socket accept failed.", mapped));
                 raiseAcceptComplete(acceptArgs);
             }
         }
@@ -261,11 +261,11 @@ namespace valmebex
                 // Exceptions that don't map to java.lang.Exception are rethrown unchanged. Mapped
                 // ones, including a rejected submit, are reported as failure then complete. The
                 // timer may already be running when this happens.
-                var ex2 = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-                if (ex2 == null)
+                var mapped = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+                if (mapped == null)
                     throw;
                 // A failure raised here is never a timeout, so timedOut is false.
-                raiseConnectFailure(connectArgs, new global::java.lang.Exception("Socket connect failed.", ex2), false);
+                raiseConnectFailure(connectArgs, new global::java.lang.Exception("Socket connect failed.", mapped), false);
                 raiseConnectComplete(connectArgs);
             }
         }
@@ -293,10 +293,10 @@ namespace valmebex
             }
             catch (System.Exception ex)
             {
-                var ex2 = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-                if (ex2 == null)
+                var mapped = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+                if (mapped == null)
                     throw;
-                raiseSendFailure(sendArgs, new global::java.lang.Exception("Socket send failed.", ex2), false);
+                raiseSendFailure(sendArgs, new global::java.lang.Exception("Socket send failed.", mapped), false);
                 raiseSendComplete(sendArgs);
             }
         }
@@ -316,10 +316,10 @@ namespace valmebex
             }
             catch (System.Exception ex)
             {
-                var ex2 = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-                if (ex2 == null)
+                var mapped = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+                if (mapped == null)
                     throw;
-                raiseReceiveFailure(receiveArgs, new global::java.lang.Exception("Socket receive failed.", ex2), false);
+                raiseReceiveFailure(receiveArgs, new global::java.lang.Exception("Socket receive failed.", mapped), false);
                 raiseReceiveComplete(receiveArgs);
             }
         }
@@ -348,8 +348,8 @@ namespace valmebex
             }
             catch (System.Exception ex)
             {
-                var ex2 = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-                if (ex2 == null)
+                var mapped = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+                if (mapped == null)
                     throw;
             }
             // _isClosed is set even when a close step threw a Java exception, and the steps after
@@ -491,10 +491,10 @@ namespace valmebex
                 {
                     // Exceptions that don't map to java.lang.Exception escape the task uncaught,
                     // and no callback is raised for them.
-                    var ex2 = ByteCodeHelper.MapException<global::java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-                    if (ex2 == null)
+                    var mapped = ByteCodeHelper.MapException<global::java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+                    if (mapped == null)
                         throw;
-                    socket.raiseAcceptFailure(acceptArgs, new global::java.lang.Exception("Socket accept failed.", ex2));
+                    socket.raiseAcceptFailure(acceptArgs, new global::java.lang.Exception("Socket accept failed.", mapped));
                     socket.raiseAcceptComplete(acceptArgs);
                 }
             }
@@ -528,12 +528,12 @@ namespace valmebex
                 }
                 catch (System.Exception ex)
                 {
-                    var ex2 = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-                    if (ex2 == null)
+                    var mapped = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+                    if (mapped == null)
                         throw;
                     if (!connectArgs.getWillTimeout() || socket._connectTimer != null && socket._connectTimer.stop())
                     {
-                        socket.raiseConnectFailure(connectArgs, new java.lang.Exception("Socket connect failed.", ex2), false);
+                        socket.raiseConnectFailure(connectArgs, new java.lang.Exception("Socket connect failed.", mapped), false);
                         socket.raiseConnectComplete(connectArgs);
                     }
                 }
@@ -567,12 +567,12 @@ namespace valmebex
                 }
                 catch (System.Exception ex)
                 {
-                    var ex2 = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-                    if (ex2 == null)
+                    var mapped = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+                    if (mapped == null)
                         throw;
                     if (!sendArgs.getWillTimeout() || socket._sendTimer != null && socket._sendTimer.stop())
                     {
-                        socket.raiseSendFailure(sendArgs, new global::java.lang.Exception("Socket send failed.", ex2), false);
+                        socket.raiseSendFailure(sendArgs, new global::java.lang.Exception("Socket send failed.", mapped), false);
                         socket.raiseSendComplete(sendArgs);
                     }
                 }
@@ -615,14 +615,14 @@ namespace valmebex
                 }
                 catch (System.Exception ex)
                 {
-                    var ex2 = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-                    if (ex2 == null)
+                    var mapped = ByteCodeHelper.MapException<java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+                    if (mapped == null)
                         throw;
                     // Failures pass through the same gate as success. timedOut is always false on
                     // this path.
                     if (!receiveArgs.getWillTimeout() || socket._receiveTimer != null && socket._receiveTimer.stop())
                     {
-                        socket.raiseReceiveFailure(receiveArgs, new java.lang.Exception("Socket receive failed.", ex2), false);
+                        socket.raiseReceiveFailure(receiveArgs, new java.lang.Exception("Socket receive failed.", mapped), false);
                         socket.raiseReceiveComplete(receiveArgs);
                     }
                 }

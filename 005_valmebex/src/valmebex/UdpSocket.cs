@@ -226,8 +226,8 @@ namespace valmebex {
 				execIn.submit(new ReceiveTask(this, receiveArgs));
 
 			}
-			catch (System.Exception ex2) {
-				raiseReceiveFailure(receiveArgs, new java.lang.Exception(java.lang.String.format("Socket (%s:%d) receive failed.", getLocalIPAddressOrNull(), java.lang.Integer.valueOf(getLocalPort())), ex2));
+			catch (System.Exception mapped) {
+				raiseReceiveFailure(receiveArgs, new java.lang.Exception(java.lang.String.format("Socket (%s:%d) receive failed.", getLocalIPAddressOrNull(), java.lang.Integer.valueOf(getLocalPort())), mapped));
 				raiseReceiveComplete(receiveArgs);
 			}
 
@@ -286,8 +286,8 @@ namespace valmebex {
 				execOut.submit(new SendTask(this, sendArgs));
 
 			}
-			catch (System.Exception ex2) {
-				raiseSendFailure(sendArgs, new java.lang.Exception(java.lang.String.format("Socket (%s:%d) send failed.", getLocalIPAddressOrNull(), java.lang.Integer.valueOf(getLocalPort())), ex2));
+			catch (System.Exception mapped) {
+				raiseSendFailure(sendArgs, new java.lang.Exception(java.lang.String.format("Socket (%s:%d) send failed.", getLocalIPAddressOrNull(), java.lang.Integer.valueOf(getLocalPort())), mapped));
 				raiseSendComplete(sendArgs);
 			}
 		}

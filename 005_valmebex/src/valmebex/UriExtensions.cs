@@ -18,8 +18,8 @@ namespace valmebex {
             } catch (global::System.Exception ex) {
                 // Only Java exceptions are absorbed, and they make the method return null; any
                 // other exception is rethrown.
-                global::java.lang.Exception ex2 = ByteCodeHelper.MapException<global::java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-                if (ex2 == null) {
+                global::java.lang.Exception mapped = ByteCodeHelper.MapException<global::java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+                if (mapped == null) {
                     throw;
                 }
             }
@@ -41,8 +41,8 @@ namespace valmebex {
                 // value.
                 result.setValue(global::java.net.URI.create(uriString));
             } catch (global::System.Exception ex) {
-                global::java.lang.Exception ex2 = ByteCodeHelper.MapException<global::java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-                if (ex2 == null) {
+                global::java.lang.Exception mapped = ByteCodeHelper.MapException<global::java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+                if (mapped == null) {
                     throw;
                 }
                 // Syntax errors from URI.create arrive here as Java exceptions and turn into
@@ -66,8 +66,8 @@ namespace valmebex {
                     result.setValue(global::java.net.URI.create(baseUri.toString()).resolve(relativeUri));
                     result2 = true;
                 } catch (global::System.Exception ex) {
-                    global::java.lang.Exception ex2 = ByteCodeHelper.MapException<global::java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
-                    if (ex2 == null) {
+                    global::java.lang.Exception mapped = ByteCodeHelper.MapException<global::java.lang.Exception>(ex, ByteCodeHelper.MapFlags.None);
+                    if (mapped == null) {
                         throw;
                     }
                     result2 = false;

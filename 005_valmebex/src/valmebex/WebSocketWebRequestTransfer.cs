@@ -155,12 +155,12 @@ namespace valmebex
             {
                 // Exceptions that do not map to java.lang.Exception are rethrown unchanged. All
                 // others are logged and swallowed.
-                Exception ex2 = ByteCodeHelper.MapException<Exception>(ex, ByteCodeHelper.MapFlags.None);
-                if (ex2 == null)
+                Exception mapped = ByteCodeHelper.MapException<Exception>(ex, ByteCodeHelper.MapFlags.None);
+                if (mapped == null)
                 {
                     throw;
                 }
-                Exception ex3 = ex2;
+                Exception ex3 = mapped;
                 Exception exception = ex3;
                 Log.error("Could not open WebSocket.", exception);
             }
@@ -201,12 +201,12 @@ namespace valmebex
             }
             catch (System.Exception ex)
             {
-                Exception ex2 = ByteCodeHelper.MapException<Exception>(ex, ByteCodeHelper.MapFlags.None);
-                if (ex2 == null)
+                Exception mapped = ByteCodeHelper.MapException<Exception>(ex, ByteCodeHelper.MapFlags.None);
+                if (mapped == null)
                 {
                     throw;
                 }
-                Exception ex3 = ex2;
+                Exception ex3 = mapped;
                 Exception exception = ex3;
                 // On a send failure the callback still runs, on the calling thread, with the
                 // exception attached. Status 0 marks that no response status exists.

@@ -119,8 +119,8 @@ namespace valmebex.mitavik.sdp
             }
             if (transportProtocol == null)
             {
-                java.lang.Exception ex2 = new java.lang.Exception("transportProtocol cannot be null.");
-                throw new RuntimeException(ex2);
+                java.lang.Exception mapped = new java.lang.Exception("transportProtocol cannot be null.");
+                throw new RuntimeException(mapped);
             }
             setMediaType(mediaType);
             setTransportPort(transportPort);

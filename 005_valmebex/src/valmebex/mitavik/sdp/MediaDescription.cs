@@ -76,8 +76,8 @@ namespace valmebex.mitavik.sdp
 			}
 			if (isSessionLevel && !isMediaLevel)
 			{
-				java.lang.Exception ex2 = new java.lang.Exception("Attribute is session-only.");
-				throw new java.lang.RuntimeException(ex2);
+				java.lang.Exception mapped = new java.lang.Exception("Attribute is session-only.");
+				throw new java.lang.RuntimeException(mapped);
 			}
 			// rtcp-fb and fmtp never go into the main collection. They hang off the rtpmap with
 			// the same payload type, which is why ToString writes them right after that rtpmap.
