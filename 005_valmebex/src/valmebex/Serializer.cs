@@ -1070,8 +1070,8 @@ namespace valmebex
             for (java.util.Iterator iterator = (rawItems).iterator(); iterator.hasNext(); )
             {
                 string item = (string)iterator.next();
-                object obj = deserializeObject(item, creator, callback);
-                (resultList).add(obj);
+                object deserialized = deserializeObject(item, creator, callback);
+                (resultList).add(deserialized);
             }
             return resultList;
         }
@@ -1088,12 +1088,12 @@ namespace valmebex
             for (java.util.Iterator iterator = (rawItems).iterator(); iterator.hasNext(); )
             {
                 string item = (string)iterator.next();
-                Serializable obj = (Serializable)deserializeObject(item, creator, callback);
+                Serializable deserialized = (Serializable)deserializeObject(item, creator, callback);
                 // Stores the exact item text, so serializeObjectFast returns it unchanged while
                 // the object is not dirty. Each item is brace-delimited and at least two
                 // characters long, so deserializeObject always calls the creator here.
-                obj.setSerialized(item);
-                (resultList).add(obj);
+                deserialized.setSerialized(item);
+                (resultList).add(deserialized);
             }
             return resultList;
         }

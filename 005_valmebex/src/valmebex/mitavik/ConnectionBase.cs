@@ -1235,8 +1235,7 @@ private bool __useTrickleIce;
 		protected internal virtual void processStateChange() {
 			valmebex.mitavik.StreamBase[] streams = getStreams();
 			if (streams != null) {
-				valmebex.mitavik.StreamBase[] array = streams;
-				foreach (valmebex.mitavik.StreamBase stream in array) {
+				foreach (valmebex.mitavik.StreamBase stream in streams) {
 					if (getState().Equals(valmebex.mitavik.ConnectionState.Initializing)) {
 						stream.setState(valmebex.mitavik.StreamState.Initializing);
 					} else if (getState().Equals(valmebex.mitavik.ConnectionState.Connecting)) {

@@ -23,24 +23,22 @@ namespace valmebex.mitavik.matroska
 				IntegerHolder integerHolder = new IntegerHolder(i);
 				byte[] id = Element.readId(bytes, i, integerHolder);
 				i = integerHolder.getValue();
-				byte[] array = id;
 				IntegerHolder integerHolder2 = new IntegerHolder(i);
 				byte[] value = Element.readValue(bytes, i, integerHolder2);
 				i = integerHolder2.getValue();
-				byte[] value2 = value;
-				if (Element.compare(array, Ebml.getEbmlId()))
+				if (Element.compare(id, Ebml.getEbmlId()))
 				{
-					setEbml(new Ebml(value2));
+					setEbml(new Ebml(value));
 				}
 				else
 				{
-					if (Element.compare(array, Segment.getEbmlId()))
+					if (Element.compare(id, Segment.getEbmlId()))
 					{
-						setSegment(new Segment(value2));
+						setSegment(new Segment(value));
 					}
 					else
 					{
-						Log.warn("Unrecognized ID in MatroskaFile: " + BitAssistant.getHexString(array));
+						Log.warn("Unrecognized ID in MatroskaFile: " + BitAssistant.getHexString(id));
 					}
 				}
 			}
