@@ -49,12 +49,11 @@ namespace valmebex
 				{
 					// Blocks until the lookup finishes or throws.
 					InetAddress[] allByName = InetAddress.getAllByName(DnsRequest.nameOf(me));
-					InetAddress[] array = allByName;
-					int count = array.Length;
+					int count = allByName.Length;
 					int index = 0;
 					while (index < count)
 					{
-						InetAddress inetAddress = array[index];
+						InetAddress inetAddress = allByName[index];
 						addresses.add(inetAddress.getHostAddress());
 						index++;
 					}
@@ -68,8 +67,7 @@ namespace valmebex
 					{
 						throw;
 					}
-					global::java.lang.Exception exception = mapped;
-					Log.error(StringExtensions.format("Could not resolve DNS name '{0}'.", DnsRequest.nameOf(me)), exception);
+					Log.error(StringExtensions.format("Could not resolve DNS name '{0}'.", DnsRequest.nameOf(me)), mapped);
 				}
 				// Also runs after a logged failure, passing whatever addresses were collected
 				// before it.
