@@ -1,30 +1,43 @@
+using IKVM.Attributes;
 using System;
+using System.Runtime.CompilerServices;
 
 namespace valmebex
 {
-	namespace mitavik
+	/// <summary>
+	/// Reentrant: the owning thread may lock again but must unlock as many times; unlock from a
+	/// non-owner throws IllegalMonitorStateException.
+	/// </summary>
+	public class ManagedLock : java.lang.Object
 	{
-		public class ManagedLock : java.lang.Object
+		///<signature>Ljava/util/concurrent/locks/Lock;</signature>
+		protected internal java.util.concurrent.locks.Lock _lock;
+		[LineNumberTable(new byte[]
 		{
-			
-			protected internal java.util.concurrent.locks.Lock _lock;
+			159, 140, 66, 137
+		}), MethodImpl(MethodImplOptions.NoInlining)]
+		public ManagedLock()
+		{
+			_lock = new java.util.concurrent.locks.ReentrantLock();
+		}
 
-public ManagedLock()
-			{
-				_lock = new java.util.concurrent.locks.ReentrantLock();
-			}
+		[LineNumberTable(new byte[]
+		{
+			159, 138, 98, 110
+		}), MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual void @lock()
+		{
+			_lock.@lock();
+		}
 
-public virtual void  @lock()
-			{
-				_lock.@lock();
-				return ;
-			}
-
-public virtual void  unlock()
-			{
-				_lock.unlock();
-				return ;
-			}
+		///<signature>()V</signature>
+		[LineNumberTable(new byte[]
+		{
+			159, 136, 98, 110
+		}), MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual void unlock()
+		{
+			_lock.unlock();
 		}
 	}
 }

@@ -1,72 +1,73 @@
+using IKVM.Attributes;
 using System;
-using valmebex.mitavik;
+using System.Runtime.CompilerServices;
 
 namespace valmebex
 {
-	namespace mitavik
+	public class ManagedStopwatch : java.lang.Object
 	{
-		public class ManagedStopwatch : java.lang.Object
+		///<signature>J</signature>
+		private long startTime;
+		///<signature>J</signature>
+		private long stopTime;
+		/// <summary>
+		/// Ticks are nanoTime nanoseconds: 2,500,000 ticks / 1,000,000,000 = 2.5 ms.
+		/// </summary>
+		[LineNumberTable(13)]
+		public static long getFrequency()
 		{
-			
-			private long startTime;
+			return 1000000000L;
+		}
 
-			private long stopTime;
-
-			public ManagedStopwatch()
+		///<signature>()J</signature>
+		[LineNumberTable(new byte[]
+		{
+			159, 138, 130, 139, 164, 139, 174
+		}), MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual long getElapsedTicks()
+		{
+			// Zero means never started, so this returns 0 even after stop(); with no stop time the
+			// reading is live.
+			if (startTime == 0L)
 			{
-				startTime = 0L;
-				stopTime = 0L;
+				return 0L;
 			}
-
-public virtual void  start()
+			if (stopTime == 0L)
 			{
-				startTime = java.lang.System.nanoTime();
-				stopTime = (long) 0;
+				return java.lang.System.nanoTime() - startTime;
 			}
+			return stopTime - startTime;
+		}
 
-public virtual long getElapsedMilliseconds()
-			{
-				long ticks = this.getElapsedTicks();
-				long tmp = valmebex.mitavik.Constants.getTicksPerMillisecond();
-				return -1L == tmp ? -ticks : ticks / tmp;
-			}
+		[LineNumberTable(new byte[]
+		{
+			159, 134, 66, 233, 40, 105, 233, 87
+		}), MethodImpl(MethodImplOptions.NoInlining)]
+		public ManagedStopwatch()
+		{
+			startTime = 0L;
+			stopTime = 0L;
+		}
 
-public virtual void  restart()
-			{
-				start();
-				return ;
-			}
+		[LineNumberTable(new byte[]
+		{
+			159, 133, 66, 108, 105
+		}), MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual void start()
+		{
+			// Restarting clears the stop time, so readings count from this moment again.
+			long num = java.lang.System.nanoTime();
+			startTime = num;
+			stopTime = 0L;
+		}
 
-public static long getTimestamp()
-			{
-				long timestamp = java.lang.System.nanoTime();
-				long tmp = valmebex.mitavik.Constants.getNanosecondsPerTick();
-				return -1L == tmp ? -timestamp : timestamp / tmp;
-			}
-
-public virtual void  stop()
-			{
-				stopTime = java.lang.System.nanoTime();
-			}
-
-public virtual long getElapsedTicks()
-			{
-				{
-					if (0L == this.startTime)
-					{
-						return 0L;
-					}
-					if (0L == this.stopTime)
-					{
-						var runningNanos = java.lang.System.nanoTime() - this.startTime;
-						var tmp0 = valmebex.mitavik.Constants.getNanosecondsPerTick();
-						return -1L == tmp0 ? -runningNanos : runningNanos / tmp0;
-					}
-					var stoppedNanos = this.stopTime - this.startTime;
-					var tmp1 = valmebex.mitavik.Constants.getNanosecondsPerTick();
-					return -1L == tmp1 ? -stoppedNanos : stoppedNanos / tmp1;
-				}
-			}
+		[LineNumberTable(new byte[]
+		{
+			159, 132, 130, 108
+		}), MethodImpl(MethodImplOptions.NoInlining)]
+		public virtual void stop()
+		{
+			stopTime = java.lang.System.nanoTime();
 		}
 	}
 }

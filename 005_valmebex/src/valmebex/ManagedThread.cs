@@ -1,115 +1,150 @@
-using System;
+using IKVM.Attributes;
 using IKVM.Runtime;
-using valmebex.mitavik;
+using java.lang;
+using System;
+using System.Runtime.CompilerServices;
 
 namespace valmebex
 {
-	namespace mitavik
+	public class ManagedThread : java.lang.Object
 	{
-		public class ManagedThread : java.lang.Object
+		private Thread thread;
+		private object state;
+		[LineNumberTable(new byte[]
 		{
-			// Runs the static initializer (callers call it before starting a thread).
-			public static void tom()
-			{
-			}
-
-			private java.lang.Thread thread;
-
-			private static java.util.concurrent.ExecutorService exec;
-
-public static void  sleep(int millisecondsTimeout)
+			159, 121, 162, 223, 12, 227, 61, 162, 3, 98,
+			135
+		}), MethodImpl(MethodImplOptions.NoInlining)]
+		public static void sleep(int millisecondsTimeout)
+		{
+			// Interrupts end the sleep early without error; other Java exceptions, such as
+			// IllegalArgumentException for a negative timeout, are printed, not thrown.
+			try
 			{
 				try
 				{
-					java.lang.Thread.sleep(millisecondsTimeout);
+					Thread.sleep((long)millisecondsTimeout);
 				}
-				catch (System.Exception __e)
+				catch (InterruptedException)
 				{
-					java.lang.Exception __ex = ByteCodeHelper.MapException<java.lang.Exception>(__e, ByteCodeHelper.MapFlags.None);
-					if (__ex == null)
-					{
-						throw ;
-					}
-					java.lang.Exception ex = __ex;
-					throw new java.lang.RuntimeException(ex);
 				}
 			}
-
-public static long getCurrentThreadId()
+			catch (java.lang.Exception ex)
 			{
-				return java.lang.Thread.currentThread().getId();
+				ex.printStackTrace();
+			}
+		}
+
+
+		[LineNumberTable(new byte[]
+		{
+			159, 135, 98, 107
+		}), MethodImpl(MethodImplOptions.NoInlining)]
+		///<signature>(Lfm/SingleAction&lt;Lfm/ManagedThread;&gt;;)V</signature>
+		public ManagedThread(SingleAction loop) : this(loop, false)
+		{
+		}
+
+		/// <summary>
+		/// Java threads start once; a second call throws IllegalThreadStateException.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable(new byte[]
+		{
+			159, 129, 130, 110
+		})]
+		public virtual void start()
+		{
+			thread.start();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable(new byte[]
+		{
+			159, 133, 98, 105, 99, 99, 239, 72
+		})]
+		///<signature>(Lfm/SingleAction&lt;Lfm/ManagedThread;&gt;;Z)V</signature>
+		public ManagedThread(SingleAction loop, bool shortLived)
+		{
+			// Builds the thread without starting it; the loop action runs only after start().
+			thread = new LoopThread(this, loop, this);
+		}
+
+		[LineNumberTable(new byte[]
+		{
+			159, 139, 130, 104
+		})]
+		///<signature>(Ljava/lang/Object;)V</signature>
+		public virtual void setState(object state)
+		{
+			this.state = state;
+		}
+
+		///<signature>()Ljava/lang/Object;</signature>
+		[LineNumberTable(21)]
+		public virtual object getState()
+		{
+			return state;
+		}
+
+		///<signature>()V</signature>
+		[LineNumberTable(60)]
+		public virtual void loopBegin()
+		{
+		}
+
+		///<signature>()V</signature>
+		[LineNumberTable(65)]
+		public virtual void loopEnd()
+		{
+		}
+
+		///<signature>()Z</signature>
+		[LineNumberTable(72)]
+		public virtual bool getIsBackground()
+		{
+			return true;
+		}
+
+		///<signature>(Z)V</signature>
+		[LineNumberTable(79)]
+		public virtual void setIsBackground(bool isBackground)
+		{
+		}
+
+		/// <summary>
+		/// Java id of the calling thread, as decimal text.
+		/// </summary>
+		[LineNumberTable(99), MethodImpl(MethodImplOptions.NoInlining)]
+		public static string currentThreadId()
+		{
+			java.lang.Long l = new java.lang.Long(Thread.currentThread().getId());
+			return l.toString();
+		}
+
+		/// <summary>
+		/// Invokes the loop action once, passing the owning ManagedThread; any repetition must
+		/// happen inside the action, and the thread ends when it returns.
+		/// </summary>
+		internal class LoopThread : Thread
+		{
+			internal ManagedThread owner;
+			internal SingleAction loop;
+			internal ManagedThread target;
+
+			[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable(41)]
+			internal LoopThread(ManagedThread owner, SingleAction loop, ManagedThread target)
+			{
+				this.owner = owner;
+				this.loop = loop;
+				this.target = target;
 			}
 
-public virtual void  start()
+			[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable(new byte[]
 			{
-				thread.start();
-				return ;
-			}
-
-public ManagedThread(valmebex.mitavik.IAction1 loop)
+				159, 131, 66, 116
+			})]
+			public override void run()
 			{
-				ManagedThread self = this;
-				thread = new ManagedThread.LoopThread(this, loop, self);
-				thread.setDaemon(true);
-				return;
-			}
-
-			public virtual void  loopBegin()
-			{
-			}
-
-			public virtual void  loopEnd()
-			{
-			}
-
-public static void  dispatch(valmebex.mitavik.IAction0 action)
-			{
-				ManagedThread.exec.submit(new ManagedThread.DispatchTask(action));
-			}
-
-			static ManagedThread()
-			{
-				ManagedThread.exec = java.util.concurrent.Executors.newCachedThreadPool();
-			}
-			
-			internal class LoopThread : java.lang.Thread
-			{
-				internal valmebex.mitavik.IAction1 loop;
-
-				internal ManagedThread mt;
-
-				internal ManagedThread enclosing;
-
-internal LoopThread(ManagedThread enclosing_Renamed, valmebex.mitavik.IAction1 ia, ManagedThread mt)
-				{
-					this.enclosing = enclosing_Renamed;
-					this.loop = ia;
-					this.mt = mt;
-					return;
-				}
-
-public override void  run()
-				{
-					loop.invoke(mt);
-					return;
-				}
-			}
-			
-			internal sealed class DispatchTask : java.lang.Object, java.lang.Runnable
-			{
-				internal valmebex.mitavik.IAction0 action;
-
-				internal DispatchTask(valmebex.mitavik.IAction0 ia)
-				{
-					this.action = ia;
-					return;
-				}
-
-public void  run()
-				{
-					action.invoke();
-					return;
-				}
+				loop.invoke(target);
 			}
 		}
 	}
