@@ -229,7 +229,7 @@ namespace valmebex.mitavik
 			// The handler treats element 0 as the master and every later element as a slave. It is
 			// registered even when the master had no synchronizers above.
 			// The anonymous-method form below does not compile against IAction1; the handler class that
-			// stands in Connection.8.cs hands the master's context to the slaves (FRAGMENT is never defined).
+			// stands in Connection.BuildDelegates.cs hands the master's context to the slaves (FRAGMENT is never defined).
 #if FRAGMENT
 			masterStream.addOnMasterSynchronizeContextReady(delegate(valmebex.mitavik.ISynchronizableStream[] m)
 				{

@@ -360,7 +360,7 @@ namespace valmebex.mitavik
             }
         }
 
-        // This class stands in mitavik/Connection.9.cs as well; that copy is built (REPEAT is never defined).
+        // This class stands in mitavik/Connection.TransportHandlers.cs as well; that copy is built (REPEAT is never defined).
 #if REPEAT
         /// <summary>
         /// Forwards SctpTransport state changes. It is the only adapter tied to buildDataStream

@@ -278,7 +278,7 @@ namespace valmebex.mitavik
         /// handlers, which carry the state and error, and true is returned at once without calling
         /// the base class here.
         /// </summary>
-        // The scheduler stop handlers (Connection.9.cs) apply the held state change through this.
+        // The scheduler stop handlers (Connection.TransportHandlers.cs) apply the held state change through this.
         internal static void raiseStateChange(Connection connection, ConnectionState state, Error error) {
             connection.setStateBase(state, error);
         }
