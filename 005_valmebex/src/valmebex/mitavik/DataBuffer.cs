@@ -176,14 +176,12 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read16Signed(int offset)
         {
-            int num;
-            int num2 = (num = read16(offset));
-            if (num > 32767)
+            int value = read16(offset);
+            if (value > 32767)
             {
-                int num3 = (num2 = num - 65535);
-                num = num3;
+                value -= 65535;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -516,14 +514,12 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read24Signed(int offset)
         {
-            int num;
-            int num2 = (num = read24(offset));
-            if (num > 8388607)
+            int value = read24(offset);
+            if (value > 8388607)
             {
-                int num3 = (num2 = num - 16777215);
-                num = num3;
+                value -= 16777215;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -535,14 +531,12 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual long read32Signed(int offset)
         {
-            long num;
-            long num2 = (num = read32(offset));
-            if (num > 2147483647L)
+            long value = read32(offset);
+            if (value > 2147483647L)
             {
-                long num3 = (num2 = num - 4294967295L);
-                num = num3;
+                value -= 4294967295L;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -554,14 +548,12 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual long read40Signed(int offset)
         {
-            long num;
-            long num2 = (num = read40(offset));
-            if (num > 549755813887L)
+            long value = read40(offset);
+            if (value > 549755813887L)
             {
-                long num3 = (num2 = num - 1099511627775L);
-                num = num3;
+                value -= 1099511627775L;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -573,14 +565,12 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual long read48Signed(int offset)
         {
-            long num;
-            long num2 = (num = read48(offset));
-            if (num > 140737488355327L)
+            long value = read48(offset);
+            if (value > 140737488355327L)
             {
-                long num3 = (num2 = num - 281474976710655L);
-                num = num3;
+                value -= 281474976710655L;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -592,14 +582,12 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual long read56Signed(int offset)
         {
-            long num;
-            long num2 = (num = read56(offset));
-            if (num > 36028797018963967L)
+            long value = read56(offset);
+            if (value > 36028797018963967L)
             {
-                long num3 = (num2 = num - 72057594037927935L);
-                num = num3;
+                value -= 72057594037927935L;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -638,14 +626,12 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read8Signed(int offset)
         {
-            int num;
-            int num2 = (num = read8(offset));
-            if (num > 127)
+            int value = read8(offset);
+            if (value > 127)
             {
-                int num3 = (num2 = num - 255);
-                num = num3;
+                value -= 255;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -673,18 +659,18 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void resize(int newLength, int offset, bool setZero)
         {
-            // num is the size change. After the sign flip below it is the count of bytes removed.
-            int num = newLength - getLength();
-            if (num < 0)
+            // delta is the size change. After the sign flip below it is the count of bytes removed.
+            int delta = newLength - getLength();
+            if (delta < 0)
             {
-                num = -num;
+                delta = -delta;
                 // Negative offset trims from the end: the index stays put and only the length
                 // shrinks.
                 if (offset < 0)
                 {
                     if (setZero)
                     {
-                        BitAssistant.set(getData(), getIndex() + newLength, num, 0);
+                        BitAssistant.set(getData(), getIndex() + newLength, delta, 0);
                     }
                 }
                 else if (offset <= getIndex())
@@ -693,57 +679,57 @@ namespace valmebex.mitavik
                     // points at them, and then the index steps past them.
                     if (setZero)
                     {
-                        BitAssistant.set(getData(), getIndex(), num, 0);
+                        BitAssistant.set(getData(), getIndex(), delta, 0);
                     }
-                    setIndex(getIndex() + num);
+                    setIndex(getIndex() + delta);
                 }
                 else if (offset >= getIndex())
                 {
-                    // Removes num bytes at offset inside the view. num2 counts the bytes before
-                    // the gap and num3 the bytes after it, and the shorter side is the one moved
+                    // Removes delta bytes at offset inside the view. frontLength counts the bytes before
+                    // the gap and tailLength the bytes after it, and the shorter side is the one moved
                     // to close it.
-                    int num2 = offset - getIndex();
-                    int num3 = getLength() - offset - num;
-                    if (num2 < num3)
+                    int frontLength = offset - getIndex();
+                    int tailLength = getLength() - offset - delta;
+                    if (frontLength < tailLength)
                     {
-                        // The front side is shorter, so it shifts forward by num and the index
+                        // The front side is shorter, so it shifts forward by delta and the index
                         // advances over the vacated bytes.
-                        BitAssistant.copy(getData(), getIndex(), getData(), getIndex() + num, num2);
+                        BitAssistant.copy(getData(), getIndex(), getData(), getIndex() + delta, frontLength);
                         if (setZero)
                         {
-                            BitAssistant.set(getData(), getIndex(), num, 0);
+                            BitAssistant.set(getData(), getIndex(), delta, 0);
                         }
-                        setIndex(getIndex() + num);
+                        setIndex(getIndex() + delta);
                     }
                     else
                     {
                         // The tail side is shorter, so it moves back to start at the gap and the
                         // index stays.
-                        BitAssistant.copy(getData(), getLength() - num3, getData(), getIndex() + num2, num3);
+                        BitAssistant.copy(getData(), getLength() - tailLength, getData(), getIndex() + frontLength, tailLength);
                         if (setZero)
                         {
-                            BitAssistant.set(getData(), newLength, num, 0);
+                            BitAssistant.set(getData(), newLength, delta, 0);
                         }
                     }
                 }
             }
-            else if (num > 0)
+            else if (delta > 0)
             {
-                // Inserts num bytes at offset. Data before the gap stays in place and the tail
+                // Inserts delta bytes at offset. Data before the gap stays in place and the tail
                 // after it moves right.
                 if (offset >= getIndex())
                 {
                     if (getIndex() + newLength < getData().Length)
                     {
-                        int num4 = getIndex() + offset;
-                        int num5 = getIndex() + offset + num;
-                        int num6 = getLength() - offset;
-                        // Shifts the tail right by num to open the gap. With setZero the gap is
+                        int gapStart = getIndex() + offset;
+                        int gapEnd = getIndex() + offset + delta;
+                        int movedLength = getLength() - offset;
+                        // Shifts the tail right by delta to open the gap. With setZero the gap is
                         // cleared afterwards, so the copy must come first.
-                        BitAssistant.copy(getData(), num4, getData(), num5, num6);
+                        BitAssistant.copy(getData(), gapStart, getData(), gapEnd, movedLength);
                         if (setZero)
                         {
-                            BitAssistant.set(getData(), num4, num, 0);
+                            BitAssistant.set(getData(), gapStart, delta, 0);
                         }
                     }
                     else
@@ -752,26 +738,26 @@ namespace valmebex.mitavik
                         {
                             throw new java.lang.RuntimeException(new java.lang.Exception("Cannot resize pooled data buffer."));
                         }
-                        // The new array is sized index + newLength so the headroom before the
+                        // The new newData is sized index + newLength so the headroom before the
                         // index keeps its size. That headroom is left zero-filled, not copied.
-                        byte[] array = new byte[getIndex() + newLength];
-                        BitAssistant.copy(getData(), getIndex(), array, getIndex(), offset);
-                        int num7 = getIndex() + offset;
-                        int num8 = getIndex() + offset + num;
-                        int num9 = getLength() - offset;
-                        BitAssistant.copy(getData(), num7, array, num8, num9);
-                        setInnerData(array);
+                        byte[] newData = new byte[getIndex() + newLength];
+                        BitAssistant.copy(getData(), getIndex(), newData, getIndex(), offset);
+                        int gapStart = getIndex() + offset;
+                        int gapEnd = getIndex() + offset + delta;
+                        int movedLength = getLength() - offset;
+                        BitAssistant.copy(getData(), gapStart, newData, gapEnd, movedLength);
+                        setInnerData(newData);
                     }
                 }
                 else if (offset < 0)
                 {
-                    // Grows at the tail. When the array has room, the bytes past the old end are
+                    // Grows at the tail. When the newData has room, the bytes past the old end are
                     // exposed as they are, unless setZero clears them.
                     if (getIndex() + newLength <= getData().Length)
                     {
                         if (setZero)
                         {
-                            BitAssistant.set(getData(), getLength(), num, 0);
+                            BitAssistant.set(getData(), getLength(), delta, 0);
                         }
                     }
                     else
@@ -782,14 +768,14 @@ namespace valmebex.mitavik
                         }
                         // This is the same headroom-keeping reallocation as above, copying the
                         // whole view to the same index.
-                        byte[] array2 = new byte[getIndex() + newLength];
-                        BitAssistant.copy(getData(), getIndex(), array2, getIndex(), getLength());
-                        setInnerData(array2);
+                        byte[] newData = new byte[getIndex() + newLength];
+                        BitAssistant.copy(getData(), getIndex(), newData, getIndex(), getLength());
+                        setInnerData(newData);
                     }
                 }
                 else if (getIndex() - offset + newLength < getData().Length)
                 {
-                    BitAssistant.copy(getData(), getIndex(), getData(), offset + num, getLength());
+                    BitAssistant.copy(getData(), getIndex(), getData(), offset + delta, getLength());
                     setIndex(offset);
                 }
                 else
@@ -799,11 +785,11 @@ namespace valmebex.mitavik
                         throw new java.lang.RuntimeException(new java.lang.Exception("Cannot resize pooled data buffer."));
                     }
                     // There is no room, so exactly newLength bytes are allocated. The old view is
-                    // placed after num leading bytes and the index resets to 0, so the old
+                    // placed after delta leading bytes and the index resets to 0, so the old
                     // headroom is dropped.
-                    byte[] array3 = new byte[newLength];
-                    BitAssistant.copy(getData(), getIndex(), array3, num, getLength());
-                    setInnerData(array3);
+                    byte[] newData = new byte[newLength];
+                    BitAssistant.copy(getData(), getIndex(), newData, delta, getLength());
+                    setInnerData(newData);
                     setIndex(0);
                 }
             }
@@ -932,16 +918,16 @@ namespace valmebex.mitavik
         {
             if (buffer != null && buffer.getLength() > 0)
             {
-                int num = getLength() + buffer.getLength();
+                int newLength = getLength() + buffer.getLength();
                 // This is false only if the int sum wrapped past int.MaxValue. In that case
                 // nothing is appended.
-                if (num > getLength())
+                if (newLength > getLength())
                 {
                     // The old length is captured before resize changes it, because it is where the
                     // new bytes start.
-                    int num2 = getLength();
-                    resize(num);
-                    write(buffer, num2);
+                    int oldLength = getLength();
+                    resize(newLength);
+                    write(buffer, oldLength);
                 }
             }
             return this;
@@ -956,21 +942,21 @@ namespace valmebex.mitavik
         {
             if (buffers != null && buffers.Length > 0)
             {
-                int num = getLength();
+                int newLength = getLength();
                 foreach (DataBuffer dataBuffer in buffers)
                 {
-                    num += dataBuffer.getLength();
+                    newLength += dataBuffer.getLength();
                 }
                 // This is false when every buffer is empty, or when the sum wrapped to a value not
                 // above the old length.
-                if (num > getLength())
+                if (newLength > getLength())
                 {
-                    int num2 = getLength();
-                    resize(num);
-                    foreach (DataBuffer dataBuffer2 in buffers)
+                    int writeOffset = getLength();
+                    resize(newLength);
+                    foreach (DataBuffer writtenBuffer in buffers)
                     {
-                        write(dataBuffer2, num2);
-                        num2 += dataBuffer2.getLength();
+                        write(writtenBuffer, writeOffset);
+                        writeOffset += writtenBuffer.getLength();
                     }
                 }
             }
@@ -1071,10 +1057,10 @@ namespace valmebex.mitavik
             {
                 resize(getLength() + length, 0);
             }
-            int num = 0;
+            int offset = 0;
             // The write happens only after the view has grown, so offset 0 already addresses the
             // new front.
-            write(buffer, num);
+            write(buffer, offset);
             return this;
         }
 
@@ -1088,25 +1074,25 @@ namespace valmebex.mitavik
         {
             if (buffers != null && buffers.Length > 0)
             {
-                int num = 0;
+                int totalLength = 0;
                 foreach (DataBuffer dataBuffer in buffers)
                 {
-                    num += dataBuffer.getLength();
+                    totalLength += dataBuffer.getLength();
                 }
-                if (num <= getIndex())
+                if (totalLength <= getIndex())
                 {
-                    setIndex(getIndex() - num);
-                    setLength(getLength() + num);
+                    setIndex(getIndex() - totalLength);
+                    setLength(getLength() + totalLength);
                 }
                 else
                 {
-                    resize(getLength() + num, 0);
+                    resize(getLength() + totalLength, 0);
                 }
-                int num2 = 0;
-                foreach (DataBuffer dataBuffer2 in buffers)
+                int writeOffset = 0;
+                foreach (DataBuffer writtenBuffer in buffers)
                 {
-                    write(dataBuffer2, num2);
-                    num2 += dataBuffer2.getLength();
+                    write(writtenBuffer, writeOffset);
+                    writeOffset += writtenBuffer.getLength();
                 }
             }
         }
@@ -1120,79 +1106,67 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read10Signed(int offset, int bitOffset)
         {
-            int num;
-            int num2 = (num = read10(offset, bitOffset));
-            if (num > 511)
+            int value = read10(offset, bitOffset);
+            if (value > 511)
             {
-                int num3 = (num2 = num - 1023);
-                num = num3;
+                value -= 1023;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read11Signed(int offset, int bitOffset)
         {
-            int num;
-            int num2 = (num = read11(offset, bitOffset));
-            if (num > 1023)
+            int value = read11(offset, bitOffset);
+            if (value > 1023)
             {
-                int num3 = (num2 = num - 2047);
-                num = num3;
+                value -= 2047;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read12Signed(int offset, int bitOffset)
         {
-            int num;
-            int num2 = (num = read12(offset, bitOffset));
-            if (num > 2047)
+            int value = read12(offset, bitOffset);
+            if (value > 2047)
             {
-                int num3 = (num2 = num - 4095);
-                num = num3;
+                value -= 4095;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read13Signed(int offset, int bitOffset)
         {
-            int num;
-            int num2 = (num = read13(offset, bitOffset));
-            if (num > 4095)
+            int value = read13(offset, bitOffset);
+            if (value > 4095)
             {
-                int num3 = (num2 = num - 8191);
-                num = num3;
+                value -= 8191;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read14Signed(int offset, int bitOffset)
         {
-            int num;
-            int num2 = (num = read14(offset, bitOffset));
-            if (num > 8191)
+            int value = read14(offset, bitOffset);
+            if (value > 8191)
             {
-                int num3 = (num2 = num - 16383);
-                num = num3;
+                value -= 16383;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read15Signed(int offset, int bitOffset)
         {
-            int num;
-            int num2 = (num = read15(offset, bitOffset));
-            if (num > 16383)
+            int value = read15(offset, bitOffset);
+            if (value > 16383)
             {
-                int num3 = (num2 = num - 32767);
-                num = num3;
+                value -= 32767;
             }
-            return num2;
+            return value;
         }
 
         /// <summary>
@@ -1217,40 +1191,34 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read17Signed(int offset, int bitOffset)
         {
-            int num;
-            int num2 = (num = read17(offset, bitOffset));
-            if (num > 65535)
+            int value = read17(offset, bitOffset);
+            if (value > 65535)
             {
-                int num3 = (num2 = num - 131071);
-                num = num3;
+                value -= 131071;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read18Signed(int offset, int bitOffset)
         {
-            int num;
-            int num2 = (num = read18(offset, bitOffset));
-            if (num > 131071)
+            int value = read18(offset, bitOffset);
+            if (value > 131071)
             {
-                int num3 = (num2 = num - 262143);
-                num = num3;
+                value -= 262143;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read19Signed(int offset, int bitOffset)
         {
-            int num;
-            int num2 = (num = read19(offset, bitOffset));
-            if (num > 262143)
+            int value = read19(offset, bitOffset);
+            if (value > 262143)
             {
-                int num3 = (num2 = num - 524287);
-                num = num3;
+                value -= 524287;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1262,40 +1230,34 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read20Signed(int offset, int bitOffset)
         {
-            int num;
-            int num2 = (num = read20(offset, bitOffset));
-            if (num > 524287)
+            int value = read20(offset, bitOffset);
+            if (value > 524287)
             {
-                int num3 = (num2 = num - 1048575);
-                num = num3;
+                value -= 1048575;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read21Signed(int offset, int bitOffset)
         {
-            int num;
-            int num2 = (num = read21(offset, bitOffset));
-            if (num > 1048575)
+            int value = read21(offset, bitOffset);
+            if (value > 1048575)
             {
-                int num3 = (num2 = num - 2097151);
-                num = num3;
+                value -= 2097151;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read22Signed(int offset, int bitOffset)
         {
-            int num;
-            int num2 = (num = read22(offset, bitOffset));
-            if (num > 2097151)
+            int value = read22(offset, bitOffset);
+            if (value > 2097151)
             {
-                int num3 = (num2 = num - 4194303);
-                num = num3;
+                value -= 4194303;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1307,14 +1269,12 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read23Signed(int offset, int bitOffset)
         {
-            int num;
-            int num2 = (num = read23(offset, bitOffset));
-            if (num > 4194303)
+            int value = read23(offset, bitOffset);
+            if (value > 4194303)
             {
-                int num3 = (num2 = num - 8388607);
-                num = num3;
+                value -= 8388607;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1334,14 +1294,12 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read2Signed(int offset, int bitOffset)
         {
-            int num;
-            int num2 = (num = read2(offset, bitOffset));
-            if (num > 1)
+            int value = read2(offset, bitOffset);
+            if (value > 1)
             {
-                int num3 = (num2 = num - 3);
-                num = num3;
+                value -= 3;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1367,14 +1325,12 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read3Signed(int offset, int bitOffset)
         {
-            int num;
-            int num2 = (num = read3(offset, bitOffset));
-            if (num > 3)
+            int value = read3(offset, bitOffset);
+            if (value > 3)
             {
-                int num3 = (num2 = num - 7);
-                num = num3;
+                value -= 7;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1408,14 +1364,12 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read4Signed(int offset, int bitOffset)
         {
-            int num;
-            int num2 = (num = read4(offset, bitOffset));
-            if (num > 7)
+            int value = read4(offset, bitOffset);
+            if (value > 7)
             {
-                int num3 = (num2 = num - 15);
-                num = num3;
+                value -= 15;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1435,14 +1389,12 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read5Signed(int offset, int bitOffset)
         {
-            int num;
-            int num2 = (num = read5(offset, bitOffset));
-            if (num > 15)
+            int value = read5(offset, bitOffset);
+            if (value > 15)
             {
-                int num3 = (num2 = num - 31);
-                num = num3;
+                value -= 31;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1462,27 +1414,23 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read6Signed(int offset, int bitOffset)
         {
-            int num;
-            int num2 = (num = read6(offset, bitOffset));
-            if (num > 31)
+            int value = read6(offset, bitOffset);
+            if (value > 31)
             {
-                int num3 = (num2 = num - 63);
-                num = num3;
+                value -= 63;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read7Signed(int offset, int bitOffset)
         {
-            int num;
-            int num2 = (num = read7(offset, bitOffset));
-            if (num > 63)
+            int value = read7(offset, bitOffset);
+            if (value > 63)
             {
-                int num3 = (num2 = num - 127);
-                num = num3;
+                value -= 127;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1502,14 +1450,12 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int read9Signed(int offset, int bitOffset)
         {
-            int num;
-            int num2 = (num = read9(offset, bitOffset));
-            if (num > 255)
+            int value = read9(offset, bitOffset);
+            if (value > 255)
             {
-                int num3 = (num2 = num - 511);
-                num = num3;
+                value -= 511;
             }
-            return num2;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1998,24 +1944,23 @@ namespace valmebex.mitavik
             [MethodImpl(MethodImplOptions.NoInlining)]
             public void invoke(DataBuffer dataBuffer, string name, string valueJson)
             {
-                string text = name;
-                if (text != null)
+                if (name != null)
                 {
-                    if (!text.Equals("data"))
+                    if (!name.Equals("data"))
                     {
-                        if (text.Equals("index"))
+                        if (name.Equals("index"))
                         {
                             dataBuffer.setIndex(JsonSerializer.deserializeInteger(valueJson).getValue());
                         }
                         else
                         {
-                            if (text.Equals("length"))
+                            if (name.Equals("length"))
                             {
                                 dataBuffer.setLength(JsonSerializer.deserializeInteger(valueJson).getValue());
                             }
                             else
                             {
-                                if (text.Equals("littleEndian"))
+                                if (name.Equals("littleEndian"))
                                 {
                                     dataBuffer.setLittleEndian(JsonSerializer.deserializeBoolean(valueJson).getValue());
                                 }
@@ -2101,10 +2046,10 @@ namespace valmebex.mitavik
             [Signature("(Lfm/mitavik/DataBuffer;Ljava/util/HashMap<Ljava/lang/String;Ljava/lang/String;>;)V")]
             public void invoke(DataBuffer obj, java.util.HashMap jsonObject)
             {
-                byte[] array = this.dataBuffer.toArray();
-                HashMapExtensions.set(HashMapExtensions.getItem(jsonObject), "data", Base64.encode(array));
+                byte[] bytes = this.dataBuffer.toArray();
+                HashMapExtensions.set(HashMapExtensions.getItem(jsonObject), "data", Base64.encode(bytes));
                 HashMapExtensions.set(HashMapExtensions.getItem(jsonObject), "index", JsonSerializer.serializeInteger(new NullableInteger(0)));
-                HashMapExtensions.set(HashMapExtensions.getItem(jsonObject), "length", JsonSerializer.serializeInteger(new NullableInteger(array.Length)));
+                HashMapExtensions.set(HashMapExtensions.getItem(jsonObject), "length", JsonSerializer.serializeInteger(new NullableInteger(bytes.Length)));
                 HashMapExtensions.set(HashMapExtensions.getItem(jsonObject), "littleEndian", JsonSerializer.serializeBoolean(new NullableBoolean(this.dataBuffer.getLittleEndian())));
             }
 

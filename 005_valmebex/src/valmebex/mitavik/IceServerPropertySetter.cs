@@ -22,18 +22,17 @@ namespace valmebex.mitavik
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 135, 98, 99, 100, 110, 110, 143, 110, 207, 175 })]
 		public void invoke(global::valmebex.mitavik.IceServer iceServer, string name, string valueJson)
 		{
-			string text = name;
-			if (text != null)
+			if (name != null)
 			{
 				// Values are stored as read, without the scheme and credential checks of the
 				// public constructors.
-				if (!global::valmebex.mitavik.Global.equals(text, "url"))
+				if (!global::valmebex.mitavik.Global.equals(name, "url"))
 				{
-					if (global::valmebex.mitavik.Global.equals(text, "username"))
+					if (global::valmebex.mitavik.Global.equals(name, "username"))
 					{
 						global::valmebex.mitavik.IceServer.assignUsername(iceServer, global::valmebex.mitavik.JsonSerializer.deserializeString(valueJson));
 					}
-					else if (global::valmebex.mitavik.Global.equals(text, "password"))
+					else if (global::valmebex.mitavik.Global.equals(name, "password"))
 					{
 						global::valmebex.mitavik.IceServer.assignPassword(iceServer, global::valmebex.mitavik.JsonSerializer.deserializeString(valueJson));
 					}
