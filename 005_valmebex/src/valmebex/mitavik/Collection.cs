@@ -44,32 +44,32 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 138, 162, 99, 100, 110, 111, 99, 110, 136, 112, 100, 168 })]
 		public virtual bool add(object value)
 		{
-			int num1 = 0;
+			int added = 0;
 			if (value != null)
 			{
-				object obj;
-				global::System.Threading.Monitor.Enter(obj = this.__valuesLock);
+				object valuesLock;
+				global::System.Threading.Monitor.Enter(valuesLock = this.__valuesLock);
 				try
 				{
 					// The membership check and the insert share one lock hold, so two threads
 					// adding the same value cannot both succeed.
 					if (!this.__values.contains(value))
 					{
-						num1 = 1;
+						added = 1;
 						this.__values.add(value);
 						this.addSuccess(value);
 					}
 				}
 				finally
 				{
-					global::System.Threading.Monitor.Exit(obj);
+					global::System.Threading.Monitor.Exit(valuesLock);
 				}
 				// Runs after Monitor.Exit, so this hook can call back into the collection or block
 				// without holding __valuesLock.
-				if (num1 != 0)
+				if (added != 0)
 					this.addSuccessNoLock(value);
 			}
-			return num1 != 0;
+			return added != 0;
 		}
 
 		/// <summary>
@@ -80,8 +80,8 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 84, 66, 110, 111, 155, 110 })]
 		public virtual object getValue()
 		{
-			object obj1;
-			global::System.Threading.Monitor.Enter(obj1 = this.__valuesLock);
+			object valuesLock;
+			global::System.Threading.Monitor.Enter(valuesLock = this.__valuesLock);
 			try
 			{
 				if (ArrayListExtensions.getCount(this.__values) > 0)
@@ -90,7 +90,7 @@ namespace valmebex.mitavik
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit(obj1);
+				global::System.Threading.Monitor.Exit(valuesLock);
 			}
 		}
 
@@ -103,15 +103,15 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 81, 130, 110, 115 })]
 		public virtual object[] getValues()
 		{
-			object obj;
-			global::System.Threading.Monitor.Enter(obj = this.__valuesLock);
+			object valuesLock;
+			global::System.Threading.Monitor.Enter(valuesLock = this.__valuesLock);
 			try
 			{
 				return this.arrayFromList(this.__values);
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit(obj);
+				global::System.Threading.Monitor.Exit(valuesLock);
 			}
 		}
 
@@ -125,27 +125,27 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 62, 130, 99, 100, 110, 111, 99, 136, 112, 100, 168 })]
 		public virtual bool remove(object value)
 		{
-			int num1 = 0;
+			int removed = 0;
 			if (value != null)
 			{
-				object obj;
-				global::System.Threading.Monitor.Enter(obj = this.__valuesLock);
+				object valuesLock;
+				global::System.Threading.Monitor.Enter(valuesLock = this.__valuesLock);
 				try
 				{
 					if (this.__values.remove(value))
 					{
-						num1 = 1;
+						removed = 1;
 						this.removeSuccess(value);
 					}
 				}
 				finally
 				{
-					global::System.Threading.Monitor.Exit(obj);
+					global::System.Threading.Monitor.Exit(valuesLock);
 				}
-				if (num1 != 0)
+				if (removed != 0)
 					this.removeSuccessNoLock(value);
 			}
-			return num1 != 0;
+			return removed != 0;
 		}
 
 		/// <summary>
@@ -177,22 +177,22 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 119, 130, 110, 124, 121, 139, 99, 120 })]
 		public virtual bool any(valmebex.mitavik.IFunction1 predicate)
 		{
-			object obj1;
-			global::System.Threading.Monitor.Enter(obj1 = this.__valuesLock);
+			object valuesLock;
+			global::System.Threading.Monitor.Enter(valuesLock = this.__valuesLock);
 			try
 			{
 				java.util.Iterator iterator = this.__values.iterator();
 				while (iterator.hasNext())
 				{
-					object obj2 = iterator.next();
-					if (predicate == null || ((java.lang.Boolean)predicate.invoke(obj2)).booleanValue())
+					object value = iterator.next();
+					if (predicate == null || ((java.lang.Boolean)predicate.invoke(value)).booleanValue())
 						return true;
 				}
 				return false;
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit(obj1);
+				global::System.Threading.Monitor.Exit(valuesLock);
 			}
 		}
 
@@ -205,23 +205,23 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 94, 98, 110, 113, 115, 121, 235, 61, 231, 70, 120 })]
 		public virtual object firstOrDefault(valmebex.mitavik.IFunction1 predicate)
 		{
-			object obj1;
-			global::System.Threading.Monitor.Enter(obj1 = this.__valuesLock);
+			object valuesLock;
+			global::System.Threading.Monitor.Enter(valuesLock = this.__valuesLock);
 			try
 			{
 				int index = 0;
 				while (index < ArrayListExtensions.getCount(this.__values))
 				{
-					object obj2 = ArrayListExtensions.getItem(this.__values).get(index);
-					if (predicate == null || ((java.lang.Boolean)predicate.invoke(obj2)).booleanValue())
-						return obj2;
+					object value = ArrayListExtensions.getItem(this.__values).get(index);
+					if (predicate == null || ((java.lang.Boolean)predicate.invoke(value)).booleanValue())
+						return value;
 					++index;
 				}
 				return null;
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit(obj1);
+				global::System.Threading.Monitor.Exit(valuesLock);
 			}
 		}
 
@@ -238,8 +238,8 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 66, 66, 110, 115, 115, 121, 235, 61, 231, 70, 120 })]
 		public virtual object lastOrDefault(valmebex.mitavik.IFunction1 predicate)
 		{
-			object obj1;
-			global::System.Threading.Monitor.Enter(obj1 = this.__valuesLock);
+			object valuesLock;
+			global::System.Threading.Monitor.Enter(valuesLock = this.__valuesLock);
 			try
 			{
 				// When the collection is empty this starts at -1, so the loop is skipped and null
@@ -247,16 +247,16 @@ namespace valmebex.mitavik
 				int index = ArrayListExtensions.getCount(this.__values) - 1;
 				while (index > -1)
 				{
-					object obj2 = ArrayListExtensions.getItem(this.__values).get(index);
-					if (predicate == null || ((java.lang.Boolean)predicate.invoke(obj2)).booleanValue())
-						return obj2;
+					object value = ArrayListExtensions.getItem(this.__values).get(index);
+					if (predicate == null || ((java.lang.Boolean)predicate.invoke(value)).booleanValue())
+						return value;
 					--index;
 				}
 				return null;
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit(obj1);
+				global::System.Threading.Monitor.Exit(valuesLock);
 			}
 		}
 
@@ -301,23 +301,23 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 5, 98, 110, 111, 115, 121, 171, 120 })]
 		public virtual object singleOrDefault(valmebex.mitavik.IFunction1 predicate)
 		{
-			object obj1;
-			global::System.Threading.Monitor.Enter(obj1 = this.__valuesLock);
+			object valuesLock;
+			global::System.Threading.Monitor.Enter(valuesLock = this.__valuesLock);
 			try
 			{
 				// A value is returned only when the collection holds exactly one value. With two
 				// values this returns null even if one of them matches the predicate.
 				if (ArrayListExtensions.getCount(this.__values) == 1)
 				{
-					object obj2 = ArrayListExtensions.getItem(this.__values).get(0);
-					if (predicate == null || ((java.lang.Boolean)predicate.invoke(obj2)).booleanValue())
-						return obj2;
+					object value = ArrayListExtensions.getItem(this.__values).get(0);
+					if (predicate == null || ((java.lang.Boolean)predicate.invoke(value)).booleanValue())
+						return value;
 				}
 				return null;
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit(obj1);
+				global::System.Threading.Monitor.Exit(valuesLock);
 			}
 		}
 
@@ -331,8 +331,8 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 158, 249, 98, 110, 111, 113, 101, 27, 231, 70, 120 })]
 		public virtual object valueAtOrDefault(int index)
 		{
-			object obj1;
-			global::System.Threading.Monitor.Enter(obj1 = this.__valuesLock);
+			object valuesLock;
+			global::System.Threading.Monitor.Enter(valuesLock = this.__valuesLock);
 			try
 			{
 				if (index < ArrayListExtensions.getCount(this.__values))
@@ -347,7 +347,7 @@ namespace valmebex.mitavik
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit(obj1);
+				global::System.Threading.Monitor.Exit(valuesLock);
 			}
 		}
 
@@ -365,30 +365,30 @@ namespace valmebex.mitavik
 				return;
 			// Collects the values actually added, so addSuccessNoLock runs only for those values,
 			// in insertion order, once the lock is released.
-			java.util.ArrayList arrayList = new java.util.ArrayList();
-			object obj1;
-			global::System.Threading.Monitor.Enter(obj1 = this.__valuesLock);
+			java.util.ArrayList added = new java.util.ArrayList();
+			object valuesLock;
+			global::System.Threading.Monitor.Enter(valuesLock = this.__valuesLock);
 			try
 			{
-				foreach (object obj2 in values)
+				foreach (object value in values)
 				{
-					if (!this.__values.contains(obj2))
+					if (!this.__values.contains(value))
 					{
-						this.__values.add(obj2);
-						arrayList.add(obj2);
-						this.addSuccess(obj2);
+						this.__values.add(value);
+						added.add(value);
+						this.addSuccess(value);
 					}
 				}
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit(obj1);
+				global::System.Threading.Monitor.Exit(valuesLock);
 			}
-			java.util.Iterator iterator = arrayList.iterator();
+			java.util.Iterator iterator = added.iterator();
 			while (iterator.hasNext())
 			{
-				object obj = iterator.next();
-				this.addSuccessNoLock(obj);
+				object value = iterator.next();
+				this.addSuccessNoLock(value);
 			}
 		}
 
@@ -420,18 +420,18 @@ namespace valmebex.mitavik
 		{
 			if (value != null)
 			{
-				object obj;
-				global::System.Threading.Monitor.Enter(obj = this.__valuesLock);
-				int num;
+				object valuesLock;
+				global::System.Threading.Monitor.Enter(valuesLock = this.__valuesLock);
+				int contained;
 				try
 				{
-					num = this.__values.contains(value) ? 1 : 0;
+					contained = this.__values.contains(value) ? 1 : 0;
 				}
 				finally
 				{
-					global::System.Threading.Monitor.Exit(obj);
+					global::System.Threading.Monitor.Exit(valuesLock);
 				}
-				return num != 0;
+				return contained != 0;
 			}
 			return false;
 		}
@@ -444,13 +444,13 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 105, 130, 105, 100, 150 })]
 		public virtual object first(valmebex.mitavik.IFunction1 predicate)
 		{
-			object obj = this.firstOrDefault(predicate);
-			if (obj == null)
+			object value = this.firstOrDefault(predicate);
+			if (value == null)
 			{
 				java.lang.Exception javaException = new java.lang.Exception("The collection does not contain any matching values.");
 				throw new java.lang.RuntimeException((global::System.Exception)javaException);
 			}
-			return obj;
+			return value;
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -458,13 +458,13 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 101, 98, 104, 100, 150 })]
 		public virtual object first()
 		{
-			object obj = this.firstOrDefault();
-			if (obj == null)
+			object value = this.firstOrDefault();
+			if (value == null)
 			{
 				java.lang.Exception javaException = new java.lang.Exception("The collection does not contain any values.");
 				throw new java.lang.RuntimeException((global::System.Exception)javaException);
 			}
-			return obj;
+			return value;
 		}
 
 		/// <summary>
@@ -475,11 +475,11 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 90, 162, 99, 118, 51, 167 })]
 		public virtual void forEach(valmebex.mitavik.IAction2 callback)
 		{
-			int num = 0;
+			int index = 0;
 			// getValues releases the lock before the loop starts, so callbacks run without
 			// __valuesLock held.
-			foreach (object obj in this.getValues())
-				callback.invoke(obj, (object)java.lang.Integer.valueOf(num++));
+			foreach (object value in this.getValues())
+				callback.invoke(value, java.lang.Integer.valueOf(index++));
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -497,13 +497,13 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 77, 98, 105, 100, 150 })]
 		public virtual object last(valmebex.mitavik.IFunction1 predicate)
 		{
-			object obj = this.lastOrDefault(predicate);
-			if (obj == null)
+			object value = this.lastOrDefault(predicate);
+			if (value == null)
 			{
 				java.lang.Exception javaException = new java.lang.Exception("The collection does not contain any matching values.");
 				throw new java.lang.RuntimeException((global::System.Exception)javaException);
 			}
-			return obj;
+			return value;
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -511,13 +511,13 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 73, 66, 104, 100, 150 })]
 		public virtual object last()
 		{
-			object obj = this.lastOrDefault();
-			if (obj == null)
+			object value = this.lastOrDefault();
+			if (value == null)
 			{
 				java.lang.Exception javaException = new java.lang.Exception("The collection does not contain any values.");
 				throw new java.lang.RuntimeException((global::System.Exception)javaException);
 			}
-			return obj;
+			return value;
 		}
 
 		/// <summary>
@@ -527,26 +527,26 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 56, 66, 110, 110, 108, 116, 41, 169, 112, 121, 41, 169 })]
 		public virtual void removeAll()
 		{
-			object obj1;
-			global::System.Threading.Monitor.Enter(obj1 = this.__valuesLock);
-			object[] objArray;
+			object valuesLock;
+			global::System.Threading.Monitor.Enter(valuesLock = this.__valuesLock);
+			object[] values;
 			try
 			{
-				objArray = this.arrayFromList(this.__values);
-				// A new list is assigned instead of clearing the old one, so objArray stays usable
+				values = this.arrayFromList(this.__values);
+				// A new list is assigned instead of clearing the old one, so values stays usable
 				// for the hook loops below.
 				this.__values = new java.util.ArrayList();
-				foreach (object obj2 in objArray)
-					this.removeSuccess(obj2);
+				foreach (object value in values)
+					this.removeSuccess(value);
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit(obj1);
+				global::System.Threading.Monitor.Exit(valuesLock);
 			}
 			// removeSuccessNoLock runs only after every removeSuccess has completed and the lock
 			// is released.
-			foreach (object obj in objArray)
-				this.removeSuccessNoLock(obj);
+			foreach (object value in values)
+				this.removeSuccessNoLock(value);
 		}
 
 		/// <summary>
@@ -558,26 +558,26 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 52, 130, 110, 113, 115, 116, 235, 61, 231, 70, 120 })]
 		public virtual object removeFirst(valmebex.mitavik.IFunction1 condition)
 		{
-			object obj1;
-			global::System.Threading.Monitor.Enter(obj1 = this.__valuesLock);
+			object valuesLock;
+			global::System.Threading.Monitor.Enter(valuesLock = this.__valuesLock);
 			try
 			{
 				for (int index = 0; index < ArrayListExtensions.getCount(this.__values); ++index)
 				{
-					object obj2 = ArrayListExtensions.getItem(this.__values).get(index);
-					if (((java.lang.Boolean)condition.invoke(obj2)).booleanValue())
+					object value = ArrayListExtensions.getItem(this.__values).get(index);
+					if (((java.lang.Boolean)condition.invoke(value)).booleanValue())
 					{
 						// remove takes __valuesLock again on the same thread. Monitor is reentrant
 						// for its owner, so this does not deadlock.
-						this.remove(obj2);
-						return obj2;
+						this.remove(value);
+						return value;
 					}
 				}
 				return null;
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit(obj1);
+				global::System.Threading.Monitor.Exit(valuesLock);
 			}
 		}
 
@@ -589,21 +589,21 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 48, 162, 110, 111, 115, 105, 139, 120 })]
 		public virtual object removeFirst()
 		{
-			object obj1;
-			global::System.Threading.Monitor.Enter(obj1 = this.__valuesLock);
+			object valuesLock;
+			global::System.Threading.Monitor.Enter(valuesLock = this.__valuesLock);
 			try
 			{
 				if (ArrayListExtensions.getCount(this.__values) > 0)
 				{
-					object obj2 = ArrayListExtensions.getItem(this.__values).get(0);
-					this.remove(obj2);
-					return obj2;
+					object value = ArrayListExtensions.getItem(this.__values).get(0);
+					this.remove(value);
+					return value;
 				}
 				return null;
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit(obj1);
+				global::System.Threading.Monitor.Exit(valuesLock);
 			}
 		}
 
@@ -616,21 +616,21 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 44, 162, 110, 111, 127, 0, 105, 139, 120 })]
 		public virtual object removeLast()
 		{
-			object obj1;
-			global::System.Threading.Monitor.Enter(obj1 = this.__valuesLock);
+			object valuesLock;
+			global::System.Threading.Monitor.Enter(valuesLock = this.__valuesLock);
 			try
 			{
 				if (ArrayListExtensions.getCount(this.__values) > 0)
 				{
-					object obj2 = ArrayListExtensions.getItem(this.__values).get(ArrayListExtensions.getCount(this.__values) - 1);
-					this.remove(obj2);
-					return obj2;
+					object value = ArrayListExtensions.getItem(this.__values).get(ArrayListExtensions.getCount(this.__values) - 1);
+					this.remove(value);
+					return value;
 				}
 				return null;
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit(obj1);
+				global::System.Threading.Monitor.Exit(valuesLock);
 			}
 		}
 
@@ -642,24 +642,24 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 40, 162, 110, 115, 115, 116, 235, 61, 231, 70, 120 })]
 		public virtual object removeLast(valmebex.mitavik.IFunction1 condition)
 		{
-			object obj1;
-			global::System.Threading.Monitor.Enter(obj1 = this.__valuesLock);
+			object valuesLock;
+			global::System.Threading.Monitor.Enter(valuesLock = this.__valuesLock);
 			try
 			{
 				for (int index = ArrayListExtensions.getCount(this.__values) - 1; index >= 0; --index)
 				{
-					object obj2 = ArrayListExtensions.getItem(this.__values).get(index);
-					if (((java.lang.Boolean)condition.invoke(obj2)).booleanValue())
+					object value = ArrayListExtensions.getItem(this.__values).get(index);
+					if (((java.lang.Boolean)condition.invoke(value)).booleanValue())
 					{
-						this.remove(obj2);
-						return obj2;
+						this.remove(value);
+						return value;
 					}
 				}
 				return null;
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit(obj1);
+				global::System.Threading.Monitor.Exit(valuesLock);
 			}
 		}
 
@@ -675,29 +675,29 @@ namespace valmebex.mitavik
 			// A null or empty array returns before the lock is taken.
 			if (values == null || values.Length <= 0)
 				return;
-			java.util.ArrayList arrayList = new java.util.ArrayList();
-			object obj1;
-			global::System.Threading.Monitor.Enter(obj1 = this.__valuesLock);
+			java.util.ArrayList removed = new java.util.ArrayList();
+			object valuesLock;
+			global::System.Threading.Monitor.Enter(valuesLock = this.__valuesLock);
 			try
 			{
-				foreach (object obj2 in values)
+				foreach (object value in values)
 				{
-					if (this.__values.remove(obj2))
+					if (this.__values.remove(value))
 					{
-						arrayList.add(obj2);
-						this.removeSuccess(obj2);
+						removed.add(value);
+						this.removeSuccess(value);
 					}
 				}
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit(obj1);
+				global::System.Threading.Monitor.Exit(valuesLock);
 			}
-			java.util.Iterator iterator = arrayList.iterator();
+			java.util.Iterator iterator = removed.iterator();
 			while (iterator.hasNext())
 			{
-				object obj = iterator.next();
-				this.removeSuccessNoLock(obj);
+				object value = iterator.next();
+				this.removeSuccessNoLock(value);
 			}
 		}
 
@@ -710,8 +710,8 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 25, 130, 110, 108, 100, 141, 112 })]
 		public virtual void replace(object[] values)
 		{
-			object obj1;
-			global::System.Threading.Monitor.Enter(obj1 = this.__valuesLock);
+			object valuesLock;
+			global::System.Threading.Monitor.Enter(valuesLock = this.__valuesLock);
 			try
 			{
 				this.__values.clear();
@@ -721,7 +721,7 @@ namespace valmebex.mitavik
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit(obj1);
+				global::System.Threading.Monitor.Exit(valuesLock);
 			}
 		}
 
@@ -734,8 +734,8 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 21, 66, 110, 108, 100, 142, 112 })]
 		public virtual void setValue(object value)
 		{
-			object obj1;
-			global::System.Threading.Monitor.Enter(obj1 = this.__valuesLock);
+			object valuesLock;
+			global::System.Threading.Monitor.Enter(valuesLock = this.__valuesLock);
 			try
 			{
 				// The empty list is assigned before the null check, so a null value still clears
@@ -747,7 +747,7 @@ namespace valmebex.mitavik
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit(obj1);
+				global::System.Threading.Monitor.Exit(valuesLock);
 			}
 		}
 
@@ -759,8 +759,8 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 18, 130, 110, 108, 100, 141, 112 })]
 		public virtual void setValues(object[] value)
 		{
-			object obj1;
-			global::System.Threading.Monitor.Enter(obj1 = this.__valuesLock);
+			object valuesLock;
+			global::System.Threading.Monitor.Enter(valuesLock = this.__valuesLock);
 			try
 			{
 				this.__values.clear();
@@ -770,7 +770,7 @@ namespace valmebex.mitavik
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit(obj1);
+				global::System.Threading.Monitor.Exit(valuesLock);
 			}
 		}
 
@@ -782,13 +782,13 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 14, 162, 104, 100, 150 })]
 		public virtual object single()
 		{
-			object obj = this.singleOrDefault();
-			if (obj == null)
+			object value = this.singleOrDefault();
+			if (value == null)
 			{
 				java.lang.Exception javaException = new java.lang.Exception("The collection does not contain a single value.");
 				throw new java.lang.RuntimeException((global::System.Exception)javaException);
 			}
-			return obj;
+			return value;
 		}
 
 		/// <summary>
@@ -800,13 +800,13 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 159, 9, 66, 105, 100, 150 })]
 		public virtual object single(valmebex.mitavik.IFunction1 predicate)
 		{
-			object obj = this.singleOrDefault(predicate);
-			if (obj == null)
+			object value = this.singleOrDefault(predicate);
+			if (value == null)
 			{
 				java.lang.Exception javaException = new java.lang.Exception("The collection does not contain a single matching value.");
 				throw new java.lang.RuntimeException((global::System.Exception)javaException);
 			}
-			return obj;
+			return value;
 		}
 
 		/// <summary>
@@ -818,13 +818,13 @@ namespace valmebex.mitavik
 		[IKVM.Attributes.LineNumberTable(new byte[] { 158, 253, 98, 105, 100, 159, 7 })]
 		public virtual object valueAt(int index)
 		{
-			object obj = this.valueAtOrDefault(index);
-			if (obj == null)
+			object value = this.valueAtOrDefault(index);
+			if (value == null)
 			{
 				java.lang.Exception javaException = new java.lang.Exception(StringExtensions.format("Value does not exist at index {0}.", (object)IntegerExtensions.toString(java.lang.Integer.valueOf(index))));
 				throw new java.lang.RuntimeException((global::System.Exception)javaException);
 			}
-			return obj;
+			return value;
 		}
 
 		/// <summary>
@@ -837,22 +837,22 @@ namespace valmebex.mitavik
 		public virtual valmebex.mitavik.Collection where(valmebex.mitavik.IFunction2 predicate)
 		{
 			valmebex.mitavik.Collection collection = this.createCollection();
-			object obj;
-			global::System.Threading.Monitor.Enter(obj = this.__valuesLock);
+			object valuesLock;
+			global::System.Threading.Monitor.Enter(valuesLock = this.__valuesLock);
 			try
 			{
 				for (int index = 0; index < ArrayListExtensions.getCount(this.__values); ++index)
 				{
-					object obj1 = ArrayListExtensions.getItem(this.__values).get(index);
+					object value = ArrayListExtensions.getItem(this.__values).get(index);
 					// The predicate receives each value and its index in this collection, starting
 					// at 0.
-					if (predicate == null || ((java.lang.Boolean)predicate.invoke(obj1, (object)java.lang.Integer.valueOf(index))).booleanValue())
-						collection.add(obj1);
+					if (predicate == null || ((java.lang.Boolean)predicate.invoke(value, java.lang.Integer.valueOf(index))).booleanValue())
+						collection.add(value);
 				}
 			}
 			finally
 			{
-				global::System.Threading.Monitor.Exit(obj);
+				global::System.Threading.Monitor.Exit(valuesLock);
 			}
 			return collection;
 		}
