@@ -159,13 +159,13 @@ namespace valmebex.mitavik
 					// have the host candidate as base. Policy tcs skips them.
 					if (options.getPublicIPAddresses() != null && !Global.equals(base.getGatherOptions().getPolicy(), IceGatherPolicy.tcs))
 					{
-						string[] array = options.getPublicIPAddresses();
-						int num = array.Length;
-						for (int i = 0; i < num; i++)
+						string[] publicIPAddresses = options.getPublicIPAddresses();
+						int count = publicIPAddresses.Length;
+						for (int i = 0; i < count; i++)
 						{
-							string text = array[i];
-							string id2 = IceCandidate.generateLocalCandidateFoundation(CandidateType.seb, text, null, base.getProtocol());
-							IceLocalReflexiveCandidate candidate = new IceLocalReflexiveCandidate(base.getLock(), id2, base.getProtocol(), text, hostCandidate.getPort(), CandidateType.seb, hostCandidate.getIPAddress(), hostCandidate.getPort());
+							string publicIPAddress = publicIPAddresses[i];
+							string id2 = IceCandidate.generateLocalCandidateFoundation(CandidateType.seb, publicIPAddress, null, base.getProtocol());
+							IceLocalReflexiveCandidate candidate = new IceLocalReflexiveCandidate(base.getLock(), id2, base.getProtocol(), publicIPAddress, hostCandidate.getPort(), CandidateType.seb, hostCandidate.getIPAddress(), hostCandidate.getPort());
 							candidate.setDiscoverProtocol(base.getProtocol());
 							candidate.setLocalHostBaseCandidate(hostCandidate);
 							base.raiseLocalCandidate(candidate);
@@ -306,17 +306,17 @@ namespace valmebex.mitavik
 		{
 			IceSendMessageArgs iceSendMessageArgs = (IceSendMessageArgs) item.getState();
 			TransportAddress localTransportAddress = getLocalTransportAddress();
-			string text = (localTransportAddress != null) ? localTransportAddress.toString() : StringExtensions.empty;
-			Log.error(StringExtensions.format("Binding request from {1} to {0} timed out.", iceSendMessageArgs.getAddress().toString(), text));
+			string localAddress = (localTransportAddress != null) ? localTransportAddress.toString() : StringExtensions.empty;
+			Log.error(StringExtensions.format("Binding request from {1} to {0} timed out.", iceSendMessageArgs.getAddress().toString(), localAddress));
 			string address = iceSendMessageArgs.getAddress().getIPAddress();
 			if (base.getServer() != null)
 			{
 				string newAddress = null;
 				java.util.HashMap hashMap = this.__orderedIPAddresses;
 				Holder v = new Holder(null);
-				bool flag = HashMapExtensions.tryGetValue(hashMap, (object)address, v);
+				bool hasNextAddress = HashMapExtensions.tryGetValue(hashMap, address, v);
 				newAddress = (string)v.getValue();
-				if (flag)
+				if (hasNextAddress)
 				{
 					base.serverBind(new TransportAddress(newAddress, iceSendMessageArgs.getAddress().getPort()), null,
                         new SendServerBindStunMessageDelegate(this),
@@ -361,17 +361,17 @@ namespace valmebex.mitavik
 		{
 			IceSendMessageArgs iceSendMessageArgs = (IceSendMessageArgs) item.getState();
 			TransportAddress localTransportAddress = getLocalTransportAddress();
-			string text = (localTransportAddress != null) ? localTransportAddress.toString() : StringExtensions.empty;
-			Log.error(StringExtensions.format("Allocate request from {1} to {0} timed out.", iceSendMessageArgs.getAddress().toString(), text));
+			string localAddress = (localTransportAddress != null) ? localTransportAddress.toString() : StringExtensions.empty;
+			Log.error(StringExtensions.format("Allocate request from {1} to {0} timed out.", iceSendMessageArgs.getAddress().toString(), localAddress));
 			string address = iceSendMessageArgs.getAddress().getIPAddress();
 			if (base.getServer() != null)
 			{
 				string newAddress = null;
 				java.util.HashMap hashMap = this.__orderedIPAddresses;
 				Holder v = new Holder(null);
-				bool flag = HashMapExtensions.tryGetValue(hashMap, (object)address, v);
+				bool hasNextAddress = HashMapExtensions.tryGetValue(hashMap, address, v);
 				newAddress = (string)v.getValue();
-				if (flag)
+				if (hasNextAddress)
 				{
 				    base.serverAllocate(iceSendMessageArgs.getMessage().getUsername().getValue(), iceSendMessageArgs.getRelayPassword(), newAddress, iceSendMessageArgs.getAddress().getPort(), iceSendMessageArgs.getRaiseServerReflexiveCandidates(), null,
                         null, new SendServerAllocateStunMessageDelegate(this),
@@ -416,11 +416,11 @@ namespace valmebex.mitavik
 			IceSendMessageArgs sendRequestArgs = (IceSendMessageArgs) item.getState();
 			Error error = validateResponse(sendRequestArgs, successArgs.getResponse(), successArgs.getRemoteAddress());
 			// 1 for an Allocate response (TURN), 0 for a Binding response (STUN).
-			int num = (successArgs.getResponse() is valmebex.mitavik.stun.turn.AllocateResponse) ? 1 : 0;
-			string text = "STUN";
-			if (num != 0)
+			int isAllocate = (successArgs.getResponse() is valmebex.mitavik.stun.turn.AllocateResponse) ? 1 : 0;
+			string serverKind = "STUN";
+			if (isAllocate != 0)
 			{
-				text = "TURN";
+				serverKind = "TURN";
 			}
 			if (error == null)
 			{
@@ -432,19 +432,19 @@ namespace valmebex.mitavik
 					{
 						successArgs.getRemoteAddress().toString(),
 						sendRequestArgs.getAddress().toString(),
-						text
+						serverKind
 					}));
 					base.removeTransaction(item);
 					return false;
 				}
-				string text2 = null;
+				string mappedIPAddress = null;
 				int mappedPort = 0;
 				// XOR-MAPPED-ADDRESS takes priority over MAPPED-ADDRESS. With neither present, the
 				// reflexive address is null and the port 0.
 				valmebex.mitavik.stun.XorMappedAddressAttribute xorMappedAddress = successArgs.getResponse().getXorMappedAddress();
 				if (xorMappedAddress != null)
 				{
-					text2 = xorMappedAddress.getIPAddress();
+					mappedIPAddress = xorMappedAddress.getIPAddress();
 					mappedPort = xorMappedAddress.getPort();
 				}
 				else
@@ -452,11 +452,11 @@ namespace valmebex.mitavik
 					valmebex.mitavik.stun.MappedAddressAttribute mappedAddress = successArgs.getResponse().getMappedAddress();
 					if (mappedAddress != null)
 					{
-						text2 = mappedAddress.getIPAddress();
+						mappedIPAddress = mappedAddress.getIPAddress();
 						mappedPort = mappedAddress.getPort();
 					}
 				}
-				if (num != 0)
+				if (isAllocate != 0)
 				{
 					// Any exception while building the relayed candidate, such as a missing
 					// relayed, lifetime or XOR mapped attribute, is logged. Only that candidate is
@@ -464,36 +464,35 @@ namespace valmebex.mitavik
 					try
 					{
 						valmebex.mitavik.stun.turn.AllocateRequest allocateRequest = (valmebex.mitavik.stun.turn.AllocateRequest) sendRequestArgs.getMessage();
-						string text3 = sendRequestArgs.getRelayPassword();
-						string text4 = (allocateRequest.getUsername() != null) ? allocateRequest.getUsername().getValue() : StringExtensions.empty;
+						string relayPassword = sendRequestArgs.getRelayPassword();
+						string relayUsername = (allocateRequest.getUsername() != null) ? allocateRequest.getUsername().getValue() : StringExtensions.empty;
 						valmebex.mitavik.stun.turn.XorRelayedAddressAttribute xorRelayedAddress = successArgs.getResponse().getXorRelayedAddress();
 						valmebex.mitavik.stun.turn.LifetimeAttribute lifetime = successArgs.getResponse().getLifetime();
-						string text5 = (allocateRequest.getRealm() != null) ? allocateRequest.getRealm().getValue() : StringExtensions.empty;
-						string text6 = (allocateRequest.getNonce() != null) ? allocateRequest.getNonce().getValue() : StringExtensions.empty;
+						string relayRealm = (allocateRequest.getRealm() != null) ? allocateRequest.getRealm().getValue() : StringExtensions.empty;
+						string relayNonce = (allocateRequest.getNonce() != null) ? allocateRequest.getNonce().getValue() : StringExtensions.empty;
 						// A wildcard relayed address is replaced by the IP the response came from.
 						if (TransportAddress.isAny(xorRelayedAddress.getIPAddress()))
 						{
 							xorRelayedAddress.setIPAddress(successArgs.getRemoteAddress().getIPAddress());
 						}
 						string id = IceCandidate.generateLocalCandidateFoundation(CandidateType.sed, xorRelayedAddress.getIPAddress(), successArgs.getRemoteAddress(), base.getProtocol());
-						IceLocalRelayedCandidate icelocalRelayedCandidate = new IceLocalRelayedCandidate(base.getLock(), id, base.getProtocol(), xorRelayedAddress.getIPAddress(), xorRelayedAddress.getPort(), xorMappedAddress.getIPAddress(), xorMappedAddress.getPort(), lifetime.getLifetime(), text4, text3, text6, text5, sendRequestArgs.getAddress(), _transactionManager, base.getGatherOptions().getStunRequestTimeout());
+						IceLocalRelayedCandidate icelocalRelayedCandidate = new IceLocalRelayedCandidate(base.getLock(), id, base.getProtocol(), xorRelayedAddress.getIPAddress(), xorRelayedAddress.getPort(), xorMappedAddress.getIPAddress(), xorMappedAddress.getPort(), lifetime.getLifetime(), relayUsername, relayPassword, relayNonce, relayRealm, sendRequestArgs.getAddress(), _transactionManager, base.getGatherOptions().getStunRequestTimeout());
 						icelocalRelayedCandidate.setAdapterSpeed(getSocket().getAdapterSpeed());
 						icelocalRelayedCandidate.setDispatchStunMessage(new SendStunMessageDelegate(this));
 						icelocalRelayedCandidate.setDispatchApplicationData(new SendApplicationDataDelegate(this));
 						icelocalRelayedCandidate.setOnRelayStateChanged(new ProcessRelayedCandidateStateChangedDelegate(this));
 						icelocalRelayedCandidate.setDiscoverProtocol(base.getProtocol());
-						IceLocalRelayedCandidate icelocalRelayedCandidate2 = icelocalRelayedCandidate;
 						// A negative value means no RTT sample is available, so the relay RTT
 						// fields are left unchanged.
-						int num2 = _transactionManager.calculateInstantaneousRtt(successArgs, true);
-						if (num2 >= 0)
+						int rtt = _transactionManager.calculateInstantaneousRtt(successArgs, true);
+						if (rtt >= 0)
 						{
-							icelocalRelayedCandidate2.setLastRelayServerRoundTripTime(num2);
-							icelocalRelayedCandidate2.setSmoothedRelayServerRoundTripTime(IceTransactionManager.calculateSmoothedRtt(num2, icelocalRelayedCandidate2.getSmoothedRelayServerRoundTripTime()));
+							icelocalRelayedCandidate.setLastRelayServerRoundTripTime(rtt);
+							icelocalRelayedCandidate.setSmoothedRelayServerRoundTripTime(IceTransactionManager.calculateSmoothedRtt(rtt, icelocalRelayedCandidate.getSmoothedRelayServerRoundTripTime()));
 						}
 						// The candidate is raised before its refresh transactions are scheduled.
-						base.raiseLocalCandidate(icelocalRelayedCandidate2);
-						icelocalRelayedCandidate2.startScheduleRefreshTransactions();
+						base.raiseLocalCandidate(icelocalRelayedCandidate);
+						icelocalRelayedCandidate.startScheduleRefreshTransactions();
 					}
 					catch (System.Exception ex)
 					{
@@ -512,7 +511,7 @@ namespace valmebex.mitavik
 					try
 					{
 						string id2 = IceCandidate.generateLocalCandidateFoundation(CandidateType.seb, getLocalHostCandidate().getIPAddress(), successArgs.getRemoteAddress(), base.getProtocol());
-						IceLocalReflexiveCandidate candidate = new IceLocalReflexiveCandidate(base.getLock(), id2, base.getProtocol(), text2, mappedPort, CandidateType.seb, getSocket().getLocalIPAddress(), getSocket().getLocalPort());
+						IceLocalReflexiveCandidate candidate = new IceLocalReflexiveCandidate(base.getLock(), id2, base.getProtocol(), mappedIPAddress, mappedPort, CandidateType.seb, getSocket().getLocalIPAddress(), getSocket().getLocalPort());
 						candidate.setAdapterSpeed(getSocket().getAdapterSpeed());
 						candidate.setDispatchStunMessage(new SendStunMessageDelegate(this));
 						candidate.setDiscoverProtocol(base.getProtocol());
@@ -536,12 +535,12 @@ namespace valmebex.mitavik
 				string realm = null;
 				// Count of requests already sent to this server IP, compared against the
 				// configured limits below.
-				int num3 = ((java.lang.Integer) HashMapExtensions.getItem(base.getNumberOfStunRequests()).get(sendRequestArgs.getAddress().getIPAddress())).intValue();
+				int requestCount = ((java.lang.Integer) HashMapExtensions.getItem(base.getNumberOfStunRequests()).get(sendRequestArgs.getAddress().getIPAddress())).intValue();
 				// A 401 is used only when the request carried no nonce and no realm, that is, on
 				// the first attempt. Its nonce and realm are captured for the retry. A 401 on a
 				// request that already had them falls through to the final else branch and ends
 				// this server's attempts.
-				if (num != 0 && Global.equals(error.getErrorCode(), ErrorCode.srm) && sendRequestArgs.getMessage().getNonce() == null && sendRequestArgs.getMessage().getRealm() == null)
+				if (isAllocate != 0 && Global.equals(error.getErrorCode(), ErrorCode.srm) && sendRequestArgs.getMessage().getNonce() == null && sendRequestArgs.getMessage().getRealm() == null)
 				{
 					valmebex.mitavik.stun.UnauthorizedStunError unauthorizedStunError = (valmebex.mitavik.stun.UnauthorizedStunError) error;
 					if (unauthorizedStunError.getNonce() != null)
@@ -553,7 +552,7 @@ namespace valmebex.mitavik
 						realm = unauthorizedStunError.getRealm().getValue();
 					}
 				}
-				else if (num != 0 && Global.equals(error.getErrorCode(), ErrorCode.srv))
+				else if (isAllocate != 0 && Global.equals(error.getErrorCode(), ErrorCode.srv))
 				{
 					valmebex.mitavik.stun.StaleNonceError staleNonceError = (valmebex.mitavik.stun.StaleNonceError) error;
 					if (staleNonceError.getNonce() != null)
@@ -564,17 +563,17 @@ namespace valmebex.mitavik
 					{
 						realm = staleNonceError.getRealm().getValue();
 					}
-					string text7 = "";
-					if (num3 < base.getGatherOptions().getTurnAllocateRequestLimit())
+					string retryNote = "";
+					if (requestCount < base.getGatherOptions().getTurnAllocateRequestLimit())
 					{
-						text7 = " Further attempts to establish server allocation will be made with an updated nonce.";
+						retryNote = " Further attempts to establish server allocation will be made with an updated nonce.";
 					}
 					Log.debug(StringExtensions.format("{3} server {0} reports error {1}.{2}", new object[]
 					{
 						successArgs.getRemoteAddress().toString(),
 						error.getDescription(),
-						text7,
-						text
+						retryNote,
+						serverKind
 					}));
 				}
 				else if (Global.equals(error.getErrorCode(), ErrorCode.srk))
@@ -584,28 +583,28 @@ namespace valmebex.mitavik
 					// alternate server.
 					valmebex.mitavik.stun.TryAlternateStunError tryAlternateStunError = (valmebex.mitavik.stun.TryAlternateStunError) error;
 					sendRequestArgs.setAddress(new TransportAddress(tryAlternateStunError.getAlternateServer().getIPAddress(), tryAlternateStunError.getAlternateServer().getPort()));
-					string text8 = "";
-					if (num3 < base.getGatherOptions().getTurnAllocateRequestLimit())
+					string retryNote = "";
+					if (requestCount < base.getGatherOptions().getTurnAllocateRequestLimit())
 					{
-						if (num != 0)
+						if (isAllocate != 0)
 						{
-							text8 = " Attempts to establish server allocation with a new server will be made.";
+							retryNote = " Attempts to establish server allocation with a new server will be made.";
 						}
 						else
 						{
-							text8 = " Attempts to establish server binding with a new server will be made.";
+							retryNote = " Attempts to establish server binding with a new server will be made.";
 						}
 					}
-					Log.debug(StringExtensions.format("{2} server sent an instruction to try an alternate server {0}.{1}.", sendRequestArgs.getAddress().toString(), text8, text));
+					Log.debug(StringExtensions.format("{2} server sent an instruction to try an alternate server {0}.{1}.", sendRequestArgs.getAddress().toString(), retryNote, serverKind));
 				}
 				else
 				{
 					// Allocation mismatch and every other error stop retries here. The mismatch
 					// callback runs only while under the allocate limit, and gathering is then
 					// finalised with this error.
-					if (num != 0 && Global.equals(error.getErrorCode(), ErrorCode.sru))
+					if (isAllocate != 0 && Global.equals(error.getErrorCode(), ErrorCode.sru))
 					{
-						if (num3 < base.getGatherOptions().getTurnAllocateRequestLimit())
+						if (requestCount < base.getGatherOptions().getTurnAllocateRequestLimit())
 						{
 							Log.debug(StringExtensions.format("TURN allocate request to {0} from {1}: allocation mismatch detected. Further attempts to establish server allocation will be made.", successArgs.getRemoteAddress().toString(), getSocket().getLocalIPAddress()));
 							IAction1 onAllocationMismatchException = base.getOnAllocationMismatchException();
@@ -625,7 +624,7 @@ namespace valmebex.mitavik
 						{
 							successArgs.getRemoteAddress().toString(),
 							error.getDescription(),
-							text
+							serverKind
 						}));
 					}
 					finaliseGathering(error);
@@ -637,30 +636,30 @@ namespace valmebex.mitavik
 				// and is replaced by the mapped next address whenever one exists, so even retries
 				// within the limit go to the next server if the list has one.
 				string address = sendRequestArgs.getAddress().getIPAddress();
-				int num4 = 0;
-				int num5 = 0;
-				int num6 = (num == 0 && num3 < base.getGatherOptions().getStunBindingRequestLimit()) ? 1 : 0;
-				int num7 = (num != 0 && num3 < base.getGatherOptions().getTurnAllocateRequestLimit()) ? 1 : 0;
+				int forceBindingRetry = 0;
+				int forceAllocateRetry = 0;
+				int bindingRetry = (isAllocate == 0 && requestCount < base.getGatherOptions().getStunBindingRequestLimit()) ? 1 : 0;
+				int allocateRetry = (isAllocate != 0 && requestCount < base.getGatherOptions().getTurnAllocateRequestLimit()) ? 1 : 0;
 				string newAddress = address;
 				java.util.HashMap hashMap = this.__orderedIPAddresses;
 				Holder v = new Holder(newAddress);
-				bool flag2 = HashMapExtensions.tryGetValue(hashMap, (object)address, v);
+				bool hasNextAddress = HashMapExtensions.tryGetValue(hashMap, address, v);
 				newAddress = (string)v.getValue();
 				// Once the request limit for this server is reached, one more attempt is forced
-				// only if a next address exists. num4 is set for a binding and num5 for an
-				// allocate. Nonce and realm are cleared because they came from the server being
-				// left.
-				if (num6 == 0 && num7 == 0 && flag2)
+				// only if a next address exists. forceBindingRetry is set for a binding and
+				// forceAllocateRetry for an allocate. Nonce and realm are cleared because they came
+				// from the server being left.
+				if (bindingRetry == 0 && allocateRetry == 0 && hasNextAddress)
 				{
-					num4 = ((num != 0) ? 0 : 1);
-					num5 = num;
+					forceBindingRetry = ((isAllocate != 0) ? 0 : 1);
+					forceAllocateRetry = isAllocate;
 					nonce = null;
 					realm = null;
 				}
 				// Any retry writes the captured nonce and realm onto the request message and
 				// passes them to the new transaction. A binding retry passes only the nonce. The
 				// old transaction is always removed.
-				if (num6 != 0 || num4 != 0 || num7 != 0 || num5 != 0)
+				if (bindingRetry != 0 || forceBindingRetry != 0 || allocateRetry != 0 || forceAllocateRetry != 0)
 				{
 					if (!StringExtensions.isNullOrEmpty(nonce))
 					{
@@ -670,7 +669,7 @@ namespace valmebex.mitavik
 					{
 						sendRequestArgs.getMessage().setRealm(new valmebex.mitavik.stun.RealmAttribute(realm));
 					}
-					if (num != 0)
+					if (isAllocate != 0)
 					{
 					    base.serverAllocate(sendRequestArgs.getMessage().getUsername().getValue(), sendRequestArgs.getRelayPassword(), newAddress, sendRequestArgs.getAddress().getPort(),
                             sendRequestArgs.getRaiseServerReflexiveCandidates(), nonce,
@@ -704,9 +703,9 @@ namespace valmebex.mitavik
 		{
 			Error error = null;
 			Holder e = new Holder(null);
-			bool flag = tryDispatchStunMessage(context, e);
+			bool dispatched = tryDispatchStunMessage(context, e);
 			error = (Error)e.getValue();
-			if (!flag && !Global.equals(base.getState(), IceGatheringState.tcm))
+			if (!dispatched && !Global.equals(base.getState(), IceGatheringState.tcm))
 			{
 				IAction1 onFailure = context.getOnFailure();
 				if (onFailure != null)
@@ -831,12 +830,12 @@ namespace valmebex.mitavik
 			{
 				return null;
 			}
-			string text = socket.getLocalIPAddress();
-			if (text == null)
+			string ipAddress = socket.getLocalIPAddress();
+			if (ipAddress == null)
 			{
-				text = StringExtensions.empty;
+				ipAddress = StringExtensions.empty;
 			}
-			return new TransportAddress(text, socket.getLocalPort());
+			return new TransportAddress(ipAddress, socket.getLocalPort());
 		}
 		
 		internal override string getLocalIpAddress()
@@ -966,15 +965,14 @@ namespace valmebex.mitavik
 			buffer = (DataBuffer)bufferHolder.getValue();
 			transportAddress = (TransportAddress)transportAddressHolder.getValue();
 			relayed = relayedHolder.getValue();
-			valmebex.mitavik.stun.Message message2 = message;
-			if (message2 != null)
+			if (message != null)
 			{
-				string transactionId = Base64.encodeBuffer(message2.getTransactionId());
+				string transactionId = Base64.encodeBuffer(message.getTransactionId());
 				IceSendRequestSuccessArgs iceSendRequestSuccessArgs = new IceSendRequestSuccessArgs();
 				iceSendRequestSuccessArgs.setRemoteAddress(transportAddress);
-				iceSendRequestSuccessArgs.setResponse(message2);
+				iceSendRequestSuccessArgs.setResponse(message);
 				iceSendRequestSuccessArgs.setRelayed(relayed);
-				if (!_transactionManager.tryTriggerOnResponse(transactionId, iceSendRequestSuccessArgs) && message2 is valmebex.mitavik.stun.BindingRequest)
+				if (!_transactionManager.tryTriggerOnResponse(transactionId, iceSendRequestSuccessArgs) && message is valmebex.mitavik.stun.BindingRequest)
 				{
 					IceCandidate incomingIceCandidate = getLocalHostCandidate();
 					// For relayed traffic the receiving candidate is looked up by the relay
@@ -984,9 +982,9 @@ namespace valmebex.mitavik
 						valmebex.mitavik.TransportAddress transportAddress2 = new valmebex.mitavik.TransportAddress(remoteIPAddress, remotePort);
 						IceLocalRelayedCandidate iceLocalRelayedCandidate = null;
 						Holder v = new Holder(null);
-						bool flag = HashMapExtensions.tryGetValue(_localRelayedCandidates, (object)transportAddress2.toString(), v);
+						bool found = HashMapExtensions.tryGetValue(_localRelayedCandidates, transportAddress2.toString(), v);
 						iceLocalRelayedCandidate = (IceLocalRelayedCandidate) v.getValue();
-						if (!flag)
+						if (!found)
 						{
 							Log.error(StringExtensions.format("Could not find local server relayed candidate matching incoming binding request for remote IP {0} and relay server {1}:{2}.", transportAddress.getIPAddress(), remoteIPAddress, IntegerExtensions.toString(java.lang.Integer.valueOf(remotePort))));
 							if (!Global.equals(base.getState(), IceGatheringState.tcm) && !Global.equals(base.getState(), IceGatheringState.tcn))
@@ -1000,7 +998,7 @@ namespace valmebex.mitavik
 					IAction3 onStunRequest = base.getOnStunRequest();
 					if (onStunRequest != null)
 					{
-						onStunRequest.invoke(message2, incomingIceCandidate, transportAddress);
+						onStunRequest.invoke(message, incomingIceCandidate, transportAddress);
 					}
 				}
 			}
@@ -1012,9 +1010,9 @@ namespace valmebex.mitavik
 					valmebex.mitavik.TransportAddress transportAddress3 = new valmebex.mitavik.TransportAddress(remoteIPAddress, remotePort);
 					IceLocalRelayedCandidate iceLocalRelayedCandidate2 = null;
 					Holder v2 = new Holder(null);
-					bool flag2 = HashMapExtensions.tryGetValue(_localRelayedCandidates, (object)transportAddress3.toString(), v2);
+					bool found = HashMapExtensions.tryGetValue(_localRelayedCandidates, transportAddress3.toString(), v2);
 					iceLocalRelayedCandidate2 = (IceLocalRelayedCandidate) v2.getValue();
-					if (!flag2)
+					if (!found)
 					{
 						Log.error(StringExtensions.format("Could not find local server relayed candidate matching incoming binding request for remote IP {0} and relay server {1}:{2}.", transportAddress.getIPAddress(), remoteIPAddress, IntegerExtensions.toString(java.lang.Integer.valueOf(remotePort))));
 						if (!Global.equals(base.getState(), IceGatheringState.tcm) && !Global.equals(base.getState(), IceGatheringState.tcn))
