@@ -22,13 +22,12 @@ namespace valmebex.mitavik
         public static int castInteger(byte value)
         {
             // Sign-extends, then adds 256 back, so the result is always 0-255. 0xFF gives 255.
-            int num = (sbyte)value;
-            int num2 = num;
-            if (num2 < 0)
+            int result = (sbyte)value;
+            if (result < 0)
             {
-                num2 += 256;
+                result += 256;
             }
-            return num2;
+            return result;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -43,12 +42,12 @@ namespace valmebex.mitavik
         public static byte[] subArray(byte[] array, int offset, int count)
         {
             // Always returns a new array. offset + count must lie within the source.
-            byte[] array2 = new byte[count];
+            byte[] result = new byte[count];
             for (int i = 0; i < count; i++)
             {
-                array2[i] = array[offset + i];
+                result[i] = array[offset + i];
             }
-            return array2;
+            return result;
         }
 
         [LineNumberTable(new byte[] { 159, 63, 66, 110 })]
@@ -70,13 +69,13 @@ namespace valmebex.mitavik
         {
             // Expects an even number of hex digits. Every two characters form one byte, high digit
             // first, so "0aff" gives {0x0A, 0xFF}.
-            int num = s.Length;
-            byte[] array = new byte[num / 2];
-            for (int i = 0; i < num; i += 2)
+            int length = s.Length;
+            byte[] bytes = new byte[length / 2];
+            for (int i = 0; i < length; i += 2)
             {
-                array[i / 2] = (byte)((global::java.lang.Character.digit(s[i], 16) << 4) + global::java.lang.Character.digit(s[i + 1], 16));
+                bytes[i / 2] = (byte)((global::java.lang.Character.digit(s[i], 16) << 4) + global::java.lang.Character.digit(s[i + 1], 16));
             }
-            return array;
+            return bytes;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -103,13 +102,12 @@ namespace valmebex.mitavik
         public static long castLong(byte value)
         {
             // Same 0-255 widening as castInteger, but to long.
-            int num = (sbyte)value;
-            long num2 = num;
-            if (num2 < 0L)
+            long result = (sbyte)value;
+            if (result < 0L)
             {
-                num2 += 256L;
+                result += 256L;
             }
-            return num2;
+            return result;
         }
 
         [LineNumberTable(82)]
@@ -127,12 +125,12 @@ namespace valmebex.mitavik
             {
                 // Masking keeps the value in 0-255. Single-digit results get a leading zero so
                 // each byte takes exactly two lowercase characters, e.g. 10 gives "0a".
-                String text = global::java.lang.Integer.toHexString(array[i] & 0xFF);
-                if (text.Length == 1)
+                String hex = global::java.lang.Integer.toHexString(array[i] & 0xFF);
+                if (hex.Length == 1)
                 {
                     stringBuilder.append('0');
                 }
-                stringBuilder.append(text);
+                stringBuilder.append(hex);
             }
             return stringBuilder.toString();
         }
@@ -147,7 +145,7 @@ namespace valmebex.mitavik
                 // "%8s" left-pads with spaces, and these become zeros: 5 gives "00000101".
                 stringBuilder.append(global::java.lang.String.instancehelper_replace(global::java.lang.String.format("%8s", new object[1]
                 {
-                global::java.lang.Integer.toBinaryString((int)array[i])
+                global::java.lang.Integer.toBinaryString(array[i])
                 }), ' ', '0'));
             }
             return stringBuilder.toString();
@@ -163,15 +161,15 @@ namespace valmebex.mitavik
         public static byte leftShift(byte value, int count)
         {
             // Sign-extends, shifts, then keeps the low 8 bits. 0x41 shifted by 1 gives 0x82.
-            int num = (sbyte)value;
-            return (byte)(num << count);
+            int extended = (sbyte)value;
+            return (byte)(extended << count);
         }
 
         [LineNumberTable(new byte[] { 159, 127, 65, 67 })]
         public static short leftShiftShort(short value, int count)
         {
-            int num = value;
-            return (short)(num << count);
+            int extended = value;
+            return (short)(extended << count);
         }
 
         [LineNumberTable(new byte[] { 159, 119, 97, 68 })]
@@ -179,16 +177,16 @@ namespace valmebex.mitavik
         {
             // The byte is sign-extended before the unsigned shift, so for high-bit bytes ones move
             // in from bit 8. 0x80 shifted by 1 gives 0xC0.
-            int num = (sbyte)value;
-            return (byte)((int)((uint)num >> count));
+            int extended = (sbyte)value;
+            return (byte)((int)((uint)extended >> count));
         }
 
         [LineNumberTable(new byte[] { 159, 116, 65, 67 })]
         public static short rightShiftShort(short value, int count)
         {
             // Sign-extended to 32 bits before the unsigned shift, then cut back to 16 bits.
-            int num = value;
-            return (short)((int)((uint)num >> count));
+            int extended = value;
+            return (short)((int)((uint)extended >> count));
         }
 
         [LineNumberTable(new byte[] { 159, 108, 98, 135, 131, 135, 131, 135, 131, 136, 137, 227, 60, 231, 71 })]
@@ -263,12 +261,12 @@ namespace valmebex.mitavik
             {
                 return false;
             }
-            int num = 1;
+            int equal = 1;
             for (int i = 0; i < array1.Length; i++)
             {
-                num &= ((array1[i] != array2[i]) ? 0 : 1);
+                equal &= ((array1[i] != array2[i]) ? 0 : 1);
             }
-            return 0 != num;
+            return 0 != equal;
         }
 
         [LineNumberTable(new byte[] { 159, 82, 66, 135, 131, 135, 131, 145, 163, 99, 136, 141, 227, 60, 231, 71 })]
@@ -286,12 +284,12 @@ namespace valmebex.mitavik
             {
                 return false;
             }
-            int num = 1;
+            int equal = 1;
             for (int i = 0; i < length; i++)
             {
-                num &= ((array1[offset1 + i] != array2[offset2 + i]) ? 0 : 1);
+                equal &= ((array1[offset1 + i] != array2[offset2 + i]) ? 0 : 1);
             }
-            return 0 != num;
+            return 0 != equal;
         }
 
         [LineNumberTable(new byte[] { 159, 68, 130, 138, 106, 108, 229, 60, 231, 70 })]
@@ -301,9 +299,9 @@ namespace valmebex.mitavik
             // an empty array is left as is.
             for (int i = 0; i < array.Length / 2; i++)
             {
-                int num = array[array.Length - i - 1];
+                int last = array[array.Length - i - 1];
                 array[array.Length - i - 1] = array[i];
-                array[i] = (byte)num;
+                array[i] = (byte)last;
             }
         }
 
@@ -332,19 +330,19 @@ namespace valmebex.mitavik
         [LineNumberTable(new byte[] { 159, 36, 162, 148, 111, 99, 99, 134, 21, 203, 195 })]
         public static byte[] getBinaryBytes(String s)
         {
-            int num = s.Length;
+            int length = s.Length;
             // Every 8 characters are parsed base 2 into one byte. A length not divisible by 8
-            // gives an empty array.
-            if (num % 8 == 0)
+            // gives an empty bytes.
+            if (length % 8 == 0)
             {
-                byte[] array = new byte[s.Length / 8];
-                int num4 = 0;
-                for (int i = 0; i < array.Length; i++)
+                byte[] bytes = new byte[s.Length / 8];
+                int position = 0;
+                for (int i = 0; i < bytes.Length; i++)
                 {
-                    array[i] = (byte)global::java.lang.Integer.parseInt(s.Substring(num4, 8), 2);
-                    num4 += 8;
+                    bytes[i] = (byte)global::java.lang.Integer.parseInt(s.Substring(position, 8), 2);
+                    position += 8;
                 }
-                return array;
+                return bytes;
             }
             return new byte[0];
         }
