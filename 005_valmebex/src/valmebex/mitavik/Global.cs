@@ -119,10 +119,9 @@ namespace valmebex.mitavik {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [LineNumberTable(new byte[] {159, 89, 65, 67, 101, 110, 100, 131})]
         public static int increment(object target, int value, IAction2 set, bool prefix) {
-            int num1 = prefix ? 1 : 0;
-            int num2 = value + 1;
-            set.invoke(target, java.lang.Integer.valueOf(num2));
-            return num1 != 0 ? num2 : value;
+            int result = value + 1;
+            set.invoke(target, java.lang.Integer.valueOf(result));
+            return prefix ? result : value;
         }
 
         /// <summary>
@@ -134,10 +133,9 @@ namespace valmebex.mitavik {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [LineNumberTable(new byte[] {159, 92, 129, 67, 101, 110, 100, 131})]
         public static int decrement(object target, int value, IAction2 set, bool prefix) {
-            int num1 = prefix ? 1 : 0;
-            int num2 = value - 1;
-            set.invoke(target, java.lang.Integer.valueOf(num2));
-            return num1 != 0 ? num2 : value;
+            int result = value - 1;
+            set.invoke(target, java.lang.Integer.valueOf(result));
+            return prefix ? result : value;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -445,11 +443,10 @@ namespace valmebex.mitavik {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [LineNumberTable(new byte[] {159, 102, 129, 70, 102, 110, 100, 131})]
         public static byte decrement(object target, byte value, IAction2 set, bool prefix) {
-            int num1 = (sbyte) value;
-            int num2 = prefix ? 1 : 0;
-            sbyte num3 = (sbyte) ((uint) num1 - 1U);
-            set.invoke(target, java.lang.Byte.valueOf((byte) num3));
-            return num2 != 0 ? (byte) num3 : (byte) num1;
+            int extended = (sbyte) value;
+            sbyte result = (sbyte) ((uint) extended - 1U);
+            set.invoke(target, java.lang.Byte.valueOf((byte) result));
+            return prefix ? (byte) result : (byte) extended;
         }
 
         /// <summary>
@@ -461,11 +458,10 @@ namespace valmebex.mitavik {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [LineNumberTable(new byte[] {159, 99, 65, 70, 102, 110, 100, 131})]
         public static byte increment(object target, byte value, IAction2 set, bool prefix) {
-            int num1 = (sbyte) value;
-            int num2 = prefix ? 1 : 0;
-            sbyte num3 = (sbyte) ((uint) num1 + 1U);
-            set.invoke(target, java.lang.Byte.valueOf((byte) num3));
-            return num2 != 0 ? (byte) num3 : (byte) num1;
+            int extended = (sbyte) value;
+            sbyte result = (sbyte) ((uint) extended + 1U);
+            set.invoke(target, java.lang.Byte.valueOf((byte) result));
+            return prefix ? (byte) result : (byte) extended;
         }
 
         /// <summary>
@@ -476,11 +472,10 @@ namespace valmebex.mitavik {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [LineNumberTable(new byte[] {159, 97, 129, 69, 102, 110, 100, 131})]
         public static short decrement(object target, short value, IAction2 set, bool prefix) {
-            int num1 = (int) value;
-            int num2 = prefix ? 1 : 0;
-            short num3 = (short) ((uint) num1 - 1U);
-            set.invoke(target, java.lang.Short.valueOf(num3));
-            return num2 != 0 ? num3 : (short) num1;
+            int extended = value;
+            short result = (short) ((uint) extended - 1U);
+            set.invoke(target, java.lang.Short.valueOf(result));
+            return prefix ? result : (short) extended;
         }
 
         /// <summary>
@@ -491,11 +486,10 @@ namespace valmebex.mitavik {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [LineNumberTable(new byte[] {159, 94, 65, 69, 102, 110, 100, 131})]
         public static short increment(object target, short value, IAction2 set, bool prefix) {
-            int num1 = (int) value;
-            int num2 = prefix ? 1 : 0;
-            short num3 = (short) ((uint) num1 + 1U);
-            set.invoke(target, java.lang.Short.valueOf(num3));
-            return num2 != 0 ? num3 : (short) num1;
+            int extended = value;
+            short result = (short) ((uint) extended + 1U);
+            set.invoke(target, java.lang.Short.valueOf(result));
+            return prefix ? result : (short) extended;
         }
 
         /// <summary>
@@ -507,10 +501,9 @@ namespace valmebex.mitavik {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [LineNumberTable(new byte[] {159, 87, 129, 67, 102, 110, 100, 131})]
         public static long decrement(object target, long value, IAction2 set, bool prefix) {
-            int num = prefix ? 1 : 0;
-            long num1 = value - 1L;
-            set.invoke(target, java.lang.Long.valueOf(num1));
-            return num != 0 ? num1 : value;
+            long result = value - 1L;
+            set.invoke(target, java.lang.Long.valueOf(result));
+            return prefix ? result : value;
         }
 
         /// <summary>
@@ -522,10 +515,9 @@ namespace valmebex.mitavik {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [LineNumberTable(new byte[] {159, 84, 65, 67, 102, 110, 100, 131})]
         public static long increment(object target, long value, IAction2 set, bool prefix) {
-            int num = prefix ? 1 : 0;
-            long num1 = value + 1L;
-            set.invoke(target, java.lang.Long.valueOf(num1));
-            return num != 0 ? num1 : value;
+            long result = value + 1L;
+            set.invoke(target, java.lang.Long.valueOf(result));
+            return prefix ? result : value;
         }
 
         /// <summary>
@@ -556,39 +548,39 @@ namespace valmebex.mitavik {
                 }
             }
 
-            string str1 = java.lang.System.mapLibraryName(library);
+            string mappedName = java.lang.System.mapLibraryName(library);
             // The temp file name always gets an extra "lib" prefix on top of the mapped name. For
             // example, if "foo" maps to "libfoo.so", the file becomes "liblibfoo.so". The resource
             // lookups below use the mapped name without this prefix.
-            string str2 = "lib" + str1;
+            string fileName = "lib" + mappedName;
             // The target folder is the JVM temp folder, which is created if it is missing. The
             // file name is fixed, so every call writes to the same path.
             string property = java.lang.System.getProperty("java.io.tmpdir");
-            java.io.File file1 = new java.io.File(property);
-            if (!file1.exists())
-                file1.mkdirs();
-            java.io.File file2 = new java.io.File(file1, str2);
+            java.io.File tempFolder = new java.io.File(property);
+            if (!tempFolder.exists())
+                tempFolder.mkdirs();
+            java.io.File libraryFile = new java.io.File(tempFolder, fileName);
             // Removing any earlier copy forces a fresh extraction, so a library left over from an
             // earlier run or from a failed copy is never reused. If the delete fails (for example,
             // because the file is still held open), nothing is loaded and the method returns false.
-            if (file2.exists() && !file2.delete()) {
-                Log.error("Unable to replace " + file2.getAbsolutePath() + " for " + library);
+            if (libraryFile.exists() && !libraryFile.delete()) {
+                Log.error("Unable to replace " + libraryFile.getAbsolutePath() + " for " + library);
                 return false;
             }
             // This is resolved before extraction and outside every try block, so an unsupported
             // system or architecture surfaces as a RuntimeException to the caller rather than as a
             // false result.
             string libraryPath = getLibraryPath();
-            if (!file2.exists()) {
+            if (!libraryFile.exists()) {
                 try {
                     // The embedded resource is tried first under the mapped file name and then
                     // with an added "lib" prefix. If neither exists, the method returns false,
                     // logging only at debug level and leaving no file behind.
                     java.io.InputStream inputStream =
-                        ikvm.@internal.ClassLiteral<Global>.Value.getResourceAsStream(libraryPath + "/" + str1);
+                        ikvm.@internal.ClassLiteral<Global>.Value.getResourceAsStream(libraryPath + "/" + mappedName);
                     if (inputStream == null) {
                         inputStream = ikvm.@internal.ClassLiteral<Global>.Value.getResourceAsStream(libraryPath +
-                            "/lib" + str1);
+                            "/lib" + mappedName);
                         if (inputStream == null) {
                             Log.debug("Unable to load " + library);
                             return false;
@@ -596,7 +588,7 @@ namespace valmebex.mitavik {
                     }
 
                     java.io.BufferedOutputStream bufferedOutputStream =
-                        new java.io.BufferedOutputStream((java.io.OutputStream) new java.io.FileOutputStream(file2));
+                        new java.io.BufferedOutputStream((java.io.OutputStream) new java.io.FileOutputStream(libraryFile));
                     // The resource is copied in chunks of up to 1024 bytes. read returns -1 at the
                     // end of the stream, which ends the loop.
                     byte[] buffer = new byte[1024];
@@ -617,10 +609,10 @@ namespace valmebex.mitavik {
             try {
                 // Loading by absolute path needs the file written above. The caller id stands for
                 // Global in these caller-sensitive calls.
-                java.lang.System.load(file2.getAbsolutePath(), getCallerId());
+                java.lang.System.load(libraryFile.getAbsolutePath(), getCallerId());
             }
             catch (java.lang.UnsatisfiedLinkError ex) {
-                Log.error(("Error loading library " + library + " from " + file2.getAbsolutePath() +
+                Log.error(("Error loading library " + library + " from " + libraryFile.getAbsolutePath() +
                            ".  Error message: " + java.lang.Throwable.instancehelper_getMessage((System.Exception) ex)));
                 java.lang.Throwable.instancehelper_printStackTrace((System.Exception) ex);
                 return false;
