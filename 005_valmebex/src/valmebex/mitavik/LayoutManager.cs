@@ -26,9 +26,8 @@ namespace valmebex.mitavik {
         /// runs.
         /// </summary>
         private void unsetLocalViewUI(object viewObj, object unused) {
-            object obj = viewObj;
             _localView = null;
-            removeView(obj);
+            removeView(viewObj);
             layout();
         }
         /// <summary>
@@ -36,12 +35,11 @@ namespace valmebex.mitavik {
         /// again removes it and then adds it back.
         /// </summary>
         private void setLocalViewUI(object viewObj, object unused) {
-            object obj = viewObj;
-            object obj2 = _localView;
-            if (obj2 != null)
-                removeView(obj2);
-            _localView = obj;
-            addView(obj);
+            object previousView = _localView;
+            if (previousView != null)
+                removeView(previousView);
+            _localView = viewObj;
+            addView(viewObj);
             layout();
         }
         private void layoutOnMainThreadUI(object unused1, object unused2) {
@@ -51,16 +49,16 @@ namespace valmebex.mitavik {
         /// IDs and views pair by position, so views must hold at least as many entries as ids.
         /// </summary>
         private void removeRemoteViewsUI(object idsObj, object viewsObj) {
-            string[] array = (string[])idsObj;
-            java.util.ArrayList arrayList = (java.util.ArrayList)viewsObj;
-            object obj = _remoteViewsLock;
-            lock (obj) {
+            string[] ids = (string[])idsObj;
+            java.util.ArrayList views = (java.util.ArrayList)viewsObj;
+            object remoteViewsLock = _remoteViewsLock;
+            lock (remoteViewsLock) {
                 // _inBatch stops each single removal from laying out, and one layout runs after
                 // the loop. removeRemoteViewUI takes the same lock again on this thread, which a
                 // C# lock allows.
                 _inBatch = true;
-                for (int i = 0; i < valmebex.mitavik.ArrayExtensions.getLength((object[])array); ++i) {
-                    removeRemoteViewUI(array[i], valmebex.mitavik.ArrayListExtensions.getItem(arrayList).get(i));
+                for (int i = 0; i < valmebex.mitavik.ArrayExtensions.getLength((object[])ids); ++i) {
+                    removeRemoteViewUI(ids[i], valmebex.mitavik.ArrayListExtensions.getItem(views).get(i));
                 }
                 _inBatch = false;
                 layout();
@@ -71,36 +69,35 @@ namespace valmebex.mitavik {
         /// getRemoteViewIds lists only IDs that still hold views.
         /// </summary>
         private void removeRemoteViewUI(object idObj, object viewObj) {
-            string str = (string)idObj;
-            object obj = viewObj;
-            object obj2 = _remoteViewsLock;
-            lock (obj2) {
-                java.util.ArrayList arrayList = new java.util.ArrayList();
-                java.util.ArrayList remoteViewsInternal = getRemoteViewsInternal(str);
+            string id = (string)idObj;
+            object remoteViewsLock = _remoteViewsLock;
+            lock (remoteViewsLock) {
+                java.util.ArrayList views = new java.util.ArrayList();
+                java.util.ArrayList remoteViewsInternal = getRemoteViewsInternal(id);
                 if (remoteViewsInternal != null)
-                    valmebex.mitavik.ArrayListExtensions.addRange(arrayList, (java.lang.Iterable)remoteViewsInternal);
+                    valmebex.mitavik.ArrayListExtensions.addRange(views, (java.lang.Iterable)remoteViewsInternal);
                 // Java's remove(Object) drops only the first equal entry. A view added twice under
                 // one ID still has one entry left afterwards.
-                arrayList.remove(obj);
-                removeView(obj);
-                if (valmebex.mitavik.ArrayListExtensions.getCount(arrayList) == 0)
-                    valmebex.mitavik.HashMapExtensions.remove(_remoteViewsTable, str);
+                views.remove(viewObj);
+                removeView(viewObj);
+                if (valmebex.mitavik.ArrayListExtensions.getCount(views) == 0)
+                    valmebex.mitavik.HashMapExtensions.remove(_remoteViewsTable, id);
                 else
-                    valmebex.mitavik.HashMapExtensions.set(valmebex.mitavik.HashMapExtensions.getItem(_remoteViewsTable), str, arrayList);
+                    valmebex.mitavik.HashMapExtensions.set(valmebex.mitavik.HashMapExtensions.getItem(_remoteViewsTable), id, views);
                 if (!_inBatch)
                     layout();
             }
         }
         private void addRemoteViewsUI(object idsObj, object viewsObj) {
-            string[] array = (string[])idsObj;
-            object[] array2 = (object[])viewsObj;
-            object obj = _remoteViewsLock;
-            lock (obj) {
+            string[] ids = (string[])idsObj;
+            object[] views = (object[])viewsObj;
+            object remoteViewsLock = _remoteViewsLock;
+            lock (remoteViewsLock) {
                 // As in removeRemoteViewsUI, single adds skip layout while _inBatch is set, and
                 // one layout follows the loop.
                 _inBatch = true;
-                for (int i = 0; i < valmebex.mitavik.ArrayExtensions.getLength((object[])array); ++i) {
-                    addRemoteViewUI(array[i], array2[i]);
+                for (int i = 0; i < valmebex.mitavik.ArrayExtensions.getLength((object[])ids); ++i) {
+                    addRemoteViewUI(ids[i], views[i]);
                 }
                 _inBatch = false;
                 layout();
@@ -111,20 +108,19 @@ namespace valmebex.mitavik {
         /// list runs newest first. Adding A and then B under one ID gives [B, A].
         /// </summary>
         private void addRemoteViewUI(object idObj, object viewObj) {
-            string str = (string)idObj;
-            object obj = viewObj;
-            object obj2 = _remoteViewsLock;
-            lock (obj2) {
+            string id = (string)idObj;
+            object remoteViewsLock = _remoteViewsLock;
+            lock (remoteViewsLock) {
                 // A fresh list is built and stored in place of the old one. Lists already returned
                 // by getRemoteViewsInternal are the stored objects themselves, so they are never
                 // changed in place.
-                java.util.ArrayList arrayList = new java.util.ArrayList();
-                arrayList.add(obj);
-                java.util.ArrayList remoteViewsInternal = getRemoteViewsInternal(str);
+                java.util.ArrayList views = new java.util.ArrayList();
+                views.add(viewObj);
+                java.util.ArrayList remoteViewsInternal = getRemoteViewsInternal(id);
                 if (remoteViewsInternal != null)
-                    valmebex.mitavik.ArrayListExtensions.addRange(arrayList, (java.lang.Iterable)remoteViewsInternal);
-                addView(obj);
-                valmebex.mitavik.HashMapExtensions.set(valmebex.mitavik.HashMapExtensions.getItem(_remoteViewsTable), str, arrayList);
+                    valmebex.mitavik.ArrayListExtensions.addRange(views, (java.lang.Iterable)remoteViewsInternal);
+                addView(viewObj);
+                valmebex.mitavik.HashMapExtensions.set(valmebex.mitavik.HashMapExtensions.getItem(_remoteViewsTable), id, views);
                 // Inside a batch, the single layout at the end of the batch covers this change.
                 if (!_inBatch)
                     layout();
@@ -166,14 +162,14 @@ namespace valmebex.mitavik {
             if (idValue == null)
                 throw new java.lang.RuntimeException(new java.lang.Exception("The ID cannot be null."));
             java.util.ArrayList result = null;
-            object obj = _remoteViewsLock;
-            lock (obj) {
+            object remoteViewsLock = _remoteViewsLock;
+            lock (remoteViewsLock) {
                 valmebex.mitavik.Holder holder = new valmebex.mitavik.Holder(null);
                 // The holder receives the stored value. When the lookup fails, the result is
                 // forced to null whatever the holder holds.
-                bool flag = valmebex.mitavik.HashMapExtensions.tryGetValue(_remoteViewsTable, (object)idValue, holder);
+                bool found = valmebex.mitavik.HashMapExtensions.tryGetValue(_remoteViewsTable, (object)idValue, holder);
                 result = (java.util.ArrayList)holder.getValue();
-                if (!flag)
+                if (!found)
                     result = null;
             }
             return result;
@@ -202,16 +198,16 @@ namespace valmebex.mitavik {
         /// IDs were added.
         /// </summary>
         public virtual string[] getRemoteViewIds() {
-            java.util.ArrayList arrayList = new java.util.ArrayList();
-            object obj = _remoteViewsLock;
-            lock (obj) {
+            java.util.ArrayList ids = new java.util.ArrayList();
+            object remoteViewsLock = _remoteViewsLock;
+            lock (remoteViewsLock) {
                 java.util.Iterator iterator = valmebex.mitavik.HashMapExtensions.getKeys(_remoteViewsTable).iterator();
                 while (iterator.hasNext()) {
-                    string str = (string)iterator.next();
-                    arrayList.add(str);
+                    string id = (string)iterator.next();
+                    ids.add(id);
                 }
             }
-            return (string[])arrayList.toArray(new string[0]);
+            return (string[])ids.toArray(new string[0]);
         }
         /// <summary>
         /// The result has one entry per ID, in the same order, with null for IDs that have no
@@ -221,11 +217,10 @@ namespace valmebex.mitavik {
             if (ids == null)
                 throw new java.lang.RuntimeException(new java.lang.Exception("Could not get remote views. The IDs cannot be null."));
             java.util.ArrayList arrayList = new java.util.ArrayList();
-            object obj = _remoteViewsLock;
-            lock (obj) {
-                string[] array = ids;
-                for (int i = 0; i < array.Length; ++i) {
-                    string idValue = array[i];
+            object remoteViewsLock = _remoteViewsLock;
+            lock (remoteViewsLock) {
+                for (int i = 0; i < ids.Length; ++i) {
+                    string idValue = ids[i];
                     arrayList.add(getRemoteView(idValue));
                 }
             }
