@@ -106,15 +106,15 @@ namespace valmebex.mitavik
 
         private static long bytesToLong(byte[] bytes)
         {
-            int num = 0;
+            int padByte = 0;
             // When the top bit of the first byte is set the value is negative in two's complement,
             // so the padding bytes become 0xff to keep the sign; for example FF 7F pads to -129
             // rather than 65407. The array must hold at least one byte.
             if ((((bytes[0] & 0xff) & 0x80) == 0x80))
             {
-                num = 0xff;
+                padByte = 0xff;
             }
-            return Binary.fromBytes64(pad(bytes, 8, num), 0, false);
+            return Binary.fromBytes64(pad(bytes, 8, padByte), 0, false);
         }
 
         public Asn1Integer(byte[] value)
@@ -124,26 +124,26 @@ namespace valmebex.mitavik
 
         private static byte[] longToBytes(long longValue)
         {
-            int num = 0;
+            int length = 0;
             // This picks the smallest of 1, 2, 4 or 8 bytes whose signed range holds the value;
             // for example 200 needs 2 bytes because one signed byte stops at 127.
             if ((longValue > 0x7fffffffL) || (longValue < -2147483648L))
             {
-                num = 8;
+                length = 8;
             }
             else if ((longValue > 0x7fff) || (longValue < -32768L))
             {
-                num = 4;
+                length = 4;
             }
             else if ((longValue > 0x7f) || (longValue < -128L))
             {
-                num = 2;
+                length = 2;
             }
             else
             {
-                num = 1;
+                length = 1;
             }
-            return trim(Binary.toBytes64(longValue, false), num, num);
+            return trim(Binary.toBytes64(longValue, false), length, length);
         }
 
         public Asn1Integer()
@@ -263,46 +263,46 @@ namespace valmebex.mitavik
             // The first byte packs the first two arcs as 40 * first + second, so 0x2A (42) gives
             // arcs 1 and 2; a value of 80 or more always means first arc 2. Contents must hold at
             // least one byte, since index 0 is read unconditionally.
-            int num = (sbyte)contents[0];
-            int num2 = 0;
-            if (num >= 40)
+            int firstByte = (sbyte)contents[0];
+            int firstArc = 0;
+            if (firstByte >= 40)
             {
-                if (num < 80)
+                if (firstByte < 80)
                 {
-                    num2 = 1;
+                    firstArc = 1;
                 }
                 else
                 {
-                    num2 = 2;
+                    firstArc = 2;
                 }
             }
-            int num3 = num - (40 * num2);
-            int num4 = 1;
-            int num5 = 2;
+            int secondArc = firstByte - (40 * firstArc);
+            int offset = 1;
+            int arcCount = 2;
             // The first pass only counts the base-128 arcs so the array can be sized; a zero
             // length from getLength128 rejects the whole identifier with null.
-            while (num4 < contents.Length)
+            while (offset < contents.Length)
             {
-                int num6 = getLength128(contents, num4);
-                if (num6 == 0)
+                int length = getLength128(contents, offset);
+                if (length == 0)
                 {
                     return null;
                 }
-                num5++;
-                num4 += num6;
+                arcCount++;
+                offset += length;
             }
-            long[] numArray = new long[num5];
-            numArray[0] = num2;
-            numArray[1] = num3;
+            long[] arcs = new long[arcCount];
+            arcs[0] = firstArc;
+            arcs[1] = secondArc;
             // The second pass walks the same offsets again, this time decoding each arc.
-            num4 = 1;
-            for (int i = 2; i < num5; i++)
+            offset = 1;
+            for (int i = 2; i < arcCount; i++)
             {
-                int len = getLength128(contents, num4);
-                numArray[i] = decode128Long(contents, num4, len);
-                num4 += len;
+                int len = getLength128(contents, offset);
+                arcs[i] = decode128Long(contents, offset, len);
+                offset += len;
             }
-            return new Asn1ObjectIdentifier(numArray);
+            return new Asn1ObjectIdentifier(arcs);
         }
 
         public virtual void setValues(long[] value)
@@ -357,23 +357,23 @@ namespace valmebex.mitavik
                 Log.error("Object identifiers must have at least two values.");
                 return null;
             }
-            long num = this.getValues()[0];
-            if ((num < 0L) || (num > 2L))
+            long firstArc = this.getValues()[0];
+            if ((firstArc < 0L) || (firstArc > 2L))
             {
                 Log.error("The first value in an object identifier is limited to values 0, 1, and 2.");
                 return null;
             }
-            long num2 = this.getValues()[1];
+            long secondArc = this.getValues()[1];
             // The 0..39 limit lets the first two arcs share one byte without ambiguity; when the
             // first arc is 2 the second is not range-checked here.
-            if (((num == 0L) || (num == 1L)) && ((num2 < 0L) || (num2 > 0x27L)))
+            if (((firstArc == 0L) || (firstArc == 1L)) && ((secondArc < 0L) || (secondArc > 0x27L)))
             {
                 Log.error("The second value in an object identifier is limited to the range 0 to 39 when the first value is 0 or 1.");
                 return null;
             }
             ByteCollection bytes = new ByteCollection();
             // For 1.2.840 this byte is 40 * 1 + 2 = 42, and 840 then follows in base-128 form.
-            bytes.add((byte)((40L * num) + num2));
+            bytes.add((byte)((40L * firstArc) + secondArc));
             for (int i = 2; i < this.getValues().Length; i++)
             {
                 bytes.addRange(encode128Long(this.getValues()[i]));
@@ -392,9 +392,9 @@ namespace valmebex.mitavik
         public override string toString()
         {
             ArrayList list = new ArrayList();
-            foreach (long num in this.getValues())
+            foreach (long arc in this.getValues())
             {
-                list.add(LongExtensions.toString(Long.valueOf(num)));
+                list.add(LongExtensions.toString(Long.valueOf(arc)));
             }
             // The arcs are joined with dots, as in "1.2.840".
             return StringExtensions.join(".", (string[])list.toArray(new string[0]));

@@ -38,15 +38,15 @@ namespace valmebex.mitavik.stun
 				throw new global::java.lang.RuntimeException(ex);
 			}
 			// Offset 2 is the 16-bit message length field in the header.
-			int num = 2;
-			int num2 = this.getMessageBuffer().read16(num);
+			int lengthOffset = 2;
+			int originalLength = this.getMessageBuffer().read16(lengthOffset);
 			bool result;
 			try
 			{
 				// Sign with the header length field set to the body length plus this attribute, as
 				// if the message ended here. 20 is the header size. With a 52-byte message buffer
 				// and a getLength() of 24, the field becomes 52 - 20 + 24 = 56.
-				this.getMessageBuffer().write16(this.getMessageBuffer().getLength() - 20 + this.getLength(), num);
+				this.getMessageBuffer().write16(this.getMessageBuffer().getLength() - 20 + this.getLength(), lengthOffset);
 				// The check uses the key passed in, not the stored key, so a parsed attribute can
 				// be checked without one. A missing received value always gives false.
 				result = (this._valueBuffer != null && this._valueBuffer.sequenceEquals(MacContextBase.compute(MacType.HmacSha1, DataBuffer.wrap(keyBuffer), this.getMessageBuffer())));
@@ -55,7 +55,7 @@ namespace valmebex.mitavik.stun
 			{
 				// The finally block puts back the original length even if the MAC throws, so the
 				// shared message buffer is never left patched.
-				this.getMessageBuffer().write16(num2, num);
+				this.getMessageBuffer().write16(originalLength, lengthOffset);
 			}
 			return result;
 		}
@@ -139,20 +139,20 @@ namespace valmebex.mitavik.stun
 				global::java.lang.Exception ex2 = new global::java.lang.Exception("Message buffer must be set before writing message-integrity attribute.");
 				throw new global::java.lang.RuntimeException(ex2);
 			}
-			int num = 2;
-			int num2 = this.getMessageBuffer().read16(num);
+			int lengthOffset = 2;
+			int originalLength = this.getMessageBuffer().read16(lengthOffset);
 			try
 			{
 				// The same length patch as in isValid, so a signature written here and one checked
 				// there cover the same bytes.
-				this.getMessageBuffer().write16(this.getMessageBuffer().getLength() - 20 + this.getLength(), num);
+				this.getMessageBuffer().write16(this.getMessageBuffer().getLength() - 20 + this.getLength(), lengthOffset);
 				buffer.write(MacContextBase.compute(MacType.HmacSha1, DataBuffer.wrap(this._keyBuffer), this.getMessageBuffer()), offset);
 			}
 			finally
 			{
 				// The caller's message buffer must keep its original length field after writing,
 				// whether or not the MAC succeeded.
-				this.getMessageBuffer().write16(num2, num);
+				this.getMessageBuffer().write16(originalLength, lengthOffset);
 			}
 		}
 	}
@@ -322,14 +322,14 @@ namespace valmebex.mitavik.stun
 		})]
 		public override string getDescription()
 		{
-			string text = base.getErrorCode().toString();
+			string code = base.getErrorCode().toString();
 			// The default is stored on the error, so later getMessage calls no longer return null.
 			if (base.getMessage() == null)
 			{
 				base.setMessage("Server responded with 432 Missing Username.");
 			}
 			string message = base.getMessage();
-			return valmebex.StringExtensions.concat(text, " ", global::java.lang.String.instancehelper_trim(message));
+			return valmebex.StringExtensions.concat(code, " ", global::java.lang.String.instancehelper_trim(message));
 		}
 
 		[LineNumberTable(new byte[] {
@@ -368,15 +368,15 @@ namespace valmebex.mitavik.stun
 		{
 			// Decoding starts at getIndex() + offset because the buffer may be a view into a
 			// larger array. Surrounding whitespace and trailing NUL characters are removed.
-			string text = global::java.lang.String.instancehelper_trim(valmebex.mitavik.Utf8.decode(buffer.getData(), buffer.getIndex() + offset, length));
-			while (global::java.lang.String.instancehelper_endsWith(text, "\0"))
+			string value = global::java.lang.String.instancehelper_trim(valmebex.mitavik.Utf8.decode(buffer.getData(), buffer.getIndex() + offset, length));
+			while (global::java.lang.String.instancehelper_endsWith(value, "\0"))
 			{
-				text = valmebex.StringExtensions.substring(text, 0, valmebex.StringExtensions.getLength(text) - 1);
+				value = valmebex.StringExtensions.substring(value, 0, valmebex.StringExtensions.getLength(value) - 1);
 			}
 			// setValue still applies, so a received nonce over 127 characters throws instead of
 			// being accepted.
 			NonceAttribute nonceAttribute = new NonceAttribute();
-			nonceAttribute.setValue(text);
+			nonceAttribute.setValue(value);
 			return nonceAttribute;
 		}
 
@@ -463,13 +463,13 @@ namespace valmebex.mitavik.stun
 		{
 			// The same decoding as the nonce: whitespace and trailing NULs are removed, and
 			// setValue rejects more than 127 characters.
-			string text = global::java.lang.String.instancehelper_trim(valmebex.mitavik.Utf8.decode(buffer.getData(), buffer.getIndex() + offset, length));
-			while (global::java.lang.String.instancehelper_endsWith(text, "\0"))
+			string value = global::java.lang.String.instancehelper_trim(valmebex.mitavik.Utf8.decode(buffer.getData(), buffer.getIndex() + offset, length));
+			while (global::java.lang.String.instancehelper_endsWith(value, "\0"))
 			{
-				text = valmebex.StringExtensions.substring(text, 0, valmebex.StringExtensions.getLength(text) - 1);
+				value = valmebex.StringExtensions.substring(value, 0, valmebex.StringExtensions.getLength(value) - 1);
 			}
 			RealmAttribute realmAttribute = new RealmAttribute();
-			realmAttribute.setValue(text);
+			realmAttribute.setValue(value);
 			return realmAttribute;
 		}
 
@@ -541,15 +541,15 @@ namespace valmebex.mitavik.stun
 		})]
 		public override string getDescription()
 		{
-			string text = base.getErrorCode().toString();
-			// Stores the default text on first use. The message is trimmed before it is joined to
-			// the code text.
+			string code = base.getErrorCode().toString();
+			// Stores the default code on first use. The message is trimmed before it is joined to
+			// the code code.
 			if (base.getMessage() == null)
 			{
 				base.setMessage("Server responded with 500 Server Error.");
 			}
 			string message = base.getMessage();
-			return valmebex.StringExtensions.concat(text, " ", global::java.lang.String.instancehelper_trim(message));
+			return valmebex.StringExtensions.concat(code, " ", global::java.lang.String.instancehelper_trim(message));
 		}
 
 		[LineNumberTable(new byte[] {
@@ -574,13 +574,13 @@ namespace valmebex.mitavik.stun
 		{
 			// The same decoding as the nonce and realm. A received label over 127 characters makes
 			// readValueFrom throw.
-			string text = global::java.lang.String.instancehelper_trim(valmebex.mitavik.Utf8.decode(buffer.getData(), buffer.getIndex() + offset, length));
-			while (global::java.lang.String.instancehelper_endsWith(text, "\0"))
+			string value = global::java.lang.String.instancehelper_trim(valmebex.mitavik.Utf8.decode(buffer.getData(), buffer.getIndex() + offset, length));
+			while (global::java.lang.String.instancehelper_endsWith(value, "\0"))
 			{
-				text = valmebex.StringExtensions.substring(text, 0, valmebex.StringExtensions.getLength(text) - 1);
+				value = valmebex.StringExtensions.substring(value, 0, valmebex.StringExtensions.getLength(value) - 1);
 			}
 			SoftwareAttribute softwareAttribute = new SoftwareAttribute();
-			softwareAttribute.setValue(text);
+			softwareAttribute.setValue(value);
 			return softwareAttribute;
 		}
 
@@ -669,14 +669,14 @@ namespace valmebex.mitavik.stun
 		})]
 		public override string getDescription()
 		{
-			string text = base.getErrorCode().toString();
-			// The lazy default changes the error itself, not just the returned text.
+			string code = base.getErrorCode().toString();
+			// The lazy default changes the error itself, not just the returned code.
 			if (base.getMessage() == null)
 			{
 				base.setMessage("Server responded with 430 Stale Credentials.");
 			}
 			string message = base.getMessage();
-			return valmebex.StringExtensions.concat(text, " ", global::java.lang.String.instancehelper_trim(message));
+			return valmebex.StringExtensions.concat(code, " ", global::java.lang.String.instancehelper_trim(message));
 		}
 
 		[LineNumberTable(new byte[] {
@@ -745,9 +745,9 @@ namespace valmebex.mitavik.stun
 		})]
 		public override string getDescription()
 		{
-			string text = base.getErrorCode().toString();
+			string code = base.getErrorCode().toString();
 			// A null message is replaced here, so after the first call getMessage returns the
-			// default text instead of null.
+			// default code instead of null.
 			if (base.getMessage() == null)
 			{
 				base.setMessage("Server responded with 438 Stale Nonce.");
@@ -755,7 +755,7 @@ namespace valmebex.mitavik.stun
 			string message = base.getMessage();
 			// Appends the nonce and realm values. Either one shows as "missing" when null, for
 			// example "... Nonce: abc Realm: missing".
-			return valmebex.StringExtensions.concat(valmebex.StringExtensions.concat(valmebex.StringExtensions.concat(text, " ", global::java.lang.String.instancehelper_trim(message)), " Nonce: ", (this.getNonce() == null) ? "missing" : this.getNonce().getValue()), " Realm: ", (this.getRealm() == null) ? "missing" : this.getRealm().getValue());
+			return valmebex.StringExtensions.concat(valmebex.StringExtensions.concat(valmebex.StringExtensions.concat(code, " ", global::java.lang.String.instancehelper_trim(message)), " Nonce: ", (this.getNonce() == null) ? "missing" : this.getNonce().getValue()), " Realm: ", (this.getRealm() == null) ? "missing" : this.getRealm().getValue());
 		}
 
 		[LineNumberTable(new byte[] {
