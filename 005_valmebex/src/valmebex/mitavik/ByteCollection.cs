@@ -126,10 +126,10 @@ namespace valmebex.mitavik {
 		
 		private void @remove(int length, int position) {
 			if (_list != null) {
-				int num = position + length;
-				int num2 = _length - num;
+				int end = position + length;
+				int tailLength = _length - end;
 				// Shifts the tail left over the removed bytes. Capacity is unchanged.
-				fmj.ByteCodeHelper.arraycopy_primitive_1(_list, num, _list, position, num2);
+				fmj.ByteCodeHelper.arraycopy_primitive_1(_list, end, _list, position, tailLength);
 				_length -= length;
 			}
 		}
@@ -142,11 +142,11 @@ namespace valmebex.mitavik {
 				_length = 1;
 			}
 			else {
-				int num2 = _length + 1;
-				if (num2 > _list.Length) {
-					byte[] array = createBiggerArray(num2);
-					fmj.ByteCodeHelper.arraycopy_primitive_1(_list, 0, array, 0, _list.Length);
-					_list = array;
+				int newLength = _length + 1;
+				if (newLength > _list.Length) {
+					byte[] biggerList = createBiggerArray(newLength);
+					fmj.ByteCodeHelper.arraycopy_primitive_1(_list, 0, biggerList, 0, _list.Length);
+					_list = biggerList;
 				}
 				_list[_length] = value;
 				_length++;
@@ -162,11 +162,11 @@ namespace valmebex.mitavik {
 					_length = length;
 				}
 				else {
-					int num = _length + length;
-					if (num > _list.Length) {
-						byte[] array = createBiggerArray(num);
-						fmj.ByteCodeHelper.arraycopy_primitive_1(_list, 0, array, 0, _list.Length);
-						_list = array;
+					int newLength = _length + length;
+					if (newLength > _list.Length) {
+						byte[] biggerList = createBiggerArray(newLength);
+						fmj.ByteCodeHelper.arraycopy_primitive_1(_list, 0, biggerList, 0, _list.Length);
+						_list = biggerList;
 					}
 					fmj.ByteCodeHelper.arraycopy_primitive_1(buffer, 0, _list, _length, length);
 					_length += length;
@@ -182,24 +182,22 @@ namespace valmebex.mitavik {
 					_length = length;
 				}
 				else {
-					int num = position;
-					int num2 = _length - num;
-					int num3 = _length + length;
-					if (num3 > _list.Length) {
-						byte[] array = createBiggerArray(num3);
-						int num4 = 0;
-						int num5 = position;
-						fmj.ByteCodeHelper.arraycopy_primitive_1(_list, 0, array, 0, num5);
-						num4 += num5;
-						fmj.ByteCodeHelper.arraycopy_primitive_1(buffer, 0, array, num4, length);
-						num4 += length;
-						fmj.ByteCodeHelper.arraycopy_primitive_1(_list, num, array, num4, num2);
-						_list = array;
+					int tailLength = _length - position;
+					int newLength = _length + length;
+					if (newLength > _list.Length) {
+						byte[] biggerList = createBiggerArray(newLength);
+						int writeIndex = 0;
+						fmj.ByteCodeHelper.arraycopy_primitive_1(_list, 0, biggerList, 0, position);
+						writeIndex += position;
+						fmj.ByteCodeHelper.arraycopy_primitive_1(buffer, 0, biggerList, writeIndex, length);
+						writeIndex += length;
+						fmj.ByteCodeHelper.arraycopy_primitive_1(_list, position, biggerList, writeIndex, tailLength);
+						_list = biggerList;
 					}
 					else {
 						// The tail moves right first, so copying the buffer in does not overwrite
 						// bytes still to be moved.
-						fmj.ByteCodeHelper.arraycopy_primitive_1(_list, num, _list, position + length, num2);
+						fmj.ByteCodeHelper.arraycopy_primitive_1(_list, position, _list, position + length, tailLength);
 						fmj.ByteCodeHelper.arraycopy_primitive_1(buffer, 0, _list, position, length);
 					}
 					_length += length;
@@ -210,11 +208,11 @@ namespace valmebex.mitavik {
 		private byte[] createBiggerArray(int minLength) {
 			// Doubles the current capacity until it fits. For example, capacity 4 needing 9 gives
 			// 8, then 16.
-			int num = global::System.Math.Max(_list.Length, 1);
-			while (num < minLength) {
-				num *= 2;
+			int capacity = global::System.Math.Max(_list.Length, 1);
+			while (capacity < minLength) {
+				capacity *= 2;
 			}
-			return new byte[num];
+			return new byte[capacity];
 		}
 		
 		public virtual byte[] getRange(int index, int count) {

@@ -53,10 +53,9 @@ namespace valmebex.mitavik
             MediaStreamStats[] mediaStreams = this.getMediaStreams();
             if (mediaStreams != null)
             {
-                MediaStreamStats[] array = mediaStreams;
-                for (int i = 0; i < array.Length; i++)
+                for (int i = 0; i < mediaStreams.Length; i++)
                 {
-                    MediaStreamStats mediaStreamStats = array[i];
+                    MediaStreamStats mediaStreamStats = mediaStreams[i];
                     if (Global.equals(mediaStreamStats.getType(), StreamType.urm))
                         arrayList.add(mediaStreamStats);
                 }
@@ -80,17 +79,15 @@ namespace valmebex.mitavik
         {
             ArrayList arrayList = new ArrayList();
             MediaStreamStats[] mediaStreams = this.getMediaStreams();
-            MediaStreamStats[] array;
-            int num;
-            int num2;
+            int count;
+            int index;
             MediaStreamStats mediaStreamStats;
             if (mediaStreams != null)
             {
-                array = mediaStreams;
-                num = array.Length;
-                for (num2 = 0; num2 < num; num2++)
+                count = mediaStreams.Length;
+                for (index = 0; index < count; index++)
                 {
-                    mediaStreamStats = array[num2];
+                    mediaStreamStats = mediaStreams[index];
                     arrayList.add(mediaStreamStats);
                 }
             }
@@ -117,10 +114,9 @@ namespace valmebex.mitavik
             MediaStreamStats[] mediaStreams = this.getMediaStreams();
             if (mediaStreams != null)
             {
-                MediaStreamStats[] array = mediaStreams;
-                for (int i = 0; i < array.Length; i++)
+                for (int i = 0; i < mediaStreams.Length; i++)
                 {
-                    MediaStreamStats mediaStreamStats = array[i];
+                    MediaStreamStats mediaStreamStats = mediaStreams[i];
                     if (Global.equals(mediaStreamStats.getType(), StreamType.urn))
                         arrayList.add(mediaStreamStats);
                 }
@@ -138,14 +134,13 @@ namespace valmebex.mitavik
             // Base properties are read first. Keys other than the two below are left to the base
             // class, and a null key is ignored here.
             base.deserializeProperties(key, valueJson);
-            string text = key;
-            if (text != null)
+            if (key != null)
             {
                 // "mediaStreams" holds a JSON array and "dataStream" a single object. Each
                 // replaces any earlier value.
-                if (!Global.equals(text, "mediaStreams"))
+                if (!Global.equals(key, "mediaStreams"))
                 {
-                    if (Global.equals(text, "dataStream"))
+                    if (Global.equals(key, "dataStream"))
                     {
                         this.setDataStream(DataStreamStats.fromJson(valueJson));
                     }
@@ -181,10 +176,9 @@ namespace valmebex.mitavik
             StreamStats[] streams = this.getStreams();
             if (streams != null)
             {
-                StreamStats[] array = streams;
-                for (int i = 0; i < array.Length; i++)
+                for (int i = 0; i < streams.Length; i++)
                 {
-                    StreamStats streamStats = array[i];
+                    StreamStats streamStats = streams[i];
                     if (streamStats.getIsHost())
                         return true;
                 }
@@ -205,10 +199,9 @@ namespace valmebex.mitavik
             StreamStats[] streams = this.getStreams();
             if (streams != null)
             {
-                StreamStats[] array = streams;
-                for (int i = 0; i < array.Length; i++)
+                for (int i = 0; i < streams.Length; i++)
                 {
-                    StreamStats streamStats = array[i];
+                    StreamStats streamStats = streams[i];
                     if (streamStats.getIsReflexive())
                         return true;
                 }
@@ -229,10 +222,9 @@ namespace valmebex.mitavik
             StreamStats[] streams = this.getStreams();
             if (streams != null)
             {
-                StreamStats[] array = streams;
-                for (int i = 0; i < array.Length; i++)
+                for (int i = 0; i < streams.Length; i++)
                 {
-                    StreamStats streamStats = array[i];
+                    StreamStats streamStats = streams[i];
                     if (streamStats.getIsRelayed())
                         return true;
                 }
@@ -253,8 +245,8 @@ namespace valmebex.mitavik
             MediaStreamStats[] mediaStreams = this.getMediaStreams();
             if (mediaStreams == null)
                 return null;
-            int num = mediaStreams.Length;
-            for (int i = 0; i < num; i++)
+            int count = mediaStreams.Length;
+            for (int i = 0; i < count; i++)
             {
                 MediaStreamStats mediaStreamStats = mediaStreams[i];
                 if (Global.equals(mediaStreamStats.getId(), mediaStreamId))
