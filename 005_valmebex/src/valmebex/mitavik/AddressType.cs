@@ -117,8 +117,7 @@ namespace valmebex.mitavik
 			Iterator iterator = EnumSet.allOf(ClassLiteral<AddressType>.Value).iterator();
 			while (true)
 			{
-				bool flag = !iterator.hasNext();
-				if (flag)
+				if (!iterator.hasNext())
 				{
 					break;
 				}

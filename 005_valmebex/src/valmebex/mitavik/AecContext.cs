@@ -77,22 +77,19 @@ namespace valmebex.mitavik
 			this._destroyed = false;
 			this._destroyLock = new Object();
 			this.setProcessor(this.createProcessor());
-			bool flag = this.getProcessor() == null;
-			if (flag)
+			if (this.getProcessor() == null)
 			{
 				Exception ex = new Exception("AEC processor cannot be null.");
 				throw new RuntimeException(ex);
 			}
 			this.setOutputMixerSink(this.createOutputMixerSink(this.getProcessor().getConfig()));
-			bool flag2 = this.getOutputMixerSink() == null;
-			if (flag2)
+			if (this.getOutputMixerSink() == null)
 			{
 				Exception ex2 = new Exception("AEC output mixer sink cannot be null.");
 				throw new RuntimeException(ex2);
 			}
 			this.setOutputMixer(this.createOutputMixer(this.getProcessor().getConfig()));
-			bool flag3 = this.getOutputMixer() == null;
-			if (flag3)
+			if (this.getOutputMixer() == null)
 			{
 				Exception ex3 = new Exception("AEC output mixer cannot be null.");
 				throw new RuntimeException(ex3);

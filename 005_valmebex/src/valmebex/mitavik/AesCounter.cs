@@ -29,8 +29,7 @@ namespace valmebex.mitavik
 		{
 			// Bytes 0-7 are built only on the first call, from that call's ssrc. Later calls keep
 			// them, so one instance serves a single SSRC.
-			bool flag = this._counterData == null;
-			if (flag)
+			if (this._counterData == null)
 			{
 				this._counterData = new byte[16];
 				for (int i = 0; i < 4; i++)
@@ -38,13 +37,13 @@ namespace valmebex.mitavik
 					this._counterData[i] = this._offset[i];
 				}
 				Binary.toBytes32(ssrc, false, this._ssrcBytes, 0);
-				int num = 0;
-				int num2 = 4;
-				while (num < ArrayExtensions.getLength(this._ssrcBytes))
+				int ssrcIndex = 0;
+				int counterIndex = 4;
+				while (ssrcIndex < ArrayExtensions.getLength(this._ssrcBytes))
 				{
-					this._counterData[num2] = (byte)(this._offset[num2] ^ this._ssrcBytes[num]);
-					num++;
-					num2++;
+					this._counterData[counterIndex] = (byte)(this._offset[counterIndex] ^ this._ssrcBytes[ssrcIndex]);
+					ssrcIndex++;
+					counterIndex++;
 				}
 			}
 			// Bytes 8-13 are the salt XOR the low 48 bits of packetIndex. For example, index
@@ -59,28 +58,27 @@ namespace valmebex.mitavik
 			this._counterData[14] = this._offset[14];
 			this._counterData[15] = this._offset[15];
 			// Rounds up to whole 16-byte blocks. For example, 20 bytes gives 32.
-			int num3 = buffer.getLength() / 16 * 16;
-			bool flag2 = num3 < buffer.getLength();
-			if (flag2)
+			int keystreamLength = buffer.getLength() / 16 * 16;
+			if (keystreamLength < buffer.getLength())
 			{
-				num3 += 16;
+				keystreamLength += 16;
 			}
-			bool flag3 = this._context.generateKeystream(this._output, num3, this._counterData);
+			bool generated = this._context.generateKeystream(this._output, keystreamLength, this._counterData);
 			DataBuffer result;
-			if (flag3)
+			if (generated)
 			{
 				// Only buffer-length bytes are used. The result shares _output, so the next call
 				// overwrites it, and buffers cannot exceed 65536 bytes.
 				DataBuffer dataBuffer = DataBuffer.wrap(this._output.getData(), this._output.getIndex(), buffer.getLength());
 				byte[] data = dataBuffer.getData();
-				int num4 = dataBuffer.getIndex();
+				int outputIndex = dataBuffer.getIndex();
 				byte[] data2 = buffer.getData();
-				int num5 = buffer.getIndex();
+				int inputIndex = buffer.getIndex();
 				for (int j = 0; j < dataBuffer.getLength(); j++)
 				{
-					data[num4] = (byte)(data[num4] ^ data2[num5]);
-					num4++;
-					num5++;
+					data[outputIndex] = (byte)(data[outputIndex] ^ data2[inputIndex]);
+					outputIndex++;
+					inputIndex++;
 				}
 				result = dataBuffer;
 			}
@@ -93,14 +91,12 @@ namespace valmebex.mitavik
 
 		public AesCounter(DataBuffer key, DataBuffer salt)
 		{
-			bool flag = key.getLength() != 16;
-			if (flag)
+			if (key.getLength() != 16)
 			{
 				Exception ex = new Exception("Invalid key length.");
 				throw new RuntimeException(ex);
 			}
-			bool flag2 = salt.getLength() != 14;
-			if (flag2)
+			if (salt.getLength() != 14)
 			{
 				Exception ex2 = new Exception("Invalid salt length.");
 				throw new RuntimeException(ex2);
@@ -124,8 +120,7 @@ namespace valmebex.mitavik
 
 		public virtual void clear()
 		{
-			bool flag = this._context != null;
-			if (flag)
+			if (this._context != null)
 			{
 				this._context.clear();
 				this._context = null;
@@ -146,7 +141,7 @@ namespace valmebex.mitavik
 		/// </summary>
 		public virtual DataBuffer generate(byte label, int length)
 		{
-			byte[] array = new byte[]
+			byte[] labelBlock = new byte[]
 			{
 				0,
 				0,
@@ -165,18 +160,17 @@ namespace valmebex.mitavik
 				0,
 				0
 			};
-			byte[] array2 = new byte[16];
-			for (int i = 0; i < ArrayExtensions.getLength(array2); i++)
+			byte[] counter = new byte[16];
+			for (int i = 0; i < ArrayExtensions.getLength(counter); i++)
 			{
-				array2[i] = (byte)(this._offset[i] ^ array[i]);
+				counter[i] = (byte)(this._offset[i] ^ labelBlock[i]);
 			}
-			int num = length / 16 * 16;
-			bool flag = num < length;
-			if (flag)
+			int keystreamLength = length / 16 * 16;
+			if (keystreamLength < length)
 			{
-				num += 16;
+				keystreamLength += 16;
 			}
-			DataBuffer dataBuffer = DataBuffer.allocate(num);
+			DataBuffer dataBuffer = DataBuffer.allocate(keystreamLength);
 			AesCounterContext aesCounterContext = null;
 			try
 			{
@@ -189,8 +183,7 @@ namespace valmebex.mitavik
 			}
 			try
 			{
-				bool flag2 = !aesCounterContext.generateKeystream(dataBuffer, num, array2);
-				if (flag2)
+				if (!aesCounterContext.generateKeystream(dataBuffer, keystreamLength, counter))
 				{
 					return DataBuffer.getEmpty();
 				}

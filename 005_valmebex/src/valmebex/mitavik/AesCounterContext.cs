@@ -57,25 +57,23 @@ namespace valmebex.mitavik
 		/// </summary>
 		private static void incrementCounter(byte[] counter)
 		{
-			int num = BitAssistant.castInteger(counter[15]);
-			bool flag = num == 255;
-			if (flag)
+			int lowByte = BitAssistant.castInteger(counter[15]);
+			if (lowByte == 255)
 			{
 				counter[15] = 0;
-				int num2 = BitAssistant.castInteger(counter[14]);
-				bool flag2 = num2 == 255;
-				if (flag2)
+				int highByte = BitAssistant.castInteger(counter[14]);
+				if (highByte == 255)
 				{
 					counter[14] = 0;
 				}
 				else
 				{
-					counter[14] = (byte)(num2 + 1);
+					counter[14] = (byte)(highByte + 1);
 				}
 			}
 			else
 			{
-				counter[15] = (byte)(num + 1);
+				counter[15] = (byte)(lowByte + 1);
 			}
 		}
 	}
