@@ -22,16 +22,7 @@ namespace valmebex.mitavik
         
         public virtual void setLittleEndian(bool value)
         {
-            int num;
-            if (value)
-            {
-                num = 1;
-            }
-            else
-            {
-                num = 0;
-            }
-            this._littleEndian = num != 0;
+            this._littleEndian = value;
         }
         
         public virtual bool getLittleEndian()
@@ -47,34 +38,34 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         private byte[] getValue(int length, int count)
         {
-            byte[] array = new byte[length];
-            int num = 0;
+            byte[] bytes = new byte[length];
+            int index = 0;
             while (true)
             {
-                if (num >= length)
+                if (index >= length)
                 {
                     break;
                 }
-                array[num] = 0;
-                num++;
+                bytes[index] = 0;
+                index++;
             }
-            int num2;
+            int bytesRead;
             if (this.getLittleEndian())
             {
-                num2 = this.getFile().read(array, 0, count);
+                bytesRead = this.getFile().read(bytes, 0, count);
             }
             else
             {
-                num2 = this.getFile().read(array, length - count, count);
+                bytesRead = this.getFile().read(bytes, length - count, count);
             }
             // A short read is an error here, unlike in read(int). The Exception is wrapped in a
             // RuntimeException.
-            if (num2 != count)
+            if (bytesRead != count)
             {
                 java.lang.Exception ex = new java.lang.Exception("Cannot read value beyond end of File.");
                 throw new java.lang.RuntimeException(ex);
             }
-            return array;
+            return bytes;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -98,13 +89,13 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual byte[] read(int length)
         {
-            byte[] array = new byte[length];
-            int num = this.getFile().read(array, 0, length);
-            if (num != length)
+            byte[] bytes = new byte[length];
+            int bytesRead = this.getFile().read(bytes, 0, length);
+            if (bytesRead != length)
             {
-                array = BitAssistant.subArray(array, 0, num);
+                bytes = BitAssistant.subArray(bytes, 0, bytesRead);
             }
-            return array;
+            return bytes;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -269,14 +260,14 @@ namespace valmebex.mitavik
         
         public static byte[] readAllBytes(string path)
         {
-            byte[] array = null;
+            byte[] bytes = null;
             FileStream fileStream = new FileStream(path);
             try
             {
                 fileStream.open(FileStreamAccess.Read);
-                // The length is cast to int, so the whole file must fit in one array.
-                array = new byte[(int)fileStream.getLength()];
-                fileStream.read(array, 0, ArrayExtensions.getLength(array));
+                // The length is cast to int, so the whole file must fit in one bytes.
+                bytes = new byte[(int)fileStream.getLength()];
+                fileStream.read(bytes, 0, ArrayExtensions.getLength(bytes));
             }
             catch (java.lang.Exception ex)
             {
@@ -285,7 +276,7 @@ namespace valmebex.mitavik
             finally
             {
                 // Close is always attempted, even after a read error. A failure to close is only
-                // logged, and the array read so far is still returned.
+                // logged, and the bytes read so far is still returned.
                 try
                 {
                     fileStream.close();
@@ -295,30 +286,30 @@ namespace valmebex.mitavik
                     Log.error("Could not close file: " + path, ex);
                 }
             }
-            return array;
+            return bytes;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual byte[] readOpaque16()
         {
-            int num = this.read16();
+            int length = this.read16();
             // A negative length yields null and the body is not read.
-            if (num < 0)
+            if (length < 0)
             {
                 return null;
             }
-            return this.read(num);
+            return this.read(length);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual byte[] readOpaque24()
         {
-            int num = this.read24();
-            if (num < 0)
+            int length = this.read24();
+            if (length < 0)
             {
                 return null;
             }
-            return this.read(num);
+            return this.read(length);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -326,25 +317,25 @@ namespace valmebex.mitavik
         {
             // The cast to int means a 4-byte length of 2^31 or more comes out negative, so null is
             // returned.
-            int num = (int)this.read32();
-            if (num < 0)
+            int length = (int)this.read32();
+            if (length < 0)
             {
                 return null;
             }
-            return this.read(num);
+            return this.read(length);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual byte[] readOpaque8()
         {
-            int num = this.read8();
+            int length = this.read8();
             // Because read8 sign-extends, a length byte of 0x80 or above is negative and gives
             // null.
-            if (num < 0)
+            if (length < 0)
             {
                 return null;
             }
-            return this.read(num);
+            return this.read(length);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
