@@ -332,7 +332,7 @@ namespace valmebex.mitavik
         {
             int length = s.Length;
             // Every 8 characters are parsed base 2 into one byte. A length not divisible by 8
-            // gives an empty bytes.
+            // gives an empty array.
             if (length % 8 == 0)
             {
                 byte[] bytes = new byte[s.Length / 8];

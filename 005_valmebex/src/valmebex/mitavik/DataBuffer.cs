@@ -738,7 +738,7 @@ namespace valmebex.mitavik
                         {
                             throw new java.lang.RuntimeException(new java.lang.Exception("Cannot resize pooled data buffer."));
                         }
-                        // The new newData is sized index + newLength so the headroom before the
+                        // The new array is sized index + newLength so the headroom before the
                         // index keeps its size. That headroom is left zero-filled, not copied.
                         byte[] newData = new byte[getIndex() + newLength];
                         BitAssistant.copy(getData(), getIndex(), newData, getIndex(), offset);
@@ -751,7 +751,7 @@ namespace valmebex.mitavik
                 }
                 else if (offset < 0)
                 {
-                    // Grows at the tail. When the newData has room, the bytes past the old end are
+                    // Grows at the tail. When the array has room, the bytes past the old end are
                     // exposed as they are, unless setZero clears them.
                     if (getIndex() + newLength <= getData().Length)
                     {

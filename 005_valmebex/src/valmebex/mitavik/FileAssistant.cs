@@ -265,7 +265,7 @@ namespace valmebex.mitavik
             try
             {
                 fileStream.open(FileStreamAccess.Read);
-                // The length is cast to int, so the whole file must fit in one bytes.
+                // The length is cast to int, so the whole file must fit in one array.
                 bytes = new byte[(int)fileStream.getLength()];
                 fileStream.read(bytes, 0, ArrayExtensions.getLength(bytes));
             }
@@ -276,7 +276,7 @@ namespace valmebex.mitavik
             finally
             {
                 // Close is always attempted, even after a read error. A failure to close is only
-                // logged, and the bytes read so far is still returned.
+                // logged, and the array read so far is still returned.
                 try
                 {
                     fileStream.close();

@@ -64,9 +64,9 @@ namespace valmebex.mitavik
                 {
                     string id = item.getId();
                     Holder holder = new Holder(item);
-                    bool flag = HashMapExtensions.tryGetValue(this.@__scheduledItems, id, holder);
+                    bool found = HashMapExtensions.tryGetValue(this.@__scheduledItems, id, holder);
                     item = (ScheduledItem)holder.getValue();
-                    if (flag)
+                    if (found)
                     {
                         item.setOnSuspendStatusChanged(null);
                         HashMapExtensions.remove(this.@__scheduledItems, id);
@@ -131,9 +131,9 @@ namespace valmebex.mitavik
         private void loop(ManagedThread thread)
         {
             ScheduledItem scheduledItem = null;
-            java.util.ArrayList arrayList = new java.util.ArrayList();
-            java.util.ArrayList arrayList2 = new java.util.ArrayList();
-            java.util.ArrayList arrayList3 = new java.util.ArrayList();
+            java.util.ArrayList dueItems = new java.util.ArrayList();
+            java.util.ArrayList timedOutItems = new java.util.ArrayList();
+            java.util.ArrayList expiredItems = new java.util.ArrayList();
             while (true)
             {
                 if (!this.@__active)
@@ -141,12 +141,12 @@ namespace valmebex.mitavik
                     break;
                 }
                 thread.loopBegin();
-                ManagedCondition obj = this.@__condition;
+                ManagedCondition condition = this.@__condition;
                 long currentTime;
 
-                lock ( obj ) {
+                lock ( condition ) {
                     currentTime = getCurrentTime();
-                    int unset = getUnset();
+                    int waitTime = getUnset();
                     java.util.Iterator enumerator = HashMapExtensions.getKeys(this.@__scheduledItems).iterator();
                     while (enumerator.hasNext())
                     {
@@ -159,16 +159,16 @@ namespace valmebex.mitavik
                             // Overdue items clamp to 0 so the wait ends at once. The loop waits
                             // for the nearest due time among non-suspended items, and -1 means no
                             // deadline at all.
-                            int num = MathAssistant.max(0, (int)(scheduledItem.getNextInvocationTime() - currentTime));
-                            if (unset == getUnset() || unset > num)
+                            int delay = MathAssistant.max(0, (int)(scheduledItem.getNextInvocationTime() - currentTime));
+                            if (waitTime == getUnset() || waitTime > delay)
                             {
-                                unset = num;
+                                waitTime = delay;
                             }
                         }
                     }
-                    if (unset != getUnset())
+                    if (waitTime != getUnset())
                     {
-                        this.@__condition.halt(unset);
+                        this.@__condition.halt(waitTime);
                     }
                     else
                     {
@@ -184,8 +184,8 @@ namespace valmebex.mitavik
                     }
                     // The time is read again after the wait, so due checks use the time of waking.
                     currentTime = getCurrentTime();
-                    arrayList.clear();
-                    arrayList2.clear();
+                    dueItems.clear();
+                    timedOutItems.clear();
                     java.util.Iterator enumerator2 = HashMapExtensions.getKeys(this.@__scheduledItems).iterator();
                     while (enumerator2.hasNext())
                     {
@@ -195,35 +195,35 @@ namespace valmebex.mitavik
                         scheduledItem = (ScheduledItem)holder2.getValue();
                         if (found2 && scheduledItem != null && !scheduledItem.getSuspended())
                         {
-                            bool flag = scheduledItem.getInvocationCount() == 0;
-                            bool flag2 = scheduledItem.getInvocationCountLimit() != ScheduledItem.getUnset();
+                            bool isFirstRun = scheduledItem.getInvocationCount() == 0;
+                            bool hasCountLimit = scheduledItem.getInvocationCountLimit() != ScheduledItem.getUnset();
                             // The count limit is already reached, so the item is dropped without
                             // another default call.
-                            bool flag3 = flag2 && scheduledItem.getInvocationCountLimit() <= scheduledItem.getInvocationCount();
+                            bool countLimitReached = hasCountLimit && scheduledItem.getInvocationCountLimit() <= scheduledItem.getInvocationCount();
                             // True when the run about to happen is the last one allowed. Example:
                             // limit 3 and count 2 sets this, while the check above stays false.
-                            bool flag4 = flag2 && scheduledItem.getInvocationCountLimit() <= scheduledItem.getInvocationCount() + 1;
-                            bool flag5 = scheduledItem.getInvocationLifetimeLimit() != ScheduledItem.getUnset();
+                            bool isLastRun = hasCountLimit && scheduledItem.getInvocationCountLimit() <= scheduledItem.getInvocationCount() + 1;
+                            bool hasLifetimeLimit = scheduledItem.getInvocationLifetimeLimit() != ScheduledItem.getUnset();
                             // Lifetime counts from the first run and excludes time spent
                             // suspended, so it never expires an item that has not run yet.
                             // Example: first run 1000, now 6500, suspended 500, so elapsed is
                             // 5000, and a limit of 5000 expires it.
-                            bool flag6 = flag5 && !flag && currentTime - scheduledItem.getOriginalInvocationTime() - scheduledItem.getTotalSuspendedDuration() >= scheduledItem.getInvocationLifetimeLimit();
-                            if (flag3 || flag6)
+                            bool lifetimeExceeded = hasLifetimeLimit && !isFirstRun && currentTime - scheduledItem.getOriginalInvocationTime() - scheduledItem.getTotalSuspendedDuration() >= scheduledItem.getInvocationLifetimeLimit();
+                            if (countLimitReached || lifetimeExceeded)
                             {
-                                arrayList3.add(scheduledItem);
+                                expiredItems.add(scheduledItem);
                                 scheduledItem.setLastDefaultInvocationOccurred(true);
-                                if (flag6)
+                                if (lifetimeExceeded)
                                 {
-                                    arrayList2.add(scheduledItem);
+                                    timedOutItems.add(scheduledItem);
                                 }
                             }
                             else
                             {
                                 if (scheduledItem.getNextInvocationTime() <= currentTime)
                                 {
-                                    arrayList.add(scheduledItem);
-                                    if (flag)
+                                    dueItems.add(scheduledItem);
+                                    if (isFirstRun)
                                     {
                                         // The first run sets the start of the lifetime, not the
                                         // moment the item was added.
@@ -239,14 +239,14 @@ namespace valmebex.mitavik
                                     // inside the lifetime: elapsed must be at most limit minus the
                                     // new interval. Example: limit 5000, interval 2000, elapsed
                                     // 3500 gives 3500 > 3000, so no further regular run is set.
-                                    bool flag7 = !flag5 || currentTime - scheduledItem.getOriginalInvocationTime() - scheduledItem.getTotalSuspendedDuration() <= scheduledItem.getInvocationLifetimeLimit() - scheduledItem.getInterval();
-                                    if (flag7 && !flag4)
+                                    bool fitsLifetime = !hasLifetimeLimit || currentTime - scheduledItem.getOriginalInvocationTime() - scheduledItem.getTotalSuspendedDuration() <= scheduledItem.getInvocationLifetimeLimit() - scheduledItem.getInterval();
+                                    if (fitsLifetime && !isLastRun)
                                     {
                                         scheduledItem.setNextInvocationTime(currentTime + scheduledItem.getInterval());
                                     }
                                     else
                                     {
-                                        if (!flag7)
+                                        if (!fitsLifetime)
                                         {
                                             scheduledItem.setLastDefaultInvocationOccurred(true);
                                             // One millisecond past the end of the lifetime, so the
@@ -256,9 +256,9 @@ namespace valmebex.mitavik
                                         }
                                         else
                                         {
-                                            if (flag4)
+                                            if (isLastRun)
                                             {
-                                                arrayList3.add(scheduledItem);
+                                                expiredItems.add(scheduledItem);
                                                 scheduledItem.setLastDefaultInvocationOccurred(true);
                                             }
                                         }
@@ -269,19 +269,19 @@ namespace valmebex.mitavik
                     }
                     // Expired items are removed only after the key scan, so the map is not changed
                     // while its keys are being iterated.
-                    java.util.Iterator iterator = arrayList3.iterator();
+                    java.util.Iterator iterator = expiredItems.iterator();
                     while (iterator.hasNext())
                     {
                         var scheduledItem2 = (ScheduledItem)iterator.next();
                         this.remove(scheduledItem2);
                     }
-                    arrayList3.clear();
+                    expiredItems.clear();
                 }
                 // Each dispatched default callback decrements this counter. The loop then waits
                 // below until all of them finish, so a job never overlaps its own next run.
                 // Timeout callbacks pass false and are not waited for.
-                this.@__callbackCounter = ArrayListExtensions.getCount(arrayList);
-                java.util.Iterator iterator2 = arrayList.iterator();
+                this.@__callbackCounter = ArrayListExtensions.getCount(dueItems);
+                java.util.Iterator iterator2 = dueItems.iterator();
                 while (iterator2.hasNext())
                 {
                     var scheduledItem3 = (ScheduledItem)iterator2.next();
@@ -300,8 +300,8 @@ namespace valmebex.mitavik
                         }
                     }
                 }
-                arrayList.clear();
-                java.util.Iterator iterator3 = arrayList2.iterator();
+                dueItems.clear();
+                java.util.Iterator iterator3 = timedOutItems.iterator();
                 while (iterator3.hasNext())
                 {
                     var scheduledItem4 = (ScheduledItem)iterator3.next();
@@ -312,10 +312,10 @@ namespace valmebex.mitavik
                         this.executeCallback(timeoutCallback, scheduledItem4, false);
                     }
                 }
-                arrayList2.clear();
-                obj = this.@__callbackCondition;
+                timedOutItems.clear();
+                condition = this.@__callbackCondition;
 
-                lock ( obj ) {
+                lock ( condition ) {
                     if (this.@__callbackCounter > 0)
                     {
                         this.@__callbackCondition.halt();

@@ -542,8 +542,8 @@ namespace valmebex.mitavik.stun
 		public override string getDescription()
 		{
 			string code = base.getErrorCode().toString();
-			// Stores the default code on first use. The message is trimmed before it is joined to
-			// the code code.
+			// Stores the default text on first use. The message is trimmed before it is joined to
+			// the code text.
 			if (base.getMessage() == null)
 			{
 				base.setMessage("Server responded with 500 Server Error.");
@@ -670,7 +670,7 @@ namespace valmebex.mitavik.stun
 		public override string getDescription()
 		{
 			string code = base.getErrorCode().toString();
-			// The lazy default changes the error itself, not just the returned code.
+			// The lazy default changes the error itself, not just the returned text.
 			if (base.getMessage() == null)
 			{
 				base.setMessage("Server responded with 430 Stale Credentials.");
@@ -747,7 +747,7 @@ namespace valmebex.mitavik.stun
 		{
 			string code = base.getErrorCode().toString();
 			// A null message is replaced here, so after the first call getMessage returns the
-			// default code instead of null.
+			// default text instead of null.
 			if (base.getMessage() == null)
 			{
 				base.setMessage("Server responded with 438 Stale Nonce.");
