@@ -350,54 +350,53 @@ namespace valmebex.mitavik.stun
 				length.setValue(0);
 				return null;
 			}
-			int value = offset;
+			int start = offset;
 			IntegerHolder integerHolder = new IntegerHolder(offset);
-			int num = buffer.read8(offset, integerHolder);
+			int firstByte = buffer.read8(offset, integerHolder);
 			offset = integerHolder.getValue();
 			// The low bit of the first byte separates requests and indications (0) from responses
 			// and error responses (1).
-			int num2 = num & 1;
+			int responseBit = firstByte & 1;
 			// Peeks at the second byte for the method (low 4 bits) without advancing. The next
 			// read takes the same byte again for the 16 bit.
 			int method = buffer.read8(offset) & 15;
 			IntegerHolder integerHolder2 = new IntegerHolder(offset);
-			int num3 = buffer.read8(offset, integerHolder2);
+			int secondByte = buffer.read8(offset, integerHolder2);
 			offset = integerHolder2.getValue();
-			int num4 = num3 & 16;
+			int classBit16 = secondByte & 16;
 			// The two bits give four cases: (0,0) Request, (1,0) Response, (1,16) ErrorResponse,
 			// (0,16) Indication. The three checks below cover all but (0,0).
 			MessageType messageType = MessageType.Request;
-			if (num2 == 1 && num4 == 0)
+			if (responseBit == 1 && classBit16 == 0)
 			{
 				messageType = MessageType.SuccessResponse;
 			}
-			else if (num2 == 1 && num4 == 16)
+			else if (responseBit == 1 && classBit16 == 16)
 			{
 				messageType = MessageType.ErrorResponse;
 			}
-			else if (num2 == 0 && num4 == 16)
+			else if (responseBit == 0 && classBit16 == 16)
 			{
 				messageType = MessageType.Indication;
 			}
 			IntegerHolder integerHolder3 = new IntegerHolder(offset);
-			int num5 = buffer.read16(offset, integerHolder3);
+			int payloadLength = buffer.read16(offset, integerHolder3);
 			offset = integerHolder3.getValue();
-			int num6 = num5;
 			// The total length is set before the length and cookie checks. A caller can therefore
 			// get a nonzero length with a null result, for example 20 + 36 = 56 when the cookie
 			// does not match.
-			length.setValue(20 + num6);
+			length.setValue(20 + payloadLength);
 			// The declared payload must fit in the buffer, or the message is not parsed.
-			if (value + length.getValue() > buffer.getLength())
+			if (start + length.getValue() > buffer.getLength())
 			{
 				return null;
 			}
 			IntegerHolder integerHolder4 = new IntegerHolder(offset);
-			long num7 = buffer.read32(offset, integerHolder4);
+			long cookie = buffer.read32(offset, integerHolder4);
 			offset = integerHolder4.getValue();
 			// The 32-bit word after the length must equal the magic cookie value, or the bytes are
 			// not taken as a message.
-			if (num7 != Message.getMagicCookieValue())
+			if (cookie != Message.getMagicCookieValue())
 			{
 				return null;
 			}
@@ -417,10 +416,10 @@ namespace valmebex.mitavik.stun
 			message.setTransactionId(transactionId);
 			while (true)
 			{
-				int num8 = offset - value;
+				int bytesRead = offset - start;
 				// The loop stops when the bytes read reach the declared total, or when nextLength
 				// reports -1 because no further attribute can be read.
-				if (num8 == length.getValue() || 
+				if (bytesRead == length.getValue() || 
 					Attribute.nextLength(buffer, offset) == -1)
 				{
 					break;
@@ -429,7 +428,7 @@ namespace valmebex.mitavik.stun
 				// Each attribute gets the transaction id and a view beginning at the message
 				// start, for attributes whose value depends on the id or on the bytes before them.
 				Attribute attribute = Attribute.readFrom(buffer, offset, 
-					integerHolder5, transactionId, buffer.subset(value, offset));
+					integerHolder5, transactionId, buffer.subset(start, offset));
 				offset = integerHolder5.getValue();
 				Attribute attribute2 = attribute;
 				// Attributes that come back null are skipped. Repeated types go through
@@ -634,14 +633,14 @@ namespace valmebex.mitavik.stun
 			})]
 		public virtual int getPayloadLength()
 		{
-			int num = 0;
+			int payloadLength = 0;
 			Iterator iterator = getAttributeList().iterator();
 			while (iterator.hasNext())
 			{
 				Attribute attribute = (Attribute)iterator.next();
-				num += attribute.getLength();
+				payloadLength += attribute.getLength();
 			}
-			return num;
+			return payloadLength;
 		}
 
 		[LineNumberTable(new byte[] 
@@ -864,18 +863,18 @@ namespace valmebex.mitavik.stun
 			})]
 		private void setAttribute(Attribute attribute)
 		{
-			int num = 0;
-			while (num < ArrayListExtensions.getCount(getAttributeList()))
+			int index = 0;
+			while (index < ArrayListExtensions.getCount(getAttributeList()))
 			{
-				Attribute attribute2 = (Attribute)ArrayListExtensions.getItem(getAttributeList()).@get(num);
-				if (attribute2.getTypeValue() == attribute.getTypeValue())
+				Attribute existing = (Attribute)ArrayListExtensions.getItem(getAttributeList()).@get(index);
+				if (existing.getTypeValue() == attribute.getTypeValue())
 				{
-					ArrayListExtensions.removeAt(getAttributeList(), num);
+					ArrayListExtensions.removeAt(getAttributeList(), index);
 					// Steps the index back after a removal so the element that shifted into this
 					// slot is still checked.
-					num--;
+					index--;
 				}
-				num++;
+				index++;
 			}
 			getAttributeList().@add(attribute);
 		}
@@ -891,20 +890,20 @@ namespace valmebex.mitavik.stun
 			})]
 		public virtual void writeTo(DataBuffer buffer, int offset)
 		{
-			int value = offset;
+			int start = offset;
 			// The first byte is 0 for Request or Indication and 1 for Response or ErrorResponse.
 			// readFrom decodes its low bit the same way.
 			if (getMessageType() == MessageType.Request ||getMessageType() == 
 				MessageType.Indication)
 			{
 				IntegerHolder integerHolder = new IntegerHolder(offset);
-				bool flag = buffer.write8(0, offset, integerHolder);
+				buffer.write8(0, offset, integerHolder);
 				offset = integerHolder.getValue();
 			}
 			else
 			{
 				IntegerHolder integerHolder2 = new IntegerHolder(offset);
-				bool flag2 = buffer.write8(1, offset, integerHolder2);
+				buffer.write8(1, offset, integerHolder2);
 				offset = integerHolder2.getValue();
 			}
 			// The second byte is the method for Request and Response, and the method with 16 set
@@ -914,23 +913,23 @@ namespace valmebex.mitavik.stun
 				MessageType.SuccessResponse)
 			{
 				IntegerHolder integerHolder3 = new IntegerHolder(offset);
-				bool flag3 = buffer.write8(getMethod(), offset, integerHolder3);
+				buffer.write8(getMethod(), offset, integerHolder3);
 				offset = integerHolder3.getValue();
 			}
 			else
 			{
 				IntegerHolder integerHolder4 = new IntegerHolder(offset);
-				bool flag4 = buffer.write8(getMethod() | 16, offset, integerHolder4);
+				buffer.write8(getMethod() | 16, offset, integerHolder4);
 				offset = integerHolder4.getValue();
 			}
 			IntegerHolder integerHolder5 = new IntegerHolder(offset);
 			// The length field is the sum of every attribute's length, integrity and fingerprint
 			// included, even though those two are written further down. Their getLength must
 			// therefore be correct before they are filled in.
-			bool flag5 = buffer.write16(getPayloadLength(), offset, integerHolder5);
+			buffer.write16(getPayloadLength(), offset, integerHolder5);
 			offset = integerHolder5.getValue();
 			IntegerHolder integerHolder6 = new IntegerHolder(offset);
-			bool flag6 = buffer.write32(Message.getMagicCookieValue(), offset, integerHolder6);
+			buffer.write32(Message.getMagicCookieValue(), offset, integerHolder6);
 			offset = integerHolder6.getValue();
 			IntegerHolder integerHolder7 = new IntegerHolder(offset);
 			buffer.write(getTransactionId(), offset, integerHolder7);
@@ -955,7 +954,7 @@ namespace valmebex.mitavik.stun
 				// The integrity attribute is written after every other attribute and is handed a
 				// view that starts at the message start and ends where it begins, so it covers the
 				// header and all ordinary attributes but not itself or the fingerprint.
-				messageIntegrity.setMessageBuffer(buffer.subset(value, offset));
+				messageIntegrity.setMessageBuffer(buffer.subset(start, offset));
 				IntegerHolder integerHolder9 = new IntegerHolder(offset);
 				messageIntegrity.writeTo(buffer, offset, integerHolder9);
 				offset = integerHolder9.getValue();
@@ -964,7 +963,7 @@ namespace valmebex.mitavik.stun
 			{
 				// The fingerprint goes last, after integrity, so its view also covers the
 				// integrity attribute. Swapping these two blocks changes what each one covers.
-				fingerprint.setMessageBuffer(buffer.subset(value, offset));
+				fingerprint.setMessageBuffer(buffer.subset(start, offset));
 				IntegerHolder integerHolder10 = new IntegerHolder(offset);
 				fingerprint.writeTo(buffer, offset, integerHolder10);
 				offset = integerHolder10.getValue();
