@@ -47,40 +47,37 @@ namespace valmebex.mitavik
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public virtual long compute(byte[] bytes, int offset, int length)
 		{
-			byte[] array = bytes;
-			int offset2 = offset;
-			int length2 = length;
-			long num = this.getInitialValue();
+			long crc = this.getInitialValue();
 			int i = 0;
 			// With zero length the loop is skipped, so under the defaults the result is 4294967295
 			// ^ 4294967295 = 0.
-			while (i < length2)
+			while (i < length)
 			{
 				if (this.getReverseBits())
 				{
 					// Uses the top byte of the register, shifting left, to match the table layout
 					// that createLookup builds for reversed bits.
-					long num2 = BitAssistant.rightShiftLong(num, 24) ^ BitAssistant.castInteger(array[offset2 + i]);
-					int num5 = (int)(num2 % 256L);
-					num = (BitAssistant.leftShiftLong(num, 8) ^ this.__lookup[num5]);
+					long tableInput = BitAssistant.rightShiftLong(crc, 24) ^ BitAssistant.castInteger(bytes[offset + i]);
+					int tableIndex = (int)(tableInput % 256L);
+					crc = (BitAssistant.leftShiftLong(crc, 8) ^ this.__lookup[tableIndex]);
 				}
 				else
 				{
 					// Uses the low byte of the register, shifting right, for the reflected table.
-					long num6 = (num & 255L) ^ BitAssistant.castInteger(array[offset2 + i]);
-					int num9 = (int)(num6 % 256L);
-					num = (BitAssistant.rightShiftLong(num, 8) ^ this.__lookup[num9]);
+					long tableInput = (crc & 255L) ^ BitAssistant.castInteger(bytes[offset + i]);
+					int tableIndex = (int)(tableInput % 256L);
+					crc = (BitAssistant.rightShiftLong(crc, 8) ^ this.__lookup[tableIndex]);
 				}
 				i++;
 			}
-			num ^= this.getFinalXorValue();
+			crc ^= this.getFinalXorValue();
 			// The mask below keeps only the low 32 bits, so the result is always in 0..4294967295.
-			if (num < 0L)
+			if (crc < 0L)
 			{
-				num += 4294967295L;
-				num += 1L;
+				crc += 4294967295L;
+				crc += 1L;
 			}
-			return num & 4294967295L;
+			return crc & 4294967295L;
 		}
 
 		public static long getCrc32Polynomial()
@@ -144,35 +141,34 @@ namespace valmebex.mitavik
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private long[] createLookup()
 		{
-			long[] polynomial = new long[256];
-			for (int i = 0; i < ArrayExtensions.getLength(polynomial); i++)
+			long[] table = new long[256];
+			for (int i = 0; i < ArrayExtensions.getLength(table); i++)
 			{
-				long num = (long)i;
+				long entry = i;
 				for (int j = 8; j > 0; j--)
 				{
-					if ((num & 1L) == 1L)
+					if ((entry & 1L) == 1L)
 					{
-						num = (num >> 1 ^ this.getPolynomial());
+						entry = (entry >> 1 ^ this.getPolynomial());
 					}
 					else
 					{
-						num >>= 1;
+						entry >>= 1;
 					}
 				}
 				if (this.getReverseBits())
 				{
-					long[] lookup = polynomial;
 					int index = Crc32.reverseBits8(i);
 					// For reversed bits both the index and the entry are mirrored. For example,
 					// entry 1 lands at index 128.
-					lookup[index] = Crc32.reverseBits32(num);
+					table[index] = Crc32.reverseBits32(entry);
 				}
 				else
 				{
-					polynomial[i] = num;
+					table[i] = entry;
 				}
 			}
-			return polynomial;
+			return table;
 		}
 
 		public virtual long getPolynomial()
