@@ -96,38 +96,37 @@ namespace valmebex.mitavik
             // each sample overwrites the oldest. With 100 slots, a pointer of 205 writes slot 5.
             int value = __arrayPointer.increment();
             int length = ArrayExtensions.getLength(__samples);
-            int num;
+            int slot;
             // A length reported as -1 sends every sample to slot 0.
             if (length == -1)
             {
-                num = 0;
+                slot = 0;
             }
             else
-                num = (int) ((uint) value % (uint) length);
-            int num2 = num;
-            __samples[num2] = longSample;
+                slot = (int) ((uint) value % (uint) length);
+            __samples[slot] = longSample;
             // The first comparison skips the swap when the sample cannot lower the minimum. The
             // loop retries with a fresh value until the swap lands on the value it read. A lower
             // minimum written by another thread is therefore never replaced by a higher one.
             if (__min.getValue() > longSample)
             {
                 long old = __min.getValue();
-                long num3 = MathAssistant.min(old, longSample);
-                while (__min.compareAndSwap(old, num3) != old)
+                long newMin = MathAssistant.min(old, longSample);
+                while (__min.compareAndSwap(old, newMin) != old)
                 {
                     old = __min.getValue();
-                    num3 = MathAssistant.min(old, longSample);
+                    newMin = MathAssistant.min(old, longSample);
                 }
             }
             // Same retry scheme as the minimum, mirrored for the maximum.
             if (__max.getValue() < longSample)
             {
                 long old = __max.getValue();
-                long num4 = MathAssistant.max(old, longSample);
-                while (__max.compareAndSwap(old, num4) != old)
+                long newMax = MathAssistant.max(old, longSample);
+                while (__max.compareAndSwap(old, newMax) != old)
                 {
                     old = __max.getValue();
-                    num4 = MathAssistant.max(old, longSample);
+                    newMax = MathAssistant.max(old, longSample);
                 }
             }
         }
@@ -163,13 +162,13 @@ namespace valmebex.mitavik
         {
             // Averages only the slots filled so far. With 100 slots and 30 samples it sums slots 0
             // to 29 and divides by 30. With no samples this is 0.0 / 0, which yields NaN.
-            long num = MathAssistant.min((long) ArrayExtensions.getLength(__samples), getCount());
-            double num2 = 0.0;
-            for (int i = 0; (long) i < num; i++)
+            long filledCount = MathAssistant.min((long) ArrayExtensions.getLength(__samples), getCount());
+            double sum = 0.0;
+            for (int i = 0; (long) i < filledCount; i++)
             {
-                num2 += __samples[i];
+                sum += __samples[i];
             }
-            return num2 / (double) num;
+            return sum / (double) filledCount;
         }
 
         /**

@@ -73,12 +73,12 @@ namespace valmebex.mitavik
 		{
 			// Returns 3478 when the url has no port or an unreadable one. The parse result is
 			// ignored, so a null url also gives 3478.
-			int num1 = default(int);
+			int portValue = default(int);
 			Holder host = new Holder(null);
-			IntegerHolder port = new IntegerHolder(num1);
-			int num2 = (IceServer.parseAddress(getUrl(), host, port) ? 1 : 0);
-			num1 = port.getValue();
-			return num1;
+			IntegerHolder port = new IntegerHolder(portValue);
+			IceServer.parseAddress(getUrl(), host, port);
+			portValue = port.getValue();
+			return portValue;
 		}
 		
 		[global::System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -105,14 +105,14 @@ namespace valmebex.mitavik
 		{
 			// Null when the url is null. Otherwise this is the text before the port, with the
 			// scheme and the query removed.
-			string text = null;
-			int num = default(int);
+			string hostValue = null;
+			int portValue = default(int);
 			Holder host = new Holder(null);
-			IntegerHolder port = new IntegerHolder(num);
-			int num2 = (IceServer.parseAddress(getUrl(), host, port) ? 1 : 0);
-			text = (string)host.getValue();
-			num = port.getValue();
-			return text;
+			IntegerHolder port = new IntegerHolder(portValue);
+			IceServer.parseAddress(getUrl(), host, port);
+			hostValue = (string)host.getValue();
+			portValue = port.getValue();
+			return hostValue;
 		}
 		
 		[global::System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -210,7 +210,7 @@ namespace valmebex.mitavik
 			// The outputs are reset first, so a null address still leaves host null and port 3478.
 			host.setValue(null);
 			port.setValue(3478);
-			string[] array = null;
+			string[] parts = null;
 			if (address == null)
 			{
 				return false;
@@ -229,24 +229,24 @@ namespace valmebex.mitavik
 			if (address.StartsWith("[", global::System.StringComparison.Ordinal))
 			{
 				address = StringExtensions.substring(address, 1, address.Length - 1);
-				array = StringExtensions.split(address, new char[] { ']' });
-				if (array.Length > 1 && array[1].StartsWith(":", global::System.StringComparison.Ordinal))
+				parts = StringExtensions.split(address, new char[] { ']' });
+				if (parts.Length > 1 && parts[1].StartsWith(":", global::System.StringComparison.Ordinal))
 				{
-					array[1] = array[1].Substring(1);
+					parts[1] = parts[1].Substring(1);
 				}
 			}
 			else
 			{
-				array = StringExtensions.split(address, new char[] { ':' });
+				parts = StringExtensions.split(address, new char[] { ':' });
 			}
-			if (array.Length > 0)
+			if (parts.Length > 0)
 			{
-				host.setValue(array[0]);
+				host.setValue(parts[0]);
 			}
 			// Without a port part, the 3478 set above remains.
-			if (array.Length > 1)
+			if (parts.Length > 1)
 			{
-				port.setValue(IceServer.parsePort(array[1]));
+				port.setValue(IceServer.parsePort(parts[1]));
 			}
 			return true;
 		}
@@ -255,13 +255,13 @@ namespace valmebex.mitavik
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 72, 66, 99, 104, 105, 104, 100, 131 })]
 		private static int parsePort(string portString)
 		{
-			int num1 = default(int);
-			IntegerHolder value = new IntegerHolder(num1);
-			int num2 = (ParseAssistant.tryParseIntegerValue(portString, value) ? 1 : 0);
-			num1 = value.getValue();
-			if (num2 != 0)
+			int portValue = default(int);
+			IntegerHolder value = new IntegerHolder(portValue);
+			int parsed = (ParseAssistant.tryParseIntegerValue(portString, value) ? 1 : 0);
+			portValue = value.getValue();
+			if (parsed != 0)
 			{
-				return num1;
+				return portValue;
 			}
 			// An unreadable port falls back to the default rather than failing the parse.
 			return IceServer.getDefaultPort();
@@ -285,13 +285,13 @@ namespace valmebex.mitavik
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 129, 162, 237, 72, 100, 131 })]
 		public static global::valmebex.mitavik.IceServer[] fromJsonArray(string iceServersJson)
 		{
-			global::java.util.ArrayList array = JsonSerializer.deserializeObjectArray(iceServersJson, new IceServerJsonParser());
-			if (array == null)
+			global::java.util.ArrayList iceServers = JsonSerializer.deserializeObjectArray(iceServersJson, new IceServerJsonParser());
+			if (iceServers == null)
 			{
-				// A null result from the serializer is passed on as null, not as an empty array.
+				// A null result from the serializer is passed on as null, not as an empty iceServers.
 				return null;
 			}
-			return (global::valmebex.mitavik.IceServer[])array.toArray((object[])new IceServer[0]);
+			return (global::valmebex.mitavik.IceServer[])iceServers.toArray((object[])new IceServer[0]);
 		}
 		
 		[global::System.Diagnostics.DebuggerStepThroughAttribute()]
