@@ -131,15 +131,15 @@ namespace valmebex.mitavik
         [Signature("<T:Ljava/lang/Object;>(Ljava/util/ArrayList<TT;>;ILjava/lang/Iterable<TT;>;)V")]
         public static void insertRange(global::java.util.ArrayList array, int index, global::java.lang.Iterable elements)
         {
-            int num = 0;
+            int offset = 0;
             global::java.util.Iterator iterator = elements.iterator();
             while (iterator.hasNext())
             {
                 object element = iterator.next();
                 // Each element goes right after the previous one, so the inserted run keeps source
                 // order. Inserting [a, b] at 1 into [x, y] gives [x, a, b, y].
-                array.add(index + num, element);
-                ++num;
+                array.add(index + offset, element);
+                ++offset;
             }
         }
 
@@ -148,11 +148,11 @@ namespace valmebex.mitavik
         [LineNumberTable(new byte[] { 159, 126, 66, 99, 113, 108, 5, 199 })]
         public static void insertRange(global::java.util.ArrayList array, int index, object[] elements)
         {
-            int num = 0;
+            int offset = 0;
             foreach (object element in elements)
             {
-                array.add(index + num, element);
-                ++num;
+                array.add(index + offset, element);
+                ++offset;
             }
         }
 

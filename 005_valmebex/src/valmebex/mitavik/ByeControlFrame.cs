@@ -15,8 +15,8 @@ namespace valmebex.mitavik {
 		public ByeControlFrame(DataBuffer buffer) : base(buffer) {
 			// The fixed payload header is 0 bytes, so this only requires the common fixed header.
 			if (buffer.getLength() < MediaControlFrame.getFixedHeaderLength() + getFixedPayloadHeaderLength()) {
-				int num = MediaControlFrame.getFixedHeaderLength() + getFixedPayloadHeaderLength();
-				Exception exception = new Exception("ByeControlFrame requires a Databuffer of minimum length " + IntegerExtensions.toString(Integer.valueOf(num)));
+				int minimumLength = MediaControlFrame.getFixedHeaderLength() + getFixedPayloadHeaderLength();
+				Exception exception = new Exception("ByeControlFrame requires a Databuffer of minimum length " + IntegerExtensions.toString(Integer.valueOf(minimumLength)));
 				throw new RuntimeException(exception);
 			}
 		}
@@ -31,36 +31,36 @@ namespace valmebex.mitavik {
 			if (contributingSources == null) {
 				contributingSources = new long[0];
 			}
-			int length = ArrayExtensions.getLength(synchronizationSources);
-			int length2 = ArrayExtensions.getLength(contributingSources);
-			int num = 0;
-			byte[] array = null;
+			int ssrcCount = ArrayExtensions.getLength(synchronizationSources);
+			int csrcCount = ArrayExtensions.getLength(contributingSources);
+			int reasonLength = 0;
+			byte[] reasonBytes = null;
 			if (reasonForLeaving != null) {
-				array = Utf8.encode(reasonForLeaving);
+				reasonBytes = Utf8.encode(reasonForLeaving);
 				// One extra byte holds the reason length. For example, "bye" takes 3 + 1 = 4
 				// bytes.
-				num = ArrayExtensions.getLength(array) + getFixedReasonForLeavingPayloadHeaderLength();
+				reasonLength = ArrayExtensions.getLength(reasonBytes) + getFixedReasonForLeavingPayloadHeaderLength();
 			}
 			// Two sources plus "bye" give header + 8 + 4 bytes. Nothing follows the reason.
-			base.setDataBuffer(DataBuffer.allocate(MediaControlFrame.getFixedHeaderLength() + (length + length2) * 4 + num));
-			base.setPayloadLengthWithPadding(getFixedPayloadHeaderLength() + (length + length2) * 4 + num);
+			base.setDataBuffer(DataBuffer.allocate(MediaControlFrame.getFixedHeaderLength() + (ssrcCount + csrcCount) * 4 + reasonLength));
+			base.setPayloadLengthWithPadding(getFixedPayloadHeaderLength() + (ssrcCount + csrcCount) * 4 + reasonLength);
 			base.setPayloadType(getRegisteredPayloadType());
-			int num2 = 0;
+			int sourceIndex = 0;
 			// Synchronization sources come first, then contributing ones, in one list.
-			long[] array2 = new long[length + length2];
+			long[] sources = new long[ssrcCount + csrcCount];
 			for (int i = 0; i < ArrayExtensions.getLength(synchronizationSources); i++) {
-				array2[num2++] = synchronizationSources[i];
+				sources[sourceIndex++] = synchronizationSources[i];
 			}
 			for (int j = 0; j < ArrayExtensions.getLength(contributingSources); j++) {
-				array2[num2++] = contributingSources[j];
+				sources[sourceIndex++] = contributingSources[j];
 			}
 			// This must run before the reason is written, because the reason offset is derived
 			// from the stored source count.
-			setSources(array2);
+			setSources(sources);
 			// This is true only when the buffer was sized with room after the sources, that is,
 			// when a reason was given.
 			if (getReason()) {
-				setReasonForLeavingPayload(DataBuffer.wrap(array));
+				setReasonForLeavingPayload(DataBuffer.wrap(reasonBytes));
 			}
 		}
 		
@@ -101,19 +101,19 @@ namespace valmebex.mitavik {
 		/// Returns null if the buffer ends before the declared number of sources.
 		/// </summary>
 		public virtual long[] getSources() {
-			int num = getSourcesPayloadOffset();
-			long[] array = new long[getSourceCount()];
-			for (int i = 0; i < ArrayExtensions.getLength(array); i++) {
+			int offset = getSourcesPayloadOffset();
+			long[] sources = new long[getSourceCount()];
+			for (int i = 0; i < ArrayExtensions.getLength(sources); i++) {
 				LongHolder longHolder = new LongHolder(0L);
-				if (base.getDataBuffer().tryRead32(num, longHolder)) {
-					num += 4;
-					array[i] = longHolder.getValue();
+				if (base.getDataBuffer().tryRead32(offset, longHolder)) {
+					offset += 4;
+					sources[i] = longHolder.getValue();
 				}
 				else {
 					return null;
 				}
 			}
-			return array;
+			return sources;
 		}
 		
 		/// <summary>
@@ -123,19 +123,19 @@ namespace valmebex.mitavik {
 			if (value == null) {
 				value = new long[0];
 			}
-			int num = 0;
-			int num2 = getSourcesPayloadOffset();
+			int written = 0;
+			int offset = getSourcesPayloadOffset();
 			for (int i = 0; i < ArrayExtensions.getLength(value); i++) {
-				if (base.getDataBuffer().write32(value[i], num2)) {
-					num2 += 4;
-					num++;
+				if (base.getDataBuffer().write32(value[i], offset)) {
+					offset += 4;
+					written++;
 				}
 				else {
 					Log.error("Could not write source to buffer.");
 					return;
 				}
 			}
-			setSourceCount(num);
+			setSourceCount(written);
 		}
 		
 		public virtual string getReasonForLeaving() {

@@ -51,8 +51,7 @@ namespace valmebex.mitavik
         })]
         internal virtual void setOrdered(bool value)
         {
-            int num = value ? 1 : 0;
-            this._ordered = num != 0;
+            this._ordered = value;
         }
 
         [global::IKVM.Attributes.LineNumberTable(new byte[]
@@ -120,28 +119,27 @@ namespace valmebex.mitavik
             // Reads the lowercase names written by stateToString. Any other text, such as "Open"
             // or "CLOSED", falls through to New instead of failing, so an unknown state in JSON is
             // read back as New.
-            string text = stateString;
-            if (global::java.lang.String.instancehelper_equals(text, "new"))
+            if (global::java.lang.String.instancehelper_equals(stateString, "new"))
             {
                 return global::valmebex.mitavik.DataChannelState.newState;
             }
-            if (global::java.lang.String.instancehelper_equals(text, "connecting"))
+            if (global::java.lang.String.instancehelper_equals(stateString, "connecting"))
             {
                 return global::valmebex.mitavik.DataChannelState.connectingState;
             }
-            if (global::java.lang.String.instancehelper_equals(text, "connected"))
+            if (global::java.lang.String.instancehelper_equals(stateString, "connected"))
             {
                 return global::valmebex.mitavik.DataChannelState.connectedState;
             }
-            if (global::java.lang.String.instancehelper_equals(text, "failed"))
+            if (global::java.lang.String.instancehelper_equals(stateString, "failed"))
             {
                 return global::valmebex.mitavik.DataChannelState.failedState;
             }
-            if (global::java.lang.String.instancehelper_equals(text, "closing"))
+            if (global::java.lang.String.instancehelper_equals(stateString, "closing"))
             {
                 return global::valmebex.mitavik.DataChannelState.closingState;
             }
-            if (global::java.lang.String.instancehelper_equals(text, "closed"))
+            if (global::java.lang.String.instancehelper_equals(stateString, "closed"))
             {
                 return global::valmebex.mitavik.DataChannelState.closedState;
             }

@@ -288,7 +288,7 @@ namespace valmebex.mitavik
 			global::java.util.ArrayList iceServers = JsonSerializer.deserializeObjectArray(iceServersJson, new IceServerJsonParser());
 			if (iceServers == null)
 			{
-				// A null result from the serializer is passed on as null, not as an empty iceServers.
+				// A null result from the serializer is passed on as null, not as an empty array.
 				return null;
 			}
 			return (global::valmebex.mitavik.IceServer[])iceServers.toArray((object[])new IceServer[0]);
