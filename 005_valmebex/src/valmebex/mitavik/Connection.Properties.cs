@@ -82,31 +82,30 @@ namespace valmebex.mitavik
             Promise promise = new Promise();
             try
             {
-                ConnectionStats obj;
-                obj = new ConnectionStats();
-                obj.setId(base.getId());
-                obj.setTimestamp(DateExtensions.getUtcNow());
-                ConnectionStats connectionStats = obj;
-                java.util.ArrayList arrayList = new java.util.ArrayList();
+                ConnectionStats connectionStats;
+                connectionStats = new ConnectionStats();
+                connectionStats.setId(base.getId());
+                connectionStats.setTimestamp(DateExtensions.getUtcNow());
+                java.util.ArrayList mediaStreamStats = new java.util.ArrayList();
                 Stream[] streams = this.getStreams();
-                int i = streams.Length;
-                int j = 0;
+                int streamCount = streams.Length;
+                int index = 0;
                 while (true)
                 {
-                    if (j >= i)
+                    if (index >= streamCount)
                     {
                         break;
                     }
-                    Stream stream = streams[j];
+                    Stream stream = streams[index];
                     if (Global.equals(stream.getType(), StreamType.Audio))
                     {
-                        arrayList.add(((AudioStream)stream).getStats());
+                        mediaStreamStats.add(((AudioStream)stream).getStats());
                     }
                     else
                     {
                         if (Global.equals(stream.getType(), StreamType.Video))
                         {
-                            arrayList.add(((VideoStream)stream).getStats());
+                            mediaStreamStats.add(((VideoStream)stream).getStats());
                         }
                         else
                         {
@@ -116,12 +115,12 @@ namespace valmebex.mitavik
                             connectionStats.setDataStream(((DataStream)stream).getStats());
                         }
                     }
-                    j++;
+                    index++;
                 }
                 // toArray is given a zero-length MediaStreamStats array so the result has that
                 // element type and can be cast; with no audio or video streams the media stream
                 // list is empty, not null.
-                connectionStats.setMediaStreams((MediaStreamStats[])arrayList.toArray((object[])new MediaStreamStats[0]));
+                connectionStats.setMediaStreams((MediaStreamStats[])mediaStreamStats.toArray((object[])new MediaStreamStats[0]));
                 promise.resolve(connectionStats);
             }
             catch (global::System.Exception t)

@@ -150,16 +150,16 @@ namespace valmebex.mitavik
         {
             try
             {
-                java.util.ArrayList arrayList = null;
+                java.util.ArrayList streams = null;
                 IceTransport iceTransport = coreTransport.getIceTransport();
                 DtlsTransport dtlsTransport = coreTransport.getDtlsTransport();
                 Holder holder = new Holder(null);
                 // The core transport is stopped when this lookup fails or when it finds at most
                 // one stream. A larger count drops this stream from the list, logs and defers the
                 // stop.
-                int num = HashMapExtensions.tryGetValue(this.__streamsForIceTransport, (object)iceTransport.getId(), holder) ? 1 : 0;
-                arrayList = (java.util.ArrayList)holder.getValue();
-                if (num == 0 || ArrayListExtensions.getCount(arrayList) <= 1)
+                int found = HashMapExtensions.tryGetValue(this.__streamsForIceTransport, iceTransport.getId(), holder) ? 1 : 0;
+                streams = (java.util.ArrayList)holder.getValue();
+                if (found == 0 || ArrayListExtensions.getCount(streams) <= 1)
                 {
                     this.__streamsForIceTransport.@remove((object)iceTransport.getId());
                     // When a DTLS layer exists, only the DTLS transport is stopped here, and ICE
@@ -182,7 +182,7 @@ namespace valmebex.mitavik
                 else
                 {
                     removeFromDictionaryList(this.__streamsForIceTransport, iceTransport.getId(), stream);
-                    __log.debug(StringExtensions.format("Request to shut down a core transport has been made; however, it is still in use by {0} streams. Waiting for these streams to shut down.", (object)IntegerExtensions.toString(java.lang.Integer.valueOf(ArrayListExtensions.getCount(arrayList)))));
+                    __log.debug(StringExtensions.format("Request to shut down a core transport has been made; however, it is still in use by {0} streams. Waiting for these streams to shut down.", (object)IntegerExtensions.toString(java.lang.Integer.valueOf(ArrayListExtensions.getCount(streams)))));
                 }
             }
             catch (System.Exception caughtException)
@@ -583,15 +583,15 @@ namespace valmebex.mitavik
         {
             try
             {
-                java.util.ArrayList arrayList = null;
+                java.util.ArrayList coreTransports = null;
                 Holder holder = new Holder(null);
-                int num = HashMapExtensions.tryGetValue(this.__coreTransportsForGatherer, (object)gatherer.getId(), holder) ? 1 : 0;
-                arrayList = (java.util.ArrayList)holder.getValue();
+                int found = HashMapExtensions.tryGetValue(this.__coreTransportsForGatherer, gatherer.getId(), holder) ? 1 : 0;
+                coreTransports = (java.util.ArrayList)holder.getValue();
                 // The gatherer is stopped only when no core transport is listed for it. False is
                 // returned only when at least one core transport still uses it.
-                if (num != 0 && ArrayListExtensions.getCount(arrayList) > 0)
+                if (found != 0 && ArrayListExtensions.getCount(coreTransports) > 0)
                 {
-                    __log.debug(StringExtensions.format("A request to stop gatherer {0} has been made; however, {1} transports still use it.", (object)gatherer.getId(), (object)IntegerExtensions.toString(java.lang.Integer.valueOf(ArrayListExtensions.getCount(arrayList)))));
+                    __log.debug(StringExtensions.format("A request to stop gatherer {0} has been made; however, {1} transports still use it.", (object)gatherer.getId(), (object)IntegerExtensions.toString(java.lang.Integer.valueOf(ArrayListExtensions.getCount(coreTransports)))));
                     return false;
                 }
                 __log.debug(StringExtensions.format("Shutting down gatherer {0}.", (object)gatherer.getId()));

@@ -61,7 +61,7 @@ namespace valmebex.mitavik
             lock (this.__lock)
             {
                 Holder transactionsByCallerThisCaller = new Holder(null);
-                bool result = HashMapExtensions.tryGetValue(this.__transactionsByCallerHash, (object)callerHash, transactionsByCallerThisCaller);
+                bool result = HashMapExtensions.tryGetValue(this.__transactionsByCallerHash, callerHash, transactionsByCallerThisCaller);
                 transactionsByCaller = ((ArrayList)transactionsByCallerThisCaller.getValue());
                 if (result)
                 {
@@ -93,7 +93,7 @@ namespace valmebex.mitavik
                 ArrayList transactionsByCaller = null;
                 string callerHash = java.lang.Integer.valueOf(global::java.lang.Object.instancehelper_hashCode(caller)).ToString();
                 Holder transactionsByCallerThisCaller = new Holder(null);
-                bool result = HashMapExtensions.tryGetValue(this.__transactionsByCallerHash, (object)callerHash, transactionsByCallerThisCaller);
+                bool result = HashMapExtensions.tryGetValue(this.__transactionsByCallerHash, callerHash, transactionsByCallerThisCaller);
                 transactionsByCaller = ((ArrayList)transactionsByCallerThisCaller.getValue());
                 if (result)
                 {
@@ -101,7 +101,7 @@ namespace valmebex.mitavik
                     {
                         ScheduledItem scheduledItem = null;
                         Holder scheduledItemHolder = new Holder(null);
-                        bool result2 = HashMapExtensions.tryGetValue(this.__transactionsByTransactionKey, (object)transactionId, scheduledItemHolder);
+                        bool result2 = HashMapExtensions.tryGetValue(this.__transactionsByTransactionKey, transactionId, scheduledItemHolder);
                         scheduledItem = ((ScheduledItem)scheduledItemHolder.getValue());
                         if (result2)
                         {
@@ -237,7 +237,7 @@ namespace valmebex.mitavik
             {
                 string callerHash = java.lang.Integer.valueOf(global::java.lang.Object.instancehelper_hashCode(caller)).ToString();
                 Holder transactionsByCallerThisCaller = new Holder(null);
-                bool result = HashMapExtensions.tryGetValue(this.__transactionsByCallerHash, (object)callerHash, transactionsByCallerThisCaller);
+                bool result = HashMapExtensions.tryGetValue(this.__transactionsByCallerHash, callerHash, transactionsByCallerThisCaller);
                 transactionsByCaller = ((ArrayList)transactionsByCallerThisCaller.getValue());
                 if (result)
                 {
@@ -271,7 +271,7 @@ namespace valmebex.mitavik
                 {
                     ArrayList transactionsByCaller = null;
                     Holder transactionsByCallerThisCaller = new Holder(null);
-                    bool transactionExists = HashMapExtensions.tryGetValue(this.__transactionsByCallerHash, (object)callerHash, transactionsByCallerThisCaller);
+                    bool transactionExists = HashMapExtensions.tryGetValue(this.__transactionsByCallerHash, callerHash, transactionsByCallerThisCaller);
                     transactionsByCaller = ((ArrayList)transactionsByCallerThisCaller.getValue());
                     // An existing entry with an empty list counts as no active transactions.
                     if ((transactionExists && transactionsByCaller.size() > 0))
@@ -296,7 +296,7 @@ namespace valmebex.mitavik
             lock (this.__lock)
             {
                 Holder holderItem = new Holder(null);
-                result = HashMapExtensions.tryGetValue(this.__transactionsByTransactionKey, (object)key, holderItem);
+                result = HashMapExtensions.tryGetValue(this.__transactionsByTransactionKey, key, holderItem);
                 item = ((ScheduledItem)holderItem.getValue());
             }
 

@@ -167,7 +167,7 @@ namespace valmebex.mitavik {
                 valmebex.mitavik.Holder holder = new valmebex.mitavik.Holder(null);
                 // The holder receives the stored value. When the lookup fails, the result is
                 // forced to null whatever the holder holds.
-                bool found = valmebex.mitavik.HashMapExtensions.tryGetValue(_remoteViewsTable, (object)idValue, holder);
+                bool found = valmebex.mitavik.HashMapExtensions.tryGetValue(_remoteViewsTable, idValue, holder);
                 result = (java.util.ArrayList)holder.getValue();
                 if (!found)
                     result = null;
