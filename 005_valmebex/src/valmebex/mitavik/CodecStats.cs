@@ -90,36 +90,35 @@ namespace valmebex.mitavik
         protected internal override void deserializeProperties(System.String key, System.String valueJson)
         {
             base.deserializeProperties(key, valueJson);
-            System.String text = key;
-            if (text != null)
+            if (key != null)
             {
-                if (!Global.equals(text, "codecType"))
+                if (!Global.equals(key, "codecType"))
                 {
-                    if (Global.equals(text, "payloadType"))
+                    if (Global.equals(key, "payloadType"))
                     {
                         setPayloadType(JsonSerializer.deserializeInteger(valueJson).getValue());
                     }
                     else
                     {
-                        if (Global.equals(text, "name"))
+                        if (Global.equals(key, "name"))
                         {
                             setName(JsonSerializer.deserializeString(valueJson));
                         }
                         else
                         {
-                            if (Global.equals(text, "clockRate"))
+                            if (Global.equals(key, "clockRate"))
                             {
                                 setClockRate(JsonSerializer.deserializeInteger(valueJson).getValue());
                             }
                             else
                             {
-                                if (Global.equals(text, "channelCount"))
+                                if (Global.equals(key, "channelCount"))
                                 {
                                     setChannelCount(JsonSerializer.deserializeInteger(valueJson).getValue());
                                 }
                                 else
                                 {
-                                    if (Global.equals(text, "parameters"))
+                                    if (Global.equals(key, "parameters"))
                                     {
                                         setParameters(JsonSerializer.deserializeString(valueJson));
                                     }
@@ -130,10 +129,10 @@ namespace valmebex.mitavik
                 }
                 else
                 {
-                    System.String text2 = JsonSerializer.deserializeString(valueJson);
+                    System.String codecType = JsonSerializer.deserializeString(valueJson);
                     // Only the exact string "encode" gives Encode. Any other value, including an
                     // unrecognised one, becomes Decode.
-                    setCodecType(!Global.equals(text2, "encode") ? CodecType.Decode : CodecType.Encode);
+                    setCodecType(!Global.equals(codecType, "encode") ? CodecType.Decode : CodecType.Encode);
                 }
             }
         }
@@ -155,9 +154,9 @@ namespace valmebex.mitavik
             // Anything other than Encode is written as "decode", which reads back as Decode.
             HashMapExtensions.@set(HashMapExtensions.getItem(jsonObject), "codecType", JsonSerializer.serializeString(!Global.equals(getCodecType(), CodecType.Encode) ? "decode" : "encode"));
             HashMapExtensions.@set(HashMapExtensions.getItem(jsonObject), "payloadType", JsonSerializer.serializeInteger(new NullableInteger(getPayloadType())));
-            System.String text = getName();
+            System.String name = getName();
             // A null name is left out, so reading the JSON back leaves the name null.
-            if (text != null)
+            if (name != null)
             {
                 HashMapExtensions.@set(HashMapExtensions.getItem(jsonObject), "name", JsonSerializer.serializeString(getName()));
             }
@@ -168,9 +167,9 @@ namespace valmebex.mitavik
             {
                 HashMapExtensions.@set(HashMapExtensions.getItem(jsonObject), "channelCount", JsonSerializer.serializeInteger(new NullableInteger(getChannelCount())));
             }
-            System.String text2 = getParameters();
+            System.String parameters = getParameters();
             // Null parameters are left out, the same as a null name.
-            if (text2 != null)
+            if (parameters != null)
             {
                 HashMapExtensions.@set(HashMapExtensions.getItem(jsonObject), "parameters", JsonSerializer.serializeString(getParameters()));
             }

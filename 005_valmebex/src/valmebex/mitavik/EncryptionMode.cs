@@ -245,17 +245,17 @@ namespace valmebex.mitavik
 		/// </summary>
 		public virtual string getDescription()
 		{
-			string text = getErrorCode().toString();
+			string description = getErrorCode().toString();
 			if (getException() != null)
 			{
-				text = global::valmebex.StringExtensions.concat(text, " ", global::java.lang.Throwable.instancehelper_getMessage(getException()));
+				description = global::valmebex.StringExtensions.concat(description, " ", global::java.lang.Throwable.instancehelper_getMessage(getException()));
 			}
-			text = global::valmebex.StringExtensions.trimEnd(text, new char[0]);
-			if (!global::java.lang.String.instancehelper_endsWith(text, "."))
+			description = global::valmebex.StringExtensions.trimEnd(description, new char[0]);
+			if (!global::java.lang.String.instancehelper_endsWith(description, "."))
 			{
-				text = global::valmebex.StringExtensions.concat(text, ".");
+				description = global::valmebex.StringExtensions.concat(description, ".");
 			}
-			return text;
+			return description;
 		}
 
 		public static string toJson(global::valmebex.mitavik.Error error)
@@ -329,13 +329,13 @@ namespace valmebex.mitavik
 				{
 					// If parsing fails, the error code keeps its current value. A number with no
 					// matching code sets it to null.
-					int num = -1;
-					global::valmebex.mitavik.IntegerHolder integerHolder = new global::valmebex.mitavik.IntegerHolder(num);
-					bool flag = global::valmebex.mitavik.ParseAssistant.tryParseIntegerValue(valueJson, integerHolder);
-					num = integerHolder.getValue();
-					if (flag)
+					int assignedValue = -1;
+					global::valmebex.mitavik.IntegerHolder integerHolder = new global::valmebex.mitavik.IntegerHolder(assignedValue);
+					bool parsed = global::valmebex.mitavik.ParseAssistant.tryParseIntegerValue(valueJson, integerHolder);
+					assignedValue = integerHolder.getValue();
+					if (parsed)
 					{
-						error.setErrorCode(global::valmebex.mitavik.ErrorCode.getByAssignedValue(num));
+						error.setErrorCode(global::valmebex.mitavik.ErrorCode.getByAssignedValue(assignedValue));
 					}
 					break;
 				}

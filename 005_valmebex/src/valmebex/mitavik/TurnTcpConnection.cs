@@ -77,9 +77,8 @@ namespace valmebex.mitavik
 
 		public virtual void startListening()
 		{
-			Object obj = this._listeningLock;
-			Object obj1 = obj;
-			lock (obj1)
+			Object listeningLock = this._listeningLock;
+			lock (listeningLock)
 			{
 				// Only the first call starts the loop, and the flag is never reset.
 				if (this._listening)
@@ -101,8 +100,7 @@ namespace valmebex.mitavik
 			}
 			catch (System.Exception exception1)
 			{
-				System.Exception exception = exception1;
-				java.lang.Exception ex = global::ikvm.runtime.Util.mapException(exception) as java.lang.Exception;
+				java.lang.Exception ex = global::ikvm.runtime.Util.mapException(exception1) as java.lang.Exception;
 				if (ex == null)
 				{
 					throw;
@@ -122,9 +120,8 @@ namespace valmebex.mitavik
 		/// </summary>
 		private bool raiseClose()
 		{
-			Object obj = this._closeLock;
-			Object obj1 = obj;
-			lock (obj1)
+			Object closeLock = this._closeLock;
+			lock (closeLock)
 			{
 				if (this._raisedClose)
 				{
@@ -150,18 +147,16 @@ namespace valmebex.mitavik
 			}
 			catch (System.Exception exception1)
 			{
-				System.Exception exception = exception1;
-				java.lang.Exception ex = global::ikvm.runtime.Util.mapException(exception) as java.lang.Exception;
+				java.lang.Exception ex = global::ikvm.runtime.Util.mapException(exception1) as java.lang.Exception;
 				if (ex == null)
 				{
 					throw;
 				}
 				else
 				{
-					java.lang.Exception ex1 = ex;
 					if (Log.getIsDebugEnabled())
 					{
-						Log.debug(StringExtensions.format("Could not receive on server TCP socket. {0}", java.lang.Throwable.instancehelper_getMessage(ex1)));
+						Log.debug(StringExtensions.format("Could not receive on server TCP socket. {0}", java.lang.Throwable.instancehelper_getMessage(ex)));
 					}
 					this.getSocket().close();
 					this.raiseClose();
@@ -186,11 +181,10 @@ namespace valmebex.mitavik
 
 		private void processBuffer(DataBuffer buffer)
 		{
-			Object obj = this.__lock;
-			Object obj1 = obj;
+			Object lockObject = this.__lock;
 			// The callback gets the whole accumulated buffer, not only the new chunk. It runs
 			// under __lock so two deliveries never interleave.
-			lock (obj1)
+			lock (lockObject)
 			{
 				this.__receiveBuffer.appendDataBuffer(buffer);
 				this._onReceive.invoke(this, this.__receiveBuffer);

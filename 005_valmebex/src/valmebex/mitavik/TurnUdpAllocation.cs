@@ -54,9 +54,8 @@ namespace valmebex.mitavik
 
 		public virtual void startReceiving()
 		{
-			Object obj = this._receivingLock;
-			Object obj1 = obj;
-			lock (obj1)
+			Object receivingLock = this._receivingLock;
+			lock (receivingLock)
 			{
 				if (this._receiving)
 				{
@@ -74,29 +73,27 @@ namespace valmebex.mitavik
 		/// </summary>
 		public virtual bool sendData(DataBuffer buffer, TransportAddress remoteAddress, Holder exception)
 		{
-			bool flag;
+			bool sent;
 			try
 			{
 				this.getSocket().send(buffer, remoteAddress.getIPAddress(), remoteAddress.getPort());
 				exception.setValue(null);
-				flag = true;
+				sent = true;
 			}
 			catch (System.Exception exception1)
 			{
-				System.Exception exception2 = exception1;
-				java.lang.Exception ex = global::ikvm.runtime.Util.mapException(exception2) as java.lang.Exception;
+				java.lang.Exception ex = global::ikvm.runtime.Util.mapException(exception1) as java.lang.Exception;
 				if (ex == null)
 				{
 					throw;
 				}
 				else
 				{
-					java.lang.Exception ex1 = ex;
-					exception.setValue(ex1);
-					flag = false;
+					exception.setValue(ex);
+					sent = false;
 				}
 			}
-			return flag;
+			return sent;
 		}
 
 		/// <summary>
@@ -126,8 +123,7 @@ namespace valmebex.mitavik
 			}
 			catch (System.Exception exception1)
 			{
-				System.Exception exception = exception1;
-				java.lang.Exception ex = global::ikvm.runtime.Util.mapException(exception) as java.lang.Exception;
+				java.lang.Exception ex = global::ikvm.runtime.Util.mapException(exception1) as java.lang.Exception;
 				if (ex == null)
 				{
 					throw;
@@ -154,18 +150,16 @@ namespace valmebex.mitavik
 			}
 			catch (System.Exception exception1)
 			{
-				System.Exception exception = exception1;
-				java.lang.Exception ex = global::ikvm.runtime.Util.mapException(exception) as java.lang.Exception;
+				java.lang.Exception ex = global::ikvm.runtime.Util.mapException(exception1) as java.lang.Exception;
 				if (ex == null)
 				{
 					throw;
 				}
 				else
 				{
-					java.lang.Exception ex1 = ex;
 					if (Log.getIsDebugEnabled())
 					{
-						Log.debug(StringExtensions.format("Could not receive on allocation socket. {0}", java.lang.Throwable.instancehelper_getMessage(ex1)));
+						Log.debug(StringExtensions.format("Could not receive on allocation socket. {0}", java.lang.Throwable.instancehelper_getMessage(ex)));
 					}
 					// Closing the socket also ends the loop, because doReceive checks
 					// getIsClosed().
@@ -216,16 +210,14 @@ namespace valmebex.mitavik
 			}
 			catch (System.Exception exception1)
 			{
-				System.Exception exception = exception1;
-				java.lang.Exception ex = global::ikvm.runtime.Util.mapException(exception) as java.lang.Exception;
+				java.lang.Exception ex = global::ikvm.runtime.Util.mapException(exception1) as java.lang.Exception;
 				if (ex == null)
 				{
 					throw;
 				}
 				else
 				{
-					java.lang.Exception ex1 = ex;
-					Log.warn("UDP allocation was unable to close all associated sockets.", ex1);
+					Log.warn("UDP allocation was unable to close all associated sockets.", ex);
 					return;
 				}
 			}
