@@ -127,30 +127,30 @@ namespace valmebex.mitavik
             int padding = java.lang.String.instancehelper_endsWith(s, "==") ? 2 : (java.lang.String.instancehelper_endsWith(s, "=") ? 1 : 0);
             // Example: "TWE=" has 4 chars, so 4*3/4 - 1 = 2 bytes. An empty string gives an empty
             // array.
-            byte[] array = new byte[java.lang.String.instancehelper_length(s) * 3 / 4 - padding];
+            byte[] bytes = new byte[java.lang.String.instancehelper_length(s) * 3 / 4 - padding];
             int mask = 255;
             int position = 0;
             for (int i = 0; i < java.lang.String.instancehelper_length(s); i += 4)
             {
                 int value0 = Base64.toInt[(int)java.lang.String.instancehelper_charAt(s, i)];
                 int value1 = Base64.toInt[(int)java.lang.String.instancehelper_charAt(s, i + 1)];
-                array[position++] = (byte)((value0 << 2 | value1 >> 4) & mask);
+                bytes[position++] = (byte)((value0 << 2 | value1 >> 4) & mask);
                 // These returns stop as soon as the output is full, so padding chars after the
                 // last data byte are never decoded.
-                if (position >= array.Length)
+                if (position >= bytes.Length)
                 {
-                    return array;
+                    return bytes;
                 }
                 int value2 = Base64.toInt[(int)java.lang.String.instancehelper_charAt(s, i + 2)];
-                array[position++] = (byte)((value1 << 4 | value2 >> 2) & mask);
-                if (position >= array.Length)
+                bytes[position++] = (byte)((value1 << 4 | value2 >> 2) & mask);
+                if (position >= bytes.Length)
                 {
-                    return array;
+                    return bytes;
                 }
                 int value3 = Base64.toInt[(int)java.lang.String.instancehelper_charAt(s, i + 3)];
-                array[position++] = (byte)((value2 << 6 | value3) & mask);
+                bytes[position++] = (byte)((value2 << 6 | value3) & mask);
             }
-            return array;
+            return bytes;
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -338,13 +338,13 @@ namespace valmebex.mitavik
             java.lang.Boolean result;
             try
             {
-                byte[] array = Base64.decode(s);
-                if (array == null)
+                byte[] bytes = Base64.decode(s);
+                if (bytes == null)
                 {
                     result = java.lang.Boolean.valueOf(false);
                     return result;
                 }
-                decoded.setValue(array);
+                decoded.setValue(bytes);
                 result = java.lang.Boolean.valueOf(true);
                 return result;
             }

@@ -94,8 +94,8 @@ namespace valmebex.mitavik
             return (DataBuffer)new DataBufferPooled(this, new byte[(int)threshold], size, littleEndian);
         }
         private static int padToBlock(int size) {
-            int num = size + 128 - 1;
-            return num - (num & 127);
+            int roundedUp = size + 128 - 1;
+            return roundedUp - (roundedUp & 127);
         }
         public DataBufferPool() {
             this._log = Log.getLogger("DataBufferPool", valmebex.mitavik.LogLevel.tnj);

@@ -71,9 +71,8 @@ namespace valmebex.mitavik
             // Base keys are handled first. This override only adds "dataChannels", and any other
             // key is left to the base.
             base.deserializeProperties(key, valueJson);
-            string text = key;
             // The null check keeps a missing key away from the string comparison.
-            if (text != null && valmebex.mitavik.Global.equals(text, "dataChannels"))
+            if (key != null && valmebex.mitavik.Global.equals(key, "dataChannels"))
             {
                 // The value is a JSON array, and it replaces any earlier channel list.
                 this.setDataChannels(valmebex.mitavik.DataChannelStats.fromJsonArray(valueJson));

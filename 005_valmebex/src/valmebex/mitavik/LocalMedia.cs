@@ -33,20 +33,20 @@ namespace valmebex.mitavik
         /// </summary>
         public virtual AudioSource[] getAudioSources()
         {
-            java.util.ArrayList arrayList = new java.util.ArrayList();
+            java.util.ArrayList sources = new java.util.ArrayList();
             AudioTrack[] audioTracks = (AudioTrack[])getAudioTracks();
-            int num = audioTracks.Length;
-            for (int i = 0; i < num; i++)
+            int trackCount = audioTracks.Length;
+            for (int i = 0; i < trackCount; i++)
             {
                 AudioTrack audioTrack = audioTracks[i];
                 if (audioTrack.getSource() != null)
                 {
-                    arrayList.add((object)audioTrack.getSource());
+                    sources.add((object)audioTrack.getSource());
                 }
             }
             // The typed zero-length array makes toArray return an AudioSource[], so the cast
             // holds.
-            return (AudioSource[])arrayList.toArray((object[])new AudioSource[0]);
+            return (AudioSource[])sources.toArray((object[])new AudioSource[0]);
         }
 
         /// <summary>
@@ -54,12 +54,12 @@ namespace valmebex.mitavik
         /// </summary>
         public virtual AudioSource getAudioSource()
         {
-            AudioSource[] array = getAudioSources();
-            if (array == null || ArrayExtensions.getLength(array) == 0)
+            AudioSource[] sources = getAudioSources();
+            if (sources == null || ArrayExtensions.getLength(sources) == 0)
             {
                 return null;
             }
-            return array[0];
+            return sources[0];
         }
 
         public virtual SourceInput getAudioSourceInput()
@@ -228,18 +228,18 @@ namespace valmebex.mitavik
 
         public virtual VideoSource[] getVideoSources()
         {
-            java.util.ArrayList arrayList = new java.util.ArrayList();
+            java.util.ArrayList sources = new java.util.ArrayList();
             VideoTrack[] videoTracks = (VideoTrack[])getVideoTracks();
-            int num = videoTracks.Length;
-            for (int i = 0; i < num; i++)
+            int trackCount = videoTracks.Length;
+            for (int i = 0; i < trackCount; i++)
             {
                 VideoTrack videoTrack = videoTracks[i];
                 if (videoTrack.getSource() != null)
                 {
-                    arrayList.add((object)videoTrack.getSource());
+                    sources.add((object)videoTrack.getSource());
                 }
             }
-            return (VideoSource[])arrayList.toArray((object[])new VideoSource[0]);
+            return (VideoSource[])sources.toArray((object[])new VideoSource[0]);
         }
 
         /// <summary>
@@ -247,12 +247,12 @@ namespace valmebex.mitavik
         /// </summary>
         public virtual VideoSource getVideoSource()
         {
-            VideoSource[] array = getVideoSources();
-            if (array == null || ArrayExtensions.getLength(array) == 0)
+            VideoSource[] sources = getVideoSources();
+            if (sources == null || ArrayExtensions.getLength(sources) == 0)
             {
                 return null;
             }
-            return array[0];
+            return sources[0];
         }
 
         public virtual SourceInput getVideoSourceInput()

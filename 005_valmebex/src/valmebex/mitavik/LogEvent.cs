@@ -114,8 +114,7 @@ namespace valmebex.mitavik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static valmebex.mitavik.LogLevel stringToLogLevel(string logLevelString)
 		{
-			string text = logLevelString;
-			return ((global::java.lang.String.instancehelper_equals(text, "verbose") ? true : false) ? valmebex.mitavik.LogLevel.Verbose : ((global::java.lang.String.instancehelper_equals(text, "debug") ? true : false) ? valmebex.mitavik.LogLevel.Debug : ((global::java.lang.String.instancehelper_equals(text, "info") ? true : false) ? valmebex.mitavik.LogLevel.Info : ((global::java.lang.String.instancehelper_equals(text, "warn") ? true : false) ? valmebex.mitavik.LogLevel.Warn : ((global::java.lang.String.instancehelper_equals(text, "error") ? true : false) ? valmebex.mitavik.LogLevel.Error : ((global::java.lang.String.instancehelper_equals(text, "fatal") ? true : false) ? valmebex.mitavik.LogLevel.Fatal : valmebex.mitavik.LogLevel.None))))));
+			return ((global::java.lang.String.instancehelper_equals(logLevelString, "verbose") ? true : false) ? valmebex.mitavik.LogLevel.Verbose : ((global::java.lang.String.instancehelper_equals(logLevelString, "debug") ? true : false) ? valmebex.mitavik.LogLevel.Debug : ((global::java.lang.String.instancehelper_equals(logLevelString, "info") ? true : false) ? valmebex.mitavik.LogLevel.Info : ((global::java.lang.String.instancehelper_equals(logLevelString, "warn") ? true : false) ? valmebex.mitavik.LogLevel.Warn : ((global::java.lang.String.instancehelper_equals(logLevelString, "error") ? true : false) ? valmebex.mitavik.LogLevel.Error : ((global::java.lang.String.instancehelper_equals(logLevelString, "fatal") ? true : false) ? valmebex.mitavik.LogLevel.Fatal : valmebex.mitavik.LogLevel.None))))));
 		}
 		
 		/// <summary>
@@ -279,20 +278,19 @@ namespace valmebex.mitavik
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public void invoke(valmebex.mitavik.LogEvent logEvent, string key, string serializedValue)
 			{
-				string text = key;
-				if (global::java.lang.String.instancehelper_equals(text, "timestamp")) {
+				if (global::java.lang.String.instancehelper_equals(key, "timestamp")) {
 					logEvent.setTimestamp(valmebex.mitavik.Iso8601Timestamp.iso8601ToDateTime(valmebex.mitavik.JsonSerializer.deserializeString(serializedValue)));
-				} else if (global::java.lang.String.instancehelper_equals(text, "tag")) {
+				} else if (global::java.lang.String.instancehelper_equals(key, "tag")) {
 					logEvent.setTag(valmebex.mitavik.JsonSerializer.deserializeString(serializedValue));
-				} else if (global::java.lang.String.instancehelper_equals(text, "scope")) {
+				} else if (global::java.lang.String.instancehelper_equals(key, "scope")) {
 					logEvent.setScope(valmebex.mitavik.JsonSerializer.deserializeString(serializedValue));
-				} else if (global::java.lang.String.instancehelper_equals(text, "level")) {
+				} else if (global::java.lang.String.instancehelper_equals(key, "level")) {
 					logEvent.setLevel(valmebex.mitavik.LogEvent.accessStringToLogLevel(valmebex.mitavik.JsonSerializer.deserializeString(serializedValue)));
-				} else if (global::java.lang.String.instancehelper_equals(text, "message")) {
+				} else if (global::java.lang.String.instancehelper_equals(key, "message")) {
 					logEvent.setMessage(valmebex.mitavik.JsonSerializer.deserializeString(serializedValue));
-				} else if (global::java.lang.String.instancehelper_equals(text, "exception")) {
+				} else if (global::java.lang.String.instancehelper_equals(key, "exception")) {
 					logEvent.setException(new global::java.lang.Exception(valmebex.mitavik.JsonSerializer.deserializeString(serializedValue)));
-				} else if (global::java.lang.String.instancehelper_equals(text, "threadId")) {
+				} else if (global::java.lang.String.instancehelper_equals(key, "threadId")) {
 					logEvent.setThreadId(valmebex.mitavik.JsonSerializer.deserializeLong(serializedValue).getValue());
 				}
 			}
