@@ -120,15 +120,13 @@ namespace valmebex.mitavik
                     // getAllByName blocks until the lookup completes or fails. An address literal
                     // is parsed without a lookup, and a null name yields the loopback address.
                     jn.InetAddress[] allByName = jn.InetAddress.getAllByName(DnsRequest.accessName(request));
-                    jn.InetAddress[] array = allByName;
-                    int num = array.Length;
-                    for (int i = 0; i < num; i++)
+                    int count = allByName.Length;
+                    for (int i = 0; i < count; i++)
                     {
-                        jn.InetAddress inetAddress = array[i];
-                        java.util.ArrayList arrayList = value;
+                        jn.InetAddress inetAddress = allByName[i];
                         // Textual IPv4 or IPv6 form, without the host name.
                         string hostAddress = inetAddress.getHostAddress();
-                        arrayList.add(hostAddress);
+                        value.add(hostAddress);
                     }
                 }
                 catch (j.lang.Exception ex)

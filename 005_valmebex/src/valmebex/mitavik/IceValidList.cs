@@ -25,14 +25,14 @@ namespace valmebex.mitavik
         {
 			lock (__lock)
 			{
-				int num = 0;
+				int index = 0;
 				while (true)
 				{
-					if (num >= ArrayListExtensions.getCount(__candidatePairs))
+					if (index >= ArrayListExtensions.getCount(__candidatePairs))
 					{
 						break;
 					}
-					IceCandidatePair iceCandidatePair = (IceCandidatePair)ArrayListExtensions.getItem(__candidatePairs).get(num);
+					IceCandidatePair iceCandidatePair = (IceCandidatePair)ArrayListExtensions.getItem(__candidatePairs).get(index);
 					if (candidatePair.equals((object)iceCandidatePair))
 					{
 						// A duplicate is rejected without starting keep-alives.
@@ -43,11 +43,11 @@ namespace valmebex.mitavik
 					// 5, 2 plus a new 5 give 9, 5 (new), 5, 2.
 					if (iceCandidatePair.getPriority() <= candidatePair.getPriority())
 					{
-						ArrayListExtensions.insert(__candidatePairs, num, candidatePair);
+						ArrayListExtensions.insert(__candidatePairs, index, candidatePair);
 						candidatePair.startKeepAlives();
 						return true;
 					}
-					num++;
+					index++;
 				}
 				// Reached when the list is empty or every pair has a higher priority.
 				__candidatePairs.add((object)candidatePair);
@@ -184,7 +184,7 @@ namespace valmebex.mitavik
         {
 			lock (__lock)
 			{
-				java.util.ArrayList arrayList = new java.util.ArrayList();
+				java.util.ArrayList purged = new java.util.ArrayList();
 				java.util.Iterator iterator = this.__candidatePairs.iterator();
 				IceCandidatePair iceCandidatePair;
 				while (true)
@@ -196,12 +196,12 @@ namespace valmebex.mitavik
 					iceCandidatePair = (IceCandidatePair)iterator.next();
 					if (Global.equals((object)iceCandidatePair.getState(), (object)CandidatePairState.sdv) || Global.equals((object)iceCandidatePair.getState(), (object)CandidatePairState.sdw))
 					{
-						arrayList.add((object)iceCandidatePair);
+						purged.add((object)iceCandidatePair);
 					}
 				}
 				// Matches are removed in a second pass, because removing while the Java iterator
 				// is open would throw ConcurrentModificationException.
-				java.util.Iterator iterator2 = arrayList.iterator();
+				java.util.Iterator iterator2 = purged.iterator();
 				while (true)
 				{
 					if (!iterator2.hasNext())

@@ -64,17 +64,17 @@ namespace valmebex.mitavik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void addLogProvider(valmebex.mitavik.LogProvider provider)
 		{
-			object obj;
-			global::System.Threading.Monitor.Enter(obj = LogConfiguration.__lock);
+			object lockObject;
+			global::System.Threading.Monitor.Enter(lockObject = LogConfiguration.__lock);
 			try {
-				global::java.util.ArrayList arrayList = valmebex.mitavik.ArrayListExtensions.createArray((object[]) LogConfiguration.__logProviders);
+				global::java.util.ArrayList providers = valmebex.mitavik.ArrayListExtensions.createArray((object[]) LogConfiguration.__logProviders);
 				{
-					arrayList.@add(provider);
+					providers.@add(provider);
 					LogConfiguration.__providerCount++;
-					LogConfiguration.__logProviders = (valmebex.mitavik.LogProvider[]) (object[]) arrayList.toArray(new valmebex.mitavik.LogProvider[0]);
+					LogConfiguration.__logProviders = (valmebex.mitavik.LogProvider[]) (object[]) providers.toArray(new valmebex.mitavik.LogProvider[0]);
 				}
 			} finally {
-				global::System.Threading.Monitor.Exit(obj);
+				global::System.Threading.Monitor.Exit(lockObject);
 			}
 		}
 		
@@ -87,13 +87,13 @@ namespace valmebex.mitavik
 		[LineNumberTable(new byte[] { 159, 137, 66, 109, 108, 103, 112 })]
 		public static void clearLogProviders()
 		{
-			object obj;
-			global::System.Threading.Monitor.Enter(obj = LogConfiguration.__lock);
+			object lockObject;
+			global::System.Threading.Monitor.Enter(lockObject = LogConfiguration.__lock);
 			try {
 				LogConfiguration.__logProviders = new valmebex.mitavik.LogProvider[0];
 				LogConfiguration.__providerCount = 0;
 			} finally {
-				global::System.Threading.Monitor.Exit(obj);
+				global::System.Threading.Monitor.Exit(lockObject);
 			}
 		}
 		
@@ -101,20 +101,20 @@ namespace valmebex.mitavik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool removeLogProvider(valmebex.mitavik.LogProvider provider)
 		{
-			object obj;
-			global::System.Threading.Monitor.Enter(obj = LogConfiguration.__lock);
+			object lockObject;
+			global::System.Threading.Monitor.Enter(lockObject = LogConfiguration.__lock);
 			try {
-				global::java.util.ArrayList arrayList = valmebex.mitavik.ArrayListExtensions.createArray((object[]) LogConfiguration.__logProviders);
+				global::java.util.ArrayList providers = valmebex.mitavik.ArrayListExtensions.createArray((object[]) LogConfiguration.__logProviders);
 				// ArrayList.remove drops only the first equal entry, so a provider added twice
 				// needs two removals. When nothing matches, the array and count stay as they were.
-				if (!arrayList.@remove((object) provider)) {
+				if (!providers.@remove((object) provider)) {
 					return false;
 				}
 				LogConfiguration.__providerCount--;
-				LogConfiguration.__logProviders = (valmebex.mitavik.LogProvider[]) (object[]) arrayList.toArray(new valmebex.mitavik.LogProvider[0]);
+				LogConfiguration.__logProviders = (valmebex.mitavik.LogProvider[]) (object[]) providers.toArray(new valmebex.mitavik.LogProvider[0]);
 				return true;
 			} finally {
-				global::System.Threading.Monitor.Exit(obj);
+				global::System.Threading.Monitor.Exit(lockObject);
 			}
 		}
 		

@@ -117,13 +117,13 @@ namespace valmebex.mitavik
         protected internal virtual global::System.String generateLogLine(global::valmebex.mitavik.LogEvent logEvent)
         {
             global::System.String product = this.getProduct();
-            global::System.String text = global::valmebex.StringExtensions.format("[{0}][{1}][{2}] {3} [{4}][{5}] {6} {7}", new global::System.Object[] { product, global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(this.getProcessId())), global::valmebex.mitavik.LongExtensions.toString(global::java.lang.Long.valueOf(logEvent.getThreadId())), this.getLogLevelString(logEvent.getLevel()), logEvent.getTag() != default(global::System.String) ? logEvent.getTag() : "-", logEvent.getScope() != default(global::System.String) ? logEvent.getScope() : "-", this.getPrefixTimestamp(logEvent.getTimestamp()), logEvent.getMessage() });
+            global::System.String logLine = global::valmebex.StringExtensions.format("[{0}][{1}][{2}] {3} [{4}][{5}] {6} {7}", new global::System.Object[] { product, global::valmebex.mitavik.IntegerExtensions.toString(global::java.lang.Integer.valueOf(this.getProcessId())), global::valmebex.mitavik.LongExtensions.toString(global::java.lang.Long.valueOf(logEvent.getThreadId())), this.getLogLevelString(logEvent.getLevel()), logEvent.getTag() != default(global::System.String) ? logEvent.getTag() : "-", logEvent.getScope() != default(global::System.String) ? logEvent.getScope() : "-", this.getPrefixTimestamp(logEvent.getTimestamp()), logEvent.getMessage() });
             // The exception's toString goes on its own line after the message.
             if (logEvent.getException() != default(global::java.lang.Exception))
             {
-                text = global::valmebex.StringExtensions.concat(text, global::valmebex.StringExtensions.format("\n{0}", (global::System.Object)global::java.lang.Throwable.instancehelper_toString(logEvent.getException())));
+                logLine = global::valmebex.StringExtensions.concat(logLine, global::valmebex.StringExtensions.format("\n{0}", (global::System.Object)global::java.lang.Throwable.instancehelper_toString(logEvent.getException())));
             }
-            return text;
+            return logLine;
         }
         
         /// <summary>
@@ -131,13 +131,12 @@ namespace valmebex.mitavik
         /// </summary>
         protected internal virtual global::System.String getPrefix(global::valmebex.mitavik.LogLevel level, global::System.Boolean includeTimestamp)
         {
-            global::System.Boolean flag = includeTimestamp;
-            global::System.String text = this.getLogLevelString(level);
-            if (flag)
+            global::System.String prefix = this.getLogLevelString(level);
+            if (includeTimestamp)
             {
-                text = global::valmebex.StringExtensions.format("{0} {1}", text, this.getPrefixTimestamp(global::valmebex.mitavik.DateExtensions.getUtcNow()));
+                prefix = global::valmebex.StringExtensions.format("{0} {1}", prefix, this.getPrefixTimestamp(global::valmebex.mitavik.DateExtensions.getUtcNow()));
             }
-            return text;
+            return prefix;
         }
         
         public LogProvider() : 

@@ -87,7 +87,7 @@ namespace valmebex.mitavik.stun.ice
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string getDescription()
 		{
-			string text = base.getErrorCode().toString();
+			string description = base.getErrorCode().toString();
 			// A null message is replaced with the default text and stored on the error. Later
 			// calls then see a message that is already set.
 			if (base.getMessage() == null)
@@ -96,19 +96,19 @@ namespace valmebex.mitavik.stun.ice
 			}
 			// The message is trimmed before it is joined, so the result is the error code, one
 			// space, then the message.
-			text = StringExtensions.concat(text, " ", java.lang.String.instancehelper_trim(base.getMessage()));
+			description = StringExtensions.concat(description, " ", java.lang.String.instancehelper_trim(base.getMessage()));
 			// Each role value is appended only when its attribute is present. With a controlling
 			// value of 5 and no controlled attribute, the text ends with "... Role Conflict. Ice
 			// Controlling attribute: 5".
 			if (getIceControlling() != null)
 			{
-				text = StringExtensions.concat(text, StringExtensions.format(" Ice Controlling attribute: {0}", LongExtensions.toString(java.lang.Long.valueOf(getIceControlling().getValue()))));
+				description = StringExtensions.concat(description, StringExtensions.format(" Ice Controlling attribute: {0}", LongExtensions.toString(java.lang.Long.valueOf(getIceControlling().getValue()))));
 			}
 			if (getIceControlled() != null)
 			{
-				text = StringExtensions.concat(text, StringExtensions.format(" Ice Controlled attribute: {0}", LongExtensions.toString(java.lang.Long.valueOf(getIceControlled().getValue()))));
+				description = StringExtensions.concat(description, StringExtensions.format(" Ice Controlled attribute: {0}", LongExtensions.toString(java.lang.Long.valueOf(getIceControlled().getValue()))));
 			}
-			return text;
+			return description;
 		}
 		
 		/// <summary>
