@@ -433,7 +433,7 @@ namespace valmebex
                 acceptArgs.getOnSuccess().invoke(new AcceptSuccessArgs(this, acceptArgs, acceptSocket));
         }
 
-        // The timeout actions (TcpSocket.2.cs) report a timeout as failure then complete, then close the socket.
+        // The timeout actions (TcpSocket.TimeoutActions.cs) report a timeout as failure then complete, then close the socket.
         internal partial class ConnectTimeoutAction { private TcpSocket socket; private TcpConnectArgs connectArgs; }
 
         internal partial class SendTimeoutAction { private TcpSocket socket; private TcpSendArgs sendArgs; }

@@ -6,7 +6,7 @@ namespace valmebex.mitavik
 
     public partial class Connection : ConnectionBase
     {
-        // This class stands in valmebex/Connection.cs as well; that copy is built (REPEAT is never defined).
+        // This class stands in Connection.Handlers.cs as well; that copy is built (REPEAT is never defined).
 #if REPEAT
         /// <summary>
         /// Forwards state changes of an GardaRaTransport to the owning connection. Its only state is
@@ -91,7 +91,7 @@ namespace valmebex.mitavik
             }
         }
 
-        // This class stands in valmebex/Connection.cs as well; that copy is built (REPEAT is never defined).
+        // This class stands in Connection.Handlers.cs as well; that copy is built (REPEAT is never defined).
 #if REPEAT
         /// <summary>
         /// Forwards IceGatherer state changes. It has three twins with identical behaviour and id;
@@ -132,7 +132,7 @@ namespace valmebex.mitavik
         }
 #endif
 
-        // This class stands in valmebex/Connection.cs as well; that copy is built (REPEAT is never defined).
+        // This class stands in Connection.Handlers.cs as well; that copy is built (REPEAT is never defined).
 #if REPEAT
         /// <summary>
         /// Same forwarding as GathererStateChangeHandler1. Which gatherer raised the event is known
@@ -171,7 +171,7 @@ namespace valmebex.mitavik
         }
 #endif
 
-        // This class stands in valmebex/Connection.cs as well; that copy is built (REPEAT is never defined).
+        // This class stands in Connection.Handlers.cs as well; that copy is built (REPEAT is never defined).
 #if REPEAT
         /// <summary>
         /// Forwards each new local candidate, together with the gatherer that produced it, to the
@@ -216,7 +216,7 @@ namespace valmebex.mitavik
         }
 #endif
 
-        // This class stands in valmebex/Connection.cs as well; that copy is built (REPEAT is never defined).
+        // This class stands in Connection.Handlers.cs as well; that copy is built (REPEAT is never defined).
 #if REPEAT
         /// <summary>
         /// Identical to NewLocalCandidateHandler1. The gatherer argument is what distinguishes the
@@ -588,7 +588,7 @@ namespace valmebex.mitavik
             }
         }
 
-        // This class stands in valmebex/Connection.cs as well; that copy is built (REPEAT is never defined).
+        // This class stands in Connection.Handlers.cs as well; that copy is built (REPEAT is never defined).
 #if REPEAT
         /// <summary>
         /// Forwards DtlsTransport state changes to the owning connection. It is the only DTLS

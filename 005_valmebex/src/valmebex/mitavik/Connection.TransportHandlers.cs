@@ -19,7 +19,7 @@ namespace valmebex.mitavik
 		}
 #endif
 
-		// This class stands in valmebex/Connection.cs as well; that copy is built (REPEAT is never defined).
+		// This class stands in Connection.Handlers.cs as well; that copy is built (REPEAT is never defined).
 #if REPEAT
 		/// <summary>
 		/// Passes a data channel state change to the owning connection. Handlers 1 to 3 behave the
@@ -64,7 +64,7 @@ namespace valmebex.mitavik
 		}
 #endif
 
-		// This class stands in valmebex/Connection.cs as well; that copy is built (REPEAT is never defined).
+		// This class stands in Connection.Handlers.cs as well; that copy is built (REPEAT is never defined).
 #if REPEAT
 		internal class ReliableDataChannelStateChangeHandler2 : Object, IActionDelegate1, IAction1
 		{
@@ -146,7 +146,7 @@ namespace valmebex.mitavik
 			}
 		}
 
-		// This class stands in valmebex/Connection.cs as well; that copy is built (REPEAT is never defined).
+		// This class stands in Connection.Handlers.cs as well; that copy is built (REPEAT is never defined).
 #if REPEAT
 		internal class ReliableDataTransportStateChangeHandler : Object, IActionDelegate1, IAction1
 		{
@@ -480,7 +480,7 @@ namespace valmebex.mitavik
 			}
 		}
 
-		// This class stands in valmebex/Connection.cs as well; that copy is built (REPEAT is never defined).
+		// This class stands in Connection.Handlers.cs as well; that copy is built (REPEAT is never defined).
 #if REPEAT
 		/// <summary>
 		/// Passes any GardaRaTransport to processMediaTransportStateChange. The id is the same for
