@@ -91,8 +91,6 @@ namespace com.evsazo.agent.commons.services
 
         public virtual void addDoCommandOpToDB(CommandAndDeviceCommandId commandAndDeviceCommandId, bool isNetwork, long ttl, long startIntervalDurationMilliseconds, float download_file_retry_interval_exponent, int download_file_retry_max_wait_interval, Exception exception)
         {
-            // Round-trips to 0 or 1 for the record's isNetwork flag.
-            int num = isNetwork ? 1 : 0;
             PendingOpDBRecordData pendingOpDBRecordDataById = this.getPendingOpDBRecordDataByID(commandAndDeviceCommandId.getCommand().getId());
             // An op that is already stored is not inserted again. The new failure counts as one
             // more attempt on the existing record.
@@ -109,7 +107,7 @@ namespace com.evsazo.agent.commons.services
                 hashMap.put("lastError", Throwable.instancehelper_getMessage(exception));
 
                 PendingOpDBRecordData pendingOpDBRecordData = new PendingOpDBRecordData();
-                pendingOpDBRecordData.isNetwork = num == 0 ? 0 : 1;
+                pendingOpDBRecordData.isNetwork = isNetwork ? 1 : 0;
 
                 string objStr = JsonTools.get().ObjToString(commandAndDeviceCommandId);
                 pendingOpDBRecordData.opData = objStr;
@@ -244,17 +242,17 @@ namespace com.evsazo.agent.commons.services
             // The span runs from origin to the last recorded attempt, not to now. Records from
             // addOp start with opLastAttempt 0, so the difference is negative and they cannot time
             // out until a later attempt time is stored.
-            long num = Long.valueOf(pendingOpDBRecordData.opLastAttempt.longValue() - pendingOpDBRecordData.opOriginTime.longValue()).longValue();
-            long longValue = this.managerBase.configManagerCommon.getLong("max_pending_op_interval", 604800000L);
+            long elapsed = pendingOpDBRecordData.opLastAttempt.longValue() - pendingOpDBRecordData.opOriginTime.longValue();
+            long maxInterval = this.managerBase.configManagerCommon.getLong("max_pending_op_interval", 604800000L);
             // A TTL of Long.MAX_VALUE means no own limit, so the configured
             // max_pending_op_interval applies (default 604800000 ms, 7 days). Any smaller TTL
             // replaces it.
-            if (pendingOpDBRecordData.opTTL.longValue() < 9223372036854775807L)
+            if (pendingOpDBRecordData.opTTL.longValue() < Long.MAX_VALUE)
             {
-                longValue = pendingOpDBRecordData.opTTL.longValue();
+                maxInterval = pendingOpDBRecordData.opTTL.longValue();
             }
 
-            if (num <= longValue)
+            if (elapsed <= maxInterval)
             {
                 return false;
             }
@@ -273,15 +271,15 @@ namespace com.evsazo.agent.commons.services
         {
             // Example: last attempt at 1000 with a 600000 ms wait makes the op due from 601000.
             // With opLastAttempt 0 the op is due on the first tick.
-            long num = pendingOpDBRecordData.opLastAttempt.longValue() + pendingOpDBRecordData.currWaitInterval;
+            long dueTime = pendingOpDBRecordData.opLastAttempt.longValue() + pendingOpDBRecordData.currWaitInterval;
             long currentTimeMillis = java.lang.System.currentTimeMillis();
-            return num <= currentTimeMillis;
+            return dueTime <= currentTimeMillis;
         }
 
         private void tick()
         {
             // Network availability is sampled once per tick and applies to every op in this pass.
-            int num1 = !this.managerBase.networkAvailable() ? 0 : 1;
+            bool networkAvailable = this.managerBase.networkAvailable();
             java.util.List pendingTasks = this.getAllPendingTasks();
             java.util.Iterator iterator = pendingTasks.iterator();
             while (true)
@@ -289,7 +287,7 @@ namespace com.evsazo.agent.commons.services
                 if (!iterator.hasNext()) break;
                 PendingOpDBRecordData pendingOpDbRecordData =
                     (PendingOpDBRecordData)iterator.next();
-                if (pendingOpDbRecordData.isNetwork == 1 && num1 == 0)
+                if (pendingOpDbRecordData.isNetwork == 1 && !networkAvailable)
                 {
                     continue;
                 }

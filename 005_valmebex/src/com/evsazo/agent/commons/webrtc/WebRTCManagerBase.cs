@@ -291,24 +291,24 @@ namespace com.evsazo.agent.commons.webrtc
 			// "@class" is checked first; a message with both keys is never treated as a command.
 			if (hashMap.containsKey("@class"))
 			{
-				string text = (string)hashMap.get("@class");
-				if (StringUtils.equalsIgnoreCase(CharSequence.Cast(text), CharSequence.Cast("loggeduserinfo")))
+				string className = (string)hashMap.get("@class");
+				if (StringUtils.equalsIgnoreCase(CharSequence.Cast(className), CharSequence.Cast("loggeduserinfo")))
 				{
 					this.setLoggedUserInfo(hashMap);
 				}
 			}
 			else if (hashMap.containsKey("command"))
 			{
-				object obj = hashMap.get("command");
-				if (StringUtils.equalsIgnoreCase(CharSequence.Cast(obj), CharSequence.Cast("getTeacherDetails")))
+				object command = hashMap.get("command");
+				if (StringUtils.equalsIgnoreCase(CharSequence.Cast(command), CharSequence.Cast("getTeacherDetails")))
 				{
 					// The reply echoes callWithResponseID so the web side can match it to its
 					// request.
 					string value = (string)hashMap.get("callWithResponseID");
-					HashMap hashMap2 = new HashMap();
-					hashMap2.put("callWithResponseID", value);
-					hashMap2.put("teacher_info", this.teacherInfo);
-					string jsonStr = JsonTools.get().ObjToString(hashMap2);
+					HashMap reply = new HashMap();
+					reply.put("callWithResponseID", value);
+					reply.put("teacher_info", this.teacherInfo);
+					string jsonStr = JsonTools.get().ObjToString(reply);
 					this.sendMessageToWeb(jsonStr, Boolean.valueOf(false), null);
 				}
 			}
@@ -351,23 +351,23 @@ namespace com.evsazo.agent.commons.webrtc
 
 		public virtual bool checkIfStillConnectedByRoom(string room_id, string url)
 		{
-			string text = "";
+			string restUrl = "";
 			try
 			{
 				string wsBase = this.managerBase.configManagerCommon.getWsBase(url);
-				text = StringUtils.replace(wsBase, "ws", "http");
-				text = text + "/rest/device/webrtc/nextrtcisconnected";
+				restUrl = StringUtils.replace(wsBase, "ws", "http");
+				restUrl = restUrl + "/rest/device/webrtc/nextrtcisconnected";
 				HashMap hashMap = new HashMap();
 				hashMap.put("deviceID", this.managerBase.configManagerCommon.getID());
 				hashMap.put("teacherconversationid", room_id);
 				string source = JsonTools.get().ObjToString(hashMap);
-				string text2 = this.managerBase.getRestClientBase().SendStringToServer(source, text);
-				text2 = SecurityTools.sanitizeJSON(text2);
-				HashMap hashMap2 = (HashMap)JsonTools.get().StrToObj(text2, ClassLiteral<HashMap>.Value);
-				HashMap hashMap3 = (HashMap)hashMap2.get("data");
+				string response = this.managerBase.getRestClientBase().SendStringToServer(source, restUrl);
+				response = SecurityTools.sanitizeJSON(response);
+				HashMap responseMap = (HashMap)JsonTools.get().StrToObj(response, ClassLiteral<HashMap>.Value);
+				HashMap data = (HashMap)responseMap.get("data");
 				// The reply must have the shape {"data":{"connected":bool}}; any other shape, or a
 				// request failure, yields false.
-				return ((Boolean)hashMap3.get("connected")).booleanValue();
+				return ((Boolean)data.get("connected")).booleanValue();
 			}
 			catch (System.Exception ex)
 			{
@@ -378,18 +378,18 @@ namespace com.evsazo.agent.commons.webrtc
 
 		public virtual void handleSendAlreadyConnectedToOtherByRoom(string room_id, string url)
 		{
-			string text = "";
+			string restUrl = "";
 			try
 			{
 				string wsBase = this.managerBase.configManagerCommon.getWsBase(url);
-				text = StringUtils.replace(wsBase, "ws", "http");
-				text = text + "/rest/device/webrtc/nextrtcalreadyconnected";
+				restUrl = StringUtils.replace(wsBase, "ws", "http");
+				restUrl = restUrl + "/rest/device/webrtc/nextrtcalreadyconnected";
 				HashMap hashMap = new HashMap();
 				hashMap.put("deviceID", this.managerBase.configManagerCommon.getID());
 				hashMap.put("teacherconversationid", room_id);
 				string source = JsonTools.get().ObjToString(hashMap);
 				// The server reply is not read.
-				this.managerBase.getRestClientBase().SendStringToServer(source, text);
+				this.managerBase.getRestClientBase().SendStringToServer(source, restUrl);
 			}
 			catch (System.Exception ex)
 			{
@@ -419,8 +419,8 @@ namespace com.evsazo.agent.commons.webrtc
 		[IKVM.Attributes.Throws(new string[] { "java.lang.Exception" })]
 		public virtual void sendMessageToAllRooms(string messageJson)
 		{
-			bool flag = this.preSendMessageToAllRooms(messageJson);
-			if (flag)
+			bool handled = this.preSendMessageToAllRooms(messageJson);
+			if (handled)
 			{
 				return;
 			}
@@ -503,33 +503,33 @@ namespace com.evsazo.agent.commons.webrtc
 			{
 				try
 				{
-					string text = (string)this.messageMap.get("command_type");
-					if (StringUtils.equalsIgnoreCase(CharSequence.Cast(text), CharSequence.Cast("join_remote_room")))
+					string commandType = (string)this.messageMap.get("command_type");
+					if (StringUtils.equalsIgnoreCase(CharSequence.Cast(commandType), CharSequence.Cast("join_remote_room")))
 					{
 						this.manager.handleJoinRemoteRoom(this.messageMap);
 						return;
 					}
-					string text2 = (string)this.messageMap.get("url");
-					string text3 = (string)this.messageMap.get("room_id");
-					string text4 = (string)this.messageMap.get("force");
-					bool flag = false;
+					string url = (string)this.messageMap.get("url");
+					string roomID = (string)this.messageMap.get("room_id");
+					string force = (string)this.messageMap.get("force");
+					bool forceJoin = false;
 					// Only the string "true", in any case, forces the join; a missing value counts
 					// as false.
-					if (StringUtils.equalsIgnoreCase(CharSequence.Cast(text4), CharSequence.Cast("true")))
+					if (StringUtils.equalsIgnoreCase(CharSequence.Cast(force), CharSequence.Cast("true")))
 					{
-						flag = true;
+						forceJoin = true;
 					}
 					try
 					{
-						WebRTCManagerBase.log.debug(new StringBuilder().append("###WEBRTC### starting connect process: url: ").append(text2).append(", command_type: ").append(text).append(" , room_id: ").append(text3).append(" , force: ")
-							.append(text4)
+						WebRTCManagerBase.log.debug(new StringBuilder().append("###WEBRTC### starting connect process: url: ").append(url).append(", command_type: ").append(commandType).append(" , room_id: ").append(roomID).append(" , force: ")
+							.append(force)
 							.toString());
 						WebRTCClientBase currentRoom = this.manager.getCurrentRoom();
-						if (!StringUtils.equalsIgnoreCase(CharSequence.Cast(text), CharSequence.Cast("leave")) && this.manager.isCurrentRoomActive())
+						if (!StringUtils.equalsIgnoreCase(CharSequence.Cast(commandType), CharSequence.Cast("leave")) && this.manager.isCurrentRoomActive())
 						{
 							WebRTCManagerBase.log.debug(new StringBuilder().append("###WEBRTC### foundCurrentRoom is active: ").append(currentRoom.roomID).toString());
 							bool newIsTeacher = false;
-							if (StringUtils.endsWith(CharSequence.Cast(text3), CharSequence.Cast("GEO_USER_EVSAZO_TEACHER")))
+							if (StringUtils.endsWith(CharSequence.Cast(roomID), CharSequence.Cast("GEO_USER_EVSAZO_TEACHER")))
 							{
 								newIsTeacher = true;
 							}
@@ -543,20 +543,20 @@ namespace com.evsazo.agent.commons.webrtc
 							if (!currentIsTeacher && newIsTeacher)
 							{
 								WebRTCManagerBase.log.debug(new StringBuilder().append("###WEBRTC### forcing join because new type is teacher and current is not: ").append(currentRoom.roomID).toString());
-								flag = true;
+								forceJoin = true;
 							}
 							// A forced join notifies the current room and then falls through to
 							// the command handling below. An unforced one is queued as waiting
 							// behind the current room and ends here.
-							if (flag)
+							if (forceJoin)
 							{
-								WebRTCManagerBase.log.debug(new StringBuilder().append("###WEBRTC### forcing join old: ").append(currentRoom.roomID).append(" new : ").append(text3).toString());
+								WebRTCManagerBase.log.debug(new StringBuilder().append("###WEBRTC### forcing join old: ").append(currentRoom.roomID).append(" new : ").append(roomID).toString());
 								currentRoom.sendConnectedToOtherTeacher();
 							}
 							else
 							{
-								WebRTCManagerBase.log.debug(new StringBuilder().append("###WEBRTC### putting new room in pending mode . old:").append(currentRoom.roomID).append(" new: ").append(text3).toString());
-								this.manager.joinRoom(text3, text2, null, Boolean.valueOf(true), currentRoom.roomID);
+								WebRTCManagerBase.log.debug(new StringBuilder().append("###WEBRTC### putting new room in pending mode . old:").append(currentRoom.roomID).append(" new: ").append(roomID).toString());
+								this.manager.joinRoom(roomID, url, null, Boolean.valueOf(true), currentRoom.roomID);
 								return;
 							}
 						}
@@ -576,17 +576,17 @@ namespace com.evsazo.agent.commons.webrtc
 					}
 					// A missing command_type makes this throw; the outer handler logs it and
 					// nothing is joined or left.
-					if (text.Equals("join", System.StringComparison.OrdinalIgnoreCase))
+					if (commandType.Equals("join", System.StringComparison.OrdinalIgnoreCase))
 					{
-						WebRTCManagerBase.log.debug(new StringBuilder().append("###WEBRTC### persistAndJoinRoom: ").append(text3).toString());
+						WebRTCManagerBase.log.debug(new StringBuilder().append("###WEBRTC### persistAndJoinRoom: ").append(roomID).toString());
 						// An explicit join drops any queued room, so it is not joined later when
 						// its blocker leaves.
 						this.manager.pendingRoom = null;
-						this.manager.persistAndJoinRoom(text3, text2);
+						this.manager.persistAndJoinRoom(roomID, url);
 					}
-					else if (text.Equals("leave", System.StringComparison.OrdinalIgnoreCase))
+					else if (commandType.Equals("leave", System.StringComparison.OrdinalIgnoreCase))
 					{
-						this.manager.disconnectFromRoom(text3, null);
+						this.manager.disconnectFromRoom(roomID, null);
 					}
 				}
 				catch (System.Exception ex2)

@@ -133,27 +133,26 @@ namespace com.evsazo.agent.commons.ws
 		{
 			try
 			{
-				HashMap hashMap = (HashMap)JsonTools.get().StrToObj(msg, ikvm.@internal.ClassLiteral<HashMap>.Value);
-				HashMap hashMap2 = (HashMap)hashMap.get("sessionData");
-				object obj = hashMap2.get("sessionEndTime");
-				java.lang.Long @long = (java.lang.Long)obj;
-				string text = (string)hashMap2.get("sessionID");
+				HashMap message = (HashMap)JsonTools.get().StrToObj(msg, ikvm.@internal.ClassLiteral<HashMap>.Value);
+				HashMap sessionData = (HashMap)message.get("sessionData");
+				java.lang.Long sessionEndTime = (java.lang.Long)sessionData.get("sessionEndTime");
+				string sessionID = (string)sessionData.get("sessionID");
 				long now = new Date().getTime();
-				if (@long != null && now > @long.longValue())
+				if (sessionEndTime != null && now > sessionEndTime.longValue())
 				{
-					log.debug("session " + text + " ended at: " + @long);
+					log.debug("session " + sessionID + " ended at: " + sessionEndTime);
 				}
 				else
 				{
-					HashMap groupMonitorData = getGroupMonitorData(hashMap2);
-					string text2 = (string)hashMap2.get("responseAddress");
-					HashMap hashMap3 = new HashMap();
-					hashMap3.put("sessionID", text);
-					hashMap3.put("browserSessionID", hashMap.get("browserSessionID"));
-					hashMap3.put("deviceID", managerBase.configManagerCommon.getID());
-					hashMap3.put("deviceGroupMonitorInfo", groupMonitorData);
-					string text3 = JsonTools.get().ObjToString(hashMap3);
-					managerBase.restClientBase.SendStringToServer(text3, text2);
+					HashMap groupMonitorData = getGroupMonitorData(sessionData);
+					string responseAddress = (string)sessionData.get("responseAddress");
+					HashMap response = new HashMap();
+					response.put("sessionID", sessionID);
+					response.put("browserSessionID", message.get("browserSessionID"));
+					response.put("deviceID", managerBase.configManagerCommon.getID());
+					response.put("deviceGroupMonitorInfo", groupMonitorData);
+					string responseJson = JsonTools.get().ObjToString(response);
+					managerBase.restClientBase.SendStringToServer(responseJson, responseAddress);
 				}
 			}
 			catch (global::System.Exception ex)
@@ -231,7 +230,7 @@ namespace com.evsazo.agent.commons.ws
 		private void handleWSDevicePayloadBrowserConnect(WSDevicePayloadBrowserConnect wsDevicePayloadBrowserConnect, bool isFromPersist)
 		{
 			string wsBase = managerBase.configManagerCommon.getWsBase(wsDevicePayloadBrowserConnect.getWsHostAddress());
-			string text = string.Concat(new object[]
+			string url = string.Concat(new object[]
 				{
 					wsBase,
 					"/ws/device/connect_to_browser/?browserid=",
@@ -244,13 +243,13 @@ namespace com.evsazo.agent.commons.ws
 			{
 				authToken = "v2";
 			}
-			text = text + "&authtoken=" + authToken;
-			WSConnectionSession wSConnectionSession = createWSConnectionSession(text, wsDevicePayloadBrowserConnect, this);
+			url = url + "&authtoken=" + authToken;
+			WSConnectionSession wSConnectionSession = createWSConnectionSession(url, wsDevicePayloadBrowserConnect, this);
 			wSConnectionSession.start();
-			WSConnectionSession wSConnectionSession2 = (WSConnectionSession)this.sessions.put(wSConnectionSession.browserSessionID, wSConnectionSession);
-			if (wSConnectionSession2 != null)
+			WSConnectionSession previousSession = (WSConnectionSession)this.sessions.put(wSConnectionSession.browserSessionID, wSConnectionSession);
+			if (previousSession != null)
 			{
-				wSConnectionSession2.stop(2010, "server_reconnect");
+				previousSession.stop(2010, "server_reconnect");
 			}
 		}
 		
@@ -284,9 +283,9 @@ namespace com.evsazo.agent.commons.ws
 		/// <exception cref="Exception"/>
 		public virtual void handleWSDevicePayloadIsRemoteAllowedResponse(WSConnectionSession connectionSession)
 		{
-			int num = isRemoteViewAllowed(connectionSession.getBrowserSessionID()) ? 1 : 0;
+			bool allowed = isRemoteViewAllowed(connectionSession.getBrowserSessionID());
 			WSDevicePayloadIsRemoteAllowedResponse wSDevicePayloadIsRemoteAllowedResponse = new WSDevicePayloadIsRemoteAllowedResponse();
-			wSDevicePayloadIsRemoteAllowedResponse.setAllowed(java.lang.Boolean.valueOf(num != 0));
+			wSDevicePayloadIsRemoteAllowedResponse.setAllowed(java.lang.Boolean.valueOf(allowed));
 			connectionSession.send(wSDevicePayloadIsRemoteAllowedResponse);
 		}
 		
@@ -360,8 +359,8 @@ namespace com.evsazo.agent.commons.ws
 		{
 			try
 			{
-				string text = JsonTools.get().ObjToString(wsDevicePayloadBrowserConnect);
-				this.managerBase.configManagerCommon.putString("wsdevicepayloadbrowserconnect", text);
+				string json = JsonTools.get().ObjToString(wsDevicePayloadBrowserConnect);
+				this.managerBase.configManagerCommon.putString("wsdevicepayloadbrowserconnect", json);
 			}
 			catch (java.io.IOException thr)
 			{
@@ -411,18 +410,18 @@ namespace com.evsazo.agent.commons.ws
 			
 			public virtual void update(Observable observable, object data)
 			{
-				string text = (string)data;
-				if (text.StartsWith("wsdevicepayload:"))
+				string message = (string)data;
+				if (message.StartsWith("wsdevicepayload:"))
 				{
-					text = StringUtils.replace(text, "wsdevicepayload:", "");
-					handler.handleMessage(text);
+					message = StringUtils.replace(message, "wsdevicepayload:", "");
+					handler.handleMessage(message);
 				}
 				else
 				{
-					if (text.StartsWith("groupmonitor:"))
+					if (message.StartsWith("groupmonitor:"))
 					{
-						text = StringUtils.replace(text, "groupmonitor:", "");
-						handler.handleGroupMonitor(text);
+						message = StringUtils.replace(message, "groupmonitor:", "");
+						handler.handleGroupMonitor(message);
 					}
 				}
 			}
