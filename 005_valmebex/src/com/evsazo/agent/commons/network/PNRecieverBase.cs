@@ -434,19 +434,19 @@ namespace com.evsazo.agent.commons.network
 			this.factory.setTopologyRecoveryEnabled(true);
 			// -1 means no port was set: 443 with SSL, otherwise 5672. TLS is set up only for port
 			// 443.
-			int num = managerBase.configManagerCommon.getInt("push_notification_port", -1);
-			if (num == -1)
+			int port = managerBase.configManagerCommon.getInt("push_notification_port", -1);
+			if (port == -1)
 			{
 				if (managerBase.configManagerCommon.getBoolean("use_ssl_push", true))
 				{
-					num = 443;
+					port = 443;
 				}
 				else
 				{
-					num = 5672;
+					port = ConnectionFactory.DEFAULT_AMQP_PORT;
 				}
 			}
-			if (num == 443)
+			if (port == 443)
 			{
 				// These hosts are checked against the default JVM trust store. Hostname
 				// verification is added only for build versions above 24.
@@ -464,36 +464,36 @@ namespace com.evsazo.agent.commons.network
 				{
 					// The trust store built below holds only one certificate, so only a chain that
 					// leads to it is accepted.
-					string text9 = "-----BEGIN CERTIFICATE-----\nMIIFJjCCBA6gAwIBAgIIeNKi6yt0bwMwDQYJKoZIhvcNAQELBQAwgbQxCzAJBgNV\nBAYTAlVTMRAwDgYDVQQIEwdBcml6b25hMRMwEQYDVQQHEwpTY290dHNkYWxlMRow\nGAYDVQQKExFHb0RhZGR5LmNvbSwgSW5jLjEtMCsGA1UECxMkaHR0cDovL2NlcnRz\nLmdvZGFkZHkuY29tL3JlcG9zaXRvcnkvMTMwMQYDVQQDEypHbyBEYWRkeSBTZWN1\ncmUgQ2VydGlmaWNhdGUgQXV0aG9yaXR5IC0gRzIwHhcNMTcwMjAzMTEzNDAxWhcN\nMjAwMzA0MDczNTA1WjA5MSEwHwYDVQQLExhEb21haW4gQ29udHJvbCBWYWxpZGF0\nZWQxFDASBgNVBAMMCyouZ2xidGguY29tMIIBIjANBgkqhkiG9w0BAQEFAAOCAQ8A\nMIIBCgKCAQEAw1ovGBPxnja21HwV+Q3yODAEKUFf2QTu6w+B/tCAQT2ck3cGc5Qp\ngcCJQX8b3eCRlFlz6Ti9QAysuDjD5/Pttgpe1zfAKpZGMI0B4q5jAVgT9SxiAKpJ\nXkVSbX1ChBgCLG/5NEAKKpfly+p1Kd93FoY7OKouSGez3tlmZn43DOl7zqxUKTwH\nhnEhCfYaJjGJmEMiOtziJS2ehcWxMZbdsnyHjpgau8bYVBqeINThKGGzpX14K0+6\npT3lg6BMHo4JpAWz+tHylQTORv6hjwsc0xlbTULgIWD2WqjwHhc5paxgYzscntWk\nVU7M7gaKrtiUKKrA4ayZP+bjiroMelriFwIDAQABo4IBtDCCAbAwDAYDVR0TAQH/\nBAIwADAdBgNVHSUEFjAUBggrBgEFBQcDAQYIKwYBBQUHAwIwDgYDVR0PAQH/BAQD\nAgWgMDcGA1UdHwQwMC4wLKAqoCiGJmh0dHA6Ly9jcmwuZ29kYWRkeS5jb20vZ2Rp\nZzJzMS00MDEuY3JsMF0GA1UdIARWMFQwSAYLYIZIAYb9bQEHFwEwOTA3BggrBgEF\nBQcCARYraHR0cDovL2NlcnRpZmljYXRlcy5nb2RhZGR5LmNvbS9yZXBvc2l0b3J5\nLzAIBgZngQwBAgEwdgYIKwYBBQUHAQEEajBoMCQGCCsGAQUFBzABhhhodHRwOi8v\nb2NzcC5nb2RhZGR5LmNvbS8wQAYIKwYBBQUHMAKGNGh0dHA6Ly9jZXJ0aWZpY2F0\nZXMuZ29kYWRkeS5jb20vcmVwb3NpdG9yeS9nZGlnMi5jcnQwHwYDVR0jBBgwFoAU\nQMK9J47MNIMwojPX+2yz8LQsgM4wIQYDVR0RBBowGIILKi5nbGJ0aC5jb22CCWds\nYnRoLmNvbTAdBgNVHQ4EFgQUtpoSHUS/0W/KjYY3WKdAnc5T2fIwDQYJKoZIhvcN\nAQELBQADggEBAI9rfQf9iK9i9cdBT1hTpaWtCJVJS8LxhU3kmizyBF4MfbYGe2oM\nK4+6uajKB9HFcZqetE4rlLO/xynHQ5eqwUCWRMIt6aLYWEnyJwuPVtsj4wlv6sJH\n+sgyMWGb4uye8WMjeuKzjc5Wg0nWNx5wwpmTNt9ry8wCOBB4XWZCKSjkKElMmUcY\nFDxwN1V/voHwaePgvIj8FkJZqb3c/JuoXUDkgzS/bbq/S1jwaJOxSOipRWFYfKsf\nWNl01AWOEBZCctyspaguttKfMtpwXuLy424F/6HhvQmugHjMKMX7TaLqf39vVmhf\niUNf8QdjxTcZSHVeYHrFMYq5tnknfIK9JJk=\n-----END CERTIFICATE-----\n";
-					string text10 = "-----BEGIN CERTIFICATE-----\nMIIGijCCBXKgAwIBAgIJAK5+Z8C41EW7MA0GCSqGSIb3DQEBCwUAMIG0MQswCQYD\nVQQGEwJVUzEQMA4GA1UECBMHQXJpem9uYTETMBEGA1UEBxMKU2NvdHRzZGFsZTEa\nMBgGA1UEChMRR29EYWRkeS5jb20sIEluYy4xLTArBgNVBAsTJGh0dHA6Ly9jZXJ0\ncy5nb2RhZGR5LmNvbS9yZXBvc2l0b3J5LzEzMDEGA1UEAxMqR28gRGFkZHkgU2Vj\ndXJlIENlcnRpZmljYXRlIEF1dGhvcml0eSAtIEcyMB4XDTIxMTExNTExNTQ1N1oX\nDTIyMTIxNzExNTQ1N1owFzEVMBMGA1UEAwwMKi5kZXZyZHguY29tMIIBIjANBgkq\nhkiG9w0BAQEFAAOCAQ8AMIIBCgKCAQEAtriuUrn/3c5yvmuaI6uq6x9B1W2ktrhB\nLw0O0GP93shbeVqEFPzeMEkwjODPwsyQPCJcwijMQjztFFDk5mWv9QJUj/rP88pz\nUhvYz/TKyYhV3RTY29YolW2xR2YeIoKJBFLe26Umlf5ewyt3wkuXVmYpqrkPJcBZ\nxuHvuIEOBZFltKPC9eg6c8D40MK1ifL9b9Mmelox14j8jEkAar8ZosdCwEdtMVPR\nkabHqooMVLrgOKbP/m/7k1s3JoXvrl8ecJLvlK0FuUVIbIKsuZNQioebMTZsekEH\n16EsznnuFwlIa27RuA870RCljROpPVzJLo+4sbHnVgSXXKxIN4RrvwIDAQABo4ID\nOTCCAzUwDAYDVR0TAQH/BAIwADAdBgNVHSUEFjAUBggrBgEFBQcDAQYIKwYBBQUH\nAwIwDgYDVR0PAQH/BAQDAgWgMDgGA1UdHwQxMC8wLaAroCmGJ2h0dHA6Ly9jcmwu\nZ29kYWRkeS5jb20vZ2RpZzJzMS0zNDYxLmNybDBdBgNVHSAEVjBUMEgGC2CGSAGG\n/W0BBxcBMDkwNwYIKwYBBQUHAgEWK2h0dHA6Ly9jZXJ0aWZpY2F0ZXMuZ29kYWRk\neS5jb20vcmVwb3NpdG9yeS8wCAYGZ4EMAQIBMHYGCCsGAQUFBwEBBGowaDAkBggr\nBgEFBQcwAYYYaHR0cDovL29jc3AuZ29kYWRkeS5jb20vMEAGCCsGAQUFBzAChjRo\ndHRwOi8vY2VydGlmaWNhdGVzLmdvZGFkZHkuY29tL3JlcG9zaXRvcnkvZ2RpZzIu\nY3J0MB8GA1UdIwQYMBaAFEDCvSeOzDSDMKIz1/tss/C0LIDOMCMGA1UdEQQcMBqC\nDCouZGV2cmR4LmNvbYIKZGV2cmR4LmNvbTAdBgNVHQ4EFgQUSqMjlwoS5qoFzrTa\n6yXOKwP6rnwwggF+BgorBgEEAdZ5AgQCBIIBbgSCAWoBaAB2ACl5vvCeOTkh8FZz\nn2Old+W+V32cYAr4+U1dJlwlXceEAAABfSNzYbMAAAQDAEcwRQIgUeM5eaPkl8Qz\nO4l8zgbMrLNk1kH0q9xKOmUKPMd3oUwCIQD3dr2WWY7SarthwBoJOgwWhBsj3ftk\nskI4i0O2AzKQmQB2AN+lXqtogk8fbK3uuF9OPlrqzaISpGpejjsSwCBEXCpzAAAB\nfSNzYloAAAQDAEcwRQIgO4bGR+webLI4vZgUYz1E9KG2JjbGuw/93B6RXl3jy/kC\nIQDxsFpQAntW8PpYZgs3HfMD1JFzkGZOfSrQjBPGwyc/vgB2AEHIyrHfIkZKEMah\nOglCh15OMYsbA+vrS8do8JBilgb2AAABfSNzY+UAAAQDAEcwRQIgaDb+kL1ex2k7\nJTbDPTfRxUb/Qud6at5JdyxP4r8HZBoCIQCqDVC2AB+M9dtNFGNQle8zRJfKkjrw\njTTFGcljknWDfDANBgkqhkiG9w0BAQsFAAOCAQEAIVqf+NEQ54u/abYJJoZw36ja\nE0TH7XXohhJTHrUoCLYmOT1jDJutOb3I3qdkrBvZIFzCuxd3S720ukKlEbzscqgR\n737ZkBZ5bynIoEX1sP70hX2yPdHP5bVde7Z2P+e81ISGYNI9Rih8W91795cHYP/w\n2MoyXKXbdFxFL2MEjB3lK+h7Ep5LnCOj5V5GS0Rf6yMgyBjU2I+Kwu8O0BB46u5/\njMu0BYgknagbM3JwYhZ5yZvYHC5mO9ADEiAj1UF7twxcW6vz3t+xDGeHNlwxziLU\nsfP9Srsv2xAHrK7Bh5gGaizWH3st3XhL5XOY7bJPW59cQd9lXTGLl42w6bY95A==\n-----END CERTIFICATE-----\n";
-					string text11 = text9;
+					string defaultCertificate = "-----BEGIN CERTIFICATE-----\nMIIFJjCCBA6gAwIBAgIIeNKi6yt0bwMwDQYJKoZIhvcNAQELBQAwgbQxCzAJBgNV\nBAYTAlVTMRAwDgYDVQQIEwdBcml6b25hMRMwEQYDVQQHEwpTY290dHNkYWxlMRow\nGAYDVQQKExFHb0RhZGR5LmNvbSwgSW5jLjEtMCsGA1UECxMkaHR0cDovL2NlcnRz\nLmdvZGFkZHkuY29tL3JlcG9zaXRvcnkvMTMwMQYDVQQDEypHbyBEYWRkeSBTZWN1\ncmUgQ2VydGlmaWNhdGUgQXV0aG9yaXR5IC0gRzIwHhcNMTcwMjAzMTEzNDAxWhcN\nMjAwMzA0MDczNTA1WjA5MSEwHwYDVQQLExhEb21haW4gQ29udHJvbCBWYWxpZGF0\nZWQxFDASBgNVBAMMCyouZ2xidGguY29tMIIBIjANBgkqhkiG9w0BAQEFAAOCAQ8A\nMIIBCgKCAQEAw1ovGBPxnja21HwV+Q3yODAEKUFf2QTu6w+B/tCAQT2ck3cGc5Qp\ngcCJQX8b3eCRlFlz6Ti9QAysuDjD5/Pttgpe1zfAKpZGMI0B4q5jAVgT9SxiAKpJ\nXkVSbX1ChBgCLG/5NEAKKpfly+p1Kd93FoY7OKouSGez3tlmZn43DOl7zqxUKTwH\nhnEhCfYaJjGJmEMiOtziJS2ehcWxMZbdsnyHjpgau8bYVBqeINThKGGzpX14K0+6\npT3lg6BMHo4JpAWz+tHylQTORv6hjwsc0xlbTULgIWD2WqjwHhc5paxgYzscntWk\nVU7M7gaKrtiUKKrA4ayZP+bjiroMelriFwIDAQABo4IBtDCCAbAwDAYDVR0TAQH/\nBAIwADAdBgNVHSUEFjAUBggrBgEFBQcDAQYIKwYBBQUHAwIwDgYDVR0PAQH/BAQD\nAgWgMDcGA1UdHwQwMC4wLKAqoCiGJmh0dHA6Ly9jcmwuZ29kYWRkeS5jb20vZ2Rp\nZzJzMS00MDEuY3JsMF0GA1UdIARWMFQwSAYLYIZIAYb9bQEHFwEwOTA3BggrBgEF\nBQcCARYraHR0cDovL2NlcnRpZmljYXRlcy5nb2RhZGR5LmNvbS9yZXBvc2l0b3J5\nLzAIBgZngQwBAgEwdgYIKwYBBQUHAQEEajBoMCQGCCsGAQUFBzABhhhodHRwOi8v\nb2NzcC5nb2RhZGR5LmNvbS8wQAYIKwYBBQUHMAKGNGh0dHA6Ly9jZXJ0aWZpY2F0\nZXMuZ29kYWRkeS5jb20vcmVwb3NpdG9yeS9nZGlnMi5jcnQwHwYDVR0jBBgwFoAU\nQMK9J47MNIMwojPX+2yz8LQsgM4wIQYDVR0RBBowGIILKi5nbGJ0aC5jb22CCWds\nYnRoLmNvbTAdBgNVHQ4EFgQUtpoSHUS/0W/KjYY3WKdAnc5T2fIwDQYJKoZIhvcN\nAQELBQADggEBAI9rfQf9iK9i9cdBT1hTpaWtCJVJS8LxhU3kmizyBF4MfbYGe2oM\nK4+6uajKB9HFcZqetE4rlLO/xynHQ5eqwUCWRMIt6aLYWEnyJwuPVtsj4wlv6sJH\n+sgyMWGb4uye8WMjeuKzjc5Wg0nWNx5wwpmTNt9ry8wCOBB4XWZCKSjkKElMmUcY\nFDxwN1V/voHwaePgvIj8FkJZqb3c/JuoXUDkgzS/bbq/S1jwaJOxSOipRWFYfKsf\nWNl01AWOEBZCctyspaguttKfMtpwXuLy424F/6HhvQmugHjMKMX7TaLqf39vVmhf\niUNf8QdjxTcZSHVeYHrFMYq5tnknfIK9JJk=\n-----END CERTIFICATE-----\n";
+					string stagingCertificate = "-----BEGIN CERTIFICATE-----\nMIIGijCCBXKgAwIBAgIJAK5+Z8C41EW7MA0GCSqGSIb3DQEBCwUAMIG0MQswCQYD\nVQQGEwJVUzEQMA4GA1UECBMHQXJpem9uYTETMBEGA1UEBxMKU2NvdHRzZGFsZTEa\nMBgGA1UEChMRR29EYWRkeS5jb20sIEluYy4xLTArBgNVBAsTJGh0dHA6Ly9jZXJ0\ncy5nb2RhZGR5LmNvbS9yZXBvc2l0b3J5LzEzMDEGA1UEAxMqR28gRGFkZHkgU2Vj\ndXJlIENlcnRpZmljYXRlIEF1dGhvcml0eSAtIEcyMB4XDTIxMTExNTExNTQ1N1oX\nDTIyMTIxNzExNTQ1N1owFzEVMBMGA1UEAwwMKi5kZXZyZHguY29tMIIBIjANBgkq\nhkiG9w0BAQEFAAOCAQ8AMIIBCgKCAQEAtriuUrn/3c5yvmuaI6uq6x9B1W2ktrhB\nLw0O0GP93shbeVqEFPzeMEkwjODPwsyQPCJcwijMQjztFFDk5mWv9QJUj/rP88pz\nUhvYz/TKyYhV3RTY29YolW2xR2YeIoKJBFLe26Umlf5ewyt3wkuXVmYpqrkPJcBZ\nxuHvuIEOBZFltKPC9eg6c8D40MK1ifL9b9Mmelox14j8jEkAar8ZosdCwEdtMVPR\nkabHqooMVLrgOKbP/m/7k1s3JoXvrl8ecJLvlK0FuUVIbIKsuZNQioebMTZsekEH\n16EsznnuFwlIa27RuA870RCljROpPVzJLo+4sbHnVgSXXKxIN4RrvwIDAQABo4ID\nOTCCAzUwDAYDVR0TAQH/BAIwADAdBgNVHSUEFjAUBggrBgEFBQcDAQYIKwYBBQUH\nAwIwDgYDVR0PAQH/BAQDAgWgMDgGA1UdHwQxMC8wLaAroCmGJ2h0dHA6Ly9jcmwu\nZ29kYWRkeS5jb20vZ2RpZzJzMS0zNDYxLmNybDBdBgNVHSAEVjBUMEgGC2CGSAGG\n/W0BBxcBMDkwNwYIKwYBBQUHAgEWK2h0dHA6Ly9jZXJ0aWZpY2F0ZXMuZ29kYWRk\neS5jb20vcmVwb3NpdG9yeS8wCAYGZ4EMAQIBMHYGCCsGAQUFBwEBBGowaDAkBggr\nBgEFBQcwAYYYaHR0cDovL29jc3AuZ29kYWRkeS5jb20vMEAGCCsGAQUFBzAChjRo\ndHRwOi8vY2VydGlmaWNhdGVzLmdvZGFkZHkuY29tL3JlcG9zaXRvcnkvZ2RpZzIu\nY3J0MB8GA1UdIwQYMBaAFEDCvSeOzDSDMKIz1/tss/C0LIDOMCMGA1UdEQQcMBqC\nDCouZGV2cmR4LmNvbYIKZGV2cmR4LmNvbTAdBgNVHQ4EFgQUSqMjlwoS5qoFzrTa\n6yXOKwP6rnwwggF+BgorBgEEAdZ5AgQCBIIBbgSCAWoBaAB2ACl5vvCeOTkh8FZz\nn2Old+W+V32cYAr4+U1dJlwlXceEAAABfSNzYbMAAAQDAEcwRQIgUeM5eaPkl8Qz\nO4l8zgbMrLNk1kH0q9xKOmUKPMd3oUwCIQD3dr2WWY7SarthwBoJOgwWhBsj3ftk\nskI4i0O2AzKQmQB2AN+lXqtogk8fbK3uuF9OPlrqzaISpGpejjsSwCBEXCpzAAAB\nfSNzYloAAAQDAEcwRQIgO4bGR+webLI4vZgUYz1E9KG2JjbGuw/93B6RXl3jy/kC\nIQDxsFpQAntW8PpYZgs3HfMD1JFzkGZOfSrQjBPGwyc/vgB2AEHIyrHfIkZKEMah\nOglCh15OMYsbA+vrS8do8JBilgb2AAABfSNzY+UAAAQDAEcwRQIgaDb+kL1ex2k7\nJTbDPTfRxUb/Qud6at5JdyxP4r8HZBoCIQCqDVC2AB+M9dtNFGNQle8zRJfKkjrw\njTTFGcljknWDfDANBgkqhkiG9w0BAQsFAAOCAQEAIVqf+NEQ54u/abYJJoZw36ja\nE0TH7XXohhJTHrUoCLYmOT1jDJutOb3I3qdkrBvZIFzCuxd3S720ukKlEbzscqgR\n737ZkBZ5bynIoEX1sP70hX2yPdHP5bVde7Z2P+e81ISGYNI9Rih8W91795cHYP/w\n2MoyXKXbdFxFL2MEjB3lK+h7Ep5LnCOj5V5GS0Rf6yMgyBjU2I+Kwu8O0BB46u5/\njMu0BYgknagbM3JwYhZ5yZvYHC5mO9ADEiAj1UF7twxcW6vz3t+xDGeHNlwxziLU\nsfP9Srsv2xAHrK7Bh5gGaizWH3st3XhL5XOY7bJPW59cQd9lXTGLl42w6bY95A==\n-----END CERTIFICATE-----\n";
+					string certificate = defaultCertificate;
 					// Hosts ending in staging.example took the branch above, so this matches only
 					// hosts that contain that text elsewhere.
 					if (StringUtils.containsIgnoreCase(this.factory.getHost(), "staging.example"))
 					{
-						text11 = text10;
+						certificate = stagingCertificate;
 					}
-					java.io.ByteArrayInputStream inStream = new java.io.ByteArrayInputStream(Encoding.UTF8.GetBytes(text11));
-					CertificateFactory instance = CertificateFactory.getInstance("X.509");
-					X509Certificate x509Certificate = (X509Certificate)instance.generateCertificate(inStream);
-					TrustManagerFactory instance2 = TrustManagerFactory.getInstance(TrustManagerFactory.getDefaultAlgorithm());
-					KeyStore instance3 = KeyStore.getInstance(KeyStore.getDefaultType());
+					java.io.ByteArrayInputStream inStream = new java.io.ByteArrayInputStream(Encoding.UTF8.GetBytes(certificate));
+					CertificateFactory certificateFactory = CertificateFactory.getInstance("X.509");
+					X509Certificate x509Certificate = (X509Certificate)certificateFactory.generateCertificate(inStream);
+					TrustManagerFactory trustManagerFactory = TrustManagerFactory.getInstance(TrustManagerFactory.getDefaultAlgorithm());
+					KeyStore keyStore = KeyStore.getInstance(KeyStore.getDefaultType());
 					// Loading with null gives an empty key store.
-					instance3.load((KeyStore.LoadStoreParameter)null);
-					instance3.setCertificateEntry("caCert", x509Certificate);
-					instance2.init(instance3);
+					keyStore.load((KeyStore.LoadStoreParameter)null);
+					keyStore.setCertificateEntry("caCert", x509Certificate);
+					trustManagerFactory.init(keyStore);
 					// The first X509 trust manager is used. If there is none, null is passed.
 					X509TrustManager x509TrustManager = null;
-					TrustManager[] trustManagers = instance2.getTrustManagers();
-					int num4 = trustManagers.Length;
+					TrustManager[] trustManagers = trustManagerFactory.getTrustManagers();
+					int count = trustManagers.Length;
 					int i = 0;
-					while (i < num4)
+					while (i < count)
 					{
 						TrustManager trustManager = trustManagers[i];
-						X509TrustManager x509TrustManager2;
-						if ((x509TrustManager2 = (trustManager as X509TrustManager)) != null)
+						X509TrustManager candidate;
+						if ((candidate = (trustManager as X509TrustManager)) != null)
 						{
-							x509TrustManager = x509TrustManager2;
+							x509TrustManager = candidate;
 							break;
 						}
 						i++;
@@ -501,7 +501,7 @@ namespace com.evsazo.agent.commons.network
 					this.factory.useSslProtocol("TLS", (TrustManager)x509TrustManager);
 				}
 			}
-			this.factory.setPort(num);
+			this.factory.setPort(port);
 		}
 
 		private void handleMsg(string message)

@@ -81,10 +81,9 @@ namespace com.evsazo.agent.commons.services
 		})]
 		public virtual void handleStartStopCommand(string triggerID, bool isStart)
 		{
-			int num = isStart ? 1 : 0;
 			// Trigger data is read before the stored status changes.
 			TriggerData triggerDataById = getTriggerDataById(triggerID);
-			if (num != 0)
+			if (isStart)
 			{
 				// The stored state changes before the trigger manager is notified. The state
 				// strings match the ones isAlreadyRunning and handleCommandTrigger compare
@@ -96,9 +95,9 @@ namespace com.evsazo.agent.commons.services
 				updateDBTriggerStatus(triggerID, "COMMAND_STATE_STOPPED");
 			}
 			TriggerManagerBase triggerManagerBase = getTriggerManagerBase(triggerDataById);
-			if (num != 0)
+			if (isStart)
 			{
-				triggerManagerBase.handleTriggerAddedOrUpdated(triggerID, triggerDataById, num != 0, false);
+				triggerManagerBase.handleTriggerAddedOrUpdated(triggerID, triggerDataById, isStart, false);
 			}
 			else
 			{
@@ -202,12 +201,11 @@ namespace com.evsazo.agent.commons.services
 		})]
 		public virtual void handleCommandTrigger(Command command, bool updated)
 		{
-			int flag = ((!updated) ? 1 : 0);
-			bool flag2 = true;
+			bool restart = true;
 			TriggerData triggerData;
 			// An update needs an existing row. If the row is missing, the command fails, with a
 			// separate message for a first-time-only startup trigger.
-			if (flag == 0)
+			if (updated)
 			{
 				triggerData = getTriggerDataById(command.getId());
 				if (triggerData == null)
@@ -227,7 +225,7 @@ namespace com.evsazo.agent.commons.services
 				// data and state are updated.
 				if (!triggerData.checkIfHasChanges(command.getTrigger().getTriggerData()))
 				{
-					flag2 = false;
+					restart = false;
 				}
 				else
 				{
@@ -237,7 +235,7 @@ namespace com.evsazo.agent.commons.services
 				}
 			}
 			saveCommandToDB(command);
-			if (!flag2)
+			if (!restart)
 			{
 				return;
 			}
@@ -441,7 +439,7 @@ namespace com.evsazo.agent.commons.services
 		})]
 		public virtual void handlePolicyTrigger(PolicyMetaData policyMetaData)
 		{
-			int num = 1;
+			bool restart = true;
 			TriggerData triggerData = getTriggerDataById(policyMetaData.getPolicy().getPolicyId());
 			// Same flow as handleCommandTrigger, except that a policy with no stored row is
 			// treated as new rather than as an error.
@@ -449,7 +447,7 @@ namespace com.evsazo.agent.commons.services
 			{
 				if (!triggerData.checkIfHasChanges(policyMetaData.getTrigger().getTriggerData()))
 				{
-					num = 0;
+					restart = false;
 				}
 				else
 				{
@@ -458,7 +456,7 @@ namespace com.evsazo.agent.commons.services
 			}
 			savePolicyToDB(policyMetaData);
 			// An unchanged policy trigger is saved again but not restarted.
-			if (num == 0)
+			if (!restart)
 			{
 				return;
 			}

@@ -89,9 +89,9 @@ namespace com.evsazo.agent.commons.webrtc {
             hashMap.put("signal", signal);
             hashMap.put("content", content);
             hashMap.put("custom", custom);
-            string text = JsonTools.get().ObjToString(hashMap);
-            log.debug("sending : " + text);
-            this.send(text);
+            string message = JsonTools.get().ObjToString(hashMap);
+            log.debug("sending : " + message);
+            this.send(message);
         }
 
         private void handleMessage(string message)
@@ -217,11 +217,11 @@ namespace com.evsazo.agent.commons.webrtc {
                 {
                     lock (this.client.sendQueue)
                     {
-                        string text = (string) this.client.sendQueue.poll();
-                        while (text != null)
+                        string message = (string) this.client.sendQueue.poll();
+                        while (message != null)
                         {
-                            this.client.ws.sendText(text);
-                            text = (string) this.client.sendQueue.poll();
+                            this.client.ws.sendText(message);
+                            message = (string) this.client.sendQueue.poll();
                         }
                     }
                 }
