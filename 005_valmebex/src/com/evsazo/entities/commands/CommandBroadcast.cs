@@ -143,8 +143,7 @@ namespace com.evsazo.entities.commands
         public virtual void setWaitForResponse(bool waitForResponse)
         {
             // The int round-trip stores exactly the argument and has no other effect.
-            int num = waitForResponse ? 1 : 0;
-            this.waitForResponse = num != 0;
+            this.waitForResponse = waitForResponse;
         }
     }
 }

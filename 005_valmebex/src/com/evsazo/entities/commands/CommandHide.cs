@@ -32,16 +32,14 @@ namespace com.evsazo.entities.commands
 		[LineNumberTable(new byte[] { 159, 136, 161, 67, 104 })]
 		public virtual void setHide(bool hide)
 		{
-			int num = (hide ? 1 : 0);
-			this.hide = num != 0;
+			this.hide = hide;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] { 159, 140, 129, 67, 105, 106 })]
 		public CommandHide(bool hide)
 		{
-			int num = (hide ? 1 : 0);
-			setHide(num != 0);
+			setHide(hide);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

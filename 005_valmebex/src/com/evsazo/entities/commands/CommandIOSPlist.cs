@@ -82,25 +82,25 @@ namespace com.evsazo.entities.commands
 		})]
 		public override string createDesc()
 		{
-			string text = "";
+			string typeName = "";
 			// The request type starts as Command.RequestType from props. It stays empty when
 			// either key is missing or when Command is not a map.
 			if (props != null && props.containsKey("Command"))
 			{
-				object obj = props.get("Command");
-				if (obj is Map)
+				object command = props.get("Command");
+				if (command is Map)
 				{
-					Map map = (Map)obj;
+					Map map = (Map)command;
 					if (map.containsKey("RequestType"))
 					{
-						text = (string)map.get("RequestType");
+						typeName = (string)map.get("RequestType");
 					}
 				}
 			}
 			// A metaData "type" entry overrides the RequestType read above.
 			if (metaData != null && metaData.containsKey("type"))
 			{
-				text = (string)metaData.get("type");
+				typeName = (string)metaData.get("type");
 			}
 			// Any "vpp" entry in metaData wins over every request type, including one already set.
 			if (metaData != null && metaData.containsKey("vpp"))
@@ -109,7 +109,7 @@ namespace com.evsazo.entities.commands
 			}
 			// Matching ignores case, so "restartdevice" counts as RestartDevice. An empty or
 			// unknown type falls through to the generic text.
-			CharSequence requestType = (CharSequence)text;
+			CharSequence requestType = (CharSequence)typeName;
 			if (StringUtils.equalsIgnoreCase(requestType, (CharSequence)"RestartDevice"))
 			{
 				return "Restart the device";
@@ -153,29 +153,29 @@ namespace com.evsazo.entities.commands
 		{
 			// This derives the request type exactly as createDesc does. Keep the two in step so
 			// each description pairs with its permission.
-			string text = "";
+			string typeName = "";
 			if (props != null && props.containsKey("Command"))
 			{
-				object obj = props.get("Command");
-				if (obj is Map)
+				object command = props.get("Command");
+				if (command is Map)
 				{
-					Map map = (Map)obj;
+					Map map = (Map)command;
 					if (map.containsKey("RequestType"))
 					{
-						text = (string)map.get("RequestType");
+						typeName = (string)map.get("RequestType");
 					}
 				}
 			}
 			if (metaData != null && metaData.containsKey("type"))
 			{
-				text = (string)metaData.get("type");
+				typeName = (string)metaData.get("type");
 			}
 			// vpp shares the app-install permission.
 			if (metaData != null && metaData.containsKey("vpp"))
 			{
 				return ACLConsts.PermissionsAC1.ovn;
 			}
-			CharSequence requestType = (CharSequence)text;
+			CharSequence requestType = (CharSequence)typeName;
 			if (StringUtils.equalsIgnoreCase(requestType, (CharSequence)"RestartDevice"))
 			{
 				return ACLConsts.PermissionsAC1.ouz;

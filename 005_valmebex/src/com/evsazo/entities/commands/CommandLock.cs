@@ -48,17 +48,17 @@ namespace com.evsazo.entities.commands
 			try
 			{
 				// The dot is escaped because split takes a regular expression.
-				string[] array = java.lang.String.instancehelper_split(version1, "\\.");
-				string[] array2 = java.lang.String.instancehelper_split(version2, "\\.");
-				int num = java.lang.Math.max(array.Length, array2.Length);
-				for (int i = 0; i < num; i++)
+				string[] parts1 = java.lang.String.instancehelper_split(version1, "\\.");
+				string[] parts2 = java.lang.String.instancehelper_split(version2, "\\.");
+				int partCount = java.lang.Math.max(parts1.Length, parts2.Length);
+				for (int i = 0; i < partCount; i++)
 				{
-					Integer integer = Integer.valueOf((i >= array.Length) ? 0 : Integer.parseInt(array[i]));
-					Integer integer2 = Integer.valueOf((i >= array2.Length) ? 0 : Integer.parseInt(array2[i]));
-					int num2 = integer.compareTo(integer2);
-					if (num2 != 0)
+					Integer part1 = Integer.valueOf((i >= parts1.Length) ? 0 : Integer.parseInt(parts1[i]));
+					Integer part2 = Integer.valueOf((i >= parts2.Length) ? 0 : Integer.parseInt(parts2[i]));
+					int comparison = part1.compareTo(part2);
+					if (comparison != 0)
 					{
-						return num2;
+						return comparison;
 					}
 				}
 				result = 0;
@@ -70,8 +70,8 @@ namespace com.evsazo.entities.commands
 				{
 					throw;
 				}
-				string text = "error compare versions";
-				throw new java.lang.Exception(text);
+				string message = "error compare versions";
+				throw new java.lang.Exception(message);
 			}
 			return result;
 		}
@@ -92,8 +92,7 @@ namespace com.evsazo.entities.commands
 		[LineNumberTable(new byte[] { 159, 138, 161, 67, 105, 104, 106 })]
 		public CommandLock(bool @lock, string lock_message)
 		{
-			int num = (@lock ? 1 : 0);
-			this.@lock = num != 0;
+			this.@lock = @lock;
 			setLock_message(lock_message);
 		}
 
@@ -115,8 +114,7 @@ namespace com.evsazo.entities.commands
 		[LineNumberTable(new byte[] { 159, 134, 129, 67, 104 })]
 		public virtual void setLock(bool @lock)
 		{
-			int num = (@lock ? 1 : 0);
-			this.@lock = num != 0;
+			this.@lock = @lock;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -205,12 +203,12 @@ namespace com.evsazo.entities.commands
 			{
 				// A null device, or a failure while reading the model, leaves the model empty, so
 				// the check returns false.
-				string text = "";
+				string model = "";
 				try
 				{
 					if (device != null)
 					{
-						text = device.getDeviceSystemInfo().getSystemGeneralInfo().getModel();
+						model = device.getDeviceSystemInfo().getSystemGeneralInfo().getModel();
 					}
 				}
 				catch (System.Exception ex)
@@ -223,7 +221,7 @@ namespace com.evsazo.entities.commands
 					log.error(new StringBuilder().append("Error get model device reason: ").append(ex2).toString());
 				}
 				// Model matching ignores case.
-				if (StringUtils.equalsIgnoreCase((CharSequence)text, (CharSequence)"AP9"))
+				if (StringUtils.equalsIgnoreCase((CharSequence)model, (CharSequence)"AP9"))
 				{
 					try
 					{

@@ -48,9 +48,9 @@ namespace com.evsazo.entities.commands
 			}
 			if (StringUtils.length(password) > 0)
 			{
-				string text = java.lang.String.instancehelper_substring(password, 0, 1);
-				text = new StringBuilder().append(text).append("*******").toString();
-				return text;
+				string masked = java.lang.String.instancehelper_substring(password, 0, 1);
+				masked = new StringBuilder().append(masked).append("*******").toString();
+				return masked;
 			}
 			return "********";
 		}
@@ -130,17 +130,17 @@ namespace com.evsazo.entities.commands
 		})]
 		public override string createDesc()
 		{
-			string text = "";
+			string entriesText = "";
 			string desc = "Send preferences";
 			try
 			{
-				int num = 0;
+				int shown = 0;
 				Iterator iterator = this.prefsMap.entrySet().iterator();
-				while (num < 3 && iterator.hasNext())
+				while (shown < 3 && iterator.hasNext())
 				{
-					if (num > 0)
+					if (shown > 0)
 					{
-						text = new StringBuilder().append(text).append(" , ").toString();
+						entriesText = new StringBuilder().append(entriesText).append(" , ").toString();
 					}
 					Map.Entry entry = (Map.Entry)iterator.next();
 					string key = java.lang.Object.instancehelper_toString(entry.getKey());
@@ -148,18 +148,18 @@ namespace com.evsazo.entities.commands
 					// too.
 					if (StringUtils.equalsIgnoreCase(key, "password"))
 					{
-						text = new StringBuilder().append(text).append(entry.getKey()).append(": ").append(this.hidePassword(java.lang.Object.instancehelper_toString(entry.getValue()))).toString();
+						entriesText = new StringBuilder().append(entriesText).append(entry.getKey()).append(": ").append(this.hidePassword(java.lang.Object.instancehelper_toString(entry.getValue()))).toString();
 					}
 					else
 					{
-						text = new StringBuilder().append(text).append(entry.getKey()).append(": ").append(entry.getValue()).toString();
+						entriesText = new StringBuilder().append(entriesText).append(entry.getKey()).append(": ").append(entry.getValue()).toString();
 					}
-					num++;
+					shown++;
 				}
 				// The ellipsis is added whenever the map holds three or more entries.
 				if (this.prefsMap.size() >= 3)
 				{
-					text = new StringBuilder().append(text).append("...").toString();
+					entriesText = new StringBuilder().append(entriesText).append("...").toString();
 				}
 			}
 			catch (System.Exception ex)
@@ -175,9 +175,9 @@ namespace com.evsazo.entities.commands
 			}
 			// Text gathered before a failure is still appended. With none, only the title is
 			// returned.
-			if (StringUtils.isNotEmpty(text))
+			if (StringUtils.isNotEmpty(entriesText))
 			{
-				desc = new StringBuilder().append(desc).append(" : ").append(text).toString();
+				desc = new StringBuilder().append(desc).append(" : ").append(entriesText).toString();
 			}
 			return desc;
 		}

@@ -121,24 +121,24 @@ namespace com.evsazo.entities.commands
 			{
 				return "( Repository item missing )";
 			}
-			string text = "";
+			string desc = "";
 			if (this.smartRecoveryItem.getSmartRecoveryAction() is SmartRecoveryUninstallAction)
 			{
-				text = "smart recovery uninstall";
-				return text;
+				desc = "smart recovery uninstall";
+				return desc;
 			}
 			if (this.smartRecoveryItem.getSmartRecoveryAction() is SmartRecoveryPasswordChangeAction)
 			{
-				text = "smart recovery change client password";
-				return text;
+				desc = "smart recovery change client password";
+				return desc;
 			}
 			if (this.smartRecoveryItem.getSmartRecoveryAction() is SmartRecoveryRestoreAction)
 			{
 				SmartRecoveryRestoreAction smartRecoveryRestoreAction = (SmartRecoveryRestoreAction)this.smartRecoveryItem.getSmartRecoveryAction();
 				string restoreTo = smartRecoveryRestoreAction.getRestoreTo();
-				int num = -1;
+				int restoreToIndex = -1;
 				// The hash only picks a candidate and equals confirms it, so an unknown value that
-				// shares a hash still leaves num at -1.
+				// shares a hash still leaves restoreToIndex at -1.
 				switch (java.lang.String.instancehelper_hashCode(restoreTo))
 				{
 				case -1975089061:
@@ -146,45 +146,45 @@ namespace com.evsazo.entities.commands
 					{
 						break;
 					}
-					num = 0;
+					restoreToIndex = 0;
 					break;
 				case -128189309:
 					if (!java.lang.String.instancehelper_equals(restoreTo, "RESTORETO_CURRENT"))
 					{
 						break;
 					}
-					num = 1;
+					restoreToIndex = 1;
 					break;
 				case -1150368995:
 					if (!java.lang.String.instancehelper_equals(restoreTo, "RESTORETO_LATEST"))
 					{
 						break;
 					}
-					num = 2;
+					restoreToIndex = 2;
 					break;
 				case -1389576441:
 					if (!java.lang.String.instancehelper_equals(restoreTo, "RESTORETO_CUSTOM"))
 					{
 						break;
 					}
-					num = 3;
+					restoreToIndex = 3;
 					break;
 				}
-				switch (num)
+				switch (restoreToIndex)
 				{
 				case 0:
-					text = "Smart recovery restore system to baseline";
-					return text;
+					desc = "Smart recovery restore system to baseline";
+					return desc;
 				case 1:
-					text = "Smart recovery restore system to current snapshot";
-					return text;
+					desc = "Smart recovery restore system to current snapshot";
+					return desc;
 				case 2:
-					text = "Smart recovery restore system to latest snapshot";
-					return text;
+					desc = "Smart recovery restore system to latest snapshot";
+					return desc;
 				// Custom restores append the target snapshot name after the colon.
 				case 3:
-					text = new StringBuilder().append("Smart recovery restore system to:").append(smartRecoveryRestoreAction.getSnapshotName()).toString();
-					return text;
+					desc = new StringBuilder().append("Smart recovery restore system to:").append(smartRecoveryRestoreAction.getSnapshotName()).toString();
+					return desc;
 				}
 			}
 			else
@@ -193,8 +193,8 @@ namespace com.evsazo.entities.commands
 				{
 					SmartRecoveryRegisterAction smartRecoveryRegisterAction = (SmartRecoveryRegisterAction)this.smartRecoveryItem.getSmartRecoveryAction();
 					// The organisation name is appended straight after the fixed text.
-					text = new StringBuilder().append("smart recovery register").append(smartRecoveryRegisterAction.getOrgName()).toString();
-					return text;
+					desc = new StringBuilder().append("smart recovery register").append(smartRecoveryRegisterAction.getOrgName()).toString();
+					return desc;
 				}
 				if (this.smartRecoveryItem.getSmartRecoveryAction() is SmartRecoverySaveAction)
 				{
@@ -202,13 +202,13 @@ namespace com.evsazo.entities.commands
 					// An empty snapshot name drops the target from the text.
 					if (StringUtils.isNotEmpty(smartRecoverySaveAction.getSnapshotName()))
 					{
-						text = new StringBuilder().append("Smart Recovery save changes to:").append(smartRecoverySaveAction.getSnapshotName()).toString();
+						desc = new StringBuilder().append("Smart Recovery save changes to:").append(smartRecoverySaveAction.getSnapshotName()).toString();
 					}
 					else
 					{
-						text = "Smart Recovery save changes";
+						desc = "Smart Recovery save changes";
 					}
-					return text;
+					return desc;
 				}
 				if (this.smartRecoveryItem.getSmartRecoveryAction() is SmartRecoveryScheduleAction)
 				{
@@ -237,11 +237,11 @@ namespace com.evsazo.entities.commands
 					switch (modeIndex)
 					{
 					case 0:
-						text = "Smart Recovery change restore mode to : manual restore ";
-						return text;
+						desc = "Smart Recovery change restore mode to : manual restore ";
+						return desc;
 					case 1:
-						text = "Smart Recovery change restore mode to : restore at every boot ";
-						return text;
+						desc = "Smart Recovery change restore mode to : restore at every boot ";
+						return desc;
 					}
 				}
 				else if (this.smartRecoveryItem.getSmartRecoveryAction() is SmartRecoveryInstallationMode)
@@ -250,16 +250,16 @@ namespace com.evsazo.entities.commands
 					// The boolean alone picks between enter and exit.
 					if (smartRecoveryInstallationMode.isEnterInstallationMode())
 					{
-						text = "Smart Recovery enter installation mode";
+						desc = "Smart Recovery enter installation mode";
 					}
 					else
 					{
-						text = "Smart Recovery exit installation mode";
+						desc = "Smart Recovery exit installation mode";
 					}
-					return text;
+					return desc;
 				}
 			}
-			return text;
+			return desc;
 		}
 
 		/// <summary>

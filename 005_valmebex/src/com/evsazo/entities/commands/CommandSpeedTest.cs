@@ -107,8 +107,7 @@ namespace com.evsazo.entities.commands
 		})]
 		public virtual void setDownloadTest(bool downloadTest)
 		{
-			int num = downloadTest ? 1 : 0;
-			this.downloadTest = (num != 0);
+			this.downloadTest = downloadTest;
 		}
 
 		[LineNumberTable(52)]
@@ -126,8 +125,7 @@ namespace com.evsazo.entities.commands
 		})]
 		public virtual void setPingTest(bool pingTest)
 		{
-			int num = pingTest ? 1 : 0;
-			this.pingTest = (num != 0);
+			this.pingTest = pingTest;
 		}
 
 		[LineNumberTable(57)]
@@ -146,8 +144,7 @@ namespace com.evsazo.entities.commands
 		})]
 		public virtual void setUploadTest(bool uploadTest)
 		{
-			int num = uploadTest ? 1 : 0;
-			this.uploadTest = (num != 0);
+			this.uploadTest = uploadTest;
 		}
 	}
 }

@@ -57,8 +57,7 @@ namespace com.evsazo.entities.commands
 		public virtual void setFirstTimeonly(bool firstTimeonly)
 		{
 			// The bool passes through an int, but the stored value always equals the argument.
-			int num = firstTimeonly ? 1 : 0;
-			this.firstTimeonly = (num != 0);
+			this.firstTimeonly = firstTimeonly;
 		}
 
 		
@@ -79,8 +78,7 @@ namespace com.evsazo.entities.commands
 		})]
 		public virtual void setOnEnterAndExit(bool onEnterAndExit)
 		{
-			int num = onEnterAndExit ? 1 : 0;
-			this.onEnterAndExit = (num != 0);
+			this.onEnterAndExit = onEnterAndExit;
 		}
 
 		

@@ -24,8 +24,7 @@ namespace com.evsazo.entities.commands
 		public virtual void setOnce(bool once)
 		{
 			// The round trip through an int stores the same value as the argument.
-			int num = (once ? 1 : 0);
-			this.once = num != 0;
+			this.once = once;
 		}
 
 		[LineNumberTable(8)]

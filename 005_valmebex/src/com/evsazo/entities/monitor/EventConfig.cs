@@ -61,8 +61,7 @@ public EventConfig()
 			EventConfig config = this;
 			// Round-tripping through an int keeps the same boolean value; true stays true and
 			// false stays false.
-			int num = useNetworkLogs ? 1 : 0;
-			config.useNetworkLogs = num != 0;
+			config.useNetworkLogs = useNetworkLogs;
 		}
 
 		public virtual Integer getMaxEntries()
@@ -117,8 +116,7 @@ public EventConfig()
 		public virtual void setReportEvent(bool reportEvent)
 		{
 			EventConfig config = this;
-			int num = reportEvent ? 1 : 0;
-			config.reportEvent = num != 0;
+			config.reportEvent = reportEvent;
 		}
 
 		public virtual object getMeaningfulThreshold()

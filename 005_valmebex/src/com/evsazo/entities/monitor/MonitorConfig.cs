@@ -70,8 +70,7 @@ namespace com.evsazo.entities.monitor
 
 		public virtual void setLiveIncidentFlow(bool liveIncidentFlow)
 		{
-			int num = liveIncidentFlow ? 1 : 0;
-			this.liveIncidentFlow = (num != 0);
+			this.liveIncidentFlow = liveIncidentFlow;
 		}
 
 		[Signature("()Ljava/util/List<Lcom/evsazo/entities/monitor/IncidentConfig;>;")]

@@ -110,8 +110,7 @@ namespace com.evsazo.entities.remotesettings
 		{
 			// The int round trip stores exactly the argument: true stays true and false stays
 			// false.
-			int flag = privateRepoItem ? 1 : 0;
-			this.privateRepoItem = flag != 0;
+			this.privateRepoItem = privateRepoItem;
 		}
 
 
@@ -127,8 +126,7 @@ namespace com.evsazo.entities.remotesettings
 
 		public virtual void setReadOnly(bool readOnly)
 		{
-			int flag = readOnly ? 1 : 0;
-			isReadOnly = flag != 0;
+			isReadOnly = readOnly;
 		}
 
 
