@@ -674,13 +674,13 @@ namespace com.evsazo.agent.commons
 				// below.
 				return host;
 			}
-			string text = getBaseUri();
+			string wsBase = getBaseUri();
 			// Drops the rest/ segment, then switches the scheme by replacing "http": an http base
 			// becomes ws and an https base becomes wss. StringUtils.replace returns null for a
 			// null base.
-			text = StringUtils.replace(text, "rest/", "");
-			text = StringUtils.replace(text, "http", "ws");
-			return text;
+			wsBase = StringUtils.replace(wsBase, "rest/", "");
+			wsBase = StringUtils.replace(wsBase, "http", "ws");
+			return wsBase;
 		}
 
 		/// <summary>
@@ -690,35 +690,35 @@ namespace com.evsazo.agent.commons
 		public virtual string getPassword()
 		{
 			// Derived from the install ID, so the same install always gets the same password.
-			string text = IdTools.generateAccessID(getID());
+			string password = IdTools.generateAccessID(getID());
 			// isEmpty covers both null and "", so either falls back to the fixed value below,
 			// which every device without a usable derived value shares.
-			if (StringUtils.isEmpty(java.lang.CharSequence.Cast(text)))
+			if (StringUtils.isEmpty(java.lang.CharSequence.Cast(password)))
 			{
-				text = "1fe4e4f2";
+				password = "1fe4e4f2";
 			}
-			return text;
+			return password;
 		}
 
 		public virtual string getNumericPassword(int length)
 		{
 			// The requested length goes to IdTools here; the clipping below applies only to the
 			// fallback.
-			string text = IdTools.generateNumbersOnlyAccessID(getID(), java.lang.Integer.valueOf(length));
-			if (StringUtils.isEmpty(java.lang.CharSequence.Cast(text)))
+			string password = IdTools.generateNumbersOnlyAccessID(getID(), java.lang.Integer.valueOf(length));
+			if (StringUtils.isEmpty(java.lang.CharSequence.Cast(password)))
 			{
 				// The fallback string is 27 digits long.
-				text = "826140174926349588221126312";
+				password = "826140174926349588221126312";
 				// A request above 27 is cut to 26 digits (Length - 1); for example, 40 gives 26,
 				// while exactly 27 returns all 27. A negative length makes Substring throw
 				// ArgumentOutOfRangeException.
-				if (length > text.Length)
+				if (length > password.Length)
 				{
-					length = text.Length - 1;
+					length = password.Length - 1;
 				}
-				text = text.Substring(0, length);
+				password = password.Substring(0, length);
 			}
-			return text;
+			return password;
 		}
 
 		public virtual void persistLocation(LocationCommon deviceLocation, long timeInMillis)

@@ -188,14 +188,14 @@ public abstract class RestClientBase
   // parsing.
   string urlstr = configManagerCommon.getBaseUri() + "/" + url;
 
-  string str = getStringFromServer(urlstr, method);
+  string response = getStringFromServer(urlstr, method);
 
   if (java.lang.String.instancehelper_equalsIgnoreCase(type.getCanonicalName(), ikvm.runtime.Util.getClassFromTypeHandle(typeof(string).TypeHandle).getCanonicalName()))
   {
-   return str;
+   return response;
   }
 
-  return JsonTools.get().StrToObj(str, type);
+  return JsonTools.get().StrToObj(response, type);
  }
 
  virtual public string SendStringToServer(string str, string _urlstr)
@@ -1280,12 +1280,12 @@ public abstract class RestClientBase
     Iterator header = customHeaders.iterator();
     while (header.hasNext())
     {
-     string str = (string) header.next();
+     string customHeader = (string) header.next();
      try
      {
       // Entries must be "name=value". "a=b=c" splits into three parts and "a=" into one (Java
       // drops trailing empties), so both are skipped.
-      string[] nameValue = java.lang.String.instancehelper_split(str, "=");
+      string[] nameValue = java.lang.String.instancehelper_split(customHeader, "=");
 
       if (nameValue.Length == 2)
       {

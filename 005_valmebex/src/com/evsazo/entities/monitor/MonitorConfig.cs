@@ -170,20 +170,20 @@ namespace com.evsazo.entities.monitor
 			else
 			{
 				MonitorConfig monitorConfig = (MonitorConfig)o;
-				int num;
+				bool fieldsEqual;
 				// Every field takes part in equality; lists compare element by element, and two
 				// null lists count as equal.
 				if (this.reportIntervalMS == monitorConfig.reportIntervalMS && this.cacheSize == monitorConfig.cacheSize && this.cacheTTLInDays == monitorConfig.cacheTTLInDays && this.liveIncidentFlow == monitorConfig.liveIncidentFlow && global::java.util.Objects.equals(this.incidentsConfigs, monitorConfig.incidentsConfigs) && global::java.util.Objects.equals(this.aggregationType, monitorConfig.aggregationType) && global::java.util.Objects.equals(this.eventsConfigs, monitorConfig.eventsConfigs) && global::java.util.Objects.equals(this.stagingBucket, monitorConfig.stagingBucket) && global::java.util.Objects.equals(this.signalDefinitions, monitorConfig.signalDefinitions))
 				{
 					// configLevel is checked last and only after all other fields match, so the
 					// result is true only when all ten fields agree.
-					num = (global::java.util.Objects.equals(this.configLevel, monitorConfig.configLevel) ? 1 : 0);
+					fieldsEqual = global::java.util.Objects.equals(this.configLevel, monitorConfig.configLevel);
 				}
 				else
 				{
-					num = 0;
+					fieldsEqual = false;
 				}
-				result = (num != 0);
+				result = fieldsEqual;
 			}
 			return result;
 		}
@@ -192,24 +192,24 @@ namespace com.evsazo.entities.monitor
 		public override int hashCode()
 		{
 			// Primitives are boxed so that Objects.hash can treat them like the reference fields.
-			global::java.lang.Long @long = global::java.lang.Long.valueOf(this.reportIntervalMS);
-			global::java.lang.Integer integer = global::java.lang.Integer.valueOf(this.cacheSize);
-			global::java.lang.Integer integer2 = global::java.lang.Integer.valueOf(this.cacheTTLInDays);
-			global::java.lang.Boolean boolean = global::java.lang.Boolean.valueOf(this.liveIncidentFlow);
+			global::java.lang.Long boxedReportIntervalMS = global::java.lang.Long.valueOf(this.reportIntervalMS);
+			global::java.lang.Integer boxedCacheSize = global::java.lang.Integer.valueOf(this.cacheSize);
+			global::java.lang.Integer boxedCacheTTLInDays = global::java.lang.Integer.valueOf(this.cacheTTLInDays);
+			global::java.lang.Boolean boxedLiveIncidentFlow = global::java.lang.Boolean.valueOf(this.liveIncidentFlow);
 			// This hashes the same ten fields that equals compares, keeping equal configs on equal
 			// hashes. A field added to one method must be added to the other.
-			object[] array = new object[10];
-			array[0] = this.incidentsConfigs;
-			array[1] = @long;
-			array[2] = this.aggregationType;
-			array[3] = integer;
-			array[4] = integer2;
-			array[5] = this.eventsConfigs;
-			array[6] = this.stagingBucket;
-			array[7] = this.configLevel;
-			array[8] = boolean;
-			array[9] = this.signalDefinitions;
-			return global::java.util.Objects.hash(array);
+			object[] values = new object[10];
+			values[0] = this.incidentsConfigs;
+			values[1] = boxedReportIntervalMS;
+			values[2] = this.aggregationType;
+			values[3] = boxedCacheSize;
+			values[4] = boxedCacheTTLInDays;
+			values[5] = this.eventsConfigs;
+			values[6] = this.stagingBucket;
+			values[7] = this.configLevel;
+			values[8] = boxedLiveIncidentFlow;
+			values[9] = this.signalDefinitions;
+			return global::java.util.Objects.hash(values);
 		}
 	}
 }

@@ -101,22 +101,14 @@ namespace com.evsazo.entities.monitor
 			// The text lists id, type, eventType, configOwner, creationDate, account and
 			// lastUpdated, leaving out name. Null fields print as "null" and quoted fields print
 			// as 'null'.
-			global::java.lang.StringBuilder stringBuilder = new global::java.lang.StringBuilder().append("MonitorConfigItem{id='");
-			string text = this.id;
-			global::java.lang.StringBuilder stringBuilder2 = stringBuilder.append(text).append('\'').append(", type='");
-			string text2 = this.type;
-			global::java.lang.StringBuilder stringBuilder3 = stringBuilder2.append(text2).append('\'').append(", eventType='");
-			string text3 = this.eventType;
-			stringBuilder2 = stringBuilder3.append(text3).append('\'').append(", configOwner='");
-			string text4 = this.configOwner;
-			stringBuilder3 = stringBuilder2.append(text4).append('\'').append(", creationDate=");
-			global::java.util.Date date = this.creationDate;
-			global::java.lang.StringBuilder stringBuilder4 = stringBuilder3.append(date).append(", account='");
-			string text5 = this.account;
-			stringBuilder2 = stringBuilder4.append(text5).append('\'').append(", lastUpdated=");
-			global::java.util.Date date2 = this.lastUpdated;
-			stringBuilder = stringBuilder2.append(date2).append('}');
-			return stringBuilder.toString();
+			return new global::java.lang.StringBuilder().append("MonitorConfigItem{id='").append(this.id).append('\'').append(", type='")
+				.append(this.type).append('\'').append(", eventType='")
+				.append(this.eventType).append('\'').append(", configOwner='")
+				.append(this.configOwner).append('\'').append(", creationDate=")
+				.append(this.creationDate).append(", account='")
+				.append(this.account).append('\'').append(", lastUpdated=")
+				.append(this.lastUpdated).append('}')
+				.toString();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
@@ -156,9 +148,9 @@ namespace com.evsazo.entities.monitor
 		public override int hashCode()
 		{
 			// Only the id is hashed, matching equals; items with a null id share one hash value.
-			object[] array = new object[1];
-			array[0] = this.id;
-			return global::java.util.Objects.hash(array);
+			object[] values = new object[1];
+			values[0] = this.id;
+			return global::java.util.Objects.hash(values);
 		}
 
 		private string id;

@@ -41,7 +41,7 @@ namespace com.evsazo.agent.commons.mock
 		{
 			// This decides on the loaded prefs file. Debug_build is set to true only while
 			// GROUP_KEY has never been stored for this instance.
-			if (!(bool) values.containsKey((GROUP_KEY)))
+			if (!values.containsKey(GROUP_KEY))
 			{
 				valuesPut("debug_build", java.lang.Boolean.valueOf(true));
 			}
@@ -50,16 +50,16 @@ namespace com.evsazo.agent.commons.mock
 				// The path is relative and has no instance suffix, so every instance in the same
 				// working directory reads the same defaults.
 				File file = new File("defaults.json");
-				string str = org.apache.commons.io.FileUtils.readFileToString(file);
-				java.util.HashMap map = (java.util.HashMap) com.evsazo.agent.commons.tools.JsonTools.get().StrToObj(str, ikvm.@internal.ClassLiteral<java.util.HashMap>.Value);
+				string json = org.apache.commons.io.FileUtils.readFileToString(file);
+				java.util.HashMap map = (java.util.HashMap) com.evsazo.agent.commons.tools.JsonTools.get().StrToObj(json, ikvm.@internal.ClassLiteral<java.util.HashMap>.Value);
 				java.util.Iterator iterator = map.entrySet().iterator();
 				while (iterator.hasNext())
 				{
 					java.util.Map.Entry entry = (java.util.Map.Entry) iterator.next();
-					java.lang.System.@out.println((new java.lang.StringBuilder()).append((object) entry.getKey()).append(" = ").append((object) entry.getValue()).toString());
+					java.lang.System.@out.println((new java.lang.StringBuilder()).append(entry.getKey()).append(" = ").append(entry.getValue()).toString());
 					// Each default entry whose key is not already stored goes through valuesPut, so
 					// n such defaults rewrite the prefs file n times. Keys must be strings or the cast throws.
-					if (!(bool) values.containsKey(entry.getKey()))
+					if (!values.containsKey(entry.getKey()))
 						valuesPut((string) entry.getKey(), entry.getValue());
 				}
 			}
@@ -86,8 +86,8 @@ namespace com.evsazo.agent.commons.mock
 				// The whole map is serialised on every put, and the memory update comes first. If
 				// the write fails, the new value is still served but the file keeps the old
 				// content.
-				string str = com.evsazo.agent.commons.tools.JsonTools.get().toPrityJson(values);
-				org.apache.commons.io.FileUtils.writeStringToFile(file, str);
+				string json = com.evsazo.agent.commons.tools.JsonTools.get().toPrityJson(values);
+				org.apache.commons.io.FileUtils.writeStringToFile(file, json);
 			}
 			catch (IOException putFail)
 			{
@@ -103,7 +103,7 @@ namespace com.evsazo.agent.commons.mock
 		{
 			// A default is returned only when the key is absent. A present value of another type
 			// makes the cast throw.
-			if (!(bool) values.containsKey(key))
+			if (!values.containsKey(key))
 				return defVal;
 			return (string) values.get(key);
 		}
@@ -116,7 +116,7 @@ namespace com.evsazo.agent.commons.mock
 		})]
 		public override java.util.Set getStringSet(string key, java.util.Set defValue)
 		{
-			if (!(bool) values.containsKey(key))
+			if (!values.containsKey(key))
 				return defValue;
 			return (java.util.Set) values.get(key);
 		}
@@ -144,8 +144,8 @@ namespace com.evsazo.agent.commons.mock
                   // map instead of failing on a missing file.
                   org.apache.commons.io.FileUtils.writeStringToFile(file, "{}");
 				}
-				string str = org.apache.commons.io.FileUtils.readFileToString(this.file);
-				java.util.HashMap map = (java.util.HashMap) com.evsazo.agent.commons.tools.JsonTools.get().StrToObj(str, ikvm.@internal.ClassLiteral<java.util.HashMap>.Value);
+				string json = org.apache.commons.io.FileUtils.readFileToString(this.file);
+				java.util.HashMap map = (java.util.HashMap) com.evsazo.agent.commons.tools.JsonTools.get().StrToObj(json, ikvm.@internal.ClassLiteral<java.util.HashMap>.Value);
 				// Loaded values go in before setDefaults runs, so any key also present in
 				// defaults.json keeps its stored value and the default is skipped.
 				this.values.putAll(map);
@@ -252,8 +252,8 @@ namespace com.evsazo.agent.commons.mock
 		})]
 		public override bool getBoolean(string key, bool defaultValue)
 		{
-			if (!(bool) values.containsKey(key))
-				return (bool) defaultValue;
+			if (!values.containsKey(key))
+				return defaultValue;
 			// The stored value must be a java.lang.Boolean, as written by putBoolean.
 			return ((java.lang.Boolean) values.get(key)).booleanValue();
 		}
@@ -275,8 +275,8 @@ namespace com.evsazo.agent.commons.mock
 			java.util.Iterator iterator = stringSet.iterator();
 			while (iterator.hasNext())
 			{
-				object obj = iterator.next();
-				com.evsazo.entities.DeviceTag tag = new com.evsazo.entities.DeviceTag((string) obj);
+				object tagName = iterator.next();
+				com.evsazo.entities.DeviceTag tag = new com.evsazo.entities.DeviceTag((string) tagName);
 				tags.add(tag);
 			}
 			return tags;
@@ -288,7 +288,7 @@ namespace com.evsazo.agent.commons.mock
 		})]
 		public override int getInt(string key, int defVal)
 		{
-			if (!(bool) values.containsKey(key))
+			if (!values.containsKey(key))
 				return defVal;
 			// This needs a stored Integer. A value written by putLong is a Long and fails this
 			// cast, and getLong likewise fails on a value from putInt.
@@ -319,7 +319,7 @@ namespace com.evsazo.agent.commons.mock
 		})]
 		public override long getLong(string key, long defVal)
 		{
-			if (!(bool) values.containsKey(key))
+			if (!values.containsKey(key))
 				return defVal;
 			return ((java.lang.Long) values.get(key)).longValue();
 		}
@@ -330,7 +330,7 @@ namespace com.evsazo.agent.commons.mock
 		})]
 		public override double getDouble(string key, double defVal)
 		{
-			if (!(bool) values.containsKey(key))
+			if (!values.containsKey(key))
 				return (double) defVal;
 			return ((java.lang.Double) values.get(key)).doubleValue();
 		}
