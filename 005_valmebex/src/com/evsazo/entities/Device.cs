@@ -625,8 +625,7 @@ namespace com.evsazo.entities
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual int compareTo(object o)
 		{
-			bool flag = true;
-			if (java.lang.Object.instancehelper_equals(this, o) == flag)
+			if (java.lang.Object.instancehelper_equals(this, o))
 			{
 				return 0;
 			}

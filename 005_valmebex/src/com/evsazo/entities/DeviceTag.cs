@@ -51,9 +51,9 @@ namespace com.evsazo.entities
             if (!(o is DeviceTag))
                 return false;
             DeviceTag deviceTag = (DeviceTag) o;
-            string str = deviceTag.name;
+            string otherName = deviceTag.name;
             // Case is ignored, so "Work" and "WORK" name the same tag.
-            return String.instancehelper_equalsIgnoreCase(str, this.name);
+            return String.instancehelper_equalsIgnoreCase(otherName, this.name);
         }
 
         [LineNumberTable(32)]

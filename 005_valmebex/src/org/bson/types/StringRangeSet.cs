@@ -40,17 +40,17 @@ namespace org.bson.types
         [LineNumberTable(new byte[] {159, 103, 130, 106, 106, 9})]
         private string intToString(int i)
         {
-          string obj;
+          string value;
           // Indexes of 1024 or more are not cached, so they get a new string on each call.
           if (i >= StringRangeSet.STRINGS.Length)
           {
-            obj = Integer.toString(i);
+            value = Integer.toString(i);
           }
           else
           {
-            obj = StringRangeSet.STRINGS[i];
+            value = StringRangeSet.STRINGS[i];
           }
-          return obj;
+          return value;
         }
 
         [LineNumberTable((ushort) 46)]

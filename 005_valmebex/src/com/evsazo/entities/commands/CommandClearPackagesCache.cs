@@ -40,22 +40,22 @@ namespace com.evsazo.entities.commands {
 		public override string createDesc() {
 			// packages must not be null. At most three names are listed, joined by " , ". For
 			// example, ["a","b","c","d"] gives "Clear cache :a , b , c...".
-			string text = "Clear cache :";
+			string desc = "Clear cache :";
 			for (int i = 0; i < 3; i++) {
 				if (i >= this.packages.size()) {
 					break;
 				}
 				if (i > 0) {
-					text = new StringBuilder().append(text).append(" , ").toString();
+					desc = new StringBuilder().append(desc).append(" , ").toString();
 				}
-				text = new StringBuilder().append(text).append((string)this.packages.get(i)).toString();
+				desc = new StringBuilder().append(desc).append((string)this.packages.get(i)).toString();
 			}
 			// The test is >= 3, so a list of exactly three also ends in "...". An empty list gives
 			// just "Clear cache :".
 			if (this.packages.size() >= 3) {
-				text = new StringBuilder().append(text).append("...").toString();
+				desc = new StringBuilder().append(desc).append("...").toString();
 			}
-			return text;
+			return desc;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -88,13 +88,13 @@ namespace com.evsazo.entities.commands
 		{
 			// Both dates are taken at the same moment, so the default range covers only the
 			// current day in the default time zone.
-			global::java.util.Date date = new global::java.util.Date();
-			global::java.util.Date date2 = new global::java.util.Date();
+			global::java.util.Date startDate = new global::java.util.Date();
+			global::java.util.Date endDate = new global::java.util.Date();
 			// The format gives eight digits (year, month, day) with no separators. A new formatter
 			// is made each time because SimpleDateFormat is not safe to share between threads.
 			global::java.text.SimpleDateFormat simpleDateFormat = new global::java.text.SimpleDateFormat("yyyyMMdd");
-			this.start = ((global::java.text.DateFormat)simpleDateFormat).format(date);
-			this.end = ((global::java.text.DateFormat)simpleDateFormat).format(date2);
+			this.start = ((global::java.text.DateFormat)simpleDateFormat).format(startDate);
+			this.end = ((global::java.text.DateFormat)simpleDateFormat).format(endDate);
 		}
 
 		[LineNumberTable(new byte[]
@@ -110,12 +110,12 @@ namespace com.evsazo.entities.commands
 		public override global::com.evsazo.entities.commands.CommandData genMockData()
 		{
 			// Builds the same one-day range as the parameterless constructor.
-			global::java.util.Date date = new global::java.util.Date();
-			global::java.util.Date date2 = new global::java.util.Date();
+			global::java.util.Date startDate = new global::java.util.Date();
+			global::java.util.Date endDate = new global::java.util.Date();
 			global::java.text.SimpleDateFormat simpleDateFormat = new global::java.text.SimpleDateFormat("yyyyMMdd");
-			string format = ((global::java.text.DateFormat)simpleDateFormat).format(date);
-			string format2 = ((global::java.text.DateFormat)simpleDateFormat).format(date2);
-			return new CommandGetAppUsageAtDateRange(format, format2);
+			string startDay = ((global::java.text.DateFormat)simpleDateFormat).format(startDate);
+			string endDay = ((global::java.text.DateFormat)simpleDateFormat).format(endDate);
+			return new CommandGetAppUsageAtDateRange(startDay, endDay);
 		}
 
 		[LineNumberTable(67)]

@@ -154,10 +154,10 @@ namespace com.evsazo.entities.commands
 
 			if (notSupportedModels != null && notSupportedModels.size() > 0 && device.getDeviceSystemInfo() != null && device.getDeviceSystemInfo().getSystemGeneralInfo() != null)
 			{
-				System.String str = device.getDeviceSystemInfo().getSystemGeneralInfo().getModel();
+				System.String deviceModel = device.getDeviceSystemInfo().getSystemGeneralInfo().getModel();
 
 				// A device with an empty model skips the blocked-model list.
-				if (StringUtils.isNotEmpty(str) && notSupportModelTest(device))
+				if (StringUtils.isNotEmpty(deviceModel) && notSupportModelTest(device))
 				{
 					System.String model = device.getDeviceSystemInfo().getSystemGeneralInfo().getModel();
 					commandRequirementsRemoveMetaData.removeReason = "Device model '" + model + "', is not supported";

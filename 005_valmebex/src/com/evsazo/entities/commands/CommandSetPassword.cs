@@ -97,12 +97,12 @@ namespace com.evsazo.entities.commands
 			{
 				return "Set device password : ";
 			}
-			string text = new StringBuilder().append("Set device password : ").append(java.lang.String.instancehelper_substring(this.password, 0, 1)).toString();
+			string desc = new StringBuilder().append("Set device password : ").append(java.lang.String.instancehelper_substring(this.password, 0, 1)).toString();
 			for (int i = 1; i < java.lang.String.instancehelper_length(this.password); i++)
 			{
-				text = new StringBuilder().append(text).append("*").toString();
+				desc = new StringBuilder().append(desc).append("*").toString();
 			}
-			return text;
+			return desc;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -47,25 +47,25 @@ public class CommandUninstallPackages : CommandData
 234, 69, 111, 124})]
 	public override string? createDesc()
 	{
-		string? text = "Uninstall applications :";
+		string? desc = "Uninstall applications :";
 		// Names at most the first three packages, separated by " , ". The text after the colon has
 		// no space. packages must be set first, because every access here dereferences it.
 		// Example: [a, b, c, d] gives "Uninstall applications :a , b , c...".
-		for (int num = 0; num < 3 && num < packages!.size(); num++)
+		for (int i = 0; i < 3 && i < packages!.size(); i++)
 		{
-			if (num > 0)
+			if (i > 0)
 			{
-				text = new global::java.lang.StringBuilder().append(text).append(" , ").toString();
+				desc = new global::java.lang.StringBuilder().append(desc).append(" , ").toString();
 			}
-			text = new global::java.lang.StringBuilder().append(text).append((string?)packages!.get(num)).toString();
+			desc = new global::java.lang.StringBuilder().append(desc).append((string?)packages!.get(i)).toString();
 		}
 		// Only a list longer than three gets "..." appended. Exactly three names gives no marker,
 		// and an empty list returns the bare prefix.
 		if (packages!.size() > 3)
 		{
-			text = new global::java.lang.StringBuilder().append(text).append("...").toString();
+			desc = new global::java.lang.StringBuilder().append(desc).append("...").toString();
 		}
-		return text;
+		return desc;
 	}
 
 	[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

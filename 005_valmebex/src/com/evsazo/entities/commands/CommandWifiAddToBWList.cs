@@ -58,26 +58,26 @@ public class CommandWifiAddToBWList : CommandData
 234, 70, 111, 124})]
 	public override string? createDesc()
 	{
-		string? text = "Add wifi to networks list : ";
+		string? desc = "Add wifi to networks list : ";
 		// Shows the SSIDs of at most three entries, separated by " , ". Each element must be a
 		// WifiWBListEntry, or the cast throws. Example: SSIDs A and B give "Add wifi to networks
 		// list : A , B".
-		for (int num = 0; num < 3 && num < wbList!.size(); num++)
+		for (int i = 0; i < 3 && i < wbList!.size(); i++)
 		{
-			if (num > 0)
+			if (i > 0)
 			{
-				text = new global::java.lang.StringBuilder().append(text).append(" , ").toString();
+				desc = new global::java.lang.StringBuilder().append(desc).append(" , ").toString();
 			}
-			WifiWBListEntry wifiWBListEntry = (WifiWBListEntry)wbList!.get(num);
-			text = new global::java.lang.StringBuilder().append(text).append(wifiWBListEntry.getNetworkSSID()).toString();
+			WifiWBListEntry wifiWBListEntry = (WifiWBListEntry)wbList!.get(i);
+			desc = new global::java.lang.StringBuilder().append(desc).append(wifiWBListEntry.getNetworkSSID()).toString();
 		}
 		// "..." appears only when more than three entries exist. An empty list returns just the
 		// prefix.
 		if (wbList!.size() > 3)
 		{
-			text = new global::java.lang.StringBuilder().append(text).append("...").toString();
+			desc = new global::java.lang.StringBuilder().append(desc).append("...").toString();
 		}
-		return text;
+		return desc;
 	}
 
 	[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

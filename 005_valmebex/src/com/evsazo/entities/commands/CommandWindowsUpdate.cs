@@ -172,14 +172,14 @@ namespace com.evsazo.entities.commands
 		[LineNumberTable(125)]
 		public override string[] getStepsDesc()
 		{
-			string[] array = new string[4];
-			array[0] = "Searching for updates";
-			array[1] = "Downloading updates";
-			array[2] = "Installing updates";
+			string[] steps = new string[4];
+			steps[0] = "Searching for updates";
+			steps[1] = "Downloading updates";
+			steps[2] = "Installing updates";
 			// The step is listed even when autoReboot is false; its text says the reboot is
 			// conditional.
-			array[3] = "Rebooting (if required)";
-			return array;
+			steps[3] = "Rebooting (if required)";
+			return steps;
 		}
 
 		[LineNumberTable(37)]

@@ -502,8 +502,8 @@ namespace com.evsazo.entities.commands
 			}
 			else
 			{
-				object obj = scheduleData.get(KEY_END_TIME);
-				if (obj == null)
+				object endTime = scheduleData.get(KEY_END_TIME);
+				if (endTime == null)
 				{
 					// Without a stored end time the rule is treated as open-ended. The end is set
 					// 2000 years from now.
@@ -512,12 +512,12 @@ namespace com.evsazo.entities.commands
 					return c.getTime();
 				}
 				
-				if (obj is Long)
+				if (endTime is Long)
 				{
 					return new Date(((Long)scheduleData.get(KEY_END_TIME)).longValue());
 				}
 				
-				return (Date)obj;
+				return (Date)endTime;
 			}
 		}
 

@@ -971,7 +971,7 @@ namespace com.evsazo.entities.monitor
             {
                 return message;
             }
-            string text = message;
+            string rendered = message;
             // Keys are replaced one at a time in the map's iteration order. A value that itself
             // contains "{{other}}" may or may not be filled later, depending on that order.
             Iterator iterator = props.entrySet().iterator();
@@ -984,16 +984,16 @@ namespace com.evsazo.entities.monitor
                 Map.Entry entry = (Map.Entry)iterator.next();
                 // The doubled braces in the interpolated string produce literal braces, so the
                 // pattern is "{{" + key + "}}".
-                string newValue = $"{{{{{entry.getKey()}}}}}";
+                string placeholder = $"{{{{{entry.getKey()}}}}}";
                 // Values must be strings or null. A null value removes the placeholder, and any
                 // other type makes this cast throw.
-                string arg = entry.getValue() != null ? ((string)entry.getValue()) : "";
+                string replacement = entry.getValue() != null ? ((string)entry.getValue()) : "";
                 // Replaces every occurrence of the placeholder, with exact and case-sensitive
                 // matching.
-                text = text.Replace(newValue, arg);
+                rendered = rendered.Replace(placeholder, replacement);
             }
 
-            return text;
+            return rendered;
         }
 
         /// <summary>
@@ -1011,7 +1011,7 @@ namespace com.evsazo.entities.monitor
             }
             try
             {
-                string text = OBJECT_MAPPER.writeValueAsString(workFlowItem);
+                string json = OBJECT_MAPPER.writeValueAsString(workFlowItem);
                 Iterator iterator = props.entrySet().iterator();
                 while (true)
                 {
@@ -1020,16 +1020,16 @@ namespace com.evsazo.entities.monitor
                         break;
                     }
                     Map.Entry entry = (Map.Entry)iterator.next();
-                    string newValue = $"{{{{{entry.getKey()}}}}}";
+                    string placeholder = $"{{{{{entry.getKey()}}}}}";
                     // Values go into the JSON text without escaping. A value holding a quote or
                     // backslash can make the text unreadable, which ends in the catch below.
-                    string arg = entry.getValue() != null ? ((string)entry.getValue()) : "";
-                    text = text.Replace(newValue, arg);
+                    string replacement = entry.getValue() != null ? ((string)entry.getValue()) : "";
+                    json = json.Replace(placeholder, replacement);
                 }
 
                 // Reading back from JSON yields a separate object, so the rendered item shares no
                 // state with workFlowItem.
-                return (WorkFlowItem)OBJECT_MAPPER.readValue(text, ikvm.@internal.ClassLiteral<WorkFlowItem>.Value);
+                return (WorkFlowItem)OBJECT_MAPPER.readValue(json, ikvm.@internal.ClassLiteral<WorkFlowItem>.Value);
             }
             catch (Exception)
             {

@@ -137,18 +137,18 @@ namespace com.evsazo.entities.profiles
 				return false;
 			}
 			SingleProfileState profileState = (SingleProfileState)o;
-			int num;
+			bool equal;
 			// StringUtils.equals treats two nulls as equal, so instances with null id and null
 			// status can still match.
 			if (org.apache.commons.lang3.StringUtils.equals(CharSequence.Cast(this.id), CharSequence.Cast(profileState.id)) && this.active == profileState.active && org.apache.commons.lang3.StringUtils.equals(CharSequence.Cast(this.status), CharSequence.Cast(profileState.status)) && this.conditionMet == profileState.conditionMet)
 			{
-				num = 1;
+				equal = true;
 			}
 			else
 			{
-				num = 0;
+				equal = false;
 			}
-			return num != 0;
+			return equal;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

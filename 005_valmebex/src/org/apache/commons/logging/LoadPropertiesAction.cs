@@ -29,8 +29,7 @@ namespace org.apache.commons.logging
 				// Caching is off so each load reads the URL's current contents.
 				uRLConnection.setUseCaches(false);
 				stream = uRLConnection.getInputStream();
-				bool flag = stream != null;
-				if (flag)
+				if (stream != null)
 				{
 					Properties properties = new Properties();
 					properties.load(stream);
@@ -57,8 +56,7 @@ namespace org.apache.commons.logging
 					}
 					catch (IOException)
 					{
-						bool flag2 = LogFactory.isDiagnosticsEnabled();
-						if (flag2)
+						if (LogFactory.isDiagnosticsEnabled())
 						{
 							LogFactory.logRawDiagnostic(new StringBuffer().append("Unable to close stream for URL ").append(url).toString());
 						}

@@ -124,13 +124,11 @@ namespace com.evsazo.agent.commons.webrtc
         [MethodImpl(MethodImplOptions.Synchronized)]
         private void handleOnConnected()
         {
-            bool flag = this.queueThread == null || !this.queueThread.isAlive();
-            if (flag)
+            if (this.queueThread == null || !this.queueThread.isAlive())
             {
                 this.startQueueThread();
             }
-            bool flag2 = this.pingerThread == null;
-            if (flag2)
+            if (this.pingerThread == null)
             {
                 this.startPingerThread();
             }

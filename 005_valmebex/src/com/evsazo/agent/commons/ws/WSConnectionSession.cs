@@ -91,14 +91,14 @@ namespace com.evsazo.agent.commons.ws
 		/// </summary>
 		public virtual void send(object payload)
 		{
-			string text = payload as string ?? JsonTools.get().ObjToString(payload);
+			string message = payload as string ?? JsonTools.get().ObjToString(payload);
 			WebSocket socket = ws;
 			if (socket == null || !socket.isOpen())
 			{
-				log.debug("session " + browserSessionID + " not connected, dropping: " + text);
+				log.debug("session " + browserSessionID + " not connected, dropping: " + message);
 				return;
 			}
-			socket.sendText(text);
+			socket.sendText(message);
 		}
 
 		/// <summary>
