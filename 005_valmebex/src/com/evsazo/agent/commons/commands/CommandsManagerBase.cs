@@ -53,17 +53,17 @@ public abstract class CommandsManagerBase : System.Object
 	private void handleMessage(string msg)
 	{
 		// Every "command:" in the message is removed, not only the leading one.
-		string j = StringUtils.replace(msg, "command:", "");
-		HashMap j1 = (HashMap)JsonTools.get().StrToObj(j, typeof(HashMap));
+		string json = StringUtils.replace(msg, "command:", "");
+		HashMap commandMap = (HashMap)JsonTools.get().StrToObj(json, typeof(HashMap));
 		try
 		{
-			this.handleCommandHashMap(j1);
+			this.handleCommandHashMap(commandMap);
 		}
 		catch (Exception)
 		{
 			// Only a failure in handling is queued for retry. A parse failure of the JSON above
 			// goes up to MessageObserver and is only logged.
-			this.managerBase.getPendingOpsManager().addGetCommandOP(j);
+			this.managerBase.getPendingOpsManager().addGetCommandOP(json);
 			log.error("");
 		}
 	}
@@ -71,8 +71,8 @@ public abstract class CommandsManagerBase : System.Object
 	{
 		// Defaults to true, so a device with no stored flag syncs on the first pending-tasks
 		// event.
-		bool b = this.managerBase.configManagerCommon.getBoolean("is_command_refresh_pending", true);
-		if (b)
+		bool refreshPending = this.managerBase.configManagerCommon.getBoolean("is_command_refresh_pending", true);
+		if (refreshPending)
 		{
 			this.refreshFromServer();
 		}
@@ -81,13 +81,13 @@ public abstract class CommandsManagerBase : System.Object
 	{
 		try
 		{
-			CommandsList j = (CommandsList) this.managerBase.restClientBase.getDataFromServer("/device/command/getdevicecommands/" + this.managerBase.configManagerCommon.getID(), typeof(CommandsList));
-			for (Iterator x = j.getCommands().iterator(); x.hasNext();)
+			CommandsList commandsList = (CommandsList) this.managerBase.restClientBase.getDataFromServer("/device/command/getdevicecommands/" + this.managerBase.configManagerCommon.getID(), typeof(CommandsList));
+			for (Iterator iterator = commandsList.getCommands().iterator(); iterator.hasNext();)
 			{
-				Command j1 = (Command) x.next();
+				Command command = (Command) iterator.next();
 				// Listed commands use their own id as device command id, count as new, and carry
 				// no push headers.
-				this.handleArrivedCommand(j1.getId(), j1, false);
+				this.handleArrivedCommand(command.getId(), command, false);
 			}
 			// The flag is cleared only after every listed command was handled. Any exception sets
 			// it back to true, so the next pending-tasks event fetches the whole list again.
@@ -130,12 +130,12 @@ public abstract class CommandsManagerBase : System.Object
 	public virtual void handleCommandHashMap(HashMap hashMap)
 	{
 		// Null means the push was a stop or remove, or named a command the server no longer has.
-		GetCommandFromServerResult r = this.handleCommandHashMapPreHandleArrivedCommand(hashMap);
-		if (r == null)
+		GetCommandFromServerResult result = this.handleCommandHashMapPreHandleArrivedCommand(hashMap);
+		if (result == null)
 		{
 			return;
 		}
-		this.handleArrivedCommand(r.devicecommandid, r.command, r.updated, r.commandPushMap);
+		this.handleArrivedCommand(result.devicecommandid, result.command, result.updated, result.commandPushMap);
 	}
 	/// <summary>
 	/// Handle the command hash map
@@ -144,38 +144,38 @@ public abstract class CommandsManagerBase : System.Object
 	/// <param name="hashMap"> the <code> HashMap<String, String> </code> map </param>
 	public virtual GetCommandFromServerResult handleCommandHashMapPreHandleArrivedCommand(HashMap hashMap)
 	{
-		string s = (string) hashMap.get("commandid");
+		string commandId = (string) hashMap.get("commandid");
 		string devicecommandid = (string) hashMap.get("devicecommandid");
 		// Stop and remove are handled without fetching the command from the server. When both keys
 		// are present, stop wins.
 		if (hashMap.containsKey("COMMAND_STATE_STOPPED"))
 		{
-			this.handleStartStopCommand(s, false);
+			this.handleStartStopCommand(commandId, false);
 			return null;
 		}
 		if (hashMap.containsKey("remove"))
 		{
-			this.handleRemoveCommand(s);
+			this.handleRemoveCommand(commandId);
 			return null;
 		}
-		Command command = this.getCommandFromServer(s);
+		Command command = this.getCommandFromServer(commandId);
 		// Only a non-null command with an empty id is dropped. A null command goes on to
 		// fireCommandNow.
 		if (command != null)
 		{
 			if (StringUtils.isEmpty(command.getId()))
 			{
-				log.debug("command doesnt exist:" + s);
+				log.debug("command doesnt exist:" + commandId);
 				return null;
 			}
 		}
 		bool updated = hashMap.containsKey("update");
-		GetCommandFromServerResult r = new GetCommandFromServerResult(this);
-		r.updated = updated;
-		r.devicecommandid = devicecommandid;
-		r.command = command;
-		r.commandPushMap = hashMap;
-		return r;
+		GetCommandFromServerResult result = new GetCommandFromServerResult(this);
+		result.updated = updated;
+		result.devicecommandid = devicecommandid;
+		result.command = command;
+		result.commandPushMap = hashMap;
+		return result;
 	}
 	public virtual void handleArrivedCommand(string devicecommandid, Command command, bool updated, HashMap commandPushMap)
 	{
@@ -196,8 +196,8 @@ public abstract class CommandsManagerBase : System.Object
 	}
 	private Command getCommandFromServer(string commandId)
 	{
-		ClientResponseMetaData j = (ClientResponseMetaData) this.managerBase.restClientBase.getDataFromServer("/device2/command/getcommandbyid4/" + commandId + "?deviceid=" + this.managerBase.configManagerCommon.getID(), typeof(ClientResponseMetaData));
-		return (Command) j.getData().get("command");
+		ClientResponseMetaData response = (ClientResponseMetaData) this.managerBase.restClientBase.getDataFromServer("/device2/command/getcommandbyid4/" + commandId + "?deviceid=" + this.managerBase.configManagerCommon.getID(), typeof(ClientResponseMetaData));
+		return (Command) response.getData().get("command");
 	}
 	/// <summary>
 	/// Handle a triggered command.
@@ -210,12 +210,12 @@ public abstract class CommandsManagerBase : System.Object
 	/// <seealso cref= java.lang.Exception </seealso>
 	private void handleTriggeredCommand(Command command, bool updated)
 	{
-		string b = "READY";
+		string status = "READY";
 		// An update skips the already-running check, so it reaches the trigger manager even while
 		// the command runs. A repeated new request is ignored.
 		if (updated)
 		{
-			b = "UPDATED";
+			status = "UPDATED";
 		}
 		else
 		{
@@ -226,11 +226,11 @@ public abstract class CommandsManagerBase : System.Object
 			}
 		}
 		// For triggered commands, the command id also serves as the device command id.
-		CommandAndDeviceCommandId j1 = new CommandAndDeviceCommandId(command, command.getId());
+		CommandAndDeviceCommandId commandAndDeviceCommandId = new CommandAndDeviceCommandId(command, command.getId());
 		try
 		{
 			// A failed READY/UPDATED report is only logged, and the trigger is still scheduled.
-			this.updateCommandStatus(command.getId(), b, "", j1);
+			this.updateCommandStatus(command.getId(), status, "", commandAndDeviceCommandId);
 		}
 		catch (Exception ex)
 		{
@@ -245,7 +245,7 @@ public abstract class CommandsManagerBase : System.Object
 			log.error("", ex);
 			try
 			{
-				this.updateCommandStatus(command.getId(), "FAILURE", ex.getMessage(), j1);
+				this.updateCommandStatus(command.getId(), "FAILURE", ex.getMessage(), commandAndDeviceCommandId);
 			}
 			catch (Exception ex1)
 			{
@@ -255,9 +255,9 @@ public abstract class CommandsManagerBase : System.Object
 	}
 	public virtual void fireCommandNow(string commandID, Command command, HashMap headers)
 	{
-		CommandAndDeviceCommandId j = new CommandAndDeviceCommandId(command, commandID);
-		j.headers = headers;
-		this.notifyDoCommand(j);
+		CommandAndDeviceCommandId commandAndDeviceCommandId = new CommandAndDeviceCommandId(command, commandID);
+		commandAndDeviceCommandId.headers = headers;
+		this.notifyDoCommand(commandAndDeviceCommandId);
 	}
 	public virtual void notifyDoCommand(CommandAndDeviceCommandId commandAndDeviceCommandId)
 	{
@@ -295,8 +295,7 @@ public abstract class CommandsManagerBase : System.Object
 				return;
 			}
 		}
-		Logger l = log;
-		l.debug("updating command status: " + deviceCommandStatusId + " , " + commandStatus + " , " + note + " , " + commandType);
+		log.debug("updating command status: " + deviceCommandStatusId + " , " + commandStatus + " , " + note + " , " + commandType);
 		if (commandAndDeviceCommandId == null)
 		{
 			log.debug("no commandAndDeviceCommandId, will not update status");
@@ -308,16 +307,16 @@ public abstract class CommandsManagerBase : System.Object
 			properties = new HashMap();
 			properties.put("gr", commandAndDeviceCommandId.headers.get("gr"));
 		}
-		CommandStatus j = new CommandStatus();
-		j.setDate(new Date());
-		j.setDeviceid(this.managerBase.configManagerCommon.getID());
-		j.setStatus(commandStatus);
-		j.setProperties(properties);
-		j.setNote(note);
-		string j1 = "/device2/command/updatedevicecommandstatus/" + deviceCommandStatusId;
+		CommandStatus status = new CommandStatus();
+		status.setDate(new Date());
+		status.setDeviceid(this.managerBase.configManagerCommon.getID());
+		status.setStatus(commandStatus);
+		status.setProperties(properties);
+		status.setNote(note);
+		string path = "/device2/command/updatedevicecommandstatus/" + deviceCommandStatusId;
 		if (StringUtils.isNotEmpty(commandType))
 		{
-			j1 = j1 + "?commandtype=" + commandType;
+			path = path + "?commandtype=" + commandType;
 		}
 		// Workflow steps get a step status instead of the raw one, which is kept as step_result.
 		// "step" is zero-based, so with total "3" the step "2" becomes EXECUTED even when it
@@ -326,47 +325,47 @@ public abstract class CommandsManagerBase : System.Object
 		if ((!object.ReferenceEquals(commandAndDeviceCommandId, null)) && commandAndDeviceCommandId.isFromWorkflow)
 		{
 			log.debug("from workflow, will not send update");
-			commandAndDeviceCommandId.commandStatus = j;
-			if (j.getProperties() == null)
+			commandAndDeviceCommandId.commandStatus = status;
+			if (status.getProperties() == null)
 			{
-				j.setProperties(new HashMap());
+				status.setProperties(new HashMap());
 			}
 			// The properties map may be the caller's headers map, so step_result is written into
 			// it as well.
-			j.getProperties().put("step_result", commandStatus);
-			j.setStatus("STEP_DONE");
+			status.getProperties().put("step_result", commandStatus);
+			status.setStatus("STEP_DONE");
 			if (commandStatus == "FAILURE")
 			{
-				j.setStatus("STEP_FAILED");
+				status.setStatus("STEP_FAILED");
 			}
-			string j2 = (string) j.getProperties().get("step");
-			string j3 = (string) j.getProperties().get("total");
-			int i = int.Parse(j3);
-			int i2 = int.Parse(j2);
-			if (i2 == i - 1)
+			string step = (string) status.getProperties().get("step");
+			string total = (string) status.getProperties().get("total");
+			int totalCount = int.Parse(total);
+			int stepIndex = int.Parse(step);
+			if (stepIndex == totalCount - 1)
 			{
-				j.setStatus("EXECUTED");
+				status.setStatus("EXECUTED");
 			}
 			if (commandStatus == "FAILURE")
 			{
 				if ((!object.ReferenceEquals(commandAndDeviceCommandId.workFlowListEntry, null)) && commandAndDeviceCommandId.workFlowListEntry.isStopOnFailure())
 				{
-					j.setStatus("FAILURE");
+					status.setStatus("FAILURE");
 				}
 			}
 		}
-		this.sendCommandStatusToServer(j, j1, commandAndDeviceCommandId);
+		this.sendCommandStatusToServer(status, path, commandAndDeviceCommandId);
 	}
 	public virtual void sendCommandStatusToServer(CommandStatus commandStatus, string path, CommandAndDeviceCommandId commandAndDeviceCommandId)
 	{
 		try
 		{
-			HashMap j = new HashMap();
-			j.put("commandStatus", commandStatus);
-			j.put("commandAndDeviceCommandId", commandAndDeviceCommandId);
+			HashMap statusUpdate = new HashMap();
+			statusUpdate.put("commandStatus", commandStatus);
+			statusUpdate.put("commandAndDeviceCommandId", commandAndDeviceCommandId);
 			// Observers get the same CommandStatus object that is sent next. A failing observer
 			// does not stop the send.
-			this.preUpdateCommandStatus.notifyObservers(j);
+			this.preUpdateCommandStatus.notifyObservers(statusUpdate);
 		}
 		catch (Exception ex)
 		{
@@ -497,22 +496,22 @@ public abstract class CommandsManagerBase : System.Object
 	}
 	public virtual void createMockTriggeredCommand()
 	{
-		Command j = new Command();
+		Command command = new Command();
 		// A geo-triggered toast with a random id takes the same path as a new pushed triggered
 		// command.
-		j.setId(UUID.randomUUID().toString());
+		command.setId(UUID.randomUUID().toString());
 		{
-			j.setCommandData(new ToastCommand("alala lili", ToastCommand.Duration.LENGTH_SHORT));
-			TriggerGeo j1 = new TriggerGeo();
-			j1.setLat(java.lang.Double.valueOf(32.020455));
-			j1.setLon(java.lang.Double.valueOf(34.862088));
-			j1.setRadius(1000);
-			j1.setOnEnterAction("ACTION_START");
-			j1.setOnExitAction("ACTION_START");
-			Trigger j2 = new Trigger();
-			j2.setTriggerData(j1);
-			j.setTrigger(j2);
-			this.handleTriggeredCommand(j, false);
+			command.setCommandData(new ToastCommand("alala lili", ToastCommand.Duration.LENGTH_SHORT));
+			TriggerGeo triggerGeo = new TriggerGeo();
+			triggerGeo.setLat(java.lang.Double.valueOf(32.020455));
+			triggerGeo.setLon(java.lang.Double.valueOf(34.862088));
+			triggerGeo.setRadius(1000);
+			triggerGeo.setOnEnterAction("ACTION_START");
+			triggerGeo.setOnExitAction("ACTION_START");
+			Trigger trigger = new Trigger();
+			trigger.setTriggerData(triggerGeo);
+			command.setTrigger(trigger);
+			this.handleTriggeredCommand(command, false);
 		}
 	}
 	private void handleMsg(CommandAndDeviceCommandId commandAndDeviceCommandId)
@@ -527,8 +526,8 @@ public abstract class CommandsManagerBase : System.Object
 	public virtual void reportFailure(string commandID, java.lang.Exception e)
 	{
 		// No command object is attached, only the device command id used in the status path.
-		CommandAndDeviceCommandId j = new CommandAndDeviceCommandId(null, commandID);
-		this.reportFailure(j, e);
+		CommandAndDeviceCommandId commandAndDeviceCommandId = new CommandAndDeviceCommandId(null, commandID);
+		this.reportFailure(commandAndDeviceCommandId, e);
 	}
 	/// <summary>
 	/// This method checks if a command need to stop from running.
@@ -546,34 +545,34 @@ public abstract class CommandsManagerBase : System.Object
 	}
 	public virtual void sendStep(string step, string total, string commandID, string note, HashMap properties)
 	{
-		CommandStatus j = new CommandStatus();
+		CommandStatus status = new CommandStatus();
 		// The id joins the parts with "_". For example, "c1", version "2", device "d9" and step
 		// "3" give "c1_2_d9_3". Resending the same step gives the same id.
 		if (!object.ReferenceEquals(properties, null) && !object.ReferenceEquals(properties.get("version"), null))
 		{
-			j.setId(commandID + "_" + (string) properties.get("version") + "_" + this.managerBase.configManagerCommon.getID() + "_" + step);
+			status.setId(commandID + "_" + (string) properties.get("version") + "_" + this.managerBase.configManagerCommon.getID() + "_" + step);
 		}
 		else
 		{
-			j.setId(commandID + "_" + this.managerBase.configManagerCommon.getID() + "_" + step);
+			status.setId(commandID + "_" + this.managerBase.configManagerCommon.getID() + "_" + step);
 		}
-		j.setDate(new Date());
-		j.setDeviceid(this.managerBase.configManagerCommon.getID());
-		j.setStatus("STEP_DONE");
-		j.setCommandid(commandID);
-		j.setNote(note);
-		HashMap j1 = new HashMap();
-		j1.put("step", step);
-		j1.put("total", total);
-		j1.put("step_result", "EXECUTED");
+		status.setDate(new Date());
+		status.setDeviceid(this.managerBase.configManagerCommon.getID());
+		status.setStatus("STEP_DONE");
+		status.setCommandid(commandID);
+		status.setNote(note);
+		HashMap stepProperties = new HashMap();
+		stepProperties.put("step", step);
+		stepProperties.put("total", total);
+		stepProperties.put("step_result", "EXECUTED");
 		if (!object.ReferenceEquals(properties, null))
 		{
 			// Caller properties are added last, so they override step, total and step_result.
-			j1.putAll(properties);
+			stepProperties.putAll(properties);
 		}
-		j.setProperties(j1);
-		string j2 = "/device2/command/updatedevicecommandstatus/" + commandID;
-		this.managerBase.restClientBase.updateData(j, j2);
+		status.setProperties(stepProperties);
+		string path = "/device2/command/updatedevicecommandstatus/" + commandID;
+		this.managerBase.restClientBase.updateData(status, path);
 	}
 	internal class MessageObserver : System.Object, Observer
 	{
@@ -588,11 +587,11 @@ public abstract class CommandsManagerBase : System.Object
 		{
 			try
 			{
-				string j = (string) o;
+				string message = (string) o;
 				// Messages without the "command:" prefix are ignored. The match is case-sensitive.
-				if (j.StartsWith("command:", StringComparison.Ordinal))
+				if (message.StartsWith("command:", StringComparison.Ordinal))
 				{
-					outerInstance.handleMessage(j);
+					outerInstance.handleMessage(message);
 				}
 			}
 			catch (Exception ex)
