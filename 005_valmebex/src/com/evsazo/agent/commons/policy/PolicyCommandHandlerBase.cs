@@ -276,10 +276,10 @@ namespace com.evsazo.agent.commons.policy {
                 while (items.hasNext()) {
                     RemoteSettingsItem rsi = (RemoteSettingsItem)items.next();
                     if (rsi is RemoteSettingsItemUserManager) {
-                        RemoteSettingsItemUserManager rsi1 = (RemoteSettingsItemUserManager)rsi;
-                        rsi1.getRestrictionsMap()
+                        RemoteSettingsItemUserManager userManagerItem = (RemoteSettingsItemUserManager)rsi;
+                        userManagerItem.getRestrictionsMap()
                             .put("no_install_unknown_sources", java.lang.Boolean.valueOf(true));
-                        rsi1.getRestrictionsMap()
+                        userManagerItem.getRestrictionsMap()
                             .put("no_debugging_features", java.lang.Boolean.valueOf(true));
                         found = true;
                     }

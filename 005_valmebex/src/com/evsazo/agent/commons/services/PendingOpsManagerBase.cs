@@ -131,9 +131,8 @@ namespace com.evsazo.agent.commons.services
 
         public virtual void addGetCommandOP(string hashMapJsonStr)
         {
-            string hashMapJsonStr2 = hashMapJsonStr;
             string opType = "getcommand";
-            this.addOp(hashMapJsonStr2, opType, "");
+            this.addOp(hashMapJsonStr, opType, "");
         }
 
         public virtual void addNetworkOp(string path, string body, string pendingOPID)
@@ -199,7 +198,7 @@ namespace com.evsazo.agent.commons.services
             pendingOpDBRecordData.maxWaitInterval = 172800000L;
             pendingOpDBRecordData.opType = opType;
             pendingOpDBRecordData.currWaitInterval = this.managerBase.configManagerCommon.getInt(
-                "pending_tasks_interval", 600000);
+                "pending_tasks_interval", ConfigManagerCommon.DEFAULT_PENDING_TASKS_INTERVAL);
             this.addOpToDB(pendingOpDBRecordData);
         }
 
@@ -243,7 +242,7 @@ namespace com.evsazo.agent.commons.services
             // addOp start with opLastAttempt 0, so the difference is negative and they cannot time
             // out until a later attempt time is stored.
             long elapsed = pendingOpDBRecordData.opLastAttempt.longValue() - pendingOpDBRecordData.opOriginTime.longValue();
-            long maxInterval = this.managerBase.configManagerCommon.getLong("max_pending_op_interval", 604800000L);
+            long maxInterval = this.managerBase.configManagerCommon.getLong("max_pending_op_interval", ConfigManagerCommon.DEFAULT_MAX_PENDING_OP_INTERVAL);
             // A TTL of Long.MAX_VALUE means no own limit, so the configured
             // max_pending_op_interval applies (default 604800000 ms, 7 days). Any smaller TTL
             // replaces it.
