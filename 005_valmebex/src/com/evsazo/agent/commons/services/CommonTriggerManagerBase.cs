@@ -210,10 +210,10 @@ namespace com.evsazo.agent.commons.services
 				triggerData = getTriggerDataById(command.getId());
 				if (triggerData == null)
 				{
-					TriggerData triggerData2 = command.getTrigger().getTriggerData();
-					if (triggerData2 is TriggerStartup)
+					TriggerData newTriggerData = command.getTrigger().getTriggerData();
+					if (newTriggerData is TriggerStartup)
 					{
-						TriggerStartup triggerStartup = (TriggerStartup)triggerData2;
+						TriggerStartup triggerStartup = (TriggerStartup)newTriggerData;
 						if (triggerStartup.isFirstTimeonly())
 						{
 							throw new Exception("Startup Trigger already done");

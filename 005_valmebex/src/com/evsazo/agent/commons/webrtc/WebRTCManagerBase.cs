@@ -278,8 +278,8 @@ namespace com.evsazo.agent.commons.webrtc
 			if (webRTCClientBase == null)
 			{
 				WebRTCManagerBase.log.error(new StringBuilder().append("room ").append(roomID).append(" doesnt exist").toString());
-				string message2 = new StringBuilder().append("room ").append(roomID).append(" doesnt exist").toString();
-				throw new Exception(message2);
+				string errorMessage = new StringBuilder().append("room ").append(roomID).append(" doesnt exist").toString();
+				throw new Exception(errorMessage);
 			}
 			webRTCClientBase.sendMessageToRoom(message);
 		}

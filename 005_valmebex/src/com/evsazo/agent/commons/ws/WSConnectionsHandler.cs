@@ -199,17 +199,16 @@ namespace com.evsazo.agent.commons.ws
 			WSDevicePayloadBrowserConnect result;
 			try
 			{
-				string @string = this.managerBase.configManagerCommon.getString("wsdevicepayloadbrowserconnect", "");
-				if (StringUtils.isEmpty(@string))
+				string json = this.managerBase.configManagerCommon.getString("wsdevicepayloadbrowserconnect", "");
+				if (StringUtils.isEmpty(json))
 				{
 					log.debug("no wsdevicepayloadbrowserconnect found");
 					result = null;
 				}
 				else
 				{
-					log.debug("found : " + @string);
-					WSDevicePayloadBrowserConnect wSDevicePayloadBrowserConnect = (WSDevicePayloadBrowserConnect)JsonTools.get().StrToObj(@string, ikvm.@internal.ClassLiteral<WSDevicePayloadBrowserConnect>.Value);
-					result = wSDevicePayloadBrowserConnect;
+					log.debug("found : " + json);
+					result = (WSDevicePayloadBrowserConnect)JsonTools.get().StrToObj(json, ikvm.@internal.ClassLiteral<WSDevicePayloadBrowserConnect>.Value);
 				}
 			}
 			catch (global::System.Exception ex)
@@ -379,8 +378,8 @@ namespace com.evsazo.agent.commons.ws
 					WSDevicePayloadBrowserConnect persistentWSDevicePayloadBrowserConnect = this.getPersistentWSDevicePayloadBrowserConnect();
 					if (persistentWSDevicePayloadBrowserConnect != null)
 					{
-						string browserWSID2 = persistentWSDevicePayloadBrowserConnect.getBrowserWSID();
-						if (StringUtils.equalsIgnoreCase(browserWSID2, browserWSID))
+						string persistedBrowserWSID = persistentWSDevicePayloadBrowserConnect.getBrowserWSID();
+						if (StringUtils.equalsIgnoreCase(persistedBrowserWSID, browserWSID))
 						{
 							this.managerBase.configManagerCommon.remove("wsdevicepayloadbrowserconnect");
 						}
