@@ -58,8 +58,7 @@ namespace com.evsazo.entities
         {
             // Boolean.valueOf returns the shared TRUE or FALSE instance instead of allocating a
             // new one.
-            Boolean boolean = Boolean.valueOf(running);
-            this.runningNow = boolean;
+            this.runningNow = Boolean.valueOf(running);
             this.packageMetaData = createAppMetaData;
         }
     }

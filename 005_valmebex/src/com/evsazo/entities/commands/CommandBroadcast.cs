@@ -142,7 +142,6 @@ namespace com.evsazo.entities.commands
         [LineNumberTable(new byte[] { 159, 118, 65, 67, 104 })]
         public virtual void setWaitForResponse(bool waitForResponse)
         {
-            // The int round-trip stores exactly the argument and has no other effect.
             this.waitForResponse = waitForResponse;
         }
     }

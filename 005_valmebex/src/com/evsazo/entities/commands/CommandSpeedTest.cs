@@ -93,10 +93,6 @@ namespace com.evsazo.entities.commands
 			return this.downloadTest;
 		}
 
-		/// <summary>
-		/// The bool passes through an int and back, so it is stored unchanged. The other two flag
-		/// setters do the same.
-		/// </summary>
 		[LineNumberTable(new byte[]
 		{
 			159,

@@ -56,7 +56,6 @@ namespace com.evsazo.entities.commands
 		})]
 		public virtual void setFirstTimeonly(bool firstTimeonly)
 		{
-			// The bool passes through an int, but the stored value always equals the argument.
 			this.firstTimeonly = firstTimeonly;
 		}
 

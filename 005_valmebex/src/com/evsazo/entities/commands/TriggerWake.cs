@@ -23,7 +23,6 @@ namespace com.evsazo.entities.commands
 		[LineNumberTable(new byte[] { 159, 139, 65, 67, 104 })]
 		public virtual void setOnce(bool once)
 		{
-			// The round trip through an int stores the same value as the argument.
 			this.once = once;
 		}
 

@@ -58,10 +58,7 @@ public EventConfig()
 
 		public virtual void setUseNetworkLogs(bool useNetworkLogs)
 		{
-			EventConfig config = this;
-			// Round-tripping through an int keeps the same boolean value; true stays true and
-			// false stays false.
-			config.useNetworkLogs = useNetworkLogs;
+			this.useNetworkLogs = useNetworkLogs;
 		}
 
 		public virtual Integer getMaxEntries()
@@ -115,8 +112,7 @@ public EventConfig()
 
 		public virtual void setReportEvent(bool reportEvent)
 		{
-			EventConfig config = this;
-			config.reportEvent = reportEvent;
+			this.reportEvent = reportEvent;
 		}
 
 		public virtual object getMeaningfulThreshold()

@@ -108,8 +108,6 @@ namespace com.evsazo.entities.remotesettings
 
 		public virtual void setPrivateRepoItem(bool privateRepoItem)
 		{
-			// The int round trip stores exactly the argument: true stays true and false stays
-			// false.
 			this.privateRepoItem = privateRepoItem;
 		}
 
