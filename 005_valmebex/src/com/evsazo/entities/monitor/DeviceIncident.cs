@@ -131,8 +131,7 @@ public DeviceIncident()
 		}
 		public virtual void setId(string id)
 		{
-			DeviceIncident incident = this;
-			incident.id = id;
+			this.id = id;
 		}
 		public virtual string getIncidentId()
 		{
@@ -140,8 +139,7 @@ public DeviceIncident()
 		}
 		public virtual void setIncidentId(string incidentId)
 		{
-			DeviceIncident incident = this;
-			incident.incidentId = incidentId;
+			this.incidentId = incidentId;
 		}
 		public virtual string getGroupTag()
 		{
@@ -149,8 +147,7 @@ public DeviceIncident()
 		}
 		public virtual void setGroupTag(string groupTag)
 		{
-			DeviceIncident incident = this;
-			incident.groupTag = groupTag;
+			this.groupTag = groupTag;
 		}
 		public virtual string getDeviceId()
 		{
@@ -158,8 +155,7 @@ public DeviceIncident()
 		}
 		public virtual void setDeviceId(string deviceId)
 		{
-			DeviceIncident incident = this;
-			incident.deviceId = deviceId;
+			this.deviceId = deviceId;
 		}
 		/// <summary>
 		/// Returns the stored list itself, not a copy, so callers changing it also change the
@@ -171,8 +167,7 @@ public DeviceIncident()
 		}
 		public virtual void setDeviceTags(List deviceTags)
 		{
-			DeviceIncident incident = this;
-			incident.deviceTags = deviceTags;
+			this.deviceTags = deviceTags;
 		}
 		public virtual string getIncidentConfigId()
 		{
@@ -180,8 +175,7 @@ public DeviceIncident()
 		}
 		public virtual void setIncidentConfigId(string incidentConfigId)
 		{
-			DeviceIncident incident = this;
-			incident.incidentConfigId = incidentConfigId;
+			this.incidentConfigId = incidentConfigId;
 		}
 		public virtual string getIncidentConfigName()
 		{
@@ -189,8 +183,7 @@ public DeviceIncident()
 		}
 		public virtual void setIncidentConfigName(string incidentConfigName)
 		{
-			DeviceIncident incident = this;
-			incident.incidentConfigName = incidentConfigName;
+			this.incidentConfigName = incidentConfigName;
 		}
 		public virtual string getType()
 		{
@@ -198,8 +191,7 @@ public DeviceIncident()
 		}
 		public virtual void setType(string type)
 		{
-			DeviceIncident incident = this;
-			incident.type = type;
+			this.type = type;
 		}
 		public virtual string getScreenClass()
 		{
@@ -207,8 +199,7 @@ public DeviceIncident()
 		}
 		public virtual void setScreenClass(string screenClass)
 		{
-			DeviceIncident incident = this;
-			incident.screenClass = screenClass;
+			this.screenClass = screenClass;
 		}
 		public virtual string getSeverity()
 		{
@@ -216,8 +207,7 @@ public DeviceIncident()
 		}
 		public virtual void setSeverity(string severity)
 		{
-			DeviceIncident incident = this;
-			incident.severity = severity;
+			this.severity = severity;
 		}
 		public virtual string getStatus()
 		{
@@ -225,8 +215,7 @@ public DeviceIncident()
 		}
 		public virtual void setStatus(string status)
 		{
-			DeviceIncident incident = this;
-			incident.status = status;
+			this.status = status;
 		}
 		/// <summary>
 		/// Returns 0 when openedAt was never set, because the field is a primitive long.
@@ -237,8 +226,7 @@ public DeviceIncident()
 		}
 		public virtual void setOpenedAt(long openedAt)
 		{
-			DeviceIncident incident = this;
-			incident.openedAt = openedAt;
+			this.openedAt = openedAt;
 		}
 		/// <summary>
 		/// Boxed Long so an open incident can carry null; callers must check for null before
@@ -250,8 +238,7 @@ public DeviceIncident()
 		}
 		public virtual void setResolvedAt(Long resolvedAt)
 		{
-			DeviceIncident incident = this;
-			incident.resolvedAt = resolvedAt;
+			this.resolvedAt = resolvedAt;
 		}
 		public virtual string getResolvedBy()
 		{
@@ -259,8 +246,7 @@ public DeviceIncident()
 		}
 		public virtual void setResolvedBy(string resolvedBy)
 		{
-			DeviceIncident incident = this;
-			incident.resolvedBy = resolvedBy;
+			this.resolvedBy = resolvedBy;
 		}
 		public virtual string getResolvedSource()
 		{
@@ -268,8 +254,7 @@ public DeviceIncident()
 		}
 		public virtual void setResolvedSource(string resolvedSource)
 		{
-			DeviceIncident incident = this;
-			incident.resolvedSource = resolvedSource;
+			this.resolvedSource = resolvedSource;
 		}
 		/// <summary>
 		/// Returns 0 when never set, which sorts as the oldest possible heartbeat.
@@ -280,8 +265,7 @@ public DeviceIncident()
 		}
 		public virtual void setLastEventAt(long lastEventAt)
 		{
-			DeviceIncident incident = this;
-			incident.lastEventAt = lastEventAt;
+			this.lastEventAt = lastEventAt;
 		}
 		/// <summary>
 		/// Returns the stored map itself, so changes made by the caller show up in this incident.
@@ -292,8 +276,7 @@ public DeviceIncident()
 		}
 		public virtual void setRegion(Map region)
 		{
-			DeviceIncident incident = this;
-			incident.region = region;
+			this.region = region;
 		}
 		/// <summary>
 		/// A null result means the incident is still in the escalation ladder; any non-null value,
@@ -305,8 +288,7 @@ public DeviceIncident()
 		}
 		public virtual void setAutoFix(Integer autoFix)
 		{
-			DeviceIncident incident = this;
-			incident.autoFix = autoFix;
+			this.autoFix = autoFix;
 		}
 		public virtual Map getPayload()
 		{
@@ -314,8 +296,7 @@ public DeviceIncident()
 		}
 		public virtual void setPayload(Map payload)
 		{
-			DeviceIncident incident = this;
-			incident.payload = payload;
+			this.payload = payload;
 		}
 		/// <summary>
 		/// Null means no dispatch-error email has been recorded for this incident, so the
@@ -327,8 +308,7 @@ public DeviceIncident()
 		}
 		public virtual void setLastMailedAt(Long lastMailedAt)
 		{
-			DeviceIncident incident = this;
-			incident.lastMailedAt = lastMailedAt;
+			this.lastMailedAt = lastMailedAt;
 		}
 
 		/// <summary>

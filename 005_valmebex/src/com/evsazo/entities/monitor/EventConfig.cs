@@ -19,7 +19,6 @@ namespace com.evsazo.entities.monitor
 			[MethodImpl(MethodImplOptions.NoInlining)]
 public EventConfig()
 		{
-			EventConfig eventConfig = this;
 			reportEvent = false;
 			// Five signal levels unless the config overrides it.
 			numSignalLevels = Integer.valueOf(5);
@@ -68,8 +67,7 @@ public EventConfig()
 
 		public virtual void setMaxEntries(Integer maxEntries)
 		{
-			EventConfig config = this;
-			config.maxEntries = maxEntries;
+			this.maxEntries = maxEntries;
 		}
 
 		public virtual Integer getScheduleMinutes()
@@ -79,8 +77,7 @@ public EventConfig()
 
 		public virtual void setScheduleMinutes(Integer scheduleMinutes)
 		{
-			EventConfig config = this;
-			config.scheduleMinutes = scheduleMinutes;
+			this.scheduleMinutes = scheduleMinutes;
 		}
 
 		public virtual Boolean getContentClassification()
@@ -90,8 +87,7 @@ public EventConfig()
 
 		public virtual void setContentClassification(Boolean contentClassification)
 		{
-			EventConfig config = this;
-			config.contentClassification = contentClassification;
+			this.contentClassification = contentClassification;
 		}
 
 		public virtual object getDefaultThreshold()
@@ -101,8 +97,7 @@ public EventConfig()
 
 		public virtual void setDefaultThreshold(object defaultThreshold)
 		{
-			EventConfig config = this;
-			config.defaultThreshold = defaultThreshold;
+			this.defaultThreshold = defaultThreshold;
 		}
 
 		public virtual bool isReportEvent()
@@ -122,8 +117,7 @@ public EventConfig()
 
 		public virtual void setMeaningfulThreshold(object meaningfulThreshold)
 		{
-			EventConfig config = this;
-			config.meaningfulThreshold = meaningfulThreshold;
+			this.meaningfulThreshold = meaningfulThreshold;
 		}
 
 		public virtual Integer getNumSignalLevels()
@@ -133,8 +127,7 @@ public EventConfig()
 
 		public virtual void setNumSignalLevels(Integer numSignalLevels)
 		{
-			EventConfig config = this;
-			config.numSignalLevels = numSignalLevels;
+			this.numSignalLevels = numSignalLevels;
 		}
 
 		public virtual List getNetworkTypes()
@@ -144,8 +137,7 @@ public EventConfig()
 
 		public virtual void setNetworkTypes(List networkTypes)
 		{
-			EventConfig config = this;
-			config.networkTypes = networkTypes;
+			this.networkTypes = networkTypes;
 		}
 
 		public virtual string getTrafficRangeType()
@@ -155,8 +147,7 @@ public EventConfig()
 
 		public virtual void setTrafficRangeType(string trafficRangeType)
 		{
-			EventConfig config = this;
-			config.trafficRangeType = trafficRangeType;
+			this.trafficRangeType = trafficRangeType;
 		}
 
 		public virtual List getApps()
@@ -166,8 +157,7 @@ public EventConfig()
 
 		public virtual void setApps(List apps)
 		{
-			EventConfig config = this;
-			config.apps = apps;
+			this.apps = apps;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
