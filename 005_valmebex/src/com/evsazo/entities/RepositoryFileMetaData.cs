@@ -106,8 +106,7 @@ namespace com.evsazo.entities
 		
 		[global::IKVM.Attributes.LineNumberTable(new byte[] {159, 122, 97, 67, 104})]
 		public virtual void setReadOnly(bool isReadOnly){
-			int a = isReadOnly ? 1 : 0;
-			this.isReadOnly = a != 0;
+			this.isReadOnly = isReadOnly;
 		}
 		
 		[global::IKVM.Attributes.Signature("(Ljava/util/HashMap<Ljava/lang/String;Ljava/lang/Object;>;)V")]

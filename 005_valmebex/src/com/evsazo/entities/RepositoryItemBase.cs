@@ -58,8 +58,7 @@ namespace com.evsazo.entities
 		// Writes the isReadOnly field that getIsReadOnly returns.
 		[global::IKVM.Attributes.LineNumberTable(new byte[] {159, 126, 65, 67, 104})]
 		public virtual void setReadOnly(bool readOnly){
-			int a = readOnly ? 1 : 0;
-			isReadOnly = a != 0;
+			isReadOnly = readOnly;
 		}
 		
 		// privateRepoItem, owner and domain are plain values here; nothing in this class checks
@@ -71,8 +70,7 @@ namespace com.evsazo.entities
 		
 		[global::IKVM.Attributes.LineNumberTable(new byte[] {159, 124, 129, 67, 104})]
 		public virtual void setPrivateRepoItem(bool privateRepoItem){
-			int a = privateRepoItem ? 1 : 0;
-			this.privateRepoItem = a != 0;
+			this.privateRepoItem = privateRepoItem;
 		}
 		
 		[global::IKVM.Attributes.LineNumberTable(78)]

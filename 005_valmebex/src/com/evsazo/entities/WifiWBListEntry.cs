@@ -42,7 +42,7 @@ namespace com.evsazo.entities
 		[global::IKVM.Attributes.LineNumberTable(29)]
 		public virtual void setAllow(bool allow)
 		{
-			this.allow = (allow ? 1 : 0) != 0;
+			this.allow = allow;
 		}
 
 		[global::IKVM.Attributes.LineNumberTable(new byte[]
@@ -61,7 +61,7 @@ namespace com.evsazo.entities
 			// empty.
 			this.networkSSID = networkSSID;
 			this.networkPSK = psk;
-			this.allow = (allow ? 1 : 0) != 0;
+			this.allow = allow;
 		}
 
 		[global::IKVM.Attributes.LineNumberTable(new byte[]

@@ -51,8 +51,7 @@ namespace com.evsazo.entities.profiles
 		[LineNumberTable(new byte[] {159, 135, 129, 67, 104})]
 		public virtual void setConditionMet(bool conditionMet)
 		{
-			int value = conditionMet ? 1 : 0;
-			this.conditionMet = value != 0;
+			this.conditionMet = conditionMet;
 		}
 
 		[LineNumberTable(34)]
@@ -64,8 +63,7 @@ namespace com.evsazo.entities.profiles
 		[LineNumberTable(new byte[] {159, 133, 129, 67, 104})]
 		public virtual void setActive(bool active)
 		{
-			int value = active ? 1 : 0;
-			this.active = value != 0;
+			this.active = active;
 		}
 
 		[LineNumberTable(42)]

@@ -104,13 +104,9 @@ namespace com.evsazo.entities.remotesettings
 			return password;
 		}
 
-		/// <summary>
-		/// Stores exactly the flag given: true stays true and false stays false.
-		/// </summary>
 		[global::IKVM.Attributes.LineNumberTable(new byte[] {159, 117, 65, 67, 104})]
 		public virtual void setHidden(bool hidden){
-			int a = hidden ? 1 : 0;
-			this.hidden = a != 0;
+			this.hidden = hidden;
 		}
 		
 		[global::IKVM.Attributes.LineNumberTable(96)]
@@ -120,8 +116,7 @@ namespace com.evsazo.entities.remotesettings
 
 		[global::IKVM.Attributes.LineNumberTable(new byte[] {159, 115, 65, 67, 104})]
 		public virtual void setAutoJoin(bool autoJoin){
-			int a = autoJoin ? 1 : 0;
-			this.autoJoin = a != 0;
+			this.autoJoin = autoJoin;
 		}
 		
 		[global::IKVM.Attributes.LineNumberTable(104)]

@@ -32,8 +32,7 @@ namespace com.evsazo.entities.smartrecovery
 		[LineNumberTable(new byte[] {159, 138, 161, 67, 104})]
 		public virtual void setEnabled(bool enabled)
 		{
-			int value = enabled ? 1 : 0;
-			this.enabled = value != 0;
+			this.enabled = enabled;
 		}
 
 		[LineNumberTable(23)]
@@ -45,8 +44,7 @@ namespace com.evsazo.entities.smartrecovery
 		[LineNumberTable(new byte[] {159, 136, 161, 67, 104})]
 		public virtual void setFailIfOnAutoRecovery(bool failIfOnAutoRecovery)
 		{
-			int value = failIfOnAutoRecovery ? 1 : 0;
-			this.failIfOnAutoRecovery = value != 0;
+			this.failIfOnAutoRecovery = failIfOnAutoRecovery;
 		}
 	}
 }

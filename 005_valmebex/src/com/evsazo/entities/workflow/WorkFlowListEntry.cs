@@ -22,7 +22,7 @@ namespace com.evsazo.entities.workflow
 		[global::IKVM.Attributes.LineNumberTable(25)]
 		public virtual void setMissingRepo(bool missingRepo)
 		{
-			this.missingRepo = (missingRepo ? 1 : 0) != 0;
+			this.missingRepo = missingRepo;
 		}
 
 		[global::IKVM.Attributes.LineNumberTable(29)]
@@ -46,7 +46,7 @@ namespace com.evsazo.entities.workflow
 		[global::IKVM.Attributes.LineNumberTable(41)]
 		public virtual void setPrivateRepoItem(bool privateRepoItem)
 		{
-			this.privateRepoItem = (privateRepoItem ? 1 : 0) != 0;
+			this.privateRepoItem = privateRepoItem;
 		}
 
 		[global::IKVM.Attributes.LineNumberTable(45)]
@@ -111,7 +111,7 @@ namespace com.evsazo.entities.workflow
 		[global::IKVM.Attributes.LineNumberTable(85)]
 		public virtual void setWait(bool wait)
 		{
-			this.wait = (wait ? 1 : 0) != 0;
+			this.wait = wait;
 		}
 
 		[global::IKVM.Attributes.LineNumberTable(89)]
@@ -123,7 +123,7 @@ namespace com.evsazo.entities.workflow
 		[global::IKVM.Attributes.LineNumberTable(93)]
 		public virtual void setStopOnFailure(bool stopOnFailure)
 		{
-			this.stopOnFailure = (stopOnFailure ? 1 : 0) != 0;
+			this.stopOnFailure = stopOnFailure;
 		}
 
 		internal string commandName;
