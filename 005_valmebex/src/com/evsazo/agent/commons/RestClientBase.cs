@@ -1181,12 +1181,12 @@ public abstract class RestClientBase
 
  virtual public string getProfileName()
  {
-  int force_use_oem_label = managerBase.getOEMBoolean("force_use_oem_label", false) ? 1 : 0;
+  bool force_use_oem_label = managerBase.getOEMBoolean("force_use_oem_label", false);
 
   string profileName = configManagerCommon.getString("profile_name", "");
 
   // The OEM label is used when no profile name is stored, or when force_use_oem_label is set.
-  if (StringUtils.isEmpty(CharSequence.Cast(profileName)) || force_use_oem_label != 0)
+  if (StringUtils.isEmpty(CharSequence.Cast(profileName)) || force_use_oem_label)
   {
    profileName = getLabelFromOEM();
   }

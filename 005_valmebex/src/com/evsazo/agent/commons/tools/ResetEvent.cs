@@ -13,44 +13,44 @@ namespace com.evsazo.agent.commons.tools {
         }
 
         public virtual void set() {
-            object obj;
-            Monitor.Enter(obj = this._monitor);
+            object monitor;
+            Monitor.Enter(monitor = this._monitor);
             try {
                 this._isOpen = true;
                 java.lang.Object.instancehelper_notifyAll(this._monitor);
             }
             finally {
-                Monitor.Exit(obj);
+                Monitor.Exit(monitor);
             }
         }
 
         public virtual void waitOne() {
-            object obj;
-            Monitor.Enter(obj = this._monitor);
+            object monitor;
+            Monitor.Enter(monitor = this._monitor);
             try {
                 while (!this._isOpen)
                     java.lang.Object.instancehelper_wait(this._monitor);
             }
             finally {
-                Monitor.Exit(obj);
+                Monitor.Exit(monitor);
             }
         }
 
         public virtual bool waitOne(long timeout) {
-            object obj;
-            Monitor.Enter(obj = this._monitor);
+            object monitor;
+            Monitor.Enter(monitor = this._monitor);
             try {
-                long currentTimeMillis = java.lang.System.currentTimeMillis();
+                long startTime = java.lang.System.currentTimeMillis();
                 do {
                     if (this._isOpen) {
                         return true;
                     }
                     java.lang.Object.instancehelper_wait(this._monitor, timeout);
-                } while ((java.lang.System.currentTimeMillis() - currentTimeMillis) < timeout);
+                } while ((java.lang.System.currentTimeMillis() - startTime) < timeout);
                 return false;
             }
             finally {
-                Monitor.Exit(obj);
+                Monitor.Exit(monitor);
             }
         }
 

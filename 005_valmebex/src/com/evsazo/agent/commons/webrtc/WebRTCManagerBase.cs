@@ -610,13 +610,13 @@ namespace com.evsazo.agent.commons.webrtc
 				try
 				{
 					// Non-string data makes this cast throw; the handler below logs it.
-					string text = (string)data;
-					if (text.StartsWith("webrtc:", System.StringComparison.Ordinal))
+					string message = (string)data;
+					if (message.StartsWith("webrtc:", System.StringComparison.Ordinal))
 					{
 						// Every "webrtc:" in the text is removed, not just the leading one.
-						text = StringUtils.replace(text, "webrtc:", "");
-						Map map = (Map)JsonTools.get().StrToObj(text, ClassLiteral<Map>.Value);
-						((Executor)this.manager.managerBase.threadExecutor).execute(new WebRTCManagerBase.WebRtcMsgRunnable(this.manager, map));
+						message = StringUtils.replace(message, "webrtc:", "");
+						Map map = (Map)JsonTools.get().StrToObj(message, ClassLiteral<Map>.Value);
+						this.manager.managerBase.threadExecutor.execute(new WebRTCManagerBase.WebRtcMsgRunnable(this.manager, map));
 					}
 				}
 				catch (System.Exception ex)
