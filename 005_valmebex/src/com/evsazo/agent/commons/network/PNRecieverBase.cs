@@ -452,8 +452,8 @@ namespace com.evsazo.agent.commons.network
 				// verification is added only for build versions above 24.
 				if (StringUtils.containsIgnoreCase(host, "22.") || StringUtils.endsWithIgnoreCase(host, "staging.example"))
 				{
-					SSLContext @default = SSLContext.getDefault();
-					this.factory.useSslProtocol(@default);
+					SSLContext sslContext = SSLContext.getDefault();
+					this.factory.useSslProtocol(sslContext);
 					int buildVersion = getBuildVersion();
 					if (buildVersion > 24)
 					{
