@@ -188,14 +188,14 @@ public abstract class RestClientBase
   // parsing.
   string urlstr = configManagerCommon.getBaseUri() + "/" + url;
 
-  string str = getStringFromServer(urlstr, method);
+  string response = getStringFromServer(urlstr, method);
 
   if (java.lang.String.instancehelper_equalsIgnoreCase(type.getCanonicalName(), ikvm.runtime.Util.getClassFromTypeHandle(typeof(string).TypeHandle).getCanonicalName()))
   {
-   return str;
+   return response;
   }
 
-  return JsonTools.get().StrToObj(str, type);
+  return JsonTools.get().StrToObj(response, type);
  }
 
  virtual public string SendStringToServer(string str, string _urlstr)
@@ -1181,12 +1181,12 @@ public abstract class RestClientBase
 
  virtual public string getProfileName()
  {
-  int force_use_oem_label = managerBase.getOEMBoolean("force_use_oem_label", false) ? 1 : 0;
+  bool force_use_oem_label = managerBase.getOEMBoolean("force_use_oem_label", false);
 
   string profileName = configManagerCommon.getString("profile_name", "");
 
   // The OEM label is used when no profile name is stored, or when force_use_oem_label is set.
-  if (StringUtils.isEmpty(CharSequence.Cast(profileName)) || force_use_oem_label != 0)
+  if (StringUtils.isEmpty(CharSequence.Cast(profileName)) || force_use_oem_label)
   {
    profileName = getLabelFromOEM();
   }
@@ -1280,12 +1280,12 @@ public abstract class RestClientBase
     Iterator header = customHeaders.iterator();
     while (header.hasNext())
     {
-     string str = (string) header.next();
+     string customHeader = (string) header.next();
      try
      {
       // Entries must be "name=value". "a=b=c" splits into three parts and "a=" into one (Java
       // drops trailing empties), so both are skipped.
-      string[] nameValue = java.lang.String.instancehelper_split(str, "=");
+      string[] nameValue = java.lang.String.instancehelper_split(customHeader, "=");
 
       if (nameValue.Length == 2)
       {

@@ -142,9 +142,7 @@ namespace com.evsazo.entities.commands
         [LineNumberTable(new byte[] { 159, 118, 65, 67, 104 })]
         public virtual void setWaitForResponse(bool waitForResponse)
         {
-            // The int round-trip stores exactly the argument and has no other effect.
-            int num = waitForResponse ? 1 : 0;
-            this.waitForResponse = num != 0;
+            this.waitForResponse = waitForResponse;
         }
     }
 }

@@ -93,10 +93,6 @@ namespace com.evsazo.entities.commands
 			return this.downloadTest;
 		}
 
-		/// <summary>
-		/// The bool passes through an int and back, so it is stored unchanged. The other two flag
-		/// setters do the same.
-		/// </summary>
 		[LineNumberTable(new byte[]
 		{
 			159,
@@ -107,8 +103,7 @@ namespace com.evsazo.entities.commands
 		})]
 		public virtual void setDownloadTest(bool downloadTest)
 		{
-			int num = downloadTest ? 1 : 0;
-			this.downloadTest = (num != 0);
+			this.downloadTest = downloadTest;
 		}
 
 		[LineNumberTable(52)]
@@ -126,8 +121,7 @@ namespace com.evsazo.entities.commands
 		})]
 		public virtual void setPingTest(bool pingTest)
 		{
-			int num = pingTest ? 1 : 0;
-			this.pingTest = (num != 0);
+			this.pingTest = pingTest;
 		}
 
 		[LineNumberTable(57)]
@@ -146,8 +140,7 @@ namespace com.evsazo.entities.commands
 		})]
 		public virtual void setUploadTest(bool uploadTest)
 		{
-			int num = uploadTest ? 1 : 0;
-			this.uploadTest = (num != 0);
+			this.uploadTest = uploadTest;
 		}
 	}
 }

@@ -23,9 +23,7 @@ namespace com.evsazo.entities.commands
 		[LineNumberTable(new byte[] { 159, 139, 65, 67, 104 })]
 		public virtual void setOnce(bool once)
 		{
-			// The round trip through an int stores the same value as the argument.
-			int num = (once ? 1 : 0);
-			this.once = num != 0;
+			this.once = once;
 		}
 
 		[LineNumberTable(8)]

@@ -19,7 +19,6 @@ namespace com.evsazo.entities.monitor
 			[MethodImpl(MethodImplOptions.NoInlining)]
 public EventConfig()
 		{
-			EventConfig eventConfig = this;
 			reportEvent = false;
 			// Five signal levels unless the config overrides it.
 			numSignalLevels = Integer.valueOf(5);
@@ -58,11 +57,7 @@ public EventConfig()
 
 		public virtual void setUseNetworkLogs(bool useNetworkLogs)
 		{
-			EventConfig config = this;
-			// Round-tripping through an int keeps the same boolean value; true stays true and
-			// false stays false.
-			int num = useNetworkLogs ? 1 : 0;
-			config.useNetworkLogs = num != 0;
+			this.useNetworkLogs = useNetworkLogs;
 		}
 
 		public virtual Integer getMaxEntries()
@@ -72,8 +67,7 @@ public EventConfig()
 
 		public virtual void setMaxEntries(Integer maxEntries)
 		{
-			EventConfig config = this;
-			config.maxEntries = maxEntries;
+			this.maxEntries = maxEntries;
 		}
 
 		public virtual Integer getScheduleMinutes()
@@ -83,8 +77,7 @@ public EventConfig()
 
 		public virtual void setScheduleMinutes(Integer scheduleMinutes)
 		{
-			EventConfig config = this;
-			config.scheduleMinutes = scheduleMinutes;
+			this.scheduleMinutes = scheduleMinutes;
 		}
 
 		public virtual Boolean getContentClassification()
@@ -94,8 +87,7 @@ public EventConfig()
 
 		public virtual void setContentClassification(Boolean contentClassification)
 		{
-			EventConfig config = this;
-			config.contentClassification = contentClassification;
+			this.contentClassification = contentClassification;
 		}
 
 		public virtual object getDefaultThreshold()
@@ -105,8 +97,7 @@ public EventConfig()
 
 		public virtual void setDefaultThreshold(object defaultThreshold)
 		{
-			EventConfig config = this;
-			config.defaultThreshold = defaultThreshold;
+			this.defaultThreshold = defaultThreshold;
 		}
 
 		public virtual bool isReportEvent()
@@ -116,9 +107,7 @@ public EventConfig()
 
 		public virtual void setReportEvent(bool reportEvent)
 		{
-			EventConfig config = this;
-			int num = reportEvent ? 1 : 0;
-			config.reportEvent = num != 0;
+			this.reportEvent = reportEvent;
 		}
 
 		public virtual object getMeaningfulThreshold()
@@ -128,8 +117,7 @@ public EventConfig()
 
 		public virtual void setMeaningfulThreshold(object meaningfulThreshold)
 		{
-			EventConfig config = this;
-			config.meaningfulThreshold = meaningfulThreshold;
+			this.meaningfulThreshold = meaningfulThreshold;
 		}
 
 		public virtual Integer getNumSignalLevels()
@@ -139,8 +127,7 @@ public EventConfig()
 
 		public virtual void setNumSignalLevels(Integer numSignalLevels)
 		{
-			EventConfig config = this;
-			config.numSignalLevels = numSignalLevels;
+			this.numSignalLevels = numSignalLevels;
 		}
 
 		public virtual List getNetworkTypes()
@@ -150,8 +137,7 @@ public EventConfig()
 
 		public virtual void setNetworkTypes(List networkTypes)
 		{
-			EventConfig config = this;
-			config.networkTypes = networkTypes;
+			this.networkTypes = networkTypes;
 		}
 
 		public virtual string getTrafficRangeType()
@@ -161,8 +147,7 @@ public EventConfig()
 
 		public virtual void setTrafficRangeType(string trafficRangeType)
 		{
-			EventConfig config = this;
-			config.trafficRangeType = trafficRangeType;
+			this.trafficRangeType = trafficRangeType;
 		}
 
 		public virtual List getApps()
@@ -172,8 +157,7 @@ public EventConfig()
 
 		public virtual void setApps(List apps)
 		{
-			EventConfig config = this;
-			config.apps = apps;
+			this.apps = apps;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -51,8 +51,7 @@ namespace com.evsazo.entities.profiles
 		[LineNumberTable(new byte[] {159, 135, 129, 67, 104})]
 		public virtual void setConditionMet(bool conditionMet)
 		{
-			int value = conditionMet ? 1 : 0;
-			this.conditionMet = value != 0;
+			this.conditionMet = conditionMet;
 		}
 
 		[LineNumberTable(34)]
@@ -64,8 +63,7 @@ namespace com.evsazo.entities.profiles
 		[LineNumberTable(new byte[] {159, 133, 129, 67, 104})]
 		public virtual void setActive(bool active)
 		{
-			int value = active ? 1 : 0;
-			this.active = value != 0;
+			this.active = active;
 		}
 
 		[LineNumberTable(42)]
@@ -137,18 +135,18 @@ namespace com.evsazo.entities.profiles
 				return false;
 			}
 			SingleProfileState profileState = (SingleProfileState)o;
-			int num;
+			bool equal;
 			// StringUtils.equals treats two nulls as equal, so instances with null id and null
 			// status can still match.
 			if (org.apache.commons.lang3.StringUtils.equals(CharSequence.Cast(this.id), CharSequence.Cast(profileState.id)) && this.active == profileState.active && org.apache.commons.lang3.StringUtils.equals(CharSequence.Cast(this.status), CharSequence.Cast(profileState.status)) && this.conditionMet == profileState.conditionMet)
 			{
-				num = 1;
+				equal = true;
 			}
 			else
 			{
-				num = 0;
+				equal = false;
 			}
-			return num != 0;
+			return equal;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
