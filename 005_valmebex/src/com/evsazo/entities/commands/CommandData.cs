@@ -194,6 +194,6 @@ namespace com.evsazo.entities.commands
 
 		internal static global::org.slf4j.Logger log;
 
-		private const long serialVersidisableenablepackageonUID = 1L;
+		private const long serialVersionUID = 1L;
 	}
 }
