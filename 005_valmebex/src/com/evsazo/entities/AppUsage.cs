@@ -10,7 +10,7 @@ namespace com.evsazo.entities
 	{
 		// Java serialization checks this value when reading. Changing it makes streams written
 		// before the change fail to deserialize.
-		private const long serialVersionUID = unchecked((long)-8094965124612746019L);
+		private const long serialVersionUID = -8094965124612746019L;
 		internal PackageMetaData packageMetaData;
 		internal global::java.util.Date date;
 		internal long usageTime;
