@@ -10,7 +10,7 @@ namespace valmebex.mitavik
 	/// </summary>
 	class Asn1GeneralizedTime : valmebex.mitavik.Asn1Any {
         // Runs the static initializer (callers call it before the constructor).
-        public static void rzc()
+        public static void ensureInitialized()
         {
         }
 

@@ -77,7 +77,7 @@ namespace valmebex.mitavik
     internal class Asn1Integer : Asn1Any
     {
         // Runs the static initializer (callers call it before the constructor).
-        public static void rzh()
+        public static void ensureInitialized()
         {
         }
 
@@ -252,7 +252,7 @@ namespace valmebex.mitavik
     internal class Asn1ObjectIdentifier : Asn1Any
     {
         // Runs the static initializer (callers call it before the constructor).
-        public static void rzk()
+        public static void ensureInitialized()
         {
         }
 
@@ -515,7 +515,7 @@ namespace valmebex.mitavik
     internal class Asn1Sequence : Asn1Array
     {
         // Runs the static initializer (callers call it before the constructor).
-        public static void rzn()
+        public static void ensureInitialized()
         {
         }
 

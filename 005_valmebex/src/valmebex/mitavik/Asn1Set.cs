@@ -26,7 +26,7 @@ namespace valmebex.mitavik
         /// <summary>
         /// Runs the static initializer (callers call it before the constructor).
         /// </summary>
-        public static void rzp()
+        public static void ensureInitialized()
         {
         }
 

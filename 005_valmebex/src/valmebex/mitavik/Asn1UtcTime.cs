@@ -5,7 +5,7 @@ namespace valmebex.mitavik
     /// </summary>
     internal class Asn1UtcTime : Asn1Any {
         // Runs the static initializer (callers call it before the constructor).
-        public static void rzx()
+        public static void ensureInitialized()
         {
         }
 

@@ -32,8 +32,8 @@ namespace valmebex.mitavik
         [global::IKVM.Attributes.HideFromJava]
         static AudioSynchronizeQueue()
         {
-            // Calls SynchronizeQueue.uvq once, when this type is first initialized.
-            global::valmebex.mitavik.SynchronizeQueue.uvq();
+            // Calls SynchronizeQueue.ensureInitialized once, when this type is first initialized.
+            global::valmebex.mitavik.SynchronizeQueue.ensureInitialized();
         }
     }
 

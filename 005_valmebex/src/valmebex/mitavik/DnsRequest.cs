@@ -46,7 +46,7 @@ namespace valmebex.mitavik
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual void resolve()
         {
-            ManagedThread.tom();
+            ManagedThread.ensureInitialized();
             // The blocking lookup runs on its own thread, so this returns at once and the callback
             // later fires on that thread.
             new ManagedThread(new DnsRequest.ResolveTask(this)).start();

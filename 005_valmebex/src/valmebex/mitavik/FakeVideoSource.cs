@@ -51,7 +51,7 @@ namespace valmebex.mitavik
                 __hue = 0f;
                 __saturation = 1f;
                 __brightness = 1f;
-                ManagedTimer.tot();
+                ManagedTimer.ensureInitialized();
                 // Whole milliseconds per frame: 30 fps gives 33 ms, so about 30.3 frames actually
                 // arrive each second.
                 int interval = 1000 / getConfig().getFrameRate();

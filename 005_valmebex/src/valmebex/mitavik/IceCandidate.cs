@@ -575,7 +575,7 @@ namespace valmebex.mitavik
                 type = valmebex.mitavik.sdp.ice.CandidateType.getServerReflexive();
             }
 
-            CandidateAttribute.umu();
+            CandidateAttribute.ensureInitialized();
             // Every operating protocol except Tcp, including Unknown, is written as udp. This
             // mirrors fromSdpCandidateAttribute, which reads anything but udp as Tcp.
             return new CandidateAttribute(getFoundation(), getPriority(), getIPAddress(), getPort(), type, getRelatedIPAddress(
@@ -826,7 +826,7 @@ namespace valmebex.mitavik
         /// <returns>The transport address instance.</returns>
         public virtual TransportAddress getTransportAddress()
         {
-            TransportAddress.uxe();
+            TransportAddress.ensureInitialized();
             return new TransportAddress(getIPAddress(), getPort());
         }
 

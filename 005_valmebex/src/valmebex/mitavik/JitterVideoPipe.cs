@@ -63,7 +63,7 @@ namespace valmebex.mitavik
 			: base(format, format)
 		{
 			JitterVideoPipe jitterVideoPipe2 = this;
-			JitterBuffer.thn();
+			JitterBuffer.ensureInitialized();
 			// The clock rate comes from the input format, which equals the output format because
 			// base receives the same format twice. Without a setLength call the buffer keeps its
 			// own default length.
@@ -83,7 +83,7 @@ namespace valmebex.mitavik
 		public JitterVideoPipe(VideoFormat format, int length) 
 			: base(format, format)
 		{
-			JitterBuffer.thn();
+			JitterBuffer.ensureInitialized();
 			// Same wiring as the single-argument constructor, but with the fixed-length raiser.
 			JitterBuffer jitterBuffer = new JitterBuffer(((VideoFormat)getInputFormat()).getClockRate(), new JitterVideoPipe.FixedLengthFrameRaiser(this));
 			// length is in milliseconds.

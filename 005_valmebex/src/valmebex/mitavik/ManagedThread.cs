@@ -9,7 +9,7 @@ namespace valmebex
 		public class ManagedThread : java.lang.Object
 		{
 			// Runs the static initializer (callers call it before starting a thread).
-			public static void tom()
+			public static void ensureInitialized()
 			{
 			}
 

@@ -9,7 +9,7 @@ namespace valmebex
 		public class ManagedTimer : java.lang.Object
 		{
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-        public static void tot()
+        public static void ensureInitialized()
         {
         }
 

@@ -25,7 +25,7 @@ namespace valmebex.mitavik
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void ubv()
+		public static void ensureInitialized()
 		{
 		}
 		

@@ -29,7 +29,7 @@ namespace valmebex.mitavik
         [HideFromJava]
         static RtpAudioTransport()
         {
-            RtpTransport.ugq();
+            RtpTransport.ensureInitialized();
         }
     }
 
@@ -58,7 +58,7 @@ namespace valmebex.mitavik
         [HideFromJava]
         static RtpVideoTransport()
         {
-            RtpTransport.ugq();
+            RtpTransport.ensureInitialized();
         }
     }
 }

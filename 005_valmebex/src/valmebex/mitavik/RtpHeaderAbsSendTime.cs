@@ -6,7 +6,7 @@ namespace valmebex.mitavik
     internal class RtpHeaderAbsSendTime : RtpHeaderExtensionElement
     {
         // Called before first use to make this class initialise first.
-        public static void ugl()
+        public static void ensureInitialized()
         {
         }
 

@@ -573,7 +573,7 @@ namespace valmebex.mitavik
 		{
 			int extensionId = registry.registeredIdForRtpHeaderExtensionType(RtpHeaderExtensionType.AbsSendTime);
 
-			RtpHeaderAbsSendTime.ugl();
+			RtpHeaderAbsSendTime.ensureInitialized();
 			RtpHeaderAbsSendTime absSendTime = new RtpHeaderAbsSendTime(Scheduler.getCurrentTime());
 			absSendTime.setId(extensionId);
 

@@ -133,7 +133,7 @@ namespace valmebex.mitavik
         #region Constructors
 
         // The subclasses' static constructors call this; calling it runs this class's.
-        internal static void ugq() { }
+        internal static void ensureInitialized() { }
 
         /// <summary>
         /// Creates a new instance of RtpTransport.

@@ -93,7 +93,7 @@ namespace valmebex.mitavik
             }
             this.@__active = true;
             Thread.MemoryBarrier();
-            ManagedThread.tom();
+            ManagedThread.ensureInitialized();
             this.@__thread = new ManagedThread(new LoopDelegate(this));
             this.@__thread.start();
             return true;

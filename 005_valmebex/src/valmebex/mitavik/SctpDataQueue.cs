@@ -4,7 +4,7 @@ namespace valmebex.mitavik
     internal abstract class SctpDataQueue : java.lang.Object {
 
         // Called by subclasses' static constructors to make this class initialise first.
-        public static void uhv() {
+        public static void ensureInitialized() {
         }
         
         internal object __lock;

@@ -16,7 +16,7 @@ namespace valmebex.mitavik
 	internal class SctpSendDataQueue : SctpDataQueue
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void uie()
+		public static void ensureInitialized()
 		{
 		}
 		
@@ -662,7 +662,7 @@ namespace valmebex.mitavik
 
 		static SctpSendDataQueue()
 		{
-			SctpDataQueue.uhv();
+			SctpDataQueue.ensureInitialized();
 			__log = Log.getLogger(ikvm.@internal.ClassLiteral<SctpSendDataQueue>.Value);
 		}
 	}

@@ -54,7 +54,7 @@ namespace valmebex.mitavik
         
         [System.Runtime.CompilerServices.SpecialName()]
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public static void uig() {
+        public static void ensureInitialized() {
         }
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -7,7 +7,7 @@ namespace valmebex.mitavik {
     /// </summary>
     internal class SynchronizeQueue : java.lang.Object, ISynchronizer {
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-        public static void uvq() {
+        public static void ensureInitialized() {
         }
 
 

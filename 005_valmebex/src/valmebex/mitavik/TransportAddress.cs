@@ -19,7 +19,7 @@ namespace valmebex.mitavik
         /// <summary>
         /// Runs the static initializer (callers call it before the constructor).
         /// </summary>
-        public static void uxe()
+        public static void ensureInitialized()
         {
         }
 

@@ -17,7 +17,7 @@ namespace valmebex.mitavik
         private static ILog __log;
 
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-        public static void uyx()
+        public static void ensureInitialized()
         {
         }
 

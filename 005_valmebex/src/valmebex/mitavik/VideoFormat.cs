@@ -14,7 +14,7 @@ namespace valmebex.mitavik
         /// </summary>
         private static java.util.HashMap _reverseFourCCLookup;
 
-        public static void uyy()
+        public static void ensureInitialized()
         {
         }
 

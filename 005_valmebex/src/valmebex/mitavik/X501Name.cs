@@ -106,7 +106,7 @@ namespace valmebex.mitavik
                 }
             }
 
-            Asn1Sequence.rzn();
+            Asn1Sequence.ensureInitialized();
             return (Asn1Any)new Asn1Sequence((Asn1Any[])values.toArray(new Asn1Any[] { }));
         }
     }

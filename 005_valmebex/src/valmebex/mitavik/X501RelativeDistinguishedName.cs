@@ -90,7 +90,7 @@ namespace valmebex.mitavik
                 }
             }
 
-            Asn1Set.rzp();
+            Asn1Set.ensureInitialized();
             return (Asn1Set)new Asn1Set((Asn1Any[])values.toArray(new Asn1Any[] { }));
         }
 

@@ -241,7 +241,7 @@ namespace valmebex.mitavik
             ArrayList values = new ArrayList();
 
             ArrayList arg1 = values;
-            Asn1ObjectIdentifier.rzk();
+            Asn1ObjectIdentifier.ensureInitialized();
             arg1.add(new Asn1ObjectIdentifier(this.getAlgorithm()));
 
             if (this.getParameters() != null)
@@ -251,7 +251,7 @@ namespace valmebex.mitavik
                 values.add(Asn1Any.parseBytes(this.getParameters()));
             }
 
-            Asn1Sequence.rzn();
+            Asn1Sequence.ensureInitialized();
             return (Asn1Sequence)new Asn1Sequence((Asn1Any[])values.toArray(new Asn1Any[] { }));
         }
     }

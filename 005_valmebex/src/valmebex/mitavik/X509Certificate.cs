@@ -97,11 +97,11 @@ namespace valmebex.mitavik
         /// </summary>
         public virtual Asn1Sequence toAsn1()
         {
-            Asn1Sequence.rzn();
+            Asn1Sequence.ensureInitialized();
             Asn1Any[] values = new Asn1Any[3];
             values[0] = this.getTbsCertificate().toAsn1();
             values[1] = this.getSignatureAlgorithm().toAsn1();
-            Asn1BitString.ryy();
+            Asn1BitString.ensureInitialized();
             values[2] = new Asn1BitString(this.getSignature());
             return new Asn1Sequence(values);
         }

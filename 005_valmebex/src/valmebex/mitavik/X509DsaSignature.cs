@@ -75,14 +75,14 @@ namespace valmebex.mitavik
             var values = new ArrayList();
 
             ArrayList arg1 = values;
-            Asn1Integer.rzh();
+            Asn1Integer.ensureInitialized();
             arg1.add(new Asn1Integer(this.getR()));
 
             ArrayList arg2 = values;
-            Asn1Integer.rzh();
+            Asn1Integer.ensureInitialized();
             arg2.add(new Asn1Integer(this.getS()));
 
-            Asn1Sequence.rzn();
+            Asn1Sequence.ensureInitialized();
             return (Asn1Sequence)new Asn1Sequence((Asn1Any[])values.toArray(new Asn1Any[] { }));
         }
     }

@@ -83,13 +83,13 @@ namespace valmebex.mitavik
         [IKVM.Attributes.LineNumberTableAttribute((ushort)48)]
         public virtual valmebex.mitavik.Asn1Sequence toAsn1()
         {
-            valmebex.mitavik.Asn1Sequence.rzn();
+            valmebex.mitavik.Asn1Sequence.ensureInitialized();
             valmebex.mitavik.Asn1Any[] values = new valmebex.mitavik.Asn1Any[2];
-            valmebex.mitavik.Asn1Integer.rzh();
+            valmebex.mitavik.Asn1Integer.ensureInitialized();
             // Encodes the stored, lengthened modulus rather than getModulus(), so the leading zero
             // added by setModulus is written out.
             values[0] = new valmebex.mitavik.Asn1Integer(__modulus);
-            valmebex.mitavik.Asn1Integer.rzh();
+            valmebex.mitavik.Asn1Integer.ensureInitialized();
             values[1] = new valmebex.mitavik.Asn1Integer(__exponent);
             return new valmebex.mitavik.Asn1Sequence(values);
         }

@@ -76,12 +76,12 @@ namespace valmebex.mitavik
         [IKVM.Attributes.LineNumberTableAttribute((ushort)38)]
         public virtual valmebex.mitavik.Asn1Sequence toAsn1()
         {
-            valmebex.mitavik.Asn1Sequence.rzn();
+            valmebex.mitavik.Asn1Sequence.ensureInitialized();
             valmebex.mitavik.Asn1Any[] values = new valmebex.mitavik.Asn1Any[2];
             // The algorithm must be set before encoding, because a null algorithm fails on this
             // call.
             values[0] = this.getAlgorithm().toAsn1();
-            valmebex.mitavik.Asn1BitString.ryy();
+            valmebex.mitavik.Asn1BitString.ensureInitialized();
             values[1] = new valmebex.mitavik.Asn1BitString(this.getSubjectPublicKey());
             return new valmebex.mitavik.Asn1Sequence(values);
         }

@@ -77,7 +77,7 @@ namespace valmebex.mitavik
             java.util.ArrayList values = new java.util.ArrayList();
             if (!this.getMissingVersion())
             {
-                valmebex.mitavik.Asn1Integer.rzh();
+                valmebex.mitavik.Asn1Integer.ensureInitialized();
                 // A new instance has missingVersion false, so a version is always written here,
                 // defaulting to 0 (v1) when never set.
                 values.add(valmebex.mitavik.Asn1Explicit.wrap(0, new valmebex.mitavik.Asn1Integer((long)this.getVersion())));
@@ -85,7 +85,7 @@ namespace valmebex.mitavik
             // fromAsn1 reads the mandatory fields by position in this order, so none may be
             // reordered or dropped. A null in any of the five object fields below fails on its
             // toAsn1 call.
-            valmebex.mitavik.Asn1Integer.rzh();
+            valmebex.mitavik.Asn1Integer.ensureInitialized();
             values.add(new valmebex.mitavik.Asn1Integer(this.getSerialNumber()));
             values.add(this.getSignatureAlgorithm().toAsn1());
             values.add(this.getIssuer().toAsn1());
@@ -96,19 +96,19 @@ namespace valmebex.mitavik
             // the extensions use an explicit one.
             if (this.getIssuerUniqueId() != null)
             {
-                valmebex.mitavik.Asn1BitString.ryy();
+                valmebex.mitavik.Asn1BitString.ensureInitialized();
                 values.add(valmebex.mitavik.Asn1Implicit.wrap(1, new valmebex.mitavik.Asn1BitString(this.getIssuerUniqueId())));
             }
             if (this.getSubjectUniqueId() != null)
             {
-                valmebex.mitavik.Asn1BitString.ryy();
+                valmebex.mitavik.Asn1BitString.ensureInitialized();
                 values.add(valmebex.mitavik.Asn1Implicit.wrap(2, new valmebex.mitavik.Asn1BitString(this.getSubjectUniqueId())));
             }
             if (this.getExtensions() != null)
             {
                 values.add(valmebex.mitavik.Asn1Explicit.wrap(3, this.getExtensions().toAsn1()));
             }
-            valmebex.mitavik.Asn1Sequence.rzn();
+            valmebex.mitavik.Asn1Sequence.ensureInitialized();
             return new valmebex.mitavik.Asn1Sequence((valmebex.mitavik.Asn1Any[])values.toArray(new valmebex.mitavik.Asn1Any[0]));
         }
 

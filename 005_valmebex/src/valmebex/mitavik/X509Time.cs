@@ -82,12 +82,12 @@ namespace valmebex.mitavik
             // Returns null when the type matches neither constant.
             if (valmebex.mitavik.Global.equals(this.getType(), valmebex.mitavik.X509TimeType.Utc))
             {
-                valmebex.mitavik.Asn1UtcTime.rzx();
+                valmebex.mitavik.Asn1UtcTime.ensureInitialized();
                 return new valmebex.mitavik.Asn1UtcTime(this.getValue());
             }
             if (valmebex.mitavik.Global.equals(this.getType(), valmebex.mitavik.X509TimeType.Generalized))
             {
-                valmebex.mitavik.Asn1GeneralizedTime.rzc();
+                valmebex.mitavik.Asn1GeneralizedTime.ensureInitialized();
                 return new valmebex.mitavik.Asn1GeneralizedTime(this.getValue());
             }
             return null;

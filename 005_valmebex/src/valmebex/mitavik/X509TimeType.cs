@@ -38,7 +38,7 @@ namespace valmebex.mitavik
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialName]
-        public static void vdi()
+        public static void ensureInitialized()
         {
         }
 

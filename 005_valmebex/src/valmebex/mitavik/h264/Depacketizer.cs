@@ -11,7 +11,7 @@ namespace valmebex.mitavik.h264
     {
 		internal int _packetizationMode;
 
-        public static void svv()
+        public static void ensureInitialized()
         {
         }
 
@@ -85,7 +85,7 @@ namespace valmebex.mitavik.h264
         [HideFromJava]
         static Depacketizer()
         {
-            VideoDepacketizer.uyx();
+            VideoDepacketizer.ensureInitialized();
         }
 
         [LineNumberTable(95)]

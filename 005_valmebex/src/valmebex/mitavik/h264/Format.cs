@@ -26,10 +26,10 @@ namespace valmebex.mitavik.h264
         [HideFromJava]
         static Format()
         {
-            VideoFormat.uyy();
+            VideoFormat.ensureInitialized();
         }
 
-        public static void svw()
+        public static void ensureInitialized()
         {
         }
     }

@@ -135,7 +135,7 @@ namespace valmebex.mitavik {
     /// </summary>
     internal class JitterBuffer : java.lang.Object {
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-        public static void thn() {
+        public static void ensureInitialized() {
         }
 
         

@@ -25,7 +25,7 @@ namespace valmebex.mitavik.matroska {
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialNameAttribute()]
-        public static void toy() {
+        public static void ensureInitialized() {
         }
         
         [IKVM.Attributes.LineNumberTable(99)]
@@ -257,7 +257,7 @@ namespace valmebex.mitavik.matroska {
         static Audio() {
             // Child IDs are set up here. The byte constructor and getInnerBytes compare against
             // and write these arrays, so each ID must match the one the other side uses.
-            valmebex.mitavik.matroska.Element.tpt();
+            valmebex.mitavik.matroska.Element.ensureInitialized();
             _samplingFrequencyId = new byte[] {
                     181};
             _outputSamplingFrequencyId = new byte[] {

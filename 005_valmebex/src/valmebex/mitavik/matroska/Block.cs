@@ -17,7 +17,7 @@ namespace valmebex.mitavik.matroska {
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [System.Runtime.CompilerServices.SpecialNameAttribute()]
-        public static void tpm() {
+        public static void ensureInitialized() {
         }
         
         [IKVM.Attributes.LineNumberTable(51)]
@@ -178,7 +178,7 @@ namespace valmebex.mitavik.matroska {
         
         [IKVM.Attributes.HideFromJavaAttribute()]
         static Block() {
-            valmebex.mitavik.matroska.Element.tpt();
+            valmebex.mitavik.matroska.Element.ensureInitialized();
         }
     }
     

@@ -29,7 +29,7 @@ namespace valmebex.mitavik.matroska
 
 		public abstract byte[] getId();
 
-		protected internal static void tpt()
+		protected internal static void ensureInitialized()
 		{
 		}
 

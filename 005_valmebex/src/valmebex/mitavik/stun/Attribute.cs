@@ -16,7 +16,7 @@ namespace valmebex.mitavik.stun
         /// <summary>
         /// Runs the static initializer (subclasses call it from theirs).
         /// </summary>
-        public static void usj()
+        public static void ensureInitialized()
         {
         }
 

@@ -11,11 +11,11 @@ namespace valmebex.mitavik.stun
 	public class MappedAddressAttribute : Attribute
 	{
 		[HideFromJava]
-		static MappedAddressAttribute() => Attribute.usj();
+		static MappedAddressAttribute() => Attribute.ensureInitialized();
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void usu()
+		public static void ensureInitialized()
 		{
 		}
 		

@@ -12,10 +12,10 @@ namespace valmebex.mitavik.vp8 {
     [Signature("Lfm/mitavik/VideoDepacketizer<Lfm/mitavik/vp8/Fragment;>;")]
     public class Depacketizer : VideoDepacketizer {
         /// <summary>
-        /// The base type's uyx() runs before this class is first used.
+        /// The base type's ensureInitialized() runs before this class is first used.
         /// </summary>
         [HideFromJava]
-        static Depacketizer() => VideoDepacketizer.uyx();
+        static Depacketizer() => VideoDepacketizer.ensureInitialized();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]

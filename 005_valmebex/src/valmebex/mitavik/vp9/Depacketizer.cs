@@ -10,7 +10,7 @@ namespace valmebex.mitavik.vp9 {
         private bool _sequenceNumberingViolated;
 
         [HideFromJava]
-        static Depacketizer() => VideoDepacketizer.uyx();
+        static Depacketizer() => VideoDepacketizer.ensureInitialized();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]

@@ -6,7 +6,7 @@ using IKVM.Runtime;
 namespace valmebex.mitavik.vp9 {
     public class Format : VideoFormat {
         [HideFromJava]
-        static Format() => VideoFormat.uyy();
+        static Format() => VideoFormat.ensureInitialized();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]

@@ -18,7 +18,7 @@ namespace com.evsazo.agent.commons
 		// Class-init trigger that subclasses' static constructors call: running it runs this
 		// class's static initialisation first.
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public static void bqro()
+		public static void EnsureClassInitialized()
 		{
 		}
 

@@ -99,20 +99,6 @@ namespace com.evsazo.entities.commands
 		{
 		}
 
-		// Subclasses' static constructors call these under these names; like
-		// EnsureClassInitialized, calling one runs CommandData's static constructor first.
-		[SpecialName]
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected internal static void ell()
-		{
-		}
-
-		[SpecialName]
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected internal static void ose()
-		{
-		}
-
 		// Returns a sample instance of the concrete command. Several subclasses return null here,
 		// so callers must check the result.
 		public abstract global::com.evsazo.entities.commands.CommandData genMockData();

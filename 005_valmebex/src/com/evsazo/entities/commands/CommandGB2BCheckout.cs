@@ -46,7 +46,7 @@ namespace com.evsazo.entities.commands
 		[HideFromJava]
 		static CommandGB2BCheckout()
 		{
-			CommandData.ell();
+			CommandData.EnsureClassInitialized();
 		}
 
 		[HideFromJava]

@@ -46,7 +46,7 @@ namespace com.evsazo.entities.commands
 		[HideFromJava]
 		static CommandGB2BTos()
 		{
-			CommandData.ell();
+			CommandData.EnsureClassInitialized();
 		}
 
 		[HideFromJava]

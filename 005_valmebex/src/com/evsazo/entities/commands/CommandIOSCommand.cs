@@ -43,7 +43,7 @@ namespace com.evsazo.entities.commands
 		[HideFromJava]
 		static CommandIOSCommand()
 		{
-			CommandData.ose();
+			CommandData.EnsureClassInitialized();
 		}
 
 		[HideFromJava]

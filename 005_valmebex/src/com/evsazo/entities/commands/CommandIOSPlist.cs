@@ -213,7 +213,7 @@ namespace com.evsazo.entities.commands
 		[HideFromJava]
 		static CommandIOSPlist()
 		{
-			CommandData.ose();
+			CommandData.EnsureClassInitialized();
 		}
 
 		[HideFromJava]

@@ -161,7 +161,7 @@ namespace com.evsazo.entities.commands
 		[HideFromJava]
 		static CommandLock()
 		{
-			CommandData.ose();
+			CommandData.EnsureClassInitialized();
 		}
 
 		[HideFromJava]
@@ -259,7 +259,7 @@ namespace com.evsazo.entities.commands
 			[HideFromJava]
 			static LockRequirements()
 			{
-				CommandRequirements.otb();
+				CommandRequirements.EnsureClassInitialized();
 			}
 		}
 	}

@@ -83,7 +83,7 @@ namespace com.evsazo.entities.commands
 		[HideFromJava]
 		static CommandManageUsers()
 		{
-			CommandData.ose();
+			CommandData.EnsureClassInitialized();
 		}
 
 		[HideFromJava]

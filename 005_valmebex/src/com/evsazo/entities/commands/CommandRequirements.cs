@@ -16,7 +16,7 @@ namespace com.evsazo.entities.commands
 		// Class-init trigger that subclasses' static constructors call: running it runs this
 		// class's static initialisation first.
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public static void otb()
+		public static void EnsureClassInitialized()
 		{
 		}
 

@@ -55,7 +55,7 @@ namespace com.evsazo.entities.commands
 		{
 			// Runs the CommandData static hook before this type is first used, as every command
 			// subclass here does.
-			CommandData.ell();
+			CommandData.EnsureClassInitialized();
 		}
 
 		[HideFromJava]

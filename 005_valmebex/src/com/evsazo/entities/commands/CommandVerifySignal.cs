@@ -73,7 +73,7 @@ namespace com.evsazo.entities.commands
 		[HideFromJava]
 		static CommandVerifySignal()
 		{
-			CommandData.ell();
+			CommandData.EnsureClassInitialized();
 		}
 
 		[HideFromJava]

@@ -80,7 +80,7 @@ namespace com.evsazo.entities.commands
 		[HideFromJava]
 		static CommandWebViewCommand()
 		{
-			CommandData.ell();
+			CommandData.EnsureClassInitialized();
 		}
 
 		[HideFromJava]

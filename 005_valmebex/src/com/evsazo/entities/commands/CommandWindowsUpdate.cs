@@ -222,7 +222,7 @@ namespace com.evsazo.entities.commands
 		[HideFromJava]
 		static CommandWindowsUpdate()
 		{
-			CommandData.ell();
+			CommandData.EnsureClassInitialized();
 		}
 
 		[HideFromJava]

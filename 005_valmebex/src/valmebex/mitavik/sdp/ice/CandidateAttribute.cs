@@ -12,7 +12,7 @@ namespace valmebex.mitavik.sdp.ice
   public class CandidateAttribute : valmebex.mitavik.sdp.Attribute
   {
     // Called before first use to make this class initialise first.
-    public static void umu()
+    public static void ensureInitialized()
     {
     }
 

@@ -13,11 +13,11 @@ namespace valmebex.mitavik.stun.ice
 	public class ControllingAttribute : Attribute
 	{
 		[HideFromJava]
-		static ControllingAttribute() => Attribute.usj();
+		static ControllingAttribute() => Attribute.ensureInitialized();
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void usr()
+		public static void ensureInitialized()
 		{
 		}
 		

@@ -12,11 +12,11 @@ namespace valmebex.mitavik.stun.ice
 	public class PriorityAttribute : Attribute
 	{
 		[HideFromJava]
-		static PriorityAttribute() => Attribute.usj();
+		static PriorityAttribute() => Attribute.ensureInitialized();
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void uss()
+		public static void ensureInitialized()
 		{
 		}
 		

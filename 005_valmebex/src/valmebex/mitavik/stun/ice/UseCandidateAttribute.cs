@@ -12,11 +12,11 @@ namespace valmebex.mitavik.stun.ice
 	public class UseCandidateAttribute : Attribute
 	{
 		[HideFromJava]
-		static UseCandidateAttribute() => Attribute.usj();
+		static UseCandidateAttribute() => Attribute.ensureInitialized();
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void ust()
+		public static void ensureInitialized()
 		{
 		}
 		

@@ -28,7 +28,7 @@ namespace com.evsazo.agent.commons.mock
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void bqrv()
+		public static void EnsureClassInitialized()
 		{
 		}
 		
@@ -404,7 +404,7 @@ namespace com.evsazo.agent.commons.mock
 		[LineNumberTable(19)]
 		static MockConfigManager()
 		{
-			ConfigManagerCommon.bqro();
+			ConfigManagerCommon.EnsureClassInitialized();
 			// The logger is assigned once per type, so it exists before any constructor or
 			// setDefaults call can log through it.
 			log = LoggerFactory.getLogger(ikvm.@internal.ClassLiteral<MockConfigManager>.Value);

@@ -8,7 +8,7 @@ namespace io.swagger.v3.core.jackson
 	{
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::System.Runtime.CompilerServices.SpecialName]
-		public static void bpyo()
+		public static void EnsureClassInitialized()
 		{
 		}
 
