@@ -54,15 +54,15 @@ namespace valmebex.mitavik
 
         protected internal virtual IOutput[] __nead46afcf2207424a718964d() { return getInputs(); }
 
-        internal static java.util.List tvp(MediaStream stream) { return stream.__onBandwidthAdaptationPolicyChange; }
+        internal static java.util.List getBandwidthAdaptationPolicyChangeCallbacks(MediaStream stream) { return stream.__onBandwidthAdaptationPolicyChange; }
 
-        internal static java.util.List tvq(MediaStream stream) { return stream.__onMasterSynchronizeContextReady; }
+        internal static java.util.List getMasterSynchronizeContextReadyCallbacks(MediaStream stream) { return stream.__onMasterSynchronizeContextReady; }
 
-        internal static java.util.List tvy(MediaStream stream) { return stream.__onSendFrame; }
+        internal static java.util.List getSendFrameCallbacks(MediaStream stream) { return stream.__onSendFrame; }
 
-        internal static void tvz(MediaStream stream) { stream.setRtpTransportDirection(); }
+        internal static void accessSetRtpTransportDirection(MediaStream stream) { stream.setRtpTransportDirection(); }
 
-        internal static void twa(MediaStream stream, MediaFormat format) { stream.setInputFormat(format); }
+        internal static void accessSetInputFormat(MediaStream stream, MediaFormat format) { stream.setInputFormat(format); }
 
         internal static java.util.List getProcessControlFramesCallbacks(MediaStream stream) { return stream.__onProcessControlFrames; }
 
@@ -112,10 +112,10 @@ namespace valmebex.mitavik
 
             public virtual void invoke(Stream stream)
             {
-                // The loop walks a copy of the collection returned by tvp, so handlers added or
+                // The loop walks a copy of the collection returned by getBandwidthAdaptationPolicyChangeCallbacks, so handlers added or
                 // removed during dispatch do not disturb it; they apply from the next event on. A
                 // handler that throws stops the remaining ones from running.
-                java.util.Iterator iterator = new java.util.ArrayList((java.util.Collection) MediaStream.tvp(this.owner)).iterator();
+                java.util.Iterator iterator = new java.util.ArrayList((java.util.Collection) MediaStream.getBandwidthAdaptationPolicyChangeCallbacks(this.owner)).iterator();
                 while (iterator.hasNext())
                 {
                     IAction1 handler = (IAction1) iterator.next();
@@ -142,9 +142,9 @@ namespace valmebex.mitavik
 
             public virtual void invoke(MediaFrame frame)
             {
-                // The loop iterates a snapshot of tvy's collection, so handlers may change it
+                // The loop iterates a snapshot of getSendFrameCallbacks's collection, so handlers may change it
                 // mid-dispatch. An exception from one handler skips the rest.
-                java.util.Iterator iterator = new java.util.ArrayList((java.util.Collection) MediaStream.tvy(this.owner)).iterator();
+                java.util.Iterator iterator = new java.util.ArrayList((java.util.Collection) MediaStream.getSendFrameCallbacks(this.owner)).iterator();
                 while (iterator.hasNext())
                 {
                     IAction1 handler = (IAction1) iterator.next();
@@ -178,12 +178,12 @@ namespace valmebex.mitavik
 
             public virtual void invoke()
             {
-                MediaStream.tvz(this.owner);
+                MediaStream.accessSetRtpTransportDirection(this.owner);
             }
         }
 
         /// <summary>
-        /// Settles its promise exactly as the call to twa ends: resolved with null on normal
+        /// Settles its promise exactly as the call to accessSetInputFormat ends: resolved with null on normal
         /// return, rejected with the mapped exception on a mappable failure.
         /// </summary>
         internal class ChangeInputFormatAction : java.lang.Object, IAction0
@@ -203,7 +203,7 @@ namespace valmebex.mitavik
             {
                 try
                 {
-                    MediaStream.twa(this.owner, this.format);
+                    MediaStream.accessSetInputFormat(this.owner, this.format);
                     // Resolves only when the call above returns normally. A thrown exception skips
                     // this line and goes to the catch instead.
                     this.promise.resolve(null);
@@ -378,7 +378,7 @@ namespace valmebex.mitavik
 
             public virtual void invoke()
             {
-                MediaStream.tvz(this.owner);
+                MediaStream.accessSetRtpTransportDirection(this.owner);
             }
         }
 
@@ -398,7 +398,7 @@ namespace valmebex.mitavik
 
             public virtual void invoke()
             {
-                MediaStream.tvz(this.owner);
+                MediaStream.accessSetRtpTransportDirection(this.owner);
             }
         }
 
@@ -438,9 +438,9 @@ namespace valmebex.mitavik
 
             public virtual void invoke(SynchronizeContext context)
             {
-                // This iterates a snapshot of tvq's collection; an exception from one handler
+                // This iterates a snapshot of getMasterSynchronizeContextReadyCallbacks's collection; an exception from one handler
                 // skips the remaining ones.
-                java.util.Iterator iterator = new java.util.ArrayList((java.util.Collection) MediaStream.tvq(this.owner)).iterator();
+                java.util.Iterator iterator = new java.util.ArrayList((java.util.Collection) MediaStream.getMasterSynchronizeContextReadyCallbacks(this.owner)).iterator();
                 while (iterator.hasNext())
                 {
                     IAction1 handler = (IAction1) iterator.next();

@@ -56,7 +56,7 @@ namespace valmebex.mitavik
 		}
 		
 		/// <summary>
-		/// are uses this parameterless constructor to make the blank instance that fromJson fills
+		/// StatsCreator uses this parameterless constructor to make the blank instance that fromJson fills
 		/// in.
 		/// </summary>
 		[global::IKVM.Attributes.LineNumberTable(39)]
@@ -103,9 +103,9 @@ namespace valmebex.mitavik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static valmebex.mitavik.MediaTrackStats fromJson(string mediaTrackJson)
 		{
-			// are supplies a fresh instance, and arf is called once per JSON key, passing that key
-			// to deserializeProperties on the instance.
-			return (valmebex.mitavik.MediaTrackStats)valmebex.mitavik.JsonSerializer.deserializeObject(mediaTrackJson, (new valmebex.mitavik.MediaTrackStats.are()), (new valmebex.mitavik.MediaTrackStats.arf()));
+			// StatsCreator supplies a fresh instance, and PropertyDeserializer is called once per JSON
+			// key, passing that key to deserializeProperties on the instance.
+			return (valmebex.mitavik.MediaTrackStats)valmebex.mitavik.JsonSerializer.deserializeObject(mediaTrackJson, (new valmebex.mitavik.MediaTrackStats.StatsCreator()), (new valmebex.mitavik.MediaTrackStats.PropertyDeserializer()));
 		}
 
 		/// <summary>
@@ -118,9 +118,9 @@ namespace valmebex.mitavik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string toJson(valmebex.mitavik.MediaTrackStats mediaTrack)
 		{
-			// ari writes through the virtual serializeProperties, so a subclass instance also gets
-			// the keys its override adds.
-			return valmebex.mitavik.JsonSerializer.serializeObject(mediaTrack, (new valmebex.mitavik.MediaTrackStats.ari()));
+			// PropertySerializer writes through the virtual serializeProperties, so a subclass instance
+			// also gets the keys its override adds.
+			return valmebex.mitavik.JsonSerializer.serializeObject(mediaTrack, (new valmebex.mitavik.MediaTrackStats.PropertySerializer()));
 		}
 
 		/// <summary>
@@ -135,8 +135,8 @@ namespace valmebex.mitavik
 		{
 			java.util.ArrayList arrayList;
 			{
-				// arh parses each array element with fromJson.
-				arrayList = valmebex.mitavik.JsonSerializer.deserializeObjectArray(mediaTracksJson, (new valmebex.mitavik.MediaTrackStats.arh()));
+				// FromJsonFunction parses each array element with fromJson.
+				arrayList = valmebex.mitavik.JsonSerializer.deserializeObjectArray(mediaTracksJson, (new valmebex.mitavik.MediaTrackStats.FromJsonFunction()));
 			}
 			// A null list yields null, not an empty array, so callers must check for null.
 			if ((object)arrayList == null)
@@ -165,8 +165,8 @@ namespace valmebex.mitavik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string toJsonArray(valmebex.mitavik.MediaTrackStats[] mediaTracks)
 		{
-			// arj serializes each element with the static toJson.
-			return valmebex.mitavik.JsonSerializer.serializeObjectArray(mediaTracks, (new valmebex.mitavik.MediaTrackStats.arj()));
+			// ToJsonFunction serializes each element with the static toJson.
+			return valmebex.mitavik.JsonSerializer.serializeObjectArray(mediaTracks, (new valmebex.mitavik.MediaTrackStats.ToJsonFunction()));
 		}
 
 		/// <summary>
@@ -484,7 +484,7 @@ namespace valmebex.mitavik
 		/// Factory handed to the deserializer in fromJson. Each invoke returns a new
 		/// MediaTrackStats with all fields at their defaults.
 		/// </summary>
-		internal sealed class are : java.lang.Object, IFunction0
+		internal sealed class StatsCreator : java.lang.Object, IFunction0
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[global::IKVM.Attributes.LineNumberTable(106)]
@@ -494,7 +494,7 @@ namespace valmebex.mitavik
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[global::IKVM.Attributes.LineNumberTable(106)]
-			internal are()
+			internal StatsCreator()
 			{
 			}
 			object IFunction0.invoke()
@@ -508,7 +508,7 @@ namespace valmebex.mitavik
 		/// that is not a MediaTrackStats, or a key that is not a string, throws
 		/// InvalidCastException.
 		/// </summary>
-		internal sealed class arf : java.lang.Object, IAction3
+		internal sealed class PropertyDeserializer : java.lang.Object, IAction3
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[global::IKVM.Attributes.LineNumberTable(108)]
@@ -518,7 +518,7 @@ namespace valmebex.mitavik
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[global::IKVM.Attributes.LineNumberTable(108)]
-			internal arf()
+			internal PropertyDeserializer()
 			{
 			}
 			void IAction3.invoke(object obj1, object obj2, object obj3)
@@ -532,7 +532,7 @@ namespace valmebex.mitavik
 		/// function.
 		/// </summary>
 		[ImplementsAttribute(new string[] {"fm.mitavik.IFunctionDelegate1"})]
-		internal sealed class arh : java.lang.Object, IFunctionDelegate1, IFunction1
+		internal sealed class FromJsonFunction : java.lang.Object, IFunctionDelegate1, IFunction1
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[global::IKVM.Attributes.LineNumberTable(123)]
@@ -547,7 +547,7 @@ namespace valmebex.mitavik
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[global::IKVM.Attributes.LineNumberTable(123)]
-			internal arh()
+			internal FromJsonFunction()
 			{
 			}
 			object IFunction1.invoke(object obj)
@@ -560,7 +560,7 @@ namespace valmebex.mitavik
 		/// Writer callback for the static toJson, forwarding to serializeProperties on the given
 		/// object.
 		/// </summary>
-		internal sealed class ari : java.lang.Object, IAction2
+		internal sealed class PropertySerializer : java.lang.Object, IAction2
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[global::IKVM.Attributes.LineNumberTable(376)]
@@ -571,7 +571,7 @@ namespace valmebex.mitavik
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[global::IKVM.Attributes.LineNumberTable(376)]
-			internal ari()
+			internal PropertySerializer()
 			{
 			}
 			void IAction2.invoke(object obj1, object obj2)
@@ -585,7 +585,7 @@ namespace valmebex.mitavik
 		/// for this function.
 		/// </summary>
 		[ImplementsAttribute(new string[] {"fm.mitavik.IFunctionDelegate1"})]
-		internal sealed class arj : java.lang.Object, IFunctionDelegate1, IFunction1
+		internal sealed class ToJsonFunction : java.lang.Object, IFunctionDelegate1, IFunction1
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[global::IKVM.Attributes.LineNumberTable(379)]
@@ -600,7 +600,7 @@ namespace valmebex.mitavik
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			[global::IKVM.Attributes.LineNumberTable(379)]
-			internal arj()
+			internal ToJsonFunction()
 			{
 			}
 			object IFunction1.invoke(object obj)
