@@ -16,7 +16,7 @@ namespace valmebex.mitavik
             FecProtectionMode.Overlap = new FecProtectionMode("Overlap", 1, 2);
             FecProtectionMode.BiasFirstPacket = new FecProtectionMode("BiasFirstPacket", 2, 3);
             // values() returns a clone of this array, so callers cannot change the shared order.
-            FecProtectionMode.svb = new FecProtectionMode[3]
+            FecProtectionMode.allValues = new FecProtectionMode[3]
             {
                 FecProtectionMode.NoOverlap,
                 FecProtectionMode.Overlap,
@@ -47,7 +47,7 @@ namespace valmebex.mitavik
         }
         public static FecProtectionMode[] values()
         {
-            return (FecProtectionMode[])FecProtectionMode.svb.Clone();
+            return (FecProtectionMode[])FecProtectionMode.allValues.Clone();
         }
         public static FecProtectionMode valueOf(string name)
         {
@@ -63,6 +63,6 @@ namespace valmebex.mitavik
         public static FecProtectionMode BiasFirstPacket;
         private int value;
         private static java.util.Map lookup;
-        private static FecProtectionMode[] svb;
+        private static FecProtectionMode[] allValues;
     }
 }

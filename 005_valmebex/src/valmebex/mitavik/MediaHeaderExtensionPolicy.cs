@@ -23,7 +23,7 @@ namespace valmebex.mitavik
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Private | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final)]
 		private static java.util.Map lookup;
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Private | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Synthetic)]
-		private static valmebex.mitavik.MediaHeaderExtensionPolicy[] trh;
+		private static valmebex.mitavik.MediaHeaderExtensionPolicy[] allValues;
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::System.Runtime.CompilerServices.SpecialName]
@@ -55,9 +55,9 @@ namespace valmebex.mitavik
 		public static valmebex.mitavik.MediaHeaderExtensionPolicy[] values
             ()
 		{
-			// Returns a copy of trh, so a caller that changes the returned array cannot reorder or
+			// Returns a copy of allValues, so a caller that changes the returned array cannot reorder or
 			// replace the constants.
-			return (valmebex.mitavik.MediaHeaderExtensionPolicy[])trh.Clone();
+			return (valmebex.mitavik.MediaHeaderExtensionPolicy[])allValues.Clone();
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -90,9 +90,9 @@ namespace valmebex.mitavik
 			global::valmebex.mitavik.MediaHeaderExtensionPolicy.Disabled = new valmebex.mitavik.MediaHeaderExtensionPolicy
 				("Disabled",
 				1, 2);
-			trh = new valmebex.mitavik.MediaHeaderExtensionPolicy[]{global::valmebex.mitavik.MediaHeaderExtensionPolicy.Negotiated,
+			allValues = new valmebex.mitavik.MediaHeaderExtensionPolicy[]{global::valmebex.mitavik.MediaHeaderExtensionPolicy.Negotiated,
 				global::valmebex.mitavik.MediaHeaderExtensionPolicy.Disabled};
-			// Built only after both constants and trh exist, because the loop walks every
+			// Built only after both constants and allValues exist, because the loop walks every
 			// constant. Assigned values must stay unique, since a duplicate key would overwrite
 			// the earlier entry.
 			lookup = new global::java.util.HashMap

@@ -21,7 +21,7 @@ namespace valmebex.mitavik
 		private static java.util.Map lookup;
 		
 		[ModifiersAttribute(Modifiers.Private | Modifiers.Static | Modifiers.Final | Modifiers.Synthetic)]
-		private static ReliableSctpProtocol[] ubu;
+		private static ReliableSctpProtocol[] allValues;
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
@@ -49,7 +49,7 @@ namespace valmebex.mitavik
 		public static ReliableSctpProtocol[] values()
 		{
 			// A copy is returned so callers cannot reorder or overwrite the shared array.
-			return (ReliableSctpProtocol[]) ubu.Clone();
+			return (ReliableSctpProtocol[]) allValues.Clone();
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -79,7 +79,7 @@ namespace valmebex.mitavik
 			// The arguments are name, ordinal 0 and assigned value 1, so getByAssignedValue(1)
 			// returns this constant.
 			RtcDataChannelSctpProtocol = new ReliableSctpProtocol("RtcDataChannelSctpProtocol", 0, 1);
-			ubu = new ReliableSctpProtocol[] { RtcDataChannelSctpProtocol };
+			allValues = new ReliableSctpProtocol[] { RtcDataChannelSctpProtocol };
 			lookup = new java.util.HashMap();
 			// The lookup is built here from every constant, so each new constant needs a distinct
 			// assigned value; a repeated value makes the later constant replace the earlier one.
