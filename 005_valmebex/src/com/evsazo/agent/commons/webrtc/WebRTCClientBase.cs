@@ -45,7 +45,7 @@ namespace com.evsazo.agent.commons.webrtc
 		/// <summary>
 		/// Set by the platform subclass while the peer connection is up.
 		/// </summary>
-		public bool bqul;
+		public bool connected;
 
 		protected internal WebRTCManagerBase webRTCManagerBase;
 
@@ -107,7 +107,7 @@ namespace com.evsazo.agent.commons.webrtc
 				}
 			}
 			stopped = true;
-			bqul = false;
+			connected = false;
 			WebRTCSignalingClientBase signalingClient = webRTCSignalingClientBase;
 			if (signalingClient != null)
 			{
@@ -125,7 +125,7 @@ namespace com.evsazo.agent.commons.webrtc
 
 		public virtual bool isConnected()
 		{
-			return bqul && !stopped;
+			return connected && !stopped;
 		}
 
 		/// <summary>
@@ -135,7 +135,7 @@ namespace com.evsazo.agent.commons.webrtc
 		/// </summary>
 		public virtual void onDisconnectedFromRoom(bool reconnect)
 		{
-			bqul = false;
+			connected = false;
 			if (stopped || webRTCManagerBase == null)
 			{
 				return;

@@ -116,7 +116,7 @@ namespace com.evsazo.agent.commons.webrtc
 		}
 
 		/// <summary>
-		/// Active means a current room exists, is not stopped and has bqul set.
+		/// Active means a current room exists, is not stopped and has connected set.
 		/// </summary>
 		private bool isCurrentRoomActive()
 		{
@@ -132,7 +132,7 @@ namespace com.evsazo.agent.commons.webrtc
 				WebRTCManagerBase.log.debug("currentRoom is stopped");
 				return false;
 			}
-			if (!webRTCClientBase.bqul)
+			if (!webRTCClientBase.connected)
 			{
 				WebRTCManagerBase.log.debug("!!!!!currentRoom is not connected!!!! - check this");
 				return false;
