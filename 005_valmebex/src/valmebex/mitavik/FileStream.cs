@@ -195,8 +195,6 @@ namespace valmebex.mitavik
         public static readonly FileStreamAccess Read;
         [Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Enum | Modifiers.Final)]
         public static readonly FileStreamAccess Write;
-        // The access the matroska audio source opens its file with, to read the file whole.
-        public static readonly FileStreamAccess svd;
         private int value;
         private static java.util.Map lookup;
         private static FileStreamAccess[] _values;
@@ -233,7 +231,6 @@ namespace valmebex.mitavik
         {
             FileStreamAccess.Read = new FileStreamAccess("Read", 0, 1);
             FileStreamAccess.Write = new FileStreamAccess("Write", 1, 2);
-            FileStreamAccess.svd = FileStreamAccess.Read;
             FileStreamAccess._values = new FileStreamAccess[2]
             {
                 FileStreamAccess.Read,

@@ -5,9 +5,6 @@ namespace valmebex.mitavik
 {
 	public class Guid : java.lang.Object
 	{
-		// A name the callers use that no member above carries: a Guid field of its own, unset.
-		public static valmebex.mitavik.Guid svt;
-
 		public java.util.UUID uuid;
 		internal static valmebex.mitavik.Guid _empty = new valmebex.mitavik.Guid("00000000-0000-0000-0000-000000000000");
 

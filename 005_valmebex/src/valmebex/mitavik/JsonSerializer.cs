@@ -492,7 +492,7 @@ namespace valmebex.mitavik
                 if (valueJson == "null")
                     return new NullableGuid(null);
 
-                var value = Guid.svt;
+                var value = Guid.empty;
                 var valueHolder = new Holder(value);
                 // GUIDs are expected as quoted strings, matching serializeGuid. An unquoted GUID
                 // becomes null before parsing and yields an empty result.

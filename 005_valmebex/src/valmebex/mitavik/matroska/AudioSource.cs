@@ -406,7 +406,7 @@ namespace valmebex.mitavik.matroska{
 		private void readFile()
 		{
 			FileStream inputStream = new FileStream(this.getPath());
-			inputStream.open(FileStreamAccess.svd);
+			inputStream.open(FileStreamAccess.Read);
 			__data = new byte[(int) inputStream.getLength()];
 			int readIndex = 0;
 			while(readIndex < ((byte[]) __data).Length)
