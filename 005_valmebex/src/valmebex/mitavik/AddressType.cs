@@ -12,8 +12,6 @@ namespace valmebex.mitavik
 	public sealed class AddressType : java.lang.Enum
 	{
         // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly AddressType ryb = new AddressType("ryb", 3, 4);
-        public static readonly AddressType ryc = new AddressType("ryc", 4, 5);
         public static readonly AddressType Ipv6 = new AddressType("Ipv6", 5, 6);
 
 		[Serializable]

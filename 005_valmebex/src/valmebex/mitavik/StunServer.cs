@@ -101,8 +101,8 @@ namespace valmebex.mitavik
         {
             bool addressInUse = false;
             bool server = true;
-            // The ipv6 flag is true only when the bound address's type equals AddressType.ryc.
-            bool ipv6 = global::valmebex.mitavik.Global.equals(global::valmebex.mitavik.LocalNetwork.getAddressType(address.getIPAddress()), global::valmebex.mitavik.AddressType.ryc);
+            // The ipv6 flag is true only when the bound address's type equals AddressType.IPv6.
+            bool ipv6 = global::valmebex.mitavik.Global.equals(global::valmebex.mitavik.LocalNetwork.getAddressType(address.getIPAddress()), global::valmebex.mitavik.AddressType.IPv6);
             global::valmebex.mitavik.StreamSocket socket = null;
             if (getCreateStreamSocket() != null)
             {
@@ -143,7 +143,7 @@ namespace valmebex.mitavik
         private global::valmebex.mitavik.DatagramSocket createUdpSocket(global::valmebex.mitavik.ServerAddress address, bool secure)
         {
             bool addressInUse = false;
-            bool ipv6 = global::valmebex.mitavik.Global.equals(global::valmebex.mitavik.LocalNetwork.getAddressType(address.getIPAddress()), global::valmebex.mitavik.AddressType.ryc);
+            bool ipv6 = global::valmebex.mitavik.Global.equals(global::valmebex.mitavik.LocalNetwork.getAddressType(address.getIPAddress()), global::valmebex.mitavik.AddressType.IPv6);
             global::valmebex.mitavik.DatagramSocket socket = null;
             // This follows the same factory-then-fallback rule as createTcpSocket, using
             // UdpSocket.
@@ -427,9 +427,9 @@ namespace valmebex.mitavik
         {
             global::java.util.ArrayList addresses = new global::java.util.ArrayList();
 
-            // Every local address of type ryb or ryc gets the same port. For example, two local
+            // Every local address of type IPv4 or IPv6 gets the same port. For example, two local
             // addresses and port 3478 give two entries, both on 3478.
-            string[] ipAddresses = global::valmebex.mitavik.LocalNetwork.getIPAddresses(new global::valmebex.mitavik.AddressType[] { global::valmebex.mitavik.AddressType.ryb, global::valmebex.mitavik.AddressType.ryc }, true);
+            string[] ipAddresses = global::valmebex.mitavik.LocalNetwork.getIPAddresses(new global::valmebex.mitavik.AddressType[] { global::valmebex.mitavik.AddressType.IPv4, global::valmebex.mitavik.AddressType.IPv6 }, true);
 
             for (int i = 0; i < ipAddresses.Length; i++)
             {

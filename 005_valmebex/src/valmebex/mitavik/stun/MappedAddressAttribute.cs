@@ -121,8 +121,8 @@ namespace valmebex.mitavik.stun
 		protected internal override int getValueLength()
 		{
 			// The length is 4 bytes of type and port plus the address. That gives 8 when the type
-			// is ryb, and 20 (4 + 16) for any other type.
-			if (Global.equals(LocalNetwork.getAddressType(getIPAddress()), AddressType.ryb))
+			// is IPv4, and 20 (4 + 16) for any other type.
+			if (Global.equals(LocalNetwork.getAddressType(getIPAddress()), AddressType.IPv4))
 			{
 				return 8;
 			}

@@ -78,13 +78,13 @@ namespace valmebex.mitavik.stun
         }
 
         /// <summary>
-        /// Length is 4 header bytes plus the address: 4 + 4 = 8 for ryb, 4 + 16 = 20 otherwise. It
+        /// Length is 4 header bytes plus the address: 4 + 4 = 8 for IPv4, 4 + 16 = 20 otherwise. It
         /// must agree with what writeValueTo emits.
         /// </summary>
         protected internal override int getValueLength()
         {
             AddressType addressType = LocalNetwork.getAddressType(getIPAddress());
-            if (Global.equals(addressType, AddressType.ryb))
+            if (Global.equals(addressType, AddressType.IPv4))
             {
                 return 8;
             }

@@ -95,9 +95,9 @@ namespace valmebex.mitavik.stun.turn
 		
 		protected internal override int getValueLength()
 		{
-			// 1 reserved + 1 type + 2 port + 4 address = 8 bytes for type ryb. Otherwise 4 + 16 =
+			// 1 reserved + 1 type + 2 port + 4 address = 8 bytes for type IPv4. Otherwise 4 + 16 =
 			// 20.
-			if (valmebex.mitavik.Global.equals(valmebex.mitavik.LocalNetwork.getAddressType(getIPAddress()), valmebex.mitavik.AddressType.ryb))
+			if (valmebex.mitavik.Global.equals(valmebex.mitavik.LocalNetwork.getAddressType(getIPAddress()), valmebex.mitavik.AddressType.IPv4))
 			{
 				return 8;
 			}
