@@ -13,13 +13,6 @@ namespace valmebex.mitavik
     [global::IKVM.Attributes.Signature("Ljava/lang/Enum<Lfm/mitavik/Architecture;>;")]
     public sealed class Architecture : java.lang.Enum
     {
-        // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly Architecture ryl = new Architecture("ryl", 8, 9);
-        public static readonly Architecture rym = new Architecture("rym", 9, 10);
-        public static readonly Architecture ryn = new Architecture("ryn", 10, 11);
-        public static readonly Architecture ryo = new Architecture("ryo", 11, 12);
-        public static readonly Architecture ryp = new Architecture("ryp", 12, 13);
-
         /// <summary>
         /// These .NET-facing properties are hidden from Java and return the same instances as the
         /// static fields below.

@@ -150,38 +150,38 @@ namespace valmebex.mitavik {
             IPlatform platformInstance = Platform.getInstance();
             OperatingSystem operatingSystem = platformInstance.getOperatingSystem();
             Architecture architecture = platformInstance.getArchitecture();
-            // OperatingSystem.tyo has a single folder and ignores the architecture.
-            if (operatingSystem == OperatingSystem.tyo)
+            // OperatingSystem.MacOS has a single folder and ignores the architecture.
+            if (operatingSystem == OperatingSystem.MacOS)
                 return "/libs/mac_x64";
-            // OperatingSystem.tym supports only Architecture.ryl and Architecture.rym. Any other
+            // OperatingSystem.Windows supports only Architecture.X86 and Architecture.X64. Any other
             // architecture throws instead of returning a path.
-            if (operatingSystem == OperatingSystem.tym) {
-                if (architecture == Architecture.ryl)
+            if (operatingSystem == OperatingSystem.Windows) {
+                if (architecture == Architecture.X86)
                     return "/libs/win_x86";
-                if (architecture == Architecture.rym)
+                if (architecture == Architecture.X64)
                     return "/libs/win_x64";
                 string @string = "Unsupported arch.";
                 throw new java.lang.RuntimeException(@string);
             }
 
-            // OperatingSystem.tyq accepts five architectures, each with its own folder.
-            if (operatingSystem == OperatingSystem.tyq) {
-                if (architecture == Architecture.ryl)
+            // OperatingSystem.Linux accepts five architectures, each with its own folder.
+            if (operatingSystem == OperatingSystem.Linux) {
+                if (architecture == Architecture.X86)
                     return "/libs/linux_x86";
-                if (architecture == Architecture.rym)
+                if (architecture == Architecture.X64)
                     return "/libs/linux_x64";
-                if (architecture == Architecture.ryn)
+                if (architecture == Architecture.Armv7)
                     return "/libs/linux_armv7";
-                if (architecture == Architecture.ryo)
+                if (architecture == Architecture.Armv8)
                     return "/libs/linux_armv8";
-                if (architecture == Architecture.ryp)
+                if (architecture == Architecture.Arm64)
                     return "/libs/linux_arm64";
                 string string2 = "Unknown or unsupported arch.";
                 throw new java.lang.RuntimeException(string2);
             }
 
             // Every other operating system throws. loadLibrary only reaches this method when the
-            // system is not OperatingSystem.tyn.
+            // system is not OperatingSystem.Android.
             string string1 = "Unknown or unsupported os.";
             throw new java.lang.RuntimeException(string1);
         }
@@ -532,10 +532,10 @@ namespace valmebex.mitavik {
             byte.MaxValue, 12, 71, 227, 59, 131, 127, 45, 104, 131
         })]
         public static bool loadLibrary(string library) {
-            // On OperatingSystem.tyn the library is loaded by name through the normal search path,
+            // On OperatingSystem.Android the library is loaded by name through the normal search path,
             // with no extraction and no call to getLibraryPath. A link failure is logged and
             // reported as false.
-            if (Platform.getInstance().getOperatingSystem() == OperatingSystem.tyn) {
+            if (Platform.getInstance().getOperatingSystem() == OperatingSystem.Android) {
                 try {
                     java.lang.System.loadLibrary(library, getCallerId());
                     return true;

@@ -10,12 +10,6 @@ namespace valmebex.mitavik
     [Serializable]
     public sealed class OperatingSystem : java.lang.Enum
     {
-        // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly OperatingSystem tym = new OperatingSystem("tym", 8, 9);
-        public static readonly OperatingSystem tyn = new OperatingSystem("tyn", 9, 10);
-        public static readonly OperatingSystem tyo = new OperatingSystem("tyo", 10, 11);
-        public static readonly OperatingSystem tyq = new OperatingSystem("tyq", 11, 12);
-
         private static OperatingSystem _unknown;
         private static OperatingSystem _windows;
         private static OperatingSystem _android;
