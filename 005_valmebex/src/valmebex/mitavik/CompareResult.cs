@@ -14,11 +14,6 @@ namespace valmebex.mitavik
     [Serializable]
     public sealed class CompareResult : java.lang.Enum
     {
-        // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly CompareResult sev = new CompareResult("sev", 3, 4);
-        public static readonly CompareResult sew = new CompareResult("sew", 4, 5);
-        public static readonly CompareResult sex = new CompareResult("sex", 5, 6);
-
         [Modifiers(Modifiers.Private | Modifiers.Final)]
         private int value = 0;
         [Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]

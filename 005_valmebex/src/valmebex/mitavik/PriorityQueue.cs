@@ -26,7 +26,7 @@ namespace valmebex.mitavik
         {
             _data.add(item);
             // Sift up: the new item starts in the last slot and swaps with its parent while the
-            // comparer returns CompareResult.sew for (item, parent). Index 5 has parent (5 - 1) /
+            // comparer returns CompareResult.Negative for (item, parent). Index 5 has parent (5 - 1) /
             // 2 = 2, and index 2 has parent 0.
             int index = ArrayListExtensions.getCount(_data) - 1;
             while (true)
@@ -36,7 +36,7 @@ namespace valmebex.mitavik
                     break;
                 }
                 int parentIndex = (index - 1) / 2;
-                if (!Global.equals(_comparer.invoke(ArrayListExtensions.getItem(_data).get(index), ArrayListExtensions.getItem(_data).get(parentIndex)), CompareResult.sew))
+                if (!Global.equals(_comparer.invoke(ArrayListExtensions.getItem(_data).get(index), ArrayListExtensions.getItem(_data).get(parentIndex)), CompareResult.Negative))
                 {
                     break;
                 }
@@ -84,19 +84,19 @@ namespace valmebex.mitavik
             while (true)
             {
                 // Sift down: the moved item goes toward its right child when the comparer returns
-                // sew for (right, left), and otherwise toward its left child. It stops once the
-                // comparer does not return sex for (parent, child).
+                // Negative for (right, left), and otherwise toward its left child. It stops once the
+                // comparer does not return Positive for (parent, child).
                 int childIndex = parentIndex * 2 + 1;
                 if (childIndex > lastIndex)
                 {
                     break;
                 }
                 int rightChildIndex = childIndex + 1;
-                if (rightChildIndex <= lastIndex && Global.equals(_comparer.invoke(ArrayListExtensions.getItem(_data).get(rightChildIndex), ArrayListExtensions.getItem(_data).get(childIndex)), CompareResult.sew))
+                if (rightChildIndex <= lastIndex && Global.equals(_comparer.invoke(ArrayListExtensions.getItem(_data).get(rightChildIndex), ArrayListExtensions.getItem(_data).get(childIndex)), CompareResult.Negative))
                 {
                     childIndex = rightChildIndex;
                 }
-                if (!Global.equals(_comparer.invoke(ArrayListExtensions.getItem(_data).get(parentIndex), ArrayListExtensions.getItem(_data).get(childIndex)), CompareResult.sex))
+                if (!Global.equals(_comparer.invoke(ArrayListExtensions.getItem(_data).get(parentIndex), ArrayListExtensions.getItem(_data).get(childIndex)), CompareResult.Positive))
                 {
                     break;
                 }
@@ -114,12 +114,12 @@ namespace valmebex.mitavik
         public virtual bool exists(object item)
         {
             // Linear scan over every stored item. A match means the comparer returned
-            // CompareResult.sev, which can differ from equals.
+            // CompareResult.Equal, which can differ from equals.
             java.util.Iterator iterator = _data.iterator();
             while (iterator.hasNext())
             {
                 object current = iterator.next();
-                if (Global.equals(_comparer.invoke(current, item), CompareResult.sev))
+                if (Global.equals(_comparer.invoke(current, item), CompareResult.Equal))
                 {
                     return true;
                 }
@@ -132,7 +132,7 @@ namespace valmebex.mitavik
         public virtual bool isConsistent()
         {
             // An empty queue counts as consistent. Otherwise every parent is compared with each
-            // child that exists, and any result of sex fails the check.
+            // child that exists, and any result of Positive fails the check.
             if (ArrayListExtensions.getCount(_data) != 0)
             {
                 int lastIndex = ArrayListExtensions.getCount(_data) - 1;
@@ -140,11 +140,11 @@ namespace valmebex.mitavik
                 {
                     int leftChildIndex = 2 * i + 1;
                     int rightChildIndex = 2 * i + 2;
-                    if (leftChildIndex <= lastIndex && Global.equals(_comparer.invoke(ArrayListExtensions.getItem(_data).get(i), ArrayListExtensions.getItem(_data).get(leftChildIndex)), CompareResult.sex))
+                    if (leftChildIndex <= lastIndex && Global.equals(_comparer.invoke(ArrayListExtensions.getItem(_data).get(i), ArrayListExtensions.getItem(_data).get(leftChildIndex)), CompareResult.Positive))
                     {
                         return false;
                     }
-                    if (rightChildIndex <= lastIndex && Global.equals(_comparer.invoke(ArrayListExtensions.getItem(_data).get(i), ArrayListExtensions.getItem(_data).get(rightChildIndex)), CompareResult.sex))
+                    if (rightChildIndex <= lastIndex && Global.equals(_comparer.invoke(ArrayListExtensions.getItem(_data).get(i), ArrayListExtensions.getItem(_data).get(rightChildIndex)), CompareResult.Positive))
                     {
                         return false;
                     }

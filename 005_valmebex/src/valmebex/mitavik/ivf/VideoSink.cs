@@ -299,12 +299,12 @@ namespace valmebex.mitavik {
             }
             long dif = v1 - v2;
             if (dif > 0) {
-                return valmebex.mitavik.CompareResult.sex;
+                return valmebex.mitavik.CompareResult.Positive;
             }
             else if (dif < 0) {
-                return valmebex.mitavik.CompareResult.sew;
+                return valmebex.mitavik.CompareResult.Negative;
             }
-            return valmebex.mitavik.CompareResult.sev;
+            return valmebex.mitavik.CompareResult.Equal;
         }
         
         static JitterBuffer() {
