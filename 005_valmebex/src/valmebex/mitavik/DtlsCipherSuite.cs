@@ -13,15 +13,6 @@ namespace valmebex.mitavik
     public sealed class DtlsCipherSuite : global::java.lang.Enum
     {
         // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly DtlsCipherSuite snu = new DtlsCipherSuite("snu", 9, 10);
-        public static readonly DtlsCipherSuite snv = new DtlsCipherSuite("snv", 10, 11);
-        public static readonly DtlsCipherSuite snw = new DtlsCipherSuite("snw", 11, 12);
-        public static readonly DtlsCipherSuite snx = new DtlsCipherSuite("snx", 12, 13);
-        public static readonly DtlsCipherSuite sny = new DtlsCipherSuite("sny", 13, 14);
-        public static readonly DtlsCipherSuite snz = new DtlsCipherSuite("snz", 14, 15);
-        public static readonly DtlsCipherSuite soa = new DtlsCipherSuite("soa", 15, 16);
-        public static readonly DtlsCipherSuite soc = new DtlsCipherSuite("soc", 16, 17);
-        public static readonly DtlsCipherSuite sod = new DtlsCipherSuite("sod", 17, 18);
         public static readonly DtlsCipherSuite TLS_DHE_RSA_WITH_AES_128_CBC_SHA = new DtlsCipherSuite("TLS_DHE_RSA_WITH_AES_128_CBC_SHA", 18, 19);
         public static readonly DtlsCipherSuite TLS_DHE_RSA_WITH_AES_128_CBC_SHA256 = new DtlsCipherSuite("TLS_DHE_RSA_WITH_AES_128_CBC_SHA256", 19, 20);
         public static readonly DtlsCipherSuite TLS_DHE_RSA_WITH_AES_128_GCM_SHA256 = new DtlsCipherSuite("TLS_DHE_RSA_WITH_AES_128_GCM_SHA256", 20, 21);

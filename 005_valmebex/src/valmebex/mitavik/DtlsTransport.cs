@@ -993,8 +993,8 @@ namespace valmebex.mitavik
         /// </summary>
         static DtlsTransport()
         {
-            __rsaCipherSuites = new DtlsCipherSuite[] {DtlsCipherSuite.snu, DtlsCipherSuite.snv, DtlsCipherSuite.snx, DtlsCipherSuite.sny, DtlsCipherSuite.soa, DtlsCipherSuite.soc};
-            __ecdsaCipherSuites = new DtlsCipherSuite[] {DtlsCipherSuite.snw, DtlsCipherSuite.snz, DtlsCipherSuite.sod};
+            __rsaCipherSuites = new DtlsCipherSuite[] {DtlsCipherSuite.RsaAes128Sha, DtlsCipherSuite.EcdheRsaAes128Sha, DtlsCipherSuite.RsaAes128GcmSha256, DtlsCipherSuite.EcdheRsaAes128GcmSha256, DtlsCipherSuite.RsaAes128CbcSha256, DtlsCipherSuite.EcdheRsaAes128CbcSha256};
+            __ecdsaCipherSuites = new DtlsCipherSuite[] {DtlsCipherSuite.EcdheEcdsaAes128Sha, DtlsCipherSuite.EcdheEcdsaAes128GcmSha256, DtlsCipherSuite.EcdheEcdsaAes128CbcSha256};
         }
         
         
