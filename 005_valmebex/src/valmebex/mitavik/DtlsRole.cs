@@ -11,10 +11,6 @@ namespace valmebex.mitavik
 	[global::System.Serializable]
 	public sealed class DtlsRole : java.lang.Enum
 	{
-        // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly DtlsRole sop = new DtlsRole("sop", 3, 4);
-        public static readonly DtlsRole soq = new DtlsRole("soq", 4, 5);
-        public static readonly DtlsRole sor = new DtlsRole("sor", 5, 6);
 		[IKVM.Attributes.Modifiers(IKVM.Attributes.Modifiers.Public | IKVM.Attributes.Modifiers.Static | IKVM.Attributes.Modifiers.Final | IKVM.Attributes.Modifiers.Enum)]
 		internal static DtlsRole auto;
 		[IKVM.Attributes.Modifiers(IKVM.Attributes.Modifiers.Public | IKVM.Attributes.Modifiers.Static | IKVM.Attributes.Modifiers.Final | IKVM.Attributes.Modifiers.Enum)]

@@ -163,25 +163,25 @@ namespace valmebex.mitavik
                 }
                 setState(DtlsTransportState.Connecting);
                 __remoteParameters = remoteParameters;
-                // A local role of sop is resolved against the remote role and written back into
-                // the local parameters: remote sor gives local soq, remote soq gives local sor,
-                // and remote sop is rejected. Any other remote role leaves the local role at sop,
+                // A local role of Auto is resolved against the remote role and written back into
+                // the local parameters: remote Server gives local Client, remote Client gives local Server,
+                // and remote Auto is rejected. Any other remote role leaves the local role at Auto,
                 // which doDtls then rejects.
-                if (Global.equals(getLocalParameters().getRole(), DtlsRole.sop))
+                if (Global.equals(getLocalParameters().getRole(), DtlsRole.Auto))
                 {
-                    if (Global.equals(__remoteParameters.getRole(), DtlsRole.sor))
+                    if (Global.equals(__remoteParameters.getRole(), DtlsRole.Server))
                     {
-                        getLocalParameters().setRole(DtlsRole.soq);
+                        getLocalParameters().setRole(DtlsRole.Client);
                     }
                     else
                     {
-                        if (Global.equals(__remoteParameters.getRole(), DtlsRole.soq))
+                        if (Global.equals(__remoteParameters.getRole(), DtlsRole.Client))
                         {
-                            getLocalParameters().setRole(DtlsRole.sor);
+                            getLocalParameters().setRole(DtlsRole.Server);
                         }
                         else
                         {
-                            if (Global.equals(__remoteParameters.getRole(), DtlsRole.sop))
+                            if (Global.equals(__remoteParameters.getRole(), DtlsRole.Auto))
                             {
                                 java.lang.Exception exception1 = new java.lang.Exception(StringExtensions.format("Remote and Local clients assigned incompatible DTLS roles. Local is '{0}', Remote is '{1}'.", getLocalParameters().getRole().toString(), remoteParameters.getRole().toString()));
                                 throw new java.lang.RuntimeException(exception1);
@@ -191,9 +191,9 @@ namespace valmebex.mitavik
                 }
                 else
                 {
-                    // Fixed local roles clash only when both ends hold the same one, sor with sor
-                    // or soq with soq.
-                    if ((Global.equals(getLocalParameters().getRole(), DtlsRole.sor) && Global.equals(remoteParameters.getRole(), DtlsRole.sor)) || (Global.equals(getLocalParameters().getRole(), DtlsRole.soq) && Global.equals(remoteParameters.getRole(), DtlsRole.soq)))
+                    // Fixed local roles clash only when both ends hold the same one, Server with Server
+                    // or Client with Client.
+                    if ((Global.equals(getLocalParameters().getRole(), DtlsRole.Server) && Global.equals(remoteParameters.getRole(), DtlsRole.Server)) || (Global.equals(getLocalParameters().getRole(), DtlsRole.Client) && Global.equals(remoteParameters.getRole(), DtlsRole.Client)))
                     {
                         java.lang.Exception exception2 = new java.lang.Exception(StringExtensions.format("Remote and Local clients assigned incompatible DTLS roles. Local is '{0}', Remote is '{1}'.", getLocalParameters().getRole().toString(), remoteParameters.getRole().toString()));
                         throw new java.lang.RuntimeException(exception2);
@@ -368,7 +368,7 @@ namespace valmebex.mitavik
         
         /// <summary>
         /// Runs on the handshake thread started by start. The local role, already resolved there,
-        /// picks the engine: sor builds a DtlsServer and soq builds a DtlsClient. Keys, salts and
+        /// picks the engine: Server builds a DtlsServer and Client builds a DtlsClient. Keys, salts and
         /// the selected profile are read only after open returns without error. Any exception ends
         /// in Failed with error code stj.
         /// </summary>
@@ -388,7 +388,7 @@ namespace valmebex.mitavik
                         srtpProtectionProfiles[n] = getSrtpProtectionProfile(encryptionModes[n]);
                     }
                 }
-                if (Global.equals(getLocalParameters().getRole(), DtlsRole.sor))
+                if (Global.equals(getLocalParameters().getRole(), DtlsRole.Server))
                 {
                     // Only the server narrows the cipher suites to those that match its
                     // certificate's key type. The client offers __cipherSuites unchanged. Both
@@ -399,7 +399,7 @@ namespace valmebex.mitavik
                 }
                 else
                 {
-                    if (Global.equals(getLocalParameters().getRole(), DtlsRole.soq))
+                    if (Global.equals(getLocalParameters().getRole(), DtlsRole.Client))
                     {
                         DtlsClient dtlsClient = new DtlsClient(get_LocalCertificate(), __cipherSuites, __clientVersion, getRemoteParameters().getFingerprint(), srtpProtectionProfiles, null);
                         dtlsClient.setOnError(new ClientErrorDelegate(this));
@@ -642,7 +642,7 @@ namespace valmebex.mitavik
         public virtual DtlsParameters getLocalParameters()
         {
             // When none were set, parameters are built lazily with one SHA-256 fingerprint per
-            // local certificate, in certificate order. The role is sop, which start then resolves
+            // local certificate, in certificate order. The role is Auto, which start then resolves
             // against the peer's role.
             if (__localParameters == null)
             {
@@ -651,7 +651,7 @@ namespace valmebex.mitavik
                 {
                     localFingerprints[n] = (DtlsFingerprint)(__localCertificates[n].calculateFingerprint(Fingerprint.getSha256Algorithm()));
                 }
-                __localParameters = new DtlsParameters(DtlsRole.sop, localFingerprints);
+                __localParameters = new DtlsParameters(DtlsRole.Auto, localFingerprints);
             }
             return __localParameters;
         }
