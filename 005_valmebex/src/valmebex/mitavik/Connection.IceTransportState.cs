@@ -502,9 +502,9 @@ namespace valmebex.mitavik
                                 if (localCryptoAttr == null || remoteCryptoAttr == null)
                                 {
                                     // Missing crypto attributes are tolerated only when the
-                                    // stream's encryption mode is sqr. In that case RTP starts
+                                    // stream's encryption mode is Null. In that case RTP starts
                                     // with protection code 0 and no keys or salts.
-                                    if (!Global.equals(stream.getEncryptionMode(), EncryptionMode.sqr))
+                                    if (!Global.equals(stream.getEncryptionMode(), EncryptionMode.Null))
                                     {
                                         string missing = "";
                                         if (localCryptoAttr == null && remoteCryptoAttr == null)
@@ -539,8 +539,8 @@ namespace valmebex.mitavik
                                     EncryptionMode[] encModes = stream.getEncryptionModes();
                                     // Only the first entry of each crypto attribute list and of
                                     // the encryption mode list is used. With no modes listed, the
-                                    // protection code is derived from sqr.
-                                    EncryptionMode encMode = (encModes != null && encModes.Length > 0) ? encModes[0] : EncryptionMode.sqr;
+                                    // protection code is derived from Null.
+                                    EncryptionMode encMode = (encModes != null && encModes.Length > 0) ? encModes[0] : EncryptionMode.Null;
                                     int protectionCode = SrtpProtectionProfile.encryptionModeToProtectionProfileCode(encMode);
                                     startRtpTransport(stream, protectionCode, localKey, localSalt, remoteKey, remoteSalt);
                                 }

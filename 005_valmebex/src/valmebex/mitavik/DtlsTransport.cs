@@ -617,19 +617,19 @@ namespace valmebex.mitavik
         private static int getSrtpProtectionProfile(EncryptionMode encryptionMode)
         {
             string protectionProfileString = StringExtensions.empty;
-            if (Global.equals(encryptionMode, EncryptionMode.sqs))
+            if (Global.equals(encryptionMode, EncryptionMode.Aes128Strong))
             {
                 protectionProfileString = SrtpProtectionProfile.getAes128CmHmacSha180ProtectionProfileString();
             }
-            if (Global.equals(encryptionMode, EncryptionMode.sqt))
+            if (Global.equals(encryptionMode, EncryptionMode.Aes128Weak))
             {
                 protectionProfileString = SrtpProtectionProfile.getAes128CmHmacSha132ProtectionProfileString();
             }
-            if (Global.equals(encryptionMode, EncryptionMode.squ))
+            if (Global.equals(encryptionMode, EncryptionMode.NullStrong))
             {
                 protectionProfileString = SrtpProtectionProfile.getNullHmacSha180ProtectionProfileString();
             }
-            if (Global.equals(encryptionMode, EncryptionMode.sqv))
+            if (Global.equals(encryptionMode, EncryptionMode.NullWeak))
             {
                 protectionProfileString = SrtpProtectionProfile.getNullHmacSha132ProtectionProfileString();
             }

@@ -23,13 +23,6 @@ namespace valmebex.mitavik
         public static EncryptionMode getNullHmacSha132() => NullWeak;
         public static EncryptionMode getNone() => Null;
 
-        // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly EncryptionMode sqr = new EncryptionMode("sqr", 5, 6);
-        public static readonly EncryptionMode sqs = new EncryptionMode("sqs", 6, 7);
-        public static readonly EncryptionMode sqt = new EncryptionMode("sqt", 7, 8);
-        public static readonly EncryptionMode squ = new EncryptionMode("squ", 8, 9);
-        public static readonly EncryptionMode sqv = new EncryptionMode("sqv", 9, 10);
-
 		internal static EncryptionMode nullMode;
 
 		internal static EncryptionMode aes128StrongMode;
