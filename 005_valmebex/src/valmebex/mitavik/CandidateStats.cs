@@ -29,9 +29,9 @@ namespace valmebex.mitavik
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
         public CandidateStats()
         {
-            // Only the TURN protocol gets an explicit default. uay is neither of the two values
+            // Only the TURN protocol gets an explicit default. Unknown is neither of the two values
             // protocolTypeToString names, so an unset TURN protocol is written as "unknown".
-            this.__turnTransportProtocol = ProtocolType.uay;
+            this.__turnTransportProtocol = ProtocolType.Unknown;
         }
 
         protected internal override void deserializeProperties(
@@ -174,7 +174,7 @@ namespace valmebex.mitavik
                     JsonSerializer.serializeInteger(
                         new NullableInteger(this.getRelatedPort())));
             }
-            // Protocol and type are always written. Any protocol other than uav or uaw is written
+            // Protocol and type are always written. Any protocol other than Udp or Tcp is written
             // as "unknown".
             HashMapExtensions.set(
                 HashMapExtensions.getItem(jsonObject),
@@ -228,9 +228,9 @@ namespace valmebex.mitavik
         }
 
         /// <summary>
-        /// Maps "udp" to uav and "tcp" to uaw. Every other string maps to uay, and the match is
-        /// case-sensitive, so "UDP" also gives uay. This must stay the inverse of
-        /// protocolTypeToString: "unknown" reads as uay and writes back as "unknown".
+        /// Maps "udp" to Udp and "tcp" to Tcp. Every other string maps to Unknown, and the match is
+        /// case-sensitive, so "UDP" also gives Unknown. This must stay the inverse of
+        /// protocolTypeToString: "unknown" reads as Unknown and writes back as "unknown".
         /// </summary>
         private ProtocolType protocolTypeFromString(string protocolTypeString)
         {
@@ -238,13 +238,13 @@ namespace valmebex.mitavik
 
             if(vl_switch.Equals("udp"))
             {
-                return ProtocolType.uav;
+                return ProtocolType.Udp;
             }
             if(vl_switch.Equals("tcp"))
             {
-                return ProtocolType.uaw;
+                return ProtocolType.Tcp;
             }
-            return ProtocolType.uay;
+            return ProtocolType.Unknown;
         }
 
         internal virtual void setIPAddress(string value)
@@ -351,17 +351,17 @@ namespace valmebex.mitavik
         }
 
         /// <summary>
-        /// Inverse of protocolTypeFromString. uay and any other value give "unknown".
+        /// Inverse of protocolTypeFromString. Unknown and any other value give "unknown".
         /// </summary>
         private string protocolTypeToString(ProtocolType protocolType)
         {
             var vl_switch = protocolType;
 
-            if(vl_switch == ProtocolType.uav)
+            if(vl_switch == ProtocolType.Udp)
             {
                 return "udp";
             }
-            if(vl_switch == ProtocolType.uaw)
+            if(vl_switch == ProtocolType.Tcp)
             {
                 return "tcp";
             }

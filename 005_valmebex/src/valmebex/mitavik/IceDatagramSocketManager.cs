@@ -56,7 +56,7 @@ namespace valmebex.mitavik
 		public IceDatagramSocketManager(object lockObject, DatagramSocket socket, IceTransactionManager manager) : base(lockObject, manager)
 		{
             __orderedIPAddresses = new java.util.HashMap();
-			base.setProtocol(valmebex.mitavik.ProtocolType.uav);
+			base.setProtocol(valmebex.mitavik.ProtocolType.Udp);
 			if (socket == null)
 			{
 				throw new java.lang.RuntimeException(new java.lang.Exception("Socket cannot be null."));

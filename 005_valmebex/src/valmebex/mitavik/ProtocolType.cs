@@ -19,12 +19,6 @@ namespace valmebex.mitavik
     [Serializable]
     public sealed class ProtocolType : java.lang.Enum
     {
-        // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly ProtocolType uav = new ProtocolType("uav", 4, 5);
-        public static readonly ProtocolType uaw = new ProtocolType("uaw", 5, 6);
-        public static readonly ProtocolType uax = new ProtocolType("uax", 6, 7);
-        public static readonly ProtocolType uay = new ProtocolType("uay", 7, 8);
-
         [Modifiers(Modifiers.Public | Modifiers.Final | Modifiers.Static)]
         internal static ProtocolType udp;
 

@@ -43,11 +43,11 @@ namespace valmebex.mitavik
 
 		private string getKey(ProtocolType type, int port)
 		{
-			// uax is folded into uaw, so both protocols share one port space and binding a port
+			// Tls is folded into Tcp, so both protocols share one port space and binding a port
 			// for one blocks it for the other.
-			if (Global.equals(type, ProtocolType.uax))
+			if (Global.equals(type, ProtocolType.Tls))
 			{
-				type = ProtocolType.uaw;
+				type = ProtocolType.Tcp;
 			}
 			return StringExtensions.format("{0}-{1}", type.toString(), IntegerExtensions.toString(java.lang.Integer.valueOf(port)));
 		}
@@ -135,9 +135,9 @@ namespace valmebex.mitavik
 
 		protected internal override bool doProcessSend(VirtualPacket packet)
 		{
-			// Connect packets and uav traffic go to the queue keyed with a null remote and port 0.
+			// Connect packets and Udp traffic go to the queue keyed with a null remote and port 0.
 			// All other packets go to the queue for their exact sender.
-			if (Global.equals(packet.getType(), VirtualPacketType.Connect) || Global.equals(packet.getProtocolType(), ProtocolType.uav))
+			if (Global.equals(packet.getType(), VirtualPacketType.Connect) || Global.equals(packet.getProtocolType(), ProtocolType.Udp))
 			{
 				this.getReceivePort(packet.getDestinationPort(), null, 0, packet.getProtocolType()).send(packet);
 			}

@@ -58,7 +58,7 @@ namespace valmebex.mitavik
             verifyBound();
             // No peer is known before the handshake, so a null address and port 0 are passed
             // instead of a remote endpoint.
-            VirtualPacket packet = _virtualAdapter.receive(getLocalPort(), null, 0, ProtocolType.uaw, timeout, VirtualPacketType.Connect);
+            VirtualPacket packet = _virtualAdapter.receive(getLocalPort(), null, 0, ProtocolType.Tcp, timeout, VirtualPacketType.Connect);
             if (packet == null)
             {
                 return null;
@@ -73,7 +73,7 @@ namespace valmebex.mitavik
             }
             VirtualPacket virtualPacket = new VirtualPacket();
             virtualPacket.setType(VirtualPacketType.ConnectAck);
-            virtualPacket.setProtocolType(ProtocolType.uaw);
+            virtualPacket.setProtocolType(ProtocolType.Tcp);
             virtualPacket.setSourceIPAddress(getLocalIPAddress());
             virtualPacket.setSourcePort(getLocalPort());
             virtualPacket.setDestinationIPAddress(packet.getSourceIPAddress());
@@ -140,7 +140,7 @@ namespace valmebex.mitavik
             }
             Holder holder = new Holder(__localIPAddress);
             IntegerHolder integerHolder = new IntegerHolder(__localPort);
-            int bound = (_virtualAdapter.bind(ProtocolType.uaw, ipAddress, port, addressInUse, holder, integerHolder) ? 1 : 0);
+            int bound = (_virtualAdapter.bind(ProtocolType.Tcp, ipAddress, port, addressInUse, holder, integerHolder) ? 1 : 0);
             __localIPAddress = (string)holder.getValue();
             __localPort = integerHolder.getValue();
             return bound != 0;
@@ -199,7 +199,7 @@ namespace valmebex.mitavik
         {
             if (__acceptSocket == null)
             {
-                _virtualAdapter.unbind(ProtocolType.uaw, __localPort);
+                _virtualAdapter.unbind(ProtocolType.Tcp, __localPort);
             }
             __isClosed = true;
         }
@@ -219,7 +219,7 @@ namespace valmebex.mitavik
             verifyBound();
             VirtualPacket virtualPacket = new VirtualPacket();
             virtualPacket.setType(VirtualPacketType.Connect);
-            virtualPacket.setProtocolType(ProtocolType.uaw);
+            virtualPacket.setProtocolType(ProtocolType.Tcp);
             virtualPacket.setSourceIPAddress(getLocalIPAddress());
             virtualPacket.setSourcePort(getLocalPort());
             // The hostname is carried only for secure sockets, which matches the hostname check in
@@ -234,7 +234,7 @@ namespace valmebex.mitavik
             // The ConnectAck is awaited only from the target address and port. The remote fields
             // are set only after it arrives, so verifyConnected keeps rejecting send and receive
             // until the handshake completes.
-            if (_virtualAdapter.receive(getLocalPort(), ipAddress, port, ProtocolType.uaw, timeout, VirtualPacketType.ConnectAck) == null)
+            if (_virtualAdapter.receive(getLocalPort(), ipAddress, port, ProtocolType.Tcp, timeout, VirtualPacketType.ConnectAck) == null)
             {
                 return false;
             }
@@ -322,14 +322,14 @@ namespace valmebex.mitavik
         {
             verifyBound();
             verifyConnected();
-            VirtualPacket packet = _virtualAdapter.receive(getLocalPort(), getRemoteIPAddress(), getRemotePort(), ProtocolType.uaw, timeout, VirtualPacketType.Data);
+            VirtualPacket packet = _virtualAdapter.receive(getLocalPort(), getRemoteIPAddress(), getRemotePort(), ProtocolType.Tcp, timeout, VirtualPacketType.Data);
             // Every received Data packet is acknowledged at once. Without this, the sender's
             // blocking send would wait until its timeout and report failure.
             if (packet != null)
             {
                 VirtualPacket virtualPacket = new VirtualPacket();
                 virtualPacket.setType(VirtualPacketType.DataAck);
-                virtualPacket.setProtocolType(ProtocolType.uaw);
+                virtualPacket.setProtocolType(ProtocolType.Tcp);
                 virtualPacket.setSourceIPAddress(getLocalIPAddress());
                 virtualPacket.setSourcePort(getLocalPort());
                 virtualPacket.setDestinationIPAddress(getRemoteIPAddress());
@@ -394,7 +394,7 @@ namespace valmebex.mitavik
             verifyConnected();
             VirtualPacket virtualPacket = new VirtualPacket();
             virtualPacket.setType(VirtualPacketType.Data);
-            virtualPacket.setProtocolType(ProtocolType.uaw);
+            virtualPacket.setProtocolType(ProtocolType.Tcp);
             virtualPacket.setSourceIPAddress(getLocalIPAddress());
             virtualPacket.setSourcePort(getLocalPort());
             virtualPacket.setDestinationIPAddress(getRemoteIPAddress());
@@ -407,7 +407,7 @@ namespace valmebex.mitavik
             }
             // Send waits for the peer's DataAck, which the peer's receive emits. So true means the
             // peer has received the packet, not only that the adapter took it.
-            if (_virtualAdapter.receive(getLocalPort(), getRemoteIPAddress(), getRemotePort(), ProtocolType.uaw, timeout, VirtualPacketType.DataAck) == null)
+            if (_virtualAdapter.receive(getLocalPort(), getRemoteIPAddress(), getRemotePort(), ProtocolType.Tcp, timeout, VirtualPacketType.DataAck) == null)
             {
                 return false;
             }

@@ -6,7 +6,7 @@ namespace valmebex.mitavik
 {
     /// <summary>
     /// Datagram socket over a VirtualAdapter instead of the network. Every bind, send, receive and
-    /// unbind goes through the adapter with ProtocolType.uav.
+    /// unbind goes through the adapter with ProtocolType.Udp.
     /// </summary>
     internal class VirtualUdpSocket : DatagramSocket
     {
@@ -57,7 +57,7 @@ namespace valmebex.mitavik
             // copied back into the fields whether or not the bind succeeds.
             Holder localIPAddressHolder = new Holder(__localIPAddress);
             var localPortHolder = new IntegerHolder(__localPort);
-            int result = (this._virtualAdapter.bind(ProtocolType.uav, ipAddress, port, addressInUse, localIPAddressHolder, localPortHolder) ? 1 : 0);
+            int result = (this._virtualAdapter.bind(ProtocolType.Udp, ipAddress, port, addressInUse, localIPAddressHolder, localPortHolder) ? 1 : 0);
             __localIPAddress = (string)localIPAddressHolder.getValue();
             __localPort = localPortHolder.getValue();
             return result != 0;
@@ -99,7 +99,7 @@ namespace valmebex.mitavik
             // Binds lazily: an unbound socket is bound to a null address and port 0 before it
             // receives. Only Data packets addressed to the local port are returned.
             this.verifyBound();
-            return this._virtualAdapter.receive(this.getLocalPort(), null, 0, ProtocolType.uav, timeout, VirtualPacketType.Data);
+            return this._virtualAdapter.receive(this.getLocalPort(), null, 0, ProtocolType.Udp, timeout, VirtualPacketType.Data);
         }
         [LineNumberTable(new byte[]
 		{
@@ -230,7 +230,7 @@ namespace valmebex.mitavik
         {
             // The port is released before the socket is marked closed. A pending receive that then
             // returns null is reported as closed, not as timed out.
-            this._virtualAdapter.unbind(ProtocolType.uav, this.__localPort);
+            this._virtualAdapter.unbind(ProtocolType.Udp, this.__localPort);
             this.__isClosed = true;
         }
         [LineNumberTable(73)]
@@ -284,7 +284,7 @@ namespace valmebex.mitavik
             // The delay is taken from the current send delay, so a later setSendDelay does not
             // affect packets already sent.
             VirtualPacket virtualPacket = new VirtualPacket(this.getSendDelay());
-            virtualPacket.setProtocolType(ProtocolType.uav);
+            virtualPacket.setProtocolType(ProtocolType.Udp);
             virtualPacket.setSourceIPAddress(this.getLocalIPAddress());
             virtualPacket.setSourcePort(this.getLocalPort());
             virtualPacket.setDestinationIPAddress(ipAddress);
