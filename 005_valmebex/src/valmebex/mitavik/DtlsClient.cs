@@ -550,9 +550,9 @@ namespace valmebex.mitavik
 
         public override ProtocolVersion getClientVersion()
         {
-            // Any version other than Rv1 asks for DTLS 1.2. With a minimum of 1.0, the server may
+            // Any version other than Dtls10 asks for DTLS 1.2. With a minimum of 1.0, the server may
             // still pick 1.0.
-            if (this.version == DtlsProtocolVersion.getRv1())
+            if (this.version == DtlsProtocolVersion.Dtls10)
             {
                 return ProtocolVersion.DTLSv10;
             }

@@ -11,14 +11,6 @@ namespace valmebex.mitavik
 	[global::System.Serializable]
 	public sealed class DtlsProtocolVersion : java.lang.Enum
 	{
-        // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly DtlsProtocolVersion Rv1 = new DtlsProtocolVersion("Rv1", 2, 3);
-
-        public static DtlsProtocolVersion getRv1()
-        {
-            return Rv1;
-        }
-
 		[IKVM.Attributes.Modifiers(IKVM.Attributes.Modifiers.Public | IKVM.Attributes.Modifiers.Static | IKVM.Attributes.Modifiers.Final | IKVM.Attributes.Modifiers.Enum)]
 		internal static DtlsProtocolVersion dtls10;
 		[IKVM.Attributes.Modifiers(IKVM.Attributes.Modifiers.Public | IKVM.Attributes.Modifiers.Static | IKVM.Attributes.Modifiers.Final | IKVM.Attributes.Modifiers.Enum)]
