@@ -49,15 +49,15 @@ namespace valmebex.mitavik
                 Error error = buildStreamTransports();
                 if (error != null)
                 {
-                    if (!Global.equals(getState(), ConnectionState.skz) && !Global.equals(getState(), ConnectionState.sky))
+                    if (!Global.equals(getState(), ConnectionState.Closed) && !Global.equals(getState(), ConnectionState.Closing))
                     {
-                        // The log and the move to skx happen only if the transition to skw
-                        // succeeds, and false is returned either way. In skz or sky the error is
+                        // The log and the move to Failed happen only if the transition to Failing
+                        // succeeds, and false is returned either way. In Closed or Closing the error is
                         // not acted on here.
-                        if (setState(ConnectionState.skw, error))
+                        if (setState(ConnectionState.Failing, error))
                         {
                             __log.error(StringExtensions.format("Connection: internal transports could not be initialised: {0}", error.getDescription()));
-                            setState(ConnectionState.skx);
+                            setState(ConnectionState.Failed);
                         }
                         return false;
                     }
@@ -71,12 +71,12 @@ namespace valmebex.mitavik
                     error = commenceGathering(cTransport);
                     if (error != null)
                     {
-                        if (!Global.equals(getState(), ConnectionState.skz) && !Global.equals(getState(), ConnectionState.sky))
+                        if (!Global.equals(getState(), ConnectionState.Closed) && !Global.equals(getState(), ConnectionState.Closing))
                         {
-                            if (setState(ConnectionState.skw, error))
+                            if (setState(ConnectionState.Failing, error))
                             {
                                 __log.error(StringExtensions.format("Cannot start gathering: {0}", error.getDescription()));
-                                setState(ConnectionState.skx);
+                                setState(ConnectionState.Failed);
                             }
                             return false;
                         }
@@ -602,10 +602,10 @@ namespace valmebex.mitavik
         {
             lock (_connectionLock)
             {
-                // Only this check runs under the lock; the handling below runs outside it. In skz,
-                // skw or skx the change is ignored and false is returned. Otherwise true is
+                // Only this check runs under the lock; the handling below runs outside it. In Closed,
+                // Failing or Failed the change is ignored and false is returned. Otherwise true is
                 // returned even when the new state is neither Stopped nor Failed.
-                if (Global.equals(getState(), ConnectionState.skz) || Global.equals(getState(), ConnectionState.skw) || Global.equals(getState(), ConnectionState.skx))
+                if (Global.equals(getState(), ConnectionState.Closed) || Global.equals(getState(), ConnectionState.Failing) || Global.equals(getState(), ConnectionState.Failed))
                     return false;
             }
 

@@ -34,10 +34,6 @@ namespace valmebex.mitavik
         public static readonly ConnectionState Terminated = new ConnectionState("Terminated", 23, 24);
         public static readonly ConnectionState TerminatingNotifyingPeer = new ConnectionState("TerminatingNotifyingPeer", 24, 25);
         public static readonly ConnectionState UpdatingRemoteDescription = new ConnectionState("UpdatingRemoteDescription", 25, 26);
-        public static readonly ConnectionState skw = new ConnectionState("skw", 26, 27);
-        public static readonly ConnectionState skx = new ConnectionState("skx", 27, 28);
-        public static readonly ConnectionState sky = new ConnectionState("sky", 28, 29);
-        public static readonly ConnectionState skz = new ConnectionState("skz", 29, 30);
         [Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
         internal static readonly ConnectionState newState;
 
