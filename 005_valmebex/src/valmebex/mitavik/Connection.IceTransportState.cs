@@ -377,32 +377,32 @@ namespace valmebex.mitavik
             }
 
             // Branches are tested in this order. With no transports every flag stays set and the
-            // result is szg. All Connected gives szi and all Closed gives szm. Any Failed
+            // result is New. All Connected gives Connected and all Closed gives Closed. Any Failed
             // transport outranks Checking and Disconnected ones. A mix of New and Connected
             // matches no branch and leaves the state unchanged.
             if (allNew != 0)
             {
-                setIceConnectionState(IceConnectionState.szg);
+                setIceConnectionState(IceConnectionState.New);
             }
             else if (allCompleted != 0)
             {
-                setIceConnectionState(IceConnectionState.szi);
+                setIceConnectionState(IceConnectionState.Connected);
             }
             else if (allClosed != 0)
             {
-                setIceConnectionState(IceConnectionState.szm);
+                setIceConnectionState(IceConnectionState.Closed);
             }
             else if (hasFailed != 0)
             {
-                setIceConnectionState(IceConnectionState.szk);
+                setIceConnectionState(IceConnectionState.Failed);
             }
             else if (hasConnected != 0)
             {
-                setIceConnectionState(IceConnectionState.szh);
+                setIceConnectionState(IceConnectionState.Checking);
             }
             else if (hasDisconnected != 0)
             {
-                setIceConnectionState(IceConnectionState.szl);
+                setIceConnectionState(IceConnectionState.Disconnected);
             }
         }
 

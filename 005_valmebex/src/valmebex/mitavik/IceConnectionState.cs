@@ -15,13 +15,6 @@ namespace valmebex.mitavik
     Signature ("Ljava/lang/Enum<Lfm/mitavik/IceConnectionState;>;")]
 public sealed class IceConnectionState : java.lang.Enum
 	{
-        // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly IceConnectionState szg = new IceConnectionState("szg", 7, 8);
-        public static readonly IceConnectionState szh = new IceConnectionState("szh", 8, 9);
-        public static readonly IceConnectionState szi = new IceConnectionState("szi", 9, 10);
-        public static readonly IceConnectionState szk = new IceConnectionState("szk", 10, 11);
-        public static readonly IceConnectionState szl = new IceConnectionState("szl", 11, 12);
-        public static readonly IceConnectionState szm = new IceConnectionState("szm", 12, 13);
 		[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
 		internal static IceConnectionState newState;
 		[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
