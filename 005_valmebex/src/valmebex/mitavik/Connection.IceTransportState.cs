@@ -250,47 +250,47 @@ namespace valmebex.mitavik
             while (i.hasNext())
             {
                 IceGatherer gatherer = (IceGatherer)i.next();
-                if (Global.equals(gatherer.getState(), IceGatheringState.tci))
+                if (Global.equals(gatherer.getState(), IceGatheringState.New))
                 {
                     allCompleted = 0;
                     allClosed = 0;
                 } 
-                else if (Global.equals(gatherer.getState(), IceGatheringState.tcj))
+                else if (Global.equals(gatherer.getState(), IceGatheringState.Gathering))
                 {
                     allNew = 0;
                     hasNew = 1;
                     allCompleted = 0;
                     allClosed = 0;
                 }
-                else if (Global.equals(gatherer.getState(), IceGatheringState.tck))
+                else if (Global.equals(gatherer.getState(), IceGatheringState.Complete))
                 {
                     allNew = 0;
                     allClosed = 0;
                 }
-                else if (Global.equals(gatherer.getState(), IceGatheringState.tcl) || Global.equals(gatherer.getState(), IceGatheringState.tcm) || Global.equals(gatherer.getState(), IceGatheringState.tcn))
+                else if (Global.equals(gatherer.getState(), IceGatheringState.Closing) || Global.equals(gatherer.getState(), IceGatheringState.Closed) || Global.equals(gatherer.getState(), IceGatheringState.Failed))
                 {
                     allNew = 0;
                 }
             }
             // Branches are tested in this order. With no gatherers every flag stays set and allNew
-            // wins, giving tci. Gatherers in tcl, tcm or tcn count as both completed and closed:
-            // if all are in those states the result is tcm, while one tck among them gives tck. A
-            // mix of tci and tck matches no branch and leaves the gathering state unchanged.
+            // wins, giving New. Gatherers in Closing, Closed or Failed count as both completed and closed:
+            // if all are in those states the result is Closed, while one Complete among them gives Complete. A
+            // mix of New and Complete matches no branch and leaves the gathering state unchanged.
             if (allNew != 0)
             {
-                setGatheringState(IceGatheringState.tci);
+                setGatheringState(IceGatheringState.New);
             }
             else if (hasNew != 0)
             {
-                setGatheringState(IceGatheringState.tcj);
+                setGatheringState(IceGatheringState.Gathering);
             }
             else if (allCompleted != 0 && allClosed == 0)
             {
-                setGatheringState(IceGatheringState.tck);
+                setGatheringState(IceGatheringState.Complete);
             }
             else if (allClosed != 0)
             {
-                setGatheringState(IceGatheringState.tcm);
+                setGatheringState(IceGatheringState.Closed);
             }
         }
 

@@ -65,20 +65,20 @@ namespace valmebex.mitavik
 		}
 		
 		/// <summary>
-		/// Sends nothing while the state is tcm, tcl, tcn or tci, or when remote or buffer is null.
+		/// Sends nothing while the state is Closed, Closing, Failed or New, or when remote or buffer is null.
 		/// After turnPreProcess, the returned buffer and address are sent, and the socket is
-		/// checked again first. Any failure moves the manager to tcn.
+		/// checked again first. Any failure moves the manager to Failed.
 		/// </summary>
 		protected internal override void sendApplicationData(DataBuffer buffer, IceCandidate remote, TransportAddress turnRelay)
 		{
-			if (!Global.equals(base.getState(), IceGatheringState.tcm) && !Global.equals(base.getState(), IceGatheringState.tcl) && !Global.equals(base.getState(), IceGatheringState.tcn))
+			if (!Global.equals(base.getState(), IceGatheringState.Closed) && !Global.equals(base.getState(), IceGatheringState.Closing) && !Global.equals(base.getState(), IceGatheringState.Failed))
 			{
-				if (!Global.equals(base.getState(), IceGatheringState.tci) && remote != null && buffer != null)
+				if (!Global.equals(base.getState(), IceGatheringState.New) && remote != null && buffer != null)
 				{
 					if (getSocketIsClosed())
 					{
 						base.setError(new Error(ErrorCode.sri, new java.lang.Exception("Could not send application data: socket is closed.")));
-						base.setState(IceGatheringState.tcn);
+						base.setState(IceGatheringState.Failed);
 					}
 					else
 					{
@@ -94,7 +94,7 @@ namespace valmebex.mitavik
 							if (getSocket().getIsClosed())
 							{
 								base.setError(new Error(ErrorCode.sri, new java.lang.Exception("Could not send application data: socket is not open.")));
-								base.setState(IceGatheringState.tcn);
+								base.setState(IceGatheringState.Failed);
 							}
 							else
 							{
@@ -114,7 +114,7 @@ namespace valmebex.mitavik
 								Log.debug("Could not send on socket.", x);
 							}
 							base.setError(new Error(ErrorCode.srg, x));
-							base.setState(IceGatheringState.tcn);
+							base.setState(IceGatheringState.Failed);
 						}
 					}
 				}
@@ -122,7 +122,7 @@ namespace valmebex.mitavik
 		}
 		
 		/// <summary>
-		/// Stores the options before taking the lock. Starting again while in tcj or tck throws.
+		/// Stores the options before taking the lock. Starting again while in Gathering or Complete throws.
 		/// The lock is released by hand before doListen, so the receive is armed outside it; the
 		/// _unlock flag stops the finally block from releasing twice.
 		/// </summary>
@@ -134,7 +134,7 @@ namespace valmebex.mitavik
 			bool _unlock = false;
 			try
 			{
-				if (Global.equals(base.getState(), IceGatheringState.tcj) || Global.equals(base.getState(), IceGatheringState.tck))
+				if (Global.equals(base.getState(), IceGatheringState.Gathering) || Global.equals(base.getState(), IceGatheringState.Complete))
 				{
 					string txt = StringExtensions.format("Could not start Datagram Socket Manager {1}: it is in {0} state.", base.getState().toString(), base.getId());
 					Log.debug(txt);
@@ -171,7 +171,7 @@ namespace valmebex.mitavik
 							base.raiseLocalCandidate(candidate);
 						}
 					}
-					base.setState(IceGatheringState.tck);
+					base.setState(IceGatheringState.Complete);
 				}
 				catch (System.Exception ex)
 				{
@@ -205,7 +205,7 @@ namespace valmebex.mitavik
 		
 		/// <summary>
 		/// Runs only when no request is still gathering. If any local candidate exists, the error
-		/// is dropped and tcj becomes tck. The manager fails with tcn only when gathering produced
+		/// is dropped and Gathering becomes Complete. The manager fails with Failed only when gathering produced
 		/// nothing.
 		/// </summary>
 		private void finaliseGathering(Error err)
@@ -216,15 +216,15 @@ namespace valmebex.mitavik
 				{
 					lock (base.getLock())
 					{
-						if (Global.equals(base.getState(), IceGatheringState.tcj))
+						if (Global.equals(base.getState(), IceGatheringState.Gathering))
 						{
-							base.setState(IceGatheringState.tck);
+							base.setState(IceGatheringState.Complete);
 						}
 					}
 					return;
 				}
 				base.setError(err);
-				base.setState(IceGatheringState.tcn);
+				base.setState(IceGatheringState.Failed);
 			}
 		}
 		
@@ -335,8 +335,8 @@ namespace valmebex.mitavik
 
 		/// <summary>
 		/// A receive failure is terminal. The manager leaves the transaction manager, closes the
-		/// socket and does not re-arm the receive. It records srh and tcn unless the state is
-		/// already tcm or tcl.
+		/// socket and does not re-arm the receive. It records srh and Failed unless the state is
+		/// already Closed or Closing.
 		/// </summary>
 		private void listenReceiveFailure(java.lang.Exception ex)
 		{
@@ -344,10 +344,10 @@ namespace valmebex.mitavik
 			{
 				this._transactionManager.remove(this);
 				closeSocket();
-				if (!Global.equals(base.getState(), IceGatheringState.tcm) && !Global.equals(base.getState(), IceGatheringState.tcl))
+				if (!Global.equals(base.getState(), IceGatheringState.Closed) && !Global.equals(base.getState(), IceGatheringState.Closing))
 				{
 					base.setError(new Error(ErrorCode.srh, ex));
-					base.setState(IceGatheringState.tcn);
+					base.setState(IceGatheringState.Failed);
 				}
 			}
 		}
@@ -697,7 +697,7 @@ namespace valmebex.mitavik
 		
 		/// <summary>
 		/// On a failed dispatch, the request's failure callback is invoked, or the error is logged
-		/// when there is none, and the manager moves to tcn. In state tcm, failures are ignored.
+		/// when there is none, and the manager moves to Failed. In state Closed, failures are ignored.
 		/// </summary>
 		private void sendStunMessage(IceSendMessageArgs context)
 		{
@@ -705,7 +705,7 @@ namespace valmebex.mitavik
 			Holder e = new Holder(null);
 			bool dispatched = tryDispatchStunMessage(context, e);
 			error = (Error)e.getValue();
-			if (!dispatched && !Global.equals(base.getState(), IceGatheringState.tcm))
+			if (!dispatched && !Global.equals(base.getState(), IceGatheringState.Closed))
 			{
 				IAction1 onFailure = context.getOnFailure();
 				if (onFailure != null)
@@ -722,7 +722,7 @@ namespace valmebex.mitavik
 					Log.error(StringExtensions.format("Unable to send request: {0}", error.getDescription()));
 				}
 				base.setError(error);
-				base.setState(IceGatheringState.tcn);
+				base.setState(IceGatheringState.Failed);
 			}
 		}
 		
@@ -871,8 +871,8 @@ namespace valmebex.mitavik
 		}
 		
 		/// <summary>
-		/// Returns without any state change when the server lists no IPs. Called in state tcm, it
-		/// logs and returns. States other than tci, tck and tcm continue without a state change.
+		/// Returns without any state change when the server lists no IPs. Called in state Closed, it
+		/// logs and returns. States other than New, Complete and Closed continue without a state change.
 		/// </summary>
 		public virtual void gatherLocalNonHostCandidates(IceServer server, IceGatherPolicy policy)
 		{
@@ -893,11 +893,11 @@ namespace valmebex.mitavik
 						HashMapExtensions.set(HashMapExtensions.getItem(__orderedIPAddresses), iPAddresses[i], iPAddresses[i + 1]);
 					}
 				}
-				if (Global.equals(base.getState(), IceGatheringState.tci) || Global.equals(base.getState(), IceGatheringState.tck))
+				if (Global.equals(base.getState(), IceGatheringState.New) || Global.equals(base.getState(), IceGatheringState.Complete))
 				{
-					base.setState(IceGatheringState.tcj);
+					base.setState(IceGatheringState.Gathering);
 				}
-				else if (Global.equals(base.getState(), IceGatheringState.tcm))
+				else if (Global.equals(base.getState(), IceGatheringState.Closed))
 				{
 					Log.error("Datagram socket manager in closed state when attempting to gather local candidates");
 					return;
@@ -913,14 +913,14 @@ namespace valmebex.mitavik
 				this.gatherLocalNonHostCandidatesForAddress(base.getServer().getIPAddress(), server, raiseStun);
 			}
 			// If nothing is in progress (for example the address types did not match), gathering
-			// completes at once by moving tcj to tck.
+			// completes at once by moving Gathering to Complete.
 			if (!base.getIsGathering())
 			{
 				lock (base.getLock())
 				{
-					if (Global.equals(base.getState(), IceGatheringState.tcj))
+					if (Global.equals(base.getState(), IceGatheringState.Gathering))
 					{
-						base.setState(IceGatheringState.tck);
+						base.setState(IceGatheringState.Complete);
 					}
 				}
 			}
@@ -928,7 +928,7 @@ namespace valmebex.mitavik
 		
 		/// <summary>
 		/// With no open socket, the manager unregisters from the transaction manager and moves to
-		/// tcm, unless it is already in tcm or tcn.
+		/// Closed, unless it is already in Closed or Failed.
 		/// </summary>
 		private void doListen()
 		{
@@ -941,9 +941,9 @@ namespace valmebex.mitavik
 			this._transactionManager.remove(this);
 			lock (base.getLock())
 			{
-				if (!Global.equals(base.getState(), IceGatheringState.tcm) && !Global.equals(base.getState(), IceGatheringState.tcn))
+				if (!Global.equals(base.getState(), IceGatheringState.Closed) && !Global.equals(base.getState(), IceGatheringState.Failed))
 				{
-					base.setState(IceGatheringState.tcm);
+					base.setState(IceGatheringState.Closed);
 				}
 			}
 		}
@@ -987,7 +987,7 @@ namespace valmebex.mitavik
 						if (!found)
 						{
 							Log.error(StringExtensions.format("Could not find local server relayed candidate matching incoming binding request for remote IP {0} and relay server {1}:{2}.", transportAddress.getIPAddress(), remoteIPAddress, IntegerExtensions.toString(java.lang.Integer.valueOf(remotePort))));
-							if (!Global.equals(base.getState(), IceGatheringState.tcm) && !Global.equals(base.getState(), IceGatheringState.tcn))
+							if (!Global.equals(base.getState(), IceGatheringState.Closed) && !Global.equals(base.getState(), IceGatheringState.Failed))
 							{
 								doListen();
 							}
@@ -1015,7 +1015,7 @@ namespace valmebex.mitavik
 					if (!found)
 					{
 						Log.error(StringExtensions.format("Could not find local server relayed candidate matching incoming binding request for remote IP {0} and relay server {1}:{2}.", transportAddress.getIPAddress(), remoteIPAddress, IntegerExtensions.toString(java.lang.Integer.valueOf(remotePort))));
-						if (!Global.equals(base.getState(), IceGatheringState.tcm) && !Global.equals(base.getState(), IceGatheringState.tcn))
+						if (!Global.equals(base.getState(), IceGatheringState.Closed) && !Global.equals(base.getState(), IceGatheringState.Failed))
 						{
 							doListen();
 						}
@@ -1029,8 +1029,8 @@ namespace valmebex.mitavik
 				}
 			}
 			// Only one receive is outstanding at a time; the next one is armed here unless the
-			// state is tcm or tcn.
-			if (!Global.equals(base.getState(), IceGatheringState.tcm) && !Global.equals(base.getState(), IceGatheringState.tcn))
+			// state is Closed or Failed.
+			if (!Global.equals(base.getState(), IceGatheringState.Closed) && !Global.equals(base.getState(), IceGatheringState.Failed))
 			{
 				doListen();
 			}

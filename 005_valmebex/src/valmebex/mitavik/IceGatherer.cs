@@ -349,12 +349,12 @@ namespace valmebex.mitavik
                 foreach (IceSocketManager manager in __socketManagers.toArray())
                 {
                     IceGatheringState s = manager.getState();
-                    if (Global.equals(s, IceGatheringState.tcn) || Global.equals(s, IceGatheringState.Failed) || Global.equals(s, IceGatheringState.tcm) || Global.equals(s, IceGatheringState.Closed))
+                    if (Global.equals(s, IceGatheringState.Failed) || Global.equals(s, IceGatheringState.Closed))
                     {
                         continue;
                     }
                     up++;
-                    if (Global.equals(s, IceGatheringState.tcj) || Global.equals(s, IceGatheringState.tci) || Global.equals(s, IceGatheringState.Gathering))
+                    if (Global.equals(s, IceGatheringState.New) || Global.equals(s, IceGatheringState.Gathering))
                     {
                         gathering++;
                     }

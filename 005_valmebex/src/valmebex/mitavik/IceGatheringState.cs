@@ -12,12 +12,6 @@ namespace valmebex.mitavik
     public sealed class IceGatheringState : java.lang.Enum
     {
         // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly IceGatheringState tci = new IceGatheringState("tci", 6, 7);
-        public static readonly IceGatheringState tcj = new IceGatheringState("tcj", 7, 8);
-        public static readonly IceGatheringState tck = new IceGatheringState("tck", 8, 9);
-        public static readonly IceGatheringState tcl = new IceGatheringState("tcl", 9, 10);
-        public static readonly IceGatheringState tcm = new IceGatheringState("tcm", 10, 11);
-        public static readonly IceGatheringState tcn = new IceGatheringState("tcn", 11, 12);
         public static readonly IceGatheringState Initial = new IceGatheringState("Initial", 12, 13);
         public static readonly IceGatheringState Started = new IceGatheringState("Started", 13, 14);
         public static readonly IceGatheringState Gathered = new IceGatheringState("Gathered", 14, 15);
