@@ -89,7 +89,7 @@ namespace Mitavik.Tests
         {
             IceGatherer Gatherer(object l, Scheduler s)
             {
-                var options = new IceGatherOptions(IceGatherPolicy.tcq, null, new IcePortRange(0, 0));
+                var options = new IceGatherOptions(IceGatherPolicy.All, null, new IcePortRange(0, 0));
                 options.setPrivateIPAddresses(new[] { "127.0.0.1" });
                 return new IceGatherer(l, s, options);
             }

@@ -143,7 +143,7 @@ namespace valmebex.mitavik
 				}
 				try
 				{
-					// The host candidate is always stored, but it is raised only under policy tcq.
+					// The host candidate is always stored, but it is raised only under policy All.
 					string id = IceCandidate.generateLocalCandidateFoundation(CandidateType.sea, getSocket().getLocalIPAddress(), null, base.getProtocol());
 					IceCandidate hostCandidate = new IceCandidate(base.getLock(), id, base.getProtocol(), getSocket().getLocalIPAddress(), getSocket().getLocalPort(), CandidateType.sea);
 					hostCandidate.setAdapterSpeed(getSocket().getAdapterSpeed());
@@ -151,13 +151,13 @@ namespace valmebex.mitavik
 					hostCandidate.setDispatchApplicationData(new SendApplicationDataDelegate(this));
 					hostCandidate.setDiscoverProtocol(base.getProtocol());
 					setLocalHostCandidate(hostCandidate);
-					if (Global.equals(base.getGatherOptions().getPolicy(), IceGatherPolicy.tcq))
+					if (Global.equals(base.getGatherOptions().getPolicy(), IceGatherPolicy.All))
 					{
 						base.raiseLocalCandidate(hostCandidate);
 					}
 					// Configured public IPs become reflexive candidates that use the host port and
-					// have the host candidate as base. Policy tcs skips them.
-					if (options.getPublicIPAddresses() != null && !Global.equals(base.getGatherOptions().getPolicy(), IceGatherPolicy.tcs))
+					// have the host candidate as base. Policy Relay skips them.
+					if (options.getPublicIPAddresses() != null && !Global.equals(base.getGatherOptions().getPolicy(), IceGatherPolicy.Relay))
 					{
 						string[] publicIPAddresses = options.getPublicIPAddresses();
 						int count = publicIPAddresses.Length;
@@ -904,8 +904,8 @@ namespace valmebex.mitavik
 				}
 			}
 			
-			// Server reflexive candidates are wanted only under policies tcq and tcr.
-			bool raiseStun = Global.equals(policy, IceGatherPolicy.tcq) || Global.equals(policy, IceGatherPolicy.tcr);
+			// Server reflexive candidates are wanted only under policies All and NoHost.
+			bool raiseStun = Global.equals(policy, IceGatherPolicy.All) || Global.equals(policy, IceGatherPolicy.NoHost);
 			// Only the server's single IP address is contacted first; the IP list only supplies
 			// fallbacks.
 			if (base.getServer().getIPAddress() != null)

@@ -11,9 +11,6 @@ namespace valmebex.mitavik
     public sealed class IceGatherPolicy : java.lang.Enum
     {
         // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly IceGatherPolicy tcq = new IceGatherPolicy("tcq", 3, 4);
-        public static readonly IceGatherPolicy tcr = new IceGatherPolicy("tcr", 4, 5);
-        public static readonly IceGatherPolicy tcs = new IceGatherPolicy("tcs", 5, 6);
         public static readonly IceGatherPolicy Once = new IceGatherPolicy("Once", 6, 7);
 
         public static IceGatherPolicy getOnce()
