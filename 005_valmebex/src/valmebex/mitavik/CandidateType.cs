@@ -13,9 +13,6 @@ namespace valmebex.mitavik
     public sealed class CandidateType : global::java.lang.Enum
     {
         // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly CandidateType sea = new CandidateType("sea", 5, 6);
-        public static readonly CandidateType seb = new CandidateType("seb", 6, 7);
-        public static readonly CandidateType sed = new CandidateType("sed", 7, 8);
         public static readonly CandidateType Prflx = new CandidateType("Prflx", 8, 9);
         internal static CandidateType host;
 

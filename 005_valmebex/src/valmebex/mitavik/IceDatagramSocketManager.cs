@@ -144,8 +144,8 @@ namespace valmebex.mitavik
 				try
 				{
 					// The host candidate is always stored, but it is raised only under policy All.
-					string id = IceCandidate.generateLocalCandidateFoundation(CandidateType.sea, getSocket().getLocalIPAddress(), null, base.getProtocol());
-					IceCandidate hostCandidate = new IceCandidate(base.getLock(), id, base.getProtocol(), getSocket().getLocalIPAddress(), getSocket().getLocalPort(), CandidateType.sea);
+					string id = IceCandidate.generateLocalCandidateFoundation(CandidateType.Host, getSocket().getLocalIPAddress(), null, base.getProtocol());
+					IceCandidate hostCandidate = new IceCandidate(base.getLock(), id, base.getProtocol(), getSocket().getLocalIPAddress(), getSocket().getLocalPort(), CandidateType.Host);
 					hostCandidate.setAdapterSpeed(getSocket().getAdapterSpeed());
 					hostCandidate.setDispatchStunMessage(new SendStunMessageDelegate(this));
 					hostCandidate.setDispatchApplicationData(new SendApplicationDataDelegate(this));
@@ -164,8 +164,8 @@ namespace valmebex.mitavik
 						for (int i = 0; i < count; i++)
 						{
 							string publicIPAddress = publicIPAddresses[i];
-							string id2 = IceCandidate.generateLocalCandidateFoundation(CandidateType.seb, publicIPAddress, null, base.getProtocol());
-							IceLocalReflexiveCandidate candidate = new IceLocalReflexiveCandidate(base.getLock(), id2, base.getProtocol(), publicIPAddress, hostCandidate.getPort(), CandidateType.seb, hostCandidate.getIPAddress(), hostCandidate.getPort());
+							string id2 = IceCandidate.generateLocalCandidateFoundation(CandidateType.ServerReflexive, publicIPAddress, null, base.getProtocol());
+							IceLocalReflexiveCandidate candidate = new IceLocalReflexiveCandidate(base.getLock(), id2, base.getProtocol(), publicIPAddress, hostCandidate.getPort(), CandidateType.ServerReflexive, hostCandidate.getIPAddress(), hostCandidate.getPort());
 							candidate.setDiscoverProtocol(base.getProtocol());
 							candidate.setLocalHostBaseCandidate(hostCandidate);
 							base.raiseLocalCandidate(candidate);
@@ -475,7 +475,7 @@ namespace valmebex.mitavik
 						{
 							xorRelayedAddress.setIPAddress(successArgs.getRemoteAddress().getIPAddress());
 						}
-						string id = IceCandidate.generateLocalCandidateFoundation(CandidateType.sed, xorRelayedAddress.getIPAddress(), successArgs.getRemoteAddress(), base.getProtocol());
+						string id = IceCandidate.generateLocalCandidateFoundation(CandidateType.Relayed, xorRelayedAddress.getIPAddress(), successArgs.getRemoteAddress(), base.getProtocol());
 						IceLocalRelayedCandidate icelocalRelayedCandidate = new IceLocalRelayedCandidate(base.getLock(), id, base.getProtocol(), xorRelayedAddress.getIPAddress(), xorRelayedAddress.getPort(), xorMappedAddress.getIPAddress(), xorMappedAddress.getPort(), lifetime.getLifetime(), relayUsername, relayPassword, relayNonce, relayRealm, sendRequestArgs.getAddress(), _transactionManager, base.getGatherOptions().getStunRequestTimeout());
 						icelocalRelayedCandidate.setAdapterSpeed(getSocket().getAdapterSpeed());
 						icelocalRelayedCandidate.setDispatchStunMessage(new SendStunMessageDelegate(this));
@@ -510,8 +510,8 @@ namespace valmebex.mitavik
 				{
 					try
 					{
-						string id2 = IceCandidate.generateLocalCandidateFoundation(CandidateType.seb, getLocalHostCandidate().getIPAddress(), successArgs.getRemoteAddress(), base.getProtocol());
-						IceLocalReflexiveCandidate candidate = new IceLocalReflexiveCandidate(base.getLock(), id2, base.getProtocol(), mappedIPAddress, mappedPort, CandidateType.seb, getSocket().getLocalIPAddress(), getSocket().getLocalPort());
+						string id2 = IceCandidate.generateLocalCandidateFoundation(CandidateType.ServerReflexive, getLocalHostCandidate().getIPAddress(), successArgs.getRemoteAddress(), base.getProtocol());
+						IceLocalReflexiveCandidate candidate = new IceLocalReflexiveCandidate(base.getLock(), id2, base.getProtocol(), mappedIPAddress, mappedPort, CandidateType.ServerReflexive, getSocket().getLocalIPAddress(), getSocket().getLocalPort());
 						candidate.setAdapterSpeed(getSocket().getAdapterSpeed());
 						candidate.setDispatchStunMessage(new SendStunMessageDelegate(this));
 						candidate.setDiscoverProtocol(base.getProtocol());

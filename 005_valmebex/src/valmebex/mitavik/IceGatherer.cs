@@ -83,7 +83,7 @@ namespace valmebex.mitavik
             IceCandidate[] candidates = getLocalCandidates();
             foreach (IceCandidate candidate in candidates)
             {
-                if (Global.equals(candidate.getType(), CandidateType.Host) || Global.equals(candidate.getType(), CandidateType.sea))
+                if (Global.equals(candidate.getType(), CandidateType.Host))
                 {
                     return candidate;
                 }
