@@ -23,15 +23,10 @@ namespace valmebex.mitavik
         public static readonly CandidatePairState Discovered = new CandidatePairState("Discovered", 9, 10);
         public static readonly CandidatePairState Processing = new CandidatePairState("Processing", 10, 11);
         public static readonly CandidatePairState WaitingForRelayPermissionToSendStun = new CandidatePairState("WaitingForRelayPermissionToSendStun", 11, 12);
-        public static readonly CandidatePairState sdr = new CandidatePairState("sdr", 12, 13);
-        public static readonly CandidatePairState sds = new CandidatePairState("sds", 13, 14);
-        public static readonly CandidatePairState sdt = new CandidatePairState("sdt", 14, 15);
-        public static readonly CandidatePairState sdu = new CandidatePairState("sdu", 15, 16);
-        public static readonly CandidatePairState sdv = new CandidatePairState("sdv", 16, 17);
         public static readonly CandidatePairState sdw = new CandidatePairState("sdw", 17, 18);
         public static readonly CandidatePairState sdx = new CandidatePairState("sdx", 18, 19);
 
-        private static readonly CandidatePairState[] _values = new CandidatePairState[] { New, Frozen, Waiting, InProgress, Succeeded, Failed, Cancelled, Stopped, Inactive, Discovered, Processing, WaitingForRelayPermissionToSendStun, sdr, sds, sdt, sdu, sdv, sdw, sdx };
+        private static readonly CandidatePairState[] _values = new CandidatePairState[] { New, Frozen, Waiting, InProgress, Succeeded, Failed, Cancelled, Stopped, Inactive, Discovered, Processing, WaitingForRelayPermissionToSendStun, sdw, sdx };
         private static readonly Map lookup;
         private readonly int value;
 

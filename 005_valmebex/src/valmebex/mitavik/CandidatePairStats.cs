@@ -50,7 +50,7 @@ namespace valmebex.mitavik
         private string _remoteCandidateId;
 
         /// <summary>
-        /// Any string not listed here, including null, falls back to sdr, the same result as "new".
+        /// Any string not listed here, including null, falls back to New, the same result as "new".
         /// A malformed or future state value therefore reads back as "new" rather than failing.
         /// Keep these strings identical to those in stateToString so that states round-trip.
         /// </summary>
@@ -59,21 +59,21 @@ namespace valmebex.mitavik
             switch (stateString)
             {
                 case "new":
-                    return CandidatePairState.sdr;
+                    return CandidatePairState.New;
                 case "waiting":
-                    return CandidatePairState.sds;
+                    return CandidatePairState.Waiting;
                 case "inProgress":
-                    return CandidatePairState.sdt;
+                    return CandidatePairState.InProgress;
                 case "succeeded":
-                    return CandidatePairState.sdu;
+                    return CandidatePairState.Succeeded;
                 case "failed":
-                    return CandidatePairState.sdv;
+                    return CandidatePairState.Failed;
                 case "closed":
                     return CandidatePairState.sdw;
                 case "connectivityLost":
                     return CandidatePairState.sdx;
             }
-            return CandidatePairState.sdr;
+            return CandidatePairState.New;
         }
 
         public virtual CandidatePairState getState()
@@ -94,23 +94,23 @@ namespace valmebex.mitavik
         /// </summary>
         private string stateToString(CandidatePairState state)
         {
-            if (state == CandidatePairState.sdr)
+            if (state == CandidatePairState.New)
             {
                 return "new";
             }
-            if (state == CandidatePairState.sds)
+            if (state == CandidatePairState.Waiting)
             {
                 return "waiting";
             }
-            if (state == CandidatePairState.sdt)
+            if (state == CandidatePairState.InProgress)
             {
                 return "inProgress";
             }
-            if (state == CandidatePairState.sdu)
+            if (state == CandidatePairState.Succeeded)
             {
                 return "succeeded";
             }
-            if (state == CandidatePairState.sdv)
+            if (state == CandidatePairState.Failed)
             {
                 return "failed";
             }

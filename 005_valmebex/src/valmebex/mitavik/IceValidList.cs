@@ -116,7 +116,7 @@ namespace valmebex.mitavik
 						break;
 					}
 					IceCandidatePair iceCandidatePair = (IceCandidatePair)iterator.next();
-					if (iceCandidatePair.getNominated() && Global.equals((object)iceCandidatePair.getState(), (object)CandidatePairState.sdu))
+					if (iceCandidatePair.getNominated() && Global.equals((object)iceCandidatePair.getState(), (object)CandidatePairState.Succeeded))
 					{
 						// The first match is the highest-priority one because the list is kept in
 						// descending order.
@@ -174,7 +174,7 @@ namespace valmebex.mitavik
             // Filters a snapshot taken under the lock. The filter itself runs without the lock, so
             // pair states may change meanwhile.
             return (from icp in this.getCandidatePairs()
-                    where icp.getNominated() && Global.@equals((object)icp.getState(), (object)CandidatePairState.sdu)
+                    where icp.getNominated() && Global.@equals((object)icp.getState(), (object)CandidatePairState.Succeeded)
                     select icp).Any();
         }
 
@@ -194,7 +194,7 @@ namespace valmebex.mitavik
 						break;
 					}
 					iceCandidatePair = (IceCandidatePair)iterator.next();
-					if (Global.equals((object)iceCandidatePair.getState(), (object)CandidatePairState.sdv) || Global.equals((object)iceCandidatePair.getState(), (object)CandidatePairState.sdw))
+					if (Global.equals((object)iceCandidatePair.getState(), (object)CandidatePairState.Failed) || Global.equals((object)iceCandidatePair.getState(), (object)CandidatePairState.sdw))
 					{
 						purged.add((object)iceCandidatePair);
 					}
