@@ -49,15 +49,15 @@ namespace valmebex.mitavik
                 Error error = buildStreamTransports();
                 if (error != null)
                 {
-                    if (!Global.equals(getState(), ConnectionState.skz) && !Global.equals(getState(), ConnectionState.sky))
+                    if (!Global.equals(getState(), ConnectionState.Closed) && !Global.equals(getState(), ConnectionState.Closing))
                     {
-                        // The log and the move to skx happen only if the transition to skw
-                        // succeeds, and false is returned either way. In skz or sky the error is
+                        // The log and the move to Failed happen only if the transition to Failing
+                        // succeeds, and false is returned either way. In Closed or Closing the error is
                         // not acted on here.
-                        if (setState(ConnectionState.skw, error))
+                        if (setState(ConnectionState.Failing, error))
                         {
                             __log.error(StringExtensions.format("Connection: internal transports could not be initialised: {0}", error.getDescription()));
-                            setState(ConnectionState.skx);
+                            setState(ConnectionState.Failed);
                         }
                         return false;
                     }
@@ -71,12 +71,12 @@ namespace valmebex.mitavik
                     error = commenceGathering(cTransport);
                     if (error != null)
                     {
-                        if (!Global.equals(getState(), ConnectionState.skz) && !Global.equals(getState(), ConnectionState.sky))
+                        if (!Global.equals(getState(), ConnectionState.Closed) && !Global.equals(getState(), ConnectionState.Closing))
                         {
-                            if (setState(ConnectionState.skw, error))
+                            if (setState(ConnectionState.Failing, error))
                             {
                                 __log.error(StringExtensions.format("Cannot start gathering: {0}", error.getDescription()));
-                                setState(ConnectionState.skx);
+                                setState(ConnectionState.Failed);
                             }
                             return false;
                         }
@@ -250,47 +250,47 @@ namespace valmebex.mitavik
             while (i.hasNext())
             {
                 IceGatherer gatherer = (IceGatherer)i.next();
-                if (Global.equals(gatherer.getState(), IceGatheringState.tci))
+                if (Global.equals(gatherer.getState(), IceGatheringState.New))
                 {
                     allCompleted = 0;
                     allClosed = 0;
                 } 
-                else if (Global.equals(gatherer.getState(), IceGatheringState.tcj))
+                else if (Global.equals(gatherer.getState(), IceGatheringState.Gathering))
                 {
                     allNew = 0;
                     hasNew = 1;
                     allCompleted = 0;
                     allClosed = 0;
                 }
-                else if (Global.equals(gatherer.getState(), IceGatheringState.tck))
+                else if (Global.equals(gatherer.getState(), IceGatheringState.Complete))
                 {
                     allNew = 0;
                     allClosed = 0;
                 }
-                else if (Global.equals(gatherer.getState(), IceGatheringState.tcl) || Global.equals(gatherer.getState(), IceGatheringState.tcm) || Global.equals(gatherer.getState(), IceGatheringState.tcn))
+                else if (Global.equals(gatherer.getState(), IceGatheringState.Closing) || Global.equals(gatherer.getState(), IceGatheringState.Closed) || Global.equals(gatherer.getState(), IceGatheringState.Failed))
                 {
                     allNew = 0;
                 }
             }
             // Branches are tested in this order. With no gatherers every flag stays set and allNew
-            // wins, giving tci. Gatherers in tcl, tcm or tcn count as both completed and closed:
-            // if all are in those states the result is tcm, while one tck among them gives tck. A
-            // mix of tci and tck matches no branch and leaves the gathering state unchanged.
+            // wins, giving New. Gatherers in Closing, Closed or Failed count as both completed and closed:
+            // if all are in those states the result is Closed, while one Complete among them gives Complete. A
+            // mix of New and Complete matches no branch and leaves the gathering state unchanged.
             if (allNew != 0)
             {
-                setGatheringState(IceGatheringState.tci);
+                setGatheringState(IceGatheringState.New);
             }
             else if (hasNew != 0)
             {
-                setGatheringState(IceGatheringState.tcj);
+                setGatheringState(IceGatheringState.Gathering);
             }
             else if (allCompleted != 0 && allClosed == 0)
             {
-                setGatheringState(IceGatheringState.tck);
+                setGatheringState(IceGatheringState.Complete);
             }
             else if (allClosed != 0)
             {
-                setGatheringState(IceGatheringState.tcm);
+                setGatheringState(IceGatheringState.Closed);
             }
         }
 
@@ -377,32 +377,32 @@ namespace valmebex.mitavik
             }
 
             // Branches are tested in this order. With no transports every flag stays set and the
-            // result is szg. All Connected gives szi and all Closed gives szm. Any Failed
+            // result is New. All Connected gives Connected and all Closed gives Closed. Any Failed
             // transport outranks Checking and Disconnected ones. A mix of New and Connected
             // matches no branch and leaves the state unchanged.
             if (allNew != 0)
             {
-                setIceConnectionState(IceConnectionState.szg);
+                setIceConnectionState(IceConnectionState.New);
             }
             else if (allCompleted != 0)
             {
-                setIceConnectionState(IceConnectionState.szi);
+                setIceConnectionState(IceConnectionState.Connected);
             }
             else if (allClosed != 0)
             {
-                setIceConnectionState(IceConnectionState.szm);
+                setIceConnectionState(IceConnectionState.Closed);
             }
             else if (hasFailed != 0)
             {
-                setIceConnectionState(IceConnectionState.szk);
+                setIceConnectionState(IceConnectionState.Failed);
             }
             else if (hasConnected != 0)
             {
-                setIceConnectionState(IceConnectionState.szh);
+                setIceConnectionState(IceConnectionState.Checking);
             }
             else if (hasDisconnected != 0)
             {
-                setIceConnectionState(IceConnectionState.szl);
+                setIceConnectionState(IceConnectionState.Disconnected);
             }
         }
 
@@ -602,10 +602,10 @@ namespace valmebex.mitavik
         {
             lock (_connectionLock)
             {
-                // Only this check runs under the lock; the handling below runs outside it. In skz,
-                // skw or skx the change is ignored and false is returned. Otherwise true is
+                // Only this check runs under the lock; the handling below runs outside it. In Closed,
+                // Failing or Failed the change is ignored and false is returned. Otherwise true is
                 // returned even when the new state is neither Stopped nor Failed.
-                if (Global.equals(getState(), ConnectionState.skz) || Global.equals(getState(), ConnectionState.skw) || Global.equals(getState(), ConnectionState.skx))
+                if (Global.equals(getState(), ConnectionState.Closed) || Global.equals(getState(), ConnectionState.Failing) || Global.equals(getState(), ConnectionState.Failed))
                     return false;
             }
 
