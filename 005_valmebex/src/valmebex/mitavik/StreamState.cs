@@ -9,16 +9,6 @@ namespace valmebex.mitavik
     [Serializable]
     public sealed class StreamState : java.lang.Enum
     {
-        // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly StreamState uqz = new StreamState("uqz", 8, 9);
-        public static readonly StreamState urb = new StreamState("urb", 9, 10);
-        public static readonly StreamState urc = new StreamState("urc", 10, 11);
-        public static readonly StreamState urd = new StreamState("urd", 11, 12);
-        public static readonly StreamState ure = new StreamState("ure", 12, 13);
-        public static readonly StreamState urf = new StreamState("urf", 13, 14);
-        public static readonly StreamState urg = new StreamState("urg", 14, 15);
-        public static readonly StreamState urh = new StreamState("urh", 15, 16);
-
         private static StreamState newState;
         private static StreamState initializingState;
         private static StreamState connectingState;

@@ -11,28 +11,29 @@ using System.ComponentModel;
     {
         
         /// <summary>
-        /// Starts in uqz. ure can be reached from every state except urf, urh and ure itself. urf
-        /// can be reached only from ure, and urh only from urg. Neither urf nor urh has any
-        /// outgoing transition. Only the pairs added here are allowed transitions.
+        /// Starts in New. Failing can be reached from every state except Failed, Closed and
+        /// Failing itself. Failed can be reached only from Failing, and Closed only from Closing.
+        /// Neither Failed nor Closed has any outgoing transition. Only the pairs added here are
+        /// allowed transitions.
         /// </summary>
         [LineNumberTable(new byte[] { 159, 136, 130, 110, 113, 113, 113, 113, 113, 113, 113, 113, 113, 113, 113, 113, 113, 115 })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public StreamStateMachine() : base(StreamState.uqz)
+        public StreamStateMachine() : base(StreamState.New)
         {
-            this.addTransition(StreamState.uqz, StreamState.urb);
-            this.addTransition(StreamState.uqz, StreamState.ure);
-            this.addTransition(StreamState.uqz, StreamState.urg);
-            this.addTransition(StreamState.urb, StreamState.urc);
-            this.addTransition(StreamState.urb, StreamState.ure);
-            this.addTransition(StreamState.urb, StreamState.urg);
-            this.addTransition(StreamState.urc, StreamState.urd);
-            this.addTransition(StreamState.urc, StreamState.ure);
-            this.addTransition(StreamState.urc, StreamState.urg);
-            this.addTransition(StreamState.urd, StreamState.ure);
-            this.addTransition(StreamState.urd, StreamState.urg);
-            this.addTransition(StreamState.urg, StreamState.ure);
-            this.addTransition(StreamState.urg, StreamState.urh);
-            this.addTransition(StreamState.ure, StreamState.urf);
+            this.addTransition(StreamState.New, StreamState.Initializing);
+            this.addTransition(StreamState.New, StreamState.Failing);
+            this.addTransition(StreamState.New, StreamState.Closing);
+            this.addTransition(StreamState.Initializing, StreamState.Connecting);
+            this.addTransition(StreamState.Initializing, StreamState.Failing);
+            this.addTransition(StreamState.Initializing, StreamState.Closing);
+            this.addTransition(StreamState.Connecting, StreamState.Connected);
+            this.addTransition(StreamState.Connecting, StreamState.Failing);
+            this.addTransition(StreamState.Connecting, StreamState.Closing);
+            this.addTransition(StreamState.Connected, StreamState.Failing);
+            this.addTransition(StreamState.Connected, StreamState.Closing);
+            this.addTransition(StreamState.Closing, StreamState.Failing);
+            this.addTransition(StreamState.Closing, StreamState.Closed);
+            this.addTransition(StreamState.Failing, StreamState.Failed);
         }
 
         [LineNumberTable(51)]
