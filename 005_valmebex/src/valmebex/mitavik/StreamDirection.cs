@@ -12,7 +12,6 @@ namespace valmebex.mitavik
     public sealed class StreamDirection : global::java.lang.Enum
     {
         // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly StreamDirection uqv = new StreamDirection("uqv", 5, 6);
         public static readonly StreamDirection None = new StreamDirection("None", 6, 7);
 
         // The getter form callers use for the constants below.

@@ -372,7 +372,7 @@ namespace valmebex.mitavik.sdp {
 		}
 		
 		public override StreamDirection getStreamDirection() {
-			return StreamDirection.uqv;
+			return StreamDirection.Inactive;
 		}
 	}
 	
