@@ -98,7 +98,7 @@ namespace valmebex.mitavik
             /// RuntimeException is thrown.
             /// </summary>
             public AudioStream(global::valmebex.mitavik.IAudioOutput[] inputs, global::valmebex.mitavik.IAudioInput[] outputs)
-                : base(global::valmebex.mitavik.StreamType.urm, new valmebex.mitavik.JitterConfig())
+                : base(global::valmebex.mitavik.StreamType.Audio, new valmebex.mitavik.JitterConfig())
             {
                 // Listener lists and DTMF maps are created before the sources and sinks are
                 // attached and before initializeDtmf, which fills the maps.

@@ -4,7 +4,7 @@ namespace valmebex.mitavik
 {
     /// <summary>
     /// Synchronize queue for audio frames. raiseFrame is an action that takes an AudioFrame, and it
-    /// is passed to the base together with StreamType.urm.
+    /// is passed to the base together with StreamType.Audio.
     /// </summary>
     [global::IKVM.Attributes.Signature("Lfm/mitavik/SynchronizeQueue<Lfm/mitavik/AudioBuffer;Lfm/mitavik/AudioBufferCollection;Lfm/mitavik/AudioFormat;Lfm/mitavik/AudioFrame;>;")]
     internal class AudioSynchronizeQueue : global::valmebex.mitavik.SynchronizeQueue
@@ -25,7 +25,7 @@ namespace valmebex.mitavik
 			98,
 			111
 		})]
-        public AudioSynchronizeQueue(global::valmebex.mitavik.IAction1 raiseFrame) : base(global::valmebex.mitavik.StreamType.urm, raiseFrame)
+        public AudioSynchronizeQueue(global::valmebex.mitavik.IAction1 raiseFrame) : base(global::valmebex.mitavik.StreamType.Audio, raiseFrame)
         {
         }
 

@@ -11,7 +11,7 @@ namespace valmebex.mitavik
     {
         /// <summary>
         /// Nothing is logged for a null transport. The stream label falls back to "Undefined" for
-        /// types other than urm, uro and urn.
+        /// types other than Audio, Application and Video.
         /// </summary>
         private void logIceTransportRtt(IceTransport iceTransport, StreamType type, bool primary)
         {
@@ -21,7 +21,7 @@ namespace valmebex.mitavik
                 int inboundRtt = iceTransport.getSmoothedRoundTripTime();
                 var iceTransportId = iceTransport.getId();
                 var priStatus = (priInt == 0) ? "secondary" : "primary";
-                var typeStatus = (Global.equals(type, StreamType.urm)) ? "Audio" : ((Global.equals(type, StreamType.uro)) ? "Data" : ((Global.equals(type, StreamType.urn)) ? "Video" : "Undefined"));
+                var typeStatus = (Global.equals(type, StreamType.Audio)) ? "Audio" : ((Global.equals(type, StreamType.Application)) ? "Data" : ((Global.equals(type, StreamType.Video)) ? "Video" : "Undefined"));
 
                 // A value of -1 is never logged, and the relay round trip is read only when the
                 // direct one is available.
@@ -101,7 +101,7 @@ namespace valmebex.mitavik
                     if (!s.getUseDtls())
                     {
                         __log.debug(StringExtensions.format("Dtls encryption is not supported for stream {0} of type {1}. Dtls transport will be disabled.",
-                            s.getId(), (Global.equals(s.getType(), StreamType.urm)) ? "Audio" : ((Global.equals(s.getType(), StreamType.urn)) ? "Video" : "Data")));
+                            s.getId(), (Global.equals(s.getType(), StreamType.Audio)) ? "Audio" : ((Global.equals(s.getType(), StreamType.Video)) ? "Video" : "Data")));
 
                         CoreTransport coreTransportRtp = s.getCoreTransportRtp();
                         CoreTransport coreTransportRtcp = s.getCoreTransportRtcp();
@@ -484,7 +484,7 @@ namespace valmebex.mitavik
                         Stream stream = (Stream)stream_iterator.next();
 
                         // start SRTP transport if the stream is using SRTP
-                        if (Global.equals(stream.getType(), StreamType.urm) || Global.equals(stream.getType(), StreamType.urn))
+                        if (Global.equals(stream.getType(), StreamType.Audio) || Global.equals(stream.getType(), StreamType.Video))
                         {
                             CoreTransport coreTransportRtp = stream.getCoreTransportRtp();
                             CoreTransport coreTransportRtcp = stream.getCoreTransportRtcp();
@@ -546,7 +546,7 @@ namespace valmebex.mitavik
                                 }
                             }
                         }
-                        else if (Global.equals(stream.getType(), StreamType.uro)) // must be using DTLS for data
+                        else if (Global.equals(stream.getType(), StreamType.Application)) // must be using DTLS for data
                         {
                             Error error = new Error(ErrorCode.stt, new java.lang.Exception(StringExtensions.format("Data streams must use DTLS, but no DTLS transport has been prepared.", stream.getType().toString())));
                             shutdownOnFailure(error, TransportType.DtlsTransport, StringExtensions.empty);

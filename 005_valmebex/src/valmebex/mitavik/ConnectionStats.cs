@@ -47,7 +47,7 @@ namespace valmebex.mitavik
         }), MethodImpl(MethodImplOptions.NoInlining)]
         public virtual MediaStreamStats[] getAudioStreams()
         {
-            // Only streams whose type equals StreamType.urm are kept. The result is an empty
+            // Only streams whose type equals StreamType.Audio are kept. The result is an empty
             // array, never null, when there are no media streams or no match.
             ArrayList arrayList = new ArrayList();
             MediaStreamStats[] mediaStreams = this.getMediaStreams();
@@ -56,7 +56,7 @@ namespace valmebex.mitavik
                 for (int i = 0; i < mediaStreams.Length; i++)
                 {
                     MediaStreamStats mediaStreamStats = mediaStreams[i];
-                    if (Global.equals(mediaStreamStats.getType(), StreamType.urm))
+                    if (Global.equals(mediaStreamStats.getType(), StreamType.Audio))
                         arrayList.add(mediaStreamStats);
                 }
             }
@@ -101,7 +101,7 @@ namespace valmebex.mitavik
         public virtual DataStreamStats getDataStream() => this._dataStream;
                 
         /// <summary>
-        /// Only streams whose type equals StreamType.urn are kept. The result is never null.
+        /// Only streams whose type equals StreamType.Video are kept. The result is never null.
         /// </summary>
         [LineNumberTable(new byte[]
         {
@@ -117,7 +117,7 @@ namespace valmebex.mitavik
                 for (int i = 0; i < mediaStreams.Length; i++)
                 {
                     MediaStreamStats mediaStreamStats = mediaStreams[i];
-                    if (Global.equals(mediaStreamStats.getType(), StreamType.urn))
+                    if (Global.equals(mediaStreamStats.getType(), StreamType.Video))
                         arrayList.add(mediaStreamStats);
                 }
             }

@@ -63,8 +63,8 @@ namespace valmebex.mitavik {
         /// Records where each stream kind sits in the offer, stopping at the first duplicate or
         /// unhandled kind and returning an Error of code stt rather than throwing. Slots found
         /// before the failing stream stay set. Slots are never cleared here, so a second pass over
-        /// the same offer without reset() reports a duplicate at its first urm, urn or uro stream.
-        /// An empty array returns null with every slot left at -1.
+        /// the same offer without reset() reports a duplicate at its first Audio, Video or
+        /// Application stream. An empty array returns null with every slot left at -1.
         /// </summary>
         internal virtual Error populateOffererStreamTypeIndexes(sdp.MediaDescription[] sdpMediaDescriptions) {
             for (int i = 0; i < ArrayExtensions.getLength((object[])sdpMediaDescriptions); i++)
@@ -73,7 +73,7 @@ namespace valmebex.mitavik {
                 StreamType streamType2 = streamType;
                 // Reference comparison is enough because each StreamType value is a single static
                 // instance.
-                if ((object)streamType2 == (object)StreamType.urm)
+                if ((object)streamType2 == (object)StreamType.Audio)
                 {
                     if (__offererAudioStreamIndex != -1)
                     {
@@ -81,7 +81,7 @@ namespace valmebex.mitavik {
                     }
                     this.__offererAudioStreamIndex = i;
                 }
-                else if ((object)streamType2 == (object)StreamType.urn)
+                else if ((object)streamType2 == (object)StreamType.Video)
                 {
                     if (__offererVideoStreamIndex != -1)
                     {
@@ -89,7 +89,7 @@ namespace valmebex.mitavik {
                     }
                     this.__offererVideoStreamIndex = i;
                 }
-                else if ((object)streamType2 != (object)StreamType.uro)
+                else if ((object)streamType2 != (object)StreamType.Application)
                 {
                     return new Error(ErrorCode.stt, new java.lang.Exception(StringExtensions.format("Sdp offer contains a stream of type {0}. Processing of such streams is not currently supported.", (object)streamType.toString())));
                 }
@@ -110,15 +110,15 @@ namespace valmebex.mitavik {
         /// populateOffererStreamTypeIndexes has found that kind.
         /// </summary>
         internal virtual int getOffererStreamMediaIndexForStreamType(StreamType type) {
-            if (Global.equals(type, StreamType.urm))
+            if (Global.equals(type, StreamType.Audio))
             {
                 return __offererAudioStreamIndex;
             }
-            if (Global.equals(type, StreamType.urn))
+            if (Global.equals(type, StreamType.Video))
             {
                 return __offererVideoStreamIndex;
             }
-            if (Global.equals(type, StreamType.uro))
+            if (Global.equals(type, StreamType.Application))
             {
                 return __offererDataStreamIndex;
             }

@@ -8,11 +8,6 @@ namespace valmebex.mitavik
     [Serializable]
     public sealed class StreamType : java.lang.Enum
     {
-        // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly StreamType urm = new StreamType("urm", 5, 6);
-        public static readonly StreamType urn = new StreamType("urn", 6, 7);
-        public static readonly StreamType uro = new StreamType("uro", 7, 8);
-
         // The getter form callers use for the constants below.
         public static StreamType getAudio() => Audio;
         public static StreamType getVideo() => Video;
