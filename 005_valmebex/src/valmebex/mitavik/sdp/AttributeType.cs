@@ -521,14 +521,8 @@ namespace valmebex.mitavik.sdp {
 		public static AttributeType getConferenceType() => _conferenceTypeAttribute;
 
 		// Names the callers use that no constant above carries: each is a constant of its own.
-		public static readonly AttributeType uku = new AttributeType("uku", 37, 1000);
-		public static readonly AttributeType ulb = new AttributeType("ulb", 38, 1001);
-		public static readonly AttributeType ulc = new AttributeType("ulc", 39, 1002);
-		public static readonly AttributeType uld = new AttributeType("uld", 40, 1003);
-		public static readonly AttributeType uli = new AttributeType("uli", 41, 1004);
 		public static readonly AttributeType uls = new AttributeType("uls", 42, 1005);
 		public static readonly AttributeType ult = new AttributeType("ult", 43, 1006);
-		public static readonly AttributeType ulu = new AttributeType("ulu", 44, 1007);
 
 		/// <summary>
 		/// Returns the code given at construction, not the ordinal. For CryptoAttribute the two

@@ -961,7 +961,7 @@ namespace valmebex
 														})]
 				public virtual void updateSetupValue(string setupValue)
 				{
-					this.removeSessionAttribute(global::valmebex.mitavik.sdp.AttributeType.uli);
+					this.removeSessionAttribute(global::valmebex.mitavik.sdp.AttributeType.SetupAttribute);
 					// The new attribute goes through addSessionAttribute, so it must pass the same
 					// session-level check as parsed attributes.
 					global::valmebex.mitavik.sdp.SetupAttribute tempSetupAttribute = new global::valmebex.mitavik.sdp.SetupAttribute(setupValue);

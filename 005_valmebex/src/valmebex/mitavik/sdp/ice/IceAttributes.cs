@@ -140,7 +140,7 @@ namespace valmebex.mitavik.sdp.ice {
 		}
 		
 		private RemoteCandidatesAttribute() {
-			base.setAttributeType(AttributeType.ulu);
+			base.setAttributeType(AttributeType.IceRemoteCandidatesAttribute);
 		}
 		
 		private void setCandidates(RemoteCandidate[] value) {
@@ -164,7 +164,7 @@ namespace valmebex.mitavik.sdp.ice {
 		}
 		
 		public RemoteCandidatesAttribute(RemoteCandidate[] candidates) {
-			base.setAttributeType(AttributeType.ulu);
+			base.setAttributeType(AttributeType.IceRemoteCandidatesAttribute);
 			// Null is rejected, but an empty array is accepted.
 			if ((candidates == null)) {
 				throw new java.lang.RuntimeException(new java.lang.Exception("candidates cannot be null."));
@@ -361,7 +361,7 @@ namespace valmebex.mitavik.sdp {
 		}
 		
 		public InactiveAttribute() {
-			base.setAttributeType(AttributeType.uku);
+			base.setAttributeType(AttributeType.DirectionAttribute);
 		}
 		
 		/// <summary>
@@ -385,7 +385,7 @@ namespace valmebex.mitavik.sdp {
 		}
 		
 		public KeywordsAttribute(string keywords) {
-			base.setAttributeType(AttributeType.ulb);
+			base.setAttributeType(AttributeType.KeywordsAttribute);
 			// Null is rejected, but an empty string is accepted.
 			if ((keywords == null)) {
 				throw new java.lang.RuntimeException(new java.lang.Exception("keywords cannot be null."));
@@ -415,7 +415,7 @@ namespace valmebex.mitavik.sdp {
 		}
 		
 		public LanguageAttribute(string languageTag) {
-			base.setAttributeType(AttributeType.ulc);
+			base.setAttributeType(AttributeType.LanguageAttribute);
 			// Null is rejected, but an empty string is accepted; the tag's format is not checked.
 			if ((languageTag == null)) {
 				throw new java.lang.RuntimeException(new java.lang.Exception("languageTag cannot be null."));
@@ -450,7 +450,7 @@ namespace valmebex.mitavik.sdp {
 		}
 		
 		private MaxPacketTimeAttribute() {
-			base.setAttributeType(AttributeType.uld);
+			base.setAttributeType(AttributeType.MaxPacketTimeAttribute);
 		}
 		
 		private void setMaxPacketTime(int value) {
@@ -469,7 +469,7 @@ namespace valmebex.mitavik.sdp {
 		/// Any int is accepted and written back unchanged by getAttributeValue.
 		/// </summary>
 		public MaxPacketTimeAttribute(int maxPacketTime) {
-			base.setAttributeType(AttributeType.uld);
+			base.setAttributeType(AttributeType.MaxPacketTimeAttribute);
 			this.setMaxPacketTime(maxPacketTime);
 		}
 	}
