@@ -16,8 +16,8 @@ namespace valmebex.mitavik
 		/// <summary>
 		/// Checks a STUN response against its request and returns null when it is acceptable. The
 		/// order of checks is: a Binding Request must get a Binding Response, transaction IDs must
-		/// match, and only an uta message type is treated as an error response. createStunError
-		/// returns null for codes it does not know, which gives sso.
+		/// match, and only an ErrorResponse message type is treated as an error response.
+		/// createStunError returns null for codes it does not know, which gives sso.
 		/// </summary>
 		internal static Error validateResponse(IceSendMessageArgs sendRequestArgs, valmebex.mitavik.stun.Message response, TransportAddress remoteAddress)
 		{
@@ -31,7 +31,7 @@ namespace valmebex.mitavik
                     StringExtensions.format("Response transaction ID {0} does not match request transaction ID {1}.",
                     response.getTransactionId().toHexString(), sendRequestArgs.getMessage().getTransactionId().toHexString())));
 			}
-		    if (Global.equals(response.getMessageType(), valmebex.mitavik.stun.MessageType.uta))
+		    if (Global.equals(response.getMessageType(), valmebex.mitavik.stun.MessageType.ErrorResponse))
 		    {
 			    valmebex.mitavik.stun.ErrorCodeAttribute errorCodeAttribute = response.getErrorCode();
 			    if (errorCodeAttribute == null)

@@ -183,8 +183,8 @@ namespace valmebex.mitavik
         protected internal virtual global::valmebex.mitavik.stun.Message createExceptionResponse(global::valmebex.mitavik.stun.Message request, global::valmebex.mitavik.TransportAddress remoteAddress, global::valmebex.mitavik.stun.Error error)
         {
             // The error reply keeps the request's method and transaction id, with type
-            // MessageType.uta.
-            global::valmebex.mitavik.stun.Message response = global::valmebex.mitavik.stun.Message.createMessage(request.getMethod(), global::valmebex.mitavik.stun.MessageType.uta, request.getTransactionId());
+            // MessageType.ErrorResponse.
+            global::valmebex.mitavik.stun.Message response = global::valmebex.mitavik.stun.Message.createMessage(request.getMethod(), global::valmebex.mitavik.stun.MessageType.ErrorResponse, request.getTransactionId());
             int errorCode = error.getStunErrorCode();
             // A code of 0 means the error carries no STUN code. Such cases are logged and sent to
             // the client as 500.
@@ -539,9 +539,10 @@ namespace valmebex.mitavik
             {
                 global::java.lang.Exception exception = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.lang.Exception>(ex, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
                 if ((object)exception == null) throw;
-                // An error reply is built for every request whose type is not MessageType.usy. For
-                // that type the response stays null and the failure goes unanswered.
-                if (!global::valmebex.mitavik.Global.equals(request.getMessageType(), global::valmebex.mitavik.stun.MessageType.usy))
+                // An error reply is built for every request whose type is not
+                // MessageType.Indication. For that type the response stays null and the failure
+                // goes unanswered.
+                if (!global::valmebex.mitavik.Global.equals(request.getMessageType(), global::valmebex.mitavik.stun.MessageType.Indication))
                 {
                     response = createErrorResponse(request, remoteAddress, global::java.lang.Throwable.instancehelper_getMessage(exception));
                 }

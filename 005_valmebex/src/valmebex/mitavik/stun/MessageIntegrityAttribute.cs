@@ -165,11 +165,6 @@ namespace valmebex.mitavik.stun
 	[Serializable]
 	public sealed class MessageType : global::java.lang.Enum
 	{
-        // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly MessageType usx = new MessageType("usx", 4, 5);
-        public static readonly MessageType usy = new MessageType("usy", 5, 6);
-        public static readonly MessageType uta = new MessageType("uta", 6, 7);
-
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
 		internal static global::valmebex.mitavik.stun.MessageType _request;
 

@@ -9,7 +9,7 @@ namespace valmebex.mitavik.stun.turn
 		/// </summary>
 		[LineNumberTable(new byte[] { 159, 139, 162, 115 })]
 		public CreatePermissionRequest()
-			: base(MessageType.usx, Message.generateTransactionId())
+			: base(MessageType.Request, Message.generateTransactionId())
 		{
 		}
 	}

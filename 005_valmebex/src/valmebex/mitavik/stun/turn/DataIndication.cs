@@ -9,7 +9,7 @@ namespace valmebex.mitavik.stun.turn
 		/// </summary>
 		[LineNumberTable(new byte[] { 159, 139, 162, 115 })]
 		public DataIndication()
-			: base(MessageType.usy, Message.generateTransactionId())
+			: base(MessageType.Indication, Message.generateTransactionId())
 		{
 		}
 	}

@@ -8,7 +8,7 @@ namespace valmebex.mitavik.stun.turn
     public class SendIndication : valmebex.mitavik.stun.turn.SendMessage
     {
 
-		public SendIndication() : base(valmebex.mitavik.stun.MessageType.usy, valmebex.mitavik.stun.Message.generateTransactionId())
+		public SendIndication() : base(valmebex.mitavik.stun.MessageType.Indication, valmebex.mitavik.stun.Message.generateTransactionId())
 		{
 		}
 
