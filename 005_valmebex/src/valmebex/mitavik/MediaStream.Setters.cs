@@ -365,15 +365,15 @@ namespace valmebex.mitavik
 		}
 		
 		/// <summary>
-		/// The dispatch queue is created only the first time tzd is chosen. It is kept when the
-		/// policy later changes, and it is reused if tzd is chosen again.
+		/// The dispatch queue is created only the first time Asynchronous is chosen. It is kept
+		/// when the policy later changes, and it is reused if Asynchronous is chosen again.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] { 156, 213, 162, 99, 118, 100, 232, 78, 141, 104 })]
 		public virtual void  setProcessFramePolicy(valmebex.mitavik.ProcessFramePolicy value)
 		{
 			valmebex.mitavik.IAction1 state = null;
-			if (Global.equals(value, valmebex.mitavik.ProcessFramePolicy.tzd) && this.__dispatchQueue == null)
+			if (Global.equals(value, valmebex.mitavik.ProcessFramePolicy.Asynchronous) && this.__dispatchQueue == null)
 			{
 				state = new SyncFrameProcessor(this);
 				this.__dispatchQueue = new valmebex.mitavik.DispatchQueue(state);

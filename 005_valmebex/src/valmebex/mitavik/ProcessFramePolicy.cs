@@ -14,8 +14,6 @@ namespace valmebex.mitavik
     
     public sealed class ProcessFramePolicy : java.lang.Enum
     {
-        // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly ProcessFramePolicy tzd = new ProcessFramePolicy("tzd", 2, 3);
         [IKVM.Attributes.Modifiers(IKVM.Attributes.Modifiers.Public | IKVM.Attributes.Modifiers.Static | IKVM.Attributes.Modifiers.Final | IKVM.Attributes.Modifiers.Enum)]
         internal static ProcessFramePolicy _synchronous;
 
