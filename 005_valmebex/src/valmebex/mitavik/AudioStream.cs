@@ -124,10 +124,10 @@ namespace valmebex.mitavik
                         "Cannot initialize audio stream if no inputs and no outputs are provided.");
                     throw new global::java.lang.RuntimeException(exception);
                 }
-                base.setRedFecPolicy(global::valmebex.mitavik.RedFecPolicy.ubb);
-                base.setNackPolicy(global::valmebex.mitavik.NackPolicy.tyd);
-                base.setNackPliPolicy(global::valmebex.mitavik.NackPliPolicy.txz);
-                base.setCcmFirPolicy(global::valmebex.mitavik.CcmFirPolicy.sei);
+                base.setRedFecPolicy(global::valmebex.mitavik.RedFecPolicy.Disabled);
+                base.setNackPolicy(global::valmebex.mitavik.NackPolicy.Disabled);
+                base.setNackPliPolicy(global::valmebex.mitavik.NackPliPolicy.Disabled);
+                base.setCcmFirPolicy(global::valmebex.mitavik.CcmFirPolicy.Disabled);
                 // Sources and sinks must be attached before initializeDtmf, which reads them back
                 // to find the clock rates that need a DTMF sender or receiver.
                 if (inputs != null)

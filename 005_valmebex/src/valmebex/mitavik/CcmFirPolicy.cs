@@ -10,8 +10,6 @@ namespace valmebex.mitavik
         public static readonly CcmFirPolicy Always = new CcmFirPolicy("Always", 2, 3);
         public static readonly CcmFirPolicy Automatic = new CcmFirPolicy("Automatic", 3, 4);
         public static readonly CcmFirPolicy enabled = new CcmFirPolicy("enabled", 4, 5);
-        public static readonly CcmFirPolicy sei = new CcmFirPolicy("sei", 5, 6);
-        public static readonly CcmFirPolicy sej = new CcmFirPolicy("sej", 6, 7);
         private static readonly CcmFirPolicy disabled;
         private static readonly CcmFirPolicy negotiated;
         private static readonly CcmFirPolicy[] all;

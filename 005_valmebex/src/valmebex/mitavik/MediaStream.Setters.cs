@@ -254,23 +254,23 @@ namespace valmebex.mitavik
 		[LineNumberTable(new byte[] { 157, 4, 98, 127, 1, 105, 150, 142, 127, 1, 108, 170 })]
 		public virtual void  setCcmFirPolicy(valmebex.mitavik.CcmFirPolicy value)
 		{
-			if (Global.equals(this.__ccmFirPolicy, valmebex.mitavik.CcmFirPolicy.sei) && Global.equals(value, valmebex.mitavik.CcmFirPolicy.sej))
+			if (Global.equals(this.__ccmFirPolicy, valmebex.mitavik.CcmFirPolicy.Disabled) && Global.equals(value, valmebex.mitavik.CcmFirPolicy.Negotiated))
 			{
-				// Moving from sei to sej is refused once the original negotiation has started, and
-				// the policy stays sei.
+				// Moving from Disabled to Negotiated is refused once the original negotiation has
+				// started, and the policy stays Disabled.
 				if (this.__startedOriginalNegotiation)
 				{
 					throw new java.lang.RuntimeException(new java.lang.Exception("Cannot set CCM FIR policy to Negotiated after the original session description negotiation has commenced."));
 				}
-				this.__ccmFirPolicy = valmebex.mitavik.CcmFirPolicy.sej;
+				this.__ccmFirPolicy = valmebex.mitavik.CcmFirPolicy.Negotiated;
 			}
 			else
 			{
-				if (Global.equals(this.__ccmFirPolicy, valmebex.mitavik.CcmFirPolicy.sej) && Global.equals(value, valmebex.mitavik.CcmFirPolicy.sei))
+				if (Global.equals(this.__ccmFirPolicy, valmebex.mitavik.CcmFirPolicy.Negotiated) && Global.equals(value, valmebex.mitavik.CcmFirPolicy.Disabled))
 				{
-					this.__ccmFirPolicy = valmebex.mitavik.CcmFirPolicy.sei;
-					// Moving back to sei also turns CCM FIR off, so the feature does not stay
-					// enabled under sei.
+					this.__ccmFirPolicy = valmebex.mitavik.CcmFirPolicy.Disabled;
+					// Moving back to Disabled also turns CCM FIR off, so the feature does not stay
+					// enabled under Disabled.
 					this.setCcmFirEnabled(false);
 				}
 			}
@@ -313,52 +313,52 @@ namespace valmebex.mitavik
 		}
 		
 		/// <summary>
-		/// Same transition rules as setCcmFirPolicy, with txz and tya. Returning to txz turns NACK
-		/// PLI off.
+		/// Same transition rules as setCcmFirPolicy, with Disabled and Negotiated. Returning to
+		/// Disabled turns NACK PLI off.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] { 156, 230, 130, 127, 1, 105, 150, 142, 127, 1, 108, 170 })]
 		public virtual void  setNackPliPolicy(valmebex.mitavik.NackPliPolicy value)
 		{
-			if (Global.equals(this.__nackPliPolicy, valmebex.mitavik.NackPliPolicy.txz) && Global.equals(value, valmebex.mitavik.NackPliPolicy.tya))
+			if (Global.equals(this.__nackPliPolicy, valmebex.mitavik.NackPliPolicy.Disabled) && Global.equals(value, valmebex.mitavik.NackPliPolicy.Negotiated))
 			{
 				if (this.__startedOriginalNegotiation)
 				{
 					throw new java.lang.RuntimeException(new java.lang.Exception("Cannot set NACK PLI policy to Negotiated after the original session description negotiation has commenced."));
 				}
-				this.__nackPliPolicy = valmebex.mitavik.NackPliPolicy.tya;
+				this.__nackPliPolicy = valmebex.mitavik.NackPliPolicy.Negotiated;
 			}
 			else
 			{
-				if (Global.equals(this.__nackPliPolicy, valmebex.mitavik.NackPliPolicy.tya) && Global.equals(value, valmebex.mitavik.NackPliPolicy.txz))
+				if (Global.equals(this.__nackPliPolicy, valmebex.mitavik.NackPliPolicy.Negotiated) && Global.equals(value, valmebex.mitavik.NackPliPolicy.Disabled))
 				{
-					this.__nackPliPolicy = valmebex.mitavik.NackPliPolicy.txz;
+					this.__nackPliPolicy = valmebex.mitavik.NackPliPolicy.Disabled;
 					this.setNackPliEnabled(false);
 				}
 			}
 		}
 		
 		/// <summary>
-		/// Same transition rules as setCcmFirPolicy, with tyd and tye. Returning to tyd turns NACK
-		/// off.
+		/// Same transition rules as setCcmFirPolicy, with Disabled and Negotiated. Returning to
+		/// Disabled turns NACK off.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] { 156, 225, 98, 127, 1, 105, 150, 142, 127, 1, 108, 170 })]
 		public virtual void  setNackPolicy(valmebex.mitavik.NackPolicy value)
 		{
-			if (Global.equals(this.__nackPolicy, valmebex.mitavik.NackPolicy.tyd) && Global.equals(value, valmebex.mitavik.NackPolicy.tye))
+			if (Global.equals(this.__nackPolicy, valmebex.mitavik.NackPolicy.Disabled) && Global.equals(value, valmebex.mitavik.NackPolicy.Negotiated))
 			{
 				if (this.__startedOriginalNegotiation)
 				{
 					throw new java.lang.RuntimeException(new java.lang.Exception("Cannot set NACK policy to Negotiated after the original session description negotiation has commenced."));
 				}
-				this.__nackPolicy = valmebex.mitavik.NackPolicy.tye;
+				this.__nackPolicy = valmebex.mitavik.NackPolicy.Negotiated;
 			}
 			else
 			{
-				if (Global.equals(this.__nackPolicy, valmebex.mitavik.NackPolicy.tye) && Global.equals(value, valmebex.mitavik.NackPolicy.tyd))
+				if (Global.equals(this.__nackPolicy, valmebex.mitavik.NackPolicy.Negotiated) && Global.equals(value, valmebex.mitavik.NackPolicy.Disabled))
 				{
-					this.__nackPolicy = valmebex.mitavik.NackPolicy.tyd;
+					this.__nackPolicy = valmebex.mitavik.NackPolicy.Disabled;
 					this.setNackEnabled(false);
 				}
 			}
@@ -389,29 +389,29 @@ namespace valmebex.mitavik
 		
 		/// <summary>
 		/// The argument only decides whether an error is logged. Any value ends with the policy set
-		/// to ubb and RED FEC turned off.
+		/// to Disabled and RED FEC turned off.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] { 156, 203, 130, 110, 144, 108, 106 })]
 		public virtual void  setRedFecPolicy(valmebex.mitavik.RedFecPolicy value)
 		{
-			if (Global.equals(value, valmebex.mitavik.RedFecPolicy.ubc))
+			if (Global.equals(value, valmebex.mitavik.RedFecPolicy.Negotiated))
 			{
 				__log.error("Red FEC Negotiated policy is currently not supported. Defaulting to Red FEC Disabled.");
 			}
-			this.__redFecPolicy = valmebex.mitavik.RedFecPolicy.ubb;
+			this.__redFecPolicy = valmebex.mitavik.RedFecPolicy.Disabled;
 			this.setRedFecEnabled(false);
 		}
 		
 		/// <summary>
-		/// Leaving uck for any other value is refused once the original negotiation has started.
-		/// Every other change is stored as given.
+		/// Leaving Disabled for any other value is refused once the original negotiation has
+		/// started. Every other change is stored as given.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] { 156, 201, 130, 127, 9, 150, 104 })]
 		internal virtual void  setRembPolicy(valmebex.mitavik.RembPolicy value)
 		{
-			if (Global.equals(this.__rembPolicy, valmebex.mitavik.RembPolicy.uck) && !Global.equals(value, valmebex.mitavik.RembPolicy.uck))
+			if (Global.equals(this.__rembPolicy, valmebex.mitavik.RembPolicy.Disabled) && !Global.equals(value, valmebex.mitavik.RembPolicy.Disabled))
 			{
 				if (this.__startedOriginalNegotiation)
 				{

@@ -16,8 +16,6 @@ namespace valmebex.mitavik
         // Names the callers use that no constant above carries: each is a constant of its own.
         public static readonly NackPliPolicy Always = new NackPliPolicy("Always", 2, 3);
         public static readonly NackPliPolicy Automatic = new NackPliPolicy("Automatic", 3, 4);
-        public static readonly NackPliPolicy txz = new NackPliPolicy("txz", 4, 5);
-        public static readonly NackPliPolicy tya = new NackPliPolicy("tya", 5, 6);
         /// <summary>
         /// PLI and NACK are disabled.
         /// </summary>

@@ -15,8 +15,6 @@ namespace valmebex.mitavik
         public static readonly NackPolicy Automatic = new NackPolicy("Automatic", 3, 4);
         public static readonly NackPolicy LocalOnly = new NackPolicy("LocalOnly", 4, 5);
         public static readonly NackPolicy enabled = new NackPolicy("enabled", 5, 6);
-        public static readonly NackPolicy tyd = new NackPolicy("tyd", 6, 7);
-        public static readonly NackPolicy tye = new NackPolicy("tye", 7, 8);
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]
 		internal static valmebex.mitavik.NackPolicy disabled;
 		[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final | global::IKVM.Attributes.Modifiers.Enum)]

@@ -10,8 +10,6 @@ namespace valmebex.mitavik
         public static readonly RedFecPolicy Aggressive = new RedFecPolicy("Aggressive", 2, 3);
         public static readonly RedFecPolicy Always = new RedFecPolicy("Always", 3, 4);
         public static readonly RedFecPolicy Passive = new RedFecPolicy("Passive", 4, 5);
-        public static readonly RedFecPolicy ubb = new RedFecPolicy("ubb", 5, 6);
-        public static readonly RedFecPolicy ubc = new RedFecPolicy("ubc", 6, 7);
 		private static RedFecPolicy _disabled;
 
 		private static RedFecPolicy _negotiated;

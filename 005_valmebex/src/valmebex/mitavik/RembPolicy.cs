@@ -16,7 +16,6 @@ namespace valmebex.mitavik {
 	public sealed class RembPolicy: global::java.lang.Enum {
         // Names the callers use that no constant above carries: each is a constant of its own.
         public static readonly RembPolicy enabled = new RembPolicy("enabled", 2, 3);
-        public static readonly RembPolicy uck = new RembPolicy("uck", 3, 4);
 		
 		[global::IKVM.Attributes.ModifiersAttribute((global::IKVM.Attributes.Modifiers)16409)]
 		internal static global::valmebex.mitavik.RembPolicy _disabled;
