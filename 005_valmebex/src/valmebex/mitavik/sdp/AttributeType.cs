@@ -520,10 +520,6 @@ namespace valmebex.mitavik.sdp {
 		public static AttributeType getSsrc() => _rtpSsrcAttribute;
 		public static AttributeType getConferenceType() => _conferenceTypeAttribute;
 
-		// Names the callers use that no constant above carries: each is a constant of its own.
-		public static readonly AttributeType uls = new AttributeType("uls", 42, 1005);
-		public static readonly AttributeType ult = new AttributeType("ult", 43, 1006);
-
 		/// <summary>
 		/// Returns the code given at construction, not the ordinal. For CryptoAttribute the two
 		/// coincide at 5, but for RtpMapAttribute the ordinal is 28 and the code is 27.

@@ -10,7 +10,7 @@ namespace valmebex.mitavik.sdp.ice {
 		private string _password;
 		
 		public PasswordAttribute(string password) {
-			base.setAttributeType(AttributeType.uls);
+			base.setAttributeType(AttributeType.IcePasswordAttribute);
 			// The length must be 22 to 256 inclusive. A null password throws
 			// NullReferenceException here before the range check.
 			if (((password.Length < 22) 
@@ -200,7 +200,7 @@ namespace valmebex.mitavik.sdp.ice {
 		private string _ufrag;
 		
 		public UfragAttribute(string ufrag) {
-			base.setAttributeType(AttributeType.ult);
+			base.setAttributeType(AttributeType.IceUfragAttribute);
 			// The length must be 4 to 256 inclusive; null throws NullReferenceException before
 			// this check.
 			if (((ufrag.Length < 4) 
