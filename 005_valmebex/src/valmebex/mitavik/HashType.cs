@@ -18,10 +18,6 @@ namespace valmebex.mitavik
   [Modifiers(Modifiers.Public | Modifiers.Final | Modifiers.Super | Modifiers.Enum)]
   public sealed class HashType : java.lang.Enum
   {
-        // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly HashType swc = new HashType("swc", 3, 4);
-        public static readonly HashType swd = new HashType("swd", 4, 5);
-
     [Modifiers(Modifiers.Static | Modifiers.Final | Modifiers.Public | Modifiers.Enum)]
     internal static HashType md5;
     [Modifiers(Modifiers.Static | Modifiers.Final | Modifiers.Public | Modifiers.Enum)]

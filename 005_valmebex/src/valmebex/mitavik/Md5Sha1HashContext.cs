@@ -10,8 +10,8 @@ namespace valmebex.mitavik
     {
         public Md5Sha1HashContext()
         {
-            this._md5 = new HashContext(HashType.swc);
-            this._sha1 = new HashContext(HashType.swd);
+            this._md5 = new HashContext(HashType.Md5);
+            this._sha1 = new HashContext(HashType.Sha1);
             this._output = DataBufferPool.getInstance().take(36);
         }
 

@@ -18,7 +18,7 @@ namespace valmebex.mitavik.stun
             // The hash input joins the three values with colons, so changing any one changes the
             // key.
             string text = valmebex.StringExtensions.format("{0}:{1}:{2}", (object)username, (object)realm, (object)password);
-            return valmebex.mitavik.HashContextBase.compute(valmebex.mitavik.HashType.swc, text).toArray();
+            return valmebex.mitavik.HashContextBase.compute(valmebex.mitavik.HashType.Md5, text).toArray();
         }
     }
 }
