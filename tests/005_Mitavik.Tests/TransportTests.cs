@@ -54,9 +54,8 @@ namespace Mitavik.Tests
             Assert.Equal("bye", parsedBye.getReasonForLeaving());
         }
 
-        // A keyed SrtpContext asks MacContext for MacType.tnz, a constant the code names only under a hashed
-        // name that MacContext does not know, so keyed contexts refuse at construction (left as found). This test
-        // goes through the context's own pass-through (no profile negotiated): header written, read back.
+        // A keyed SrtpContext asks MacContext for MacType.HmacSha1. This test goes through the context's own
+        // pass-through (no profile negotiated): header written, read back.
         [Fact]
         public void RtpPacketThroughSrtpContextWithoutProfile()
         {

@@ -7,9 +7,6 @@ namespace valmebex.mitavik {
 	[IKVM.Attributes.SignatureAttribute("Ljava/lang/Enum<Lfm/mitavik/MacType;>;")]
 	[IKVM.Attributes.ModifiersAttribute(IKVM.Attributes.Modifiers.Public | IKVM.Attributes.Modifiers.Final | IKVM.Attributes.Modifiers.Super | IKVM.Attributes.Modifiers.Enum)]
 	public sealed class MacType : java.lang.Enum {
-        // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly MacType tnz = new MacType("tnz", 3, 4);
-
 
 		#region Constants
 

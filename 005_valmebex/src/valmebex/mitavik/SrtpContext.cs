@@ -122,16 +122,16 @@ namespace valmebex.mitavik
                 // Authentication keys are derived for every profile, including those that do not
                 // encrypt.
                 var rtpEncryptionMacSalt = localMasterCounter.generate(__rtpAuthLabel, 20);
-                this.__rtpEncryptionMacContext = new MacContext(MacType.tnz, rtpEncryptionMacSalt);
+                this.__rtpEncryptionMacContext = new MacContext(MacType.HmacSha1, rtpEncryptionMacSalt);
 
                 var rtcpEncryptionMacSalt = localMasterCounter.generate(__rtcpAuthLabel, 20);
-                this.__rtcpEncryptionMacContext = new MacContext(MacType.tnz, rtcpEncryptionMacSalt);
+                this.__rtcpEncryptionMacContext = new MacContext(MacType.HmacSha1, rtcpEncryptionMacSalt);
 
                 var rtpDecryptionMacSalt = remoteMasterCounter.generate(__rtpAuthLabel, 20);
-                this.__rtpDecryptionMacContext = new MacContext(MacType.tnz, rtpDecryptionMacSalt);
+                this.__rtpDecryptionMacContext = new MacContext(MacType.HmacSha1, rtpDecryptionMacSalt);
 
                 var rtcpDecryptionMacSalt = remoteMasterCounter.generate(__rtcpAuthLabel, 20);
-                this.__rtcpDecryptionMacContext = new MacContext(MacType.tnz, rtcpDecryptionMacSalt);
+                this.__rtcpDecryptionMacContext = new MacContext(MacType.HmacSha1, rtcpDecryptionMacSalt);
 
                 // Both 32-bit tag profiles (AES and NULL) use a 4-byte RTP tag, and all other
                 // profiles use 10 bytes. The RTCP tag is 10 bytes whatever the profile.
