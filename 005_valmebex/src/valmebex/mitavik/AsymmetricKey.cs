@@ -68,8 +68,6 @@ namespace valmebex.mitavik
     /// </summary>
     public sealed class AsymmetricKeyType : java.lang.Enum {
         // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly AsymmetricKeyType saa = new AsymmetricKeyType("saa", 2, 3);
-        public static readonly AsymmetricKeyType sab = new AsymmetricKeyType("sab", 3, 4);
         public static readonly AsymmetricKeyType Decent = new AsymmetricKeyType("Decent", 4, 5);
 
         private static readonly AsymmetricKeyType rsa;

@@ -666,26 +666,26 @@ namespace valmebex.mitavik
         }
         
         /// <summary>
-        /// Keeps the suites usable with the local certificate's key, in their original order: saa
-        /// keys are matched against __rsaCipherSuites and sab keys against __ecdsaCipherSuites. A
+        /// Keeps the suites usable with the local certificate's key, in their original order: Rsa
+        /// keys are matched against __rsaCipherSuites and Ecdsa keys against __ecdsaCipherSuites. A
         /// key of any other type yields an empty array.
         /// </summary>
         private DtlsCipherSuite[] filterCipherSuites(DtlsCipherSuite[] cipherSuites)
         {
             AsymmetricKey key = get_LocalCertificate().getKey();
-            bool isRsa = Global.equals(key.getType(), AsymmetricKeyType.saa);
-            bool isEcdsa = Global.equals(key.getType(), AsymmetricKeyType.sab);
+            bool isRsa = Global.equals(key.getType(), AsymmetricKeyType.Rsa);
+            bool isEcdsa = Global.equals(key.getType(), AsymmetricKeyType.Ecdsa);
             ArrayList filteredCipherSuites = new java.util.ArrayList();
             DtlsCipherSuite[] tempArray_cipherSuites = cipherSuites;
             int tempArray_cipherSuites_length = tempArray_cipherSuites.Length;
             for (int tempArray_cipherSuites_index = 0; tempArray_cipherSuites_index < tempArray_cipherSuites_length; tempArray_cipherSuites_index = tempArray_cipherSuites_index + 1)
             {
                 DtlsCipherSuite cipherSuite = tempArray_cipherSuites[tempArray_cipherSuites_index];
-                if ((isRsa) && (isCompatible(cipherSuite, AsymmetricKeyType.saa)))
+                if ((isRsa) && (isCompatible(cipherSuite, AsymmetricKeyType.Rsa)))
                 {
                     filteredCipherSuites.add(cipherSuite);
                 }
-                if ((isEcdsa) && (isCompatible(cipherSuite, AsymmetricKeyType.sab)))
+                if ((isEcdsa) && (isCompatible(cipherSuite, AsymmetricKeyType.Ecdsa)))
                 {
                     filteredCipherSuites.add(cipherSuite);
                 }
@@ -810,7 +810,7 @@ namespace valmebex.mitavik
         /// </summary>
         private static bool isCompatible(DtlsCipherSuite cipherSuite, AsymmetricKeyType keyType)
         {
-            if (Global.equals(keyType, AsymmetricKeyType.saa))
+            if (Global.equals(keyType, AsymmetricKeyType.Rsa))
             {
                 DtlsCipherSuite[] tempArray___rsaCipherSuites = __rsaCipherSuites;
                 int tempArray___rsaCipherSuites_length = tempArray___rsaCipherSuites.Length;
@@ -825,7 +825,7 @@ namespace valmebex.mitavik
             }
             else
             {
-                if (Global.equals(keyType, AsymmetricKeyType.sab))
+                if (Global.equals(keyType, AsymmetricKeyType.Ecdsa))
                 {
                     DtlsCipherSuite[] tempArray___ecdsaCipherSuites = __ecdsaCipherSuites;
                     int tempArray___ecdsaCipherSuites_length = tempArray___ecdsaCipherSuites.Length;
@@ -988,7 +988,7 @@ namespace valmebex.mitavik
         }
 
         /// <summary>
-        /// Lookup tables for isCompatible: six suites accepted with saa keys and three with sab
+        /// Lookup tables for isCompatible: six suites accepted with Rsa keys and three with Ecdsa
         /// keys.
         /// </summary>
         static DtlsTransport()

@@ -202,7 +202,7 @@ namespace valmebex.mitavik
 
         public override global::valmebex.mitavik.AsymmetricKeyType getType()
         {
-            return global::valmebex.mitavik.AsymmetricKeyType.saa;
+            return global::valmebex.mitavik.AsymmetricKeyType.Rsa;
         }
 
         /// <summary>

@@ -37,7 +37,7 @@ namespace valmebex.mitavik
         {
             // The default key type is set once when the type is first used. Every overload that
             // takes neither a key nor a key type reads it through getDefaultKeyType.
-            __defaultKeyType = valmebex.mitavik.AsymmetricKeyType.saa;
+            __defaultKeyType = valmebex.mitavik.AsymmetricKeyType.Rsa;
         }
         
         [IKVM.Attributes.LineNumberTable(142)]
