@@ -9,9 +9,6 @@ namespace valmebex.mitavik
     [Serializable]
     public sealed class StringComparison : java.lang.Enum
     {
-        // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly StringComparison ury = new StringComparison("ury", 6, 6);
-
         private static StringComparison currentCulture;
         private static StringComparison currentCultureIgnoreCase;
         private static StringComparison invariantCulture;
