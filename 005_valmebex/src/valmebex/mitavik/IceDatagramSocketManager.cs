@@ -540,7 +540,7 @@ namespace valmebex.mitavik
 				// the first attempt. Its nonce and realm are captured for the retry. A 401 on a
 				// request that already had them falls through to the final else branch and ends
 				// this server's attempts.
-				if (isAllocate != 0 && Global.equals(error.getErrorCode(), ErrorCode.srm) && sendRequestArgs.getMessage().getNonce() == null && sendRequestArgs.getMessage().getRealm() == null)
+				if (isAllocate != 0 && Global.equals(error.getErrorCode(), ErrorCode.StunUnauthorized) && sendRequestArgs.getMessage().getNonce() == null && sendRequestArgs.getMessage().getRealm() == null)
 				{
 					valmebex.mitavik.stun.UnauthorizedStunError unauthorizedStunError = (valmebex.mitavik.stun.UnauthorizedStunError) error;
 					if (unauthorizedStunError.getNonce() != null)
@@ -552,7 +552,7 @@ namespace valmebex.mitavik
 						realm = unauthorizedStunError.getRealm().getValue();
 					}
 				}
-				else if (isAllocate != 0 && Global.equals(error.getErrorCode(), ErrorCode.srv))
+				else if (isAllocate != 0 && Global.equals(error.getErrorCode(), ErrorCode.StunStaleNonce))
 				{
 					valmebex.mitavik.stun.StaleNonceError staleNonceError = (valmebex.mitavik.stun.StaleNonceError) error;
 					if (staleNonceError.getNonce() != null)
@@ -576,7 +576,7 @@ namespace valmebex.mitavik
 						serverKind
 					}));
 				}
-				else if (Global.equals(error.getErrorCode(), ErrorCode.srk))
+				else if (Global.equals(error.getErrorCode(), ErrorCode.StunTryAlternate))
 				{
 					// Redirects the request itself to the alternate server. The retry below reads
 					// its address from the updated request, so the port also comes from the
@@ -602,7 +602,7 @@ namespace valmebex.mitavik
 					// Allocation mismatch and every other error stop retries here. The mismatch
 					// callback runs only while under the allocate limit, and gathering is then
 					// finalised with this error.
-					if (isAllocate != 0 && Global.equals(error.getErrorCode(), ErrorCode.sru))
+					if (isAllocate != 0 && Global.equals(error.getErrorCode(), ErrorCode.StunTurnAllocationMismatch))
 					{
 						if (requestCount < base.getGatherOptions().getTurnAllocateRequestLimit())
 						{

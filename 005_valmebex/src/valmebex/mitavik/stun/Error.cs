@@ -242,27 +242,27 @@ namespace valmebex.mitavik.stun
 		{
 			var errorCode = base.getErrorCode();
 
-			if (errorCode == valmebex.mitavik.ErrorCode.srk) { return 300; }
-			if (errorCode == valmebex.mitavik.ErrorCode.srl) { return 400; }
-			if (errorCode == valmebex.mitavik.ErrorCode.srm) { return 401; }
-			if (errorCode == valmebex.mitavik.ErrorCode.srn) { return 403; }
-			if (errorCode == valmebex.mitavik.ErrorCode.sro) { return 405; }
-			if (errorCode == valmebex.mitavik.ErrorCode.srq) { return 420; }
-			if (errorCode == valmebex.mitavik.ErrorCode.srr) { return 430; }
-			if (errorCode == valmebex.mitavik.ErrorCode.srs) { return 431; }
-			if (errorCode == valmebex.mitavik.ErrorCode.srt) { return 432; }
-			if (errorCode == valmebex.mitavik.ErrorCode.sru) { return 437; }
-			if (errorCode == valmebex.mitavik.ErrorCode.srv) { return 438; }
-			if (errorCode == valmebex.mitavik.ErrorCode.srw) { return 440; }
-			if (errorCode == valmebex.mitavik.ErrorCode.srx) { return 441; }
-			if (errorCode == valmebex.mitavik.ErrorCode.sry) { return 442; }
-			if (errorCode == valmebex.mitavik.ErrorCode.srz) { return 443; }
-			if (errorCode == valmebex.mitavik.ErrorCode.ssa) { return 446; }
-			if (errorCode == valmebex.mitavik.ErrorCode.ssc) { return 447; }
-			if (errorCode == valmebex.mitavik.ErrorCode.ssd) { return 486; }
-			if (errorCode == valmebex.mitavik.ErrorCode.ssg) { return 487; }
-			if (errorCode == valmebex.mitavik.ErrorCode.ssh) { return 500; }
-			if (errorCode == valmebex.mitavik.ErrorCode.ssi) { return 508; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunTryAlternate) { return 300; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunBadRequest) { return 400; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunUnauthorized) { return 401; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunTurnForbidden) { return 403; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunTurnMobilityForbidden) { return 405; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunUnknownAttribute) { return 420; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunStaleCredentials) { return 430; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunIntegrityCheckFailure) { return 431; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunMissingUsername) { return 432; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunTurnAllocationMismatch) { return 437; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunStaleNonce) { return 438; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunAddressFamilyNotSupported) { return 440; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunTurnWrongCredentials) { return 441; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunTurnUnsupportedTransportProtocol) { return 442; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunTurnPeerAddressFamilyMismatch) { return 443; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunTurnConnectionAlreadyExists) { return 446; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunTurnConnectionTimeoutOrFailure) { return 447; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunTurnAllocationQuotaReached) { return 486; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunIceRoleConflict) { return 487; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunServerError) { return 500; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunTurnInsufficientCapacity) { return 508; }
 
 			return -1;
 		}

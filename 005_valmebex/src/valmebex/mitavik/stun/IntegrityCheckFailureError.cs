@@ -15,7 +15,7 @@ namespace valmebex.mitavik.stun
 			111
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public IntegrityCheckFailureError(string message) : base(ErrorCode.srs, message)
+		public IntegrityCheckFailureError(string message) : base(ErrorCode.StunIntegrityCheckFailure, message)
 		{
 		}
 		

@@ -23,7 +23,7 @@ namespace valmebex.mitavik.stun
 		}
 
 		
-		public UnauthorizedStunError(NonceAttribute nonce, RealmAttribute realm, string message) : base(ErrorCode.srm, message)
+		public UnauthorizedStunError(NonceAttribute nonce, RealmAttribute realm, string message) : base(ErrorCode.StunUnauthorized, message)
 		{
 			setNonce(nonce);
 			setRealm(realm);

@@ -12,7 +12,7 @@ namespace valmebex.mitavik.stun
 		/// <summary>
 		/// unknownAttributes may be null. The description then leaves out the type list.
 		/// </summary>
-		public UnknownAttributeError(string message, UnknownAttributesAttribute unknownAttributes) : base(ErrorCode.srq, message)
+		public UnknownAttributeError(string message, UnknownAttributesAttribute unknownAttributes) : base(ErrorCode.StunUnknownAttribute, message)
 		{
 			setUnknownAttributes(unknownAttributes);
 			return;

@@ -26,7 +26,7 @@ namespace valmebex.mitavik.stun.ice
 			106
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public RoleConflictError(string message, ControlledAttribute iceControlled, ControllingAttribute iceControlling) : base(ErrorCode.ssg, message)
+		public RoleConflictError(string message, ControlledAttribute iceControlled, ControllingAttribute iceControlling) : base(ErrorCode.StunIceRoleConflict, message)
 		{
 			this.setIceControlled(iceControlled);
 			this.setIceControlling(iceControlling);

@@ -8,7 +8,7 @@ namespace valmebex.mitavik.stun.turn
 	{
 		[LineNumberTable(new byte[] { 159, 138, 162, 111 })]
 		public ForbiddenError(string message)
-			: base(ErrorCode.srn, message)
+			: base(ErrorCode.StunTurnForbidden, message)
 		{
 		}
 

@@ -8,7 +8,7 @@ namespace valmebex.mitavik.stun.turn
 	{
 		[LineNumberTable(new byte[] { 159, 134, 98, 111 })]
 		public InsufficientCapacityError(string message)
-			: base(ErrorCode.ssi, message)
+			: base(ErrorCode.StunTurnInsufficientCapacity, message)
 		{
 		}
 

@@ -8,7 +8,7 @@ namespace valmebex.mitavik.stun.turn
 	{
 		[LineNumberTable(new byte[] { 159, 134, 98, 111 })]
 		public MobilityForbiddenError(string message)
-			: base(ErrorCode.sro, message)
+			: base(ErrorCode.StunTurnMobilityForbidden, message)
 		{
 		}
 

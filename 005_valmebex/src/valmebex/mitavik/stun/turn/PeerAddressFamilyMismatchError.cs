@@ -8,7 +8,7 @@ namespace valmebex.mitavik.stun.turn
 	{
 		[LineNumberTable(new byte[] { 159, 135, 130, 111 })]
 		public PeerAddressFamilyMismatchError(string message)
-			: base(ErrorCode.srz, message)
+			: base(ErrorCode.StunTurnPeerAddressFamilyMismatch, message)
 		{
 		}
 

@@ -10,7 +10,7 @@ namespace valmebex.mitavik.stun.turn
 		/// <summary>
 		/// A null message is replaced with a default text the first time getDescription is called.
 		/// </summary>
-		public UnsupportedTransportProtocolError(string message) : base(valmebex.mitavik.ErrorCode.sry, message)
+		public UnsupportedTransportProtocolError(string message) : base(valmebex.mitavik.ErrorCode.StunTurnUnsupportedTransportProtocol, message)
 		{
 		}
 

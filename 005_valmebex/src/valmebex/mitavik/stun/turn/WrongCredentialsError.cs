@@ -10,7 +10,7 @@ namespace valmebex.mitavik.stun.turn
 		/// <summary>
 		/// A null message is replaced with a default text the first time getDescription is called.
 		/// </summary>
-		public WrongCredentialsError(string message) : base(valmebex.mitavik.ErrorCode.srx, message)
+		public WrongCredentialsError(string message) : base(valmebex.mitavik.ErrorCode.StunTurnWrongCredentials, message)
 		{
 		}
 
