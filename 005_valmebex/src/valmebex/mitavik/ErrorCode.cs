@@ -15,11 +15,6 @@ namespace valmebex.mitavik {
         public static readonly ErrorCode srg = new ErrorCode("srg", 70, 115002);
         public static readonly ErrorCode srh = new ErrorCode("srh", 71, 115003);
         public static readonly ErrorCode sri = new ErrorCode("sri", 72, 115004);
-        public static readonly ErrorCode ssj = new ErrorCode("ssj", 94, 115026);
-        public static readonly ErrorCode ssk = new ErrorCode("ssk", 95, 115027);
-        public static readonly ErrorCode ssm = new ErrorCode("ssm", 96, 115028);
-        public static readonly ErrorCode sso = new ErrorCode("sso", 97, 115029);
-        public static readonly ErrorCode ssq = new ErrorCode("ssq", 98, 115030);
         public static readonly ErrorCode sss = new ErrorCode("sss", 99, 115031);
         public static readonly ErrorCode sst = new ErrorCode("sst", 100, 115032);
         public static readonly ErrorCode sti = new ErrorCode("sti", 101, 115033);

@@ -17,17 +17,17 @@ namespace valmebex.mitavik
 		/// Checks a STUN response against its request and returns null when it is acceptable. The
 		/// order of checks is: a Binding Request must get a Binding Response, transaction IDs must
 		/// match, and only an uta message type is treated as an error response. createStunError
-		/// returns null for codes it does not know, which gives sso.
+		/// returns null for codes it does not know, which gives StunUnknownStunErrorCode.
 		/// </summary>
 		internal static Error validateResponse(IceSendMessageArgs sendRequestArgs, valmebex.mitavik.stun.Message response, TransportAddress remoteAddress)
 		{
 			if (sendRequestArgs.getMessage() is valmebex.mitavik.stun.BindingRequest && !(response is valmebex.mitavik.stun.BindingResponse))
 			{
-				return new Error(ErrorCode.ssj, new java.lang.Exception("Client generated a STUN Binding Request but received a message of the type other than Binding Response."));
+				return new Error(ErrorCode.StunInvalidResponseType, new java.lang.Exception("Client generated a STUN Binding Request but received a message of the type other than Binding Response."));
 			}
 			if (!sendRequestArgs.getMessage().getTransactionId().sequenceEquals(response.getTransactionId()))
 			{
-			    return new Error(ErrorCode.ssm, new java.lang.Exception(
+			    return new Error(ErrorCode.StunInvalidTransactionId, new java.lang.Exception(
                     StringExtensions.format("Response transaction ID {0} does not match request transaction ID {1}.",
                     response.getTransactionId().toHexString(), sendRequestArgs.getMessage().getTransactionId().toHexString())));
 			}
@@ -36,14 +36,14 @@ namespace valmebex.mitavik
 			    valmebex.mitavik.stun.ErrorCodeAttribute errorCodeAttribute = response.getErrorCode();
 			    if (errorCodeAttribute == null)
 			    {
-				    return new Error(ErrorCode.ssk, new java.lang.Exception("Error response received, but no error code was supplied."));
+				    return new Error(ErrorCode.StunInvalidErrorCode, new java.lang.Exception("Error response received, but no error code was supplied."));
 			    }
 			    Error err = valmebex.mitavik.stun.Error.createStunError(errorCodeAttribute.getCode(), response);
 			    if (err != null)
 			    {
 				    return err;
 			    }
-			    return new Error(ErrorCode.sso, new java.lang.Exception(StringExtensions.format("Server responded with an unknown error code ({0}).",
+			    return new Error(ErrorCode.StunUnknownStunErrorCode, new java.lang.Exception(StringExtensions.format("Server responded with an unknown error code ({0}).",
 				    IntegerExtensions.toString(java.lang.Integer.valueOf(errorCodeAttribute.getCode())))));
 		    }
 		    return null;

@@ -74,18 +74,18 @@ namespace valmebex.mitavik.stun
 		private static valmebex.mitavik.Error createTryAlternateError(valmebex.mitavik.stun.Message e)
 		{
 			// Only the presence of MESSAGE-INTEGRITY is tested here. Without it, or without
-			// ALTERNATE-SERVER, the result is a plain Error with ssq or ssk rather than a
+			// ALTERNATE-SERVER, the result is a plain Error with StunInvalidMessageIntegrity or StunInvalidErrorCode rather than a
 			// TryAlternateStunError.
 			if (e.getMessageIntegrity() == null)
 			{
-				return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.ssq, new java.lang.Exception("Server responded with 300 Try Alternate, but MESSAGE-INTEGRITY check failed."));
+				return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.StunInvalidMessageIntegrity, new java.lang.Exception("Server responded with 300 Try Alternate, but MESSAGE-INTEGRITY check failed."));
 			}
 
 			var alternateServerAttribute = e.getAlternateServer();
 
 			if (alternateServerAttribute == null)
 			{
-				return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.ssk, new java.lang.Exception("Server responded with 300 Try Alternate, but ALTERNATE-SERVER is missing."));
+				return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.StunInvalidErrorCode, new java.lang.Exception("Server responded with 300 Try Alternate, but ALTERNATE-SERVER is missing."));
 			}
 
 			return new valmebex.mitavik.stun.TryAlternateStunError("Server responded with 300 Try Alternate.", alternateServerAttribute);
@@ -119,11 +119,11 @@ namespace valmebex.mitavik.stun
 		{
 			var unknownAttributesAttribute = e.getUnknownAttributes();
 
-			// Without UNKNOWN-ATTRIBUTES the result is a plain Error with ssk rather than an
+			// Without UNKNOWN-ATTRIBUTES the result is a plain Error with StunInvalidErrorCode rather than an
 			// UnknownAttributeError.
 			if (unknownAttributesAttribute == null)
 			{
-				return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.ssk, new java.lang.Exception("Server responded with 420 Unknown Attribute, but UNKNOWN-ATTRIBUTES is missing."));
+				return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.StunInvalidErrorCode, new java.lang.Exception("Server responded with 420 Unknown Attribute, but UNKNOWN-ATTRIBUTES is missing."));
 			}
 
 			return new valmebex.mitavik.stun.UnknownAttributeError("Server responded with 420 Unknown Attribute.", unknownAttributesAttribute);
@@ -157,7 +157,7 @@ namespace valmebex.mitavik.stun
 			// NONCE is required here, but REALM is not and may be passed on as null.
 			if (nonceAttribute == null)
 			{
-				return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.ssk, new java.lang.Exception("Server responded with 438 Stale Nonce, but NONCE is missing."));
+				return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.StunInvalidErrorCode, new java.lang.Exception("Server responded with 438 Stale Nonce, but NONCE is missing."));
 			}
 
 			return new valmebex.mitavik.stun.StaleNonceError("Server responded with 438 Stale Nonce.", nonceAttribute, realmAttribute);
