@@ -12,11 +12,6 @@ namespace valmebex.mitavik {
     [global::IKVM.Attributes.ModifiersAttribute((global::IKVM.Attributes.Modifiers)16433)]
     public sealed class ErrorCode : global::java.lang.Enum {
         // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly ErrorCode srg = new ErrorCode("srg", 70, 115002);
-        public static readonly ErrorCode srh = new ErrorCode("srh", 71, 115003);
-        public static readonly ErrorCode sri = new ErrorCode("sri", 72, 115004);
-        public static readonly ErrorCode sss = new ErrorCode("sss", 99, 115031);
-        public static readonly ErrorCode sst = new ErrorCode("sst", 100, 115032);
         public static readonly ErrorCode sti = new ErrorCode("sti", 101, 115033);
         public static readonly ErrorCode stj = new ErrorCode("stj", 102, 115034);
         public static readonly ErrorCode stk = new ErrorCode("stk", 103, 115035);

@@ -77,7 +77,7 @@ namespace valmebex.mitavik
 				{
 					if (getSocketIsClosed())
 					{
-						base.setError(new Error(ErrorCode.sri, new java.lang.Exception("Could not send application data: socket is closed.")));
+						base.setError(new Error(ErrorCode.SocketClosed, new java.lang.Exception("Could not send application data: socket is closed.")));
 						base.setState(IceGatheringState.tcn);
 					}
 					else
@@ -93,7 +93,7 @@ namespace valmebex.mitavik
 							remoteAddress = (TransportAddress)newAddress.getValue();
 							if (getSocket().getIsClosed())
 							{
-								base.setError(new Error(ErrorCode.sri, new java.lang.Exception("Could not send application data: socket is not open.")));
+								base.setError(new Error(ErrorCode.SocketClosed, new java.lang.Exception("Could not send application data: socket is not open.")));
 								base.setState(IceGatheringState.tcn);
 							}
 							else
@@ -113,7 +113,7 @@ namespace valmebex.mitavik
 							{
 								Log.debug("Could not send on socket.", x);
 							}
-							base.setError(new Error(ErrorCode.srg, x));
+							base.setError(new Error(ErrorCode.SocketSendError, x));
 							base.setState(IceGatheringState.tcn);
 						}
 					}
@@ -335,7 +335,7 @@ namespace valmebex.mitavik
 
 		/// <summary>
 		/// A receive failure is terminal. The manager leaves the transaction manager, closes the
-		/// socket and does not re-arm the receive. It records srh and tcn unless the state is
+		/// socket and does not re-arm the receive. It records SocketReceiveError and tcn unless the state is
 		/// already tcm or tcl.
 		/// </summary>
 		private void listenReceiveFailure(java.lang.Exception ex)
@@ -346,7 +346,7 @@ namespace valmebex.mitavik
 				closeSocket();
 				if (!Global.equals(base.getState(), IceGatheringState.tcm) && !Global.equals(base.getState(), IceGatheringState.tcl))
 				{
-					base.setError(new Error(ErrorCode.srh, ex));
+					base.setError(new Error(ErrorCode.SocketReceiveError, ex));
 					base.setState(IceGatheringState.tcn);
 				}
 			}
@@ -500,7 +500,7 @@ namespace valmebex.mitavik
 						if (ex2 == null)
 							throw;
 						java.lang.Exception x = ex2;
-						Error err = new Error(ErrorCode.sss, x);
+						Error err = new Error(ErrorCode.IceLocalRelayedDatagramCandidateError, x);
 						Log.debug(StringExtensions.format("Datagram Socket Manager: Could not process TURN server response: {0}", err.getDescription()));
 					}
 				}
@@ -524,7 +524,7 @@ namespace valmebex.mitavik
 						if (ex5 == null)
 							throw;
 						java.lang.Exception x2 = ex5;
-						Error err2 = new Error(ErrorCode.sst, x2);
+						Error err2 = new Error(ErrorCode.IceLocalServerReflexiveCandidateError, x2);
 						Log.debug(StringExtensions.format("Datagram Socket Manager: Could not process STUN server response: {0}", err2.getDescription()));
 					}
 				}
@@ -737,7 +737,7 @@ namespace valmebex.mitavik
 			{
 				if (getSocketIsClosed())
 				{
-					error.setValue(new Error(ErrorCode.sri, new java.lang.Exception("Datagram socket is closed.")));
+					error.setValue(new Error(ErrorCode.SocketClosed, new java.lang.Exception("Datagram socket is closed.")));
 					result = false;
 				}
 				else
@@ -755,7 +755,7 @@ namespace valmebex.mitavik
 						address = (TransportAddress)newAddress.getValue();
 						if (!getSocket().getIsClosed() && getSocket().send(buf, address.getIPAddress(), address.getPort()) < 0)
 						{
-							error.setValue(new Error(ErrorCode.srg, new java.lang.Exception("Unspecified socket send failure.")));
+							error.setValue(new Error(ErrorCode.SocketSendError, new java.lang.Exception("Unspecified socket send failure.")));
 							result = false;
 						}
 						else
@@ -776,7 +776,7 @@ namespace valmebex.mitavik
 				if (ex2 == null)
 					throw;
 				java.lang.Exception description = ex2;
-				error.setValue(new Error(ErrorCode.srg, description));
+				error.setValue(new Error(ErrorCode.SocketSendError, description));
 				Log.error(StringExtensions.format("Could not send message: {0}", description.getMessage()));
 				result = false;
 			}

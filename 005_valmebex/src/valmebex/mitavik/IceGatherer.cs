@@ -232,7 +232,7 @@ namespace valmebex.mitavik
                 }
                 if (__socketManagers.size() == 0)
                 {
-                    _error = new Error(ErrorCode.srg, new java.lang.Exception("ICE gatherer could not bind a socket on any local address."));
+                    _error = new Error(ErrorCode.SocketSendError, new java.lang.Exception("ICE gatherer could not bind a socket on any local address."));
                     setState(IceGatheringState.Failed);
                     return true;
                 }
