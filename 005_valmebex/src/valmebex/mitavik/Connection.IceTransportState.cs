@@ -616,7 +616,7 @@ namespace valmebex.mitavik
             }
             else if (Global.equals(transport.getState(), MediaTransportState.Failed))
             {
-                shutdownOnFailure(new Error(ErrorCode.stp, new java.lang.Exception("Media Transport failed.")), TransportType.MediaTransport, transport.getId());
+                shutdownOnFailure(new Error(ErrorCode.MediaTransportFailed, new java.lang.Exception("Media Transport failed.")), TransportType.MediaTransport, transport.getId());
             }
 
             return true;

@@ -370,7 +370,7 @@ namespace valmebex.mitavik
         /// Runs on the handshake thread started by start. The local role, already resolved there,
         /// picks the engine: sor builds a DtlsServer and soq builds a DtlsClient. Keys, salts and
         /// the selected profile are read only after open returns without error. Any exception ends
-        /// in Failed with error code stj.
+        /// in Failed with error code DtlsKeyExchangeFailed.
         /// </summary>
         private void doDtls(ManagedThread thread)
         {
@@ -466,7 +466,7 @@ namespace valmebex.mitavik
                 // Same order as above: error first, then Failed.
                 lock (__lock)
                 {
-                    setError(new Error(ErrorCode.stj, ex));
+                    setError(new Error(ErrorCode.DtlsKeyExchangeFailed, ex));
                     setState(DtlsTransportState.Failed);
                 }
             }
@@ -511,7 +511,7 @@ namespace valmebex.mitavik
                     // recorded and logged, the state is left unchanged and the data is dropped.
                     lock (__lock)
                     {
-                        setError(new Error(ErrorCode.stk, new java.lang.Exception("Neither DTLS server nor client have been prepared.")));
+                        setError(new Error(ErrorCode.DtlsNotReady, new java.lang.Exception("Neither DTLS server nor client have been prepared.")));
                         Log.debug(getError().getDescription());
                     }
                 }
@@ -596,7 +596,7 @@ namespace valmebex.mitavik
         {
             lock (__lock)
             {
-                setError(new Error(ErrorCode.sti, ex));
+                setError(new Error(ErrorCode.DtlsInternalError, ex));
                 setState(DtlsTransportState.Failed);
             }
         }

@@ -12,22 +12,10 @@ namespace valmebex.mitavik {
     [global::IKVM.Attributes.ModifiersAttribute((global::IKVM.Attributes.Modifiers)16433)]
     public sealed class ErrorCode : global::java.lang.Enum {
         // Names the callers use that no constant above carries: each is a constant of its own.
-        public static readonly ErrorCode sti = new ErrorCode("sti", 101, 115033);
-        public static readonly ErrorCode stj = new ErrorCode("stj", 102, 115034);
-        public static readonly ErrorCode stk = new ErrorCode("stk", 103, 115035);
-        public static readonly ErrorCode stp = new ErrorCode("stp", 104, 115036);
-        public static readonly ErrorCode stq = new ErrorCode("stq", 105, 115037);
-        public static readonly ErrorCode sts = new ErrorCode("sts", 106, 115038);
         public static readonly ErrorCode stt = new ErrorCode("stt", 107, 115039);
         public static readonly ErrorCode stu = new ErrorCode("stu", 108, 115040);
         public static readonly ErrorCode stv = new ErrorCode("stv", 109, 115041);
         public static readonly ErrorCode stw = new ErrorCode("stw", 110, 115042);
-        public static readonly ErrorCode suf = new ErrorCode("suf", 111, 115043);
-        public static readonly ErrorCode sug = new ErrorCode("sug", 112, 115044);
-        public static readonly ErrorCode stl = new ErrorCode("stl", 113, 115045);
-        public static readonly ErrorCode stm = new ErrorCode("stm", 114, 115046);
-        public static readonly ErrorCode stn = new ErrorCode("stn", 115, 115047);
-        public static readonly ErrorCode sto = new ErrorCode("sto", 116, 115048);
         public static readonly ErrorCode StaleNonce = new ErrorCode("StaleNonce", 117, 115049);
         public static readonly ErrorCode CreatePermissionFailedAfterSeveralAttempts = new ErrorCode("CreatePermissionFailedAfterSeveralAttempts", 118, 115050);
         public static readonly ErrorCode AllocationMismatch = new ErrorCode("AllocationMismatch", 119, 115051);

@@ -181,7 +181,7 @@ namespace valmebex.mitavik
                     }
                     catch (java.lang.Exception ex)
                     {
-                        this.setError(new Error(ErrorCode.stq, ex));
+                        this.setError(new Error(ErrorCode.ReliableDataChannelOpenError, ex));
                         this.setState(ReliableChannelState.Failed);
                         return false;
                     }
@@ -190,7 +190,7 @@ namespace valmebex.mitavik
                 {
                     String errMsg = "Reliable Data: Inner Sctp transport is not initialized.";
                     Log.error(errMsg);
-                    this.setError(new Error(ErrorCode.stq, new java.lang.Exception(errMsg)));
+                    this.setError(new Error(ErrorCode.ReliableDataChannelOpenError, new java.lang.Exception(errMsg)));
                     this.setState(ReliableChannelState.Failed);
                     return false;
                 }
@@ -213,7 +213,7 @@ namespace valmebex.mitavik
                     }
                     catch (java.lang.Exception ex)
                     {
-                        this.setError(new Error(ErrorCode.stq, ex));
+                        this.setError(new Error(ErrorCode.ReliableDataChannelOpenError, ex));
                         this.setState(ReliableChannelState.Failed);
                         return false;
                     }
@@ -652,9 +652,9 @@ namespace valmebex.mitavik
                 {
                     String errMsg = StringExtensions.format("Reliable Data: Attempting to send data on a channel in state {0}.", this.getState().toString());
                     Log.error(StringExtensions.format(errMsg));
-                    // Closing, Closed and Failed channels reject sends with an sts error and queue
+                    // Closing, Closed and Failed channels reject sends with a ReliableDataChannelSendError and queue
                     // nothing.
-                    return new Error(ErrorCode.sts, new java.lang.Exception(errMsg));
+                    return new Error(ErrorCode.ReliableDataChannelSendError, new java.lang.Exception(errMsg));
                 }
             }
 
@@ -674,7 +674,7 @@ namespace valmebex.mitavik
             {
                 String errMsg = StringExtensions.format("Reliable Data: could not send data: {0}", ex.getMessage());
                 Log.error(StringExtensions.format(errMsg));
-                this.setError(new Error(ErrorCode.sts, new java.lang.Exception(errMsg)));
+                this.setError(new Error(ErrorCode.ReliableDataChannelSendError, new java.lang.Exception(errMsg)));
                 return this.getError();
             }
 
@@ -740,7 +740,7 @@ namespace valmebex.mitavik
                     }
                     catch (java.lang.Exception ex)
                     {
-                        this.setError(new Error(ErrorCode.stq, ex));
+                        this.setError(new Error(ErrorCode.ReliableDataChannelOpenError, ex));
                         this.setState(ReliableChannelState.Failed);
                         return;
                     }
@@ -748,7 +748,7 @@ namespace valmebex.mitavik
                 else
                 {
                     var errMsg = "Reliable Data: Inner Sctp transport is either not initialized or is closed";
-                    this.setError(new Error(ErrorCode.stq, new java.lang.Exception(errMsg)));
+                    this.setError(new Error(ErrorCode.ReliableDataChannelOpenError, new java.lang.Exception(errMsg)));
                     this.setState(ReliableChannelState.Failed);
                     return;
                 }

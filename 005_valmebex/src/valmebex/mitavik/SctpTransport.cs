@@ -240,7 +240,7 @@ namespace valmebex.mitavik
         {
             if (message == null || message.getPayload() == null || message.getPayload().getLength() == 0)
             {
-                return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.@stl, new java.lang.Exception("SCTP payload cannot be null or empty."));
+                return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.SctpNoPayloadData, new java.lang.Exception("SCTP payload cannot be null or empty."));
             }
             byte[] payload = message.getPayload().toArray();
             bool unordered = message.getUnordered();
@@ -250,11 +250,11 @@ namespace valmebex.mitavik
             {
                 if (streamId > this.@__tcb.getOutboundStreams().getCount() - 1)
                 {
-                    return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.@stm, new java.lang.Exception(valmebex.StringExtensions.format("SCTP: Communication on an unsupported SCTP stream {0}.", valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(streamId)))));
+                    return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.SctpUnsupportedStream, new java.lang.Exception(valmebex.StringExtensions.format("SCTP: Communication on an unsupported SCTP stream {0}.", valmebex.mitavik.IntegerExtensions.toString(java.lang.Integer.valueOf(streamId)))));
                 }
                 if (!valmebex.mitavik.Global.equals(this.get_InnerState(), valmebex.mitavik.SctpTcbState.@Established))
                 {
-                    return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.@stn, new java.lang.Exception(valmebex.StringExtensions.format("SCTP: Communication is only allowed in the Established state. Sctp transport is in {0} state.", this.getState().toString())));
+                    return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.SctpInvalidState, new java.lang.Exception(valmebex.StringExtensions.format("SCTP: Communication is only allowed in the Established state. Sctp transport is in {0} state.", this.getState().toString())));
                 }
                 valmebex.mitavik.ByteCollection bytes = new valmebex.mitavik.ByteCollection(payload);
                 bool beginning = true;
@@ -1002,7 +1002,7 @@ namespace valmebex.mitavik
             lock (this.@__stateLock)
             {
                 @__log.debug("SCTP: Failure occurred. Proceeding to Close the SCTP Association.");
-                this.setError(new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.@sto, ex));
+                this.setError(new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.SctpInternalError, ex));
                 this.set_InnerState(valmebex.mitavik.SctpTcbState.@Failing);
                 this.stopAllDataChunkTransmission();
                 this.stopAllControlChunkTransmission();

@@ -58,7 +58,7 @@ namespace valmebex.mitavik.h264
 
         /// <summary>
         /// newValue is always preset to currentValue. It changes only when a present parameter
-        /// parses and is a supported mode. Errors use code sug for a remote description and suf for
+        /// parses and is a supported mode. Errors use code RemoteDescriptionError for a remote description and LocalDescriptionError for
         /// a local one.
         /// </summary>
         public static valmebex.mitavik.Error negotiatePacketizationMode(sdp.MediaDescription mediaDescription, bool isOffer, bool isLocalDescription, valmebex.mitavik.VideoFormat format, int currentValue, valmebex.mitavik.IntegerHolder newValue)
@@ -103,18 +103,18 @@ namespace valmebex.mitavik.h264
                 catch (java.lang.Exception ex)
                 {
                     if (!local)
-                        return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.sug, new java.lang.Exception(StringExtensions.format("Could not parse remote {0} format parameter '{1}'='{2}'.", format.getName(), name, svalue)));
+                        return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.RemoteDescriptionError, new java.lang.Exception(StringExtensions.format("Could not parse remote {0} format parameter '{1}'='{2}'.", format.getName(), name, svalue)));
                     else
-                        return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.suf, new java.lang.Exception(StringExtensions.format("Could not parse local {0} format parameter '{1}'='{2}'.", format.getName(), name, svalue)));
+                        return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.LocalDescriptionError, new java.lang.Exception(StringExtensions.format("Could not parse local {0} format parameter '{1}'='{2}'.", format.getName(), name, svalue)));
                 }
                 // Only modes listed in the supported table are accepted, so a well-formed but
                 // unsupported mode is still rejected.
                 if (!validatePacketizationMode(parsedPacketizationMode))
                 {
                     if (!local)
-                        return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.sug, new java.lang.Exception(StringExtensions.format("Could not validate remote {0} format parameter '{1}'='{2}'.", format.getName(), name, svalue)));
+                        return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.RemoteDescriptionError, new java.lang.Exception(StringExtensions.format("Could not validate remote {0} format parameter '{1}'='{2}'.", format.getName(), name, svalue)));
                     else
-                        return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.suf, new java.lang.Exception(StringExtensions.format("Could not validate local {0} format parameter '{1}'='{2}'.", format.getName(), name, svalue)));
+                        return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.LocalDescriptionError, new java.lang.Exception(StringExtensions.format("Could not validate local {0} format parameter '{1}'='{2}'.", format.getName(), name, svalue)));
                 }
                 newValue.setValue(parsedPacketizationMode);
             }
@@ -301,7 +301,7 @@ namespace valmebex.mitavik.h264
 
         /// <summary>
         /// Same rules as packetization-mode: newValue starts as currentValue, only local
-        /// descriptions get written, and remote faults map to sug, local to suf.
+        /// descriptions get written, and remote faults map to RemoteDescriptionError, local to LocalDescriptionError.
         /// </summary>
         public static valmebex.mitavik.Error negotiateProfileLevelId(sdp.MediaDescription mediaDescription, bool isOffer, bool isLocalDescription, valmebex.mitavik.VideoFormat format, valmebex.mitavik.h264.ProfileLevelId currentValue, valmebex.mitavik.Holder newValue)
         {
@@ -339,18 +339,18 @@ namespace valmebex.mitavik.h264
                 catch (java.lang.Exception ex)
                 {
                     if (!local)
-                        return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.sug, new java.lang.Exception(StringExtensions.format("Could not parse remote {0} format parameter '{1}'='{2}'.", format.getName(), name, svalue)));
+                        return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.RemoteDescriptionError, new java.lang.Exception(StringExtensions.format("Could not parse remote {0} format parameter '{1}'='{2}'.", format.getName(), name, svalue)));
                     else
-                        return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.suf, new java.lang.Exception(StringExtensions.format("Could not parse local {0} format parameter '{1}'='{2}'.", format.getName(), name, svalue)));
+                        return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.LocalDescriptionError, new java.lang.Exception(StringExtensions.format("Could not parse local {0} format parameter '{1}'='{2}'.", format.getName(), name, svalue)));
                 }
                 // Parsing alone is not enough; the parsed value must also pass the supported table
                 // check.
                 if (!validateProfileLevelId(parsedProfileLevelId))
                 {
                     if (!local)
-                        return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.sug, new java.lang.Exception(StringExtensions.format("Could not validate remote {0} format parameter '{1}'='{2}'.", format.getName(), name, svalue)));
+                        return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.RemoteDescriptionError, new java.lang.Exception(StringExtensions.format("Could not validate remote {0} format parameter '{1}'='{2}'.", format.getName(), name, svalue)));
                     else
-                        return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.suf, new java.lang.Exception(StringExtensions.format("Could not validate local {0} format parameter '{1}'='{2}'.", format.getName(), name, svalue)));
+                        return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.LocalDescriptionError, new java.lang.Exception(StringExtensions.format("Could not validate local {0} format parameter '{1}'='{2}'.", format.getName(), name, svalue)));
                 }
                 newValue.setValue(parsedProfileLevelId);
             }
