@@ -411,7 +411,7 @@ namespace valmebex.mitavik
             CoreTransport coreTransport = null;
             string connectionFailureReason = null;
             TransportType connectionFailureTransportType = TransportType.Unset;
-            ErrorCode ec = ErrorCode.stu;
+            ErrorCode ec = ErrorCode.ConnectionInternalError;
             DtlsTransport dtlsTransport = null;
 
             Holder res = new Holder(null);
@@ -435,7 +435,7 @@ namespace valmebex.mitavik
                 streams = (java.util.ArrayList)res2.getValue();
                 // The remote DTLS parameters come from the first stream mapped to this ICE
                 // transport. With no mapped streams, the failure keeps TransportType Unset and
-                // ErrorCode stu, so the shutdown below passes an empty transport ID.
+                // ErrorCode ConnectionInternalError, so the shutdown below passes an empty transport ID.
                 if (!exists2 || ArrayListExtensions.getCount(streams) < 1)
                 {
                     connectionFailureReason = StringExtensions.format("Core transport cannot start because there are no streams associated with core transport.", new object[0]);
@@ -458,9 +458,9 @@ namespace valmebex.mitavik
                     }
                     catch (java.lang.Exception e)
                     {
-                        // A start exception is reported as stv and tied to this DTLS transport's
+                        // A start exception is reported as ConnectionTransportStartError and tied to this DTLS transport's
                         // ID.
-                        ec = ErrorCode.stv;
+                        ec = ErrorCode.ConnectionTransportStartError;
                         connectionFailureReason = e.getMessage() ?? e.ToString();
                         connectionFailureTransportType = TransportType.DtlsTransport;
                     }
@@ -587,7 +587,7 @@ namespace valmebex.mitavik
             if (!getIsTerminatingOrTerminated() && !transport.getClosingShouldNotTriggerGlobalNonGracefulShutdown())
             {
                 string message = "IceTransport shut down unexpectedly. Connection will shut down.";
-                Error error = new Error(ErrorCode.stw, new java.lang.Exception(message));
+                Error error = new Error(ErrorCode.ConnectionTransportClosed, new java.lang.Exception(message));
                 shutdownOnFailure(error, TransportType.IceTransport, transport.getId());
             }
             else

@@ -13,9 +13,6 @@ namespace valmebex.mitavik {
     public sealed class ErrorCode : global::java.lang.Enum {
         // Names the callers use that no constant above carries: each is a constant of its own.
         public static readonly ErrorCode stt = new ErrorCode("stt", 107, 115039);
-        public static readonly ErrorCode stu = new ErrorCode("stu", 108, 115040);
-        public static readonly ErrorCode stv = new ErrorCode("stv", 109, 115041);
-        public static readonly ErrorCode stw = new ErrorCode("stw", 110, 115042);
         public static readonly ErrorCode StaleNonce = new ErrorCode("StaleNonce", 117, 115049);
         public static readonly ErrorCode CreatePermissionFailedAfterSeveralAttempts = new ErrorCode("CreatePermissionFailedAfterSeveralAttempts", 118, 115050);
         public static readonly ErrorCode AllocationMismatch = new ErrorCode("AllocationMismatch", 119, 115051);
