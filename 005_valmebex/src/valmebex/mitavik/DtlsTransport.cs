@@ -370,7 +370,7 @@ namespace valmebex.mitavik
         /// Runs on the handshake thread started by start. The local role, already resolved there,
         /// picks the engine: Server builds a DtlsServer and Client builds a DtlsClient. Keys, salts and
         /// the selected profile are read only after open returns without error. Any exception ends
-        /// in Failed with error code stj.
+        /// in Failed with error code DtlsKeyExchangeFailed.
         /// </summary>
         private void doDtls(ManagedThread thread)
         {
@@ -466,7 +466,7 @@ namespace valmebex.mitavik
                 // Same order as above: error first, then Failed.
                 lock (__lock)
                 {
-                    setError(new Error(ErrorCode.stj, ex));
+                    setError(new Error(ErrorCode.DtlsKeyExchangeFailed, ex));
                     setState(DtlsTransportState.Failed);
                 }
             }
@@ -511,7 +511,7 @@ namespace valmebex.mitavik
                     // recorded and logged, the state is left unchanged and the data is dropped.
                     lock (__lock)
                     {
-                        setError(new Error(ErrorCode.stk, new java.lang.Exception("Neither DTLS server nor client have been prepared.")));
+                        setError(new Error(ErrorCode.DtlsNotReady, new java.lang.Exception("Neither DTLS server nor client have been prepared.")));
                         Log.debug(getError().getDescription());
                     }
                 }
@@ -596,7 +596,7 @@ namespace valmebex.mitavik
         {
             lock (__lock)
             {
-                setError(new Error(ErrorCode.sti, ex));
+                setError(new Error(ErrorCode.DtlsInternalError, ex));
                 setState(DtlsTransportState.Failed);
             }
         }
@@ -666,26 +666,26 @@ namespace valmebex.mitavik
         }
         
         /// <summary>
-        /// Keeps the suites usable with the local certificate's key, in their original order: saa
-        /// keys are matched against __rsaCipherSuites and sab keys against __ecdsaCipherSuites. A
+        /// Keeps the suites usable with the local certificate's key, in their original order: Rsa
+        /// keys are matched against __rsaCipherSuites and Ecdsa keys against __ecdsaCipherSuites. A
         /// key of any other type yields an empty array.
         /// </summary>
         private DtlsCipherSuite[] filterCipherSuites(DtlsCipherSuite[] cipherSuites)
         {
             AsymmetricKey key = get_LocalCertificate().getKey();
-            bool isRsa = Global.equals(key.getType(), AsymmetricKeyType.saa);
-            bool isEcdsa = Global.equals(key.getType(), AsymmetricKeyType.sab);
+            bool isRsa = Global.equals(key.getType(), AsymmetricKeyType.Rsa);
+            bool isEcdsa = Global.equals(key.getType(), AsymmetricKeyType.Ecdsa);
             ArrayList filteredCipherSuites = new java.util.ArrayList();
             DtlsCipherSuite[] tempArray_cipherSuites = cipherSuites;
             int tempArray_cipherSuites_length = tempArray_cipherSuites.Length;
             for (int tempArray_cipherSuites_index = 0; tempArray_cipherSuites_index < tempArray_cipherSuites_length; tempArray_cipherSuites_index = tempArray_cipherSuites_index + 1)
             {
                 DtlsCipherSuite cipherSuite = tempArray_cipherSuites[tempArray_cipherSuites_index];
-                if ((isRsa) && (isCompatible(cipherSuite, AsymmetricKeyType.saa)))
+                if ((isRsa) && (isCompatible(cipherSuite, AsymmetricKeyType.Rsa)))
                 {
                     filteredCipherSuites.add(cipherSuite);
                 }
-                if ((isEcdsa) && (isCompatible(cipherSuite, AsymmetricKeyType.sab)))
+                if ((isEcdsa) && (isCompatible(cipherSuite, AsymmetricKeyType.Ecdsa)))
                 {
                     filteredCipherSuites.add(cipherSuite);
                 }
@@ -810,7 +810,7 @@ namespace valmebex.mitavik
         /// </summary>
         private static bool isCompatible(DtlsCipherSuite cipherSuite, AsymmetricKeyType keyType)
         {
-            if (Global.equals(keyType, AsymmetricKeyType.saa))
+            if (Global.equals(keyType, AsymmetricKeyType.Rsa))
             {
                 DtlsCipherSuite[] tempArray___rsaCipherSuites = __rsaCipherSuites;
                 int tempArray___rsaCipherSuites_length = tempArray___rsaCipherSuites.Length;
@@ -825,7 +825,7 @@ namespace valmebex.mitavik
             }
             else
             {
-                if (Global.equals(keyType, AsymmetricKeyType.sab))
+                if (Global.equals(keyType, AsymmetricKeyType.Ecdsa))
                 {
                     DtlsCipherSuite[] tempArray___ecdsaCipherSuites = __ecdsaCipherSuites;
                     int tempArray___ecdsaCipherSuites_length = tempArray___ecdsaCipherSuites.Length;
@@ -988,7 +988,7 @@ namespace valmebex.mitavik
         }
 
         /// <summary>
-        /// Lookup tables for isCompatible: six suites accepted with saa keys and three with sab
+        /// Lookup tables for isCompatible: six suites accepted with Rsa keys and three with Ecdsa
         /// keys.
         /// </summary>
         static DtlsTransport()

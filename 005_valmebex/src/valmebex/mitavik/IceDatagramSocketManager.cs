@@ -17,17 +17,17 @@ namespace valmebex.mitavik
 		/// Checks a STUN response against its request and returns null when it is acceptable. The
 		/// order of checks is: a Binding Request must get a Binding Response, transaction IDs must
 		/// match, and only an ErrorResponse message type is treated as an error response.
-		/// createStunError returns null for codes it does not know, which gives sso.
+		/// createStunError returns null for codes it does not know, which gives StunUnknownStunErrorCode.
 		/// </summary>
 		internal static Error validateResponse(IceSendMessageArgs sendRequestArgs, valmebex.mitavik.stun.Message response, TransportAddress remoteAddress)
 		{
 			if (sendRequestArgs.getMessage() is valmebex.mitavik.stun.BindingRequest && !(response is valmebex.mitavik.stun.BindingResponse))
 			{
-				return new Error(ErrorCode.ssj, new java.lang.Exception("Client generated a STUN Binding Request but received a message of the type other than Binding Response."));
+				return new Error(ErrorCode.StunInvalidResponseType, new java.lang.Exception("Client generated a STUN Binding Request but received a message of the type other than Binding Response."));
 			}
 			if (!sendRequestArgs.getMessage().getTransactionId().sequenceEquals(response.getTransactionId()))
 			{
-			    return new Error(ErrorCode.ssm, new java.lang.Exception(
+			    return new Error(ErrorCode.StunInvalidTransactionId, new java.lang.Exception(
                     StringExtensions.format("Response transaction ID {0} does not match request transaction ID {1}.",
                     response.getTransactionId().toHexString(), sendRequestArgs.getMessage().getTransactionId().toHexString())));
 			}
@@ -36,14 +36,14 @@ namespace valmebex.mitavik
 			    valmebex.mitavik.stun.ErrorCodeAttribute errorCodeAttribute = response.getErrorCode();
 			    if (errorCodeAttribute == null)
 			    {
-				    return new Error(ErrorCode.ssk, new java.lang.Exception("Error response received, but no error code was supplied."));
+				    return new Error(ErrorCode.StunInvalidErrorCode, new java.lang.Exception("Error response received, but no error code was supplied."));
 			    }
 			    Error err = valmebex.mitavik.stun.Error.createStunError(errorCodeAttribute.getCode(), response);
 			    if (err != null)
 			    {
 				    return err;
 			    }
-			    return new Error(ErrorCode.sso, new java.lang.Exception(StringExtensions.format("Server responded with an unknown error code ({0}).",
+			    return new Error(ErrorCode.StunUnknownStunErrorCode, new java.lang.Exception(StringExtensions.format("Server responded with an unknown error code ({0}).",
 				    IntegerExtensions.toString(java.lang.Integer.valueOf(errorCodeAttribute.getCode())))));
 		    }
 		    return null;
@@ -77,7 +77,7 @@ namespace valmebex.mitavik
 				{
 					if (getSocketIsClosed())
 					{
-						base.setError(new Error(ErrorCode.sri, new java.lang.Exception("Could not send application data: socket is closed.")));
+						base.setError(new Error(ErrorCode.SocketClosed, new java.lang.Exception("Could not send application data: socket is closed.")));
 						base.setState(IceGatheringState.Failed);
 					}
 					else
@@ -93,7 +93,7 @@ namespace valmebex.mitavik
 							remoteAddress = (TransportAddress)newAddress.getValue();
 							if (getSocket().getIsClosed())
 							{
-								base.setError(new Error(ErrorCode.sri, new java.lang.Exception("Could not send application data: socket is not open.")));
+								base.setError(new Error(ErrorCode.SocketClosed, new java.lang.Exception("Could not send application data: socket is not open.")));
 								base.setState(IceGatheringState.Failed);
 							}
 							else
@@ -113,7 +113,7 @@ namespace valmebex.mitavik
 							{
 								Log.debug("Could not send on socket.", x);
 							}
-							base.setError(new Error(ErrorCode.srg, x));
+							base.setError(new Error(ErrorCode.SocketSendError, x));
 							base.setState(IceGatheringState.Failed);
 						}
 					}
@@ -335,8 +335,8 @@ namespace valmebex.mitavik
 
 		/// <summary>
 		/// A receive failure is terminal. The manager leaves the transaction manager, closes the
-		/// socket and does not re-arm the receive. It records srh and Failed unless the state is
-		/// already Closed or Closing.
+		/// socket and does not re-arm the receive. It records SocketReceiveError and Failed unless the
+		/// state is already Closed or Closing.
 		/// </summary>
 		private void listenReceiveFailure(java.lang.Exception ex)
 		{
@@ -346,7 +346,7 @@ namespace valmebex.mitavik
 				closeSocket();
 				if (!Global.equals(base.getState(), IceGatheringState.Closed) && !Global.equals(base.getState(), IceGatheringState.Closing))
 				{
-					base.setError(new Error(ErrorCode.srh, ex));
+					base.setError(new Error(ErrorCode.SocketReceiveError, ex));
 					base.setState(IceGatheringState.Failed);
 				}
 			}
@@ -500,7 +500,7 @@ namespace valmebex.mitavik
 						if (ex2 == null)
 							throw;
 						java.lang.Exception x = ex2;
-						Error err = new Error(ErrorCode.sss, x);
+						Error err = new Error(ErrorCode.IceLocalRelayedDatagramCandidateError, x);
 						Log.debug(StringExtensions.format("Datagram Socket Manager: Could not process TURN server response: {0}", err.getDescription()));
 					}
 				}
@@ -524,7 +524,7 @@ namespace valmebex.mitavik
 						if (ex5 == null)
 							throw;
 						java.lang.Exception x2 = ex5;
-						Error err2 = new Error(ErrorCode.sst, x2);
+						Error err2 = new Error(ErrorCode.IceLocalServerReflexiveCandidateError, x2);
 						Log.debug(StringExtensions.format("Datagram Socket Manager: Could not process STUN server response: {0}", err2.getDescription()));
 					}
 				}
@@ -540,7 +540,7 @@ namespace valmebex.mitavik
 				// the first attempt. Its nonce and realm are captured for the retry. A 401 on a
 				// request that already had them falls through to the final else branch and ends
 				// this server's attempts.
-				if (isAllocate != 0 && Global.equals(error.getErrorCode(), ErrorCode.srm) && sendRequestArgs.getMessage().getNonce() == null && sendRequestArgs.getMessage().getRealm() == null)
+				if (isAllocate != 0 && Global.equals(error.getErrorCode(), ErrorCode.StunUnauthorized) && sendRequestArgs.getMessage().getNonce() == null && sendRequestArgs.getMessage().getRealm() == null)
 				{
 					valmebex.mitavik.stun.UnauthorizedStunError unauthorizedStunError = (valmebex.mitavik.stun.UnauthorizedStunError) error;
 					if (unauthorizedStunError.getNonce() != null)
@@ -552,7 +552,7 @@ namespace valmebex.mitavik
 						realm = unauthorizedStunError.getRealm().getValue();
 					}
 				}
-				else if (isAllocate != 0 && Global.equals(error.getErrorCode(), ErrorCode.srv))
+				else if (isAllocate != 0 && Global.equals(error.getErrorCode(), ErrorCode.StunStaleNonce))
 				{
 					valmebex.mitavik.stun.StaleNonceError staleNonceError = (valmebex.mitavik.stun.StaleNonceError) error;
 					if (staleNonceError.getNonce() != null)
@@ -576,7 +576,7 @@ namespace valmebex.mitavik
 						serverKind
 					}));
 				}
-				else if (Global.equals(error.getErrorCode(), ErrorCode.srk))
+				else if (Global.equals(error.getErrorCode(), ErrorCode.StunTryAlternate))
 				{
 					// Redirects the request itself to the alternate server. The retry below reads
 					// its address from the updated request, so the port also comes from the
@@ -602,7 +602,7 @@ namespace valmebex.mitavik
 					// Allocation mismatch and every other error stop retries here. The mismatch
 					// callback runs only while under the allocate limit, and gathering is then
 					// finalised with this error.
-					if (isAllocate != 0 && Global.equals(error.getErrorCode(), ErrorCode.sru))
+					if (isAllocate != 0 && Global.equals(error.getErrorCode(), ErrorCode.StunTurnAllocationMismatch))
 					{
 						if (requestCount < base.getGatherOptions().getTurnAllocateRequestLimit())
 						{
@@ -737,7 +737,7 @@ namespace valmebex.mitavik
 			{
 				if (getSocketIsClosed())
 				{
-					error.setValue(new Error(ErrorCode.sri, new java.lang.Exception("Datagram socket is closed.")));
+					error.setValue(new Error(ErrorCode.SocketClosed, new java.lang.Exception("Datagram socket is closed.")));
 					result = false;
 				}
 				else
@@ -755,7 +755,7 @@ namespace valmebex.mitavik
 						address = (TransportAddress)newAddress.getValue();
 						if (!getSocket().getIsClosed() && getSocket().send(buf, address.getIPAddress(), address.getPort()) < 0)
 						{
-							error.setValue(new Error(ErrorCode.srg, new java.lang.Exception("Unspecified socket send failure.")));
+							error.setValue(new Error(ErrorCode.SocketSendError, new java.lang.Exception("Unspecified socket send failure.")));
 							result = false;
 						}
 						else
@@ -776,7 +776,7 @@ namespace valmebex.mitavik
 				if (ex2 == null)
 					throw;
 				java.lang.Exception description = ex2;
-				error.setValue(new Error(ErrorCode.srg, description));
+				error.setValue(new Error(ErrorCode.SocketSendError, description));
 				Log.error(StringExtensions.format("Could not send message: {0}", description.getMessage()));
 				result = false;
 			}

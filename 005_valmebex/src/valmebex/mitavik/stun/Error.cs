@@ -74,18 +74,18 @@ namespace valmebex.mitavik.stun
 		private static valmebex.mitavik.Error createTryAlternateError(valmebex.mitavik.stun.Message e)
 		{
 			// Only the presence of MESSAGE-INTEGRITY is tested here. Without it, or without
-			// ALTERNATE-SERVER, the result is a plain Error with ssq or ssk rather than a
+			// ALTERNATE-SERVER, the result is a plain Error with StunInvalidMessageIntegrity or StunInvalidErrorCode rather than a
 			// TryAlternateStunError.
 			if (e.getMessageIntegrity() == null)
 			{
-				return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.ssq, new java.lang.Exception("Server responded with 300 Try Alternate, but MESSAGE-INTEGRITY check failed."));
+				return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.StunInvalidMessageIntegrity, new java.lang.Exception("Server responded with 300 Try Alternate, but MESSAGE-INTEGRITY check failed."));
 			}
 
 			var alternateServerAttribute = e.getAlternateServer();
 
 			if (alternateServerAttribute == null)
 			{
-				return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.ssk, new java.lang.Exception("Server responded with 300 Try Alternate, but ALTERNATE-SERVER is missing."));
+				return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.StunInvalidErrorCode, new java.lang.Exception("Server responded with 300 Try Alternate, but ALTERNATE-SERVER is missing."));
 			}
 
 			return new valmebex.mitavik.stun.TryAlternateStunError("Server responded with 300 Try Alternate.", alternateServerAttribute);
@@ -119,11 +119,11 @@ namespace valmebex.mitavik.stun
 		{
 			var unknownAttributesAttribute = e.getUnknownAttributes();
 
-			// Without UNKNOWN-ATTRIBUTES the result is a plain Error with ssk rather than an
+			// Without UNKNOWN-ATTRIBUTES the result is a plain Error with StunInvalidErrorCode rather than an
 			// UnknownAttributeError.
 			if (unknownAttributesAttribute == null)
 			{
-				return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.ssk, new java.lang.Exception("Server responded with 420 Unknown Attribute, but UNKNOWN-ATTRIBUTES is missing."));
+				return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.StunInvalidErrorCode, new java.lang.Exception("Server responded with 420 Unknown Attribute, but UNKNOWN-ATTRIBUTES is missing."));
 			}
 
 			return new valmebex.mitavik.stun.UnknownAttributeError("Server responded with 420 Unknown Attribute.", unknownAttributesAttribute);
@@ -157,7 +157,7 @@ namespace valmebex.mitavik.stun
 			// NONCE is required here, but REALM is not and may be passed on as null.
 			if (nonceAttribute == null)
 			{
-				return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.ssk, new java.lang.Exception("Server responded with 438 Stale Nonce, but NONCE is missing."));
+				return new valmebex.mitavik.Error(valmebex.mitavik.ErrorCode.StunInvalidErrorCode, new java.lang.Exception("Server responded with 438 Stale Nonce, but NONCE is missing."));
 			}
 
 			return new valmebex.mitavik.stun.StaleNonceError("Server responded with 438 Stale Nonce.", nonceAttribute, realmAttribute);
@@ -242,27 +242,27 @@ namespace valmebex.mitavik.stun
 		{
 			var errorCode = base.getErrorCode();
 
-			if (errorCode == valmebex.mitavik.ErrorCode.srk) { return 300; }
-			if (errorCode == valmebex.mitavik.ErrorCode.srl) { return 400; }
-			if (errorCode == valmebex.mitavik.ErrorCode.srm) { return 401; }
-			if (errorCode == valmebex.mitavik.ErrorCode.srn) { return 403; }
-			if (errorCode == valmebex.mitavik.ErrorCode.sro) { return 405; }
-			if (errorCode == valmebex.mitavik.ErrorCode.srq) { return 420; }
-			if (errorCode == valmebex.mitavik.ErrorCode.srr) { return 430; }
-			if (errorCode == valmebex.mitavik.ErrorCode.srs) { return 431; }
-			if (errorCode == valmebex.mitavik.ErrorCode.srt) { return 432; }
-			if (errorCode == valmebex.mitavik.ErrorCode.sru) { return 437; }
-			if (errorCode == valmebex.mitavik.ErrorCode.srv) { return 438; }
-			if (errorCode == valmebex.mitavik.ErrorCode.srw) { return 440; }
-			if (errorCode == valmebex.mitavik.ErrorCode.srx) { return 441; }
-			if (errorCode == valmebex.mitavik.ErrorCode.sry) { return 442; }
-			if (errorCode == valmebex.mitavik.ErrorCode.srz) { return 443; }
-			if (errorCode == valmebex.mitavik.ErrorCode.ssa) { return 446; }
-			if (errorCode == valmebex.mitavik.ErrorCode.ssc) { return 447; }
-			if (errorCode == valmebex.mitavik.ErrorCode.ssd) { return 486; }
-			if (errorCode == valmebex.mitavik.ErrorCode.ssg) { return 487; }
-			if (errorCode == valmebex.mitavik.ErrorCode.ssh) { return 500; }
-			if (errorCode == valmebex.mitavik.ErrorCode.ssi) { return 508; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunTryAlternate) { return 300; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunBadRequest) { return 400; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunUnauthorized) { return 401; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunTurnForbidden) { return 403; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunTurnMobilityForbidden) { return 405; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunUnknownAttribute) { return 420; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunStaleCredentials) { return 430; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunIntegrityCheckFailure) { return 431; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunMissingUsername) { return 432; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunTurnAllocationMismatch) { return 437; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunStaleNonce) { return 438; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunAddressFamilyNotSupported) { return 440; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunTurnWrongCredentials) { return 441; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunTurnUnsupportedTransportProtocol) { return 442; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunTurnPeerAddressFamilyMismatch) { return 443; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunTurnConnectionAlreadyExists) { return 446; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunTurnConnectionTimeoutOrFailure) { return 447; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunTurnAllocationQuotaReached) { return 486; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunIceRoleConflict) { return 487; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunServerError) { return 500; }
+			if (errorCode == valmebex.mitavik.ErrorCode.StunTurnInsufficientCapacity) { return 508; }
 
 			return -1;
 		}
