@@ -108,12 +108,12 @@ namespace Mitavik.Tests
             "c=IN IP4 0.0.0.0\r\n" +
             "a=mid:0\r\n" +
             "a=rtcp-mux\r\n" +
+            "a=ice-pwd:x9cml/YzichV2+XlhiMu8g\r\n" +
             "a=rtpmap:111 opus/48000/2\r\n" +
             "a=fmtp:111 minptime=10;useinbandfec=1\r\n" +
             "a=setup:actpass\r\n" +
             "a=sendrecv\r\n" +
-            "a=ice-ufrag:F7gI\r\n" +
-            "a=ice-pwd:x9cml/YzichV2+XlhiMu8g\r\n";
+            "a=ice-ufrag:F7gI\r\n";
 
         [Fact]
         public void SdpOfferParsedAndWrittenBack()
