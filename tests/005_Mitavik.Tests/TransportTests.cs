@@ -80,9 +80,7 @@ namespace Mitavik.Tests
         }
 
         // The peer's host candidate is handed over as the signalling would (same address, port, type and
-        // operating protocol). The pair's check succeeds; the transport then looks for a nominated pair in a
-        // state the code names only under a hashed name (IceValidList, CandidatePairState.sdu), so it stays in
-        // Checking: the test ends at the succeeded check.
+        // operating protocol). The test ends at the succeeded check.
         [Fact]
         public void IceTransportsGatherHostCandidatesAndCheckOnLoopback()
         {
@@ -150,9 +148,7 @@ namespace Mitavik.Tests
             Assert.Contains("license key", e.Message);
         }
 
-        // Through DtlsClient/DtlsServer: DtlsTransport picks the server's cipher suites by key types and suites the
-        // code names only under hashed names (AsymmetricKeyType.saa/sab, DtlsCipherSuite.snu...), which map to
-        // no TLS suite, so a DtlsTransport server offers none (left as found).
+        // Through DtlsClient/DtlsServer.
         [Fact]
         public void DtlsHandshakeCompletesAndExportsSrtpKeys()
         {
