@@ -157,7 +157,7 @@ namespace valmebex.mitavik
         {
             // The factory supplies an empty instance, and the callback is invoked per key to route
             // it into deserializeProperties.
-            return (ConnectionStats) JsonSerializer.deserializeObject(connectionJson, new ConnectionStats.ConnectionStats_1(), new ConnectionStats.ConnectionStats_2());
+            return (ConnectionStats) JsonSerializer.deserializeObject(connectionJson, new ConnectionStats.StatsCreator(), new ConnectionStats.PropertyDeserializer());
         }
                 
         [LineNumberTable(62), MethodImpl(MethodImplOptions.NoInlining)]
@@ -286,7 +286,7 @@ namespace valmebex.mitavik
         }
                 
         [LineNumberTable(269), MethodImpl(MethodImplOptions.NoInlining)]
-        public static string toJson(ConnectionStats connection) => JsonSerializer.serializeObject(connection, new ConnectionStats.ConnectionStats_3());
+        public static string toJson(ConnectionStats connection) => JsonSerializer.serializeObject(connection, new ConnectionStats.PropertySerializer());
                 
         [LineNumberTable(258), MethodImpl(MethodImplOptions.NoInlining)]
         public virtual string toJson() => ConnectionStats.toJson(this);
@@ -296,7 +296,7 @@ namespace valmebex.mitavik
         /// </summary>
         [Signature("Ljava/lang/Object;Lfm/mitavik/IFunction0<Lfm/mitavik/ConnectionStats;>;")]
         [EnclosingMethod(null, "fromJson", "(Ljava.lang.String;)Lfm.mitavik.ConnectionStats;")]
-        internal sealed class ConnectionStats_1 : java.lang.Object, IFunction0
+        internal sealed class StatsCreator : java.lang.Object, IFunction0
         {
             [LineNumberTable(47), MethodImpl(MethodImplOptions.NoInlining)]
             public ConnectionStats invoke()
@@ -317,7 +317,7 @@ namespace valmebex.mitavik
         /// </summary>
         [Signature("Ljava/lang/Object;Lfm/mitavik/IAction3<Lfm/mitavik/ConnectionStats;Ljava/lang/String;Ljava/lang/String;>;")]
         [EnclosingMethod(null, "fromJson", "(Ljava.lang.String;)Lfm.mitavik.ConnectionStats;")]
-        internal sealed class ConnectionStats_2 : java.lang.Object, IAction3
+        internal sealed class PropertyDeserializer : java.lang.Object, IAction3
         {
             [LineNumberTable(new byte[]
             {
@@ -341,7 +341,7 @@ namespace valmebex.mitavik
         /// </summary>
         [Signature("Ljava/lang/Object;Lfm/mitavik/IAction2<Lfm/mitavik/ConnectionStats;Ljava/util/HashMap<Ljava/lang/String;Ljava/lang/String;>;>;")]
         [EnclosingMethod(null, "toJson", "(Lfm.mitavik.ConnectionStats;)Ljava.lang.String;")]
-        internal sealed class ConnectionStats_3 : java.lang.Object, IAction2
+        internal sealed class PropertySerializer : java.lang.Object, IAction2
         {
             [LineNumberTable(new byte[]
             {
