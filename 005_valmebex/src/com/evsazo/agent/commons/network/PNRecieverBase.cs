@@ -423,7 +423,7 @@ namespace com.evsazo.agent.commons.network
 			}
 			this.factory.setHost(host);
 			this.factory.setUsername(managerBase.configManagerCommon.getString("push_notification_user", "mquser"));
-			this.factory.setPassword(managerBase.configManagerCommon.getString("push_notification_pwd", "PUSH_NOTIFICATION_PASSWORD"));
+			this.factory.setPassword(managerBase.configManagerCommon.getString("push_notification_pwd", ""));
 			setClientProperties(this.factory.getClientProperties());
 			// Recovery is left to the loop, which rebuilds the connection itself.
 			this.factory.setAutomaticRecoveryEnabled(false);
