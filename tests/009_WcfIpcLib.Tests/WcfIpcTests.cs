@@ -154,7 +154,7 @@ namespace WcfIpcLib.Tests
                 ((ICommunicationObject)client.ClientToServerChannel).Abort();
 
                 // a client that sends no token: the server refuses the call (a fault on .NET; Mono drops the reply)
-                var binding = new NetTcpBinding(SecurityMode.None) { SendTimeout = TimeSpan.FromSeconds(5) };
+                var binding = new NetTcpBinding(SecurityMode.Transport) { SendTimeout = TimeSpan.FromSeconds(5) };
                 var factory = new ChannelFactory<INoCallbackContract>(binding, new EndpointAddress("net.tcp://localhost:47312/WcfIpcTestNoCallback"));
                 var raw = factory.CreateChannel();
                 var error = Record.Exception(() => raw.Echo("b"));

@@ -76,7 +76,7 @@ namespace WcfIpcLib.Client
                 {
                     var tcpBinding = new NetTcpBinding();
                     tcpBinding.OpenTimeout = TimeSpan.FromMinutes(1);
-                    tcpBinding.Security.Mode = SecurityMode.None;
+                    tcpBinding.Security.Mode = SecurityMode.Transport;
                     _binding = tcpBinding;
                 }
                 else if (endpoint.StartsWith("http://"))

@@ -288,8 +288,8 @@ namespace WcfIpcLib.Server
                     binding.MaxBufferPoolSize = Int32.MaxValue;
                     binding.ReceiveTimeout = TimeSpan.MaxValue;
                     binding.ReceiveTimeout = TimeSpan.FromHours(12);
-                    // Turning off authentication if not required. 
-                    binding.Security.Mode = SecurityMode.None;
+                    // Windows transport security, as on the named pipes: callers are authenticated and the messages encrypted.
+                    binding.Security.Mode = SecurityMode.Transport;
                     var se = serviceHost.AddServiceEndpoint(typeof(TImplementedContract), binding, endpoint);
 
                     var uri = new Uri(endpoint);
