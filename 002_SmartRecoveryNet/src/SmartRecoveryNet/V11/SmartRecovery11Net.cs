@@ -289,9 +289,9 @@ namespace SmartRecoveryNet.V11
         /// <param name="scheduleMode"></param>
         public void SetSchedule(string scheduleMode, int nDays = 0, int nTimeHour = 0, int nTimeMinutes = 0)
         {
-            // Only the mode string reaches the wrapper; the day, hour and minute arguments are
-            // ignored here.
-            smartRecovery11ComWrapper.setmode(scheduleMode, null, null, null, null, null); ;
+            // The day, hour and minute arguments reach the wrapper with the mode; weekday and the
+            // reserved argument stay unset.
+            smartRecovery11ComWrapper.setmode(scheduleMode, nDays, nTimeHour, nTimeMinutes, null, null);
         }
         /// <summary>
         /// gets info about the current recovery schedule
