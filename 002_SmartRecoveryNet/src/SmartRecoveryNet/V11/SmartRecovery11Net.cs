@@ -611,7 +611,7 @@ namespace SmartRecoveryNet.V11
 
         public void EnterIM(string guid = null)
         {
-            smartRecovery11ComWrapper.im_enater(null);
+            smartRecovery11ComWrapper.im_enater(guid);
         }
 
         public void ExitIM(string[] partitions = null)
