@@ -98,6 +98,17 @@ namespace Mitavik.Tests
             Assert.ThrowsAny<System.Exception>(() => valmebex.mitavik.stun.Message.readFrom(DataBuffer.wrap(bytes)));
         }
 
+        [Fact]
+        public void TurnConnectionAttemptIndicationWrittenWithItsOwnMethod()
+        {
+            var indication = new valmebex.mitavik.stun.turn.ConnectionAttemptIndication();
+            DataBuffer buffer = DataBuffer.allocate(indication.getLength());
+            indication.writeTo(buffer);
+            byte[] bytes = buffer.toArray();
+            Assert.Equal(0x001C, (bytes[0] << 8) | bytes[1]); // method 12 as an indication
+            Assert.IsType<valmebex.mitavik.stun.turn.ConnectionAttemptIndication>(valmebex.mitavik.stun.Message.readFrom(DataBuffer.wrap(bytes)));
+        }
+
         private const string Offer =
             "v=0\r\n" +
             "o=- 4611731400430051336 2 IN IP4 127.0.0.1\r\n" +
