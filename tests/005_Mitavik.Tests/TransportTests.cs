@@ -365,5 +365,31 @@ namespace Mitavik.Tests
                 socketB.close();
             }
         }
+
+        [Fact]
+        public void VirtualUdpSocketReceivesInSendOrderPastADelayedDatagram()
+        {
+            var network = new VirtualNetwork(VirtualNatMode.FullCone, 10, 0, 0);
+            var a = (VirtualAdapter)network.addDevice(new VirtualAdapter());
+            var b = (VirtualAdapter)network.addDevice(new VirtualAdapter());
+            var socketA = new VirtualUdpSocket(a);
+            var socketB = new VirtualUdpSocket(b);
+            try
+            {
+                Assert.True(socketB.bind(b.getIPAddress(), 6000));
+                socketA.setSendDelay(5000);
+                socketA.send(DataBuffer.wrap(new byte[] { 9 }), b.getIPAddress(), 6000);
+                socketA.setSendDelay(0);
+                socketA.send(DataBuffer.wrap(new byte[] { 1 }), b.getIPAddress(), 6000);
+                socketA.send(DataBuffer.wrap(new byte[] { 2 }), b.getIPAddress(), 6000);
+                Assert.Equal(new byte[] { 1 }, socketB.receive(1000).getPayload().toArray());
+                Assert.Equal(new byte[] { 2 }, socketB.receive(1000).getPayload().toArray());
+            }
+            finally
+            {
+                socketA.close();
+                socketB.close();
+            }
+        }
     }
 }

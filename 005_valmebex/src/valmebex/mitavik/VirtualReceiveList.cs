@@ -71,9 +71,9 @@ namespace valmebex.mitavik
             {
                 return false;
             }
-            // Only the last element is checked. With the list kept sorted, that packet's readiness
-            // decides whether anything can be received.
-            return ((VirtualPacket)(valmebex.mitavik.ArrayListExtensions.getItem(this.__packets).get(((int)(valmebex.mitavik.ArrayListExtensions.getCount(this.__packets) - 1))))).getReadyForReceive();
+            // Only the first element is checked. With the list kept sorted, earliest due first,
+            // that packet's readiness decides whether anything can be received.
+            return ((VirtualPacket)(valmebex.mitavik.ArrayListExtensions.getItem(this.__packets).get(0))).getReadyForReceive();
         }
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -81,9 +81,9 @@ namespace valmebex.mitavik
                 159, 136, 66, 111, 120, 109})]
         private VirtualPacket getPacket()
         {
-            // Callers must hold the condition lock and know the list is not empty. An empty list
-            // gives an index of -1 here.
-            int a = valmebex.mitavik.ArrayListExtensions.getCount(this.__packets) - 1;
+            // Callers must hold the condition lock and know the list is not empty. The head is the
+            // earliest due packet.
+            int a = 0;
             VirtualPacket b = ((VirtualPacket)(valmebex.mitavik.ArrayListExtensions.getItem(this.__packets).get(a)));
             valmebex.mitavik.ArrayListExtensions.removeAt(this.__packets, a);
             return b;
@@ -103,7 +103,7 @@ namespace valmebex.mitavik
                 {
                     return this.getPacket();
                 }
-                // A true result from halt is taken to mean a packet can be taken. The tail is
+                // A true result from halt is taken to mean a packet can be taken. The head is
                 // removed without asking getPacketReadyForReceive again. A false result, as on a
                 // timeout, returns null.
                 if (this.__condition.halt(timeout))
@@ -139,9 +139,9 @@ namespace valmebex.mitavik
                 this.__packets.add(packet);
                 // The whole list is re-sorted on every send, so the order set by comparePackets
                 // holds whenever the lock is released. receive depends on that because it only
-                // ever looks at the last element.
+                // ever looks at the first element.
                 valmebex.mitavik.Sort.quickSort(this.__packets, new VirtualReceiveList.ComparePacketsFunction(this));
-                // Waiters are pulsed only when the tail packet is ready. A packet whose delay has
+                // Waiters are pulsed only when the head packet is ready. A packet whose delay has
                 // not yet passed wakes nobody.
                 if (this.getPacketReadyForReceive())
                 {
