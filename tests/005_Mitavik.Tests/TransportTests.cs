@@ -384,6 +384,8 @@ namespace Mitavik.Tests
                 socketA.send(DataBuffer.wrap(new byte[] { 2 }), b.getIPAddress(), 6000);
                 Assert.Equal(new byte[] { 1 }, socketB.receive(1000).getPayload().toArray());
                 Assert.Equal(new byte[] { 2 }, socketB.receive(1000).getPayload().toArray());
+                Assert.Null(socketB.receive(50)); // the delayed one is not due yet
+                Assert.Null(socketA.receive(50)); // nothing was sent to A
             }
             finally
             {

@@ -103,10 +103,10 @@ namespace valmebex.mitavik
                 {
                     return this.getPacket();
                 }
-                // A true result from halt is taken to mean a packet can be taken. The head is
-                // removed without asking getPacketReadyForReceive again. A false result, as on a
-                // timeout, returns null.
-                if (this.__condition.halt(timeout))
+                // halt returns true after a pulse and after a timeout alike, and another receiver
+                // may have taken the pulsed packet first, so readiness is asked again. Nothing
+                // ready, or an interrupt, returns null.
+                if (this.__condition.halt(timeout) && this.getPacketReadyForReceive())
                 {
                     return this.getPacket();
                 }
