@@ -277,6 +277,36 @@ namespace Mitavik.Tests
             Assert.Equal(s, signature.getS());
         }
 
+        // An audio sink with nothing behind it but a frame count; every other call answers a default.
+        private sealed class CountingSink : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            public int Frames;
+            private readonly AudioFormat format;
+            public CountingSink(AudioFormat format) : base(typeof(IAudioInput)) { this.format = format; }
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+            {
+                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
+                System.Type type = ((System.Reflection.MethodInfo)call.MethodBase).ReturnType;
+                object result = call.MethodName == "getInputFormat" ? format
+                    : call.MethodName == "processFrame" ? (object)(++Frames > 0)
+                    : type.IsValueType && type != typeof(void) ? System.Activator.CreateInstance(type) : null;
+                return new System.Runtime.Remoting.Messaging.ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void StreamRaisesFrameToEveryOutputOfItsFormat()
+        {
+            var format = new valmebex.mitavik.pcmu.Format();
+            CountingSink first = new CountingSink(format), second = new CountingSink(format);
+            var stream = new AudioStream(new IAudioInput[0]);
+            stream.addOutput((IAudioInput)first.GetTransparentProxy());
+            stream.addOutput((IAudioInput)second.GetTransparentProxy());
+            stream.raiseFrame(new AudioFrame(20, new AudioBuffer(DataBuffer.allocate(160), format)));
+            Assert.Equal(1, first.Frames);
+            Assert.Equal(1, second.Frames);
+        }
+
         [Fact]
         public void FormatFillsEveryPlaceholderPastTheSixth()
         {

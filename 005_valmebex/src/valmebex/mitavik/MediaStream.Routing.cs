@@ -120,14 +120,15 @@ namespace valmebex.mitavik
 
                 // raise frame directly to outputs
                 int processed = 0;
-                // The frame goes to at most one output: the first enabled output that has a buffer
-                // in its format and accepts it. Order of outputs decides which one that is.
-                foreach (GardaRaInput input in getOutputs())
+                // The frame goes to every enabled output that has a buffer in its format. With two
+                // or more outputs, each gets its own clone, so one output cannot alter another's
+                // copy.
+                GardaRaInput[] outputs = getOutputs();
+                foreach (GardaRaInput input in outputs)
                 {
-                    if (!input.getDisabled() && frame.hasBuffer(input.getInputFormat()) && input.processFrame(frame))
+                    if (!input.getDisabled() && frame.hasBuffer(input.getInputFormat()) && input.processFrame(outputs.Length > 1 ? frame.clone() : frame))
                     {
                         processed = 1;
-                        break;
                     }
                 }
                 if (processed == 0 && __log.getIsVerboseEnabled()) { __log.verbose("Stream could not raise frame to any outputs."); }
