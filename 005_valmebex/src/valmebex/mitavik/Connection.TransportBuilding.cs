@@ -30,11 +30,12 @@ public partial class Connection : ConnectionBase
 
             coreTransportCapacity = (audioStreams.Length + videoStreams.Length + dataStreams.Length);
 
-            // Under NEGOTIATE, no separate RTCP transports are made and every stream multiplexes.
-            // Under any other policy, each audio and video stream gets its own RTCP transport, and
-            // data streams never do. Example: 1 audio, 2 video and 1 data stream give 4 core
+            // Under NEGOTIATE, each audio and video stream gets its own RTCP transport, which
+            // disableSecondaryComponent drops once the peer answers with rtcp-mux; data streams
+            // never do. Under any other policy, no separate RTCP transports are made and every
+            // stream multiplexes. Example: 1 audio, 2 video and 1 data stream give 4 core
             // transports and 3 RTCP slots.
-            if (!Global.equals(getMultiplexPolicy(), MultiplexPolicy.Negotiated))
+            if (Global.equals(getMultiplexPolicy(), MultiplexPolicy.Negotiated))
             {
                 dtlsTransportIndex = (videoStreams.Length + audioStreams.Length);
             }
@@ -86,8 +87,8 @@ public partial class Connection : ConnectionBase
             // transport at streamIndex belongs to the stream chosen here.
             for (int streamIndex = 0; streamIndex < getStreams().Length; streamIndex++)
             {
-                // Streams past the RTCP array, which means data streams or all streams under
-                // NEGOTIATE, get null and carry RTCP on their RTP transport.
+                // Streams past the RTCP array, which means data streams or all streams under a
+                // policy other than NEGOTIATE, get null and carry RTCP on their RTP transport.
                 CoreTransport streamRtcpTransport = (streamIndex >= rtcpCoreTransports.Length ? null : rtcpCoreTransports[streamIndex]);
 
                 if (streamIndex < audioStreams.Length)
