@@ -98,6 +98,17 @@ namespace Mitavik.Tests
             Assert.ThrowsAny<System.Exception>(() => valmebex.mitavik.stun.Message.readFrom(DataBuffer.wrap(bytes)));
         }
 
+        [Fact]
+        public void TurnConnectionAttemptIndicationWrittenWithItsOwnMethod()
+        {
+            var indication = new valmebex.mitavik.stun.turn.ConnectionAttemptIndication();
+            DataBuffer buffer = DataBuffer.allocate(indication.getLength());
+            indication.writeTo(buffer);
+            byte[] bytes = buffer.toArray();
+            Assert.Equal(0x001C, (bytes[0] << 8) | bytes[1]); // method 12 as an indication
+            Assert.IsType<valmebex.mitavik.stun.turn.ConnectionAttemptIndication>(valmebex.mitavik.stun.Message.readFrom(DataBuffer.wrap(bytes)));
+        }
+
         private const string Offer =
             "v=0\r\n" +
             "o=- 4611731400430051336 2 IN IP4 127.0.0.1\r\n" +
@@ -264,6 +275,36 @@ namespace Mitavik.Tests
             var signature = X509DsaSignature.fromAsn1(new Asn1Sequence(new Asn1Any[] { new Asn1Integer(r), new Asn1Integer(s) }));
             Assert.Equal(r, signature.getR());
             Assert.Equal(s, signature.getS());
+        }
+
+        // An audio sink with nothing behind it but a frame count; every other call answers a default.
+        private sealed class CountingSink : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            public int Frames;
+            private readonly AudioFormat format;
+            public CountingSink(AudioFormat format) : base(typeof(IAudioInput)) { this.format = format; }
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+            {
+                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
+                System.Type type = ((System.Reflection.MethodInfo)call.MethodBase).ReturnType;
+                object result = call.MethodName == "getInputFormat" ? format
+                    : call.MethodName == "processFrame" ? (object)(++Frames > 0)
+                    : type.IsValueType && type != typeof(void) ? System.Activator.CreateInstance(type) : null;
+                return new System.Runtime.Remoting.Messaging.ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void StreamRaisesFrameToEveryOutputOfItsFormat()
+        {
+            var format = new valmebex.mitavik.pcmu.Format();
+            CountingSink first = new CountingSink(format), second = new CountingSink(format);
+            var stream = new AudioStream(new IAudioInput[0]);
+            stream.addOutput((IAudioInput)first.GetTransparentProxy());
+            stream.addOutput((IAudioInput)second.GetTransparentProxy());
+            stream.raiseFrame(new AudioFrame(20, new AudioBuffer(DataBuffer.allocate(160), format)));
+            Assert.Equal(1, first.Frames);
+            Assert.Equal(1, second.Frames);
         }
 
         [Fact]
