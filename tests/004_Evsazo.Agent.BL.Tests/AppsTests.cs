@@ -57,5 +57,25 @@ namespace Evsazo.Agent.BL.Tests
             Assert.Equal(new[] { "calc", "paint" }, Ids(db.GetUnsentAppsData(false)));
             Assert.Equal(new[] { "notepad" }, db.GetInstalledAndSentAppIdList().ToArray());
         }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ReportedRemovalIsNotReportedAgain(bool asList)
+        {
+            var db = new DBInnstalledApps();
+            Action<InstalledAppsData> update = data =>
+            {
+                if (asList) db.UpdateInstalledAppsList(Enumerable.Range(0, data.getInstalledAppDataItems().size()).Select(i => ((InstalledAppDataItem)data.getInstalledAppDataItems().get(i)).getPackageMetaData()).ToList());
+                else db.UpdateInstalledAppsList(data);
+            };
+            update(Scan("notepad", "paint"));
+            db.UpdateAsSentToServer(db.GetUnsentAppsData(false));
+            update(Scan("notepad"));
+            db.UpdateAsSentToServer(db.GetUnsentAppsData(false));
+
+            update(Scan("notepad"));
+            Assert.Empty(Ids(db.GetUnsentAppsData(false)));
+        }
     }
 }

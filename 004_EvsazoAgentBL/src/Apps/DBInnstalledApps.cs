@@ -95,6 +95,9 @@ namespace Evsazo.Agent.BL.Apps
             try
             {
                 object scalarObject = null;
+                // Removals already reported (absent and sent since the last scan) are dropped first,
+                // so the reset below does not make them unsent again.
+                new SQLiteCommand("delete from " + TABLE_NAME + " where " + ADD_REMOVE + " = 0 and " + SENT_TO_SERVER + " = 1", m_dbConnection).ExecuteNonQuery();
                 // This reset must run before the loop; otherwise packages that vanished would keep
                 // add_remove = 1.
                 SQLiteCommand command = new SQLiteCommand("update " + TABLE_NAME + " set  " + ADD_REMOVE + "= 0", m_dbConnection);
@@ -149,7 +152,8 @@ namespace Evsazo.Agent.BL.Apps
                         }
                     }
 
-                    // Removed packages become unsent again so the removal itself gets reported.
+                    // Packages that vanished in this scan become unsent so the removal itself gets
+                    // reported once.
                     command = new SQLiteCommand("update " + TABLE_NAME + " set " + SENT_TO_SERVER + " = 0" + " where " + ADD_REMOVE + " = 0", m_dbConnection);
                     command.ExecuteNonQuery();
                 }
@@ -168,6 +172,7 @@ namespace Evsazo.Agent.BL.Apps
         {
             try
             {
+                new SQLiteCommand("delete from " + TABLE_NAME + " where " + ADD_REMOVE + " = 0 and " + SENT_TO_SERVER + " = 1", m_dbConnection).ExecuteNonQuery();
                 SQLiteCommand command = new SQLiteCommand("update " + TABLE_NAME + " set  " + ADD_REMOVE + "= 0",m_dbConnection);
                 command.ExecuteNonQuery();
                 var idiList = installedAppsData.getInstalledAppDataItems();
