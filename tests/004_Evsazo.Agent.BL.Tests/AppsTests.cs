@@ -25,11 +25,13 @@ namespace Evsazo.Agent.BL.Tests
             Directory.Delete(dir, true);
         }
 
-        private static InstalledAppsData Scan(params string[] packageIds)
+        private static InstalledAppsData Scan(params string[] packageIds) => Scan(1002003, packageIds);
+
+        private static InstalledAppsData Scan(int version, params string[] packageIds)
         {
             var items = new java.util.ArrayList();
             foreach (var id in packageIds)
-                items.add(new InstalledAppDataItem(false, new PackageMetaData(id, id + ".exe", new java.lang.Integer(1002003), "", id.ToUpperInvariant())));
+                items.add(new InstalledAppDataItem(false, new PackageMetaData(id, id + ".exe", new java.lang.Integer(version), "", id.ToUpperInvariant())));
             var data = new InstalledAppsData();
             data.setInstalledAppDataItems(items);
             return data;
@@ -39,6 +41,13 @@ namespace Evsazo.Agent.BL.Tests
         {
             var items = data.getInstalledAppDataItems();
             return Enumerable.Range(0, items.size()).Select(i => ((InstalledAppDataItem)items.get(i)).getPackageMetaData().getPackageID()).OrderBy(s => s).ToArray();
+        }
+
+        private static void Update(DBInnstalledApps db, bool asList, InstalledAppsData data)
+        {
+            var items = data.getInstalledAppDataItems();
+            if (asList) db.UpdateInstalledAppsList(Enumerable.Range(0, items.size()).Select(i => ((InstalledAppDataItem)items.get(i)).getPackageMetaData()).ToList());
+            else db.UpdateInstalledAppsList(data);
         }
 
         [Fact]
@@ -64,17 +73,32 @@ namespace Evsazo.Agent.BL.Tests
         public void ReportedRemovalIsNotReportedAgain(bool asList)
         {
             var db = new DBInnstalledApps();
-            Action<InstalledAppsData> update = data =>
-            {
-                if (asList) db.UpdateInstalledAppsList(Enumerable.Range(0, data.getInstalledAppDataItems().size()).Select(i => ((InstalledAppDataItem)data.getInstalledAppDataItems().get(i)).getPackageMetaData()).ToList());
-                else db.UpdateInstalledAppsList(data);
-            };
-            update(Scan("notepad", "paint"));
+            Update(db, asList, Scan("notepad", "paint"));
             db.UpdateAsSentToServer(db.GetUnsentAppsData(false));
-            update(Scan("notepad"));
+            Update(db, asList, Scan("notepad"));
             db.UpdateAsSentToServer(db.GetUnsentAppsData(false));
 
-            update(Scan("notepad"));
+            Update(db, asList, Scan("notepad"));
+            Assert.Empty(Ids(db.GetUnsentAppsData(false)));
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void UpgradedPackageIsReportedOnceWithItsNewVersion(bool asList)
+        {
+            var db = new DBInnstalledApps();
+            Update(db, asList, Scan("notepad"));
+            db.UpdateAsSentToServer(db.GetUnsentAppsData(false));
+
+            var upgraded = Scan(1003000, "notepad");
+            Update(db, asList, upgraded);
+            var unsent = db.GetUnsentAppsData(false);
+            Assert.Equal(new[] { "notepad" }, Ids(unsent));
+            Assert.Equal(1003000, ((InstalledAppDataItem)unsent.getInstalledAppDataItems().get(0)).getPackageMetaData().getPackageVersion().intValue());
+
+            db.UpdateAsSentToServer(unsent);
+            Update(db, asList, upgraded);
             Assert.Empty(Ids(db.GetUnsentAppsData(false)));
         }
     }

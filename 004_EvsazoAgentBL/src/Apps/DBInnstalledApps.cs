@@ -113,9 +113,14 @@ namespace Evsazo.Agent.BL.Apps
                             try
                             {
                                 // ExecuteScalar returns the first column of the first row, or null
-                                // when no row matches, so non-null means the package is known.
-                                SQLiteCommand scalarCommand = new SQLiteCommand("select * from " + TABLE_NAME + " where " + PACKAGE_ID + " is @PackageId ", m_dbConnection);
+                                // when no row matches, so non-null means the package is known with
+                                // the same name, version and label.
+                                SQLiteCommand scalarCommand = new SQLiteCommand("select * from " + TABLE_NAME + " where " + PACKAGE_ID + " is @PackageId and " + PACKAGE_NAME + " is @PackageName and " + PACKAGE_VERSION + " is @PackageVersion and " + PACKAGE_VERSION_NAME + " is @PackageVersionName and " + PACKAGE_LABEL + " is @PackageLabel", m_dbConnection);
                                 scalarCommand.Parameters.AddWithValue("@PackageId", packageMetaData.getPackageID());
+                                scalarCommand.Parameters.AddWithValue("@PackageName", packageMetaData.getPackageName());
+                                scalarCommand.Parameters.AddWithValue("@PackageVersion", packageMetaData.getPackageVersion());
+                                scalarCommand.Parameters.AddWithValue("@PackageVersionName", packageMetaData.getPackageVersionName());
+                                scalarCommand.Parameters.AddWithValue("@PackageLabel", packageMetaData.getPackageLabel());
                                 scalarObject = scalarCommand.ExecuteScalar();
                             }
                             catch (Exception e)
@@ -127,16 +132,16 @@ namespace Evsazo.Agent.BL.Apps
 
                             if (scalarObject != null)
                             {
-                                // Known packages keep their stored metadata and sent flag; only
-                                // presence is restored.
+                                // Unchanged packages keep their sent flag; only presence is
+                                // restored.
                                 SQLiteCommand updateCommand = new SQLiteCommand("update " + TABLE_NAME + " set " + ADD_REMOVE + "= 1 where " + PACKAGE_ID + " is @PackageId", m_dbConnection);
                                 updateCommand.Parameters.AddWithValue("@PackageId", packageMetaData.getPackageID());
                                 updateCommand.ExecuteNonQuery();
                                 continue;
                             }
 
-                            // New rows start present and unsent (1,0) so the next
-                            // GetUnsentAppsData picks them up.
+                            // New or changed packages are written present and unsent (1,0) so
+                            // the next GetUnsentAppsData picks them up.
                             SQLiteCommand insertCommand = new SQLiteCommand("insert or replace into " + TABLE_NAME + "(" + PACKAGE_ID + "," + PACKAGE_NAME + "," + PACKAGE_VERSION + "," + PACKAGE_VERSION_NAME + "," + ICON_HASH + "," + PACKAGE_LABEL + "," + ADD_REMOVE + "," + SENT_TO_SERVER + ") values ( @PackageId,@PackageName,@PackageVersion,@PackageVersionName,@IconHash,@PackageLabel,1,0)", m_dbConnection);
                             insertCommand.Parameters.AddWithValue("@PackageId", packageMetaData.getPackageID());
                             insertCommand.Parameters.AddWithValue("@PackageName", packageMetaData.getPackageName());
@@ -182,10 +187,15 @@ namespace Evsazo.Agent.BL.Apps
                     {
                         var idi = idiList.get(i) as com.evsazo.entities.InstalledAppDataItem;
                         var pId = idi.getPackageMetaData().getPackageID();
-                        var selectCommand = new SQLiteCommand("select * from " + TABLE_NAME + " where " + PACKAGE_ID + " is @PackageId", m_dbConnection);
+                        var selectCommand = new SQLiteCommand("select * from " + TABLE_NAME + " where " + PACKAGE_ID + " is @PackageId and " + PACKAGE_NAME + " is @PackageName and " + PACKAGE_VERSION + " is @PackageVersion and " + PACKAGE_VERSION_NAME + " is @PackageVersionName and " + PACKAGE_LABEL + " is @PackageLabel", m_dbConnection);
                         selectCommand.Parameters.AddWithValue("@PackageId", pId);
+                        selectCommand.Parameters.AddWithValue("@PackageName", idi.getPackageMetaData().getPackageName());
+                        selectCommand.Parameters.AddWithValue("@PackageVersion", idi.getPackageMetaData().getPackageVersion()?.ToString());
+                        selectCommand.Parameters.AddWithValue("@PackageVersionName", idi.getPackageMetaData().getPackageVersionName());
+                        selectCommand.Parameters.AddWithValue("@PackageLabel", idi.getPackageMetaData().getPackageLabel());
                         // ExecuteScalar gives null when no row matches, so non-null means the
-                        // package is known.
+                        // package is known with the same name, version and label; a changed one is
+                        // rewritten unsent below.
                         if (selectCommand.ExecuteScalar() != null)
                         {
                             SQLiteCommand updateCommand = new SQLiteCommand("update " + TABLE_NAME + " set " + ADD_REMOVE + "= 1 where " + PACKAGE_ID + " is @PackageId", m_dbConnection);
