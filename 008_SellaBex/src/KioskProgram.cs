@@ -83,13 +83,13 @@ static class KioskProgram
         //init language
         Program.SetLanguage(ConfigManagerWindows.Instance);
 
-        // The pipe client is set up on a thread-pool thread so a slow connection does not hold up
-        // showing the desktop.
+        // The callback is made here, before the desktop setup below reads it; the pipe client is set
+        // up on a thread-pool thread so a slow connection does not hold up showing the desktop.
+        UserCallback = new UserProxyCallback();
         Action action = () =>
         {
             try
             {
-                UserCallback = new UserProxyCallback();
                 wcfIpcClient = new WcfIpcClient<IUserProxyServiceContract>(UserCallback, "net.pipe://localhost/ServerEvsazo", "kiosk", null, "", "");
                 wcfIpcClient.ClientConnected += WcfIpcClient_ClientConnected;
                 wcfIpcClient.ClientDisConnected += WcfIpcClient_ClientDisConnected;
@@ -176,8 +176,6 @@ static class KioskProgram
                     formDesktop.Init(apps, mDesktop, image, true, startApp);
                     formDesktop.IsBgImageStreach = PolicyManager.Instance.CurrPolicyData.getKioskGeneral().isBGImageStreach();
                     formDesktop.OnCloseWindow += OnCloseWindow;
-                    // UserCallback can still be null here if the background connect has not
-                    // reached its assignment yet.
                     UserCallback.Parent = KioskProgram.formDesktop;
                     Application.Run(formDesktop);
                 }
