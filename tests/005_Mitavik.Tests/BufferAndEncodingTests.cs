@@ -5,6 +5,26 @@ namespace Mitavik.Tests
 {
     public class BufferAndEncodingTests
     {
+        private sealed class Fired : IAction1
+        {
+            public readonly System.Threading.ManualResetEventSlim Done = new System.Threading.ManualResetEventSlim();
+
+            public void invoke(object state) => Done.Set();
+        }
+
+        [Fact]
+        public void NegativeTimeoutTimerDoesNotFireAndCanStartAgain()
+        {
+            var fired = new Fired();
+            var timer = new TimeoutTimer(fired, null);
+
+            timer.start(-1);
+            Assert.False(fired.Done.Wait(300));
+
+            timer.start(50);
+            Assert.True(fired.Done.Wait(5000));
+        }
+
         [Fact]
         public void BmpStringIsTwoByteBigEndian()
         {

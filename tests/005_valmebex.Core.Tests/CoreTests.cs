@@ -126,6 +126,19 @@ namespace valmebex.Core.Tests
             Assert.False(fired.Done.Wait(400));
         }
 
+        [Fact]
+        public void NegativeTimeoutTimerDoesNotFireAndCanStartAgain()
+        {
+            var fired = new Fired();
+            var timer = new TimeoutTimer(fired, null);
+
+            timer.start(-1);
+            Assert.False(fired.Done.Wait(300));
+
+            timer.start(50);
+            Assert.True(fired.Done.Wait(5000));
+        }
+
         private sealed class Resolved : DoubleAction
         {
             public readonly ManualResetEventSlim Done = new ManualResetEventSlim();

@@ -74,8 +74,8 @@ namespace valmebex
                 if (this.timer != null)
                     throw new Exception("Timer is currently active.");
                 // The unclamped value is kept so timerCallback can see that a negative timeout was
-                // requested. The clamp to zero is needed because java.util.Timer rejects negative
-                // delays.
+                // requested: that run clears the timer without invoking the callback. The clamp to
+                // zero is needed because java.util.Timer rejects negative delays.
                 this.currentTimeout = timeout;
                 timeout = MathAssistant.max(0, timeout);
                 this.timer = new Timer();
@@ -123,9 +123,9 @@ namespace valmebex
             try
             {
                 // stop() returning true makes the callback run at most once per start and never
-                // after an external stop. The lock is reentrant, so the nested call does not
-                // block.
-                if (this.currentTimeout >= 0 && this.stop() && this.callback != null)
+                // after an external stop. It runs first so a negative timeout still clears the
+                // timer. The lock is reentrant, so the nested call does not block.
+                if (this.stop() && this.currentTimeout >= 0 && this.callback != null)
                     this.callback.invoke(this.state);
             }
             finally

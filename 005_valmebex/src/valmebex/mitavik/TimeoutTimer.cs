@@ -51,8 +51,7 @@ namespace valmebex.mitavik
 					throw new global::java.lang.RuntimeException(value);
 				}
 				// The raw timeout is kept before clamping. A negative timeout is scheduled with a
-				// delay of 0, but timerCallback then skips the callback and does not clear the
-				// timer, so stop is needed before the next start.
+				// delay of 0, and timerCallback then clears the timer but skips the callback.
 				currentTimeout = timeout;
 				timeout = MathAssistant.max(0, timeout);
 				// Each start creates a new java.util.Timer; cancel in stop ends it.
@@ -106,9 +105,10 @@ namespace valmebex.mitavik
 			{
 				// stop() returns false if stop was already called, which keeps a cancelled run
 				// from invoking the callback. The lock is re-entrant, so calling stop here while
-				// holding it is fine. The callback runs on the timer's thread with the timer
-				// already cleared, so it may call start again.
-				if (currentTimeout >= 0 && stop() && callback != null)
+				// holding it is fine. It runs first so a negative timeout still clears the timer.
+				// The callback runs on the timer's thread with the timer already cleared, so it
+				// may call start again.
+				if (stop() && currentTimeout >= 0 && callback != null)
 				{
 					callback.invoke(state);
 				}
