@@ -33,6 +33,20 @@ namespace Mitavik.Tests
         }
 
         [Fact]
+        public void SignedReadsOfAllBitsSetGiveMinusOne()
+        {
+            DataBuffer ones = DataBuffer.wrap(new byte[] { 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF });
+            Assert.Equal(-1, ones.read8Signed(0));
+            Assert.Equal(-1, ones.read16Signed(0));
+            Assert.Equal(-1, ones.read24Signed(0));
+            Assert.Equal(-1L, ones.read32Signed(0));
+            Assert.Equal(-1L, ones.read56Signed(0));
+            Assert.Equal(-1, ones.read2Signed(0, 0));
+            Assert.Equal(-1, ones.read12Signed(0, 0));
+            Assert.Equal(-32768, DataBuffer.wrap(new byte[] { 0x80, 0x00 }).read16Signed(0));
+        }
+
+        [Fact]
         public void CircularBufferCountsBytesPendingAcrossTheWrap()
         {
             var ring = new CircularBuffer(8, 0);

@@ -170,7 +170,7 @@ namespace valmebex.mitavik
         }
 
         /// <summary>
-        /// A raw value above 32767 (top bit set) is mapped to a negative by subtracting 65535.
+        /// A raw value above 32767 (top bit set) is mapped to a negative by subtracting 65536.
         /// Every other signed read repeats this threshold-and-subtract pattern at its own width.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -179,7 +179,7 @@ namespace valmebex.mitavik
             int value = read16(offset);
             if (value > 32767)
             {
-                value -= 65535;
+                value -= 65536;
             }
             return value;
         }
@@ -517,7 +517,7 @@ namespace valmebex.mitavik
             int value = read24(offset);
             if (value > 8388607)
             {
-                value -= 16777215;
+                value -= 16777216;
             }
             return value;
         }
@@ -534,7 +534,7 @@ namespace valmebex.mitavik
             long value = read32(offset);
             if (value > 2147483647L)
             {
-                value -= 4294967295L;
+                value -= 4294967296L;
             }
             return value;
         }
@@ -551,7 +551,7 @@ namespace valmebex.mitavik
             long value = read40(offset);
             if (value > 549755813887L)
             {
-                value -= 1099511627775L;
+                value -= 1099511627776L;
             }
             return value;
         }
@@ -568,7 +568,7 @@ namespace valmebex.mitavik
             long value = read48(offset);
             if (value > 140737488355327L)
             {
-                value -= 281474976710655L;
+                value -= 281474976710656L;
             }
             return value;
         }
@@ -585,7 +585,7 @@ namespace valmebex.mitavik
             long value = read56(offset);
             if (value > 36028797018963967L)
             {
-                value -= 72057594037927935L;
+                value -= 72057594037927936L;
             }
             return value;
         }
@@ -629,7 +629,7 @@ namespace valmebex.mitavik
             int value = read8(offset);
             if (value > 127)
             {
-                value -= 255;
+                value -= 256;
             }
             return value;
         }
@@ -1109,7 +1109,7 @@ namespace valmebex.mitavik
             int value = read10(offset, bitOffset);
             if (value > 511)
             {
-                value -= 1023;
+                value -= 1024;
             }
             return value;
         }
@@ -1120,7 +1120,7 @@ namespace valmebex.mitavik
             int value = read11(offset, bitOffset);
             if (value > 1023)
             {
-                value -= 2047;
+                value -= 2048;
             }
             return value;
         }
@@ -1131,7 +1131,7 @@ namespace valmebex.mitavik
             int value = read12(offset, bitOffset);
             if (value > 2047)
             {
-                value -= 4095;
+                value -= 4096;
             }
             return value;
         }
@@ -1142,7 +1142,7 @@ namespace valmebex.mitavik
             int value = read13(offset, bitOffset);
             if (value > 4095)
             {
-                value -= 8191;
+                value -= 8192;
             }
             return value;
         }
@@ -1153,7 +1153,7 @@ namespace valmebex.mitavik
             int value = read14(offset, bitOffset);
             if (value > 8191)
             {
-                value -= 16383;
+                value -= 16384;
             }
             return value;
         }
@@ -1164,7 +1164,7 @@ namespace valmebex.mitavik
             int value = read15(offset, bitOffset);
             if (value > 16383)
             {
-                value -= 32767;
+                value -= 32768;
             }
             return value;
         }
@@ -1194,7 +1194,7 @@ namespace valmebex.mitavik
             int value = read17(offset, bitOffset);
             if (value > 65535)
             {
-                value -= 131071;
+                value -= 131072;
             }
             return value;
         }
@@ -1205,7 +1205,7 @@ namespace valmebex.mitavik
             int value = read18(offset, bitOffset);
             if (value > 131071)
             {
-                value -= 262143;
+                value -= 262144;
             }
             return value;
         }
@@ -1216,7 +1216,7 @@ namespace valmebex.mitavik
             int value = read19(offset, bitOffset);
             if (value > 262143)
             {
-                value -= 524287;
+                value -= 524288;
             }
             return value;
         }
@@ -1233,7 +1233,7 @@ namespace valmebex.mitavik
             int value = read20(offset, bitOffset);
             if (value > 524287)
             {
-                value -= 1048575;
+                value -= 1048576;
             }
             return value;
         }
@@ -1244,7 +1244,7 @@ namespace valmebex.mitavik
             int value = read21(offset, bitOffset);
             if (value > 1048575)
             {
-                value -= 2097151;
+                value -= 2097152;
             }
             return value;
         }
@@ -1255,7 +1255,7 @@ namespace valmebex.mitavik
             int value = read22(offset, bitOffset);
             if (value > 2097151)
             {
-                value -= 4194303;
+                value -= 4194304;
             }
             return value;
         }
@@ -1272,7 +1272,7 @@ namespace valmebex.mitavik
             int value = read23(offset, bitOffset);
             if (value > 4194303)
             {
-                value -= 8388607;
+                value -= 8388608;
             }
             return value;
         }
@@ -1297,7 +1297,7 @@ namespace valmebex.mitavik
             int value = read2(offset, bitOffset);
             if (value > 1)
             {
-                value -= 3;
+                value -= 4;
             }
             return value;
         }
@@ -1328,7 +1328,7 @@ namespace valmebex.mitavik
             int value = read3(offset, bitOffset);
             if (value > 3)
             {
-                value -= 7;
+                value -= 8;
             }
             return value;
         }
@@ -1367,7 +1367,7 @@ namespace valmebex.mitavik
             int value = read4(offset, bitOffset);
             if (value > 7)
             {
-                value -= 15;
+                value -= 16;
             }
             return value;
         }
@@ -1392,7 +1392,7 @@ namespace valmebex.mitavik
             int value = read5(offset, bitOffset);
             if (value > 15)
             {
-                value -= 31;
+                value -= 32;
             }
             return value;
         }
@@ -1417,7 +1417,7 @@ namespace valmebex.mitavik
             int value = read6(offset, bitOffset);
             if (value > 31)
             {
-                value -= 63;
+                value -= 64;
             }
             return value;
         }
@@ -1428,7 +1428,7 @@ namespace valmebex.mitavik
             int value = read7(offset, bitOffset);
             if (value > 63)
             {
-                value -= 127;
+                value -= 128;
             }
             return value;
         }
@@ -1453,7 +1453,7 @@ namespace valmebex.mitavik
             int value = read9(offset, bitOffset);
             if (value > 255)
             {
-                value -= 511;
+                value -= 512;
             }
             return value;
         }
