@@ -83,6 +83,12 @@ namespace valmebex.Core.Tests
         }
 
         [Fact]
+        public void WebSocketWithMalformedUrlThrows()
+        {
+            Assert.ThrowsAny<java.lang.Exception>(() => new WebSocket("ws://127.0.0.1:port/"));
+        }
+
+        [Fact]
         public void ClosingUdpSocketReportsPendingReceiveFailure()
         {
             var socket = new UdpSocket(false);

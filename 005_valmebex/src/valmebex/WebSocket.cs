@@ -681,7 +681,8 @@ public partial class WebSocket : BaseWebSocket {
 		try {
 			_requestUri = new java.net.URI(requestUrl);
 		}
-		catch (java.lang.Exception) {
+		catch (java.lang.Exception ex) {
+			throw new java.lang.Exception("Invalid WebSocket request URL.", ex);
 		}
 		setProtocol(protocol);
 		_secWebSocketKey = valmebex.Crypto.base64Encode(valmebex.Guid.newGuid().toByteArray());
