@@ -47,6 +47,12 @@ namespace Mitavik.Tests
         }
 
         [Fact]
+        public void WebSocketWithMalformedUrlThrows()
+        {
+            Assert.ThrowsAny<java.lang.Exception>(() => new WebSocket("ws://127.0.0.1:port/"));
+        }
+
+        [Fact]
         public void CircularBufferCountsBytesPendingAcrossTheWrap()
         {
             var ring = new CircularBuffer(8, 0);

@@ -678,6 +678,7 @@ namespace valmebex.mitavik
             {
                 if (toJavaException(e) == null)
                     throw;
+                throw new java.lang.Exception("Invalid WebSocket request URL.", toJavaException(e));
             }
             this.setProtocol(protocol);
             // The key is Base64 of the 16 bytes of a new GUID, which gives 24 characters.
