@@ -89,6 +89,28 @@ namespace valmebex.Core.Tests
         }
 
         [Fact]
+        public void TcpReceiveAfterPeerClosesReportsEndOfStream()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var socket = new TcpSocket(false, false, false);
+            socket.connect("127.0.0.1", ((System.Net.IPEndPoint)listener.LocalEndpoint).Port);
+            listener.AcceptTcpClient().Close();
+            java.lang.Exception failure = null;
+            var completed = new ManualResetEventSlim();
+            var receiveArgs = new TcpReceiveArgs(null);
+            receiveArgs.setOnFailure(new CoreTests.OnEvent(e => failure = ((TcpReceiveFailureArgs)e).getException()));
+            receiveArgs.setOnComplete(new CoreTests.OnEvent(e => completed.Set()));
+
+            socket.receiveAsync(receiveArgs);
+
+            Assert.True(completed.Wait(5000));
+            Assert.IsType<java.io.EOFException>(failure?.getCause());
+            socket.close();
+            listener.Stop();
+        }
+
+        [Fact]
         public void ClosingUdpSocketReportsPendingReceiveFailure()
         {
             var socket = new UdpSocket(false);

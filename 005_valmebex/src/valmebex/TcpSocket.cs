@@ -599,6 +599,10 @@ namespace valmebex
                     // One read returns at most 1024 bytes, the size of the shared buffer. A longer
                     // message arrives over several receiveAsync calls.
                     int length = socket._in.read(socket._receiveBuffer);
+                    // read returns -1 once the peer has closed the stream. That goes through the
+                    // failure path below, which WebSocket takes as the connection closing.
+                    if (length < 0)
+                        throw new java.io.EOFException("Socket closed by the remote end.");
                     // Callbacks are raised only when no timeout was requested or stop() on
                     // _receiveTimer returns true. When stop() returns false this run raises
                     // nothing, so this path reports a receive at most once.
