@@ -5,11 +5,51 @@ namespace Mitavik.Tests
 {
     public class BufferAndEncodingTests
     {
+        private sealed class Fired : IAction1
+        {
+            public readonly System.Threading.ManualResetEventSlim Done = new System.Threading.ManualResetEventSlim();
+
+            public void invoke(object state) => Done.Set();
+        }
+
+        [Fact]
+        public void NegativeTimeoutTimerDoesNotFireAndCanStartAgain()
+        {
+            var fired = new Fired();
+            var timer = new TimeoutTimer(fired, null);
+
+            timer.start(-1);
+            Assert.False(fired.Done.Wait(300));
+
+            timer.start(50);
+            Assert.True(fired.Done.Wait(5000));
+        }
+
         [Fact]
         public void BmpStringIsTwoByteBigEndian()
         {
             Assert.Equal(new byte[] { 0x00, 0x41, 0x00, 0xE9 }, new Asn1BmpString("A\u00e9").getContents());
             Assert.Equal("A\u00e9", Asn1BmpString.parseContents(new byte[] { 0x00, 0x41, 0x00, 0xE9 }).getValue());
+        }
+
+        [Fact]
+        public void SignedReadsOfAllBitsSetGiveMinusOne()
+        {
+            DataBuffer ones = DataBuffer.wrap(new byte[] { 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF });
+            Assert.Equal(-1, ones.read8Signed(0));
+            Assert.Equal(-1, ones.read16Signed(0));
+            Assert.Equal(-1, ones.read24Signed(0));
+            Assert.Equal(-1L, ones.read32Signed(0));
+            Assert.Equal(-1L, ones.read56Signed(0));
+            Assert.Equal(-1, ones.read2Signed(0, 0));
+            Assert.Equal(-1, ones.read12Signed(0, 0));
+            Assert.Equal(-32768, DataBuffer.wrap(new byte[] { 0x80, 0x00 }).read16Signed(0));
+        }
+
+        [Fact]
+        public void WebSocketWithMalformedUrlThrows()
+        {
+            Assert.ThrowsAny<java.lang.Exception>(() => new WebSocket("ws://127.0.0.1:port/"));
         }
 
         [Fact]
