@@ -85,12 +85,16 @@ namespace Mitavik.Tests
                 var writer = new FileAssistant(file);
                 writer.write16(0x1234);
                 writer.write32(0x89ABCDEFL);
+                var block = new byte[200];
+                block[199] = 9;
+                writer.writeOpaque8(block);
                 file.close();
                 file = new FileStream(path);
                 file.open(FileStreamAccess.Read);
                 var reader = new FileAssistant(file);
                 Assert.Equal(0x1234, reader.read16());
                 Assert.Equal(0x89ABCDEFL, reader.read32());
+                Assert.Equal(block, reader.readOpaque8());
                 file.close();
             }
             finally

@@ -115,8 +115,8 @@ namespace valmebex.mitavik
         {
             byte[] array = new byte[1];
             this.getFile().read(array, 0, 1);
-            // The cast to sbyte sign-extends the byte, so 0xFF comes back as -1 rather than 255.
-            return (sbyte)array[0];
+            // Unsigned, as the wider reads are, so 0xFF comes back as 255.
+            return array[0];
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -329,8 +329,6 @@ namespace valmebex.mitavik
         public virtual byte[] readOpaque8()
         {
             int length = this.read8();
-            // Because read8 sign-extends, a length byte of 0x80 or above is negative and gives
-            // null.
             if (length < 0)
             {
                 return null;
