@@ -48,7 +48,8 @@ namespace Mitavik.Tests
             Assert.Equal(0x11223344L, parsedSr.getSynchronizationSource());
             Assert.Equal(9000L, parsedSr.getRtpTimestamp());
             Assert.Equal(1600L, parsedSr.getOctetCount());
-            Assert.IsType<SdesControlFrame>(frames[1]);
+            var parsedSdes = Assert.IsType<SdesControlFrame>(frames[1]);
+            Assert.Equal(0x11223344L, Assert.Single(parsedSdes.getChunks()).getSynchronizationSource());
             var parsedBye = Assert.IsType<ByeControlFrame>(frames[2]);
             Assert.Equal(new[] { 0x11223344L }, parsedBye.getSources());
             Assert.Equal("bye", parsedBye.getReasonForLeaving());
@@ -77,6 +78,32 @@ namespace Mitavik.Tests
             Assert.Equal(4711, back.getHeader().getSequenceNumber());
             Assert.Equal(123456L, back.getHeader().getTimestamp());
             Assert.Equal(0x0A0B0C0DL, back.getHeader().getSynchronizationSource());
+        }
+
+        // The sender wraps its sequence numbers while the receiver hears nothing; the next packet then
+        // passes the tag check only with the receiver's roll-over counter plus one.
+        [Fact]
+        public void KeyedSrtpPacketDecryptsAfterAMissedRollOver()
+        {
+            string profile = SrtpProtectionProfile.getAes128CmHmacSha180ProtectionProfileString();
+            DataBuffer key = DataBuffer.wrap(new byte[16]), salt = DataBuffer.wrap(new byte[14]);
+            var sender = new SrtpContext(profile, key, salt, key, salt);
+            var receiver = new SrtpContext(profile, key, salt, key, salt);
+            byte[] payload = System.Text.Encoding.ASCII.GetBytes("media payload bytes");
+            DataBuffer Packet(int sequenceNumber)
+            {
+                var header = new RtpPacketHeader();
+                header.setPayloadType(96);
+                header.setSequenceNumber(sequenceNumber);
+                header.setSynchronizationSource(0x0A0B0C0DL);
+                return sender.encryptRtp(header, DataBuffer.wrap(payload));
+            }
+
+            Assert.Equal(payload, receiver.decryptRtp(Packet(40000)).getPayload().toArray());
+            Packet(65535);
+            Packet(1);
+            Packet(10000);
+            Assert.Equal(payload, receiver.decryptRtp(Packet(40001)).getPayload().toArray());
         }
 
         // The peer's host candidate is handed over as the signalling would (same address, port, type and

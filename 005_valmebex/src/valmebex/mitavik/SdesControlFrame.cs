@@ -20,6 +20,19 @@ namespace valmebex.mitavik
         /// <param name="buffer">The serialized packet data.</param>
 	    public SdesControlFrame(DataBuffer buffer) : base(buffer) {
 		    setPayloadType(getRegisteredPayloadType());
+		    // A chunk is its source and the items after it, up to a null item or the end of the
+		    // packet, padded to 32 bits. Each is a view over this buffer.
+		    setChunks(new SdesChunk[getSourceCount()]);
+		    int chunkIndex = MediaControlFrame.getFixedHeaderLength();
+		    for (int i = 0; i < getChunks().Length; i++) {
+			    int end = chunkIndex + SdesChunk.getFixedPayloadHeaderLength();
+			    while (end < buffer.getLength() && buffer.read8(end) != 0) {
+				    end += SdesItem.getFixedPayloadHeaderLength() + buffer.read8(end + 1);
+			    }
+			    end = (global::System.Math.Min(end + 1, buffer.getLength()) + 3) / 4 * 4;
+			    getChunks()[i] = new SdesChunk(buffer.subset(chunkIndex, end - chunkIndex));
+			    chunkIndex = end;
+		    }
 	    }
 	    
         /// <summary>
