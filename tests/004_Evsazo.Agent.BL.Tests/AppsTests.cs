@@ -67,6 +67,16 @@ namespace Evsazo.Agent.BL.Tests
             Assert.Equal(new[] { "notepad" }, db.GetInstalledAndSentAppIdList().ToArray());
         }
 
+        [Fact]
+        public void StoredAppWithoutVersionIsStillListed()
+        {
+            var db = new DBInnstalledApps();
+            var data = Scan("notepad");
+            data.getInstalledAppDataItems().add(new InstalledAppDataItem(false, new PackageMetaData("tool", "tool.exe", null, "", "TOOL")));
+            db.UpdateInstalledAppsList(data);
+            Assert.Equal(new[] { "notepad", "tool" }, Ids(db.GetUnsentAppsData(false)));
+        }
+
         [Theory]
         [InlineData(false)]
         [InlineData(true)]

@@ -306,8 +306,8 @@ namespace Evsazo.Agent.BL.Apps
         }
 
         /// <summary>
-        /// Converts rows to Java list items; one bad row, such as a non-numeric version, makes the
-        /// whole result null.
+        /// Converts rows to Java list items; a bad version becomes 0, and any other bad row makes
+        /// the whole result null.
         /// </summary>
         private java.util.List GetInstalledAppDataItemsFromReader(SQLiteDataReader reader, bool withIcons)
         {
@@ -321,9 +321,10 @@ namespace Evsazo.Agent.BL.Apps
                         var idi = new com.evsazo.entities.InstalledAppDataItem();
                         var packageName = reader[PACKAGE_NAME].ToString();
                         var packageID = reader[PACKAGE_ID].ToString();
-                        // Integer.valueOf throws on an empty or non-numeric stored version, which
-                        // triggers the null return.
-                        var pVer = java.lang.Integer.valueOf(reader[PACKAGE_VERSION].ToString());
+                        // An empty or non-numeric stored version becomes 0.
+                        int pVerValue = 0;
+                        int.TryParse(reader[PACKAGE_VERSION].ToString(), out pVerValue);
+                        var pVer = new java.lang.Integer(pVerValue);
                         string iccHash = "";
                         if (withIcons)
                         {
@@ -349,7 +350,7 @@ namespace Evsazo.Agent.BL.Apps
         }
 
         /// <summary>
-        /// Unlike the reader helper, a bad version becomes 0 and bad rows are only logged and
+        /// As in the reader helper, a bad version becomes 0; bad rows are only logged and
         /// skipped.
         /// </summary>
         public List<com.evsazo.entities.PackageMetaData> GetInstalledAndSentAppsList()
