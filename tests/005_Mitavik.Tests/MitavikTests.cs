@@ -74,6 +74,12 @@ namespace Mitavik.Tests
         }
 
         [Fact]
+        public void DateFormattedWithAShortPatternIsWhole()
+        {
+            Assert.Equal("2020-06", DateExtensions.toString(new java.util.Date(1593000000000L), "yyyy-MM", null));
+        }
+
+        [Fact]
         public void StunBindingRequestWrittenAndReadBack()
         {
             byte[] key = System.Text.Encoding.UTF8.GetBytes("0123456789abcdefghijklmn");

@@ -154,6 +154,12 @@ namespace valmebex.Core.Tests
         }
 
         [Fact]
+        public void DateFormattedWithAShortPatternIsWhole()
+        {
+            Assert.Equal("2020-06", DateExtensions.toString(new java.util.Date(1593000000000L), "yyyy-MM", null));
+        }
+
+        [Fact]
         public void DnsResolvesLocalhostToLoopback()
         {
             var resolved = new Resolved();

@@ -90,8 +90,7 @@ namespace valmebex
             // digits "f" map to milliseconds "S". The provider is not used.
             format = format.Replace("T", "'T'").Replace("f", "S");
             SimpleDateFormat formatter = new SimpleDateFormat(format);
-            // Substring throws when the formatted text is shorter than 22 characters.
-            return formatter.format(date).Substring(0, 22).Replace("'T'", "T");
+            return formatter.format(date).Replace("'T'", "T");
         }
 
         [LineNumberTable(67)]

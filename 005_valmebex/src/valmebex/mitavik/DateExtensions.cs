@@ -157,9 +157,8 @@ namespace valmebex.mitavik
             // pattern letter. The .NET f fraction digits map to Java S milliseconds.
             string escapedFormat = java.lang.String.instancehelper_replace(format, java.lang.CharSequence.Cast("T"), java.lang.CharSequence.Cast("'T'"));
             format = java.lang.String.instancehelper_replace(escapedFormat, java.lang.CharSequence.Cast("f"), java.lang.CharSequence.Cast("S"));
-            // The output is cut to 22 characters, so the formatted text must be at least that long
-            // or substring throws. SimpleDateFormat formats in the default time zone.
-            string text = java.lang.String.instancehelper_substring(new SimpleDateFormat(format).format(date), 0, 22);
+            // SimpleDateFormat formats in the default time zone.
+            string text = new SimpleDateFormat(format).format(date);
             return java.lang.String.instancehelper_replace(text, java.lang.CharSequence.Cast("'T'"), java.lang.CharSequence.Cast("T"));
         }
 

@@ -678,7 +678,7 @@ namespace valmebex.mitavik
                         {
                             if (rtpHeader.getSequenceNumber() >= 32768)
                             {
-                                var decryptedPayload = this.__rtpDecryptionCounter is null ? rtpPayload : this.__rtpDecryptionCounter.decrypt(rtpPayload, rtpHeader.getSynchronizationSource(), decryptionRoc);
+                                var decryptedPayload = this.__rtpDecryptionCounter is null ? rtpPayload : this.__rtpDecryptionCounter.decrypt(rtpPayload, rtpHeader.getSynchronizationSource(), 65536 * (__ref_roc + 1) + rtpHeader.getSequenceNumber());
                                 if (__log.getIsDebugEnabled())
                                 {
                                     __log.debug(StringExtensions.format("Recovered RTP packet after failed decryption due to chrome bug. Original auth check failed for sequence number {0}. Packet Header: {1}; Payload Type: {2}; Tag: {3}", new object[] { rtpHeader.getSequenceNumber().ToString(), BitAssistant.getHexString(encryptedBuffer.subset(0, 12).toArray()), rtpHeader.getPayloadType().ToString(), sourceTag.read32(0).ToString() }));
